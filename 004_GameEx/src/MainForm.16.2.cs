@@ -1,0 +1,835 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using AxWMPLib;
+using Console = System.Console;
+
+public partial class MainForm : Form
+{
+
+    /// <summary>
+    /// Rebuilds or reloads the shown game list. reuseState keeps the saved last-list status, back
+    /// history, cursor reset and image caches untouched. skipListSettings skips rereading the
+    /// per-list LIST_SETTINGS section. forceRebuild requests a full rebuild and may also be set
+    /// inside the method for certain list types.
+    /// </summary>
+    private void RefreshListView(bool reuseState, bool skipListSettings, bool forceRebuild)
+    {
+        if (forceRebuild || !bhw)
+        {
+            bjg = false;
+            if (AppState.ng == 16)
+            {
+                AppState.rk = false;
+                // The first entry into this state starts the zoom animation at 0.06, and the flag
+                // `to` keeps it from restarting.
+                if (AppState.tj == 50 || AppState.tj == 17 && AppState.tf == 10 && !BrowseState.bc)
+                {
+                    if (!AppState.to)
+                    {
+                        AppState.to = true;
+                        ScrollState.w = 0.06;
+                    }
+                }
+
+                // The expression uses the non-short-circuit operator |, so every comparison is
+                // evaluated, and 400 is tested twice. A zoom factor w above 0.01 draws a centred,
+                // shrunken rectangle inset by w of half the screen on each side. Example: with
+                // fe=1920 and w=0.06, x is 1+960*0.06=58.6 and the width is 1+2*(960-57.6)=1805.8.
+                // Below that threshold, the full screen is drawn instead.
+                if (AppState.tf == 400 | AppState.tf == 402 | AppState.tf == 403 | AppState.tf == 401 | AppState.tf == 400 | AppState.tf == 404 | AppState.tf == 405)
+                {
+                    if (ScrollState.w > 0.01)
+                        DisplayConfig.al.m(new RectangleF(Convert.ToSingle(1 + AppState.fe / 2.0 * ScrollState.w), Convert.ToSingle(1 + AppState.fd / 2.0 * ScrollState.w), Convert.ToSingle(1 + 2 * (AppState.fe / 2.0 - AppState.fe / 2.0 * ScrollState.w)), Convert.ToSingle(1 + 2 * (AppState.fd / 2.0 - AppState.fd / 2.0 * ScrollState.w))), new Rectangle(0, 0, DisplayConfig.al.cnl.a(), DisplayConfig.al.cnl.b()), 255);
+                    else
+                        DisplayConfig.es.ai(new Rectangle(0, 0, AppState.fe, AppState.fd), DisplayConfig.al, DisplayConfig.ev);
+                }
+
+                AppState.os = 0;
+
+                if (!AppState.to)
+                {
+                    if (AppState.by is not null)
+                        AppState.by.a();
+
+                    kh();
+
+                    bif = false;
+                    AppState.jc = false;
+                    if (AppState.to && AppState.tf == 30 && EmulatorRegistry.bl == 600 && EmulatorRegistry.bl == 600 && ChatState.ao)
+                    {
+                        var notice = "";
+
+                        if (ChatState.@as)
+                            notice += AppConfig2.ConfigValues.q;
+
+                        if (StringCompare.a(notice, "", false) != 0)
+                            vl(notice, 10);
+                    }
+                }
+                else
+                {
+                    if (AppState.tf != 30)
+                    {
+                        if (h.Visible | j.Visible)
+                        {
+                            h.Visible = false;
+                            j.Visible = false;
+                        }
+
+                        if (!ConfigParser.q & !ListFlags.cay & !ConfigParser.h() & !AppState.je)
+                        {
+                            if (AppState.jf & !AppState.jd)
+                                kk(false, false);
+                            AppState.jf = false;
+                        }
+                    }
+
+                    if (!AppState.tn | AppState.tf == 30 | AppState.tf == 1170)
+                    {
+                        if (AppState.tf != 30 && AppState.tf != 1170)
+                            ki();
+
+                        if (AppState.tn)
+                            ChoiceList.t = true;
+
+                        if (!AppState.tl)
+                        {
+                            if (AppState.tf != 30 && AppState.tf != 1170 && !(AppState.tf >= 400 & AppState.tf <= 410) && AppState.tf != 504 && AppState.tf != 501)
+                            {
+                                switch (AppState.tf)
+                                {
+                                    case 11:
+                                    case 12:
+                                    case 13:
+                                    case 14:
+                                    case 15:
+                                    case 16:
+                                    case 17:
+                                    case 18:
+                                    case 85:
+                                    case 111:
+                                    case 112:
+                                    case 113:
+                                    case 114:
+                                    case 115:
+                                    case 116:
+                                    case 117:
+                                    case 341:
+                                    case 403:
+                                    case 404:
+                                    case 601:
+                                    case 700:
+                                    case 2011:
+                                    case 2012:
+                                    case 2013:
+                                    case 2014:
+                                    case 4000:
+                                    case 4001:
+                                    case 4002:
+                                        break;
+
+                                    default:
+                                        {
+                                            if (!reuseState)
+                                            {
+                                                // Saves the current filter, emulator, list type and
+                                                // game, so the last list can be restored on the next
+                                                // start. The list types in the cases above are not
+                                                // saved.
+                                                AppState.IniReader.b("LastStatus", "SpecialFilter", AppState.pd);
+                                                AppState.IniReader.dfz("LastStatus", "MaxGames", AppState.op);
+                                                AppState.IniReader.b("LastStatus", "OldSpecialFilter", AppState.la);
+                                                AppState.IniReader.b("LastStatus", "CurEmulator", EmulatorRegistry.bl.ToString());
+                                                AppState.IniReader.b("LastStatus", "ListType", AppState.tf.ToString());
+                                                AppState.IniReader.b("LastStatus", "CurBak", AppState.jj.ToString());
+                                                AppState.IniReader.b("LastStatus", "GameName", GameList.q.e);
+                                                it(AppState.cat + @"\DATA\LastList.txt");
+                                            }
+
+                                            break;
+                                        }
+                                }
+                            }
+
+                            bif = false;
+                            ChoiceList.t = true;
+
+                            if (!AppState.jc)
+                            {
+                                AppState.jc = true;
+                                if (BackupOptions.h)
+                                {
+                                    int themeListType;
+                                    // While going back, the theme follows the list type of the
+                                    // entry being returned to. That is one below the current index
+                                    // when one exists, otherwise the current slot.
+                                    if (!BrowseState.bc)
+                                        themeListType = AppState.tf;
+                                    else if (BrowseState.be > 1)
+                                        themeListType = BrowseState.bd[BrowseState.be - 1].b;
+                                    else
+                                        themeListType = BrowseState.bd[BrowseState.be].b;
+                                    // Lists that are not flagged in GameList.t and are not among
+                                    // the excluded types use the general theme file, reloaded only
+                                    // when it differs from the one loaded. The other lists switch
+                                    // to the per-emulator theme ini when its path differs and the
+                                    // emulator has a name. If that ini is missing, only the
+                                    // emulator's scroller text is loaded.
+                                    if ((!GameList.t[themeListType].a && !(themeListType == 20)) & !(themeListType == 21) & !(themeListType == 1001) & !(themeListType == 1003) & !(themeListType == 1004))
+                                    {
+                                        if (StringCompare.a(BackupOptions.e.a(), BackupOptions.d.a(), false) != 0)
+                                        {
+                                            BackupOptions.d = new IniFile(BackupOptions.g);
+                                            sk("");
+                                            ApplyThemeLayout(AppState.fe, AppState.fd, false, true);
+                                        }
+                                    }
+                                    else if (StringCompare.a(StringUtil.aj(BackupOptions.d.a()), StringUtil.aj(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\" + EmulatorRegistry.bf[EmulatorRegistry.bl].aj + ".ini"), false) != 0 && StringCompare.a(EmulatorRegistry.bf[EmulatorRegistry.bl].aj, "", false) != 0)
+                                    {
+                                        if (Logger.dho(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\" + EmulatorRegistry.bf[EmulatorRegistry.bl].aj + ".ini"))
+                                        {
+                                            BackupOptions.d = new IniFile(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\" + EmulatorRegistry.bf[EmulatorRegistry.bl].aj + ".ini");
+                                            ApplyThemeLayout(AppState.fe, AppState.fd, false, true);
+                                            string scrollerFile = EmulatorRegistry.bf[EmulatorRegistry.bl].aj + "_scroller.txt";
+                                            sk(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\MEDIA\" + scrollerFile);
+                                        }
+                                        else
+                                        {
+                                            string scrollerFile = EmulatorRegistry.bf[EmulatorRegistry.bl].aj + "_scroller.txt";
+                                            sk(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\MEDIA\" + scrollerFile);
+                                        }
+                                    }
+                                }
+                            }
+
+                            if (!FontFactory.x & AppState.tf != 8)
+                            {
+                                FontFactory.x = true;
+                                gd();
+                            }
+
+                            if (AppState.tj == 30)
+                            {
+                                avh.X = 0;
+                                avh.Y = 0;
+                                avh.Width = AppState.fe;
+                                avh.Height = AppState.fd;
+                            }
+
+                            // jn records the list's value before any change, unless the old state
+                            // is being reused.
+                            if (!reuseState)
+                                AppState.jn = AppState.jj;
+
+                            // Snapshots the cursor, selection and filter state before the history
+                            // push or pop below changes it. The forced-rebuild path writes these
+                            // values back into the history entry when going back.
+                            big = AppState.@or; bih = AppState.nq; bii = AppState.rd; bij = AppState.rf; bik = AppState.re; bil = AppState.ov; bim = AppState.nv; bin = AppState.ou; bio = AppState.nw; bip = AppState.ot; biq = AppState.nx; bir = AppState.nz; bis = AppState.oa; bit = GameList.q.d; biu = GameList.i[AppState.@or].p; biv = GameList.i[AppState.@or].l; biw = GameList.i[AppState.@or].s; bix = GameList.i[AppState.@or].t; biy = GameList.q.e; biz = GameList.i[1].p; bja = GameList.i[1].r; bjb = GameList.i[1].e; bjc = AppState.rs; bjd = AppState.la; bje = EmulatorRegistry.bk; bjf = AppState.tj;
+
+                            if (!reuseState)
+                            {
+                                if (!BrowseState.bc)
+                                {
+                                    if (AppState.tf != 20 || AppState.tf == 20 && (!EmulatorRegistry.bf[EmulatorRegistry.bl].cx || !df(EmulatorRegistry.bl)))
+                                    {
+                                        if (AppState.tf != 45 && AppState.tf != 551 && AppState.tf != 300 && AppState.tf != 135 && !AppState.tv)
+                                        {
+                                            // Pushes the current cursor, filter, list type and
+                                            // emulator onto the back history at index
+                                            // BrowseState.be, then makes the new list type and
+                                            // emulator current and advances the index. The current
+                                            // list type is copied only after the old one has been
+                                            // saved into field b, so the pushed entry keeps the
+                                            // list being left.
+                                            BrowseState.bd[BrowseState.be].n = AppState.rs; BrowseState.bd[BrowseState.be].e = AppState.@or; BrowseState.bd[BrowseState.be].f = AppState.nq; BrowseState.bd[BrowseState.be].p = AppState.rd; BrowseState.bd[BrowseState.be].m = AppState.rf; BrowseState.bd[BrowseState.be].o = AppState.re; BrowseState.bd[BrowseState.be].g = AppState.ov; BrowseState.bd[BrowseState.be].h = AppState.nv; BrowseState.bd[BrowseState.be].i = AppState.ou; BrowseState.bd[BrowseState.be].j = AppState.nw; BrowseState.bd[BrowseState.be].k = AppState.ot; BrowseState.bd[BrowseState.be].l = AppState.nx; BrowseState.bd[BrowseState.be].c = AppState.nz; BrowseState.bd[BrowseState.be].d = AppState.oa; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.@or].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.@or].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.@or].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.@or].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.tj; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.tj = AppState.tf; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
+                                            // When the push runs one past the last usable slot,
+                                            // entries 2..n shift down by one and the oldest at
+                                            // slot 1 is dropped. The index is then pinned to the
+                                            // last slot. Example: with a last index of 20,
+                                            // reaching 21 moves slot 2 to 1 through slot 21 to 20
+                                            // and sets the index to 20.
+                                            if (BrowseState.be == StringUtil.bl(BrowseState.bd) + 1)
+                                            {
+                                                for (int last = StringUtil.bl(BrowseState.bd) - 1, i = 1; i <= last; i++)
+                                                    BrowseState.bd[i] = BrowseState.bd[i + 1];
+                                                BrowseState.be = StringUtil.bl(BrowseState.bd);
+                                            }
+                                        }
+                                    }
+                                }
+
+                                AppState.tv = false;
+
+                                // Going back pops one level only when an earlier entry exists,
+                                // because slot 0 is never restored. The popped entry's list type
+                                // and emulator also become the "previous" ones, so the next push
+                                // records them.
+                                if (BrowseState.bc && BrowseState.be - 1 > 0)
+                                {
+                                    BrowseState.be--;
+
+                                    AppState.rs = BrowseState.bd[BrowseState.be].n; AppState.@or = BrowseState.bd[BrowseState.be].e; AppState.nq = BrowseState.bd[BrowseState.be].f; AppState.ou = BrowseState.bd[BrowseState.be].i; AppState.nw = BrowseState.bd[BrowseState.be].j; AppState.ot = BrowseState.bd[BrowseState.be].k; AppState.nx = BrowseState.bd[BrowseState.be].l; AppState.ov = BrowseState.bd[BrowseState.be].g; AppState.nv = BrowseState.bd[BrowseState.be].h; AppState.nz = BrowseState.bd[BrowseState.be].c; AppState.oa = BrowseState.bd[BrowseState.be].d; AppState.tf = BrowseState.bd[BrowseState.be].b; AppState.pd = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.tj = AppState.tf; EmulatorRegistry.bk = EmulatorRegistry.bl;
+                                }
+
+                                // Clamps an index left one past the end so later reads of bd[be]
+                                // stay within the array.
+                                if (BrowseState.be == StringUtil.bl(BrowseState.bd) + 1)
+                                    BrowseState.be = StringUtil.bl(BrowseState.bd);
+
+                                if (AppState.jg && !ScrollState.d && !ScrollState.e)
+                                {
+                                    AppState.nq = 1; AppState.@or = 1; AppState.nv = 1; AppState.ov = 1; AppState.nx = 1; AppState.ot = 1; AppState.nz = 1; AppState.oa = 1; AppState.ou = 1; AppState.nw = 1; AppState.jg = false;
+                                }
+                            }
+
+                            switch (AppState.tf)
+                            {
+                                case 110:
+                                case 111:
+                                case 112:
+                                case 113:
+                                case 114:
+                                case 115:
+                                case 116:
+                                case 117:
+                                case 403:
+                                case 404:
+                                    {
+                                        if (!bhq & BackupOptions.h & !AppState.ea)
+                                        {
+                                            ge();
+                                            fx();
+                                            kd(true, true);
+                                        }
+
+                                        bhq = true;
+                                        AppState.rx = false;
+                                        if (HandleHelper.hi(AppState.dr) != 0)
+                                            HandleHelper.bb(ref AppState.dr);
+                                        break;
+                                    }
+                                case 10:
+                                case 11:
+                                case 12:
+                                case 13:
+                                case 14:
+                                case 15:
+                                case 16:
+                                case 17:
+                                case 18:
+                                case 601:
+                                    {
+                                        if (!bhq & BackupOptions.h & !AppState.ea)
+                                        {
+                                            ge();
+                                            fx();
+                                            kd(true, true);
+                                        }
+
+                                        bhq = true;
+                                        AppState.rx = true;
+                                        break;
+                                    }
+                            }
+
+                            if (GameList.t[AppState.tf].a)
+                                bhq = true;
+
+                            Launcher.d();
+
+                            BrowseState.cx = "";
+                            if (AppState.by is not null)
+                                AppState.by.d();
+
+                            if (!reuseState)
+                                AppState.am = 0;
+                            // The array is replaced by a new zeroed one of the same length, which
+                            // clears it without changing its size.
+                            if (!reuseState && ScrollState.p.o is not null)
+                                ScrollState.p.o = new int[StringUtil.bl(ScrollState.p.o) + 1];
+
+                            if (ScrollState.p.r is not null & !reuseState)
+                            {
+                                // Each cached item is disposed of and released separately.
+                                // Swallowing the error lets one failing entry not stop cleanup of
+                                // the rest.
+                                for (var lastIndex = StringUtil.bl(ScrollState.p.r), i = 0; i <= lastIndex; i++)
+                                {
+                                    if (ScrollState.p.r[i] is not null)
+                                    {
+                                        try
+                                        {
+                                            ScrollState.p.r[i].diz();
+                                        }
+                                        catch
+                                        {
+                                        }
+
+                                        try
+                                        {
+                                            ScrollState.p.r[i] = null;
+                                        }
+                                        catch
+                                        {
+                                        }
+                                    }
+                                }
+                            }
+
+                            // Resets the cursor to 1 when it points past the last game, so the
+                            // GameList.i[@or] reads below stay in range.
+                            if (AppState.@or > StringUtil.bl(GameList.i))
+                                AppState.@or = 1;
+                            if (!reuseState)
+                            {
+                                GameList.u = GameList.i[AppState.@or];
+                                GameList.v = AppState.tf;
+                                AppState.ab = 0;
+                                DisplayConfig.a(ref DisplayConfig.eo);
+                                BrowseState.cy = "";
+                            }
+
+                            if (!bif)
+                            {
+                                bif = true;
+                                bool settingsLocked = AppState.be;
+                                if (AppState.ea & !settingsLocked && !skipListSettings)
+                                {
+                                    AppState.sl = false;
+                                    AppState.sm = false;
+                                    bool previousLargeImages = AppState.sv;
+                                    bool previousBackground = AppState.qk;
+                                    string sectionSuffix = "";
+                                    string sectionKey = AppState.tf.ToString();
+                                    switch (AppState.tf)
+                                    {
+                                        case 20:
+                                        case 220:
+                                        case 222:
+                                        case 224:
+                                        case 226:
+                                        case 228:
+                                            {
+                                                sectionSuffix = "_EMU_" + EmulatorRegistry.bl.ToString();
+                                                sectionKey = "20";
+                                                break;
+                                            }
+                                    }
+
+                                    switch (AppState.tf)
+                                    {
+                                        case 80:
+                                        case 81:
+                                        case 82:
+                                        case 83:
+                                        case 84:
+                                        case 85:
+                                        case 86:
+                                        case 87:
+                                        case 88:
+                                        case 89:
+                                            {
+                                                sectionKey = "8";
+                                                break;
+                                            }
+                                    }
+
+                                    if (AppState.tf >= 3200 & AppState.tf <= 3500)
+                                        sectionKey = "8";
+
+                                    // Most list types read their own section, "LIST_SETTINGS_"
+                                    // plus the type number. Emulator lists share section "20" with
+                                    // an "_EMU_<n>" suffix, for example "LIST_SETTINGS_20_EMU_3".
+                                    // Types 80 to 89 and 3200 to 3500 read section "8".
+                                    AppState.mb = ConfigParser.dgz(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayBackgroundImageEmu", ""));
+                                    AppState.lz = !ConfigParser.dgz(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayBackgroundImage", "True"));
+                                    AppState.so = ConfigParser.dgz(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayStartPageMenuImage", "False"));
+                                    AppState.sq = ConfigParser.dgz(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayStartPageMenuImage2", "False"));
+                                    AppState.sp = ConfigParser.dgz(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayStartPageListNotForceBakSnap", "False"));
+                                    if (AppState.lz)
+                                    {
+                                        AppState.qk = false;
+                                    }
+                                    else
+                                    {
+                                        AppState.qk = true;
+                                    }
+
+                                    // DisplayImageList is checked for each of its accepted values
+                                    // in turn, and at most one block matches. "3" gives large and
+                                    // small images, "1" gives large only, "2" gives small only,
+                                    // "true" gives the plain image list and "false" turns images
+                                    // off. The small-image flag st survives only when sr is set. A
+                                    // value that matches none of these leaves the earlier flags as
+                                    // they were.
+                                    if (StringCompare.a(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayImageList", "False"), "3", false) == 0)
+                                    {
+                                        AppState.st = true;
+                                        AppState.sv = true;
+                                        AppState.si = true;
+                                        AppState.sl = false;
+                                        if (!AppState.sr)
+                                            AppState.st = false;
+                                    }
+
+                                    if (StringCompare.a(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayImageList", "False"), "1", false) == 0)
+                                    {
+                                        AppState.st = false;
+                                        AppState.sv = true;
+                                        AppState.si = true;
+                                        AppState.sl = false;
+                                    }
+
+                                    if (StringCompare.a(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayImageList", "False"), "2", false) == 0)
+                                    {
+                                        AppState.st = true;
+                                        AppState.sv = false;
+                                        AppState.si = true;
+                                        AppState.sl = false;
+                                        if (!AppState.sr)
+                                            AppState.st = false;
+                                    }
+
+                                    if (StringCompare.a(StringUtil.aj(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayImageList", "False")), "true", false) == 0)
+                                    {
+                                        AppState.st = false;
+                                        AppState.sv = false;
+                                        AppState.si = true;
+                                        AppState.sl = false;
+                                    }
+
+                                    if (StringCompare.a(StringUtil.aj(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayImageList", "False")), "false", false) == 0)
+                                    {
+                                        AppState.st = false;
+                                        AppState.sv = false;
+                                        AppState.si = false;
+                                    }
+
+                                    // Checked after DisplayImageList, so a wheel list overrides
+                                    // any image layout and both start-page menu images.
+                                    if (StringCompare.a(StringUtil.aj(IniReader.a("LIST_SETTINGS_" + sectionKey + sectionSuffix, "DisplayWheelList", "False")), "true", false) == 0)
+                                    {
+                                        AppState.st = false;
+                                        AppState.sv = false;
+                                        AppState.si = false;
+                                        AppState.sl = true;
+                                        AppState.so = false;
+                                        AppState.so = false;
+                                        AppState.sq = false;
+                                    }
+
+                                    // The image cache is cleared when the large-image choice
+                                    // changes, so images sized for the old layout are not reused.
+                                    if (AppState.si & !(previousLargeImages == AppState.sv))
+                                        if (AppState.by is not null)
+                                            AppState.by.d();
+
+                                    bool allowMenuImage = true;
+                                    switch (AppState.tf)
+                                    {
+                                        case 1:
+                                        case 3:
+                                        case 5:
+                                        case 7:
+                                        case 10:
+                                        case 13:
+                                        case 14:
+                                        case 15:
+                                        case 16:
+                                        case 17:
+                                        case 18:
+                                        case 25:
+                                        case 29:
+                                        case 60:
+                                        case 110:
+                                        case 111:
+                                        case 113:
+                                        case 117:
+                                        case 130:
+                                        case 131:
+                                        case 132:
+                                        case 133:
+                                        case 134:
+                                        case 135:
+                                        case 221:
+                                        case 223:
+                                        case 225:
+                                        case 227:
+                                        case 229:
+                                        case 304:
+                                        case 399:
+                                        case 500:
+                                        case 501:
+                                        case 503:
+                                        case 504:
+                                        case 601:
+                                        case 1001:
+                                        case 1002:
+                                        case 1003:
+                                        case 1004:
+                                        case 1005:
+                                        case 2010:
+                                        case 2014:
+                                        case 2020:
+                                        case 2221:
+                                        case 2223:
+                                        case 2225:
+                                        case 2227:
+                                            {
+                                                allowMenuImage = false;
+                                                break;
+                                            }
+                                    }
+
+                                    // The first start-page menu image is allowed only with large
+                                    // images, outside the type 8, 80–89 and 3200–3500 lists, and
+                                    // outside the types excluded in the switch above. The second
+                                    // menu image is allowed only for those grouped lists, and only
+                                    // without large images.
+                                    if (!(AppState.si & AppState.sv & (AppState.tf != 8 && (AppState.tf < 80 || AppState.tf > 89) && !(AppState.tf >= 3200 & AppState.tf <= 3500)) & allowMenuImage))
+                                        AppState.so = false;
+
+                                    if (!(AppState.si & (AppState.tf == 8 || AppState.tf >= 80 && AppState.tf <= 89 || AppState.tf >= 3200 & AppState.tf <= 3500) & !AppState.sv))
+                                        AppState.sq = false;
+
+                                    // A change in whether the background is shown clears the
+                                    // cached background path and the current game's image entry.
+                                    // Setting mp to -20 then makes the next draw reload it.
+                                    if (previousBackground != AppState.qk)
+                                    {
+                                        AppState.dp = "";
+                                        if (AppState.@or <= StringUtil.bl(GameList.i))
+                                            GameList.i[AppState.@or].aa = "";
+                                        AppState.mp = -20;
+                                    }
+                                }
+                            }
+
+                            if (AppState.sq)
+                            {
+                                AppState.sv = false;
+                                AppState.si = true;
+                            }
+
+                            if ((AppState.tf == 8 || AppState.tf >= 3200 & AppState.tf <= 3500 || AppState.so || StringCompare.a(GameList.i[0].z, "PROCESSEDLIST", false) == 0) && AppState.to && AppState.si && AppState.ea)
+                            {
+                                switch (AppState.tf)
+                                {
+                                    case 1:
+                                    case 3:
+                                    case 5:
+                                    case 7:
+                                    case 10:
+                                    case 13:
+                                    case 14:
+                                    case 15:
+                                    case 16:
+                                    case 17:
+                                    case 18:
+                                    case 25:
+                                    case 29:
+                                    case 60:
+                                    case 110:
+                                    case 111:
+                                    case 113:
+                                    case 117:
+                                    case 130:
+                                    case 131:
+                                    case 132:
+                                    case 133:
+                                    case 134:
+                                    case 135:
+                                    case 221:
+                                    case 223:
+                                    case 225:
+                                    case 227:
+                                    case 229:
+                                    case 304:
+                                    case 399:
+                                    case 500:
+                                    case 501:
+                                    case 503:
+                                    case 504:
+                                    case 601:
+                                    case 1001:
+                                    case 1002:
+                                    case 1003:
+                                    case 1004:
+                                    case 1005:
+                                    case 2010:
+                                    case 2014:
+                                    case 2020:
+                                    case 2221:
+                                    case 2223:
+                                    case 2225:
+                                    case 2227:
+                                        break;
+
+                                    default:
+                                        {
+                                            AppState.sn = true;
+                                            break;
+                                        }
+                                }
+
+                                if (AppState.sn & AppState.sv)
+                                {
+                                    AppState.lz = false;
+                                    AppState.qk = true;
+                                }
+                            }
+                            else
+                            {
+                                AppState.sn = false;
+                            }
+
+                            if (bjf == 341 | AppState.tf == 341 | AppState.tf == 1170)
+                                forceRebuild = true;
+
+                            switch (AppState.tf)
+                            {
+                                case 20:
+                                case 50:
+                                case 125:
+                                case 220:
+                                case 304:
+                                case 400:
+                                case 401:
+                                case 402:
+                                case 403:
+                                case 404:
+                                case 405:
+                                case 600:
+                                case 700:
+                                case 1205:
+                                case 2000:
+                                case 4000:
+                                case 4001:
+                                case 4002:
+                                    {
+                                        forceRebuild = true;
+                                        break;
+                                    }
+                            }
+
+                            if (auv is not null)
+                            {
+                                if (auv.IsAlive)
+                                    forceRebuild = true;
+                            }
+
+                            // The first assignment is immediately overwritten, so only -12 takes
+                            // effect.
+                            BrowseState.ao = -9;
+
+                            BrowseState.ao = -12;
+
+                            if (forceRebuild)
+                            {
+                                pw(ref AppState.tf);
+
+                                if (bht)
+                                {
+                                    // Game indexes start at 1, so a cursor of 0 is moved onto the
+                                    // first game before it is used as an index.
+                                    if (AppState.@or == 0)
+                                        AppState.@or = 1;
+                                }
+                                else
+                                {
+                                    if (AppState.@or == 0)
+                                        AppState.@or = 1;
+                                    if (BrowseState.bc)
+                                    {
+                                        // When going back with a forced rebuild, the entry just
+                                        // popped is overwritten with the snapshot taken before the
+                                        // pop. bjg records that this happened.
+                                        bjg = true;
+                                        BrowseState.bd[BrowseState.be].e = big;
+                                        BrowseState.bd[BrowseState.be].f = bih;
+                                        BrowseState.bd[BrowseState.be].p = bii;
+                                        BrowseState.bd[BrowseState.be].m = bij;
+                                        BrowseState.bd[BrowseState.be].o = bik;
+                                        BrowseState.bd[BrowseState.be].g = bil;
+                                        BrowseState.bd[BrowseState.be].h = bim;
+                                        BrowseState.bd[BrowseState.be].i = bin;
+                                        BrowseState.bd[BrowseState.be].j = bio;
+                                        BrowseState.bd[BrowseState.be].k = bip;
+                                        BrowseState.bd[BrowseState.be].l = biq;
+                                        BrowseState.bd[BrowseState.be].c = bir;
+                                        BrowseState.bd[BrowseState.be].d = bis;
+                                        BrowseState.bd[BrowseState.be].q = bit;
+                                        BrowseState.bd[BrowseState.be].t = biu;
+                                        BrowseState.bd[BrowseState.be].y = bix;
+                                        BrowseState.bd[BrowseState.be].r = biv;
+                                        BrowseState.bd[BrowseState.be].s = biw;
+                                        BrowseState.bd[BrowseState.be].bsr = biy;
+                                        BrowseState.bd[BrowseState.be].u = biz;
+                                        BrowseState.bd[BrowseState.be].v = bja;
+                                        BrowseState.bd[BrowseState.be].w = bjb;
+                                        BrowseState.bd[BrowseState.be].b = bjf;
+                                        BrowseState.bd[BrowseState.be].z = bje;
+                                        BrowseState.bd[BrowseState.be].x = bjd;
+                                    }
+
+                                    // Going-back mode ends after a rebuild unless rk requests it
+                                    // to stay on. rk was set to false when entering state 16.
+                                    BrowseState.bc = false;
+                                    if (AppState.rk)
+                                        BrowseState.bc = true;
+
+                                    AppState.mp = -20;
+                                    GameList.i[AppState.@or].aa = "";
+                                    if (!BrowseState.bx)
+                                        AppState.dp = "";
+
+                                    if (AppState.tf == 800 || AppState.tf == 2011 || AppState.tf == 801 || AppState.si)
+                                        AppState.dp = "";
+
+                                    // nt is held true only while im redraws the current item. im
+                                    // is skipped when a start-page menu image will draw instead.
+                                    AppState.nt = true;
+                                    if (AppState.fk)
+                                    {
+                                        AppState.rm = false;
+                                        if (!AppState.sn && !AppState.so)
+                                            im(AppState.nq, AppState.@or, false, false);
+                                    }
+
+                                    AppState.nt = false;
+                                }
+                            }
+                            else
+                            {
+                                StartWorker(ref bjf);
+                            }
+                        }
+                    }
+                    else
+                    {
+                        AppState.oj = AppState.tf;
+                        // Any pz value other than 1 becomes 2. A list flagged in GameList.t[...].b
+                        // also forces pz to 2 when ea is off. After that, the app switches to
+                        // state 5.
+                        if (AppState.pz != 1)
+                            AppState.pz = 2;
+                        if (GameList.t[AppState.tf].b & AppState.pz == 1 && !AppState.ea)
+                            AppState.pz = 2;
+                        AppState.ng = 5;
+
+                        atd = false;
+                        if (AppState.fk)
+                        {
+                            lb(false, false);
+                            kb();
+                            kj(true, true, true, 0, 0);
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+}

@@ -1,0 +1,472 @@
+using System;
+using System.Drawing.Imaging;
+using System.Resources;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+using Microsoft.Win32;
+
+public partial class MainForm : Form
+{
+	private void HandleNavigationKeys()
+	{
+		if (StringCompare.a(ChatState.bf, "UP", false) == 0)
+		{
+			if (AppState.or > 1)
+			{
+				na();
+				// This repeats the outer test because na() runs between the two checks, and the
+				// position is read again after it.
+				if (AppState.or > 1)
+				{
+					qr();
+					AppState.or--;
+					// The selection has moved one above the window top, so the window scrolls up
+					// by one entry. The offset ns only grows while it stays under three steps of
+					// nr.
+					if (AppState.or - AppState.nq == -1)
+					{
+						AppState.nq--;
+						if (AppState.ns < AppState.nr * 3d)
+						{
+							AppState.ns += AppState.nr;
+						}
+						AppState.nu -= AppState.nr;
+					}
+					else if (AppState.sm)
+					{
+						AppState.ns += AppState.nr;
+						AppState.nu -= AppState.nr;
+					}
+				}
+			}
+			else if ((AppState.su || AppState.sm))
+			{
+				if (AppState.sm)
+				{
+					if (AppState.ns < AppState.nr * 3d)
+					{
+						AppState.ns += AppState.nr;
+					}
+					AppState.nu -= AppState.nr;
+				}
+				else
+				{
+					AppState.ns = 0d;
+					AppState.nu = 0d;
+				}
+				na();
+				// Wrapping up from the first entry lands on the last one, with the window top
+				// placed so the last entry sits three rows above the bottom of the visible rows.
+				// For example, 50 entries and 12 rows gives a top of 50 - 9 = 41, clamped to 1 for
+				// short lists.
+				AppState.nq = AppState.op - (AppState.oe - 3);
+				if (AppState.nq < 1)
+				{
+					AppState.nq = 1;
+				}
+				AppState.or = AppState.op;
+				qr();
+			}
+		}
+		if (StringCompare.a(ChatState.bf, "MOUSEUP", false) == 0 && AppState.or > 1 && AppState.nq > 1)
+		{
+			na();
+			if (AppState.or > 1 && AppState.nq > 1)
+			{
+				qr();
+				AppState.or--;
+				AppState.nq--;
+				AppState.ns = 0d;
+				if (AppState.or - AppState.nq == -1)
+				{
+					AppState.nq--;
+					AppState.ns = 0d;
+				}
+			}
+		}
+		if (StringCompare.a(ChatState.bf, "DOWN", false) == 0)
+		{
+			if (AppState.or < AppState.op)
+			{
+				na();
+				if (AppState.or < AppState.op)
+				{
+					qr();
+					AppState.or++;
+					// The selection has gone past the last row allowed before scrolling, which is
+					// three rows short of oe, so the window top moves down by one.
+					if (AppState.or - AppState.nq > AppState.oe - 3)
+					{
+						AppState.nq++;
+						// The scroll offset is capped at three steps of nr in either direction, so
+						// repeated presses cannot push it further out.
+						if (Math.Abs(AppState.ns) < AppState.nr * 3d)
+						{
+							AppState.ns -= AppState.nr;
+						}
+					}
+					else if (AppState.sm && Math.Abs(AppState.ns) < AppState.nr * 3d)
+					{
+						AppState.ns -= AppState.nr;
+					}
+				}
+			}
+			else if ((AppState.su || AppState.sm))
+			{
+				na();
+				// Wrapping down from the last entry goes back to the first entry with the window
+				// at the top.
+				AppState.nq = 1;
+				if (AppState.sm)
+				{
+					if (Math.Abs(AppState.ns) < AppState.nr * 3d)
+					{
+						AppState.ns -= AppState.nr;
+					}
+				}
+				else
+				{
+					AppState.ns = 0d;
+				}
+				AppState.or = 1;
+				qr();
+			}
+		}
+		if (StringCompare.a(ChatState.bf, "MOUSEDOWN", false) == 0 && AppState.nq < AppState.op && AppState.or < AppState.op)
+		{
+			na();
+			if (AppState.or < AppState.op)
+			{
+				qr();
+				AppState.or++;
+				AppState.nq++;
+				AppState.ns = 0d;
+				if (AppState.or - AppState.nq > AppState.oe - 3)
+				{
+					AppState.nq++;
+					AppState.ns = 0d;
+				}
+			}
+		}
+		if (AppState.ng != 10 && AppState.tf != 30 && AppState.tf != 1170 && AppState.tf != 45 && AppState.tf != 8 && AppState.tf != 7 && AppState.tf != 29 && AppState.tf != 60)
+		{
+			// Alphabetical jumps only run when the list has at least one entry with a name in slot
+			// 1.
+			if (StringCompare.a(GameList.i[1].d, "", false) != 0)
+			{
+				if (StringCompare.a(ChatState.bf, "ALPHAPAGEDOWN", false) == 0)
+				{
+					AudioController.j.e = true;
+					if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1))) < StringUtil.s("z"))
+					{
+						string text;
+						if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1))) < StringUtil.s("a"))
+						{
+							// A first letter that sorts before "a" is treated as the character
+							// just before "a". The next search step then stops at the first entry
+							// whose letter is "a" or later.
+							text = StringUtil.v(StringUtil.s("a") - 1);
+						}
+						else
+						{
+							text = StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1));
+						}
+						int num = StringUtil.bl(GameList.i);
+						for (int i = 1; i <= num; i++)
+						{
+							if (StringCompare.a(GameList.i[i].e, "", false) == 0)
+							{
+								break;
+							}
+							// The scan stops at the first entry that starts with a letter after
+							// the current one. An empty name marks the end of the list, and if the
+							// scan reaches it there is no jump.
+							if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[i].e, 1, 1))) >= StringUtil.s(text) + 1)
+							{
+								AppState.nq = i;
+								na();
+								qr();
+								AppState.or = i;
+								break;
+							}
+						}
+					}
+					else if (AppState.nq != AppState.op || AppState.or != AppState.op)
+					{
+						na();
+						qr();
+						AppState.nq = AppState.op;
+						AppState.or = AppState.op;
+					}
+				}
+				if (StringCompare.a(ChatState.bf, "ALPHAPAGEUP", false) == 0)
+				{
+					AudioController.j.e = true;
+					AudioController.j.d = true;
+					// This reads the entry at or - 1, so it relies on or being at least 1 with
+					// slot 0 readable. When or is 1, slot 0 is the entry compared.
+					if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1))) > StringUtil.s("a") || StringCompare.a(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or - 1].e, 1, 1)), "a", false) == 0)
+					{
+						string text2;
+						if (StringCompare.a(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1)), StringUtil.aj(StringUtil.aq(GameList.i[AppState.or - 1].e, 1, 1)), false) == 0)
+						{
+							text2 = StringUtil.v(StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1))) + 1);
+						}
+						else
+						{
+							text2 = StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1));
+						}
+						bool flag = false;
+						int num2 = StringUtil.bl(GameList.i);
+						for (int j = num2; j >= 1; j += -1)
+						{
+							// The scan runs backwards to find the last entry with a letter before
+							// the target letter. The inner loop then moves to the first entry that
+							// shares that letter, so the jump lands on the start of that letter
+							// group.
+							if (StringCompare.a(GameList.i[j].e, "", false) != 0 && StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[j].e, 1, 1))) <= StringUtil.s(text2) - 1)
+							{
+								int num3 = StringUtil.bl(GameList.i);
+								for (int k = 1; k <= num3; k++)
+								{
+									if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[j].e, 1, 1))) == StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[k].e, 1, 1))))
+									{
+										na();
+										qr();
+										AppState.nq = k;
+										AppState.or = k;
+										flag = true;
+										break;
+									}
+								}
+							}
+							if (flag)
+							{
+								break;
+							}
+						}
+					}
+					else if (AppState.nq != 1 || AppState.or != 1)
+					{
+						na();
+						qr();
+						AppState.nq = 1;
+						AppState.or = 1;
+					}
+				}
+			}
+		}
+		if (StringCompare.a(ChatState.bf, "PAGEDOWN", false) == 0 | StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) == 0)
+		{
+			AudioController.j.e = true;
+			AudioController.j.d = true;
+			if (AppState.or < AppState.op)
+			{
+				// The window can still move a full page. A page step is of - 2 entries, and both
+				// the selection and the window top are clamped to op.
+				if (AppState.nq < AppState.op - (AppState.oe - 3) && AppState.or != AppState.op)
+				{
+					if (AppState.or == AppState.nq + (AppState.oe - 3) || ScrollState.d || ScrollState.e)
+					{
+						// The arrow variants skip na() but still call qr().
+						if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
+						{
+							na();
+						}
+						qr();
+						AppState.or += AppState.of - 2;
+						AppState.nq += AppState.of - 2;
+						if (AppState.or > AppState.op)
+						{
+							AppState.or = AppState.op;
+						}
+						if (AppState.nq > AppState.op || AppState.or > AppState.op)
+						{
+							AppState.nq = AppState.op;
+							AppState.or = AppState.op;
+						}
+					}
+					else
+					{
+						if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
+						{
+							na();
+						}
+						qr();
+						// On the first press the selection only moves to the last scroll row of
+						// the current window. A second press from that row moves a whole page.
+						AppState.or = AppState.nq + (AppState.oe - 3);
+					}
+				}
+				else
+				{
+					if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
+					{
+						na();
+					}
+					qr();
+					AppState.or = AppState.op;
+				}
+			}
+			else if (AppState.su || (AppState.sm && AppState.or != 1))
+			{
+				na();
+				AppState.nq = 1;
+				AppState.or = 1;
+				qr();
+			}
+		}
+		if (StringCompare.a(ChatState.bf, "END", false) == 0)
+		{
+			AudioController.j.e = true;
+			AudioController.j.d = true;
+			if (!(AppState.or == AppState.op & AppState.nq == AppState.op))
+			{
+				qr();
+				na();
+				AppState.or = AppState.op;
+				AppState.nq = AppState.op;
+			}
+		}
+		if (StringCompare.a(ChatState.bf, "PAGEUP", false) == 0 || StringCompare.a(ChatState.bf, "PAGEUPARROW", false) == 0)
+		{
+			AudioController.j.e = true;
+			AudioController.j.d = true;
+			if (AppState.or > 1)
+			{
+				if (AppState.or > AppState.oe - 1)
+				{
+					// If the selection is not at the window top, this press only moves it to the
+					// top row. A full page up happens only when it is already there or a scroll
+					// flag is set.
+					if (!(AppState.or == AppState.nq) & !ScrollState.d & !ScrollState.e)
+					{
+						if (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) != 0)
+						{
+							na();
+						}
+						qr();
+						AppState.or = AppState.nq;
+						return;
+					}
+					if (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) != 0)
+					{
+						na();
+					}
+					qr();
+					AppState.or = AppState.or - AppState.of + 2;
+					AppState.nq = AppState.nq - AppState.of + 2;
+					if (AppState.or < 1)
+					{
+						AppState.or = 1;
+					}
+					if (AppState.nq < 1)
+					{
+						AppState.nq = 1;
+						return;
+					}
+				}
+				else
+				{
+					if (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) != 0)
+					{
+						na();
+					}
+					qr();
+					AppState.nq = 1;
+					AppState.or = 1;
+					return;
+				}
+			}
+			else if ((AppState.su || AppState.sm))
+			{
+				na();
+				AppState.nq = AppState.op - (AppState.oe - 3);
+				if (AppState.nq > AppState.op)
+				{
+					AppState.nq = AppState.op;
+				}
+				if (AppState.nq < 1)
+				{
+					AppState.nq = 1;
+				}
+				AppState.or = AppState.op;
+				qr();
+			}
+		}
+	}
+
+	private bool IsCustomMenuEnabled()
+	{
+		if (ScrollState.d || ScrollState.e || ScrollState.j || AppState.ty || ConfigParser.h())
+		{
+			return false;
+		}
+		if (!CustomMenuCache.a)
+		{
+			CustomMenuCache.a = true;
+			IniFile iniFile = new IniFile(AppState.cat + "\\CONFIG\\CustomMenu.ini");
+			// The settings are read once per run, on the first call with no blocking state set.
+			// Later calls return the cached flag without reading the file again.
+			CustomMenuCache.b = ConfigParser.dgz(iniFile.a("General", "Enabled", "False"));
+			if (CustomMenuCache.b)
+			{
+				int num = 0;
+				// Slot 0 holds the root title, and slots 1 to 100 hold MENU_1 to MENU_100.
+				CustomMenuCache.c = new string[101];
+				CustomMenuCache.c[0] = iniFile.a("ROOT", "Title", "");
+				num = 1;
+				do
+				{
+					CustomMenuCache.c[num] = iniFile.c("MENU_" + num.ToString(), "TITLE");
+					num++;
+				}
+				while (num <= 100);
+			}
+		}
+		return CustomMenuCache.b;
+	}
+
+	private void LoadMenuPage(int menuId)
+	{
+		int num;
+		if (menuId != 8 && menuId != 3200 && menuId != 0)
+		{
+			// Page ids from 3200 up map to menu numbers, so 3205 gives MENU_5. The values 0, 8 and
+			// 3200 all open ROOT and set tf to 3200.
+			num = menuId - 3200;
+		}
+		else
+		{
+			num = 0;
+			AppState.tf = 3200;
+		}
+		CustomMenuCache.d = num;
+		IniFile iniFile = new IniFile(AppState.cat + "\\CONFIG\\CustomMenu.ini");
+		string text = "MENU_" + ObjectConverter.dnq(num);
+		if (num == 0)
+		{
+			text = "ROOT";
+		}
+		GameList.a();
+		int num2 = 0;
+		int n = 1;
+		do
+		{
+			// Up to 300 ITEM_n keys are read, and qp counts the items it accepts in num2.
+			this.qp(ref num2, iniFile.a(text, "ITEM_" + n.ToString(), ""));
+			n++;
+		}
+		while (n <= 300);
+		// A menu with no items still shows one placeholder entry, so op is never 0.
+		if (num2 == 0)
+		{
+			AppState.op = 1;
+			GameList.i[1].e = AppConfig2.ConfigValues.kt;
+			return;
+		}
+		AppState.op = num2;
+	}
+}

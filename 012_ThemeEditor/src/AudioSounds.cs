@@ -1,0 +1,16 @@
+namespace ThemeEditor
+{
+	
+	
+    /// <summary>
+    /// Names of the theme's sound events.
+    /// </summary>
+    public enum AudioSounds
+	{
+		IntroSound,
+		SelectSound,
+		FocusSound,
+		LaunchSound,
+		ExitScreensaver
+	}
+}
