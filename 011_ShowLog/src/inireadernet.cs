@@ -7,7 +7,7 @@ using System.IO;
 using System.Text;
 
 
-namespace ShowLog
+namespace inireader
 {
 	
 	/// <summary>
