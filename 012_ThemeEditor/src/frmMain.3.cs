@@ -231,6 +231,10 @@ namespace ThemeEditor
                 }
 
                 OpenEmulators();
+                if (Theme.CustomControlPanel)
+                {
+                    OpenControlPanel();
+                }
                 // This relies on OpenEmulators having created a "Menu" object for every emulator;
                 // a missing one would make the lookup fail.
                 SetEmulatorMenuVisible();

@@ -560,7 +560,6 @@ namespace ThemeEditor.My
 {
     [global::Microsoft.VisualBasic.CompilerServices.StandardModule]
     [global::Microsoft.VisualBasic.HideModuleName]
-    [global::System.CodeDom.Compiler.GeneratedCode("MyTemplate", "11.0.0.0")]
     internal sealed partial class MyProject
     {
     }

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+
+namespace ThemeEditor
+{
+    internal class FileIO
+    {
+        /// <summary>The name of the folder that holds the file (for a Theme.ini, the theme's name).</summary>
+        public static string FolderFromFileName(string fileName)
+        {
+            return Path.GetFileName(Path.GetDirectoryName(fileName));
+        }
+
+        /// <summary>Copies a folder with its subfolders; false when anything fails (without overwrite, a file already there).</summary>
+        public static bool CopyDirectory(string source, string destination, bool overwrite)
+        {
+            try
+            {
+                Directory.CreateDirectory(destination);
+                foreach (string file in Directory.GetFiles(source))
+                {
+                    string target = Path.Combine(destination, Path.GetFileName(file));
+                    File.Copy(file, target, overwrite);
+                }
+                foreach (string folder in Directory.GetDirectories(source))
+                {
+                    if (!CopyDirectory(folder, Path.Combine(destination, Path.GetFileName(folder)), overwrite))
+                        return false;
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LogFile.WriteEntry("CopyDirectory", "FileIO", ex.Message, ex.StackTrace);
+                return false;
+            }
+        }
+    }
+}
