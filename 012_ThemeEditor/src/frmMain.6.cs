@@ -243,7 +243,8 @@ namespace ThemeEditor
         private void frmMain_Load(object sender, EventArgs e)
         {
             Globals.MainForm = this;
-            Folders.App = Application.StartupPath;
+            // The program folder: where ThemeEditor.exe is.
+            Folders.App = Path.GetDirectoryName(typeof(frmMain).Assembly.Location);
             Folders.Config = Path.Combine(Folders.App, "CONFIG");
             Folders.Themes = Path.Combine(Folders.App, "THEMES");
             Folders.Media = Path.Combine(Folders.App, "MEDIA");
@@ -585,7 +586,15 @@ namespace ThemeEditor
             PrintDialog1.Document = PrintDocument1;
             if (PrintDialog1.ShowDialog(this) == DialogResult.OK)
             {
-                PrintDocument1.Print();
+                try
+                {
+                    PrintDocument1.Print();
+                }
+                catch (Exception ex)
+                {
+                    LogFile.WriteEntry("PrintTemplate", "frmMain", ex.Message, ex.StackTrace);
+                    MessageBox.Show("An error occured while attempting to print." + Environment.NewLine + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
             }
         }
 
