@@ -192,7 +192,7 @@ namespace ThemeEditor
 						switch (lstAudio.SelectedIndex)
 						{
 							case 0:
-								CopyFile(d.FileName, Path.Combine(Path.GetTempPath(), "Introsound.wav"));
+								CopyFile(d.FileName, Path.Combine(Path.GetTempPath(), "IntroSound.wav"));
 								bChange = true;
 								break;
 							case 1:
