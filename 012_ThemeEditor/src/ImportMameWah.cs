@@ -30,6 +30,7 @@ namespace ThemeEditor
 		public static void OpenMameWahLayout()
 		{
 			OpenFileDialog dlgLayout = new OpenFileDialog();
+			dlgLayout.InitialDirectory = Theme.Folders.Path;
 			dlgLayout.Filter = "MameWah Layouts (*.lay).|*.lay";
 			if (dlgLayout.ShowDialog(Globals.MainForm) != DialogResult.OK)
 			{

@@ -1,6 +1,8 @@
 using System;
 using Microsoft.VisualBasic.ApplicationServices;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("ThemeEditor.Tests")]
+
 namespace ThemeEditor.My
 {
     /// <summary>The program's start: the application framework runs frmMain as the main form.</summary>
