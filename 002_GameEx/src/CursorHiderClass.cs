@@ -14,8 +14,7 @@ public class CursorHiderClass
     /// SetSystemCursor takes ownership of the handle it is given and destroys it, so each call
     /// needs a handle that is not used again elsewhere.
     /// </summary>
-    [DllImport(@"user32.dll", EntryPoint = "SetSystemCursor", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-    private static extern bool SetSystemCursor(IntPtr hCursor, int id);
+    private static bool SetSystemCursor(IntPtr hCursor, int id) => User32.SetSystemCursor(hCursor, id);
     [DllImport(@"user32.dll", EntryPoint = "LoadCursorFromFileA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
     private static extern IntPtr LoadCursorFromFile([MarshalAs(UnmanagedType.VBByRefStr)] ref string lpFileName);
 
@@ -138,19 +137,19 @@ public class CursorHiderClass
 
         SavedCursors = new Microsoft.VisualBasic.Collection();
 
-        SavedCursors.Add(new IconType(IDC_APPSTARTING.ToString(), Icon.FromHandle(Cursors.AppStarting.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_ARROW.ToString(), Icon.FromHandle(Cursors.Arrow.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_HAND.ToString(), Icon.FromHandle(Cursors.Hand.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_CROSS.ToString(), Icon.FromHandle(Cursors.Cross.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_HELP.ToString(), Icon.FromHandle(Cursors.Help.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_IBEAM.ToString(), Icon.FromHandle(Cursors.IBeam.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_NO.ToString(), Icon.FromHandle(Cursors.No.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_SIZEALL.ToString(), Icon.FromHandle(Cursors.SizeAll.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_SIZENESW.ToString(), Icon.FromHandle(Cursors.SizeNESW.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_SIZENS.ToString(), Icon.FromHandle(Cursors.SizeNS.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_SIZENWSE.ToString(), Icon.FromHandle(Cursors.SizeNWSE.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_SIZEWE.ToString(), Icon.FromHandle(Cursors.SizeWE.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_UP.ToString(), Icon.FromHandle(Cursors.UpArrow.CopyHandle())));
-        SavedCursors.Add(new IconType(IDC_WAIT.ToString(), Icon.FromHandle(Cursors.WaitCursor.CopyHandle())));
+        SavedCursors.Add(new IconType(IDC_APPSTARTING.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.AppStarting))));
+        SavedCursors.Add(new IconType(IDC_ARROW.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.Arrow))));
+        SavedCursors.Add(new IconType(IDC_HAND.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.Hand))));
+        SavedCursors.Add(new IconType(IDC_CROSS.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.Cross))));
+        SavedCursors.Add(new IconType(IDC_HELP.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.Help))));
+        SavedCursors.Add(new IconType(IDC_IBEAM.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.IBeam))));
+        SavedCursors.Add(new IconType(IDC_NO.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.No))));
+        SavedCursors.Add(new IconType(IDC_SIZEALL.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.SizeAll))));
+        SavedCursors.Add(new IconType(IDC_SIZENESW.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.SizeNESW))));
+        SavedCursors.Add(new IconType(IDC_SIZENS.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.SizeNS))));
+        SavedCursors.Add(new IconType(IDC_SIZENWSE.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.SizeNWSE))));
+        SavedCursors.Add(new IconType(IDC_SIZEWE.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.SizeWE))));
+        SavedCursors.Add(new IconType(IDC_UP.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.UpArrow))));
+        SavedCursors.Add(new IconType(IDC_WAIT.ToString(), Icon.FromHandle(User32.CopyCursor(Cursors.WaitCursor))));
     }
 }

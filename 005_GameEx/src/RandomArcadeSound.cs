@@ -239,10 +239,10 @@ namespace GameEx
             try
             {
                 // Looks only for *.ogg files, despite the field name, and only in
-                // plugins\RandomArcadeSound under the current working directory. A relative
+                // PlugIns/RandomArcadeSound under the current working directory. A relative
                 // working directory other than the front end's folder makes this throw or find
                 // nothing.
-                MP3List = Directory.GetFiles(Directory.GetCurrentDirectory() + "\\plugins\\RandomArcadeSound", "*.ogg");
+                MP3List = Directory.GetFiles(Path.Combine(Directory.GetCurrentDirectory(), "PlugIns", "RandomArcadeSound"), "*.ogg");
             }
             catch (Exception ex)
             {
