@@ -5,6 +5,7 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 
 namespace GameEx
@@ -41,11 +42,16 @@ namespace GameEx
                 try
                 {
                     using (client = new TcpClient(host, port))
-                    using (var lines = new StreamReader(client.GetStream()))
+                    using (var stream = new StreamReader(client.GetStream()))
                     {
-                        string line;
-                        while (!disposed && (line = lines.ReadLine()) != null)
-                            Raise(line);
+                        // Lines end in '\r' (or '\n'): each is raised as soon as its end arrives.
+                        var line = new StringBuilder();
+                        int c;
+                        while (!disposed && (c = stream.Read()) >= 0)
+                        {
+                            if (c != '\r' && c != '\n') line.Append((char)c);
+                            else if (line.Length > 0) { Raise(line.ToString()); line.Clear(); }
+                        }
                     }
                 }
                 catch (Exception)

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Resources;
 
 namespace HideCursor.My.Resources
 {
@@ -9,11 +8,9 @@ namespace HideCursor.My.Resources
     /// </summary>
     internal static class Resources
     {
-        private static readonly ResourceManager resourceMan = new ResourceManager("HideCursor.Resources", typeof(Resources).Assembly);
-
         internal static Icon transparent
         {
-            get { return (Icon)resourceMan.GetObject("transparent"); }
+            get { return new Icon(typeof(Resources).Assembly.GetManifestResourceStream("HideCursor.Resources.transparent.ico")); }
         }
     }
 }
