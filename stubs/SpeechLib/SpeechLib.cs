@@ -91,7 +91,7 @@ namespace SpeechLib
 
         public int SpeakCompleteEvent()
         {
-            return done.SafeWaitHandle.DangerousGetHandle().ToInt32();
+            return unchecked((int)done.SafeWaitHandle.DangerousGetHandle().ToInt64());
         }
 
         public ISpeechObjectTokens GetVoices(string RequiredAttributes, string OptionalAttributes)
