@@ -1,6 +1,7 @@
 namespace GameEx
 {
     using System;
+    using Convert = global::Convert; // the plug-in's, not System.Convert
     using System.Collections.Generic;
     using System.IO;
 

@@ -558,7 +558,7 @@ namespace GameEx
         void App_RunCommand(App_CMD_Type Type, int CMD_int, string CMD_String, string CMD_String2)
         {
             // Add To The Queue
-            GameExEventQueue.Enqueue(Convert.ToString(Convert.ToInt32(Type)) + "|" + Convert.ToString(CMD_int) + "|" + CMD_String + "|" + CMD_String2);
+            GameExEventQueue.Enqueue(System.Convert.ToString(System.Convert.ToInt32(Type)) + "|" + System.Convert.ToString(CMD_int) + "|" + CMD_String + "|" + CMD_String2);
         }
         #endregion
 

@@ -44,6 +44,7 @@ namespace GameEx
                 if (m_enabled == false || String.IsNullOrEmpty(Filename))
                     return false;
 
+                this.Event = Event;
                 //Check if this is a random choice or not
                 if (Filename == "<Random>")
                 {
@@ -60,7 +61,6 @@ namespace GameEx
                     m_sampleThread = new Thread(new ParameterizedThreadStart(SampleThread));
                     m_sampleThread.Start(Path.Combine(Settings.Folders.Samples, Filename));
                 }
-                this.Event = Event;
                 return true;
             }
             catch
@@ -96,6 +96,11 @@ namespace GameEx
             catch (ThreadAbortException)
             {
                 //Sound thread aborted
+            }
+            catch (Exception ex)
+            {
+                // A missing file or sound device ends the sample; it must not end the host
+                LogFile.WriteEntry("SampleThread", "Sample", ex.Message, ex.StackTrace);
             }
             finally
             {

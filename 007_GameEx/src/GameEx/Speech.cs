@@ -82,11 +82,10 @@ namespace GameEx
                 if (Text == "<Random>")
                     Text = m_randomText[Global.Random.Next(m_randomText.Length)];
 
+                // Event is set before the thread starts, so even a very short utterance reports it.
+                this.Event = Event;
                 m_speechThread = new Thread(new ParameterizedThreadStart(SpeakThread));
                 m_speechThread.Start(Text);
-                // Event is set after the thread starts, so a very short utterance could finish and
-                // report the previous Event.
-                this.Event = Event;
                 return true;
             }
             catch
@@ -146,6 +145,11 @@ namespace GameEx
             catch (ThreadAbortException)
             {
                 //Speak thread aborted
+            }
+            catch (Exception ex)
+            {
+                // No speech engine or completion wait here (kernel32 is Windows only): the speech ends
+                LogFile.WriteEntry("SpeakThread", "Speech", ex.Message, ex.StackTrace);
             }
             finally
             {

@@ -2,7 +2,6 @@ namespace GameEx
 {
     using System;
     using System.Drawing;
-    using GameExPlugin;
     using System.Windows.Forms;
     using System.ComponentModel;
     using System.Collections.Generic;

@@ -2,7 +2,7 @@ using Microsoft.Win32;
 using System;
 using System.IO.Ports;
 
-namespace RalveRix
+namespace GameEx
 {
 	/// <summary>
 	/// Setting Up BPP440 for MAME 40x4 LCD output

@@ -1,4 +1,4 @@
-namespace RalveRix
+namespace GameEx
 {
 	/// <summary>
 	/// Stores key code details

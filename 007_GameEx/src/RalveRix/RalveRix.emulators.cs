@@ -5,7 +5,7 @@ using System.Management;
 using System.Windows.Forms;
 using System.IO;
 
-namespace RalveRix
+namespace GameEx
 {
   /// <summary>
   /// Sorting compares TitleText, so it must be non-null; ReadAllEmulators only adds entries with a
@@ -65,7 +65,7 @@ namespace RalveRix
     }
   }
 
-  internal class RalveRixFunctions
+  internal class GameExFunctions
   {
     public List<Emulator> EmulatorArray;
     public Dictionary<string, Emulator> EmulatorHash;
@@ -74,7 +74,7 @@ namespace RalveRix
     /// Values are positions in EmulatorArray, so the four built-in systems must be added first and
     /// in this order.
     /// </summary>
-    public enum InbuiltSystems { RalveRix, Favorites, Daphne, Mame };
+    public enum InbuiltSystems { GameEx, Favorites, Daphne, Mame };
     public string[] RalveRixEvents = new string[]
     {
       "Default",
@@ -96,14 +96,14 @@ namespace RalveRix
       "Exit"
     };
 
-    public RalveRixFunctions()
+    public GameExFunctions()
     {
       EmulatorArray = new List<Emulator>();
       EmulatorHash = new Dictionary<string, Emulator>();
 
       Emulator emu = null;
-      EmulatorArray.Add(emu = new Emulator("RalveRix"));
-      EmulatorHash.Add("RalveRix", emu);
+      EmulatorArray.Add(emu = new Emulator("GameEx"));
+      EmulatorHash.Add("GameEx", emu);
       EmulatorArray.Add(emu = new Emulator("Favorites"));
       EmulatorHash.Add("Favorites", emu);
       EmulatorArray.Add(emu = new Emulator("DAPHNE"));
@@ -113,7 +113,7 @@ namespace RalveRix
 
       // Runs after the built-ins so a configured emulator titled the same as one of them is
       // skipped by the duplicate check.
-      ReadAllEmulators(Settings.RalveRix.Files.Config);
+      ReadAllEmulators(Settings.GameEx.Files.Config);
     }
 
     public void ReadAllEmulators(string FileName)
@@ -253,7 +253,7 @@ namespace RalveRix
         Emulator emu = EmulatorArray[Index];
         switch (Index)
         {
-          case (int)InbuiltSystems.RalveRix:
+          case (int)InbuiltSystems.GameEx:
             return new string[] { "Default" };
           case (int)InbuiltSystems.Favorites:
             return GetFavoritesGameList();

@@ -5,7 +5,7 @@ using System.Timers;
 using System.Management;
 using System.Diagnostics;
 
-namespace RalveRix
+namespace GameEx
 {
   /// <summary>
   /// Container for our Input Map data and functions
@@ -216,7 +216,7 @@ namespace RalveRix
               InputMap[i].Profile.CopyFrom(Global.Profiles.DefaultProfile);
               foreach (string control in InputMap[i].InputCodes)
               {
-                foreach (Label label in Global.LayoutXml.LabelArray)
+                foreach (LayoutLabel label in Global.LayoutXml.LabelArray)
                 {
                   if (control == label.Name)
                   {

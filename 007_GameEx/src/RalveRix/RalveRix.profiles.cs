@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 
-namespace RalveRix
+namespace GameEx
 {
   internal class ProfileNode
   {
@@ -112,7 +112,7 @@ namespace RalveRix
       return null;
     }
 
-    public void LabelToProfile(Label label, ProfileNode profile)
+    public void LabelToProfile(LayoutLabel label, ProfileNode profile)
     {
       // A label with no text leaves the profile unchanged. An unknown color name keeps the earlier
       // RGB values, while the label and enabled state are still set.

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+/// <summary>
+/// The LCD/LED plug-in driven as the front end drives it: loaded from the PlugIns folder,
+/// Initialize with an info block, the Event_* calls with Game_Info blocks, Dispose. The lights,
+/// LCD texts and speech are read back from the device stand-ins.
+/// </summary>
+public class LcdLedPluginTests : IDisposable
+{
+    private readonly PluginHost host = new PluginHost();
+    private Type global;
+
+    public LcdLedPluginTests()
+    {
+        string dir = host.PlugInsDir;
+        File.WriteAllText(Path.Combine(dir, "LcdLedPlugin.ini"), "[BPP440]\nEnabled=True\nPortNum=7\n[LED]\nLEDsOffGameRun=False\n"
+            + "[RandomSpeech]\nEnabled=False\n[RandomSample]\nEnabled=False\n[RandomLCD]\nEnabled=False\n");
+        File.WriteAllText(Path.Combine(dir, "LEDInputMap.ini"), "[InputMap]\n"
+            + "P1_START=True,LEDWiz,1,Single,1,1,1,1,KEYCODE_1\n"
+            + "P1_BUTTON1=True,LEDWiz,1,RGB,1,2,3,4,KEYCODE_LCONTROL\n"
+            + "P1_BUTTON2=True,PACDrive,1,Single,5,1,1,1,KEYCODE_LALT\n");
+        File.WriteAllText(Path.Combine(dir, "GameExEvents.ini"), "[LCD]\nGame Select=True,<All>,Now: <GameName>, <Year>\n");
+        Directory.CreateDirectory(Path.Combine(dir, "Profiles"));
+        File.WriteAllText(Path.Combine(dir, "Profiles", "GameEx.ini"), "[Default]\nP1_START=Start,True,49,49,49,49,False\n");
+        File.WriteAllText(Path.Combine(dir, "Profiles", "MAME.ini"), "[Default]\nP1_BUTTON2=Coin,True,49,49,49,49,False\n"
+            + "[pacman]\nP1_BUTTON1=Fire,True,10,20,30,40,False\n");
+        host.Load("LcdLedPlugin.dll");
+        global = host.Plugin.GetType().Assembly.GetType("GameEx.Global");
+        Sent().Clear();
+    }
+
+    public void Dispose()
+    {
+        ((IDisposable)host.Plugin).Dispose();
+        host.Dispose();
+    }
+
+    private object Device(string name) => global.GetField(name).GetValue(null);
+    private bool[][] Lights(string board) => (bool[][])Device(board).GetType().GetField("State").GetValue(Device(board));
+    private byte[][] Intensity() => (byte[][])Device("LEDWiz").GetType().GetField("Intensity").GetValue(Device("LEDWiz"));
+    private List<string> Sent() => (List<string>)host.Plugin.GetType().Assembly.GetType("GameEx.SerialPort").GetField("Sent").GetValue(null);
+    private List<string> Spoken() => PluginHost.StandIn<List<string>>("Interop.SpeechLib", "SpeechLib.SpVoiceClass", "Spoken");
+
+    private static void WaitFor(Func<bool> condition)
+    {
+        for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(50);
+        Assert.True(condition());
+    }
+
+    private bool Shown(string text) { lock (Sent()) return Sent().Any(s => s.StartsWith("COM7:") && s.EndsWith(text)); }
+
+    [Fact]
+    public void Initialize_plays_Start_and_lights_the_default_controls_Dispose_turns_them_off()
+    {
+        Assert.True(host.Initialize());
+        WaitFor(() => Shown("Welcome to GameEx!"));
+        WaitFor(() => Lights("LEDWiz")[0][0]);
+        Assert.False(Lights("LEDWiz")[0][1]);
+
+        ((IDisposable)host.Plugin).Dispose();
+        Assert.All(Lights("LEDWiz")[0], Assert.False);
+        Assert.Contains("Plugin stopped", File.ReadAllText(Path.Combine(host.PlugInsDir, "LcdLedPlugin.log")));
+    }
+
+    [Fact]
+    public void Game_events_light_the_game_profile_over_the_system_and_default_profiles()
+    {
+        Assert.True(host.Initialize());
+        host.Call("Event_EmulatorLoad", "MAME");
+        WaitFor(() => Lights("PACDrive")[0][4] && Lights("LEDWiz")[0][0]);
+        Assert.False(Lights("LEDWiz")[0][1]);
+
+        host.Call("Event_GameSelect", host.Game("MAME", "Pac-Man", "pacman"));
+        WaitFor(() => Lights("LEDWiz")[0][1] && Lights("LEDWiz")[0][2] && Lights("LEDWiz")[0][3]);
+        Assert.Equal(new byte[] { 20, 30, 40 }, Intensity()[0].Skip(1).Take(3));
+        // A named MAME game starts from its layout labels, not the default and system layers
+        Assert.False(Lights("PACDrive")[0][4] || Lights("LEDWiz")[0][0]);
+
+        host.Call("Event_GameRun", host.Game("MAME", "Pac-Man", "pacman"));
+        WaitFor(() => Spoken().Contains("Pac-Man"));
+        host.Call("Event_GameSelect", host.Game("MAME", "Galaga", "galaga"));
+        WaitFor(() => !Lights("LEDWiz")[0][1]);
+    }
+
+    [Fact]
+    public void Host_events_show_their_texts_in_order_with_the_game_filled_in()
+    {
+        Assert.True(host.Initialize());
+        host.Call("Event_GameSelect", host.Game("MAME", "Pac-Man", "pacman"));
+        host.Call("Event_Favourites", 0, host.Game("MAME", "Pac-Man", "pacman"));
+        host.Call("Event_App_Exit");
+        WaitFor(() => Shown("Shutting Down"));
+        List<string> texts;
+        lock (Sent()) texts = Sent().ToList();
+        int select = texts.FindIndex(s => s.EndsWith("Now: Pac-Man, 1980"));
+        int favourite = texts.FindIndex(s => s.EndsWith("Adding Pac-Man to Favourites..."));
+        Assert.True(select >= 0 && favourite > select && texts.FindIndex(s => s.EndsWith("Shutting Down")) > favourite);
+    }
+}
