@@ -29,6 +29,9 @@ public class LcdLedPluginTests : IDisposable
         File.WriteAllText(Path.Combine(dir, "Profiles", "GameEx.ini"), "[Default]\nP1_START=Start,True,49,49,49,49,False\n");
         File.WriteAllText(Path.Combine(dir, "Profiles", "MAME.ini"), "[Default]\nP1_BUTTON2=Coin,True,49,49,49,49,False\n"
             + "[pacman]\nP1_BUTTON1=Fire,True,10,20,30,40,False\n");
+        File.WriteAllText(Path.Combine(dir, "controls.dat"), "[pacman]\nP1_BUTTON2=Turbo\n");
+        Directory.CreateDirectory(Path.Combine(dir, "InputCodes"));
+        File.WriteAllText(Path.Combine(dir, "InputCodes", "codes.mame.ini"), "[MameDefault]\nP1_BUTTON2=KEYCODE_LALT\n");
         host.Load("LcdLedPlugin.dll");
         global = host.Plugin.GetType().Assembly.GetType("GameEx.Global");
         Sent().Clear();
@@ -68,7 +71,7 @@ public class LcdLedPluginTests : IDisposable
     }
 
     [Fact]
-    public void Game_events_light_the_game_profile_over_the_system_and_default_profiles()
+    public void Game_events_light_the_game_profile_over_the_layout_labels_system_and_default_profiles()
     {
         Assert.True(host.Initialize());
         host.Call("Event_EmulatorLoad", "MAME");
@@ -78,13 +81,14 @@ public class LcdLedPluginTests : IDisposable
         host.Call("Event_GameSelect", host.Game("MAME", "Pac-Man", "pacman"));
         WaitFor(() => Lights("LEDWiz")[0][1] && Lights("LEDWiz")[0][2] && Lights("LEDWiz")[0][3]);
         Assert.Equal(new byte[] { 20, 30, 40 }, Intensity()[0].Skip(1).Take(3));
-        // A named MAME game starts from its layout labels, not the default and system layers
-        Assert.False(Lights("PACDrive")[0][4] || Lights("LEDWiz")[0][0]);
+        // A named MAME game starts from its layout labels (matched by input code), not the default and system layers
+        Assert.True(Lights("PACDrive")[0][4]);
+        Assert.False(Lights("LEDWiz")[0][0]);
 
         host.Call("Event_GameRun", host.Game("MAME", "Pac-Man", "pacman"));
         WaitFor(() => Spoken().Contains("Pac-Man"));
         host.Call("Event_GameSelect", host.Game("MAME", "Galaga", "galaga"));
-        WaitFor(() => !Lights("LEDWiz")[0][1]);
+        WaitFor(() => !Lights("LEDWiz")[0][1] && !Lights("PACDrive")[0][4]);
     }
 
     [Fact]

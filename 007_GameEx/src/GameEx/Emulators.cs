@@ -16,6 +16,8 @@ namespace GameEx
             {
                 systemProfile = Global.Profiles.ReadProfileList(System, "Default");
                 gameProfile = Global.Profiles.ReadProfileList(System, GameName);
+                if (System == "MAME")
+                    Global.LayoutXml.Load(GameName);
             }
             // Each lighting starts from unlit controls, so the last game's lights don't stay on
             foreach (InputMapNode node in Global.InputMaps.InputMap)

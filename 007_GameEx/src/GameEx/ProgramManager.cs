@@ -34,6 +34,9 @@ namespace GameEx
                 Settings.Folders.Samples = Path.Combine(pluginDir, "Samples");
                 Settings.Folders.RandomSamples = Path.Combine(pluginDir, "RandomSamples");
                 Settings.Folders.InputCodes = Path.Combine(pluginDir, "InputCodes");
+                Settings.Files.ControlsDat = Path.Combine(pluginDir, "controls.dat");
+                Settings.Files.ColorsIni = Path.Combine(pluginDir, "colors.ini");
+                Settings.Files.InputCodes.MameDefault = Path.Combine(Settings.Folders.InputCodes, "codes.mame.ini");
                 Settings.Files.InputCodes.KeyCodes = Path.Combine(Settings.Folders.InputCodes, "codes.key.ini");
                 Settings.Files.InputCodes.JoyCodes = Path.Combine(Settings.Folders.InputCodes, "codes.joy.ini");
                 Settings.Files.InputCodes.MouseCodes = Path.Combine(Settings.Folders.InputCodes, "codes.mouse.ini");
