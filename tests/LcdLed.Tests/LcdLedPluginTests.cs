@@ -18,12 +18,17 @@ public class LcdLedPluginTests : IDisposable
     public LcdLedPluginTests()
     {
         string dir = host.PlugInsDir;
-        File.WriteAllText(Path.Combine(dir, "LcdLedPlugin.ini"), "[BPP440]\nEnabled=True\nPortNum=7\n[LED]\nLEDsOffGameRun=False\n"
-            + "[RandomSpeech]\nEnabled=False\n[RandomSample]\nEnabled=False\n[RandomLCD]\nEnabled=False\n");
+        File.WriteAllText(Path.Combine(dir, "LcdLedPlugin.ini"), "[BPP440]\nEnabled=True\nPortNum=7\n[LED]\nLEDsOffGameRun=False\n[LEDWiz]\nPulseSpeed=7\n"
+            + "[AttractMode]\nLWAXAttract=True\nDemoAttract=False\nAudioAttract=False\nPlasmaAttract=False\n"
+            + "[RandomSpeech]\nEnabled=False\n[RandomSample]\nEnabled=False\n[RandomLCD]\nEnabled=True\nSecs=1\nItems=Insert Coin\n");
         File.WriteAllText(Path.Combine(dir, "LEDInputMap.ini"), "[InputMap]\n"
             + "P1_START=True,LEDWiz,1,Single,1,1,1,1,KEYCODE_1\n"
             + "P1_BUTTON1=True,LEDWiz,1,RGB,1,2,3,4,KEYCODE_LCONTROL\n"
-            + "P1_BUTTON2=True,PACDrive,1,Single,5,1,1,1,KEYCODE_LALT\n");
+            + "P1_BUTTON2=True,PACDrive,1,Single,5,1,1,1,KEYCODE_LALT\n"
+            + "P2_START=True,LEDWiz,1,Single,9,1,1,1,KEYCODE_2\n");
+        Directory.CreateDirectory(Path.Combine(dir, "LWAX"));
+        File.WriteAllText(Path.Combine(dir, "LWAX", "Chase.lwax"), "<lwax><frame delay=\"50\"><device type=\"LEDWiz\" id=\"1\" state=\"0000000000000000000000000000001\"/></frame>"
+            + "<frame delay=\"50\"><device type=\"LEDWiz\" id=\"1\" state=\"0000000000000000000000000000011\"/></frame></lwax>");
         File.WriteAllText(Path.Combine(dir, "GameExEvents.ini"), "[LCD]\nGame Select=True,<All>,Now: <GameName>, <Year>\n");
         Directory.CreateDirectory(Path.Combine(dir, "Profiles"));
         File.WriteAllText(Path.Combine(dir, "Profiles", "GameEx.ini"), "[Default]\nP1_START=Start,True,49,49,49,49,False\n");
@@ -104,5 +109,74 @@ public class LcdLedPluginTests : IDisposable
         int select = texts.FindIndex(s => s.EndsWith("Now: Pac-Man, 1980"));
         int favourite = texts.FindIndex(s => s.EndsWith("Adding Pac-Man to Favourites..."));
         Assert.True(select >= 0 && favourite > select && texts.FindIndex(s => s.EndsWith("Shutting Down")) > favourite);
+    }
+
+    [Fact]
+    public void Screen_saver_plays_the_light_show_and_its_end_restores_the_lighting()
+    {
+        Assert.True(host.Initialize());
+        WaitFor(() => Lights("LEDWiz")[0][0]);
+        host.Call("Event_ScreenSaver", 1);
+        WaitFor(() => Lights("LEDWiz")[0][30] && !Lights("LEDWiz")[0][0]);
+        host.Call("Event_ScreenSaver", 2);
+        WaitFor(() => Lights("LEDWiz")[0][0] && !Lights("LEDWiz")[0][30]);
+    }
+
+    [Fact]
+    public void Random_LCD_messages_come_on_their_timer_and_stop_while_a_game_runs()
+    {
+        Assert.True(host.Initialize());
+        WaitFor(() => Shown("Insert Coin"));
+        host.Call("Event_GameRun", host.Game("MAME", "Pac-Man", "pacman"));
+        Thread.Sleep(300);
+        lock (Sent()) Sent().Clear();
+        Thread.Sleep(1500);
+        Assert.False(Shown("Insert Coin"));
+    }
+
+    [Fact]
+    public void Control_panel_view_announces_each_labelled_button_and_Back_stops_it()
+    {
+        Assert.True(host.Initialize());
+        host.Call("Event_GameSelect", host.Game("MAME", "Pac-Man", "pacman"));
+        WaitFor(() => Lights("LEDWiz")[0][1]);
+        host.Call("Event_MenuChange", 50);
+        WaitFor(() => Shown("Button1:Fire"));
+        Assert.Contains("Fire", Spoken());
+        host.Call("Event_GameExControl", 5);
+        Thread.Sleep(1500);
+        Assert.False(Shown("Button2:Turbo"));
+
+        host.Call("Event_MenuChange", 50);
+        WaitFor(() => Shown("Button2:Turbo"));
+    }
+
+    [Fact]
+    public void MAME_outputs_light_controls_show_digits_and_pause_announces_the_buttons()
+    {
+        var mame = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        mame.Start();
+        Environment.SetEnvironmentVariable("MAME_OUTPUT", "localhost:" + ((System.Net.IPEndPoint)mame.LocalEndpoint).Port);
+        try
+        {
+            Assert.True(host.Initialize());
+            host.Call("Event_GameSelect", host.Game("MAME", "Pac-Man", "pacman"));
+            WaitFor(() => Lights("LEDWiz")[0][1]);
+            using (var client = mame.AcceptTcpClient())
+            using (var output = new StreamWriter(client.GetStream()) { AutoFlush = true })
+            {
+                output.Write("led1 = 1\rdigit0 = 42\r");
+                WaitFor(() => Lights("LEDWiz")[0][8] && Shown("42"));
+                output.Write("pause = 1\r");
+                WaitFor(() => Shown("Button1:Fire"));
+                output.Write("pause = 0\r");
+                WaitFor(() => !Lights("LEDWiz")[0][8]);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("MAME_OUTPUT", null);
+            mame.Stop();
+        }
     }
 }
