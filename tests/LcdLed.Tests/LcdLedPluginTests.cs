@@ -179,4 +179,42 @@ public class LcdLedPluginTests : IDisposable
             mame.Stop();
         }
     }
+
+    [Fact]
+    public void Configure_loads_the_tabs_from_the_inis_and_Save_and_Exit_write_them_back()
+    {
+        var errors = new List<string>();
+        var timer = new System.Windows.Forms.Timer { Interval = 300 };
+        timer.Tick += (sender, e) =>
+        {
+            var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.GetType().Name == "frmConfig");
+            if (form == null) return;
+            timer.Stop();
+            try
+            {
+                T Field<T>(string name) => (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                var inputMap = Field<System.Windows.Forms.ListView>("lvwLEDInputMap");
+                var row = inputMap.Items.Cast<System.Windows.Forms.ListViewItem>().First(i => i.Text == "P1_BUTTON1");
+                if (row.SubItems[3].Text != "RGB" || !row.Checked) errors.Add("input map row: " + string.Join("|", row.SubItems.Cast<System.Windows.Forms.ListViewItem.ListViewSubItem>().Select(i => i.Text)));
+                if (Field<System.Windows.Forms.ListView>("lvwProfileEditor").Items.Count != inputMap.Items.Count) errors.Add("profile editor rows");
+                inputMap.Items.Cast<System.Windows.Forms.ListViewItem>().First(i => i.Text == "P1_BUTTON2").Checked = false;
+                if (!Lights("LEDWiz")[0][1] || Lights("PACDrive")[0][4]) errors.Add("no live relighting");
+                Field<System.Windows.Forms.Button>("butExit").PerformClick();
+            }
+            catch (Exception ex)
+            {
+                errors.Add(ex.ToString());
+                form.Close();
+            }
+        };
+        timer.Start();
+        host.Call("Configure");
+        timer.Dispose();
+        Assert.Empty(errors);
+        string dir = host.PlugInsDir;
+        Assert.Contains("P1_BUTTON2=False,PACDrive,1,Single,5,1,1,1,KEYCODE_LALT", File.ReadAllText(Path.Combine(dir, "LEDInputMap.ini")));
+        Assert.Contains("Port02=Player 1 Button 1,R,KEYCODE_LCONTROL", File.ReadAllText(Path.Combine(dir, "AnimEditor.ini")));
+        Assert.Contains("Game Select=True,<All>,Now: <GameName>, <Year>", File.ReadAllText(Path.Combine(dir, "GameExEvents.ini")));
+        Assert.Contains("PulseSpeed=7", File.ReadAllText(Path.Combine(dir, "LcdLedPlugin.ini")));
+    }
 }

@@ -2313,6 +2313,7 @@ namespace GameEx
             this.trkVolume.Size = new System.Drawing.Size(202, 16);
             this.trkVolume.TabIndex = 14;
             this.trkVolume.TickFrequency = 5;
+            this.trkVolume.Scroll += new System.EventHandler(this.trkVolume_Scroll);
             // 
             // lblVolume
             // 
@@ -2328,6 +2329,7 @@ namespace GameEx
             this.trkRate.AutoSize = false;
             this.trkRate.Location = new System.Drawing.Point(71, 72);
             this.trkRate.Minimum = -10;
+            this.trkRate.Scroll += new System.EventHandler(this.trkRate_Scroll);
             this.trkRate.Name = "trkRate";
             this.trkRate.Size = new System.Drawing.Size(202, 16);
             this.trkRate.TabIndex = 12;
