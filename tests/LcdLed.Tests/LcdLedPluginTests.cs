@@ -122,6 +122,22 @@ public class LcdLedPluginTests : IDisposable
         WaitFor(() => Lights("LEDWiz")[0][0] && !Lights("LEDWiz")[0][30]);
     }
 
+    [Theory]
+    [InlineData("DemoAttract")]
+    [InlineData("AudioAttract")]
+    [InlineData("PlasmaAttract")]
+    public void Screen_saver_runs_the_demo_beat_and_plasma_shows_over_every_output(string show)
+    {
+        string ini = Path.Combine(host.PlugInsDir, "LcdLedPlugin.ini");
+        File.WriteAllText(ini, File.ReadAllText(ini).Replace("LWAXAttract=True", "LWAXAttract=False").Replace(show + "=False", show + "=True"));
+        Assert.True(host.Initialize());
+        WaitFor(() => Lights("LEDWiz")[0][0]);
+        host.Call("Event_ScreenSaver", 1);
+        WaitFor(() => Lights("LEDWiz")[0].Skip(9).Any(on => on));
+        host.Call("Event_ScreenSaver", 2);
+        WaitFor(() => Lights("LEDWiz")[0][0] && !Lights("LEDWiz")[0].Skip(9).Any(on => on));
+    }
+
     [Fact]
     public void Random_LCD_messages_come_on_their_timer_and_stop_while_a_game_runs()
     {
