@@ -29,7 +29,8 @@ public class SpeakGameNameTests
             host.Call("Event_App_Exit");
 
             Assert.Equal(new[] { "Pac-Man  Eat the dots", "Launching Pac-Man", "Game Over", "Entering Attract Mode", "Welcome Back", "Goodbye" }, spoken);
-            Assert.EndsWith("-v en -s 175 -a 200 Goodbye\n", File.ReadAllText(said));
+            // The farewell is spoken asynchronously: its process may still be starting.
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => File.Exists(said) && File.ReadAllText(said).EndsWith("-v en -s 175 -a 200 Goodbye\n"), 5000));
         }
     }
 }
