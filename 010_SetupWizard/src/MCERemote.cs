@@ -149,7 +149,7 @@ namespace SetupWizard
                                 // Raw data from remote
                                 byte[] bRawData = new byte[ri.hid.dwSizeHid];
                                 // Obtain raw data
-                                Marshal.Copy(new IntPtr(dwInput.ToInt32() + Marshal.SizeOf(typeof(Win32.RAWINPUT))), bRawData, 0, ri.hid.dwSizeHid);
+                                Marshal.Copy(new IntPtr(dwInput.ToInt64() + Marshal.SizeOf(typeof(Win32.RAWINPUT))), bRawData, 0, ri.hid.dwSizeHid);
 
                                 // this will fire for each event from the remote
                                 // we may receive one, two, or more raw events per

@@ -45,7 +45,7 @@ namespace SetupWizard
             for (int index = 0; index < 10; index++)
             {
                 string sectionName = string.Format("Name_{0}", index + 1);
-                IniFile.KeyList keys = null;
+                DataManager.IniFile.KeyList keys = null;
                 MyGlobals.IniFile.TryGetKeyList(sectionName, ref keys);
                 for (int i = 0; i < keys.Count; i++)
                 {

@@ -1,0 +1,524 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DataManager;
+
+namespace SetupWizard
+{
+    /// <summary>
+    /// The wizard's pages: reads SetupWizard_&lt;code&gt;.xml, picks the sections the wizard mode
+    /// shows, draws the current one into MyGlobals.MainPanel and writes the values to the ini.
+    /// </summary>
+    public class XmlSectionList : IDisposable
+    {
+        public List<XmlSection> SectionList = new List<XmlSection>();
+        public List<string> SearchList = new List<string>();
+
+        XDocument m_document;
+        List<XmlSection> m_shownList = new List<XmlSection>();
+        Stack<int> m_history = new Stack<int>();
+        string[] m_customArray = new string[0];
+        bool m_hideExtras;
+
+        XmlSection CurrentSection
+        {
+            get { return m_shownList.Count > 0 ? m_shownList[MySettings.SetupWizard.SectionIndex] : null; }
+        }
+
+        /// <summary>Reads the file of the language set under [General] Language.</summary>
+        public bool ReadXmlFile()
+        {
+            string code;
+
+            if (!Language.TryGetLanguageIniNameToCode(MyGlobals.IniFile.Read("General", "Language"), out code))
+            {
+                code = "en";
+            }
+
+            return ReadXmlFile(code);
+        }
+
+        /// <summary>A language with no file of its own falls back to the English one.</summary>
+        public bool ReadXmlFile(string languageCode)
+        {
+            string fileName = Path.Combine(Settings.Folders.Config, string.Format(MySettings.Options.XmlFileName_MultiLingual, languageCode));
+
+            if (!File.Exists(fileName))
+            {
+                fileName = Path.Combine(Settings.Folders.Config, string.Format(MySettings.Options.XmlFileName_MultiLingual, "en"));
+            }
+
+            try
+            {
+                m_document = XDocument.Load(fileName);
+            }
+            catch (Exception ex)
+            {
+                LogFile.WriteLine("XmlSectionList", "ReadXmlFile", ex.Message, ex.StackTrace);
+                return false;
+            }
+
+            SectionList.Clear();
+
+            foreach (XElement sectionNode in m_document.Root.Elements("section"))
+            {
+                XmlSection section = new XmlSection();
+                section.Name = (string)sectionNode.Attribute("name");
+                section.Translation = (string)sectionNode.Attribute("translation") ?? section.Name;
+                section.Description = (string)sectionNode.Element("description");
+                section.IsExtra = (bool?)sectionNode.Attribute("extra") ?? false;
+                section.IsAdvanced = (bool?)sectionNode.Attribute("advanced") ?? false;
+
+                foreach (XElement settingNode in sectionNode.Elements("setting"))
+                {
+                    XmlSetting setting = new XmlSetting();
+                    setting.Node = settingNode;
+                    setting.Name = (string)settingNode.Attribute("name");
+                    setting.Translation = (string)settingNode.Attribute("translation") ?? setting.Name;
+                    setting.Type = (string)settingNode.Attribute("type") ?? "text";
+                    setting.IniSection = (string)settingNode.Attribute("inisection");
+                    setting.IniName = (string)settingNode.Attribute("ininame");
+                    setting.Default = (string)settingNode.Attribute("default") ?? string.Empty;
+                    setting.Url = (string)settingNode.Attribute("url");
+                    setting.Description = (string)settingNode.Element("description");
+
+                    foreach (XElement optionNode in settingNode.Elements("option"))
+                    {
+                        XmlOption option = new XmlOption(setting, (string)optionNode.Attribute("name"), (string)optionNode.Attribute("translation"),
+                            (string)optionNode.Attribute("ininame"), (string)optionNode.Attribute("url"), (string)optionNode.Attribute("description"), (string)optionNode.Attribute("jump"));
+
+                        foreach (XElement defaultNode in optionNode.Elements("default"))
+                        {
+                            option.AddDefault(new XmlDefault((string)defaultNode.Attribute("name"), (string)defaultNode.Attribute("translation"), (string)defaultNode.Attribute("value")));
+                        }
+
+                        setting.OptionList.Add(option);
+                    }
+
+                    if (!string.IsNullOrEmpty(setting.IniName))
+                    {
+                        setting.LoadedValue = MyGlobals.IniFile.ReadString(setting.IniSection, setting.IniName);
+                    }
+
+                    setting.Value = setting.LoadedValue ?? setting.Default;
+                    section.SettingList.Add(setting);
+                }
+
+                SectionList.Add(section);
+            }
+
+            return SectionList.Count > 0;
+        }
+
+        /// <summary>Writes the file back with each setting's default as it stands now.</summary>
+        public void WriteXmlFile(string fileName, string languageCode)
+        {
+            if (m_document == null)
+            {
+                return;
+            }
+
+            foreach (XmlSection section in SectionList)
+            {
+                foreach (XmlSetting setting in section.SettingList)
+                {
+                    setting.Node.SetAttributeValue("default", setting.Default);
+                }
+            }
+
+            m_document.Root.SetAttributeValue("language", languageCode);
+            m_document.Save(fileName);
+        }
+
+        public void ShowCustom(string[] customArray, bool hideExtras)
+        {
+            m_customArray = customArray ?? new string[0];
+            m_hideExtras = hideExtras;
+        }
+
+        /// <summary>Picks the sections that the wizard mode shows.</summary>
+        public void GetSections()
+        {
+            m_shownList.Clear();
+            m_history.Clear();
+
+            foreach (XmlSection section in SectionList)
+            {
+                bool show;
+
+                switch (MySettings.SetupWizard.WizardMode)
+                {
+                    case WizardMode.Custom:
+                        show = Array.Exists(m_customArray, name => name.Equals(section.Name, StringComparison.OrdinalIgnoreCase))
+                            && !(m_hideExtras && section.IsExtra);
+                        break;
+                    case WizardMode.Search:
+                        show = SearchList.Exists(term => Matches(section, term));
+                        break;
+                    case WizardMode.Advanced:
+                        show = true;
+                        break;
+                    default:
+                        show = !section.IsAdvanced;
+                        break;
+                }
+
+                if (show)
+                {
+                    m_shownList.Add(section);
+                }
+            }
+
+            if (MySettings.SetupWizard.SectionIndex >= m_shownList.Count)
+            {
+                MySettings.SetupWizard.SectionIndex = 0;
+            }
+        }
+
+        static bool Matches(XmlSection section, string term)
+        {
+            string text = section.Translation + " " + section.Description;
+
+            foreach (XmlSetting setting in section.SettingList)
+            {
+                text += " " + setting.Translation + " " + setting.Description;
+            }
+
+            return text.IndexOf(term, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        // ===============================================================
+        // NAVIGATION
+        // ===============================================================
+
+        public void GoToStartSection()
+        {
+            ReadControls();
+            m_history.Clear();
+            MySettings.SetupWizard.SectionIndex = 0;
+            ShowSection();
+        }
+
+        /// <summary>The selected option's jump, when it names a shown section, wins over the next page.</summary>
+        public void GoToNextSection()
+        {
+            ReadControls();
+            int next = MySettings.SetupWizard.SectionIndex + 1;
+
+            foreach (XmlSetting setting in CurrentSection.SettingList)
+            {
+                XmlOption option = setting.SelectedOption;
+
+                if (option != null && !string.IsNullOrEmpty(option.Jump))
+                {
+                    int jump = m_shownList.FindIndex(s => s.Name.Equals(option.Jump, StringComparison.OrdinalIgnoreCase));
+                    next = jump >= 0 ? jump : next;
+                }
+            }
+
+            if (next < m_shownList.Count)
+            {
+                m_history.Push(MySettings.SetupWizard.SectionIndex);
+                MySettings.SetupWizard.SectionIndex = next;
+            }
+
+            ShowSection();
+        }
+
+        public void GoToPreviousSection()
+        {
+            ReadControls();
+
+            if (m_history.Count > 0)
+            {
+                MySettings.SetupWizard.SectionIndex = m_history.Pop();
+            }
+            else if (MySettings.SetupWizard.SectionIndex > 0)
+            {
+                MySettings.SetupWizard.SectionIndex--;
+            }
+
+            ShowSection();
+        }
+
+        public void ShowButtons(ToolStripButton back, ToolStripButton defaults, ToolStripButton next)
+        {
+            back.Enabled = MySettings.SetupWizard.SectionIndex > 0;
+            defaults.Enabled = CurrentSection != null && CurrentSection.SettingList.Count > 0;
+            next.Enabled = MySettings.SetupWizard.SectionIndex < m_shownList.Count - 1;
+        }
+
+        // ===============================================================
+        // DEFAULTS AND SAVING
+        // ===============================================================
+
+        public void SetSectionDefaults()
+        {
+            foreach (XmlSetting setting in CurrentSection.SettingList)
+            {
+                setting.Value = setting.Default;
+            }
+
+            ShowSection();
+        }
+
+        public void SetAllSectionDefaults()
+        {
+            foreach (XmlSection section in SectionList)
+            {
+                foreach (XmlSetting setting in section.SettingList)
+                {
+                    if (!string.IsNullOrEmpty(setting.IniName))
+                    {
+                        setting.Value = setting.LoadedValue = setting.Default;
+                        MyGlobals.IniFile.Write(setting.IniSection, setting.IniName, setting.Default);
+                    }
+                }
+            }
+        }
+
+        /// <summary>Writes the values that differ from what the ini held.</summary>
+        public void SaveSettings()
+        {
+            ReadControls();
+
+            foreach (XmlSection section in SectionList)
+            {
+                foreach (XmlSetting setting in section.SettingList)
+                {
+                    if (!string.IsNullOrEmpty(setting.IniName) && setting.Value != (setting.LoadedValue ?? setting.Default))
+                    {
+                        MyGlobals.IniFile.Write(setting.IniSection, setting.IniName, setting.Value);
+                        setting.LoadedValue = setting.Value;
+                    }
+                }
+            }
+        }
+
+        // ===============================================================
+        // DRAWING
+        // ===============================================================
+
+        public void RefreshSection()
+        {
+            ReadControls();
+            ShowSection();
+        }
+
+        /// <summary>Takes the values out of the controls of the page on show.</summary>
+        void ReadControls()
+        {
+            if (CurrentSection == null)
+            {
+                return;
+            }
+
+            foreach (XmlSetting setting in CurrentSection.SettingList)
+            {
+                if (setting.Control is ComboBox combo && combo.SelectedIndex >= 0)
+                {
+                    XmlOption option = setting.OptionList[combo.SelectedIndex];
+                    setting.Value = option.IniName ?? option.Name;
+                }
+                else if (setting.Control is CheckBox check)
+                {
+                    setting.Value = check.Checked.ToString();
+                }
+                else if (setting.Control is TextBox text)
+                {
+                    setting.Value = text.Text;
+                }
+            }
+        }
+
+        /// <summary>Lays the current section out top to bottom: title, description, then each setting.</summary>
+        public void ShowSection()
+        {
+            Panel panel = MyGlobals.MainPanel;
+            XmlSection section = CurrentSection;
+
+            if (panel == null || section == null)
+            {
+                return;
+            }
+
+            float fontSize = 8 * MySettings.SetupWizard.FontSize;
+            Font font = new Font("Verdana", fontSize);
+            int width = Math.Max(panel.ClientSize.Width - 24, 100);
+            int y = 8;
+
+            panel.SuspendLayout();
+            ClearPanel(panel);
+
+            y = AddLabel(panel, section.Translation, new Font("Verdana", fontSize * 1.5f, FontStyle.Bold), width, y);
+            y = AddLabel(panel, section.Description, font, width, y) + 8;
+
+            foreach (XmlSetting setting in section.SettingList)
+            {
+                Control label = AddLabel(panel, setting.Translation, new Font(font, FontStyle.Bold), width, ref y);
+
+                if (!string.IsNullOrEmpty(setting.Url))
+                {
+                    LinkLabel link = new LinkLabel { Text = setting.Translation, Font = label.Font, AutoSize = true, Location = label.Location, LinkColor = MySettings.SetupWizard.LinkColor };
+                    link.LinkClicked += delegate { OpenUrl(setting.Url); };
+                    panel.Controls.Remove(label);
+                    panel.Controls.Add(link);
+                }
+
+                setting.Control = CreateControl(setting, font, width);
+                setting.Control.Location = new Point(8, y);
+                panel.Controls.Add(setting.Control);
+                y = setting.Control.Bottom + 4;
+
+                if (setting.Control is TextBox && setting.Type == "folder")
+                {
+                    Button browse = new Button { Text = "...", Font = font, AutoSize = true, Location = new Point(setting.Control.Right + 4, setting.Control.Top) };
+                    TextBox box = (TextBox)setting.Control;
+                    browse.Click += delegate
+                    {
+                        string selected = null;
+                        if (FileIO.TrySelectFolder(Globals.MainForm, box.Text, ref selected)) box.Text = selected;
+                    };
+                    panel.Controls.Add(browse);
+                }
+
+                y = AddLabel(panel, setting.Description, font, width, y) + 8;
+            }
+
+            panel.ResumeLayout();
+        }
+
+        Control CreateControl(XmlSetting setting, Font font, int width)
+        {
+            if (setting.OptionList.Count > 0)
+            {
+                ComboBox combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Font = font, Width = Math.Min(width, 400) };
+
+                foreach (XmlOption option in setting.OptionList)
+                {
+                    combo.Items.Add(option.Translation);
+                }
+
+                combo.SelectedIndex = setting.OptionList.IndexOf(setting.SelectedOption);
+                combo.SelectedIndexChanged += delegate { OnOptionSelected(setting, setting.OptionList[combo.SelectedIndex]); };
+                return combo;
+            }
+
+            if (setting.Type == "check")
+            {
+                return new CheckBox { Text = string.Empty, AutoSize = true, Checked = global::Convert.StrToBool(setting.Value) };
+            }
+
+            return new TextBox { Font = font, Text = setting.Value, Width = Math.Min(width - 40, 500) };
+        }
+
+        /// <summary>An option's defaults set the other settings of the page that they name.</summary>
+        void OnOptionSelected(XmlSetting setting, XmlOption option)
+        {
+            setting.Value = option.IniName ?? option.Name;
+
+            if (option.DefaultList.Count == 0)
+            {
+                return;
+            }
+
+            ReadControls();
+
+            foreach (XmlDefault optionDefault in option.DefaultList)
+            {
+                XmlSetting target = CurrentSection.SettingList.Find(s => s.Name == optionDefault.Name);
+
+                if (target != null)
+                {
+                    target.Value = optionDefault.Value;
+                }
+            }
+
+            MyGlobals.MainPanel.BeginInvoke(new MethodInvoker(ShowSection));
+        }
+
+        static int AddLabel(Panel panel, string text, Font font, int width, int y)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return y;
+            }
+
+            AddLabel(panel, text, font, width, ref y);
+            return y;
+        }
+
+        static Control AddLabel(Panel panel, string text, Font font, int width, ref int y)
+        {
+            Label label = new Label { Text = text, Font = font, ForeColor = MySettings.SetupWizard.TextColor, AutoSize = true, MaximumSize = new Size(width, 0), Location = new Point(8, y) };
+            panel.Controls.Add(label);
+            y = label.Bottom + 4;
+            return label;
+        }
+
+        static void OpenUrl(string url)
+        {
+            try
+            {
+                Process.Start(url);
+            }
+            catch (Exception ex)
+            {
+                LogFile.WriteLine("XmlSectionList", "OpenUrl", ex.Message, ex.StackTrace);
+            }
+        }
+
+        static void ClearPanel(Panel panel)
+        {
+            while (panel.Controls.Count > 0)
+            {
+                panel.Controls[0].Dispose();
+            }
+        }
+
+        // ===============================================================
+        // HTML SNAPSHOT
+        // ===============================================================
+
+        /// <summary>Writes SetupWizard.html: every shown section with its settings and their values.</summary>
+        public void GenerateHTML(string folder)
+        {
+            ReadControls();
+            StringBuilder html = new StringBuilder("<html><head><meta charset=\"utf-8\"><title>Setup Wizard</title></head><body>\n");
+
+            foreach (XmlSection section in m_shownList)
+            {
+                html.AppendFormat("<h2>{0}</h2><p>{1}</p>\n<table border=\"1\">\n", WebUtility.HtmlEncode(section.Translation), WebUtility.HtmlEncode(section.Description));
+
+                foreach (XmlSetting setting in section.SettingList)
+                {
+                    html.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td></tr>\n", WebUtility.HtmlEncode(setting.Translation),
+                        WebUtility.HtmlEncode(setting.Value), WebUtility.HtmlEncode(setting.Description));
+                }
+
+                html.Append("</table>\n");
+            }
+
+            File.WriteAllText(Path.Combine(folder, "SetupWizard.html"), html.Append("</body></html>\n").ToString());
+        }
+
+        public void Dispose()
+        {
+            if (MyGlobals.MainPanel != null)
+            {
+                ClearPanel(MyGlobals.MainPanel);
+            }
+
+            foreach (XmlSection section in SectionList)
+            {
+                section.SettingList.ForEach(s => s.Control = null);
+            }
+        }
+    }
+}
