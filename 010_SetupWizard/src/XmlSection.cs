@@ -14,6 +14,9 @@ namespace SetupWizard
         public string Description;
         public bool IsExtra;
         public bool IsAdvanced;
+        /// <summary>A list page (Emulator, Daphne, System...): its settings hold [INDEX], the slot MySettings keeps.</summary>
+        public string List;
+        public int ListCount;
         public List<XmlSetting> SettingList = new List<XmlSetting>();
     }
 
@@ -37,6 +40,8 @@ namespace SetupWizard
         public string LoadedValue;
         public XElement Node;
         public Control Control;
+        /// <summary>GameEx.ini, or CustomInput.ini for file="custominput".</summary>
+        public global::IniFile Ini;
 
         /// <summary>The option whose ini value (or name) is the current value, or null.</summary>
         public XmlOption SelectedOption

@@ -74,6 +74,8 @@ namespace SetupWizard
                 section.Description = (string)sectionNode.Element("description");
                 section.IsExtra = (bool?)sectionNode.Attribute("extra") ?? false;
                 section.IsAdvanced = (bool?)sectionNode.Attribute("advanced") ?? false;
+                section.List = (string)sectionNode.Attribute("list");
+                section.ListCount = (int?)sectionNode.Attribute("count") ?? 10;
 
                 foreach (XElement settingNode in sectionNode.Elements("setting"))
                 {
@@ -82,8 +84,6 @@ namespace SetupWizard
                     setting.Name = (string)settingNode.Attribute("name");
                     setting.Translation = (string)settingNode.Attribute("translation") ?? setting.Name;
                     setting.Type = (string)settingNode.Attribute("type") ?? "text";
-                    setting.IniSection = (string)settingNode.Attribute("inisection");
-                    setting.IniName = (string)settingNode.Attribute("ininame");
                     setting.Default = (string)settingNode.Attribute("default") ?? string.Empty;
                     setting.Url = (string)settingNode.Attribute("url");
                     setting.Description = (string)settingNode.Element("description");
@@ -101,19 +101,36 @@ namespace SetupWizard
                         setting.OptionList.Add(option);
                     }
 
-                    if (!string.IsNullOrEmpty(setting.IniName))
-                    {
-                        setting.LoadedValue = MyGlobals.IniFile.ReadString(setting.IniSection, setting.IniName);
-                    }
-
-                    setting.Value = setting.LoadedValue ?? setting.Default;
+                    setting.Ini = (string)settingNode.Attribute("file") == "custominput" ? MyGlobals.KeyboardIniFile : MyGlobals.IniFile;
                     section.SettingList.Add(setting);
                 }
+
+                LoadValues(section);
 
                 SectionList.Add(section);
             }
 
             return SectionList.Count > 0;
+        }
+
+        /// <summary>Reads the section's values from the ini, for the slot of a list page.</summary>
+        static void LoadValues(XmlSection section)
+        {
+            string index = (GetListIndex(section.List) + 1).ToString();
+
+            foreach (XmlSetting setting in section.SettingList)
+            {
+                setting.IniSection = ((string)setting.Node.Attribute("inisection") ?? string.Empty).Replace("[INDEX]", index);
+                setting.IniName = ((string)setting.Node.Attribute("ininame") ?? string.Empty).Replace("[INDEX]", index);
+                setting.LoadedValue = setting.IniName.Length > 0 ? setting.Ini.ReadString(setting.IniSection, setting.IniName) : null;
+                setting.Value = setting.LoadedValue ?? setting.Default;
+            }
+        }
+
+        /// <summary>The slot shown on a list page, kept in MySettings.SetupWizard.&lt;List&gt;Index.</summary>
+        static int GetListIndex(string list)
+        {
+            return list == null ? 0 : (int)typeof(MySettings.SetupWizard).GetField(list + "Index").GetValue(null);
         }
 
         /// <summary>Writes the file back with each setting's default as it stands now.</summary>
@@ -159,7 +176,7 @@ namespace SetupWizard
                             && !(m_hideExtras && section.IsExtra);
                         break;
                     case WizardMode.Search:
-                        show = SearchList.Exists(term => Matches(section, term));
+                        show = SearchList.Exists(term => Matches(section, term)) || section.SettingList.Exists(s => s.Type == "search");
                         break;
                     case WizardMode.Advanced:
                         show = true;
@@ -277,7 +294,7 @@ namespace SetupWizard
                     if (!string.IsNullOrEmpty(setting.IniName))
                     {
                         setting.Value = setting.LoadedValue = setting.Default;
-                        MyGlobals.IniFile.Write(setting.IniSection, setting.IniName, setting.Default);
+                        setting.Ini.Write(setting.IniSection, setting.IniName, setting.Default);
                     }
                 }
             }
@@ -287,16 +304,17 @@ namespace SetupWizard
         public void SaveSettings()
         {
             ReadControls();
+            SectionList.ForEach(SaveSection);
+        }
 
-            foreach (XmlSection section in SectionList)
+        static void SaveSection(XmlSection section)
+        {
+            foreach (XmlSetting setting in section.SettingList)
             {
-                foreach (XmlSetting setting in section.SettingList)
+                if (!string.IsNullOrEmpty(setting.IniName) && setting.Value != (setting.LoadedValue ?? setting.Default))
                 {
-                    if (!string.IsNullOrEmpty(setting.IniName) && setting.Value != (setting.LoadedValue ?? setting.Default))
-                    {
-                        MyGlobals.IniFile.Write(setting.IniSection, setting.IniName, setting.Value);
-                        setting.LoadedValue = setting.Value;
-                    }
+                    setting.Ini.Write(setting.IniSection, setting.IniName, setting.Value);
+                    setting.LoadedValue = setting.Value;
                 }
             }
         }
@@ -321,7 +339,7 @@ namespace SetupWizard
 
             foreach (XmlSetting setting in CurrentSection.SettingList)
             {
-                if (setting.Control is ComboBox combo && combo.SelectedIndex >= 0)
+                if (setting.Control is ComboBox combo && combo.SelectedIndex >= 0 && setting.OptionList.Count > 0)
                 {
                     XmlOption option = setting.OptionList[combo.SelectedIndex];
                     setting.Value = option.IniName ?? option.Name;
@@ -359,6 +377,16 @@ namespace SetupWizard
             y = AddLabel(panel, section.Translation, new Font("Verdana", fontSize * 1.5f, FontStyle.Bold), width, y);
             y = AddLabel(panel, section.Description, font, width, y) + 8;
 
+            if (section.List != null)
+            {
+                ComboBox slots = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Font = font, Width = Math.Min(width, 400), Location = new Point(8, y) };
+                slots.Items.AddRange(GetListItems(section));
+                slots.SelectedIndex = GetListIndex(section.List);
+                slots.SelectedIndexChanged += delegate { OnListIndexChanged(section, slots.SelectedIndex); };
+                panel.Controls.Add(slots);
+                y = slots.Bottom + 8;
+            }
+
             foreach (XmlSetting setting in section.SettingList)
             {
                 Control label = AddLabel(panel, setting.Translation, new Font(font, FontStyle.Bold), width, ref y);
@@ -375,6 +403,11 @@ namespace SetupWizard
                 setting.Control.Location = new Point(8, y);
                 panel.Controls.Add(setting.Control);
                 y = setting.Control.Bottom + 4;
+
+                if (setting.Type == "search" || setting.Type == "profile")
+                {
+                    y = AddButtons(panel, setting, font, y);
+                }
 
                 if (setting.Control is TextBox && setting.Type == "folder")
                 {
@@ -394,8 +427,144 @@ namespace SetupWizard
             panel.ResumeLayout();
         }
 
+        /// <summary>"n: name" for each slot; PinballX's systems come from its own list.</summary>
+        static object[] GetListItems(XmlSection section)
+        {
+            if (section.List == "System")
+            {
+                return PinballX.GetSystems();
+            }
+
+            XmlSetting first = section.SettingList[0];
+            object[] items = new object[section.ListCount];
+
+            for (int i = 0; i < items.Length; i++)
+            {
+                string index = (i + 1).ToString();
+                items[i] = index + ": " + first.Ini.Read(((string)first.Node.Attribute("inisection")).Replace("[INDEX]", index), ((string)first.Node.Attribute("ininame")).Replace("[INDEX]", index));
+            }
+
+            return items;
+        }
+
+        /// <summary>Saves the slot on show, then shows the chosen one.</summary>
+        void OnListIndexChanged(XmlSection section, int index)
+        {
+            ReadControls();
+            SaveSection(section);
+            typeof(MySettings.SetupWizard).GetField(section.List + "Index").SetValue(null, index);
+            LoadValues(section);
+            MyGlobals.MainPanel.BeginInvoke(new MethodInvoker(ShowSection));
+        }
+
+        /// <summary>Search: shows the pages that hold every word. Profile: adds the chosen system profile to the page's slot, or sorts the profiles.</summary>
+        int AddButtons(Panel panel, XmlSetting setting, Font font, int y)
+        {
+            Button button = new Button { Text = setting.Type == "search" ? "Search" : "Add", Font = font, AutoSize = true, Location = new Point(8, y) };
+            panel.Controls.Add(button);
+
+            if (setting.Type == "search")
+            {
+                button.Click += delegate { OnSearch(((TextBox)setting.Control).Text); };
+                return button.Bottom + 4;
+            }
+
+            Button sort = new Button { Text = "Sort", Font = font, AutoSize = true, Location = new Point(button.Right + 8, y) };
+            panel.Controls.Add(sort);
+            button.Click += delegate { OnAddProfile((ComboBox)setting.Control); };
+            sort.Click += delegate { OnSortProfiles((ComboBox)setting.Control); };
+            return button.Bottom + 4;
+        }
+
+        void OnSearch(string text)
+        {
+            SaveSettings();
+            MySettings.SetupWizard.SearchText = text.Trim();
+            MySettings.SetupWizard.SearchArray = MySettings.SetupWizard.SearchText.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            MySettings.SetupWizard.WizardMode = MySettings.SetupWizard.SearchArray.Length > 0 ? WizardMode.Search
+                : MyGlobals.IniFile.Read("SetupWizard", "WizardMode") == "Advanced" ? WizardMode.Advanced : WizardMode.Basic;
+            MySettings.SetupWizard.SectionIndex = 0;
+            MyGlobals.MainPanel.BeginInvoke(new MethodInvoker(((frmMain)Globals.MainForm).LoadSetupWizardXml));
+        }
+
+        void OnAddProfile(ComboBox profiles)
+        {
+            if (profiles.SelectedIndex < 0)
+            {
+                return;
+            }
+
+            XmlSection section = CurrentSection;
+            ReadControls();
+            SaveSection(section);
+            SystemProfileDialog.AddSystemProfile(MyGlobals.IniFile, GetListIndex(section.List), ((ProfileItem)profiles.SelectedItem).FileName,
+                MySettings.SetupWizard.DefaultPathPrompt, MySettings.SetupWizard.DownloadEmulatorPrompt, MySettings.SetupWizard.DownloadDatabasePrompt);
+            LoadValues(section);
+            MyGlobals.MainPanel.BeginInvoke(new MethodInvoker(ShowSection));
+        }
+
+        /// <summary>Sorts the profiles by the key the user picks, reading them behind a progress window.</summary>
+        static void OnSortProfiles(ComboBox profiles)
+        {
+            using (frmSystemProfileSort sortForm = new frmSystemProfileSort())
+            {
+                if (sortForm.ShowDialog(Globals.MainForm) != DialogResult.OK)
+                {
+                    return;
+                }
+
+                List<ProfileItem> items = new List<ProfileItem>();
+                string key = sortForm.SystemProfileSortType.ToString();
+
+                using (frmProcessing processing = new frmProcessing(profiles.Items.Count, 0, false))
+                {
+                    processing.OnUpdateLoop = delegate(int index, int count)
+                    {
+                        ProfileItem item = (ProfileItem)profiles.Items[index];
+                        item.SortKey = SystemProfileManager.GetSystemProfileValue(item.FileName, key);
+                        items.Add(item);
+                    };
+                    processing.ShowDialog(Globals.MainForm);
+                }
+
+                items.Sort((a, b) => string.Compare(a.SortKey, b.SortKey, StringComparison.OrdinalIgnoreCase));
+                profiles.Items.Clear();
+                profiles.Items.AddRange(items.ToArray());
+            }
+        }
+
+        class ProfileItem
+        {
+            public string FileName, SortKey;
+
+            public override string ToString()
+            {
+                return Path.GetFileNameWithoutExtension(FileName);
+            }
+        }
+
         Control CreateControl(XmlSetting setting, Font font, int width)
         {
+            if (setting.Type == "profile")
+            {
+                ComboBox profiles = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Font = font, Width = Math.Min(width, 400) };
+
+                if (Directory.Exists(Settings.Folders.SystemProfiles))
+                {
+                    foreach (string file in Directory.GetFiles(Settings.Folders.SystemProfiles, "*.ini"))
+                    {
+                        profiles.Items.Add(new ProfileItem { FileName = file });
+                    }
+                }
+
+                return profiles;
+            }
+
+            if (setting.Type == "keys" || setting.Type == "joystick" || setting.Type == "remote")
+            {
+                return new InputCaptureBox(setting.Type) { Font = font, Text = setting.Value, Width = Math.Min(width - 40, 500) };
+            }
+
             if (setting.OptionList.Count > 0)
             {
                 ComboBox combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Font = font, Width = Math.Min(width, 400) };

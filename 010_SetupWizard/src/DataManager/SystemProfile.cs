@@ -71,6 +71,15 @@ namespace DataManager
             return iniFile.Read(GetSystemProfileSection(profileIndex), "Name");
         }
 
+        /// <summary>One key of a profile file (Name, System, Category, Emulator...).</summary>
+        public static string GetSystemProfileValue(string fileName, string key)
+        {
+            using (IniFile iniFile = new IniFile(fileName))
+            {
+                return iniFile.Read(GetSystemProfileSection(fileName), key);
+            }
+        }
+
         public static List<string> GetSystemProfileValues(string fileName)
         {
             using (IniFile iniFile = new IniFile(fileName))
