@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -35,9 +36,9 @@ public class WizardRun : IDisposable
         return Path.Combine(Folder, "CONFIG", name);
     }
 
-    public string Ini(string section, string key)
+    public string Ini(string section, string key, string file = "GameEx.ini")
     {
-        using (IniFile ini = new IniFile(Config("GameEx.ini")))
+        using (IniFile ini = new IniFile(Config(file)))
             return ini.ReadString(section, key);
     }
 
@@ -115,14 +116,9 @@ public static class WindowDriver
 
             for (int i = 0; i < clicks.Length; i++)
             {
-                string[] click = clicks[i].Split('=');
-                if (click.Length == 2)
-                    ((TextBox)FindSetting(panel, click[0])).Text = click[1];
-                else if (clicks[i].StartsWith("lang:"))
-                    Field<ToolStripDropDownButton>(form, "butLanguage").DropDownItems[Array.FindIndex(SetupWizard.Language.Languages, l => l.Name == clicks[i].Substring(5))].PerformClick();
-                else
-                    Field<ToolStripItem>(form, clicks[i]).PerformClick();
+                Act(form, panel, clicks[i], seen);
                 seen["Page" + (i + 1)] = panel.Controls.Count > 0 ? panel.Controls[0].Text : "";
+                seen["Values" + (i + 1)] = FindValues(panel);
             }
 
             seen["LeftPanelEnd"] = Field<Control>(form, "pnlLeft").Visible.ToString();
@@ -135,6 +131,90 @@ public static class WindowDriver
         File.WriteAllLines(Path.Combine(Application.StartupPath, "seen.txt"), new List<string>(seen.Keys).ConvertAll(k => k + "=" + seen[k]).ToArray());
     }
 
+    /// <summary>
+    /// One step: a toolbar button's field name; "Setting=text"; "Setting#n" (option n); "slot#n"
+    /// (list slot n); "lang:Name"; "button:Text" (a page button); "key:Setting:Keys";
+    /// "joy:Setting:button" (a stand-in joystick's button pressed); "mce:Setting:Keys" (the remote's
+    /// key message); "sort:radio" (answers the sort dialog); "html:folder" (the snapshot).
+    /// </summary>
+    static void Act(Form form, Control panel, string step, Dictionary<string, string> seen)
+    {
+        string[] part = step.Split(new[] { ':' }, 3);
+        string[] set = step.Split('=');
+        string[] pick = step.Split('#');
+
+        if (part.Length > 1 && part[0] == "lang")
+            Field<ToolStripDropDownButton>(form, "butLanguage").DropDownItems[Array.FindIndex(SetupWizard.Language.Languages, l => l.Name == part[1])].PerformClick();
+        else if (part.Length > 1 && part[0] == "button")
+            ((Button)Array.Find(ControlsOf(panel), c => c is Button && c.Text == part[1])).PerformClick();
+        else if (part.Length > 1 && part[0] == "key")
+            Invoke(FindSetting(panel, part[1]), "OnKeyDown", new KeyEventArgs((Keys)Enum.Parse(typeof(Keys), part[2])));
+        else if (part.Length > 1 && part[0] == "mce")
+        {
+            Control box = FindSetting(panel, part[1]);
+            box.Focus();
+            Message message = Message.Create(box.Handle, 0x100, (IntPtr)(int)Enum.Parse(typeof(Keys), part[2]), IntPtr.Zero);
+            Invoke(box, "WndProc", message);
+        }
+        else if (part.Length > 1 && part[0] == "joy")
+        {
+            SlimDX.DirectInput.DeviceInstance joystick = new SlimDX.DirectInput.DeviceInstance();
+            SlimDX.DirectInput.DirectInput.AttachedDevices.Add(joystick);
+            Control box = FindSetting(panel, part[1]);
+            Invoke(box, "OnEnter", EventArgs.Empty);
+            joystick.State.Buttons[int.Parse(part[2])] = true;
+            for (DateTime end = DateTime.Now.AddMilliseconds(500); DateTime.Now < end; System.Threading.Thread.Sleep(10))
+                Application.DoEvents();
+            Invoke(box, "OnLeave", EventArgs.Empty);
+        }
+        else if (part.Length > 1 && part[0] == "sort")
+        {
+            EventHandler answer = null;
+            answer = delegate
+            {
+                Form sort = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is SetupWizard.frmSystemProfileSort);
+                if (sort == null) return;
+                Application.Idle -= answer;
+                Field<RadioButton>(sort, part[1]).Checked = true;
+                Field<Button>(sort, "butOK").PerformClick();
+            };
+            Application.Idle += answer;
+            ((Button)Array.Find(ControlsOf(panel), c => c is Button && c.Text == "Sort")).PerformClick();
+            seen["Profiles"] = string.Join("|", ((ComboBox)FindSetting(panel, "System Profile")).Items.Cast<object>());
+        }
+        else if (part.Length > 1 && part[0] == "html")
+            typeof(SetupWizard.frmMain).GetField("SectionArray", BindingFlags.Static | BindingFlags.NonPublic).FieldType.GetMethod("GenerateHTML")
+                .Invoke(typeof(SetupWizard.frmMain).GetField("SectionArray", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null), new object[] { part[1] });
+        else if (pick.Length == 2)
+            ((ComboBox)(pick[0] == "slot" ? Array.Find(ControlsOf(panel), c => c is ComboBox) : FindSetting(panel, pick[0]))).SelectedIndex = int.Parse(pick[1]);
+        else if (set.Length == 2)
+            FindSetting(panel, set[0]).Text = set[1];
+        else
+            Field<ToolStripItem>(form, step).PerformClick();
+
+        Application.DoEvents();
+    }
+
+    static Control[] ControlsOf(Control panel)
+    {
+        Control[] controls = new Control[panel.Controls.Count];
+        panel.Controls.CopyTo(controls, 0);
+        return controls;
+    }
+
+    /// <summary>The text of every edit control on the page, '/' between them.</summary>
+    static string FindValues(Control panel)
+    {
+        return string.Join("/", Array.ConvertAll(Array.FindAll(ControlsOf(panel), c => c is TextBox || c is ComboBox), c => c.Text));
+    }
+
+    static void Invoke(Control control, string method, object argument)
+    {
+        object[] args = { argument };
+        typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { argument is Message ? typeof(Message).MakeByRefType() : argument.GetType() == typeof(KeyEventArgs) ? typeof(KeyEventArgs) : typeof(EventArgs) }, null)
+            .Invoke(control, args);
+    }
+
     /// <summary>The control just below the label that names a setting.</summary>
     static Control FindSetting(Control panel, string name)
     {
@@ -144,7 +224,7 @@ public static class WindowDriver
         throw new InvalidOperationException(name + " is not on the page");
     }
 
-    static T Field<T>(Form form, string name)
+    static T Field<T>(Control form, string name)
     {
         return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
     }
