@@ -135,7 +135,8 @@ public static class WindowDriver
     /// One step: a toolbar button's field name; "Setting=text"; "Setting#n" (option n); "slot#n"
     /// (list slot n); "lang:Name"; "button:Text" (a page button); "key:Setting:Keys";
     /// "joy:Setting:button" (a stand-in joystick's button pressed); "mce:Setting:Keys" (the remote's
-    /// key message); "sort:radio" (answers the sort dialog); "html:folder" (the snapshot).
+    /// key message); "sort:radio" (sorts, answering the sort dialog); "paths:folder" (answers the
+/// default path dialog, when it opens, with that emulator folder); "html:folder" (the snapshot).
     /// </summary>
     static void Act(Form form, Control panel, string step, Dictionary<string, string> seen)
     {
@@ -169,19 +170,12 @@ public static class WindowDriver
         }
         else if (part.Length > 1 && part[0] == "sort")
         {
-            EventHandler answer = null;
-            answer = delegate
-            {
-                Form sort = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is SetupWizard.frmSystemProfileSort);
-                if (sort == null) return;
-                Application.Idle -= answer;
-                Field<RadioButton>(sort, part[1]).Checked = true;
-                Field<Button>(sort, "butOK").PerformClick();
-            };
-            Application.Idle += answer;
+            Answer<SetupWizard.frmSystemProfileSort>(sort => Field<RadioButton>(sort, part[1]).Checked = true);
             ((Button)Array.Find(ControlsOf(panel), c => c is Button && c.Text == "Sort")).PerformClick();
             seen["Profiles"] = string.Join("|", ((ComboBox)FindSetting(panel, "System Profile")).Items.Cast<object>());
         }
+        else if (part.Length > 1 && part[0] == "paths")
+            Answer<SetupWizard.frmDefaultPaths>(paths => Field<TextBox>(paths, "txtEmuPath1").Text = part[1]);
         else if (part.Length > 1 && part[0] == "html")
             typeof(SetupWizard.frmMain).GetField("SectionArray", BindingFlags.Static | BindingFlags.NonPublic).FieldType.GetMethod("GenerateHTML")
                 .Invoke(typeof(SetupWizard.frmMain).GetField("SectionArray", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null), new object[] { part[1] });
@@ -193,6 +187,21 @@ public static class WindowDriver
             Field<ToolStripItem>(form, step).PerformClick();
 
         Application.DoEvents();
+    }
+
+    /// <summary>When the dialog opens, sets it up and presses its OK.</summary>
+    static void Answer<T>(Action<T> setUp) where T : Form
+    {
+        EventHandler answer = null;
+        answer = delegate
+        {
+            T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+            if (dialog == null) return;
+            Application.Idle -= answer;
+            setUp(dialog);
+            Field<Button>(dialog, "butOK").PerformClick();
+        };
+        Application.Idle += answer;
     }
 
     static Control[] ControlsOf(Control panel)
