@@ -136,7 +136,8 @@ public static class WindowDriver
     /// (list slot n); "lang:Name"; "button:Text" (a page button); "key:Setting:Keys";
     /// "joy:Setting:button" (a stand-in joystick's button pressed); "mce:Setting:Keys" (the remote's
     /// key message); "sort:radio" (sorts, answering the sort dialog); "paths:folder" (answers the
-/// default path dialog, when it opens, with that emulator folder); "html:folder" (the snapshot).
+/// default path dialog, when it opens, with that emulator folder); "yes:Caption" (answers the
+/// message box, when it opens); "wait:ms"; "html:folder" (the snapshot).
     /// </summary>
     static void Act(Form form, Control panel, string step, Dictionary<string, string> seen)
     {
@@ -173,6 +174,21 @@ public static class WindowDriver
             Answer<SetupWizard.frmSystemProfileSort>(sort => Field<RadioButton>(sort, part[1]).Checked = true);
             ((Button)Array.Find(ControlsOf(panel), c => c is Button && c.Text == "Sort")).PerformClick();
             seen["Profiles"] = string.Join("|", ((ComboBox)FindSetting(panel, "System Profile")).Items.Cast<object>());
+        }
+        else if (part.Length > 1 && part[0] == "wait")
+            for (DateTime end = DateTime.Now.AddMilliseconds(int.Parse(part[1])); DateTime.Now < end; System.Threading.Thread.Sleep(10))
+                Application.DoEvents();
+        else if (part.Length > 1 && part[0] == "yes")
+        {
+            EventHandler answer = null;
+            answer = delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == part[1]);
+                if (box == null) return;
+                Application.Idle -= answer;
+                box.DialogResult = DialogResult.Yes;
+            };
+            Application.Idle += answer;
         }
         else if (part.Length > 1 && part[0] == "paths")
             Answer<SetupWizard.frmDefaultPaths>(paths => Field<TextBox>(paths, "txtEmuPath1").Text = part[1]);
