@@ -197,7 +197,7 @@ public class LcdLedPluginTests : IDisposable
     }
 
     [Fact]
-    public void Configure_loads_the_tabs_from_the_inis_and_Save_and_Exit_write_them_back()
+    public void Configure_loads_the_tabs_captures_a_key_relights_live_and_Exit_writes_the_inis_back()
     {
         var errors = new List<string>();
         var timer = new System.Windows.Forms.Timer { Interval = 300 };
@@ -215,6 +215,24 @@ public class LcdLedPluginTests : IDisposable
                 if (Field<System.Windows.Forms.ListView>("lvwProfileEditor").Items.Count != inputMap.Items.Count) errors.Add("profile editor rows");
                 inputMap.Items.Cast<System.Windows.Forms.ListViewItem>().First(i => i.Text == "P1_BUTTON2").Checked = false;
                 if (!Lights("LEDWiz")[0][1] || Lights("PACDrive")[0][4]) errors.Add("no live relighting");
+                // The profile editor opens on the base profile; a new label is saved and lit at once
+                var profiles = Field<System.Windows.Forms.ListView>("lvwProfileEditor");
+                if (!profiles.Items[0].Checked || profiles.Items[0].SubItems[1].Text != "Start") errors.Add("profile row: " + profiles.Items[0].SubItems[1].Text);
+                Field<System.Windows.Forms.TextBox>("txtControlLabel").Text = "Go";
+                // The capture dialog takes a key for the selected control
+                inputMap.Items.Cast<System.Windows.Forms.ListViewItem>().First(i => i.Text == "P1_START").Selected = true;
+                var keys = new System.Windows.Forms.Timer { Interval = 200 };
+                keys.Tick += (s2, e2) =>
+                {
+                    var input = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.GetType().Name == "frmInput");
+                    if (input == null) return;
+                    keys.Stop();
+                    typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(input, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.A) });
+                };
+                keys.Start();
+                form.GetType().GetMethod("butEnterInputCode_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                keys.Dispose();
                 Field<System.Windows.Forms.Button>("butExit").PerformClick();
             }
             catch (Exception ex)
@@ -229,8 +247,10 @@ public class LcdLedPluginTests : IDisposable
         Assert.Empty(errors);
         string dir = host.PlugInsDir;
         Assert.Contains("P1_BUTTON2=False,PACDrive,1,Single,5,1,1,1,KEYCODE_LALT", File.ReadAllText(Path.Combine(dir, "LEDInputMap.ini")));
+        Assert.Contains("P1_START=True,LEDWiz,1,Single,1,1,1,1,KEYCODE_1|KEYCODE_A", File.ReadAllText(Path.Combine(dir, "LEDInputMap.ini")));
         Assert.Contains("Port02=Player 1 Button 1,R,KEYCODE_LCONTROL", File.ReadAllText(Path.Combine(dir, "AnimEditor.ini")));
         Assert.Contains("Game Select=True,<All>,Now: <GameName>, <Year>", File.ReadAllText(Path.Combine(dir, "GameExEvents.ini")));
+        Assert.Contains("P1_START=Go,True,49,49,49,49,False", File.ReadAllText(Path.Combine(dir, "Profiles", "GameEx.ini")));
         Assert.Contains("PulseSpeed=7", File.ReadAllText(Path.Combine(dir, "LcdLedPlugin.ini")));
     }
 }
