@@ -38,7 +38,7 @@ namespace GameEx
                 OnEventComplete();
 
             // reset interval so a new random time is used
-            m_timer.Interval = Global.Random.Next(m_secs * 1000);
+            m_timer.Interval = Global.Random.Next(m_secs * 1000) + 1;
         }
 
         /// <summary>
@@ -46,9 +46,9 @@ namespace GameEx
         /// </summary>
         public void Start()
         {
-            // The delay is in milliseconds, from 0 up to but not including m_secs*1000; the
-            // default 300 gives at most 299,999 ms. Random.Next throws if Secs is negative.
-            m_timer.Interval = Global.Random.Next(m_secs * 1000);            
+            // The delay is in milliseconds, from 1 (a timer interval must be positive) up to m_secs*1000;
+            // the default 300 gives at most 300,000 ms. Random.Next throws if Secs is negative.
+            m_timer.Interval = Global.Random.Next(m_secs * 1000) + 1;            
             m_timer.Start();
         }
 
