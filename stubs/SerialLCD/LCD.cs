@@ -32,7 +32,7 @@ namespace GameEx
             m_serialPort = new SerialPort(PortNum, BaudRate, DataBits, Parity, StopBits);
         }
 
-        /// <summary>Opens the port with the current settings; Enabled tells whether that worked.</summary>
+        /// <summary>Opens the port with the current settings; Enabled tells whether that worked (Close clears it).</summary>
         public virtual void Initialize()
         {
             try
@@ -53,6 +53,7 @@ namespace GameEx
         {
             if (m_serialPort != null)
                 m_serialPort.Close();
+            Enabled = false;
         }
 
         public virtual string DisplayMessage(string msg)

@@ -219,6 +219,15 @@ public class LcdLedPluginTests : IDisposable
                 var profiles = Field<System.Windows.Forms.ListView>("lvwProfileEditor");
                 if (!profiles.Items[0].Checked || profiles.Items[0].SubItems[1].Text != "Start") errors.Add("profile row: " + profiles.Items[0].SubItems[1].Text);
                 Field<System.Windows.Forms.TextBox>("txtControlLabel").Text = "Go";
+                // The events tab lists the LCD texts; unchecking one disables it
+                var events = Field<System.Windows.Forms.ListView>("lvwEvents");
+                if (events.Items[4].SubItems[2].Text != "Now: <GameName>, <Year>") errors.Add("event row: " + events.Items[4].SubItems[2].Text);
+                events.Items.Cast<System.Windows.Forms.ListViewItem>().First(i => i.Text == "Exit").Checked = false;
+                // The LCD tab opens the chosen display and its Test button writes to it
+                Field<System.Windows.Forms.ComboBox>("cboLCDDevice").Text = "CrystalFontz 632/4";
+                Field<System.Windows.Forms.CheckBox>("chkLCDEnabled").Checked = true;
+                form.GetType().GetMethod("butTestLCD_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                lock (Sent()) if (!Sent().Any(t => t.StartsWith("COM1:") && t.Contains("Game Name"))) errors.Add("no LCD test text");
                 // The capture dialog takes a key for the selected control
                 inputMap.Items.Cast<System.Windows.Forms.ListViewItem>().First(i => i.Text == "P1_START").Selected = true;
                 var keys = new System.Windows.Forms.Timer { Interval = 200 };
@@ -251,6 +260,8 @@ public class LcdLedPluginTests : IDisposable
         Assert.Contains("Port02=Player 1 Button 1,R,KEYCODE_LCONTROL", File.ReadAllText(Path.Combine(dir, "AnimEditor.ini")));
         Assert.Contains("Game Select=True,<All>,Now: <GameName>, <Year>", File.ReadAllText(Path.Combine(dir, "GameExEvents.ini")));
         Assert.Contains("P1_START=Go,True,49,49,49,49,False", File.ReadAllText(Path.Combine(dir, "Profiles", "GameEx.ini")));
+        Assert.Contains("Exit=False,<All>,Shutting Down", File.ReadAllText(Path.Combine(dir, "GameExEvents.ini")));
+        Assert.Contains("[CrystalFontz632]" + Environment.NewLine + "Enabled=True", File.ReadAllText(Path.Combine(dir, "LcdLedPlugin.ini")));
         Assert.Contains("PulseSpeed=7", File.ReadAllText(Path.Combine(dir, "LcdLedPlugin.ini")));
     }
 }
