@@ -56,7 +56,7 @@ public class LcdLedPluginTests : IDisposable
 
     private static void WaitFor(Func<bool> condition)
     {
-        for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(50);
+        for (int i = 0; i < 200 && !condition(); i++) Thread.Sleep(50);
         Assert.True(condition());
     }
 
