@@ -225,6 +225,11 @@ namespace SetupWizard
         /// <summary>The selected option's jump, when it names a shown section, wins over the next page.</summary>
         public void GoToNextSection()
         {
+            if (CurrentSection == null)
+            {
+                return;
+            }
+
             ReadControls();
             int next = MySettings.SetupWizard.SectionIndex + 1;
 
@@ -277,6 +282,11 @@ namespace SetupWizard
 
         public void SetSectionDefaults()
         {
+            if (CurrentSection == null)
+            {
+                return;
+            }
+
             foreach (XmlSetting setting in CurrentSection.SettingList)
             {
                 setting.Value = setting.Default;
