@@ -14,24 +14,28 @@ namespace SetupWizard
     {
         const string Section = "SetupWizard";
 
-        /// <summary>Opens the ini files once, then (re)reads the wizard's settings from them.</summary>
+        /// <summary>
+        /// Opens the ini files and reads the window's settings once; the prompts and the paths are
+        /// read again on each call, as the dialogs that call it expect.
+        /// </summary>
         public static void ReadSettings()
         {
-            if (MyGlobals.IniFile == null)
+            global::IniFile ini = MyGlobals.IniFile;
+
+            if (ini == null)
             {
                 Directory.CreateDirectory(Settings.Folders.Languages);
-                MyGlobals.IniFile = new DataManager.IniFile(Settings.Files.Ini);
+                ini = MyGlobals.IniFile = new DataManager.IniFile(Settings.Files.Ini);
                 MyGlobals.KeyboardIniFile = new DataManager.IniFile(Settings.Files.CustomInputIni);
+                MySettings.SetupWizard.ShowPanel = ini.ReadBooleanDefault(Section, "ShowPanel", true);
+                MySettings.SetupWizard.SavePosition = ini.ReadBooleanDefault(Section, "SavePosition", false);
+                MySettings.SetupWizard.FontSize = ParseFloat(ini.ReadString(Section, "FontSize"), 1.0f);
+                MySettings.SetupWizard.WizardMode = ini.ReadString(Section, "WizardMode") == "Advanced" ? WizardMode.Advanced : WizardMode.Basic;
             }
 
-            global::IniFile ini = MyGlobals.IniFile;
             MySettings.SetupWizard.DefaultPathPrompt = ini.ReadBooleanDefault(Section, "DefaultPathPrompt", true);
             MySettings.SetupWizard.DownloadDatabasePrompt = ini.ReadBooleanDefault(Section, "DownloadDatabasePrompt", true);
             MySettings.SetupWizard.DownloadEmulatorPrompt = ini.ReadBooleanDefault(Section, "DownloadEmulatorPrompt", true);
-            MySettings.SetupWizard.ShowPanel = ini.ReadBooleanDefault(Section, "ShowPanel", true);
-            MySettings.SetupWizard.SavePosition = ini.ReadBooleanDefault(Section, "SavePosition", false);
-            MySettings.SetupWizard.FontSize = ParseFloat(ini.ReadString(Section, "FontSize"), 1.0f);
-            MySettings.SetupWizard.WizardMode = ini.ReadString(Section, "WizardMode") == "Advanced" ? WizardMode.Advanced : WizardMode.Basic;
             Settings.SetupWizard.EmuPath1 = ini.ReadStringDefault(Section, "EmuPath1", Path.Combine(Settings.Folders.App, "EMULATORS"));
             Settings.SetupWizard.AssetPath1 = ini.ReadStringDefault(Section, "AssetPath1", Path.Combine(Settings.Folders.App, "MEDIA"));
             Settings.SetupWizard.RomPath1 = ini.ReadStringDefault(Section, "RomPath1", Path.Combine(Settings.Folders.App, "ROMS"));

@@ -403,10 +403,8 @@ namespace SetupWizard
 
                 if (!string.IsNullOrEmpty(setting.Url))
                 {
-                    LinkLabel link = new LinkLabel { Text = setting.Translation, Font = label.Font, AutoSize = true, Location = label.Location, LinkColor = MySettings.SetupWizard.LinkColor };
-                    link.LinkClicked += delegate { OpenUrl(setting.Url); };
                     panel.Controls.Remove(label);
-                    panel.Controls.Add(link);
+                    AddLink(panel, setting.Translation, setting.Url, label.Font, label.Top);
                 }
 
                 setting.Control = CreateControl(setting, font, width);
@@ -431,7 +429,16 @@ namespace SetupWizard
                     panel.Controls.Add(browse);
                 }
 
-                y = AddLabel(panel, setting.Description, font, width, y) + 8;
+                y = AddLabel(panel, setting.Description, font, width, y);
+                XmlOption selected = setting.SelectedOption;
+
+                if (selected != null)
+                {
+                    y = AddLabel(panel, selected.Description, font, width, y);
+                    y = string.IsNullOrEmpty(selected.Url) ? y : AddLink(panel, selected.Url, selected.Url, font, y).Bottom + 4;
+                }
+
+                y += 8;
             }
 
             panel.ResumeLayout();
@@ -597,16 +604,9 @@ namespace SetupWizard
             return new TextBox { Font = font, Text = setting.Value, Width = Math.Min(width - 40, 500) };
         }
 
-        /// <summary>An option's defaults set the other settings of the page that they name.</summary>
+        /// <summary>An option's defaults set the other settings of the page that they name; its description shows.</summary>
         void OnOptionSelected(XmlSetting setting, XmlOption option)
         {
-            setting.Value = option.IniName ?? option.Name;
-
-            if (option.DefaultList.Count == 0)
-            {
-                return;
-            }
-
             ReadControls();
 
             foreach (XmlDefault optionDefault in option.DefaultList)
@@ -639,6 +639,14 @@ namespace SetupWizard
             panel.Controls.Add(label);
             y = label.Bottom + 4;
             return label;
+        }
+
+        static LinkLabel AddLink(Panel panel, string text, string url, Font font, int y)
+        {
+            LinkLabel link = new LinkLabel { Text = text, Font = font, AutoSize = true, Location = new Point(8, y), LinkColor = MySettings.SetupWizard.LinkColor };
+            link.LinkClicked += delegate { OpenUrl(url); };
+            panel.Controls.Add(link);
+            return link;
         }
 
         static void OpenUrl(string url)
