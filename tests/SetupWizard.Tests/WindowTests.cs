@@ -27,13 +27,13 @@ public class WindowTests
     }
 
     [Fact]
-    public void DefaultsPutBackThePageDefaults()
+    public void DefaultsPutBackThePageDefaultsAndExitSavesThem()
     {
         using (WizardRun run = new WizardRun())
         {
             run.WriteIni("General", "CustomMAMEFolderPath", "/old");
 
-            run.Window(new[] { "butNext", "butNext", "butDefault" });
+            run.Window(new[] { "butNext", "butNext", "butDefault", "butExit" });
 
             Assert.Equal("", run.Ini("General", "CustomMAMEFolderPath"));
         }

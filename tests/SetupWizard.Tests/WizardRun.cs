@@ -107,6 +107,19 @@ public static class WindowDriver
         {
             Application.Idle -= idle;
             Form form = Application.OpenForms[0];
+            // Run as a posted message, as a click is, so that the loop sees the Exit button's end.
+            form.BeginInvoke(new MethodInvoker(() => Drive(form, clicks, seen)));
+        };
+        Application.Idle += idle;
+        string[] wizardArgs = new string[args.Length - 1];
+        Array.Copy(args, 1, wizardArgs, 0, wizardArgs.Length);
+        typeof(SetupWizard.frmMain).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { wizardArgs });
+        File.WriteAllLines(Path.Combine(Application.StartupPath, "seen.txt"), new List<string>(seen.Keys).ConvertAll(k => k + "=" + seen[k]).ToArray());
+    }
+
+    static void Drive(Form form, string[] clicks, Dictionary<string, string> seen)
+    {
+        {
             Control panel = Field<Control>(form, "pnlMain");
             seen["Page0"] = panel.Controls.Count > 0 ? panel.Controls[0].Text : "";
             seen["Title"] = form.Text;
@@ -123,12 +136,7 @@ public static class WindowDriver
 
             seen["LeftPanelEnd"] = Field<Control>(form, "pnlLeft").Visible.ToString();
             form.Close();
-        };
-        Application.Idle += idle;
-        string[] wizardArgs = new string[args.Length - 1];
-        Array.Copy(args, 1, wizardArgs, 0, wizardArgs.Length);
-        typeof(SetupWizard.frmMain).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { wizardArgs });
-        File.WriteAllLines(Path.Combine(Application.StartupPath, "seen.txt"), new List<string>(seen.Keys).ConvertAll(k => k + "=" + seen[k]).ToArray());
+        }
     }
 
     /// <summary>
@@ -202,7 +210,9 @@ public static class WindowDriver
         else
             Field<ToolStripItem>(form, step).PerformClick();
 
-        Application.DoEvents();
+        // Not once the Exit button has closed the window: the loop would take the message that ends it.
+        if (Application.OpenForms.Count > 0)
+            Application.DoEvents();
     }
 
     /// <summary>When the dialog opens, sets it up and presses its OK.</summary>
