@@ -2,7 +2,6 @@ namespace GameEx
 {
     using System;
     using System.Drawing;
-    using GameExPlugin;
     using System.Windows.Forms;
     using System.ComponentModel;
     using System.Collections.Generic;
@@ -2314,6 +2313,7 @@ namespace GameEx
             this.trkVolume.Size = new System.Drawing.Size(202, 16);
             this.trkVolume.TabIndex = 14;
             this.trkVolume.TickFrequency = 5;
+            this.trkVolume.Scroll += new System.EventHandler(this.trkVolume_Scroll);
             // 
             // lblVolume
             // 
@@ -2329,6 +2329,7 @@ namespace GameEx
             this.trkRate.AutoSize = false;
             this.trkRate.Location = new System.Drawing.Point(71, 72);
             this.trkRate.Minimum = -10;
+            this.trkRate.Scroll += new System.EventHandler(this.trkRate_Scroll);
             this.trkRate.Name = "trkRate";
             this.trkRate.Size = new System.Drawing.Size(202, 16);
             this.trkRate.TabIndex = 12;
