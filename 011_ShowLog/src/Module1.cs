@@ -1,4 +1,5 @@
 using Microsoft.VisualBasic.CompilerServices;
+using inireader;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 
