@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using inireader;
 using Microsoft.VisualBasic;
 
 namespace ExtThemes
@@ -68,6 +69,9 @@ namespace ExtThemes
             // Every archive except the media-centre plugin is read from the Program Files folder,
             // not from the startup folder.
             string appSystemInstall = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
+            // Mono gives no Program Files folder; the ProgramFiles environment variable names it there.
+            if (appSystemInstall == "")
+                appSystemInstall = Environment.GetEnvironmentVariable("ProgramFiles");
 
             // xbmc plugin
             if (Module1.Extractxbmc)
@@ -201,16 +205,16 @@ namespace ExtThemes
                         return;
                     }
                 }
-                if (File.Exists(Application.StartupPath + "\\data\\gamelist.txt"))
+                if (File.Exists(Application.StartupPath + "\\DATA\\gamelist.txt"))
                 {
                     try { File.Delete(appSystemInstall + "\\demo.7z"); } catch (Exception ex) { }
                     Close();
                     return;
                 }
-                if (!Directory.Exists(Application.StartupPath + "\\DEMO"))
-                    Directory.CreateDirectory(Application.StartupPath + "\\DEMO");
-                Directory.SetCurrentDirectory(Application.StartupPath + "\\DEMO");
-                Extract7ZIP(appSystemInstall + "\\demo.7z", Application.StartupPath + "\\DEMO");
+                if (!Directory.Exists(Application.StartupPath + "\\demo"))
+                    Directory.CreateDirectory(Application.StartupPath + "\\demo");
+                Directory.SetCurrentDirectory(Application.StartupPath + "\\demo");
+                Extract7ZIP(appSystemInstall + "\\demo.7z", Application.StartupPath + "\\demo");
                 if (!File.Exists(Application.StartupPath + "\\demo\\gamelist.txt"))
                 {
                     try { File.Delete(appSystemInstall + "\\demo.7z"); } catch (Exception ex) { }
@@ -225,7 +229,7 @@ namespace ExtThemes
                 }
                 // The copy does not overwrite. The check above guarantees data\gamelist.txt is
                 // absent at this point.
-                File.Copy(Application.StartupPath + "\\demo\\gamelist.txt", Application.StartupPath + "\\data\\gamelist.txt");
+                File.Copy(Application.StartupPath + "\\demo\\gamelist.txt", Application.StartupPath + "\\DATA\\gamelist.txt");
                 try { File.Delete(appSystemInstall + "\\demo.7z"); } catch (Exception ex) { }
                 StreamReader SR = File.OpenText(Application.StartupPath + "\\demo\\gameex-import.ini");
                 // Lines are split on CRLF only, so a file with bare LF line endings arrives as one
@@ -405,8 +409,10 @@ namespace ExtThemes
                 StartInfo =
                 {
                     WorkingDirectory = ExtractFolder,
-                    Arguments = "x -bd -y \"" + SrcFile + "\"",
-                    FileName = Application.StartupPath + "\\7za.exe",
+                    // Where no 7za.exe stands beside the program (Linux), 7za on the PATH is run, with the
+                    // archive path in this system's separators.
+                    Arguments = "x -bd -y \"" + SrcFile.Replace('\\', Path.DirectorySeparatorChar) + "\"",
+                    FileName = File.Exists(Application.StartupPath + "\\7za.exe") ? Application.StartupPath + "\\7za.exe" : "7za",
                     CreateNoWindow = true,
                     UseShellExecute = true,
                     WindowStyle = ProcessWindowStyle.Hidden
