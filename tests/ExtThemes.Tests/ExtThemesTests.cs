@@ -16,6 +16,10 @@ namespace ExtThemes.Tests
         readonly string root = Path.Combine(Path.GetTempPath(), "extthemes-" + Guid.NewGuid().ToString("N"));
         readonly string prog, pf, appData;
 
+        // Holds a display connection for the whole run: Xvfb resets when its last client leaves, and a
+        // program started during the reset can't open the display.
+        static ExtThemesTests() => System.Windows.Forms.Screen.PrimaryScreen.Bounds.ToString();
+
         public ExtThemesTests()
         {
             prog = Directory.CreateDirectory(Path.Combine(root, "prog")).FullName;
@@ -51,14 +55,15 @@ namespace ExtThemes.Tests
 
         void Run(string word)
         {
-            var info = new ProcessStartInfo("mono", "ExtThemes.exe " + word) { WorkingDirectory = prog, UseShellExecute = false };
+            var info = new ProcessStartInfo("mono", "ExtThemes.exe " + word) { WorkingDirectory = prog, UseShellExecute = false, RedirectStandardError = true };
             info.EnvironmentVariables["ProgramFiles"] = pf;
             info.EnvironmentVariables["XDG_CONFIG_HOME"] = appData;
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (var process = Process.Start(info))
             {
+                string errors = process.StandardError.ReadToEnd();
                 Assert.True(process.WaitForExit(60000));
-                Assert.Equal(0, process.ExitCode);
+                Assert.True(process.ExitCode == 0, errors);
             }
         }
 
