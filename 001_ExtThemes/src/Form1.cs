@@ -227,7 +227,7 @@ namespace ExtThemes
                     Close();
                     return;
                 }
-                // The copy does not overwrite. The check above guarantees data\gamelist.txt is
+                // The copy does not overwrite. The check above guarantees DATA\gamelist.txt is
                 // absent at this point.
                 File.Copy(Application.StartupPath + "\\demo\\gamelist.txt", Application.StartupPath + "\\DATA\\gamelist.txt");
                 try { File.Delete(appSystemInstall + "\\demo.7z"); } catch (Exception ex) { }

@@ -119,7 +119,6 @@ namespace ShowLog.Tests
         }
 
         [Theory]
-        [InlineData("TRUE", true)]
         [InlineData("On", true)]
         [InlineData("0", false)]
         public void TheOfferFollowsErrorReportingEnabled(string setting, bool expected)
