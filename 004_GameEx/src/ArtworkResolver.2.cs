@@ -7,7 +7,7 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using UnityEngine;
 
-internal sealed partial class ArtworkResolver
+internal static partial class ArtworkResolver
 {
 	public static string GetFileNamePart(string path)
 	{

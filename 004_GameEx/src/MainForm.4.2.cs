@@ -1,7 +1,7 @@
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-public class MainForm : Form
+public partial class MainForm : Form
 {
 	/// <summary>
 	/// Sets the in-memory value first, then persists it for next start.

@@ -1,4 +1,4 @@
-public class MainForm : System.Windows.Forms.Form
+public partial class MainForm : System.Windows.Forms.Form
 {
 	private void ApplyLanguageText()
 	{

@@ -400,7 +400,7 @@ internal sealed class LauncherState
                     key = global::ArrayUtil.Lower(romName);
                 }
                 // An empty name, or one longer than 256 characters, falls back to the ROM name.
-                if (global::ArrayUtil.Len(key) > 256 || Operators1.CompareString(key, "", false) == 0)
+                if (global::ArrayUtil.Len(key) > 256 || Operators.CompareString(key, "", false) == 0)
                 {
                     key = global::ArrayUtil.Lower(romName);
                 }
@@ -411,7 +411,7 @@ internal sealed class LauncherState
                     // emulator number, and field 11 the name compared with key, both sides lowered
                     // first.
                     string[] fields = global::ArrayUtil.Split(reader.ReadLine(), "|[S]|");
-                    if (global::ArrayUtil.UBound(fields) > 1 && int.Parse(fields[3]) == emuNumber && Operators1.CompareString(global::ArrayUtil.Lower(fields[11]), key, false) == 0)
+                    if (global::ArrayUtil.UBound(fields) > 1 && int.Parse(fields[3]) == emuNumber && Operators.CompareString(global::ArrayUtil.Lower(fields[11]), key, false) == 0)
                     {
                         onlineId = int.Parse(fields[0]);
                         break;
@@ -428,7 +428,7 @@ internal sealed class LauncherState
                     while (!reader.EndOfStream)
                     {
                         string[] parts = global::ArrayUtil.Split(reader.ReadLine(), "|[S]|");
-                        if (global::ArrayUtil.UBound(parts) > 1 && int.Parse(parts[3]) == emuNumber && Operators1.CompareString(global::ArrayUtil.Lower(parts[5]), key, false) == 0)
+                        if (global::ArrayUtil.UBound(parts) > 1 && int.Parse(parts[3]) == emuNumber && Operators.CompareString(global::ArrayUtil.Lower(parts[5]), key, false) == 0)
                         {
                             onlineId = int.Parse(parts[0]);
                             break;
@@ -441,7 +441,7 @@ internal sealed class LauncherState
                 {
                     // An empty or unparsable date leaves lastPlayed at DateTime.MinValue.
                     lastPlayedText = global::Database.GetLastPlayedForRom(emuNumber, romName, gameName);
-                    if (Operators1.CompareString(lastPlayedText, "", false) != 0)
+                    if (Operators.CompareString(lastPlayedText, "", false) != 0)
                     {
                         try
                         {
@@ -472,7 +472,7 @@ internal sealed class LauncherState
                         string section = romName;
                         scores[0] = global::IniCache.IniReader.ReadString(section, "hi_1", "");
                         // hi_2 and hi_3 are read only when hi_1 is present.
-                        if (Operators1.CompareString(scores[0], "", false) != 0)
+                        if (Operators.CompareString(scores[0], "", false) != 0)
                         {
                             string fieldList = global::IniCache.IniReader.ReadString(section, "fields", "");
                             scores[1] = global::IniCache.IniReader.ReadString(section, "hi_2", "");
@@ -488,11 +488,11 @@ internal sealed class LauncherState
                                 for (int last = global::ArrayUtil.UBound(fieldNames), index = 0; index <= last; index++)
                                 {
                                     string fieldName = global::ArrayUtil.Lower(global::ArrayUtil.Trim(fieldNames[index]));
-                                    if (Operators1.CompareString(fieldName, "name", false) == 0)
+                                    if (Operators.CompareString(fieldName, "name", false) == 0)
                                     {
                                         nameIndex = index;
                                     }
-                                    if (Operators1.CompareString(fieldName, "score", false) == 0)
+                                    if (Operators.CompareString(fieldName, "score", false) == 0)
                                     {
                                         scoreIndex = index;
                                     }

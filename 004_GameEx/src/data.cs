@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using GameEx;
 
-[Microsoft.VisualBasic.CompilerServices.StandardModuleAttribute1]
+[Microsoft.VisualBasic.CompilerServices.StandardModule]
 internal sealed class MediaExtensions {
     public static bool            VideoFlagA     = false;
 
@@ -75,7 +75,7 @@ internal sealed class MediaExtensions {
     public static string          LastError     = "";
 }
 
-[Microsoft.VisualBasic.CompilerServices.StandardModuleAttribute1]
+[Microsoft.VisualBasic.CompilerServices.StandardModule]
 internal sealed class AppState {
     public static MainForm         MainWindow     = null;
 
@@ -1279,7 +1279,7 @@ internal sealed class AppState {
     }
 }
 
-[Microsoft.VisualBasic.CompilerServices.StandardModuleAttribute1]
+[Microsoft.VisualBasic.CompilerServices.StandardModule]
 internal sealed class DisplayState {
     /// <summary>
     /// All fields are zero until assigned.
