@@ -1,0 +1,55 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+/// <summary>
+/// The password store's cipher: TripleDES (ECB, PKCS7) under the MD5 hash of the key the caller
+/// passes, the cipher text in Base64.
+/// </summary>
+internal sealed class Cipher
+{
+	public enum CipherMode
+	{
+		b,
+		TripleDes = b
+	}
+
+	private CipherMode mode = CipherMode.TripleDes;
+
+	public void a(CipherMode cipherMode) => mode = cipherMode;
+	public void SetMode(CipherMode cipherMode) => a(cipherMode);
+
+	/// <summary>Encrypts plain text with the key.</summary>
+	public string a(string plainText, string key)
+	{
+		using (ICryptoTransform encryptor = CreateAlgorithm(key).CreateEncryptor())
+		{
+			byte[] plain = Encoding.UTF8.GetBytes(plainText);
+			return Convert.ToBase64String(encryptor.TransformFinalBlock(plain, 0, plain.Length));
+		}
+	}
+
+	/// <summary>Decrypts what a(plainText, key) gave with the same key.</summary>
+	public string b(string cipherText, string key)
+	{
+		using (ICryptoTransform decryptor = CreateAlgorithm(key).CreateDecryptor())
+		{
+			byte[] encrypted = Convert.FromBase64String(cipherText);
+			return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(encrypted, 0, encrypted.Length));
+		}
+	}
+
+	public string Encrypt(string plainText, string key) => a(plainText, key);
+
+	private static TripleDES CreateAlgorithm(string key)
+	{
+		TripleDES algorithm = TripleDES.Create();
+		using (MD5 md5 = MD5.Create())
+		{
+			algorithm.Key = md5.ComputeHash(Encoding.UTF8.GetBytes(key));
+		}
+		algorithm.Mode = System.Security.Cryptography.CipherMode.ECB;
+		algorithm.Padding = PaddingMode.PKCS7;
+		return algorithm;
+	}
+}
