@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
-internal sealed class BoolParser
+internal partial class BoolParser
 {
 	public static string CachedConnectionString;
 

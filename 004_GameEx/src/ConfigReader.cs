@@ -5,7 +5,7 @@ using System.Data;
 using System.Diagnostics.CodeAnalysis;
 
 [StandardModule]
-internal sealed class ConfigReader
+internal partial class ConfigReader
 {
 
 	/// <summary>

@@ -10,7 +10,7 @@ using UnityEngine;
 /// The case cache is shared by ResolveCasePath and FileExistsCached and is cleared only when
 /// ArtworkResolver.IsPaused is raised, apart from eviction.
 /// </summary>
-internal sealed class FileLogHelper
+internal class FileLogHelper
 {
 	public static string DirectorySeparator = "\\";
 

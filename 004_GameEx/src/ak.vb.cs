@@ -1,4 +1,5 @@
 using GameEx;
+using inireader;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;

@@ -1,0 +1,23 @@
+// Stand-in for the Unity engine (not rebuilt): the platform the program runs on and the console
+// log, which is all that 004's FileLogHelper asks of it.
+using System;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		WindowsPlayer,
+		LinuxPlayer,
+		WSAPlayerX64
+	}
+
+	public static class Application
+	{
+		public static RuntimePlatform platform => Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX ? RuntimePlatform.LinuxPlayer : RuntimePlatform.WindowsPlayer;
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) => Console.WriteLine(message);
+	}
+}
