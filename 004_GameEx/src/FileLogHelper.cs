@@ -12,7 +12,7 @@ using UnityEngine;
 /// </summary>
 internal class FileLogHelper
 {
-	public static string DirectorySeparator = "\\";
+	public static string DirectorySeparator = System.IO.Path.DirectorySeparatorChar.ToString();
 
 	/// <summary>
 	/// Sorted copy of directoryKeyList, searched with Array.BinarySearch. Keys come from the
