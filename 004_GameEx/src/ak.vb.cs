@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-internal sealed class ScreenLayout
+internal class ScreenLayout
 {
     /// <summary>
     /// Current is a struct and is copied on assignment, so change regions through

@@ -1,0 +1,8 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class AddInLink
+{
+    public static object c;
+    public static object a;
+}
+

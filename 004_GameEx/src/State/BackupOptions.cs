@@ -1,0 +1,74 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class BackupOptions
+{
+    public static BzxInfo bzx = new BzxInfo();
+    public static bool h;
+    public static IniFile d;
+    public static CustomLayoutInfo CustomLayout = new CustomLayoutInfo();
+    public static bool CustomLayoutEnabled;
+    public static BakSelectedInfo BakSelected = new BakSelectedInfo();
+    public static object e;
+    public static object g;
+    public class BakSelectedInfo
+    {
+        public object notselected;
+        public object bak;
+        public object daphne;
+        public object emu;
+    }
+    public class CustomLayoutInfo
+    {
+        public TextAreaInfo TextArea = new TextAreaInfo();
+        public TitleAreaInfo TitleArea = new TitleAreaInfo();
+    }
+    public class TextAreaInfo
+    {
+        public int X;
+        public object Width;
+    }
+    public class TitleAreaInfo
+    {
+        public object Width;
+        public object X;
+    }
+    public class BzxInfo
+    {
+        public Rectangle v;
+        public Rectangle y;
+        public bool a;
+        public Rectangle t;
+        public Rectangle r;
+        public Rectangle ad;
+        public Rectangle ah;
+        public Rectangle m;
+        public Rectangle n;
+        public Rectangle o;
+        public Rectangle p;
+        public Rectangle s;
+        public Rectangle u;
+        public Rectangle q;
+        public string af;
+        public Rectangle w;
+        public Rectangle x;
+        public Rectangle z;
+        public Rectangle aa;
+        public Rectangle ab;
+        public Rectangle ac;
+        public Rectangle ae;
+        public Rectangle ag;
+        public Rectangle ai;
+        public Rectangle caa;
+        public Rectangle c;
+        public Rectangle d;
+        public Rectangle e;
+        public Rectangle f;
+        public Rectangle g;
+        public Rectangle h;
+        public Rectangle i;
+        public Rectangle j;
+        public Rectangle k;
+        public Rectangle l;
+    }
+}
+

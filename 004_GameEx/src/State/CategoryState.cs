@@ -1,0 +1,24 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class CategoryState
+{
+    public static bool RecordMode;
+    public static bool e;
+    public static string j;
+    public static string f;
+    public static bool h;
+    public static QItem[] q;
+    public static bool c;
+    public static bool i;
+    public static bool d;
+    public static bool r;
+    public static string cap;
+    public static bool DownloadsDisabled;
+    public static object n;
+    public static string b;
+    public struct QItem
+    {
+        public bool caq;
+    }
+}
+

@@ -1,0 +1,50 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class ChatState
+{
+    public static UInfo u = new UInfo();
+    public static string bf;
+    public static AhItem[] ah;
+    public static bool z;
+    public static string af;
+    public static object bo;
+    public static object bp;
+    public static string ch;
+    public static bool ag;
+    public static string Rotation;
+    public static bool[] ak;
+    public static int[] aj;
+    public static bool cm;
+    public static bool be;
+    public static int aw;
+    public static bool bzf;
+    public static bool ao;
+    public static bool @as;
+    public static bool am;
+    public static bool cr;
+    public struct AhItem
+    {
+        public string c;
+        public int a;
+    }
+    public class UInfo
+    {
+        public bool e;
+        public bool f;
+        public bool a;
+        public bool c;
+        public bool b;
+        public bool bso;
+        public bool g;
+        public bool h;
+        public bool i;
+        public bool j;
+        public bool k;
+        public bool l;
+        public bool m;
+        public bool n;
+        public bool o;
+        public bool p;
+    }
+}
+

@@ -1,0 +1,14 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class CollectionState
+{
+    public static int b;
+    public static bool f;
+    public static bool e;
+    public static bool c;
+    public static int Position;
+    public static bool g;
+    public static bool Active;
+    public static bool d;
+}
+

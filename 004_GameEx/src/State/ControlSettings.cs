@@ -1,0 +1,23 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class ControlSettings
+{
+    public static string q;
+    public static double l;
+    public static int s;
+    public static bool v;
+    public static Rectangle e;
+    public static bool p;
+    public static object i;
+    public static string w;
+    public static string k;
+    public static double t;
+    public static bool u;
+    public static bool o;
+    public static bool x;
+    public static bool n;
+    public static bool aa;
+    public static bool z;
+    public static double r;
+}
+

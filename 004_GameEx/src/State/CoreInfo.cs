@@ -1,0 +1,59 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class CoreInfo
+{
+    public static string p;
+    public static string o;
+    public static string s;
+    public static string ad;
+    public static string RomPath;
+    public static string x;
+    public static BzkItem[] bzk;
+    public static string MamePath;
+    public static string[] e;
+    public static string DaphnePath;
+    public static bool w;
+    public static string q;
+    public static string r;
+    public static string aa;
+    public static string MameFolder;
+    public static bool k;
+    public static string ab;
+    public static string y;
+    public static string ResolutionCommandLine;
+    public static int SoundMode;
+    public static bool IsDaphne;
+    public static bool j;
+    public static string t;
+    public static string u;
+    public static string MameExe;
+    public static MameOptionsInfo MameOptions = new MameOptionsInfo();
+    public static string DaphneExecutable;
+    public static bool f;
+    public static bool g;
+    public static bool v;
+    public static bool l;
+    public static bool z;
+    public static string n;
+    public static string ae;
+    public static string MameExecutable;
+    public static string OtherMameExecutable;
+    public static string OtherMamePath;
+    public static object DefaultCommandLine;
+    public static bool h;
+    public static bool i;
+    public static bool m;
+    public static string ac;
+    public static string c;
+    public static string d;
+    public class MameOptionsInfo
+    {
+        public string ZipEmulatorIds;
+    }
+    public struct BzkItem
+    {
+        public string bzm;
+        public object a;
+    }
+}
+

@@ -1,0 +1,7 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class DatabaseQuery
+{
+    public static object cbh;
+}
+

@@ -1,0 +1,6 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class EmulatorDatabase
+{
+}
+

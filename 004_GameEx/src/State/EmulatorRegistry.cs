@@ -1,0 +1,346 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class EmulatorRegistry
+{
+    public static Emulator[] bf;
+    public static int bl;
+    public static Emulator[] Emulators { get => bf; set => bf = value; }
+    public static string bvv;
+    public static bool bvy;
+    public static BgItem[] bg;
+    public static string al;
+    public static string bj;
+    public static string z;
+    public static string af;
+    public static string ak;
+    public static string ag;
+    public static string ac;
+    public static string ab;
+    public static bool ai;
+    public static string ae;
+    public static XItem[] x;
+    public static string ad;
+    public static string bi;
+    public static string ah;
+    public static bool y;
+    public static string bvw;
+    public static string j;
+    public static string aa;
+    public static HardwareInfo Hardware { get => t; set => t = value; }
+    public static HardwareInfo t = new HardwareInfo();
+    public static bool s;
+    public static Thread bvt;
+    public static string av;
+    public static string k;
+    public static int u;
+    public static bool ZincEnabled;
+    public static bool am;
+    public static string DaphneSnapFolder;
+    public static string ao;
+    public static Thread UploadThread;
+    public static MInfo m = new MInfo();
+    public static string Model3Path;
+    public static string Model2Path;
+    public static string ZincPath;
+    public static string bd;
+    public static bool ax;
+    public static string az;
+    public static string aw;
+    public static string ap;
+    public static int bk;
+    public static string ZincFolder;
+    public static string AaeExecutable;
+    public static string Model3Executable;
+    public static string Model2Executable;
+    public static ZincRenamesItem[] ZincRenames;
+    public static string aj;
+    public static bool v;
+    public static bool DaphneEnabled;
+    public static bool bc;
+    public static bool at;
+    public static bool ar;
+    public static int StreamQuality;
+    public static string DaphneManualFolder;
+    public static ZincGamesItem[] ZincGames;
+    public static string AaePath;
+    public static int ActiveEmulatorId;
+    public static bool au;
+    public static bool Validating;
+    public static string DaphneTitleFolder;
+    public static string DaphneLogoFolder;
+    public static string DaphneMarqueeFolder;
+    public static string DaphneCabinetFolder;
+    public static CachedEntry[] Games;
+    public static bool q;
+    public static bool p;
+    public static bool Model2Enabled;
+    public static bool Model3Enabled;
+    public static object Model3CommandLine;
+    public static string ZincExecutable;
+    public static string ZincCommandLine;
+    public static bool an;
+    public static string be;
+    public static string ba;
+    public static bool ay;
+    public static Thread LoaderThread;
+    public static Thread bvu;
+    public static string bvs;
+    public static string ZincExe;
+    public static string bvq;
+    public static bool AaeEnabled;
+    public static bool CloseRequested;
+    public static bool DaphneHidden;
+    public static string bb;
+    public static string aq;
+    public static object Privacy;
+    public static object SystemId;
+    public static int LoadState;
+    public static string DaphneFlyerFolder;
+    public static bool bh;
+    public static string l;
+    public static string bvx;
+    public struct CachedEntry
+    {
+        public string b;
+        public string bwb;
+        public string i;
+        public string h;
+        public string e;
+        public string Name { get => c; set => c = value; }
+        public string RomName { get => a; set => a = value; }
+        public string Notes { get => i; set => i = value; }
+        public string Description { get => g; set => g = value; }
+        public string c;
+        public string g;
+        public string a;
+        public string f;
+        public string k;
+        public string j;
+        public string bwc;
+    }
+    public struct Emulator
+    {
+        public string VideoFolder;
+        public string PlatformName;
+        public bool Enabled;
+        public string Name;
+        public bool IsPcCollection;
+        public string SnapFolder;
+        public string ManualFolder;
+        public string MapFile;
+        public bool SkipAlternateNames;
+        public string TitleFolder;
+        public string BoxFolder;
+        public string CartFolder;
+        public string LogoFolder;
+        public string LinkedEmulator;
+        public string MarqueeFolder;
+        public bool Hidden;
+        public object Background;
+        public object BackgroundAlt;
+        public string Title;
+        public string Platform;
+        public string ExcludedNames { get => cs; set => cs = value; }
+        public CachedEntry[] Games { get => j; set => j = value; }
+        public string[] ExcludedPatterns { get => cv; set => cv = value; }
+        public string CustomBackground;
+        public string Database;
+        public string NotFoundImage;
+        public string DisplayName;
+        public string ErrorText;
+        public string VideoBackgroundPath;
+        public string MarqueeArtPath;
+        public string ExcludedFilesWithNames;
+        public string ExcludedFiles;
+        public bool UseMapFile;
+        public object ListMode;
+        public string[] GenreFilter;
+        public string[] YearFilter;
+        public string[] PublisherFilter;
+        public string[] DeveloperFilter;
+        public string[] RatingFilter;
+        public string RomPath;
+        public string SnapPath;
+        public string VideoSnapPath;
+        public string VideoThemePath;
+        public string CustomArtPath1;
+        public string CustomArtPath2;
+        public string CustomArtPath3;
+        public string CustomArtPath4;
+        public string CustomArtPath5;
+        public bool IsGamebase;
+        public string TitleSnapPath;
+        public string LogoSnapPath;
+        public string BoxArtPath;
+        public string CartArtPath;
+        public string ManualPath;
+        public bool CustomArtAssigned;
+        public bool HasUpscaledVideo;
+        public bool UsesLauncher;
+        public bool CheckFiles;
+        public bool UseCustomNames;
+        public string NameFile;
+        public bool Listed;
+        public string ShortName;
+        public string BackgroundSnapPath;
+        public string DatabaseSnapPath;
+        public bool NotFoundIsVideo;
+        public string CustomArtName1;
+        public string CustomArtName2;
+        public string CustomArtName3;
+        public string CustomArtName4;
+        public string CustomArtName5;
+        public string ControlPanelPath;
+        public string InstructionsPath;
+        public string MusicPath;
+        public string TvAdPath;
+        public object OriginalMapFile;
+        public object MenuXmlFile;
+        public object SoftwareListFile;
+        public object ListXmlFile;
+        public object MachineListXmlFile;
+        public bool Imported;
+        public object CustomArtSlotPath;
+        public bool StripTitleInfo;
+        public bool Started;
+        public CachedEntry[] j;
+        public string cy;
+        public string ax;
+        public string aj;
+        public bool af;
+        public string bk;
+        public string[] z;
+        public string bx;
+        public bool k;
+        public string cf;
+        public string[] ad;
+        public string s;
+        public string cs;
+        public bool br;
+        public string[] ab;
+        public string[] ac;
+        public string[] ae;
+        public string ai;
+        public string ao;
+        public string aw;
+        public IInfo i;
+        public string cc;
+        public string bz;
+        public string ca;
+        public string cb;
+        public int dh;
+        public string cg;
+        public string cz;
+        public string ap;
+        public bool bw;
+        public string an;
+        public object cm;
+        public string bu;
+        public bool l;
+        public bool df;
+        public bool bl;
+        public bool da;
+        public string g;
+        public string[] cv;
+        public string bn;
+        public int bm;
+        public bool p;
+        public bool h;
+        public bool bv;
+        public bool dd;
+        public bool v;
+        public string cp;
+        public bool cx;
+        public int ag;
+        public bool db;
+        public bool aq;
+        public bool cw;
+        public bool bs;
+        public bool ar;
+        public bool w;
+        public object x;
+        public string bwa;
+        public string b;
+        public string t;
+        public string u;
+        public string ci;
+        public string cr;
+        public bool dg;
+        public bool ce;
+        public bool at;
+        public bool bo;
+        public bool bp;
+        public bool bq;
+        public bool ah;
+        public string ch;
+        public object dj;
+        public object co;
+        public object ay;
+        public string ct;
+        public bool cd;
+        public string ba;
+        public string bb;
+        public string bc;
+        public string bd;
+        public string be;
+    }
+    public struct HardwareInfo
+    {
+        public string[] GraphicsAdapters { get => d; set => d = value; }
+        public string Processor;
+        public int ScreenCount;
+        public int MemoryMb;
+        public string[] d;
+        public object b;
+        public int c;
+        public int a;
+    }
+    public struct ZincGamesItem
+    {
+        public string Name;
+        public int Id;
+    }
+    public struct ZincRenamesItem
+    {
+        public string Output;
+        public string Input;
+    }
+    public class IInfo
+    {
+        public bool g;
+        public bool h;
+        public bool i;
+        public bool k;
+        public bool a;
+        public bool bvz;
+        public bool c;
+        public object d;
+        public object e;
+        public object f;
+    }
+    public struct BgItem
+    {
+        public int[] i;
+        public bool a;
+        public string f;
+        public string g;
+        public bool j;
+        public string e;
+    }
+    public class MInfo
+    {
+        public string b;
+    }
+    public struct XItem
+    {
+        public string a;
+        public string l;
+        public string c;
+        public string g;
+        public string e;
+        public string bwb;
+        public string h;
+        public string i;
+    }
+}
+

@@ -1,0 +1,228 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class GameList
+{
+    public static GameEntry[] i;
+    public static TItem[] t;
+    public static GamesItem[] Games;
+    public static GameEntry[] Items { get => i; set => i = value; }
+    public static QInfo q = new QInfo();
+    public static KItem[] k;
+    public static CurrentInfo Current = new CurrentInfo();
+    public static RInfo r = new RInfo();
+    public static GameEntry[] j;
+    public static RefreshRatesItem[] RefreshRates;
+    public static string[] byy;
+    public static bool g;
+    public static MItem[] m;
+    public static FInfo f = new FInfo();
+    public static int h;
+    public static UInfo u = new UInfo();
+    public static MameGamesItem[] MameGames;
+    public static ByzItem[] byz;
+    public static EInfo e = new EInfo();
+    public static string[] SourceFiles;
+    public static string[] s;
+    public static object byx;
+    public static int v;
+    public static double z;
+    public static MameListItem[] MameList;
+    public static int w;
+    public struct GameEntry
+    {
+        public string d;
+        public string e;
+        public int u;
+        public string p;
+        public string o;
+        public string l;
+        public string s;
+        public string z;
+        public string t;
+        public bool y;
+        public int m;
+        public string f;
+        public string r;
+        public string i;
+        public string Description;
+        public string g;
+        public string RomName;
+        public int w;
+        public string h;
+        public string c;
+        public string Title;
+        public string Rom;
+        public int n;
+        public string q;
+        public string Tag;
+        public string Year;
+        public string Manufacturer;
+        public string Players;
+        public object Favorite;
+        public string Source;
+        public string Category { get => p; set => p = value; }
+        public object Genre;
+        public string FileName;
+        public string Rating;
+        public string Parent;
+        public string Location { get => d; set => d = value; }
+        public string text2;
+        public string title;
+        public string Resolution { get => s; set => s = value; }
+        public string SortKey;
+        public string[] Subtitle;
+        public string type;
+        public string Caption;
+        public string Command;
+        public string image;
+        public string text1;
+        public string Kind;
+        public int TimesPlayed;
+        public string RomFile;
+        public int EmuNumber;
+        public int EmulatorIndex;
+        public object text3;
+        public object Artist;
+        public int Index;
+        public string ExtraPath;
+        public string Options;
+        public object Album;
+        public object IconUrl;
+        public object ParentId;
+        public string aa;
+        public int ac;
+        public int ab;
+    }
+    public struct QueueItem
+    {
+        public int a;
+    }
+    public class CurrentInfo
+    {
+        public string Description;
+        public string Name;
+        public string ParentName;
+        public int ZincId;
+        public object FileName;
+        public object Category;
+        public object Rating;
+        public object Notes;
+        public object Genre;
+        public object Manufacturer;
+        public object Year;
+        public string Caption;
+    }
+    public struct GamesItem
+    {
+        public string Name;
+        public int SystemType;
+        public string Orientation;
+        public string Description;
+        public int Width;
+        public bool Working;
+        public int Height;
+        public int ZincId;
+        public double Refresh;
+        public string Controls;
+        public string Year;
+        public object Manufacturer;
+        public string Notes;
+        public bool Perfect;
+        public string EmulatorTag;
+        public string FileName;
+        public int Number;
+        public string CloneOf;
+        public string RomOf;
+        public bool Cocktail;
+    }
+    public struct MameGamesItem
+    {
+        public string Title;
+        public object RomName;
+    }
+    public struct MameListItem
+    {
+        public string RomName;
+    }
+    public struct RefreshRatesItem
+    {
+        public double Rate;
+        public string Name;
+    }
+    public struct ByzItem
+    {
+    }
+    public class EInfo
+    {
+        public int Count;
+    }
+    public class FInfo
+    {
+        public string e;
+        public string d;
+        public string p;
+    }
+    public struct JItem
+    {
+        public object e;
+        public string aa;
+    }
+    public struct KItem
+    {
+        public string t;
+        public string d;
+        public string e;
+        public string f;
+        public bool v;
+        public string g;
+        public string o;
+        public string l;
+    }
+    public struct MItem
+    {
+        public string d;
+        public string o;
+        public int m;
+        public int n;
+        public object e;
+    }
+    public class QInfo
+    {
+        public string d;
+        public string e;
+        public string p;
+        public string f;
+        public string h;
+        public string o;
+        public string g;
+        public object i;
+        public object r;
+        public object t;
+        public object z;
+    }
+    public class RInfo
+    {
+        public string i;
+        public string g;
+        public string f;
+        public string h;
+        public object q;
+    }
+    public struct TItem
+    {
+        public bool b;
+        public bool g;
+        public bool k;
+        public bool a;
+        public bool h;
+        public bool i;
+        public bool c;
+        public double d;
+        public bool j;
+    }
+    public class UInfo
+    {
+        public string e;
+    }
+}
+

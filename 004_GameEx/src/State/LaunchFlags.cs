@@ -1,0 +1,86 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class LaunchFlags
+{
+    public static PInfo p = new PInfo();
+    public static BzoItem[] bzo;
+    public static bool d;
+    public static double w;
+    public static int m;
+    public static double aa;
+    public static UItem[] u;
+    public static bool e;
+    public static VItem[] v;
+    public static double x;
+    public static bool j;
+    public static string h;
+    public static bool k;
+    public static bool c;
+    public static double y;
+    public static double FadeLevel;
+    public static bool ab;
+    public static bool UpdateMode;
+    public static bool ArtworkScanMode;
+    public static object z;
+    public static double bzn;
+    public static bool f;
+    public static bool g;
+    public static object ActiveMode;
+    public static object MameMode;
+    public static bool FromShortcut;
+    public static bool FromCommandLine;
+    public static int n;
+    public static bool i;
+    public struct LaunchEntry
+    {
+    }
+    public struct BzoItem
+    {
+        public int a;
+        public string bzq;
+        public string i;
+        public string c;
+        public string e;
+        public string d;
+        public int h;
+    }
+    public class PInfo
+    {
+        public string[] f;
+        public NItem[] n;
+        public int[] h;
+        public int b;
+        public RItem[] r;
+        public object q;
+        public int[] k;
+        public bool[] m;
+        public int bzp;
+        public int[] l;
+        public int[] j;
+        public int[] i;
+        public string[] g;
+        public int c;
+        public double[] p;
+        public int[] o;
+    }
+    public struct NItem
+    {
+        public string e;
+        public string aa;
+        public string z;
+    }
+    public struct RItem
+    {
+    }
+    public struct UItem
+    {
+        public int Height;
+        public int Width;
+    }
+    public struct VItem
+    {
+        public int Height;
+        public int Width;
+    }
+}
+

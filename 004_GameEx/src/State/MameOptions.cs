@@ -1,0 +1,20 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class MameOptions
+{
+    public static BzkInfo bzk = new BzkInfo();
+    public static string o;
+    public static object s;
+    public class BzkInfo
+    {
+        public int f;
+        public int c;
+        public int b;
+        public int e;
+        public int h;
+        public int g;
+        public int d;
+        public bool bzm;
+    }
+}
+

@@ -1,0 +1,21 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class NavigationHistory
+{
+    public static object h;
+    public static int i;
+    public static bool c;
+    public static bool bzt;
+    public static object l;
+    public static int SoundCue;
+    public static bool SoundEnabled;
+    public static object p;
+    public static object PreviewVideo;
+    public static object MenuMusic;
+    public static object v;
+    public static object n;
+    public static object ModeChanged;
+    public static object Back;
+    public static bool b;
+}
+

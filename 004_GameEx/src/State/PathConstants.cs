@@ -1,0 +1,31 @@
+using System.Drawing;
+using inireader;
+
+/// <summary>
+/// ScreenLayout (ak.vb.cs) under the A build's letters: the theme's layout inis (d, e, f), the theme
+/// media folder (c), the theme name (bzx) and the selection flag (h). BakSelected is ScreenLayout's enum.
+/// </summary>
+internal sealed class PathConstants : ScreenLayout
+{
+    public static inireadernet d { get => IniReaderD; set => IniReaderD = value; }
+    public static inireadernet e { get => IniReaderE; set => IniReaderE = value; }
+    public static inireadernet f { get => IniReaderF; set => IniReaderF = value; }
+    public static string c { get => ThemeMediaPath; set => ThemeMediaPath = value; }
+    public static string bzx { get => CurrentName; set => CurrentName = value; }
+    public static bool h { get => IsSelected; set => IsSelected = value; }
+    public static int g;
+    public static string BackgroundsFolder;
+    public static BzwInfo bzw = new BzwInfo();
+    public class BzwInfo
+    {
+        public Rectangle y;
+        public Rectangle ab;
+        public Rectangle ad;
+        public Rectangle ah;
+        public Rectangle ae;
+        public Rectangle ai;
+    }
+}
+
+// ak.vb.cs imports GameEx (the namespace of the other version's classes, not built).
+namespace GameEx { }

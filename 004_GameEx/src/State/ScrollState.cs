@@ -1,0 +1,65 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class ScrollState
+{
+    public static double w;
+    public static PInfo p = new PInfo();
+    public static VItem[] v;
+    public static UItem[] u;
+    public static GlyphsItem[] Glyphs;
+    public static bool d;
+    public static object z;
+    public static bool e;
+    public static double aa;
+    public static object x;
+    public static double bzo;
+    public static SmallGlyphsItem[] SmallGlyphs;
+    public static bool Centered;
+    public static bool o;
+    public static object m;
+    public static bool j;
+    public static double Opacity;
+    public static bool ab;
+    public static bool ShowProgress;
+    public static object QuickLaunch;
+    public static object CommandLineLaunch;
+    public struct GlyphsItem
+    {
+        public double Width;
+        public object Height;
+    }
+    public struct SmallGlyphsItem
+    {
+        public double Width;
+    }
+    public class PInfo
+    {
+        public int b;
+        public RItem[] r;
+        public string[] f;
+        public NItem[] n;
+        public object k;
+        public int[] o;
+        public bool[] m;
+    }
+    public struct NItem
+    {
+        public string z;
+        public string d;
+        public string aa;
+    }
+    public struct RItem
+    {
+    }
+    public struct UItem
+    {
+        public int Width;
+        public int Height;
+    }
+    public struct VItem
+    {
+        public int Width;
+        public int Height;
+    }
+}
+

@@ -1,0 +1,12 @@
+using System; using System.Drawing; using System.IO; using System.Threading;
+
+internal sealed partial class ViewRefresher
+{
+    public static object l;
+    public static object i;
+    public static object n;
+    public static bool bzu;
+    public static object v;
+    public static object h;
+}
+
