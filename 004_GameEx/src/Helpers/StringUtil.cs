@@ -135,4 +135,5 @@ internal sealed class ArrayUtil : StringUtil
 	public static int r(string text) => Strings.Asc(text);
 	public static void i(string path) => FileSystem.MkDir(path);
 	public static bool Contains(string text, string find) => Strings.InStr(text, find) > 0;
+	public static new char v(int code) => Strings.Chr(code);
 }
