@@ -3,6 +3,36 @@
 /// </summary>
 internal partial class BoolParser
 {
+	/// <summary>Set by nothing in the code at hand, so it stays false.</summary>
+	public static bool caf;
+	/// <summary>Cleared when an emulator's list is loaded afresh or the emulator count changes.</summary>
+	public static bool cah;
+	/// <summary>Windows Vista or later (set at start).</summary>
+	public static bool cai;
+	/// <summary>Windows 7 or later: launch batch files switch to code page 65001 (set at start).</summary>
+	public static bool caj;
+	public static bool q;
+	public static bool OverlayActive;
+	public static bool AbortCheckEnabled;
+	public static bool IdleBlocked;
+	public static bool ListUploadCurrent { get => cah; set => cah = value; }
+	public static bool UseUnicode { get => caj; set => caj = value; }
+
+	/// <summary>Runs under Wine: Unix paths reach it as z:\ and some Windows-only parts stay off.</summary>
+	public static bool h()
+	{
+		using (Microsoft.Win32.RegistryKey wine = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Wine"))
+		{
+			return wine != null;
+		}
+	}
+
+	public static bool IsWine() => h();
+	public static bool IsUnixHost() => h();
+	public static bool HiScoresDisabled() => h();
+	public static bool j() => IsRemoteSession();
+	public static void dha() => ConfigureItemTable();
+	public static int ToInt(bool value) => BoolToInt(value);
 	public static bool dgx(string value) => ParseBooleanText(value);
 	public static bool Parse(string value) => ParseBooleanText(value);
 	public static int a(string command, short windowStyle, bool waitForExit) => StartProcess(command, windowStyle, waitForExit);
@@ -21,6 +51,9 @@ internal partial class BoolParser
 /// <summary>BoolParser under build B's name and letters.</summary>
 internal sealed class ConfigParser : BoolParser
 {
+	public static bool cag { get => caf; set => caf = value; }
+	public static bool cak { get => caj; set => caj = value; }
+	public static string dha(string text) => StripPathSymbols(text);
 	public static bool dgz(string value) => ParseBooleanText(value);
 	public static bool ToBool(string value) => ParseBooleanText(value);
 	public static string Replace(string text, string search, string replacement) => ReplaceAllOccurrences(text, search, replacement);

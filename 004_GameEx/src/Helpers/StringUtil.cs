@@ -60,6 +60,12 @@ internal class StringUtil
 	public static bool o(string text) => Information.IsDate(text);
 	public static int c(string text) => Conversions.ToInteger(text);
 	public static string x(string text) => Uri.EscapeDataString(text);
+	public static string aa(string text) => System.Net.WebUtility.HtmlDecode(text);
+	public static string z(string text) => aa(text);
+	public static long a(string text) => Conversions.ToLong(text);
+	public static int bq(DateTime date) => DateAndTime.Hour(date);
+	public static int br(DateTime date) => DateAndTime.Weekday(date);
+	public static string bs(int weekday) => DateAndTime.WeekdayName(weekday);
 	public static DateTime bt() => DateAndTime.Now;
 	public static DateTime bo(int interval, double number, DateTime date) => DateAndTime.DateAdd((DateInterval)interval, number, date);
 	public static long bp(DateInterval interval, DateTime date1, DateTime date2, FirstDayOfWeek dayOfWeek = FirstDayOfWeek.Sunday, FirstWeekOfYear weekOfYear = FirstWeekOfYear.Jan1) => DateAndTime.DateDiff(interval, date1, date2, dayOfWeek, weekOfYear);
@@ -104,6 +110,9 @@ internal class StringUtil
 	public static void CreateDirectory(string path) => h(path);
 	public static void CreateFolder(string path) => h(path);
 	public static string UrlEncode(string text) => x(text);
+	public static string DecodeEntities(string text) => aa(text);
+	public static string Normalize(string text) => aj(text);
+	public static float Rnd() => bd();
 	public static void MsgBox(string prompt, int buttons, object title) => bf(prompt, buttons, title);
 }
 
