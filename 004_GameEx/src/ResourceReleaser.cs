@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Diagnostics.CodeAnalysis;
 
 [StandardModule]
-internal sealed class ResourceReleaser
+internal class ResourceReleaser
 {
 
 	/// <summary>
