@@ -776,6 +776,8 @@ namespace inireader
 				return true;
 			}
 			TextWriter tw = new StreamWriter(System.IO.File.Create(Filename), Encoding.Unicode);
+			// Reload splits on CRLF only, so lines end with CRLF on every platform.
+			tw.NewLine = "\r\n";
 			for(int j = Information.UBound(INI, 1), i = 0; i <= j; i++)
 			{
 				tw.WriteLine(INI[i]);

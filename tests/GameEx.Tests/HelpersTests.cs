@@ -16,3 +16,58 @@ public class CipherTests
 		Assert.ThrowsAny<System.Security.Cryptography.CryptographicException>(() => cipher.b(StringUtil.ax(stored, "|||EE")[0], "STEAM_PASSWORD_KEY"));
 	}
 }
+
+// GameEx.ini as MainForm reaches it through the 004 names (AppState.be is an IniFile2): settings are
+// written with b and saved with dft, the [internal] section is read with b(key, default), and the
+// emulator cache check scans brk from the line dfw gives for a section.
+public class IniNamesTests : System.IDisposable
+{
+	private readonly string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gameex-ini-" + System.Guid.NewGuid().ToString("N") + ".ini");
+
+	public void Dispose() => System.IO.File.Delete(path);
+
+	[Fact]
+	public void SettingsWrittenAndSavedAreReadBackAfterAReload()
+	{
+		System.IO.File.WriteAllText(path, "[General]\r\nHIDEDESKTOP=False\r\n[Emulator_3]\r\nRomPath=/roms\r\n[internal]\r\nMAMEVersion=0.250\r\n");
+		IniFile2 ini = new IniFile2(path);
+		ini.b("Internal", "SelectedGame", "12");
+		ini.dfx("General", "Width", 800);
+		ini.dft();
+
+		IniFile2 reread = new IniFile2(path);
+		Assert.Equal("12", reread.a("internal", "SelectedGame", ""));
+		Assert.Equal(800, reread.a("General", "Width", 0));
+		Assert.Equal("False", reread.dfz("HIDEDESKTOP", "TRUE"));
+		Assert.Equal("0.250", reread.b("MAMEVersion", ""));
+		Assert.Equal("[Emulator_3]", reread.brk[reread.dfw("emulator_3")].Trim());
+		Assert.Equal(-1, reread.dfw("emulator_4"));
+	}
+}
+
+// The registry as MainForm reaches it: RegistryHives.RegistryHive.a is the current user's hive.
+public class RegistryNamesTests
+{
+	[Fact]
+	public void ValuesGoToTheHiveTheEnumNames()
+	{
+		ShowLog.CRegistry registry = new ShowLog.CRegistry();
+		string subKey = "Software\\GameExTests\\" + System.Guid.NewGuid().ToString("N");
+		try
+		{
+			Assert.False(registry.dix(RegistryHives.RegistryHive.a, subKey));
+			registry.b(RegistryHives.RegistryHive.a, subKey);
+			Assert.True(registry.dix(RegistryHives.RegistryHive.CurrentUser, subKey));
+			registry.a(RegistryHives.RegistryHive.a, subKey, "LastLoginStatus", 3, true);
+			registry.SetValue(RegistryHives.RegistryHive.CurrentUser, subKey, "pass", "x|||EE", true);
+
+			Assert.Equal(3, registry.a(RegistryHives.RegistryHive.a, subKey, "LastLoginStatus", 0));
+			Assert.Equal("x|||EE", registry.GetValueString(ShowLog.CRegistry.RootKey.HKEY_CURRENT_USER, subKey, "pass", "").ToString());
+			Assert.Equal("1", registry.a(RegistryHives.RegistryHive.a, subKey, "Missing", "1"));
+		}
+		finally
+		{
+			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(subKey, false);
+		}
+	}
+}
