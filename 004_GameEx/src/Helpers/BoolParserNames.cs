@@ -33,6 +33,8 @@ internal partial class BoolParser
 	public static bool j() => IsRemoteSession();
 	public static void dha() => ConfigureItemTable();
 	public static int ToInt(bool value) => BoolToInt(value);
+	/// <summary>Touch input is there (Windows 8 or later, or a digitizer reported).</summary>
+	public static bool a() => IsWindows8OrLater();
 	public static bool dgx(string value) => ParseBooleanText(value);
 	public static bool Parse(string value) => ParseBooleanText(value);
 	public static int a(string command, short windowStyle, bool waitForExit) => StartProcess(command, windowStyle, waitForExit);

@@ -45,6 +45,11 @@ internal static class IniFileNames
 		public string GetValue(string section, string key) => ini.c(section, key);
 		public void WriteValue(string section, string key, string value) => ini.b(section, key, value);
 		public void Save() => ini.dft();
+		public int Read(string section, string key, int defVal) => ini.a(section, key, defVal);
+		public string ReadValue(string key, string defVal) => ini.dfz(key, defVal);
+		public int ReadValue(string section, string key, int defVal) => ini.a(section, key, defVal);
+		public string ReadSetting(string key, string defVal) => ini.dfz(key, defVal);
+		public void SetInt(string section, string key, int value) => ini.dfx(section, key, value);
 		// B names
 		public void dfz(string section, string key, int value) => ini.dfx(section, key, value);
 		public string dgb(string key, string defVal) => ini.dfz(key, defVal);

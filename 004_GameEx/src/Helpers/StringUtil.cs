@@ -69,6 +69,7 @@ internal class StringUtil
 	public static DateTime bt() => DateAndTime.Now;
 	public static DateTime bo(int interval, double number, DateTime date) => DateAndTime.DateAdd((DateInterval)interval, number, date);
 	public static long bp(DateInterval interval, DateTime date1, DateTime date2, FirstDayOfWeek dayOfWeek = FirstDayOfWeek.Sunday, FirstWeekOfYear weekOfYear = FirstWeekOfYear.Jan1) => DateAndTime.DateDiff(interval, date1, date2, dayOfWeek, weekOfYear);
+	public static long bp(int interval, DateTime date1, DateTime date2, int dayOfWeek, int weekOfYear) => DateAndTime.DateDiff((DateInterval)interval, date1, date2, (FirstDayOfWeek)dayOfWeek, (FirstWeekOfYear)weekOfYear);
 	public static int bv(int interval, DateTime date, int dayOfWeek, int weekOfYear) => DateAndTime.DatePart((DateInterval)interval, date, (FirstDayOfWeek)dayOfWeek, (FirstWeekOfYear)weekOfYear);
 	public static float bd() => VBMath.Rnd();
 	public static float be(float number) => VBMath.Rnd(number);
