@@ -58,5 +58,6 @@ internal sealed class ConfigParser : BoolParser
 	public static string dha(string text) => StripPathSymbols(text);
 	public static bool dgz(string value) => ParseBooleanText(value);
 	public static bool ToBool(string value) => ParseBooleanText(value);
+	public static bool SecondSystemDirStatic(string value) => ParseBooleanText(value);
 	public static string Replace(string text, string search, string replacement) => ReplaceAllOccurrences(text, search, replacement);
 }

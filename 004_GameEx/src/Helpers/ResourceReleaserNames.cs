@@ -21,6 +21,7 @@ internal sealed class ResourceDisposer : ResourceReleaser
 	public static void a(ref StreamWriter writer) => ReleaseStreamWriter(ref writer);
 	public static void a(ref StreamReader reader) => ReleaseStreamReader(ref reader);
 	public static void a(ref TextWriter writer) => ReleaseTextWriter(ref writer);
+	public static void Release(ref StreamWriter writer) => ReleaseStreamWriter(ref writer);
 }
 
 namespace GameEx

@@ -63,6 +63,7 @@ internal class StringUtil
 	public static string aa(string text) => System.Net.WebUtility.HtmlDecode(text);
 	public static string z(string text) => aa(text);
 	public static long a(string text) => Conversions.ToLong(text);
+	public static double p() => new Microsoft.VisualBasic.Devices.ComputerInfo().TotalPhysicalMemory;
 	public static int bq(DateTime date) => DateAndTime.Hour(date);
 	public static int br(DateTime date) => DateAndTime.Weekday(date);
 	public static string bs(int weekday) => DateAndTime.WeekdayName(weekday);
@@ -114,6 +115,7 @@ internal class StringUtil
 	public static string DecodeEntities(string text) => aa(text);
 	public static string Normalize(string text) => aj(text);
 	public static float Rnd() => bd();
+	public static double TotalPhysicalMemory() => p();
 	public static void MsgBox(string prompt, int buttons, object title) => bf(prompt, buttons, title);
 }
 
