@@ -6,7 +6,7 @@ using System.Text;
 /// The password store's cipher: TripleDES (ECB, PKCS7) under the MD5 hash of the key the caller
 /// passes, the cipher text in Base64.
 /// </summary>
-internal sealed class Cipher
+internal class Cipher
 {
 	public enum CipherMode
 	{
@@ -52,4 +52,22 @@ internal sealed class Cipher
 		algorithm.Padding = PaddingMode.PKCS7;
 		return algorithm;
 	}
+}
+
+/// <summary>Cipher under build B's name.</summary>
+internal sealed class CryptoHelper : Cipher
+{
+	public enum abf
+	{
+		b
+	}
+
+	public enum Algorithm
+	{
+		Default
+	}
+
+	public void a(abf cipherMode) => a(CipherMode.TripleDes);
+	public void Initialize(Algorithm algorithm) => a(CipherMode.TripleDes);
+	public string Decrypt(string cipherText, string key) => b(cipherText, key);
 }
