@@ -62,6 +62,7 @@ public class LogAndPathTests : IDisposable
 	{
 		Directory.CreateDirectory(Path.Combine(folder, "LOG"));
 		AppState.LogDirectory = folder + "/LOG/";
+		AppState.ArtworkDirectory = folder + "/MEDIA/DOWNLOADED ARTWORK";
 	}
 
 	public void Dispose() => Directory.Delete(folder, true);
