@@ -60,9 +60,17 @@ internal class StringUtil
 	public static bool o(string text) => Information.IsDate(text);
 	public static int c(string text) => Conversions.ToInteger(text);
 	public static string x(string text) => Uri.EscapeDataString(text);
+	public static string aa(string text) => System.Net.WebUtility.HtmlDecode(text);
+	public static string z(string text) => aa(text);
+	public static long a(string text) => Conversions.ToLong(text);
+	public static double p() => new Microsoft.VisualBasic.Devices.ComputerInfo().TotalPhysicalMemory;
+	public static int bq(DateTime date) => DateAndTime.Hour(date);
+	public static int br(DateTime date) => DateAndTime.Weekday(date);
+	public static string bs(int weekday) => DateAndTime.WeekdayName(weekday);
 	public static DateTime bt() => DateAndTime.Now;
 	public static DateTime bo(int interval, double number, DateTime date) => DateAndTime.DateAdd((DateInterval)interval, number, date);
 	public static long bp(DateInterval interval, DateTime date1, DateTime date2, FirstDayOfWeek dayOfWeek = FirstDayOfWeek.Sunday, FirstWeekOfYear weekOfYear = FirstWeekOfYear.Jan1) => DateAndTime.DateDiff(interval, date1, date2, dayOfWeek, weekOfYear);
+	public static long bp(int interval, DateTime date1, DateTime date2, int dayOfWeek, int weekOfYear) => DateAndTime.DateDiff((DateInterval)interval, date1, date2, (FirstDayOfWeek)dayOfWeek, (FirstWeekOfYear)weekOfYear);
 	public static int bv(int interval, DateTime date, int dayOfWeek, int weekOfYear) => DateAndTime.DatePart((DateInterval)interval, date, (FirstDayOfWeek)dayOfWeek, (FirstWeekOfYear)weekOfYear);
 	public static float bd() => VBMath.Rnd();
 	public static float be(float number) => VBMath.Rnd(number);
@@ -104,6 +112,10 @@ internal class StringUtil
 	public static void CreateDirectory(string path) => h(path);
 	public static void CreateFolder(string path) => h(path);
 	public static string UrlEncode(string text) => x(text);
+	public static string DecodeEntities(string text) => aa(text);
+	public static string Normalize(string text) => aj(text);
+	public static float Rnd() => bd();
+	public static double TotalPhysicalMemory() => p();
 	public static void MsgBox(string prompt, int buttons, object title) => bf(prompt, buttons, title);
 }
 
@@ -135,4 +147,5 @@ internal sealed class ArrayUtil : StringUtil
 	public static int r(string text) => Strings.Asc(text);
 	public static void i(string path) => FileSystem.MkDir(path);
 	public static bool Contains(string text, string find) => Strings.InStr(text, find) > 0;
+	public static new char v(int code) => Strings.Chr(code);
 }
