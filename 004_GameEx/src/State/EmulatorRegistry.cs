@@ -2,7 +2,8 @@ using System; using System.Drawing; using System.IO; using System.Threading;
 
 internal sealed partial class EmulatorRegistry
 {
-    public static Emulator[] bf;
+    /// <summary>Slot 0 is MAME, 1-799 the [Emulator_N] sections, 1000-1005 the fixed sources (ValidateEmulators walks 1..1005).</summary>
+    public static Emulator[] bf = new Emulator[1006];
     public static int bl;
     public static Emulator[] Emulators { get => bf; set => bf = value; }
     public static string bvv;
