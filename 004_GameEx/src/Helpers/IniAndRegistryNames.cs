@@ -126,7 +126,7 @@ internal class IniFile : inireadernet
 	}
 }
 
-internal class IniFile2 : inireadernet
+internal class IniFile2 : IniFile
 {
 	public IniFile2(string file) : base(file)
 	{

@@ -14,8 +14,9 @@ internal sealed partial class AppState
     public static CRegistry RegistryStore { get => RegistryReader; set => RegistryReader = value; }
     /// <summary>The main window (MainForm once it is built).</summary>
     public static Form m;
-    /// <summary>CONFIG\GameEx.ini as read by ConfigReader (AppState.be holds the same file).</summary>
-    public static IniFile IniReader;
+    /// <summary>CONFIG\GameEx.ini (or the -config file): be in A, IniReader in the readable files and ConfigReader, Settings in others.</summary>
+    public static IniFile IniReader { get => be; set => be = value; }
+    public static IniFile Settings { get => be; set => be = value; }
     public static string cat { get => car; set => car = value; }
     public static string AppPath { get => car; set => car = value; }
     public static string AppFolder { get => car; set => car = value; }
@@ -26,4 +27,20 @@ internal sealed partial class AppState
     public static string ArtworkDirectory = "";
     public static string PanelSubtitle = "";
     public static bool IsTaskbarHidden;
+    // Readable names MainForm uses that data.cs (the other version's AppState, not built) declares; its types and defaults.
+    public static int ItemCount { get => oo; set => oo = value; }
+    public static int SelectedIndex = 0;
+    public static double Volume = 0d;
+    public static int PanelOffset = 0;
+    public static string StatusText;
+    public static int MenuCount = 0;
+    public static int ListCount = 1;
+    public static int CurrentPage = 0;
+    public static int ListPosition = 0;
+    public static int ListOffset = 0;
+    public static string CpWizardPath = "C:\\Program Files (x86)\\CPWizard\\cpwizard.exe";
+
+    /// <summary>Whether the main window still stands (the main loop and the long list builders stop when it does not).</summary>
+    public static bool a() => m != null && !m.IsDisposed;
+    public static bool IsRunning() => a();
 }

@@ -7,7 +7,7 @@ internal sealed partial class AppState
     public static int or;
     public static int tf;
     public static string car;
-    public static IniFile2 be;
+    public static IniFile be;
     public static int ha;
     public static int fd;
     public static PathConstants.BakSelected ji;

@@ -151,8 +151,8 @@ internal sealed partial class EmulatorRegistry
         public string ErrorText;
         public string VideoBackgroundPath;
         public string MarqueeArtPath;
-        public string ExcludedFilesWithNames;
-        public string ExcludedFiles;
+        public string ExcludedFilesWithNames { get => ct; set => ct = value; }
+        public string ExcludedFiles { get => cr; set => cr = value; }
         public bool UseMapFile;
         public object ListMode;
         public string[] GenreFilter;

@@ -6,16 +6,19 @@ internal sealed partial class GameList
     public static TItem[] t;
     public static GamesItem[] Games;
     public static GameEntry[] Items { get => i; set => i = value; }
-    public static QInfo q = new QInfo();
+    /// <summary>The selected entry of the current list (GameList.q = GameList.i[AppState.oq]).</summary>
+    public static GameEntry q;
     public static KItem[] k;
-    public static CurrentInfo Current = new CurrentInfo();
-    public static RInfo r = new RInfo();
-    public static GameEntry[] j;
+    /// <summary>The selected MAME game (GameList.Current = GameList.Games[AppState.SelectedIndex]).</summary>
+    public static GamesItem Current;
+    public static GameEntry r;
+    /// <summary>The saved lists of the pages (GameList.i = GameList.j[page]).</summary>
+    public static GameEntry[][] j;
     public static RefreshRatesItem[] RefreshRates;
     public static string[] byy;
     public static bool g;
     public static MItem[] m;
-    public static FInfo f = new FInfo();
+    public static GameEntry f;
     public static int h;
     public static UInfo u = new UInfo();
     public static MameGamesItem[] MameGames;
@@ -97,21 +100,6 @@ internal sealed partial class GameList
     {
         public int a;
     }
-    public class CurrentInfo
-    {
-        public string Description;
-        public string Name;
-        public string ParentName;
-        public int ZincId;
-        public object FileName;
-        public object Category;
-        public object Rating;
-        public object Notes;
-        public object Genre;
-        public object Manufacturer;
-        public object Year;
-        public string Caption;
-    }
     public struct GamesItem
     {
         public string Name;
@@ -134,6 +122,11 @@ internal sealed partial class GameList
         public string CloneOf;
         public string RomOf;
         public bool Cocktail;
+        public string ParentName;
+        public object Category;
+        public object Rating;
+        public object Genre;
+        public string Caption;
     }
     public struct MameGamesItem
     {
@@ -156,17 +149,6 @@ internal sealed partial class GameList
     {
         public int Count;
     }
-    public class FInfo
-    {
-        public string e;
-        public string d;
-        public string p;
-    }
-    public struct JItem
-    {
-        public object e;
-        public string aa;
-    }
     public struct KItem
     {
         public string t;
@@ -185,28 +167,6 @@ internal sealed partial class GameList
         public int m;
         public int n;
         public object e;
-    }
-    public class QInfo
-    {
-        public string d;
-        public string e;
-        public string p;
-        public string f;
-        public string h;
-        public string o;
-        public string g;
-        public object i;
-        public object r;
-        public object t;
-        public object z;
-    }
-    public class RInfo
-    {
-        public string i;
-        public string g;
-        public string f;
-        public string h;
-        public object q;
     }
     public struct TItem
     {
