@@ -1,0 +1,44 @@
+using inireader;
+
+/// <summary>
+/// The emulator slots from CONFIG\GameEx.ini's [Emulator_N] sections (N from 1 to 799; slot 0 is MAME,
+/// 1000-1005 the fixed sources). The keys are the ones the code names for these sections: TitleText
+/// (the emulator's name, as the theme editor and the favourites reader also take it), Enabled, the
+/// artwork paths (MainForm.7.cs's list of keys that leave the list cache valid), RomPath and Database
+/// (the setup wizard's profile keys), ExcludedFiles and ExcludedFilesWithNames (LoadSteamLibrary).
+/// MainForm's LoadConfiguration hands it AppState.be.
+/// </summary>
+internal sealed partial class EmulatorRegistry
+{
+    public const int LastSection = 799;
+
+    public static void Load(inireadernet ini)
+    {
+        bf = new Emulator[1006];
+        for (int slot = 1; slot <= LastSection; slot++)
+        {
+            string section = "Emulator_" + slot;
+            if (ini.dfw(section) < 0)
+                continue;
+            ref Emulator emulator = ref bf[slot];
+            emulator.Enabled = bool.TryParse(ini.ReadString(section, "Enabled", "True").Trim(), out bool enabled) && enabled;
+            emulator.Title = ini.ReadString(section, "TitleText", "");
+            emulator.DisplayName = emulator.Title;
+            emulator.RomPath = ini.ReadString(section, "RomPath", "");
+            emulator.Database = ini.ReadString(section, "Database", "");
+            emulator.SnapPath = ini.ReadString(section, "SnapPath", "");
+            emulator.VideoSnapPath = ini.ReadString(section, "VideoSnapPath", "");
+            emulator.TitleSnapPath = ini.ReadString(section, "TitlePath", "");
+            emulator.BoxArtPath = ini.ReadString(section, "BoxPath", "");
+            emulator.MarqueeArtPath = ini.ReadString(section, "MarqueePath", "");
+            emulator.CartArtPath = ini.ReadString(section, "CartPath", "");
+            emulator.MusicPath = ini.ReadString(section, "MusicPath", "");
+            emulator.TvAdPath = ini.ReadString(section, "TvAdPath", "");
+            emulator.ManualPath = ini.ReadString(section, "ManualPath", "");
+            emulator.ControlPanelPath = ini.ReadString(section, "ControlPanelPath", "");
+            emulator.CustomBackground = ini.ReadString(section, "CustomBackground", "");
+            emulator.ExcludedFiles = ini.ReadString(section, "ExcludedFiles", "");
+            emulator.ExcludedFilesWithNames = ini.ReadString(section, "ExcludedFilesWithNames", "");
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using Xunit;
+
+// Emulators: the [Emulator_N] sections of CONFIG\GameEx.ini fill EmulatorRegistry.bf, slot N; the readable
+// names (Emulators, ExcludedFiles) reach the same slots.
+public class StateEmulatorRegistryTests : IDisposable
+{
+	private readonly string file = Path.Combine(Path.GetTempPath(), "gameex-emu-" + Guid.NewGuid().ToString("N") + ".ini");
+
+	public void Dispose() { File.Delete(file); }
+
+	[Fact]
+	public void SectionsFillTheirSlots()
+	{
+		File.WriteAllText(file, "[General]\r\nTitle=x\r\n[Emulator_1]\r\nTitleText=NES\r\nRomPath=/roms/nes\r\nExcludedFiles=*.txt\r\n"
+			+ "[Emulator_3]\r\nTitleText=SNES\r\nEnabled=False\r\nBoxPath=/art/box\r\n");
+		EmulatorRegistry.Load(new IniFile(file));
+		Assert.Equal(1006, EmulatorRegistry.bf.Length);
+		Assert.True(EmulatorRegistry.bf[1].Enabled);
+		Assert.Equal("NES", EmulatorRegistry.Emulators[1].DisplayName);
+		Assert.Equal("/roms/nes", EmulatorRegistry.bf[1].RomPath);
+		Assert.Equal("*.txt", EmulatorRegistry.bf[1].cr);
+		Assert.False(EmulatorRegistry.bf[2].Enabled);
+		Assert.Null(EmulatorRegistry.bf[2].Title);
+		Assert.False(EmulatorRegistry.bf[3].Enabled);
+		Assert.Equal("/art/box", EmulatorRegistry.bf[3].BoxArtPath);
+	}
+}
