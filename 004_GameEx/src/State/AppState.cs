@@ -188,7 +188,7 @@ internal sealed partial class AppState
     public static string sf;
     public static bool fq;
     public static long gl;
-    public static object[] WrappedLines;
+    public static System.Collections.ArrayList WrappedLines { get => ko; set => ko = value; }
     public static bool fm;
     public static bool du;
     public static bool bm;
@@ -294,7 +294,8 @@ internal sealed partial class AppState
     public static bool bt;
     public static int hi;
     public static object td;
-    public static object[] ko;
+    /// <summary>The lines of the last text wrapped to the text area (MainForm.24.cs WrapTextIntoLines).</summary>
+    public static System.Collections.ArrayList ko = new System.Collections.ArrayList();
     public static object rz;
     public static bool eb;
     public static bool CaptureControlPanel;

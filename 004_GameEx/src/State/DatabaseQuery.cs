@@ -2,6 +2,7 @@ using System; using System.Drawing; using System.IO; using System.Threading;
 
 internal sealed partial class DatabaseQuery
 {
-    public static object cbh;
+    /// <summary>The Gamebase database (BoolParser opens it through ODBC).</summary>
+    public static System.Data.Odbc.OdbcConnection cbh;
 }
 

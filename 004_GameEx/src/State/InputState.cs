@@ -7,9 +7,6 @@ internal sealed partial class InputState
     public static bool brp;
     public static bool bro;
     public static bool[] bru;
-    public struct WindowEnumProc
-    {
-    }
     public struct WindowPlacement
     {
         public int c;
