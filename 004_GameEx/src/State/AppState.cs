@@ -38,7 +38,7 @@ internal sealed partial class AppState
     public static int py;
     public static bool dz;
     public static int hb;
-    public static int mp;
+    public static bool mp;
     public static int kd;
     public static bool su;
     public static double ni;
@@ -61,7 +61,7 @@ internal sealed partial class AppState
     public static bool qc;
     public static bool sm;
     public static bool ly;
-    public static int[] fv;
+    public static bool fv;
     public static bool tx;
     public static bool lv;
     public static double nr;
@@ -144,7 +144,7 @@ internal sealed partial class AppState
     public static int gz;
     public static bool pe;
     public static int bz;
-    public static string ty;
+    public static bool ty;
     public static object rf;
     public static string dn;
     public static bool MameDisabled;
@@ -172,9 +172,9 @@ internal sealed partial class AppState
     public static DateTime en;
     public static int oa;
     public static bool je;
-    public static string nn;
+    public static int nn;
     public static int ed;
-    public static bool tj;
+    public static int tj;
     public static bool ky;
     public static string ne;
     public static string kp;
@@ -184,8 +184,8 @@ internal sealed partial class AppState
     public static double pn;
     public static int rb;
     public static int oz;
-    public static string sd;
-    public static string sf;
+    public static int sd;
+    public static int sf;
     public static bool fq;
     public static long gl;
     public static System.Collections.ArrayList WrappedLines { get => ko; set => ko = value; }
@@ -212,7 +212,7 @@ internal sealed partial class AppState
     public static object rs;
     public static object jm;
     public static bool fk;
-    public static object PortraitMode;
+    public static bool PortraitMode;
     public static object PortraitMode2;
     public static bool dx;
     public static bool aj;
@@ -223,8 +223,8 @@ internal sealed partial class AppState
     public static bool tt;
     public static GyInfo gy = new GyInfo();
     public static string[] cd;
-    public static string ev;
-    public static string bu;
+    public static int ev;
+    public static int bu;
     public static bool mm;
     public static bool rq;
     public static bool le;
@@ -342,7 +342,7 @@ internal sealed partial class AppState
     public static int jp;
     public static string x;
     public static string pt;
-    public static string ol;
+    public static int ol;
     public static bool om;
     public static bool GameListLoaded;
     public static object StatusTitle;
@@ -474,7 +474,7 @@ internal sealed partial class AppState
     public static bool ht;
     public static bool bw;
     public static bool FrameDrawn;
-    public static object ScreenSaverEnabled;
+    public static bool ScreenSaverEnabled;
     public static object AttractModeEnabled;
     public static bool MediaPlaying;
     public static int FrameTime;

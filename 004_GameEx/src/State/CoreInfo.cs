@@ -7,7 +7,7 @@ internal sealed partial class CoreInfo
     public static string s;
     public static string ad;
     public static string RomPath;
-    public static string x;
+    public static double x;
     public static BzkItem[] bzk;
     public static string MamePath;
     public static string[] e;
@@ -19,7 +19,7 @@ internal sealed partial class CoreInfo
     public static string MameFolder;
     public static bool k;
     public static string ab;
-    public static string y;
+    public static double y;
     public static string ResolutionCommandLine;
     public static int SoundMode;
     public static bool IsDaphne;

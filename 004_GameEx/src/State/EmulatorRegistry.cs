@@ -21,7 +21,7 @@ internal sealed partial class EmulatorRegistry
     public static string ae;
     public static XItem[] x;
     public static string ad;
-    public static string bi;
+    public static int bi;
     public static string ah;
     public static bool y;
     public static string bvw;
@@ -32,7 +32,7 @@ internal sealed partial class EmulatorRegistry
     public static bool s;
     public static Thread bvt;
     public static string av;
-    public static string k;
+    public static int k;
     public static int u;
     public static bool ZincEnabled;
     public static bool am;

@@ -4,7 +4,7 @@ internal sealed partial class MameOptions
 {
     public static BzkInfo bzk = new BzkInfo();
     public static string o;
-    public static object s;
+    public static string s;
     public class BzkInfo
     {
         public int f;

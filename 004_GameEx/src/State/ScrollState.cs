@@ -21,7 +21,7 @@ internal sealed partial class ScrollState
     public static double Opacity;
     public static bool ab;
     public static bool ShowProgress;
-    public static object QuickLaunch;
+    public static bool QuickLaunch;
     public static object CommandLineLaunch;
     public struct GlyphsItem
     {
