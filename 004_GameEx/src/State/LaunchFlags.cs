@@ -47,7 +47,8 @@ internal sealed partial class LaunchFlags
     public class PInfo
     {
         public string[] f;
-        public NItem[] n;
+        /// <summary>The entries of each page (LaunchFlags.p.n = new GameList.GameEntry[...]).</summary>
+        public GameList.GameEntry[] n;
         public int[] h;
         public int b;
         public RItem[] r;
@@ -62,12 +63,6 @@ internal sealed partial class LaunchFlags
         public int c;
         public double[] p;
         public int[] o;
-    }
-    public struct NItem
-    {
-        public string e;
-        public string aa;
-        public string z;
     }
     public struct RItem
     {
