@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// <summary>
 /// AppState members that are not plain generated fields: the registry reader (011's CRegistry; the
 /// A name RegistryReader, the readable Registry and RegistryStore are one instance), the main ini
-/// reader, the B-build names of A's fields (cat = car, op = oo, dr = dq; see GameEx.csproj), and the
+/// reader, the B-build names of A's fields (cat = car, op = oo, dr = dq, nq = np, lw = lv; see GameEx.csproj), and the
 /// readable names the joined helper classes use.
 /// </summary>
 internal sealed partial class AppState
@@ -22,6 +22,8 @@ internal sealed partial class AppState
     public static string AppFolder { get => car; set => car = value; }
     public static int op { get => oo; set => oo = value; }
     public static int dr { get => dq; set => dq = value; }
+    public static int nq { get => np; set => np = value; }
+    public static bool lw { get => lv; set => lv = value; }
     /// <summary>The program's LOG\ folder, with a trailing separator.</summary>
     public static string LogDirectory = "";
     public static string ArtworkDirectory = "";

@@ -16,7 +16,6 @@ internal sealed partial class AppState
     public static bool tn;
     public static bool by;
     public static string la;
-    public static int nq;
     public static int oo;
     public static Rectangle ow;
     public static double ng;
@@ -34,7 +33,7 @@ internal sealed partial class AppState
     public static GtInfo gt = new GtInfo();
     public static string rr;
     public static bool jg;
-    public static double np;
+    public static int np;
     public static int py;
     public static bool dz;
     public static int hb;
@@ -94,7 +93,6 @@ internal sealed partial class AppState
     public static int gm;
     public static int pm;
     public static string[] hv;
-    public static bool lw;
     public static string kz;
     public static bool hq;
     public static int ai;
