@@ -16,4 +16,9 @@ internal sealed partial class InputState
     public static int ax(int vk) => vk >= 0 && vk < held.Length && held[vk] ? -32768 : 0;
 
     public static int GetKeyState(int vk) => ax(vk);
+
+    /// <summary>B build's name of ax (GetAsyncKeyState; e.g. ay(166), the browser Back key).</summary>
+    public static int ay(int vk) => ax(vk);
+
+    public static int ReadButton(int vk) => ax(vk);
 }

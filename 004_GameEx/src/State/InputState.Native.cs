@@ -36,7 +36,18 @@ internal sealed partial class InputState
     public static extern int by(IntPtr window, StringBuilder text, int maxLength);
 
     [DllImport("user32.dll", EntryPoint = "GetSystemMetrics")]
-    public static extern int bi(int index);
+    static extern int GetSystemMetrics(int index);
+
+    /// <summary>A system metric (86: tablet PC, 4096: remote session); off Windows the remote-session flag
+    /// comes from WinForms and the others read 0.</summary>
+    public static int bi(int index)
+    {
+        if (index == 4096)
+            return System.Windows.Forms.SystemInformation.TerminalServerSession ? 1 : 0;
+        return Environment.OSVersion.Platform == PlatformID.Win32NT ? GetSystemMetrics(index) : 0;
+    }
+
+    public static int IsFlagSet(int index) => bi(index);
 
     [DllImport("dwmapi.dll", EntryPoint = "DwmIsCompositionEnabled")]
     public static extern int t(ref int enabled);
