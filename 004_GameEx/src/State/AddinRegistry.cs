@@ -2,9 +2,10 @@ using System; using System.Drawing; using System.IO; using System.Threading;
 
 internal sealed partial class AddinRegistry
 {
-    public static object ago;
-    public static object agr;
-    public static int[] agq;
+    /// <summary>The add-ins loaded (none: 004 holds no add-in loader), their names (agr) and kinds (agq).</summary>
+    public static object[] ago = new object[0];
+    public static string[] agr = new string[0];
+    public static int[] agq = new int[0];
     public static HInfo h = new HInfo();
     public static int m;
     public static object ags;

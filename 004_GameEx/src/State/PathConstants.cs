@@ -27,5 +27,3 @@ internal sealed class PathConstants : ScreenLayout
     }
 }
 
-// ak.vb.cs imports GameEx (the namespace of the other version's classes, not built).
-namespace GameEx { }
