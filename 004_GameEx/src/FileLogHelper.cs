@@ -10,9 +10,9 @@ using UnityEngine;
 /// The case cache is shared by ResolveCasePath and FileExistsCached and is cleared only when
 /// ArtworkResolver.IsPaused is raised, apart from eviction.
 /// </summary>
-internal sealed class FileLogHelper
+internal class FileLogHelper
 {
-	public static string DirectorySeparator = "\\";
+	public static string DirectorySeparator = System.IO.Path.DirectorySeparatorChar.ToString();
 
 	/// <summary>
 	/// Sorted copy of directoryKeyList, searched with Array.BinarySearch. Keys come from the
