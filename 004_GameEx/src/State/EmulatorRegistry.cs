@@ -2,7 +2,8 @@ using System; using System.Drawing; using System.IO; using System.Threading;
 
 internal sealed partial class EmulatorRegistry
 {
-    public static Emulator[] bf;
+    /// <summary>Slot 0 is MAME, 1-799 the [Emulator_N] sections, 1000-1005 the fixed sources (ValidateEmulators walks 1..1005).</summary>
+    public static Emulator[] bf = new Emulator[1006];
     public static int bl;
     public static Emulator[] Emulators { get => bf; set => bf = value; }
     public static string bvv;
@@ -150,8 +151,8 @@ internal sealed partial class EmulatorRegistry
         public string ErrorText;
         public string VideoBackgroundPath;
         public string MarqueeArtPath;
-        public string ExcludedFilesWithNames;
-        public string ExcludedFiles;
+        public string ExcludedFilesWithNames { get => ct; set => ct = value; }
+        public string ExcludedFiles { get => cr; set => cr = value; }
         public bool UseMapFile;
         public object ListMode;
         public string[] GenreFilter;
