@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+
+/// <summary>The window's keys and wheel go to the key decoder; the main loop reads them through qe().</summary>
+public partial class MainForm : Form
+{
+    protected override void OnKeyDown(KeyEventArgs e)
+    {
+        KeyDecoder.KeyDown(e.KeyCode);
+        base.OnKeyDown(e);
+    }
+
+    protected override void OnKeyUp(KeyEventArgs e)
+    {
+        KeyDecoder.KeyUp(e.KeyCode);
+        base.OnKeyUp(e);
+    }
+
+    protected override void OnMouseWheel(MouseEventArgs e)
+    {
+        KeyDecoder.Wheel(e.Delta);
+        base.OnMouseWheel(e);
+    }
+
+    /// <summary>The input of this pass: the next command word into InputState2.bf, the held key's into ch.</summary>
+    private void qe()
+    {
+        KeyDecoder.Poll();
+    }
+
+    /// <summary>A key list of custominput.ini (DirectInput scan codes, "n|n|n").</summary>
+    private string wd(string keys)
+    {
+        return KeyDecoder.KeyList(keys);
+    }
+}
