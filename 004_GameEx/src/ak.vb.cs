@@ -1,11 +1,12 @@
 using GameEx;
+using inireader;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-internal sealed class ScreenLayout
+internal class ScreenLayout
 {
     /// <summary>
     /// Current is a struct and is copied on assignment, so change regions through
