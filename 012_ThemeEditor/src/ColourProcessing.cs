@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
 
 namespace ThemeEditor
 {
@@ -57,16 +58,43 @@ namespace ThemeEditor
             Multiply(ref cm, m);
         }
 
-        /// <summary>Redraws the bitmap in place through the matrix.</summary>
+        /// <summary>
+        /// Recolours the bitmap in place through the matrix, pixel by pixel, each channel kept
+        /// within 0..255 (libgdiplus lets a negative result wrap round).
+        /// </summary>
         public static void DrawImageWithMatrix(Bitmap bitmap, ColorMatrix cm)
         {
-            using (var copy = new Bitmap(bitmap))
-            using (var attributes = new ImageAttributes())
-            using (Graphics g = Graphics.FromImage(bitmap))
+            var rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
+            BitmapData data = bitmap.LockBits(rect, ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
+            try
             {
-                attributes.SetColorMatrix(cm);
-                g.Clear(Color.Transparent);
-                g.DrawImage(copy, new Rectangle(0, 0, bitmap.Width, bitmap.Height), 0, 0, copy.Width, copy.Height, GraphicsUnit.Pixel, attributes);
+                var pixels = new byte[data.Stride * bitmap.Height];
+                Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
+                var input = new float[4];
+                for (int y = 0; y < bitmap.Height; y++)
+                {
+                    for (int i = y * data.Stride, end = i + bitmap.Width * 4; i < end; i += 4)
+                    {
+                        // Memory order is blue, green, red, alpha; the matrix's is red, green, blue, alpha.
+                        input[0] = pixels[i + 2] / 255f;
+                        input[1] = pixels[i + 1] / 255f;
+                        input[2] = pixels[i] / 255f;
+                        input[3] = pixels[i + 3] / 255f;
+                        for (int channel = 0; channel < 4; channel++)
+                        {
+                            float value = cm[4, channel];
+                            for (int k = 0; k < 4; k++)
+                                value += input[k] * cm[k, channel];
+                            byte result = (byte)Math.Round(Math.Max(0f, Math.Min(1f, value)) * 255);
+                            pixels[i + (channel == 3 ? 3 : 2 - channel)] = result;
+                        }
+                    }
+                }
+                Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
+            }
+            finally
+            {
+                bitmap.UnlockBits(data);
             }
         }
 

@@ -254,7 +254,6 @@ namespace ThemeEditor
 
             General.ShowWelcome = true;
             Editor.GridSize = 16;
-            Editor.ImageEditor = "mspaint.exe";
             OpenThemeEditorIni();
             SetDefaultOptions();
             Globals.ModuleList.Clear();
