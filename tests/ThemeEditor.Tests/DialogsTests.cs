@@ -148,6 +148,29 @@ namespace ThemeEditor.Tests
         }
 
         [Fact]
+        public void AudioCancelLeavesTheThemesSounds()
+        {
+            using (var editor = new Session())
+            {
+                string intro = Path.Combine(editor.Root, "Small", "MEDIA", "IntroSound.wav");
+                File.WriteAllText(intro, "old intro");
+                string replacement = Path.Combine(editor.Root, "new.wav");
+                File.WriteAllText(replacement, "new intro");
+                editor.Open();
+                When<frmAudio>(audio =>
+                {
+                    audio.lstAudio.SelectedIndex = 0;
+                    WhenFileDialog(replacement);
+                    audio.btnChange.PerformClick();
+                    audio.btnCancel.PerformClick();
+                });
+                editor.Form.mnuAudio.PerformClick();
+                Assert.Equal("old intro", File.ReadAllText(intro));
+                Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "IntroSound.wav")));
+            }
+        }
+
+        [Fact]
         public void VideoReplacesAModuleVideoOnOk()
         {
             using (var editor = new Session())
@@ -218,13 +241,15 @@ namespace ThemeEditor.Tests
             using (var editor = new Session())
             {
                 // A 640x480 layout: background, then the emulator name, game list, selected game
-                // and first artwork blocks; the theme is 320x240, so everything halves.
+                // (hidden) and first artwork blocks; the theme is 320x240, so everything halves.
                 string lay = Path.Combine(editor.Root, "arcade.lay");
                 Session.Png(Path.Combine(editor.Root, "back.png"), 64, 48);
-                string Block(int x, int y, int w, int h) => string.Join("\n", "True", "False", "0", "16777215", "Arial", "False", "False", "12", "0", x, y, w, h);
+                string Block(int x, int y, int w, int h, bool visible = true) => string.Join("\n", visible, "False", "0", "16777215", "Arial", "False", "False", "12", "0", x, y, w, h);
                 File.WriteAllText(lay, string.Join("\n", "640", "480", "0", "back.png",
-                    Block(20, 40, 200, 30), Block(300, 100, 320, 360), Block(20, 400, 200, 20), Block(20, 100, 240, 180)));
+                    Block(20, 40, 200, 30), Block(300, 100, 320, 360), Block(20, 400, 200, 20, false), Block(20, 100, 240, 180)));
                 editor.Open();
+                ThemeObject selected = Globals.MyObjects.GetObjectByCategoryName("Arcade", "Select Line 1");
+                Point unmoved = new Point(selected.X, selected.Y);
                 WhenFileDialog(lay, () => When<frmImportMameWah>(import =>
                 {
                     import.lstLayout.SelectedItem = "Arcade";
@@ -235,6 +260,7 @@ namespace ThemeEditor.Tests
                 Assert.Equal(new Point(10, 20), new Point(title.X, title.Y));
                 ThemeObject list = Globals.MyObjects.GetObjectByCategoryName("Arcade", "List");
                 Assert.Equal(new Rectangle(150, 50, 160, 180), new Rectangle(list.X, list.Y, list.Width, list.Height));
+                Assert.Equal(unmoved, new Point(selected.X, selected.Y));
                 ThemeObject image = Globals.MyObjects.GetObjectByCategoryName("Arcade", "Image");
                 Assert.Equal(new Rectangle(10, 50, 120, 90), new Rectangle(image.X, image.Y, image.Width, image.Height));
                 Assert.True(File.Exists(Path.Combine(editor.Root, "Small", "MEDIA", "Theme_Background_Arcade.png")));
