@@ -53,6 +53,11 @@ namespace ThemeEditor.Tests
                 Assert.Equal(editor.ThemeIni, Theme.Files.Ini);
                 Assert.False(General.ShowWelcome);
                 Assert.Empty(Application.OpenForms.OfType<frmWelcome>());
+                // The choice is stored when the editor closes.
+                string ini = Path.Combine(Session.ProgramFolder, "CONFIG", "ThemeEditor.ini");
+                File.WriteAllText(ini, "[General]\nShowWelcome=True\n");
+                editor.Form.Close();
+                Assert.Contains("ShowWelcome=False", File.ReadAllText(ini));
             }
         }
 
