@@ -7,6 +7,8 @@ using Xunit;
 public class ConfigReaderTests : IDisposable
 {
 	private readonly string folder = Path.Combine(Path.GetTempPath(), "gameex-config-" + Guid.NewGuid().ToString("N"));
+	private readonly IniFile mainIni = AppState.IniReader;
+	private readonly inireader.inireadernet layoutD = ScreenLayout.IniReaderD, layoutF = ScreenLayout.IniReaderF;
 
 	public ConfigReaderTests()
 	{
@@ -25,6 +27,9 @@ public class ConfigReaderTests : IDisposable
 	public void Dispose()
 	{
 		AppState.IsTaskbarHidden = false;
+		AppState.IniReader = mainIni;
+		ScreenLayout.IniReaderD = layoutD;
+		ScreenLayout.IniReaderF = layoutF;
 		Directory.Delete(folder, true);
 	}
 
@@ -57,6 +62,7 @@ public class ConfigReaderTests : IDisposable
 public class LogAndPathTests : IDisposable
 {
 	private readonly string folder = Path.Combine(Path.GetTempPath(), "gameex-log-" + Guid.NewGuid().ToString("N"));
+	private readonly string logDirectory = AppState.LogDirectory, artworkDirectory = AppState.ArtworkDirectory;
 
 	public LogAndPathTests()
 	{
@@ -65,7 +71,12 @@ public class LogAndPathTests : IDisposable
 		AppState.ArtworkDirectory = folder + "/MEDIA/DOWNLOADED ARTWORK";
 	}
 
-	public void Dispose() => Directory.Delete(folder, true);
+	public void Dispose()
+	{
+		AppState.LogDirectory = logDirectory;
+		AppState.ArtworkDirectory = artworkDirectory;
+		Directory.Delete(folder, true);
+	}
 
 	[Fact]
 	public void LogLinesAreAppendedToLogTxt()
