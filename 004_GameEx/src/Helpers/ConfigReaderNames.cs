@@ -4,6 +4,9 @@
 /// </summary>
 internal partial class ConfigReader
 {
+	/// <summary>Build B's name of Config.IniReader (controls.ini).</summary>
+	public static IniFile g { get => Config.IniReader; set => Config.IniReader = value; }
+
 	public static string a(string key, string defaultValue) => GetString(key, defaultValue);
 	public static int a(string key, int defaultValue) => GetInt(key, defaultValue);
 	public static string a(string section, string key, string defaultValue) => GetString(section, key, defaultValue);

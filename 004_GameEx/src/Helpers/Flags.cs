@@ -53,3 +53,10 @@ internal static class UpdateState
 	public static bool b;
 	public static bool c;
 }
+
+/// <summary>IniReader: DATA\controls.ini (the control panel entries per game), opened at start when cpenabled is on.</summary>
+internal static class Config
+{
+	public static IniFile IniReader;
+	public static bool a;
+}
