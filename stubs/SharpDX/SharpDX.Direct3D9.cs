@@ -281,6 +281,11 @@ namespace SharpDX.Direct3D9
             using (Graphics graphics = m_device.TargetGraphics())
             using (ImageAttributes tint = new ImageAttributes())
             {
+                if (color.R == 255 && color.G == 255 && color.B == 255 && color.A == 255)
+                {
+                    graphics.DrawImage(image, corners, source, GraphicsUnit.Pixel);
+                    return;
+                }
                 ColorMatrix matrix = new ColorMatrix();
                 matrix.Matrix00 = color.R / 255f;
                 matrix.Matrix11 = color.G / 255f;

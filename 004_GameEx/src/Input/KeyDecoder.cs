@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 /// <summary>
-/// The keys as the main loop reads them. The window's KeyDown/KeyUp (and mouse wheel) events come here: each
-/// key goes into InputState's table of held keys (what InputState.ax polls), and each press that means a
-/// command is queued as its command word. qe() (Poll) then hands the next word to InputState2.bf, once the
+/// The keys as the main loop reads them. The window's key presses (ProcessCmdKey), releases and mouse wheel come
+/// here: each key goes into InputState's table of held keys (what InputState.ax polls), and each press that means
+/// a command is queued as its command word. qe() (Poll) then hands the next word to InputState2.bf, once the
 /// last one is used up (the loop clears bf after each pass, and a command put there this pass by another
 /// source, such as the remote, is left alone), and the word of the key held down to InputState2.ch.
 /// The words: the built-in keys below, and with EnableCustomInput the KEYBOARD keys of CONFIG\custominput.ini
@@ -60,7 +60,7 @@ internal static class KeyDecoder
         return codes;
     }
 
-    /// <summary>The window's KeyDown (each auto-repeat too).</summary>
+    /// <summary>A key pressed in the window (each auto-repeat too).</summary>
     public static void KeyDown(Keys key)
     {
         InputState.SetKey((int)key & 255, true);
@@ -72,7 +72,7 @@ internal static class KeyDecoder
         }
     }
 
-    /// <summary>The window's KeyUp.</summary>
+    /// <summary>A key released in the window.</summary>
     public static void KeyUp(Keys key)
     {
         InputState.SetKey((int)key & 255, false);

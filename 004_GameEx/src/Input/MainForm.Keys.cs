@@ -3,12 +3,14 @@ using System.Windows.Forms;
 /// <summary>The window's keys and wheel go to the key decoder; the main loop reads them through qe().</summary>
 public partial class MainForm : Form
 {
-    protected override void OnKeyDown(KeyEventArgs e)
+    /// <summary>Every key pressed in the window, before a focused child control can take it as a dialog key.</summary>
+    protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
-        KeyDecoder.KeyDown(e.KeyCode);
-        base.OnKeyDown(e);
+        KeyDecoder.KeyDown(keyData & Keys.KeyCode);
+        return base.ProcessCmdKey(ref msg, keyData);
     }
 
+    /// <summary>Releases reach the window while a child control has the focus only with KeyPreview on.</summary>
     protected override void OnKeyUp(KeyEventArgs e)
     {
         KeyDecoder.KeyUp(e.KeyCode);
