@@ -170,7 +170,7 @@ public partial class MainForm : Form
                     case "getips":
                         try
                         {
-                            foreach (string address in this.k())
+                            foreach (string address in this.LocalAddresses())
                             {
                                 responseText = responseText + address + StringUtil.cdt;
                             }

@@ -2556,19 +2556,19 @@ public partial class MainForm : Form
     {
         if (EmulatorRegistry.bf[EmulatorRegistry.bl].i.g)
         {
-            da.b.djf(Convert.ToInt16(EmulatorRegistry.bf[EmulatorRegistry.bl].i.d));
+            global::da.b.djf(Convert.ToInt16(EmulatorRegistry.bf[EmulatorRegistry.bl].i.d));
             EmulatorRegistry.bf[EmulatorRegistry.bl].i.g = false;
         }
 
         if (EmulatorRegistry.bf[EmulatorRegistry.bl].i.h)
         {
-            da.b.djf(Convert.ToInt16(EmulatorRegistry.bf[EmulatorRegistry.bl].i.e));
+            global::da.b.djf(Convert.ToInt16(EmulatorRegistry.bf[EmulatorRegistry.bl].i.e));
             EmulatorRegistry.bf[EmulatorRegistry.bl].i.h = false;
         }
 
         if (EmulatorRegistry.bf[EmulatorRegistry.bl].i.i)
         {
-            da.b.djf(Convert.ToInt16(EmulatorRegistry.bf[EmulatorRegistry.bl].i.f));
+            global::da.b.djf(Convert.ToInt16(EmulatorRegistry.bf[EmulatorRegistry.bl].i.f));
             EmulatorRegistry.bf[EmulatorRegistry.bl].i.i = false;
         }
     }

@@ -165,7 +165,7 @@ public partial class MainForm : Form
                     Playlist.k = new string[tracks.Count + 1 + 1];
                     Playlist.b = new Playlist.PlaylistEntry[tracks.Count + 1 + 1];
                     Playlist.f = new Playlist.PlaylistEntry[tracks.Count + 1 + 1];
-                    c.Enabled = false;
+                    f.Enabled = false;
                     for (int i = 1, last = tracks.Count - 1; i <= last; i++)
                     {
                         // ed() is called once every 21 tracks during long loops.
@@ -228,7 +228,7 @@ public partial class MainForm : Form
                         }
                     }
 
-                    c.Enabled = true;
+                    f.Enabled = true;
                     // Trims to count slots plus one. The slot at index count stays empty.
                     Playlist.k = (string[])ArrayResizer.a(Playlist.k, new string[count + 1]);
                     Playlist.b = (Playlist.PlaylistEntry[])ArrayResizer.a(Playlist.b, new Playlist.PlaylistEntry[count + 1]);
@@ -433,7 +433,7 @@ public partial class MainForm : Form
                             if (data.Length > 0)
                             {
                                 string[] lines = StringUtil.ax(data.ToString(), StringUtil.cdv);
-                                c.Enabled = false;
+                                f.Enabled = false;
                                 for (int lineIndex = 0, last = StringUtil.bl(lines); lineIndex <= last; lineIndex++)
                                 {
                                     refreshCounter += 1;
@@ -489,7 +489,7 @@ public partial class MainForm : Form
                                     }
                                 }
 
-                                c.Enabled = true;
+                                f.Enabled = true;
                                 // Trims to count slots, which is exactly indices 0..count-1 and
                                 // therefore the filled entries.
                                 Playlist.f = (Playlist.PlaylistEntry[])ArrayResizer.a(Playlist.f, new Playlist.PlaylistEntry[count - 1 + 1]);
@@ -521,7 +521,7 @@ public partial class MainForm : Form
                             AppState.qt = AppConfig2.ConfigValues.am;
                             AppState.qu = "";
                             string[] folderFiles = FileUtil.ba(Logger.dhq(StringUtil.@as(Playlist.j, "/", Logger.cba)), "", "*.*", true, false);
-                            c.Enabled = false;
+                            f.Enabled = false;
                             foreach (string file in folderFiles)
                             {
                                 switch (StringUtil.aj(Path.GetExtension(file)))
@@ -676,7 +676,7 @@ public partial class MainForm : Form
                                 }
                             }
 
-                            c.Enabled = true;
+                            f.Enabled = true;
                             // In a merge, "data" still holds the cached records, so the rewritten
                             // file keeps the old entries and adds the new ones.
                             StreamWriter dataWriter = Logger.a(AppState.cat + @"\DATA\JukeboxData.dat");

@@ -1093,7 +1093,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
             }
             AppState.mv = BoolParser.dgx(ConfigReader.a("aviaudio", "False"));
             AppState.mx = BoolParser.dgx(AppState.be.a("Display", "UseMediaFoundation", "false"));
-            if (AppState.mx && b())
+            if (AppState.mx && IsMediaFoundationMissing())
             {
                 AppState.mx = false;
                 AppState.mw = true;

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+
+// MainForm methods called and written nowhere (issue 14), written from their callers and their readable twins.
+// A name of build B, or a readable name, calls the A-build method it stands for.
+public partial class MainForm
+{
+    /// <summary>Lets the form handle its pending messages (the loops call it while they wait).</summary>
+    private void ed() => Application.DoEvents();
+    private void DoEvents() => ed();
+    private void PumpMessages() => ed();
+    private void PumpEvents() => ed();
+    public void ApplicationDoEvents() => ed();
+
+    /// <summary>Waits the given milliseconds, handling messages meanwhile.</summary>
+    private void vq(int milliseconds)
+    {
+        int end = cm() + milliseconds;
+        do
+        {
+            ed();
+            System.Threading.Thread.Sleep(Math.Max(0, Math.Min(10, end - cm())));
+        }
+        while (cm() < end);
+    }
+    private void vr(int milliseconds) => vq(milliseconds);
+    private void Delay(int milliseconds) => vq(milliseconds);
+    private void Pause(int milliseconds) => vq(milliseconds);
+    private void Wait(int milliseconds) => vq(milliseconds);
+
+    /// <summary>Milliseconds since the system started (the callers subtract two readings).</summary>
+    private int cm() => Environment.TickCount;
+    private long GetTickCount64() => cm();
+    private int CurrentTime() => cm();
+    public int EnvironmentTickdCount() => cm();
+
+    /// <summary>Creates a folder (and its parents) if missing.</summary>
+    private void fn(string folder) => Directory.CreateDirectory(folder);
+    public void CrossPlatformCreatedirectory(string folder) => fn(folder);
+
+    private bool FileExists(string path) => File.Exists(path);
+
+    /// <summary>c(): whether Media Foundation is missing, so "UseMediaFoundation" falls back (mfplat.dll ships with Windows only).</summary>
+    private bool IsMediaFoundationMissing() => !File.Exists(Path.Combine(Environment.SystemDirectory ?? "", "mfplat.dll"));
+
+    /// <summary>The remote's "getips": this machine's IPv4 addresses.</summary>
+    private string[] LocalAddresses() =>
+        Dns.GetHostAddresses(Dns.GetHostName()).Where(x => x.AddressFamily == AddressFamily.InterNetwork).Select(x => x.ToString()).ToArray();
+
+    // The A-build names of methods written under readable names (part-004-start-and-jobs.md §3.4).
+    private void ot() => LaunchGame(false);
+    private void ol(bool attractMode) => LaunchGame(attractMode);
+    private void ol(bool launchApp, int appId) => LaunchGame(launchApp, appId);
+    private void oq() => RunGame();
+    private void rr() => ProcessPluginCommands();
+    private void qf() => HandleSelection(false, false);
+    private void dd(bool suspendPlayback) => ValidateEmulators(suspendPlayback);
+    private void w() => LoadPlugins();
+    private void rn() => LoadPlaylist();
+    private void ro(bool shuffle, string folder) => ScanAudioFolder(shuffle, folder);
+    private void ms(bool shuffle, string folder) => ScanAudioFolder(shuffle, folder);
+    private void xh() => LoadPlaylist(false, false, false);
+    private void xh(bool reload, bool namesOnly, bool keepFiltered) => LoadPlaylist(reload, namesOnly, keepFiltered);
+    private void qi(bool reuseState, bool skipListSettings, bool forceRebuild) => RefreshListView(reuseState, skipListSettings, forceRebuild);
+    private void pv(ref int view) => LoadScreen(ref view);
+    private void pw(ref int view) => LoadScreen(ref view);
+    private void vm() => RefreshThemeList();
+    private string gz(string text, string skipTags, string breakTags) => StripAngleTags(text, skipTags, breakTags);
+    private string nh(string text, string skipTags, string breakTags) => StripAngleTags(text, skipTags, breakTags);
+    private void hd(string gameName, bool launch, bool skipMenu, bool imageLookup, ref string imagePath, bool skipFirstImage, bool checkSnapshots) =>
+        BuildDaphneMenu(gameName, launch, skipMenu, imageLookup, ref imagePath, skipFirstImage, checkSnapshots);
+    private void hf(string gameName, bool launch, bool skipMenu, bool imageLookup, ref string imagePath, bool skipFirstImage, bool checkSnapshots) =>
+        BuildDaphneMenu(gameName, launch, skipMenu, imageLookup, ref imagePath, skipFirstImage, checkSnapshots);
+    private void LoadDaphneList() => hm();
+    private void op(string name, bool force) => CloseProcessesByName(name, force);
+    private bool df(int step) => ApplyKeyboardInput(step);
+    private void Keys10p(int view, bool first, bool second, bool third) => iq(view, first, second, third);
+}
