@@ -587,7 +587,7 @@ public partial class MainForm : System.Windows.Forms.Form
                                                 {
                                                     try
                                                     {
-                                                        content = this.wc(url);
+                                                        content = this.wb(url);
                                                     }
                                                     catch (Exception)
                                                     {

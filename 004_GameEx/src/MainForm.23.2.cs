@@ -48,7 +48,7 @@ public partial class MainForm : System.Windows.Forms.Form
 				{
 					try
 					{
-						storePage = wc("https://store.steampowered.com/app/" + appId + "/");
+						storePage = wb("https://store.steampowered.com/app/" + appId + "/");
 					}
 					catch (Exception ex)
 					{

@@ -154,7 +154,7 @@ public partial class MainForm : Form
 
         try
         {
-            repositoryXml = wc("https://ralverix.example/repo.php?list=1&filter=themes&rand=52gnnn");
+            repositoryXml = wb("https://ralverix.example/repo.php?list=1&filter=themes&rand=52gnnn");
         }
         catch (Exception)
         {

@@ -698,7 +698,7 @@ public partial class MainForm : Form
 				string content = "";
 				try
 				{
-					content = wc(path);
+					content = wb(path);
 				}
 				catch (Exception)
 				{

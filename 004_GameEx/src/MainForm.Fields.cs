@@ -16,28 +16,30 @@ public partial class MainForm
     /// e: attract-mode countdown; f: the music timer (B's musicTimer).</summary>
     private Timer a, b, d, e, f;
     private Control h, j, k;
+    /// <summary>The embedded media player (CreatePlayerControl); its COM control needs a stand-in (videos job).</summary>
+    private AxWMPLib.AxWindowsMediaPlayer g;
     /// <summary>The readable name of the music timer f.</summary>
     private Timer musicTimer => f;
     private Rectangle atp; // MainForm.13.cs:506
-    private bool ass; // MainForm.3.cs:207
+    private Rectangle ass; // MainForm.3.cs:207
     private int pdfPageIndex; // MainForm.23.cs:40
     private Rectangle ats; // MainForm.25.cs:156
-    private PageImage[] pdfPages; // MainForm.23.cs:64
+    private System.Collections.Generic.List<PageImage> pdfPages; // MainForm.23.cs:64
     private Rectangle asr; // MainForm.3.cs:891
     private Rectangle att; // MainForm.25.cs:158
     private Rectangle atr; // MainForm.13.cs:716
     private int ava; // MainForm.5.cs:2309
-    private Rectangle pdfSourceRect; // MainForm.23.cs:268
+    private RectangleF pdfSourceRect; // MainForm.23.cs:268
     private Rectangle atv; // MainForm.13.cs:800
     private Rectangle glyphSource; // MainForm.24.cs:84
     private float pdfScrollOffset; // MainForm.23.cs:38
-    private Rectangle pdfDestRect; // MainForm.23.cs:272
+    private RectangleF pdfDestRect; // MainForm.23.cs:272
     private StreamReader ask; // MainForm.12.cs:1468
     private ShortcutFile avy; // MainForm.2.cs:220
-    private Size[] avc; // MainForm.25.cs:413
+    private Rectangle[] avc; // MainForm.25.cs:413
     private Rectangle glyphTarget; // MainForm.24.cs:86
-    private Rectangle bam; // MainForm.5.cs:99
-    private Size[] scrollGlyphs; // MainForm.24.cs:432
+    private RectangleF bam; // MainForm.5.cs:99
+    private Rectangle[] scrollGlyphs; // MainForm.24.cs:432
     private bool bdm; // MainForm.8.2.cs:1243
     private double atx; // MainForm.13.cs:430
     private int firstVisiblePage; // MainForm.23.cs:30
@@ -58,7 +60,7 @@ public partial class MainForm
     private bool bny; // MainForm.cs:2828
     private string bck; // MainForm.11.2.cs:124
     private string bmk; // MainForm.25.cs:67
-    private Size[] avd; // MainForm.25.cs:481
+    private Rectangle[] avd; // MainForm.25.cs:481
     private Thread atz; // MainForm.15.2.cs:1584
     private bool bdl; // MainForm.16.cs:464
     private string pendingPageKey; // MainForm.23.cs:34
@@ -75,7 +77,7 @@ public partial class MainForm
     private float ayv; // MainForm.3.cs:1132
     private int avq; // MainForm.5.cs:1200
     private int bmv; // MainForm.25.cs:742
-    private Size[] avb; // MainForm.25.cs:804
+    private Rectangle[] avb; // MainForm.25.cs:804
     private DeviceEntry[] bhk; // MainForm.10.2.cs:134
     private int firstLoadedPage; // MainForm.23.cs:114
     private Thread aum; // MainForm.cs:4150
@@ -97,7 +99,7 @@ public partial class MainForm
     private ProcessPriorityClass awl; // MainForm.7.2.cs:22
     private bool awm; // MainForm.7.2.cs:29
     private int lastVisiblePage; // MainForm.23.cs:32
-    private string bhe; // MainForm.cs:836
+    private int bhe; // MainForm.cs:836
     private string auc; // MainForm.cs:3106
     private ServiceClient mediaService; // MainForm.6.cs:254
     private float ayz; // MainForm.3.cs:1116
@@ -158,7 +160,7 @@ public partial class MainForm
     private int bep; // MainForm.14.cs:518
     private bool bdn; // MainForm.15.2.cs:173
     private StreamReader asj; // MainForm.27.cs:300
-    private Size[] fadeGlyphs; // MainForm.24.cs:352
+    private Rectangle[] fadeGlyphs; // MainForm.24.cs:352
     private float firstPageVisibleHeight; // MainForm.23.cs:111
     private Thread aua; // MainForm.cs:3978
     private int onlineListCount; // MainForm.8.cs:548
@@ -236,7 +238,7 @@ public partial class MainForm
     private object bja; // MainForm.5.cs:255
     private int bje; // MainForm.5.cs:256
     private int bjd; // MainForm.5.cs:257
-    private DeviceEntry[] mediaServers; // MainForm.12.2.cs:31
+    private ArrayList mediaServers; // MainForm.12.2.cs:31
     private bool workerRunning; // MainForm.12.2.cs:82
     private int FadeAlphaBlendValueTheme; // M_DirectDraw.cs:1216
     private string aya; // MainForm.28.cs:52
@@ -258,7 +260,7 @@ public partial class MainForm
     private int bmx; // MainForm.26.cs:14
     private int bmy; // MainForm.26.cs:15
     private System.Text.Encoding asp => asq;
-    private Size[] largeGlyphs; // MainForm.24.cs:277
+    private Rectangle[] largeGlyphs; // MainForm.24.cs:277
     private string bbl; // MainForm.3.2.cs:10
     private bool bbm; // MainForm.3.2.cs:11
     private bool bbn; // MainForm.3.2.cs:12
@@ -297,7 +299,7 @@ public partial class MainForm
     private object bjb; // MainForm.16.2.cs:229
     private Thread auv; // MainForm.16.2.cs:717
     private object[] uplayGames; // Banner.Uplay.cs:79
-    private int workerArgument; // MainForm.12.2.cs:105
+    private object workerArgument; // MainForm.12.2.cs:105
     private double ayi; // MainForm.28.cs:126
     private System.Text.Encoding batchEncoding => asq;
     private Rectangle atq; // MainForm.13.cs:2303

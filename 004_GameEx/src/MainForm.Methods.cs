@@ -51,6 +51,20 @@ public partial class MainForm
     private string[] LocalAddresses() =>
         Dns.GetHostAddresses(Dns.GetHostName()).Where(x => x.AddressFamily == AddressFamily.InterNetwork).Select(x => x.ToString()).ToArray();
 
+    /// <summary>c(): whether a configured path exists, as a file (isFile) or a folder; surrounding blanks are dropped.</summary>
+    private bool fi(ref string path, bool isFile)
+    {
+        if (string.IsNullOrEmpty(path))
+            return false;
+        path = path.Trim();
+        return isFile ? File.Exists(path) : Directory.Exists(path);
+    }
+
+    /// <summary>c(): a key list of custominput.ini ("n|n|n": button numbers (wc) or DirectInput scan codes (wd); "0" is none),
+    /// kept in that form, the form the callers compare.</summary>
+    private string wc(string keys) => (keys ?? "").Trim();
+    private string wd(string keys) => (keys ?? "").Trim();
+
     // The A-build names of methods written under readable names (part-004-start-and-jobs.md §3.4).
     private void ot() => LaunchGame(false);
     private void ol(bool attractMode) => LaunchGame(attractMode);
@@ -78,5 +92,6 @@ public partial class MainForm
     private void LoadDaphneList() => hm();
     private void op(string name, bool force) => CloseProcessesByName(name, force);
     private bool df(int step) => ApplyKeyboardInput(step);
+    private void LoadEpicGames(int index) => ImportEpicGames(index);
     private void Keys10p(int view, bool first, bool second, bool third) => iq(view, first, second, third);
 }

@@ -177,7 +177,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 			this.lm(true);
 			try
 			{
-				string text3 = this.wc(global::GameList.i[global::AppState.@or].d);
+				string text3 = this.wb(global::GameList.i[global::AppState.@or].d);
 				int num2 = 0;
 				// Track names are looked up by key number from 0 to 50, and each one searched
 				// together with the entry's artist.
