@@ -16,10 +16,18 @@ public partial class MainForm
     /// e: attract-mode countdown; f: the music timer (B's musicTimer).</summary>
     private Timer a, b, d, e, f;
     private Control h, j, k;
+
+    /// <summary>A copy of a player state (SetMusicPlayList.cs holds its constructor); nothing reads its fields.</summary>
+    internal sealed partial class PlayerState
+    {
+        public object a, b, c;
+    }
     /// <summary>The embedded media player (CreatePlayerControl); its COM control needs a stand-in (videos job).</summary>
     private AxWMPLib.AxWindowsMediaPlayer g;
     /// <summary>The readable name of the music timer f.</summary>
     private Timer musicTimer => f;
+    /// <summary>Timers the MAME launch (RunGame) stops, named only there.</summary>
+    private Timer HideVP10PlayButton = new Timer(), HideVP10StartButton = new Timer(), Instruction_Timer = new Timer();
     private Rectangle atp; // MainForm.13.cs:506
     private Rectangle ass; // MainForm.3.cs:207
     private int pdfPageIndex; // MainForm.23.cs:40

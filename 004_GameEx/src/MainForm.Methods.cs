@@ -60,10 +60,8 @@ public partial class MainForm
         return isFile ? File.Exists(path) : Directory.Exists(path);
     }
 
-    /// <summary>c(): a key list of custominput.ini ("n|n|n": button numbers (wc) or DirectInput scan codes (wd); "0" is none),
-    /// kept in that form, the form the callers compare.</summary>
-    private string wc(string keys) => (keys ?? "").Trim();
-    private string wd(string keys) => (keys ?? "").Trim();
+    /// <summary>c(): a joystick button list of custominput.ini ("n|n|n", JOYSTICKEXIT and INGAMEJOYSTICKCOMBO), kept in that form.</summary>
+    private string wc(string buttons) => (buttons ?? "").Trim();
 
     // The A-build names of methods written under readable names (part-004-start-and-jobs.md §3.4).
     private void ot() => LaunchGame(false);

@@ -232,7 +232,6 @@ public partial class MainForm
     private void kb() => throw new NotImplementedException("kb: the main loop (RunLoop)");
     private void kf() => throw new NotImplementedException("kf: the main loop (RunLoop)");
     private void kg() => throw new NotImplementedException("kg: the main loop (RunLoop)");
-    private void qe() => throw new NotImplementedException("qe: the main loop (RunLoop)");
     private void il() => throw new NotImplementedException("il: the main loop (RunLoop)");
     private void kz() => throw new NotImplementedException("kz: the main loop (RunLoop)");
     private void kp() => throw new NotImplementedException("kp: the main loop (RunLoop)");
