@@ -200,7 +200,7 @@ public partial class MainForm
     private int bdq; // MainForm.13.cs:1042
     private int bdr; // MainForm.13.cs:1044
     private bool bhp; // MainForm.10.2.cs:563
-    private double bfd; // MainForm.15.cs:548
+    private int bfd; // MainForm.15.cs:548
     private int bfh; // MainForm.15.cs:577
     private string bdd; // MainForm.10.cs:416
     private string bdf; // MainForm.10.cs:426

@@ -92,4 +92,8 @@ public partial class MainForm
     private bool df(int step) => ApplyKeyboardInput(step);
     private void LoadEpicGames(int index) => ImportEpicGames(index);
     private void Keys10p(int view, bool first, bool second, bool third) => iq(view, first, second, third);
+    private void ve(int x, int y, string text, bool withBackground, bool fadeIn, bool fadeOut, bool ignoreOpacity, bool scrolling) =>
+        DrawAnimatedText(x, y, text, withBackground, fadeIn, fadeOut, ignoreOpacity, scrolling);
+    private void vj(int x, int y, string text) => DrawPlainText(x, y, text);
+    private int vi(double x, int y, string text, int spacing, byte alpha, bool measureOnly) => DrawTextWidth(x, y, text, spacing, alpha, measureOnly);
 }

@@ -39,7 +39,6 @@ public partial class MainForm
     private void lo() => throw new NotImplementedException("lo: news and video feeds");
     private void ll() => throw new NotImplementedException("ll: snap and preview video creation");
     private void na() => throw new NotImplementedException("na: return from a game");
-    private void vj(object arg0, object arg1, string arg2) => throw new NotImplementedException("vj: the main loop (RunLoop)");
     private bool nx() => throw new NotImplementedException("nx: launch a Daphne game");
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
     private bool s() => throw new NotImplementedException("s: the start (c)");
@@ -49,7 +48,6 @@ public partial class MainForm
     private void hh(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("hh: launch a game");
     private void kk(bool arg0, bool arg1) => throw new NotImplementedException("kk: return from a game");
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
-    private void ve(object arg0, object arg1, object arg2, bool arg3, bool arg4, bool arg5, bool arg6, bool arg7) => throw new NotImplementedException("ve: the main loop (RunLoop)");
     private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
     private int uw(int arg0, object arg1, object arg2, bool arg3, bool arg4, object arg5, int arg6) => throw new NotImplementedException("uw: the list layout (UpdateLayout)");
     private object ml(Graphics arg0, object arg1, Point arg2, string arg3) => throw new NotImplementedException("ml: the phone / web remote");
@@ -68,7 +66,6 @@ public partial class MainForm
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
     private bool nv() => throw new NotImplementedException("nv: snap and preview video creation");
     private string GetMAMEStart(object arg0, object arg1, bool arg2) => throw new NotImplementedException("GetMAMEStart: launch a MAME game");
-    private void vi(int arg0, int arg1, string arg2, int arg3, int arg4, bool arg5) => throw new NotImplementedException("vi: the screen overlay (DrawOverlay)");
     private bool jg(string arg0, DataColumnCollection arg1) => throw new NotImplementedException("jg: the game list of one emulator");
     private void hw() => throw new NotImplementedException("hw: the game list of one emulator");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
@@ -155,7 +152,7 @@ public partial class MainForm
     private void ka(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("ka: music and jukebox");
     private void rg(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("rg: launch a game via an emulator");
     private void ta(bool arg0) => throw new NotImplementedException("ta: launch a game via an emulator");
-    private object LoadPageImage(string arg0) => throw new NotImplementedException("LoadPageImage: eBooks and PDF manuals");
+    private PageImage LoadPageImage(string arg0) => throw new NotImplementedException("LoadPageImage: eBooks and PDF manuals");
     private void ShowMessage(string arg0) => throw new NotImplementedException("ShowMessage: eBooks and PDF manuals");
     private void Redraw() => throw new NotImplementedException("Redraw: eBooks and PDF manuals");
     private void CleanTitle(ref object arg0) => throw new NotImplementedException("CleanTitle: eBooks and PDF manuals");
@@ -357,7 +354,7 @@ public partial class MainForm
     private string FindRomFile(string arg0, int arg1) => throw new NotImplementedException("FindRomFile: eBooks and PDF manuals");
     private string GetGameTitle(int arg0, string arg1, bool arg2) => throw new NotImplementedException("GetGameTitle: eBooks and PDF manuals");
     private void EndListLoad() => throw new NotImplementedException("EndListLoad: eBooks and PDF manuals");
-    private object qk(int arg0) => throw new NotImplementedException("qk: navigate lists");
+    private string qk(int arg0) => throw new NotImplementedException("qk: navigate lists");
     private void ao() => throw new NotImplementedException("ao: the start (c)");
     private void wk() => throw new NotImplementedException("wk: the start (c)");
     private void wg() => throw new NotImplementedException("wg: the start (c)");
@@ -436,7 +433,7 @@ public partial class MainForm
     private void ShowCurrentItems() => throw new NotImplementedException("ShowCurrentItems: pictures");
     private void ShowTransferFolders() => throw new NotImplementedException("ShowTransferFolders: pictures");
     private int ea(string arg0) => throw new NotImplementedException("ea: streaming and upload");
-    private object qx() => throw new NotImplementedException("qx: streaming and upload");
+    private string qx() => throw new NotImplementedException("qx: streaming and upload");
     private string uq(string arg0) => throw new NotImplementedException("uq: streaming and upload");
     private void Keys7p() => throw new NotImplementedException("Keys7p: act on selection");
     private void ki() => throw new NotImplementedException("ki: navigate lists (back history)");
