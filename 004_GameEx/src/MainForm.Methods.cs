@@ -63,6 +63,13 @@ public partial class MainForm
     /// <summary>c(): a joystick button list of custominput.ini ("n|n|n", JOYSTICKEXIT and INGAMEJOYSTICKCOMBO), kept in that form.</summary>
     private string wc(string buttons) => (buttons ?? "").Trim();
 
+    /// <summary>c() ("Initial Emulator Load") and ValidateEmulators: the emulator slots of the settings ini's [Emulator_N] sections.</summary>
+    private void LoadConfiguration()
+    {
+        EmulatorRegistry.Load(AppState.be);
+        AppState.ConfigurationLoaded = true;
+    }
+
     // The A-build names of methods written under readable names (part-004-start-and-jobs.md §3.4).
     private void ot() => LaunchGame(false);
     private void ol(bool attractMode) => LaunchGame(attractMode);

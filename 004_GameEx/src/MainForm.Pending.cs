@@ -158,7 +158,6 @@ public partial class MainForm
     private void CleanTitle(ref object arg0) => throw new NotImplementedException("CleanTitle: eBooks and PDF manuals");
     private void ge() => throw new NotImplementedException("ge: navigate lists");
     private bool qm() => throw new NotImplementedException("qm: the start (c)");
-    private void LoadConfiguration() => throw new NotImplementedException("LoadConfiguration: the start (c)");
     private void hk() => throw new NotImplementedException("hk: the start (c)");
     private string us(string arg0) => throw new NotImplementedException("us: Steam / Uplay / GOG / Epic import");
     private void kc(bool arg0) => throw new NotImplementedException("kc: the media display");
