@@ -55,10 +55,10 @@ internal static class ConnectionStrings
         return m.Success ? m.Groups[1].Value.Replace('\\', Path.DirectorySeparatorChar) : "";
     }
 
-    /// <summary>Mono.Data.Sqlite knows no FailIfMissing; the file name is given with this system's separators.</summary>
+    /// <summary>The connection string with the file named in this system's separators.</summary>
     public static string ForMono(string connectionString)
     {
-        string s = Regex.Replace(connectionString ?? "", @"FailIfMissing=true;?", "", RegexOptions.IgnoreCase);
+        string s = connectionString ?? "";
         string file = FileOf(connectionString);
         return file == "" ? s : Regex.Replace(s, @"Data Source=[^;]*", "Data Source=" + file.Replace("$", "$$"), RegexOptions.IgnoreCase);
     }
