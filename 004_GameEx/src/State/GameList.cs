@@ -23,7 +23,8 @@ internal sealed partial class GameList
     public static UInfo u = new UInfo();
     public static MameGamesItem[] MameGames;
     public static ByzItem[] byz;
-    public static EInfo e = new EInfo();
+    /// <summary>The queue of pending uploads, of GameList.QueueItem (MainForm.14.2.cs).</summary>
+    public static System.Collections.ArrayList e = new System.Collections.ArrayList();
     public static string[] SourceFiles;
     public static string[] s;
     public static object byx;
@@ -144,10 +145,6 @@ internal sealed partial class GameList
     }
     public struct ByzItem
     {
-    }
-    public class EInfo
-    {
-        public int Count;
     }
     public struct KItem
     {

@@ -51,4 +51,11 @@ internal sealed partial class InputState
 
     [DllImport("dwmapi.dll", EntryPoint = "DwmIsCompositionEnabled")]
     public static extern int t(ref int enabled);
+
+    [DllImport("user32.dll", EntryPoint = "RegisterWindowMessage", CharSet = CharSet.Auto)]
+    static extern int RegisterWindowMessage(string name);
+
+    /// <summary>The id of a registered window message (QueryCancelAutoPlay, Windows Explorer's AutoPlay); off
+    /// Windows there is no such message and it reads 0.</summary>
+    public static int bg(ref string name) => Environment.OSVersion.Platform == PlatformID.Win32NT ? RegisterWindowMessage(name) : 0;
 }
