@@ -1,5 +1,3 @@
-using System; using System.Drawing; using System.IO; using System.Threading;
-
 internal sealed partial class AddinRegistry
 {
     /// <summary>The add-ins loaded (none: 004 holds no add-in loader), their names (agr) and kinds (agq).</summary>

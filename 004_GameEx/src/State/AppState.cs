@@ -1,4 +1,6 @@
-using System; using System.Drawing; using System.IO; using System.Threading;
+using System;
+using System.Drawing;
+using System.Threading;
 
 internal sealed partial class AppState
 {

@@ -1,5 +1,3 @@
-using System; using System.Drawing; using System.IO; using System.Threading;
-
 internal sealed partial class AppState2
 {
     public static string MediaFileName;

@@ -1,4 +1,5 @@
-using System; using System.Drawing; using System.IO; using System.Threading;
+using System.Drawing;
+using System.Threading;
 
 internal sealed partial class BrowseState
 {

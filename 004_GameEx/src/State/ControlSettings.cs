@@ -1,4 +1,4 @@
-using System; using System.Drawing; using System.IO; using System.Threading;
+using System.Drawing;
 
 internal sealed partial class ControlSettings
 {

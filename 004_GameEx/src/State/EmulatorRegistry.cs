@@ -1,4 +1,4 @@
-using System; using System.Drawing; using System.IO; using System.Threading;
+using System.Threading;
 
 internal sealed partial class EmulatorRegistry
 {
