@@ -1,5 +1,4 @@
 using ShowLog;
-using System.Windows.Forms;
 
 /// <summary>
 /// AppState members that are not plain generated fields: the registry reader (011's CRegistry; the
@@ -12,8 +11,8 @@ internal sealed partial class AppState
     public static CRegistry RegistryReader = new CRegistry();
     public static CRegistry Registry { get => RegistryReader; set => RegistryReader = value; }
     public static CRegistry RegistryStore { get => RegistryReader; set => RegistryReader = value; }
-    /// <summary>The main window (MainForm once it is built).</summary>
-    public static Form m;
+    /// <summary>The main window (MainForm.c sets it).</summary>
+    public static MainForm m;
     /// <summary>CONFIG\GameEx.ini (or the -config file): be in A, IniReader in the readable files and ConfigReader, Settings in others.</summary>
     public static IniFile IniReader { get => be; set => be = value; }
     public static IniFile Settings { get => be; set => be = value; }
