@@ -798,8 +798,8 @@ public partial class MainForm : System.Windows.Forms.Form
 
 									if (trackCount > 0)
 									{
-										global::AlbumList.f = new global::AlbumList.AlbumTrack[audioFiles.a + 1];
-										global::AlbumList.b = new global::AlbumList.AlbumTrack[audioFiles.a + 1];
+										global::AlbumList.f = new global::AlbumList.PlaylistEntry[audioFiles.a + 1];
+										global::AlbumList.b = new global::AlbumList.PlaylistEntry[audioFiles.a + 1];
 										global::AlbumList.i = "AddIn";
 										bia = true;
 										global::AlbumList.n = 0;

@@ -68,7 +68,7 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 									// a last index of 2, and the new length is 2 + 1 + 1 = 4.
 									if (global::StringCompare.a(global::AlbumList.k[global::StringUtil.bl(global::AlbumList.k)], "", false) != 0) {
 										global::AlbumList.k = (string[])global::ArrayHelper.a(global::AlbumList.k, new string[global::StringUtil.bl(global::AlbumList.k) + 1 + 1]);
-										global::AlbumList.b = (global::AlbumList.AlbumTrack[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.AlbumTrack[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
+										global::AlbumList.b = (global::AlbumList.PlaylistEntry[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.PlaylistEntry[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
 										this.ld(global::Resources.DefaultStrings.ay);
 									}
 									// An array of length 1 has only the unused slot 0. Growing it
@@ -76,16 +76,16 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 									// to start at index 1.
 									if (global::StringUtil.bl(global::AlbumList.k) == 0) {
 										global::AlbumList.k = new string[2];
-										global::AlbumList.b = new global::AlbumList.AlbumTrack[2];
+										global::AlbumList.b = new global::AlbumList.PlaylistEntry[2];
 									}
 									break;
 								case 1:
 									// Replace mode: resetting to length 1 and then growing to 2
 									// leaves exactly one track slot, at index 1.
 									global::AlbumList.k = new string[1];
-									global::AlbumList.b = new global::AlbumList.AlbumTrack[1];
+									global::AlbumList.b = new global::AlbumList.PlaylistEntry[1];
 									global::AlbumList.k = (string[])global::ArrayHelper.a(global::AlbumList.k, new string[global::StringUtil.bl(global::AlbumList.k) + 1 + 1]);
-									global::AlbumList.b = (global::AlbumList.AlbumTrack[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.AlbumTrack[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
+									global::AlbumList.b = (global::AlbumList.PlaylistEntry[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.PlaylistEntry[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
 									global::AudioHelper.bb(ref global::AppState.dq);
 									global::AlbumList.n = 0;
 									break;
@@ -113,9 +113,9 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 						else {
 							this.f.Enabled = true;
 							global::AlbumList.k = new string[1];
-							global::AlbumList.b = new global::AlbumList.AlbumTrack[1];
+							global::AlbumList.b = new global::AlbumList.PlaylistEntry[1];
 							global::AlbumList.k = (string[])global::ArrayHelper.a(global::AlbumList.k, new string[global::StringUtil.bl(global::AlbumList.k) + 1 + 1]);
-							global::AlbumList.b = (global::AlbumList.AlbumTrack[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.AlbumTrack[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
+							global::AlbumList.b = (global::AlbumList.PlaylistEntry[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.PlaylistEntry[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
 							global::AudioHelper.bb(ref global::AppState.dq);
 							global::AlbumList.n = 1;
 							global::AppState.rw = true;
@@ -195,19 +195,19 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 									case 0:
 										if (global::StringCompare.a(global::AlbumList.k[global::StringUtil.bl(global::AlbumList.k)], "", false) != 0) {
 											global::AlbumList.k = (string[])global::ArrayHelper.a(global::AlbumList.k, new string[global::StringUtil.bl(global::AlbumList.k) + 1 + 1]);
-											global::AlbumList.b = (global::AlbumList.AlbumTrack[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.AlbumTrack[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
+											global::AlbumList.b = (global::AlbumList.PlaylistEntry[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.PlaylistEntry[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
 											this.ld(global::Resources.DefaultStrings.ay);
 										}
 										if (global::StringUtil.bl(global::AlbumList.k) == 0) {
 											global::AlbumList.k = new string[2];
-											global::AlbumList.b = new global::AlbumList.AlbumTrack[2];
+											global::AlbumList.b = new global::AlbumList.PlaylistEntry[2];
 										}
 										break;
 									case 1:
 										global::AlbumList.k = new string[1];
-										global::AlbumList.b = new global::AlbumList.AlbumTrack[1];
+										global::AlbumList.b = new global::AlbumList.PlaylistEntry[1];
 										global::AlbumList.k = (string[])global::ArrayHelper.a(global::AlbumList.k, new string[global::StringUtil.bl(global::AlbumList.k) + 1 + 1]);
-										global::AlbumList.b = (global::AlbumList.AlbumTrack[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.AlbumTrack[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
+										global::AlbumList.b = (global::AlbumList.PlaylistEntry[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.PlaylistEntry[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
 										global::AudioHelper.bb(ref global::AppState.dq);
 										global::AlbumList.n = 0;
 										break;
@@ -230,9 +230,9 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 							else {
 								this.f.Enabled = true;
 								global::AlbumList.k = new string[1];
-								global::AlbumList.b = new global::AlbumList.AlbumTrack[1];
+								global::AlbumList.b = new global::AlbumList.PlaylistEntry[1];
 								global::AlbumList.k = (string[])global::ArrayHelper.a(global::AlbumList.k, new string[global::StringUtil.bl(global::AlbumList.k) + 1 + 1]);
-								global::AlbumList.b = (global::AlbumList.AlbumTrack[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.AlbumTrack[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
+								global::AlbumList.b = (global::AlbumList.PlaylistEntry[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.PlaylistEntry[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
 								global::AudioHelper.bb(ref global::AppState.dq);
 								global::AlbumList.n = 1;
 								global::AppState.rw = true;
@@ -323,7 +323,7 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 										global::RadioState.f = "";
 									}
 									global::AlbumList.k = new string[2];
-									global::AlbumList.b = new global::AlbumList.AlbumTrack[2];
+									global::AlbumList.b = new global::AlbumList.PlaylistEntry[2];
 									global::AlbumList.k[1] = "C:\\nothingness.mp3";
 									global::AudioHelper.bb(ref global::AppState.dq);
 									global::AlbumList.n = 1;
@@ -354,7 +354,7 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 													// AlbumList.k and AlbumList.b in step.
 													if (global::StringCompare.a(global::AlbumList.k[global::StringUtil.bl(global::AlbumList.k)], "", false) != 0) {
 														global::AlbumList.k = (string[])global::ArrayHelper.a(global::AlbumList.k, new string[global::StringUtil.bl(global::AlbumList.k) + 1 + 1]);
-														global::AlbumList.b = (global::AlbumList.AlbumTrack[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.AlbumTrack[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
+														global::AlbumList.b = (global::AlbumList.PlaylistEntry[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.PlaylistEntry[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
 													}
 													global::AlbumList.k[global::StringUtil.bl(global::AlbumList.k)] = global::GameList.i[index].d;
 													global::AlbumList.b[global::StringUtil.bl(global::AlbumList.k)].bzs = global::GameList.i[index].e;
@@ -365,7 +365,7 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 													if (global::StringCompare.a(global::GameList.i[index].p, "upnpaudio", false) == 0) {
 														if (global::StringCompare.a(global::AlbumList.k[global::StringUtil.bl(global::AlbumList.k)], "", false) != 0) {
 															global::AlbumList.k = (string[])global::ArrayHelper.a(global::AlbumList.k, new string[global::StringUtil.bl(global::AlbumList.k) + 1 + 1]);
-															global::AlbumList.b = (global::AlbumList.AlbumTrack[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.AlbumTrack[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
+															global::AlbumList.b = (global::AlbumList.PlaylistEntry[])global::ArrayHelper.a(global::AlbumList.b, new global::AlbumList.PlaylistEntry[global::StringUtil.bl(global::AlbumList.b) + 1 + 1]);
 														}
 														global::AlbumList.k[global::StringUtil.bl(global::AlbumList.k)] = global::GameList.i[index].d;
 														global::AlbumList.b[global::StringUtil.bl(global::AlbumList.k)].bzs = global::GameList.i[index].e;

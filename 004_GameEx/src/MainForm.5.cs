@@ -923,7 +923,7 @@ public partial class MainForm : Form
                     {
                         EmulatorRegistry.bj = "";
                         AlbumList.k = new string[2];
-                        AlbumList.b = new AlbumList.AlbumTrack[2];
+                        AlbumList.b = new AlbumList.PlaylistEntry[2];
                         AlbumList.k[1] = "C:\\nothingness.mp3";
                         this.of();
                     }
