@@ -9,8 +9,13 @@ internal sealed partial class InputState
     {
         public int c;
     }
+    /// <summary>A screen mode, as Options.a() reads it and Options.a(mode) sets it back.</summary>
     public struct DisplayInfo
     {
+        public int Width;
+        public int Height;
+        public int Frequency;
+        public int BitsPerPixel;
     }
     public class BrsInfo
     {
