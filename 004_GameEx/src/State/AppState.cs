@@ -300,7 +300,7 @@ internal sealed partial class AppState
     public static bool eb;
     public static bool CaptureControlPanel;
     public static bool CpWizardEnabled;
-    public static object MusicChannel;
+    public static int MusicChannel;
     public static object k;
     public static int ah;
     public static bool tv;

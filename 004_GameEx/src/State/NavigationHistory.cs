@@ -1,6 +1,6 @@
 internal sealed partial class NavigationHistory
 {
-    public static object h;
+    public static int h;
     public static int i;
     public static bool c;
     public static bool bzt;
@@ -9,7 +9,7 @@ internal sealed partial class NavigationHistory
     public static bool SoundEnabled;
     public static object p;
     public static object PreviewVideo;
-    public static object MenuMusic;
+    public static int MenuMusic;
     public static object v;
     public static object n;
     public static object ModeChanged;
