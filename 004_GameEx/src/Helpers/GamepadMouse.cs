@@ -3,9 +3,9 @@ using System.Windows.Forms;
 
 /// <summary>
 /// The keyboard as the gamepad-to-mouse loop reads it: a(...) starts it when an application with EmulateMouse
-/// starts, b() and dgm(...) end it (GetAsyncKeyState needs no device to take or let go), b(...) reads the keys once a pass, c(name)
+/// starts, b() and dgm(...) end it (the key table needs no device to take or let go), b(...) reads the keys once a pass, c(name)
 /// tells whether the named key (a DirectInput key name: "leftarrow", "numpad4", "leftcontrol", "d7") was
-/// held at that read. The state comes from GetAsyncKeyState (VolumeInfo.ax), which reads "not held" off Windows.
+/// held at that read. The state comes from InputState's key table (VolumeInfo.ax), which the window's key events fill.
 /// </summary>
 internal static class GamepadMouse
 {

@@ -4,12 +4,11 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 /// <summary>
-/// The Win32 calls that name drives and move the pointer: GetDriveType (a), GetVolumeInformation (b),
-/// GetAsyncKeyState (ax), GetKeyState (ay), mouse_event (q), SetForegroundWindow (ah), ShowWindow (cd).
-/// Off Windows the drive calls answer from DriveInfo, the key states read "not held", mouse_event moves
-/// the pointer only, and the window calls do nothing.
+/// Build B's name of InputState (the key table ax/ay and ShowWindow cd are InputState's), with the Win32 calls
+/// only build B makes: GetDriveType (a), GetVolumeInformation (b), mouse_event (q), SetForegroundWindow (ah).
+/// Off Windows the drive calls answer from DriveInfo, mouse_event moves the pointer only, and ah does nothing.
 /// </summary>
-internal static class VolumeInfo
+internal sealed class VolumeInfo : InputState
 {
 	static readonly bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT;
 
@@ -19,20 +18,11 @@ internal static class VolumeInfo
 	[DllImport("kernel32.dll", EntryPoint = "GetVolumeInformation")]
 	static extern int NativeVolumeInformation(string root, System.Text.StringBuilder name, int nameSize, ref uint serial, ref int maxComponent, ref int flags, System.Text.StringBuilder fileSystem, int fileSystemSize);
 
-	[DllImport("user32.dll", EntryPoint = "GetAsyncKeyState")]
-	static extern short NativeAsyncKeyState(int key);
-
-	[DllImport("user32.dll", EntryPoint = "GetKeyState")]
-	static extern short NativeKeyState(int key);
-
 	[DllImport("user32.dll", EntryPoint = "mouse_event")]
 	static extern void NativeMouseEvent(int flags, int dx, int dy, int data, int extra);
 
 	[DllImport("user32.dll", EntryPoint = "SetForegroundWindow")]
 	static extern bool NativeForeground(IntPtr window);
-
-	[DllImport("user32.dll", EntryPoint = "ShowWindow")]
-	static extern bool NativeShowWindow(IntPtr window, int command);
 
 	/// <summary>0 unknown, 1 no root, 2 removable, 3 fixed, 4 network, 5 CD-ROM, 6 RAM disk.</summary>
 	public static int a(ref string root)
@@ -87,10 +77,6 @@ internal static class VolumeInfo
 	public static int GetVolumeInformation(ref string root, ref string volumeName, int nameSize, ref uint serialNumber, ref int maxComponentLength, ref int fileSystemFlags, ref string fileSystemName, int fileSystemNameSize)
 		=> b(ref root, ref volumeName, nameSize, ref serialNumber, ref maxComponentLength, ref fileSystemFlags, ref fileSystemName, fileSystemNameSize);
 
-	public static int ax(int key) => windows ? NativeAsyncKeyState(key) : 0;
-
-	public static int ay(int key) => windows ? NativeKeyState(key) : 0;
-
 	/// <summary>mouse_event: flag 1 moves the pointer by dx, dy; 2/4 press/release the left button, 8/16 the right.</summary>
 	public static void q(int flags, int dx, int dy, int data, int extra)
 	{
@@ -101,6 +87,4 @@ internal static class VolumeInfo
 	}
 
 	public static bool ah(IntPtr window) => windows && NativeForeground(window);
-
-	public static bool cd(IntPtr window, int command) => windows && NativeShowWindow(window, command);
 }

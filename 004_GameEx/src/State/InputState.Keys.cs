@@ -3,7 +3,7 @@
 /// the keys held, by Win32 virtual-key code (the WinForms Keys values), set from the window's KeyDown and
 /// KeyUp. A held key reads as the high bit, as the Win32 calls give it.
 /// </summary>
-internal sealed partial class InputState
+internal partial class InputState
 {
     static readonly bool[] held = new bool[256];
 

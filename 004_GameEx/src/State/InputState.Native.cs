@@ -7,7 +7,7 @@ using System.Text;
 /// front, listing the top-level windows' titles): the Win32 functions their call shapes name. Off Windows
 /// there is no user32; the callers that run there catch the failure.
 /// </summary>
-internal sealed partial class InputState
+internal partial class InputState
 {
     public delegate bool WindowEnumProc(int handle, int parameter);
 

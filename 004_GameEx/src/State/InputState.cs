@@ -1,4 +1,4 @@
-internal sealed partial class InputState
+internal partial class InputState
 {
     public static object brt;
     public static BrsInfo brs = new BrsInfo();
