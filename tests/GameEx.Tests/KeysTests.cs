@@ -55,6 +55,9 @@ public class KeysTests : System.IDisposable
 		KeyDecoder.KeyDown(Keys.Escape);
 
 		Assert.NotEqual(0, InputState.ax(27));
+		KeyDecoder.Poll();
+		Assert.Equal("DOWN", ChatState.bf);
+		Assert.Equal("DOWN", InputState2.Key);
 		Assert.Equal(new[] { "DOWN", "DOWN", "ENTER", "BACK", "BACK", "" }, new[] { Pass(), Pass(), Pass(), Pass(), Pass(), Pass() });
 		KeyDecoder.KeyUp(Keys.Escape);
 		Assert.Equal(0, InputState.ax(27));
@@ -76,6 +79,9 @@ public class KeysTests : System.IDisposable
 		KeyDecoder.KeyDown(Keys.PageDown);
 		KeyDecoder.Poll();
 		Assert.Equal("PAGEDOWN", InputState2.ch);
+		// Build B's navigation reads the same word under ChatState's names, the readable code as HeldKey.
+		Assert.Equal("PAGEDOWN", ChatState.ch);
+		Assert.Equal("PAGEDOWN", InputState2.HeldKey);
 
 		KeyDecoder.KeyUp(Keys.PageDown);
 		KeyDecoder.Poll();

@@ -1,13 +1,14 @@
 internal sealed partial class ChatState
 {
     public static UInfo u = new UInfo();
-    public static string bf;
+    // B's names of InputState2's command word and held key (A's bf and ch).
+    public static string bf { get => InputState2.bf; set => InputState2.bf = value; }
     public static AhItem[] ah;
     public static bool z;
     public static string af;
     public static object bo;
     public static object bp;
-    public static string ch;
+    public static string ch { get => InputState2.ch; set => InputState2.ch = value; }
     public static bool ag;
     public static string Rotation;
     public static bool[] ak;

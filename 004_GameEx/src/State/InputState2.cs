@@ -1,6 +1,7 @@
 internal sealed partial class InputState2
 {
-    public static string Key;
+    // Readable names of the command word (bf) and the held key (ch).
+    public static string Key { get => bf; set => bf = value; }
     public static string bf;
     public static bool ar;
     public static bool am;
@@ -21,7 +22,7 @@ internal sealed partial class InputState2
     public static bool ao;
     public static object bo;
     public static object bp;
-    public static string HeldKey;
+    public static string HeldKey { get => ch; set => ch = value; }
     public static bool w;
     public static bool z;
     public static int cq;
