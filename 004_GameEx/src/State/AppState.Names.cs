@@ -20,7 +20,7 @@ internal sealed partial class AppState
     public static string AppPath { get => car; set => car = value; }
     public static string AppFolder { get => car; set => car = value; }
     public static int op { get => oo; set => oo = value; }
-    public static int dr { get => dq; set => dq = value; }
+    public static ref int dr => ref dq; // ref-returning: build B passes it by ref (HandleHelper.bb(ref AppState.dr))
     public static int nq { get => np; set => np = value; }
     public static bool lw { get => lv; set => lv = value; }
     /// <summary>The program's LOG\ folder, with a trailing separator.</summary>
