@@ -1,4 +1,4 @@
-internal sealed partial class NavigationHistory
+internal partial class NavigationHistory
 {
     public static int h;
     public static int i;

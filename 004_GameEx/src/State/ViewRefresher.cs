@@ -1,10 +1,5 @@
-internal sealed partial class ViewRefresher
+/// <summary>Build B's name of NavigationHistory (the same sound handles i and h, and l, n, v); bzu is B's bzt.</summary>
+internal sealed partial class ViewRefresher : NavigationHistory
 {
-    public static object l;
-    public static object i;
-    public static object n;
-    public static bool bzu;
-    public static object v;
-    public static object h;
+    public static bool bzu { get => bzt; set => bzt = value; }
 }
-
