@@ -7,7 +7,7 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using UnityEngine;
 
-internal static partial class ArtworkResolver
+internal partial class ArtworkResolver
 {
 	public static string GetFileNamePart(string path)
 	{

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-internal static partial class ArtworkResolver
+internal partial class ArtworkResolver
 {
 	/// <summary>
 	/// Returns files matching any ';'-separated pattern and subdirectories matching

@@ -8,7 +8,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using Debug = UnityEngine.Debug;
 using System.Text;
 
-    internal static partial class ArtworkResolver
+    internal partial class ArtworkResolver
     {
         /// <summary>
         /// Tells whether the file exists, using a cached lowercase listing of its directory.

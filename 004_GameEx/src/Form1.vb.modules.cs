@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using LibVLCSharp.Shared;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -16,7 +15,7 @@ using System.Threading;
 using GameEx;
 
 
-internal static partial class ArtworkResolver
+internal partial class ArtworkResolver
 {
     /// <summary>
     /// Returns true only when the path passes the length check and its ending matches one of the
@@ -129,8 +128,8 @@ internal static partial class ArtworkResolver
                 dirPattern = "*.*";
             if ((blExtRequest && Operators.CompareString(filePatterns, "", false) == 0))
                 filePatterns = "*.*";
-            AppState.PanelText = EmulatorInfo.Record.al;
-            AppState.PanelSubtitle = EmulatorInfo.Record.am;
+            AppState.PanelText = AppConfig2.ConfigValues.al;
+            AppState.PanelSubtitle = AppConfig2.ConfigValues.am;
             AppState.PanelFooter = ArrayUtil.at(ArrayUtil.ap(path, @"\", "/"), "/")[ArrayUtil.bd(ArrayUtil.at(ArrayUtil.ap(path, @"\", "/"), "/"))];
             // DoEvents lets the window repaint between folders, so other UI handlers can run in
             // the middle of a scan.

@@ -5,7 +5,7 @@ using System.Net;
 using System.Runtime.InteropServices;
 using System.Threading;
 
-internal static partial class ArtworkResolver
+internal partial class ArtworkResolver
 {
     public static int CachedIndex;
     public static bool IsScanning;
@@ -132,55 +132,5 @@ internal static partial class ArtworkResolver
             timeout = 200;
         }
         return timeout;
-    }
-
-    public static string FormatShareInfo(PlaylistData.MediaItem item, ref bool found1, ref bool found2, ref bool found3, ref bool found4, ref bool found5, bool option1, bool option2, int mode, bool option3, bool option4, bool option5, bool option6, bool option7)
-    {
-        // Fixed values fill the ResolveArtworkPath parameters that this overload does not expose.
-        return ResolveArtworkPath(item, ref found1, ref found2, ref found3, ref found4, ref found5, option1, option2, mode, option3, option4, false, option5, option6, option7, false, 0, false);
-    }
-
-    public static void DownloadToFile(string url, string fileName, int itemIndex)
-    {
-        WebClient client;
-        try
-        {
-            // An existing file is never downloaded again. If the check itself throws, the download
-            // still goes ahead.
-            if (FileLogHelper.FileExists(fileName))
-            {
-                return;
-            }
-        }
-        catch (Exception)
-        {
-        }
-        client = new WebClient();
-        try
-        {
-            // A failed or partial download can leave a file behind. The catch deletes it so the
-            // exists check above does not later skip this item for good.
-            client.DownloadFile(url, fileName);
-            // Success and failure both clear the same pending state, so the item never stays
-            // marked as waiting.
-            AppState2.PendingDownload = "";
-            AppState.ZoomLevel = -1;
-            PlaylistData.ItemBuffer[itemIndex].Target = "";
-        }
-        catch (Exception)
-        {
-            try
-            {
-                FileLogHelper.DeleteFile(fileName);
-            }
-            catch (Exception)
-            {
-            }
-            AppState2.PendingDownload = "";
-            AppState.ZoomLevel = -1;
-            PlaylistData.ItemBuffer[itemIndex].Target = "";
-        }
-        client.Dispose();
-        client = null;
     }
 }

@@ -8,7 +8,8 @@ namespace UnityEngine
 	{
 		WindowsPlayer,
 		LinuxPlayer,
-		WSAPlayerX64
+		WSAPlayerX64,
+		Android
 	}
 
 	public static class Application

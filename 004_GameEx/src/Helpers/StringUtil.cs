@@ -148,4 +148,10 @@ internal sealed class ArrayUtil : StringUtil
 	public static void i(string path) => FileSystem.MkDir(path);
 	public static bool Contains(string text, string find) => Strings.InStr(text, find) > 0;
 	public static new char v(int code) => Strings.Chr(code);
+	public static bool bm(string text, string find) => Strings.InStr(text, find) > 0;
+	public static string am(string text, int start) => Strings.Mid(text, start);
+	public static string MidFrom(string text, int start) => Strings.Mid(text, start);
+	/// <summary>How many times find stands in text (the ':' count the path checks refuse above a limit).</summary>
+	public static new int af(string text, string find) => string.IsNullOrEmpty(text) ? 0 : (text.Length - text.Replace(find, "").Length) / find.Length;
+	public static int CountOf(string text, string find) => af(text, find);
 }

@@ -67,4 +67,12 @@ internal static class Converter
 
 	public static bool e() => Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX;
 	public static bool IsUnixLike() => e();
+	/// <summary>Not Windows: paths start at '/' (FileUtil's ResolveFullPath).</summary>
+	public static bool d() => e();
+	/// <summary>The Windows store build, which keeps its TEMP folder under the program folder.</summary>
+	public static bool b() => FileLogHelper.GetPlatform() == UnityEngine.RuntimePlatform.WSAPlayerX64;
+	/// <summary>Replace, ignoring case.</summary>
+	public static string a(string text, string find, string replacement) => Strings.Replace(text, find, replacement, 1, -1, CompareMethod.Text) ?? "";
+	public static string StripVersion(string name) => BoolParser.StripVersionTags(name);
+	public static string NormalizeName(string name) => Strings.LCase(name);
 }

@@ -1,0 +1,96 @@
+global using ArchiveReader = ICSharpCode.SharpZipLib.Zip.ZipFile;
+global using ArchiveEntry = ICSharpCode.SharpZipLib.Zip.ZipEntry;
+global using StreamWrapper = ICSharpCode.SharpZipLib.GZip.GZipInputStream;
+using System.IO;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+
+/// <summary>
+/// ArtworkResolver (the file and path helpers: ArtworkResolver.2/.3/.4.cs, Form1.vb.modules.cs, Module1.vb.cs)
+/// under the name and letters MainForm and BoolParser call it by. The letters follow the body's order
+/// (n, o the share lists ... ab the temp folder, ac, ad ... al-ay the artwork lookups, az-bf Form1's).
+/// </summary>
+internal sealed class FileUtil : ArtworkResolver
+{
+	/// <summary>The drive list MainForm builds once (bs), and whether it is built (br).</summary>
+	public static bool br;
+	public static string[] bs = new string[0];
+	public static System.Threading.Thread bwj { get => ScanThread; set => ScanThread = value; }
+
+	public static string e(string path) => GetFileNamePart(path);
+	public static string GetFileName(string path) => GetFileNamePart(path);
+	public static string g(string text) => StripInvalidCharsA(text);
+	public static string SafeName(string text) => StripInvalidCharsB(text);
+	public static string CleanName(string text) => StripInvalidCharsB(text);
+	public static string h(string text, string replacement) => ReplaceInvalidChars(text, replacement);
+	public static System.Collections.ArrayList n() => GetRememberedShares();
+	public static System.Collections.ArrayList o() => GetConnectedShares();
+	public static bool q(string path) => IsKnownConnectedShare(path);
+	public static bool r(string path) => IsKnownRememberedShare(path);
+	public static bool t(ref string path) => CheckUnreachablePath(ref path);
+	public static bool DirectoryExists(ref string path) => CheckUnreachablePath(ref path);
+	public static bool FolderExists(ref string path) => CheckUnreachablePath(ref path);
+	public static bool PathExists(ref string path) => CheckUnreachablePath(ref path);
+	public static bool ValidateDirectory(ref string path) => CheckUnreachablePath(ref path);
+	public static string ab() => GetTempDirectory();
+	public static string TempPath() => GetTempDirectory();
+	public static void ac(string path) => DeleteDirectoryTree(path);
+	public static void DeleteFolder(string path) => DeleteDirectoryTree(path);
+	public static FileSystemInfo[] ad(string path, string directoryPattern, string filePatterns, bool recursive) => GetDirectoryEntries(path, directoryPattern, filePatterns, recursive);
+	public static FileSystemInfo[] ae(string path, string directoryPattern, string filePatterns, bool recursive) => GetDirectoryEntries(path, directoryPattern, filePatterns, recursive);
+	public static FileSystemInfo[] ah(string path, string directoryPattern, string filePatterns, bool recursive) => GetDirectoryEntries(path, directoryPattern, filePatterns, recursive);
+	public static FileSystemInfo[] GetEntries(string path, string directoryPattern, string filePatterns, bool recursive) => GetDirectoryEntries(path, directoryPattern, filePatterns, recursive);
+	public static FileSystemInfo[] GetFileSystemEntries(string path, string directoryPattern, string filePatterns, bool recursive) => GetDirectoryEntries(path, directoryPattern, filePatterns, recursive);
+	public static FileSystemInfo[] aj(string path, string directoryPattern, string filePatterns, ref long totalSize) => GetEntriesLimited(path, directoryPattern, filePatterns, ref totalSize);
+	public static string al(string folder, string name, string extension) => ResolveFilePath(folder, name, extension);
+	public static string am(string folder, string name, string extension) => ResolvePathCandidate(folder, name, extension);
+	public static string an(string folder, string name, string extension) => ResolveArticlePath(folder, name, extension);
+	public static bool ap(string path) => FileExistsCached(path);
+	public static bool FileExistsAt(string path) => FileExistsCached(path);
+	public static bool @as(string path) => HasAltFile(path);
+	public static string aw() => GetSpecialFolder();
+	public static string GetMyVideosPath() => GetSpecialFolder();
+	public static bool ay(string name) => IsImageFile(name);
+	public static bool az(string path) => IsVideoFile(path);
+	public static string[] ba(string path, string dirPattern, string filePatterns, bool recurse, bool throttle) => ListFiles(path, dirPattern, filePatterns, recurse, throttle);
+	public static string[] GetFiles(string path, string dirPattern, string filePatterns, bool recurse, bool throttle) => ListFiles(path, dirPattern, filePatterns, recurse, throttle);
+	public static bool bb(ref string path) => FileExists(ref path);
+	public static bool bc(ref string path) => IsValidFilePath(ref path);
+	public static bool Exists(ref string path) => IsValidFilePath(ref path);
+	public static bool ValidateFolder(ref string path) => IsValidFilePath(ref path);
+	public static bool bd(ref string path) => IsValidDirectoryPath(ref path);
+	public static string be(string path) => ExtensionHasher(path);
+	public static void bf(string path, string destination) => ExtractArchive(path, destination);
+}
+
+/// <summary>The archive calls ExtractArchive makes, under its names: SharpZipLib's.</summary>
+internal static class ArchiveNames
+{
+	public static bool coe(this ZipEntry entry) => entry.IsFile;
+	public static string cnt(this ZipEntry entry) => entry.Name;
+	public static Stream a(this ZipFile archive, ZipEntry entry) => archive.GetInputStream(entry);
+	public static void a(this ZipFile archive, bool ownsStream) => archive.IsStreamOwner = ownsStream;
+	public static void com(this ZipFile archive) => archive.Close();
+}
+
+internal static class StreamCopier
+{
+	public static void a(Stream source, Stream destination, byte[] buffer) => ICSharpCode.SharpZipLib.Core.StreamUtils.Copy(source, destination, buffer);
+}
+
+/// <summary>
+/// The counters IsVideoFile reads (.vob, .m4v, .mkv are video while theirs is below 2); data.cs, the
+/// other version's state (not built), declares them with the rest of its MediaExtensions.
+/// </summary>
+internal static class MediaExtensions
+{
+	public static long BytesRead = 0L;
+	public static long BytesTotal = 0L;
+	public static long BytesCached = 0L;
+}
+
+public partial class MainForm
+{
+	public void ApplicationDoEvents() => Application.DoEvents();
+	public void CrossPlatformCreatedirectory(string path) => Directory.CreateDirectory(path.Replace('\\', Path.DirectorySeparatorChar));
+}
