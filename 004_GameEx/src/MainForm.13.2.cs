@@ -12,7 +12,7 @@ public partial class MainForm : Form {
         global::AppState.nq = 1;
         // A saved position is read only when ScrollState.e or d is set and none of bc, screen 304
         // or o holds. Otherwise or and nq stay at 1.
-        if ((global::ScrollState.e || global::ScrollState.d) & !(global::BrowseState.bc || global::AppState.tf == 304 || global::ScrollState.o)) {
+        if ((global::ScrollState.e || global::ScrollState.d) & !(global::BrowseState.bc || global::AppState.te == 304 || global::ScrollState.o)) {
             // The keys carry ScrollState.m, so each value of m keeps its own position. For m = 3
             // they read GLaunchListSelected_3 and GLaunchListTop_3.
             global::AppState.@or = global::AppState.IniReader.a("INTERNAL", "GLaunchListSelected_" + global::ScrollState.m.ToString(), 1);
@@ -37,7 +37,7 @@ public partial class MainForm : Form {
         bool handled = false;
         // & does not short-circuit, so GameList.i[or] is read even when tf is not 25. or must
         // index a valid row before this method runs.
-        if ((global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.@or].d), "yes", false) == 0) & global::AppState.tf == 25) {
+        if ((global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.@or].d), "yes", false) == 0) & global::AppState.te == 25) {
             global::AppState.ms = true;
             this.Keys7p();
             handled = true;
@@ -45,13 +45,13 @@ public partial class MainForm : Form {
             // p is read before any screen test, so, as with d above, or must index a valid row on
             // every call.
             string p = global::GameList.i[global::AppState.@or].p;
-            if (global::AppState.tf == 11) {
+            if (global::AppState.te == 11) {
                 this.Keys10p(14, true, false, true);
                 handled = true;
-            } else if (global::AppState.tf == 111) {
+            } else if (global::AppState.te == 111) {
                 this.Keys10p(114, true, false, true);
                 handled = true;
-            } else if ((global::AppState.tf == 501) | (global::AppState.tf == 2014) | (global::AppState.tf == 504)) {
+            } else if ((global::AppState.te == 501) | (global::AppState.te == 2014) | (global::AppState.te == 504)) {
                 // When SecondSystemDirStatic returns true for the RotatePlus90 setting, nothing
                 // opens. ms is cleared and the select still counts as handled.
                 if (global::ConfigParser.SecondSystemDirStatic(global::IniReader.a("RotatePlus90", "False"))) {
@@ -61,17 +61,17 @@ public partial class MainForm : Form {
                     global::EmulatorRegistry.bl = 500;
                     // Screens 2014 and 504, and entries for which af returns more than zero on d,
                     // use 501. All other web entries keep 500.
-                    if ((global::AppState.tf == 2014) | (global::AppState.tf == 504) | (global::StringUtil.af(global::GameList.i[global::AppState.@or].d, "http://www.hulu.com") > 0)) {
+                    if ((global::AppState.te == 2014) | (global::AppState.te == 504) | (global::StringUtil.af(global::GameList.i[global::AppState.@or].d, "http://www.hulu.com") > 0)) {
                         global::EmulatorRegistry.bl = 501;
                     }
                     this.Keys10p(30, true, false, true);
-                    global::AppState.pd = "HTML";
-                    global::AppState.la = global::AppState.pd;
+                    global::AppState.pc = "HTML";
+                    global::AppState.la = global::AppState.pc;
                     global::GameList.i[global::AppState.@or].aa = "";
                     global::GameList.i[global::AppState.@or].aa = "";
                     handled = true;
                 }
-            } else if (global::AppState.tf == 503) {
+            } else if (global::AppState.te == 503) {
                 if (global::StringCompare.a(p, "-|-STARTSEARCH-|-", false) == 0) {
                     this.Keys10p(2010, true, false, true);
                     global::GameList.i[global::AppState.@or].aa = "";
@@ -80,25 +80,25 @@ public partial class MainForm : Form {
                     if ((global::StringCompare.a(global::AppState.la, "", false) != 0) && !global::BrowseState.bc) {
                         global::AppState.jg = true;
                     }
-                    global::AppState.pd = "SEARCH";
-                    global::AppState.la = global::AppState.pd;
+                    global::AppState.pc = "SEARCH";
+                    global::AppState.la = global::AppState.pc;
                     handled = true;
                 } else {
                     this.Keys10p(504, true, false, true);
                     handled = true;
                 }
-            } else if (global::AppState.tf == 500) {
+            } else if (global::AppState.te == 500) {
                 this.Keys10p(501, true, false, true);
                 handled = true;
-            } else if (global::AppState.tf == 550) {
+            } else if (global::AppState.te == 550) {
                 this.Keys10p(551, true, false, true);
                 handled = true;
             } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].t, "||Rate||", false) == 0) {
                 this.Keys10p(29, true, false, true);
-                global::AppState.pd = "||Rate||";
-                global::AppState.la = global::AppState.pd;
+                global::AppState.pc = "||Rate||";
+                global::AppState.la = global::AppState.pc;
                 handled = true;
-            } else if (global::AppState.tf == 17) {
+            } else if (global::AppState.te == 17) {
                 // The exact 1.0 test matches only at the start of a countdown. Setting 0.89 at
                 // once keeps it from matching again on later calls.
                 if (global::ScrollState.w == 1.0) {
@@ -176,7 +176,7 @@ public partial class MainForm : Form {
                         global::AppState.os = 0;
                         global::AppState.@or = 1;
                         global::AppState.nq = 1;
-                        global::AppState.tf = 15;
+                        global::AppState.te = 15;
                         global::GameList.i[global::AppState.@or].e = "-|-PLAYLIST-|- ()";
                         global::GameList.i[global::AppState.@or].f = "-|-PLAYLIST-|- ()";
                     } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].e, "[" + global::AppConfig2.ConfigValues.cx + "]", false) == 0) {
@@ -227,7 +227,7 @@ public partial class MainForm : Form {
                                 global::AppState.os = 0;
                                 global::AppState.@or = 1;
                                 global::AppState.nq = 1;
-                                global::AppState.tf = 15;
+                                global::AppState.te = 15;
                                 this.f.Enabled = false;
                                 global::CollectionState.e = false;
                                 this.LoadPlaylist(true, false, false);
@@ -288,7 +288,7 @@ public partial class MainForm : Form {
                             global::AppState.os = 0;
                             global::AppState.@or = 1;
                             global::AppState.nq = 1;
-                            global::AppState.tf = 15;
+                            global::AppState.te = 15;
                             this.f.Enabled = false;
                             global::Playlist.n = 0;
                             global::HandleHelper.bb(ref global::AppState.dr);
@@ -345,7 +345,7 @@ public partial class MainForm : Form {
     private bool ProcessSecondaryCommand() {
         bool handled = false;
         // Mirrors the screen 17 list menu, with 110 and 115 in place of 10 and 15.
-        if (global::AppState.tf == 117) {
+        if (global::AppState.te == 117) {
             if (global::ScrollState.w == 1.0) {
                 global::ViewRefresher.a(ref global::ViewRefresher.l);
                 global::AppState.ms = true;
@@ -400,7 +400,7 @@ public partial class MainForm : Form {
                     global::AppState.os = 0;
                     global::AppState.@or = 1;
                     global::AppState.nq = 1;
-                    global::AppState.tf = 115;
+                    global::AppState.te = 115;
                     global::GameList.i[global::AppState.@or].e = "-|-PLAYLIST-|- ()";
                 } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].e, "[" + global::AppConfig2.ConfigValues.cx + "]", false) == 0) {
                     this.Keys10p(403, false, false, false);
@@ -432,7 +432,7 @@ public partial class MainForm : Form {
                             global::AppState.os = 0;
                             global::AppState.@or = 1;
                             global::AppState.nq = 1;
-                            global::AppState.tf = 115;
+                            global::AppState.te = 115;
                             this.f.Enabled = false;
                             this.LoadPlaylist(true, false, false);
                             global::GameList.i[global::AppState.@or].e = global::AppState.tw + " (Ripped CD)";
@@ -481,7 +481,7 @@ public partial class MainForm : Form {
                         global::AppState.os = 0;
                         global::AppState.@or = 1;
                         global::AppState.nq = 1;
-                        global::AppState.tf = 115;
+                        global::AppState.te = 115;
                         this.f.Enabled = false;
                         global::Playlist.n = 0;
                         global::HandleHelper.bb(ref global::AppState.dr);
@@ -525,57 +525,57 @@ public partial class MainForm : Form {
                 }
                 handled = true;
             }
-        } else if (global::AppState.tf == 12) {
+        } else if (global::AppState.te == 12) {
             this.Keys10p(15, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 13) {
+        } else if (global::AppState.te == 13) {
             this.Keys10p(16, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 112) {
+        } else if (global::AppState.te == 112) {
             this.Keys10p(115, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 113) {
+        } else if (global::AppState.te == 113) {
             this.Keys10p(113, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 601) {
+        } else if (global::AppState.te == 601) {
             // The chosen visualisation is saved before screen 600 opens.
             global::AppState.IniReader.b("Visualize", "Current", global::GameList.i[global::AppState.@or].d);
             this.Keys10p(600, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 221) {
+        } else if (global::AppState.te == 221) {
             this.Keys10p(222, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 223) {
+        } else if (global::AppState.te == 223) {
             this.Keys10p(224, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 227) {
+        } else if (global::AppState.te == 227) {
             this.Keys10p(228, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 225) {
+        } else if (global::AppState.te == 225) {
             this.Keys10p(226, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 2221) {
+        } else if (global::AppState.te == 2221) {
             this.Keys10p(2222, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 2223) {
+        } else if (global::AppState.te == 2223) {
             this.Keys10p(2224, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 2225) {
+        } else if (global::AppState.te == 2225) {
             this.Keys10p(2226, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 2227) {
+        } else if (global::AppState.te == 2227) {
             this.Keys10p(2228, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 1) {
+        } else if (global::AppState.te == 1) {
             this.Keys10p(2, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 3) {
+        } else if (global::AppState.te == 3) {
             this.Keys10p(4, true, false, true);
             handled = true;
-        } else if (global::AppState.tf == 5) {
+        } else if (global::AppState.te == 5) {
             this.Keys10p(6, true, false, true);
             handled = true;
-        } else if ((global::AppState.tf == 110) | (global::AppState.tf == 601) | (global::AppState.tf == 114) | (global::AppState.tf == 115) | (global::AppState.tf == 116) | (global::AppState.tf == 10) | (global::AppState.tf == 14) | (global::AppState.tf == 15) | (global::AppState.tf == 16) | (global::AppState.tf == 18)) {
+        } else if ((global::AppState.te == 110) | (global::AppState.te == 601) | (global::AppState.te == 114) | (global::AppState.te == 115) | (global::AppState.te == 116) | (global::AppState.te == 10) | (global::AppState.te == 14) | (global::AppState.te == 15) | (global::AppState.te == 16) | (global::AppState.te == 18)) {
             global::ViewRefresher.a(ref global::ViewRefresher.l);
             // & binds tighter than &&. The list is reset only for rows that are neither 1CLICK nor
             // ENTIRELISTYOUTUBE, and then only when CollectionState.b is 0, the row is ENTIRELIST,
@@ -602,7 +602,7 @@ public partial class MainForm : Form {
                     global::AppState.ng = 16;
                     global::AppState.tn = false;
                     global::AppState.to = false;
-                    global::AppState.tf = 30;
+                    global::AppState.te = 30;
                     global::AppState.tl = false;
                     handled = true;
                     return handled;
@@ -633,7 +633,7 @@ public partial class MainForm : Form {
                 // This applies only off the 110 to 117 screens, and only when Playlist.o is set
                 // and the last queued path equals this row's d. With bl(k) = 4 and n = 1, n
                 // becomes 3. Any other n is left alone.
-                if (((global::AppState.tf != 110) & (global::AppState.tf != 111) & (global::AppState.tf != 112) & (global::AppState.tf != 113) & (global::AppState.tf != 114) & (global::AppState.tf != 115) & (global::AppState.tf != 116) & (global::AppState.tf != 117)) && (global::Playlist.o && (global::StringCompare.a(global::Playlist.k[global::StringUtil.bl(global::Playlist.k)], global::GameList.i[global::AppState.@or].d, false) == 0))) {
+                if (((global::AppState.te != 110) & (global::AppState.te != 111) & (global::AppState.te != 112) & (global::AppState.te != 113) & (global::AppState.te != 114) & (global::AppState.te != 115) & (global::AppState.te != 116) & (global::AppState.te != 117)) && (global::Playlist.o && (global::StringCompare.a(global::Playlist.k[global::StringUtil.bl(global::Playlist.k)], global::GameList.i[global::AppState.@or].d, false) == 0))) {
                     global::AppState.kx = true;
                     if (((global::StringUtil.bl(global::Playlist.k) > 1) & (global::Playlist.n == 1))) {
                         global::Playlist.n = global::StringUtil.bl(global::Playlist.k) - 1;
@@ -652,7 +652,7 @@ public partial class MainForm : Form {
                                 // Keys24p(ay) runs only when a slot was actually added.
                                 this.Keys24p(global::AppConfig2.ConfigValues.ay);
                             }
-                            if (((global::AppState.tf == 110) | (global::AppState.tf == 111) | (global::AppState.tf == 112) | (global::AppState.tf == 113) | (global::AppState.tf == 114) | (global::AppState.tf == 115) | (global::AppState.tf == 116) | (global::AppState.tf == 117))) {
+                            if (((global::AppState.te == 110) | (global::AppState.te == 111) | (global::AppState.te == 112) | (global::AppState.te == 113) | (global::AppState.te == 114) | (global::AppState.te == 115) | (global::AppState.te == 116) | (global::AppState.te == 117))) {
                                 asw = true;
                             }
                         } else {
@@ -678,17 +678,17 @@ public partial class MainForm : Form {
                     // Playback position comes from the row's m less one: for m = 5, n is 4.
                     global::Playlist.n = global::GameList.i[global::AppState.@or].m - 1;
                     global::HandleHelper.bb(ref global::AppState.dr);
-                    if ((global::AppState.tf == 110) | (global::AppState.tf == 111) | (global::AppState.tf == 112) | (global::AppState.tf == 113) | (global::AppState.tf == 114) | (global::AppState.tf == 115) | (global::AppState.tf == 116) | (global::AppState.tf == 117)) {
+                    if ((global::AppState.te == 110) | (global::AppState.te == 111) | (global::AppState.te == 112) | (global::AppState.te == 113) | (global::AppState.te == 114) | (global::AppState.te == 115) | (global::AppState.te == 116) | (global::AppState.te == 117)) {
                         global::AppState.tl = false;
                         global::AppState.tn = false;
                         global::AppState.to = false;
                         global::AppState.ng = 16;
                         // Screen 110 leads to 405; screens 111 to 117 lead to 404. Returning here
                         // skips the shared tail, so ms is cleared first.
-                        if (global::AppState.tf != 110) {
-                            global::AppState.tf = 404;
+                        if (global::AppState.te != 110) {
+                            global::AppState.te = 404;
                         } else {
-                            global::AppState.tf = 405;
+                            global::AppState.te = 405;
                         }
                         global::AppState.ms = false;
                         handled = true;

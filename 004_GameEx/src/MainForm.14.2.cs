@@ -41,9 +41,9 @@ public partial class MainForm : Form
                 lf();
                 status = "";
                 hf(gameName, false, false, false, ref status, false, false);
-                if (AppState.tf == 29)
+                if (AppState.te == 29)
                 {
-                    AppState.pd = "DAPHNE";
+                    AppState.pc = "DAPHNE";
                 }
                 break;
 
@@ -336,7 +336,7 @@ public partial class MainForm : Form
     }
 
     /// <summary>
-    /// Routes the selected row (GameList.i[AppState.or]) by screen mode AppState.tf and the row's
+    /// Routes the selected row (GameList.i[AppState.or]) by screen mode AppState.te and the row's
     /// fields. Returns true when the selection was acted on.
     /// </summary>
     private bool ProcessSelectedItem()
@@ -351,11 +351,11 @@ public partial class MainForm : Form
         // video, DVD and radio routing below runs either way.
         if (bdm || AppState.hv)
         {
-            mode = AppState.tf;
+            mode = AppState.te;
 
             if ((mode == 0) || (mode == 2) || (mode == 4) || (mode == 6) || (mode == 800) || (mode == 801) || (mode == 2011))
             {
-                if ((AppState.tf == 800) || (AppState.tf == 2011) || (AppState.tf == 801))
+                if ((AppState.te == 800) || (AppState.te == 2011) || (AppState.te == 801))
                 {
                     AppState.dp = "";
                 }
@@ -367,10 +367,10 @@ public partial class MainForm : Form
                     iq(1001, true, false, true);
                     AppState.dp = "";
 
-                    if (AppState.tf == 29)
+                    if (AppState.te == 29)
                     {
-                        AppState.pd = "EMU";
-                        AppState.la = AppState.pd;
+                        AppState.pc = "EMU";
+                        AppState.la = AppState.pc;
                     }
 
                     EmulatorRegistry.bl = GameList.i[AppState.@or].u;
@@ -386,10 +386,10 @@ public partial class MainForm : Form
 
                 if (StringCompare.a(GameList.i[AppState.@or].s, "[DAPHNE]", false) == 0)
                 {
-                    if (AppState.tf == 29)
+                    if (AppState.te == 29)
                     {
-                        AppState.pd = "DAPHNE";
-                        AppState.la = AppState.pd;
+                        AppState.pc = "DAPHNE";
+                        AppState.la = AppState.pc;
                     }
                     EmulatorRegistry.bl = 1000;
                     iq(1002, true, false, true);
@@ -398,10 +398,10 @@ public partial class MainForm : Form
                 }
                 else
                 {
-                    if (AppState.tf == 2011)
+                    if (AppState.te == 2011)
                     {
-                        AppState.pd = "SEARCH";
-                        AppState.la = AppState.pd;
+                        AppState.pc = "SEARCH";
+                        AppState.la = AppState.pc;
                     }
 
                     iq(7, true, false, true);
@@ -659,11 +659,11 @@ public partial class MainForm : Form
         }
 
         // The repeated 410 and 1005 tests are redundant; the set is 40, 399, 410 and 1005.
-        if ((AppState.tf == 40) || (AppState.tf == 399) || (AppState.tf == 1005) || (AppState.tf == 410) || (AppState.tf == 410) || (AppState.tf == 1005))
+        if ((AppState.te == 40) || (AppState.te == 399) || (AppState.te == 1005) || (AppState.te == 410) || (AppState.te == 410) || (AppState.te == 1005))
         {
             // "-RIPDVD-" is only acted on in mode 1005; elsewhere it falls to the generic
             // handling.
-            if ((StringCompare.a(StringUtil.ak(option), "-RIPDVD-", false) == 0) && (AppState.tf == 1005))
+            if ((StringCompare.a(StringUtil.ak(option), "-RIPDVD-", false) == 0) && (AppState.te == 1005))
             {
                 iq(1007, true, false, true);
                 handled = true;
@@ -680,8 +680,8 @@ public partial class MainForm : Form
                 // playback.
                 if (StringCompare.a(GameList.i[AppState.@or].s, "1000", false) == 0)
                 {
-                    AppState.pd = "VIDEO";
-                    AppState.la = AppState.pd;
+                    AppState.pc = "VIDEO";
+                    AppState.la = AppState.pc;
                     iq(40, true, false, true);
                 }
                 else
@@ -689,16 +689,16 @@ public partial class MainForm : Form
                     // A plain video is assumed only outside modes 410 and 1005, with m at 0 or
                     // less and no ".dummyvob" past position 1. Everything else is treated as a DVD
                     // disc.
-                    if (((AppState.tf != 410) && (AppState.tf != 1005) && (GameList.i[AppState.@or].m <= 0)) && (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") <= 1))
+                    if (((AppState.te != 410) && (AppState.te != 1005) && (GameList.i[AppState.@or].m <= 0)) && (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") <= 1))
                     {
-                        AppState.pd = "VIDEO";
+                        AppState.pc = "VIDEO";
                     }
                     else
                     {
-                        AppState.pd = "DVDDISK";
+                        AppState.pc = "DVDDISK";
                     }
 
-                    AppState.la = AppState.pd;
+                    AppState.la = AppState.pc;
 
                     AppState.ng = 16;
                     AppState.tl = false;
@@ -707,14 +707,14 @@ public partial class MainForm : Form
                     // also hold.
                     if (StringUtil.af(GameList.i[AppState.@or].d, ":m3u") > 0)
                     {
-                        AppState.tf = 400;
+                        AppState.te = 400;
                     }
-                    else if (!bdm || (AppState.tf == 399) || (AppState.tf == 410) || (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") > 1) || (AppState.tf == 1005))
+                    else if (!bdm || (AppState.te == 399) || (AppState.te == 410) || (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") > 1) || (AppState.te == 1005))
                     {
                         // m above 1006 jumps straight to 1005.
                         if (GameList.i[AppState.@or].m > 1006)
                         {
-                            AppState.tf = 1005;
+                            AppState.te = 1005;
                         }
                         else
                         {
@@ -722,20 +722,20 @@ public partial class MainForm : Form
 
                             // With bdm set, an existing bookmark file for the title selects mode
                             // 1005 without a database query.
-                            if (bdm && ((AppState.tf == 410) || (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") > 1)))
+                            if (bdm && ((AppState.te == 410) || (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") > 1)))
                             {
                                 string bookmarkPath = AppState.cat + "\\DATA\\DVDBOOKMARKS\\" + GameList.i[AppState.@or].e + ".bmk";
 
                                 if (FileUtil.bc(ref bookmarkPath))
                                 {
-                                    AppState.tf = 1005;
+                                    AppState.te = 1005;
                                     bookmarkFound = true;
                                 }
                             }
 
                             if (!bookmarkFound)
                             {
-                                if (bdm && ((AppState.tf == 410) || (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") > 1)))
+                                if (bdm && ((AppState.te == 410) || (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") > 1)))
                                 {
                                     // If the database has data for this title, mode 1005 is used.
                                     // An empty result, "No Data Available" or any exception falls
@@ -774,30 +774,30 @@ public partial class MainForm : Form
 
                                         if (StringCompare.a(StringUtil.@as(bs(romName, title, ref connection, flagA, flagB, ref status, mediaType, filter, ref field1, ref field2, ref field3, ref field4, ref field5, ref field6), "No Data Available", ""), "", false) != 0)
                                         {
-                                            AppState.tf = 1005;
+                                            AppState.te = 1005;
                                         }
                                         else
                                         {
-                                            AppState.tf = 400;
+                                            AppState.te = 400;
                                         }
 
                                         connection.Close();
                                     }
                                     catch (Exception)
                                     {
-                                        AppState.tf = 400;
+                                        AppState.te = 400;
                                     }
                                 }
                                 else
                                 {
-                                    AppState.tf = 400;
+                                    AppState.te = 400;
                                 }
                             }
                         }
                     }
                     else
                     {
-                        AppState.tf = 399;
+                        AppState.te = 399;
                     }
 
                     AppState.tn = false;
@@ -806,23 +806,23 @@ public partial class MainForm : Form
 
                     FileFilters.j = "VIDEO";
                     ViewRefresher.a(ref ViewRefresher.l);
-                    AppState.la = AppState.pd;
+                    AppState.la = AppState.pc;
                 }
 
                 handled = true;
             }
         }
-        else if ((AppState.tf == 130) || (AppState.tf == 133) || (AppState.tf == 134))
+        else if ((AppState.te == 130) || (AppState.te == 133) || (AppState.te == 134))
         {
             AppState.tl = false;
 
             if (AppState.ty)
             {
-                AppState.tf = 135;
+                AppState.te = 135;
             }
             else
             {
-                AppState.tf = 131;
+                AppState.te = 131;
             }
 
             AppState.ng = 16;
@@ -834,14 +834,14 @@ public partial class MainForm : Form
 
             handled = true;
         }
-        else if (AppState.tf == 132)
+        else if (AppState.te == 132)
         {
             iq(133, true, false, true);
             handled = true;
         }
         else
         {
-            if (AppState.tf == 131)
+            if (AppState.te == 131)
             {
                 if (AppState.@or == 1)
                 {
@@ -903,7 +903,7 @@ public partial class MainForm : Form
                 }
             }
 
-            if (AppState.tf == 120)
+            if (AppState.te == 120)
             {
                 if (StringCompare.a(GameList.i[AppState.@or].s, "1000", false) == 0)
                 {

@@ -15,15 +15,15 @@ public partial class MainForm : Form
 		bool canSelect = true;
 		// The gate is evaluated only while a key name is pending in ChatState.bf, while a launch
 		// is in progress (ms), or while view 2010 is active.
-		if (StringCompare.a(ChatState.bf, "", false) != 0 || AppState.ms || AppState.tf == 2010)
+		if (StringCompare.a(ChatState.bf, "", false) != 0 || AppState.ms || AppState.te == 2010)
 		{
 			// canSelect can only be narrowed while no update is running, tf is not 50 and ng is 5.
-			if (!AppState.UpdateInfo.a && AppState.tf != 50 && AppState.ng == 5)
+			if (!AppState.UpdateInfo.a && AppState.te != 50 && AppState.ng == 5)
 			{
 				canSelect = (AppState.pz == 1 && AppState.ea) & !(AppState.sn & AppState.sv);
 			}
 		}
-		bool searchView = GameList.t[2010].b & AppState.tf == 2010;
+		bool searchView = GameList.t[2010].b & AppState.te == 2010;
 		// When canSelect stays true and the call is not forced, the method does nothing.
 		if (canSelect & !forceSelect & !(searchView & false))
 		{
@@ -39,7 +39,7 @@ public partial class MainForm : Form
 		while (true)
 		{
 			// View 2010 is handed entirely to sn() on every pass.
-			if (AppState.tf == 2010)
+			if (AppState.te == 2010)
 			{
 				sn();
 				return;
@@ -77,18 +77,18 @@ public partial class MainForm : Form
 			// the checks below.
 			if (StringCompare.a(ChatState.bf, "RECORDX", false) == 0)
 			{
-				if (AppState.tf == 20 || AppState.tf == 222 || AppState.tf == 223 || AppState.tf == 224
-					|| AppState.tf == 225 || AppState.tf == 226 || AppState.tf == 227 || AppState.tf == 2227
-					|| AppState.tf == 2220 || AppState.tf == 2221 || AppState.tf == 2222 || AppState.tf == 2223
-					|| AppState.tf == 2228 || AppState.tf == 228 || AppState.tf == 2224 || AppState.tf == 2225
-					|| AppState.tf == 2226 || AppState.tf == 220 || AppState.tf == 228 || AppState.tf == 21)
+				if (AppState.te == 20 || AppState.te == 222 || AppState.te == 223 || AppState.te == 224
+					|| AppState.te == 225 || AppState.te == 226 || AppState.te == 227 || AppState.te == 2227
+					|| AppState.te == 2220 || AppState.te == 2221 || AppState.te == 2222 || AppState.te == 2223
+					|| AppState.te == 2228 || AppState.te == 228 || AppState.te == 2224 || AppState.te == 2225
+					|| AppState.te == 2226 || AppState.te == 220 || AppState.te == 228 || AppState.te == 21)
 				{
 					ny();
 					iq(25, true, false, true);
 					return;
 				}
 			}
-			if (StringCompare.a(ChatState.bf, "RECORD", false) == 0 && AppState.tf == 40)
+			if (StringCompare.a(ChatState.bf, "RECORD", false) == 0 && AppState.te == 40)
 			{
 				ny();
 				iq(45, true, false, true);
@@ -167,8 +167,8 @@ public partial class MainForm : Form
 			}
 			// bdm follows bdn except in views 7 and 1001 to 1004, where the previous value is
 			// kept.
-			if (!(AppState.tf == 7) & !(AppState.tf == 1001) & !(AppState.tf == 1002) &
-				!(AppState.tf == 1003) & !(AppState.tf == 1004))
+			if (!(AppState.te == 7) & !(AppState.te == 1001) & !(AppState.te == 1002) &
+				!(AppState.te == 1003) & !(AppState.te == 1004))
 			{
 				bdm = bdn;
 			}
@@ -188,7 +188,7 @@ public partial class MainForm : Form
 			}
 			// Add-in views: "-|-Addin-|-", an empty p or "0" go to view 4000, anything else goes
 			// to 4001.
-			if (AppState.tf == 4000 || AppState.tf == 4001 || AppState.tf == 4002)
+			if (AppState.te == 4000 || AppState.te == 4001 || AppState.te == 4002)
 			{
 				if (StringCompare.a(GameList.i[AppState.@or].p, "-|-Addin-|-", false) == 0 ||
 					(StringCompare.a(GameList.i[AppState.@or].p, "", false) == 0) ||
@@ -207,11 +207,11 @@ public partial class MainForm : Form
 				{
 					iq(4001, true, false, true);
 				}
-				AppState.pd = "ADDIN";
-				AppState.la = AppState.pd;
+				AppState.pc = "ADDIN";
+				AppState.la = AppState.pc;
 				return;
 			}
-			if (AppState.tf == 4001 || AppState.tf == 4002)
+			if (AppState.te == 4001 || AppState.te == 4002)
 			{
 				if (StringCompare.a(GameList.i[AppState.@or].p, "0", false) == 0)
 				{
@@ -221,8 +221,8 @@ public partial class MainForm : Form
 				{
 					iq(4000, true, false, true);
 				}
-				AppState.pd = "ADDIN";
-				AppState.la = AppState.pd;
+				AppState.pc = "ADDIN";
+				AppState.la = AppState.pc;
 				return;
 			}
 			// Entries whose name matches config value hg and whose category is OTHERMAME skip
@@ -241,7 +241,7 @@ public partial class MainForm : Form
 			}
 			// TV views: the s field holds a one-shot action ("play" or "info"). It is cleared
 			// before switching, so the action does not repeat on the next selection.
-			if (AppState.tf == 670 || AppState.tf == 671)
+			if (AppState.te == 670 || AppState.te == 671)
 			{
 				if (StringCompare.a(GameList.i[AppState.@or].s, "play", false) == 0)
 				{
@@ -266,27 +266,27 @@ public partial class MainForm : Form
 						iq(670, true, false, true);
 					}
 				}
-				AppState.pd = "TV";
-				AppState.la = AppState.pd;
+				AppState.pc = "TV";
+				AppState.la = AppState.pc;
 				return;
 			}
-			if (AppState.tf == 672)
+			if (AppState.te == 672)
 			{
 				iq(400, true, false, true);
 				FileFilters.j = "VIDEO";
-				AppState.pd = "TV";
-				AppState.la = AppState.pd;
+				AppState.pc = "TV";
+				AppState.la = AppState.pc;
 				return;
 			}
-			if (AppState.tf == 671)
+			if (AppState.te == 671)
 			{
 				iq(672, true, false, true);
 				FileFilters.j = "VIDEO";
-				AppState.pd = "TV";
-				AppState.la = AppState.pd;
+				AppState.pc = "TV";
+				AppState.la = AppState.pc;
 				return;
 			}
-			if (AppState.tf == 20)
+			if (AppState.te == 20)
 			{
 				if (StringCompare.a(GameList.i[AppState.@or].s, "[DAPHNE]", false) == 0)
 				{
@@ -294,10 +294,10 @@ public partial class MainForm : Form
 					// EmulatorRegistry.bl set to 1000, instead of launching.
 					if (bdm || AppState.hv)
 					{
-						if (AppState.tf == 29)
+						if (AppState.te == 29)
 						{
-							AppState.pd = "DAPHNE";
-							AppState.la = AppState.pd;
+							AppState.pc = "DAPHNE";
+							AppState.la = AppState.pc;
 						}
 						EmulatorRegistry.bl = 1000;
 						iq(1002, true, false, true);
@@ -316,10 +316,10 @@ public partial class MainForm : Form
 						{
 							return;
 						}
-						if (AppState.tf == 29)
+						if (AppState.te == 29)
 						{
-							AppState.pd = "EMU";
-							AppState.la = AppState.pd;
+							AppState.pc = "EMU";
+							AppState.la = AppState.pc;
 						}
 						iq(1001, true, false, true);
 						return;
@@ -358,7 +358,7 @@ public partial class MainForm : Form
 					return;
 				}
 			}
-			if (AppState.tf == 21)
+			if (AppState.te == 21)
 			{
 				// A positive ac overrides the current emulator index. Zero or a negative value
 				// keeps whichever index is current.
@@ -397,7 +397,7 @@ public partial class MainForm : Form
 			}
 			// Views other than 8, 3200 to 3500 and 9999 to 10020 leave the loop to the per-item
 			// handling after it.
-			if (AppState.tf != 8 && !(AppState.tf >= 3200 & AppState.tf <= 3500) && !(AppState.tf >= 9999 & AppState.tf <= 10020))
+			if (AppState.te != 8 && !(AppState.te >= 3200 & AppState.te <= 3500) && !(AppState.te >= 9999 & AppState.te <= 10020))
 			{
 				otherItem = true;
 				break;
@@ -406,7 +406,7 @@ public partial class MainForm : Form
 			// the rip. They are enabled again only when DisplayInfo.b is above 0.
 			if (StringCompare.a(GameList.i[AppState.@or].d, "-|-CDRIP-|-", false) == 0)
 			{
-				AppState.tf = 17;
+				AppState.te = 17;
 				ll();
 				LoadPlaylist(false, false, false);
 				lo();
@@ -420,7 +420,7 @@ public partial class MainForm : Form
 					AppState.os = 0;
 					AppState.@or = 1;
 					AppState.nq = 1;
-					AppState.tf = 15;
+					AppState.te = 15;
 					f.Enabled = false;
 					LoadPlaylist(true, false, false);
 					// The title is set before of() and set again after the track loop, so both
@@ -480,7 +480,7 @@ public partial class MainForm : Form
 				// built on a later selection, once w has reached 0 or below.
 				if (ScrollState.w > 0.0)
 				{
-					if (!AppState.fk || AppState.tf == 400 | AppState.tf == 404 | AppState.tf == 405)
+					if (!AppState.fk || AppState.te == 400 | AppState.te == 404 | AppState.te == 405)
 					{
 						ScrollState.w -= ScrollState.z;
 						return;
@@ -500,7 +500,7 @@ public partial class MainForm : Form
 				AppState.os = 0;
 				AppState.@or = 1;
 				AppState.nq = 1;
-				AppState.tf = 15;
+				AppState.te = 15;
 				f.Enabled = false;
 				Playlist.n = 0;
 				HandleHelper.bb(ref AppState.dr);
@@ -560,8 +560,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "LIST__" + ObjectConverter.dnq(GameList.i[AppState.@or].u);
-				AppState.la = AppState.pd;
+				AppState.pc = "LIST__" + ObjectConverter.dnq(GameList.i[AppState.@or].u);
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-STARTMAME-|-", false) == 0)
@@ -573,8 +573,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "LIST";
-				AppState.la = AppState.pd;
+				AppState.pc = "LIST";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-STARTEMU-|-", false) == 0)
@@ -586,8 +586,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "LIST";
-				AppState.la = AppState.pd;
+				AppState.pc = "LIST";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-STARTMEDIA-|-", false) == 0)
@@ -598,8 +598,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "LIST";
-				AppState.la = AppState.pd;
+				AppState.pc = "LIST";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-STARTSEARCH-|-", false) == 0)
@@ -610,8 +610,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "SEARCH";
-				AppState.la = AppState.pd;
+				AppState.pc = "SEARCH";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-STARTAPPS-|-", false) == 0)
@@ -622,8 +622,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "LIST";
-				AppState.la = AppState.pd;
+				AppState.pc = "LIST";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-STARTCONTROL-|-", false) == 0)
@@ -634,8 +634,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "LIST";
-				AppState.la = AppState.pd;
+				AppState.pc = "LIST";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-MAMENET-|-", false) == 0)
@@ -646,8 +646,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "";
-				AppState.la = AppState.pd;
+				AppState.pc = "";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-MAMEALL-|-", false) == 0)
@@ -662,8 +662,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "";
-				AppState.la = AppState.pd;
+				AppState.pc = "";
+				AppState.la = AppState.pc;
 				return;
 			}
 			// Statistics: the current list, selection, top row, count and view are saved. The list
@@ -676,7 +676,7 @@ public partial class MainForm : Form
 				int savedSelection = AppState.@or;
 				int savedTop = AppState.nq;
 				int savedCount = AppState.op;
-				int savedView = AppState.tf;
+				int savedView = AppState.te;
 				int lastSaved = StringUtil.bl(GameList.i);
 				// AppState.hb is shared state used here as the copy index. It is left at 4 after
 				// the page loop and at the list length after the restore.
@@ -721,7 +721,7 @@ public partial class MainForm : Form
 				AppState.nq = savedTop;
 				AppState.op = savedCount;
 				GameList.i[AppState.@or].aa = "";
-				AppState.tf = savedView;
+				AppState.te = savedView;
 				return;
 			}
 			// Layout toggle. With BackupOptions.h set, only lz flips. Otherwise it cycles: lz on,
@@ -755,7 +755,7 @@ public partial class MainForm : Form
 						else
 						{
 							AppState.ea = true;
-							AppState.fq = false;
+							AppState.fp = false;
 							AppState.lz = false;
 							AppState.qk = true;
 						}
@@ -770,7 +770,7 @@ public partial class MainForm : Form
 						else
 						{
 							AppState.ea = false;
-							AppState.fq = ConfigParser.dgz(IniReader.a("showbuttons", "true"));
+							AppState.fp = ConfigParser.dgz(IniReader.a("showbuttons", "true"));
 							AppState.lz = false;
 							AppState.qk = true;
 						}
@@ -793,8 +793,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "THEMES";
-				AppState.la = AppState.pd;
+				AppState.pc = "THEMES";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Addin-|-", false) == 0)
@@ -805,8 +805,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "ADDIN";
-				AppState.la = AppState.pd;
+				AppState.pc = "ADDIN";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-NEWS-|-", false) == 0)
@@ -817,32 +817,32 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "NEWS";
-				AppState.la = AppState.pd;
+				AppState.pc = "NEWS";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Random-|-", false) == 0)
 			{
 				iq(700, true, false, true);
 				GameList.i[AppState.@or].aa = "";
-				AppState.pd = "RANDOM";
-				AppState.la = AppState.pd;
+				AppState.pc = "RANDOM";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Most-|-", false) == 0)
 			{
 				iq(800, true, false, true);
 				GameList.i[AppState.@or].aa = "";
-				AppState.pd = "MOST";
-				AppState.la = AppState.pd;
+				AppState.pc = "MOST";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Last-|-", false) == 0 || (StringCompare.a(itemCategory, "-|-Last-|-", false) == 0))
 			{
 				iq(801, true, false, true);
 				GameList.i[AppState.@or].aa = "";
-				AppState.pd = "LAST";
-				AppState.la = AppState.pd;
+				AppState.pc = "LAST";
+				AppState.la = AppState.pc;
 				return;
 			}
 			// Any command other than LastConsole leaves the loop here for the dispatch below.
@@ -853,7 +853,7 @@ public partial class MainForm : Form
 			// LastConsole reruns the loop as view 2220, using the emulator number taken from u.
 			AppState.ms = true;
 			EmulatorRegistry.bl = GameList.i[AppState.@or].u;
-			AppState.tf = 2220;
+			AppState.te = 2220;
 		}
 		// Commands that neither launch MAME nor need per-item handling. Most MAME list commands
 		// refuse to switch when Launcher.dil("MAME") returns false.
@@ -883,8 +883,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "FAV";
-				AppState.la = AppState.pd;
+				AppState.pc = "FAV";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-NeoGeo-|-", false) == 0)
@@ -899,8 +899,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "NEOGEO";
-				AppState.la = AppState.pd;
+				AppState.pc = "NEOGEO";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-ORIGINAL-|-", false) == 0)
@@ -915,8 +915,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "ORIGINAL";
-				AppState.la = AppState.pd;
+				AppState.pc = "ORIGINAL";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-GENRES-|-", false) == 0)
@@ -931,8 +931,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "GENRES";
-				AppState.la = AppState.pd;
+				AppState.pc = "GENRES";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-ADULT-|-", false) == 0)
@@ -947,8 +947,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "ADULT";
-				AppState.la = AppState.pd;
+				AppState.pc = "ADULT";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-CHD-|-", false) == 0)
@@ -963,8 +963,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "CHD";
-				AppState.la = AppState.pd;
+				AppState.pc = "CHD";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-HORIZONTAL-|-", false) == 0)
@@ -979,8 +979,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "HORIZONTAL";
-				AppState.la = AppState.pd;
+				AppState.pc = "HORIZONTAL";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-MAWS-|-", false) == 0)
@@ -997,8 +997,8 @@ public partial class MainForm : Form
 				}
 				// pd carries the whole list spec: "CUSTOMMAMELIST=", a config value, "=", the ini
 				// path, "=" and a tag. The comparison above must build the same string.
-				AppState.pd = "CUSTOMMAMELIST=" + AppConfig2.ConfigValues.ey + "=" + AppState.cat + "\\DATA\\Maws.ini=mawsonline";
-				AppState.la = AppState.pd;
+				AppState.pc = "CUSTOMMAMELIST=" + AppConfig2.ConfigValues.ey + "=" + AppState.cat + "\\DATA\\Maws.ini=mawsonline";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-GAMEEXPLAYED-|-", false) == 0)
@@ -1013,8 +1013,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "CUSTOMMAMELIST=" + AppConfig2.ConfigValues.fa + "=" + AppState.cat + "\\DATA\\GameExPlayed.ini=gameexonline";
-				AppState.la = AppState.pd;
+				AppState.pc = "CUSTOMMAMELIST=" + AppConfig2.ConfigValues.fa + "=" + AppState.cat + "\\DATA\\GameExPlayed.ini=gameexonline";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-NOTPLAYED-|-", false) == 0)
@@ -1029,8 +1029,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "NOTPLAYED";
-				AppState.la = AppState.pd;
+				AppState.pc = "NOTPLAYED";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-VERTICAL-|-", false) == 0)
@@ -1045,8 +1045,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "VERTICAL";
-				AppState.la = AppState.pd;
+				AppState.pc = "VERTICAL";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-ATARI-|-", false) == 0)
@@ -1061,8 +1061,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "ATARI";
-				AppState.la = AppState.pd;
+				AppState.pc = "ATARI";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-GUN-|-", false) == 0)
@@ -1077,8 +1077,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "GUN";
-				AppState.la = AppState.pd;
+				AppState.pc = "GUN";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-SPINNER-|-", false) == 0)
@@ -1093,8 +1093,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "SPINNER";
-				AppState.la = AppState.pd;
+				AppState.pc = "SPINNER";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-TRACKBALL-|-", false) == 0)
@@ -1109,8 +1109,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "TRACKBALL";
-				AppState.la = AppState.pd;
+				AppState.pc = "TRACKBALL";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-GOLDEN-|-", false) == 0)
@@ -1125,8 +1125,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "GOLDEN";
-				AppState.la = AppState.pd;
+				AppState.pc = "GOLDEN";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-CPS-|-", false) == 0)
@@ -1141,8 +1141,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "CPS";
-				AppState.la = AppState.pd;
+				AppState.pc = "CPS";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-LASTGAME-|-", false) == 0)
@@ -1152,8 +1152,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "";
-				AppState.la = AppState.pd;
+				AppState.pc = "";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Vector-|-", false) == 0)
@@ -1168,8 +1168,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "VECTOR";
-				AppState.la = AppState.pd;
+				AppState.pc = "VECTOR";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Daphne-|-", false) == 0)
@@ -1180,8 +1180,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "DAPHNE";
-				AppState.la = AppState.pd;
+				AppState.pc = "DAPHNE";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-4player-|-", false) == 0)
@@ -1196,8 +1196,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "4PLAYER";
-				AppState.la = AppState.pd;
+				AppState.pc = "4PLAYER";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-MAMEMulti-|-", false) == 0)
@@ -1212,8 +1212,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "MULTI";
-				AppState.la = AppState.pd;
+				AppState.pc = "MULTI";
+				AppState.la = AppState.pc;
 				return;
 			}
 			// Jukebox and Karaoke set the view directly instead of going through iq.
@@ -1221,7 +1221,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-Jukebox-|-", false) == 0)
 			{
 				AppState.tl = false;
-				AppState.tf = 10;
+				AppState.te = 10;
 				CollectionState.g = true;
 				AppState.ng = 16;
 				if (StringCompare.a(FallbackCommands.e, "", false) != 0)
@@ -1237,14 +1237,14 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "JUKEBOX";
-				AppState.la = AppState.pd;
+				AppState.pc = "JUKEBOX";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Karaoke-|-", false) == 0)
 			{
 				AppState.tl = false;
-				AppState.tf = 110;
+				AppState.te = 110;
 				AppState.ng = 16;
 				if (StringCompare.a(FallbackCommands.e, "", false) != 0)
 				{
@@ -1259,16 +1259,16 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "KARAOKE";
-				AppState.la = AppState.pd;
+				AppState.pc = "KARAOKE";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-RandomEXNOTHING-|-", false) == 0)
 			{
 				iq(300, true, false, true);
 				GameList.i[AppState.@or].aa = "";
-				AppState.pd = "RANDOM";
-				AppState.la = AppState.pd;
+				AppState.pc = "RANDOM";
+				AppState.la = AppState.pc;
 				return;
 			}
 			// Checks the emulator by the entry's own name, then resets the current emulator index
@@ -1287,8 +1287,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "EMU";
-				AppState.la = AppState.pd;
+				AppState.pc = "EMU";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-EmuErr-|-", false) == 0)
@@ -1305,8 +1305,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "EMUERR";
-				AppState.la = AppState.pd;
+				AppState.pc = "EMUERR";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Emu-|-", false) == 0)
@@ -1327,12 +1327,12 @@ public partial class MainForm : Form
 					AppState.jg = true;
 				}
 				// pd and la are recorded only when the view ends up as 29 after iq(20).
-				if (AppState.tf != 29)
+				if (AppState.te != 29)
 				{
 					return;
 				}
-				AppState.pd = "EMU";
-				AppState.la = AppState.pd;
+				AppState.pc = "EMU";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-App-|-", false) == 0)
@@ -1345,32 +1345,32 @@ public partial class MainForm : Form
 			{
 				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
 				iq(30, true, false, true);
-				AppState.pd = "HTML";
-				AppState.la = AppState.pd;
+				AppState.pc = "HTML";
+				AppState.la = AppState.pc;
 				GameList.i[AppState.@or].aa = "";
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-MCEEXPORT-|-", false) == 0)
 			{
 				iq(2000, true, false, true);
-				AppState.pd = "MCEEXPORT";
-				AppState.la = AppState.pd;
+				AppState.pc = "MCEEXPORT";
+				AppState.la = AppState.pc;
 				GameList.i[AppState.@or].aa = "";
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-WEATHER-|-", false) == 0)
 			{
 				iq(1170, true, false, true);
-				AppState.pd = "WEATHER";
-				AppState.la = AppState.pd;
+				AppState.pc = "WEATHER";
+				AppState.la = AppState.pc;
 				GameList.i[AppState.@or].aa = "";
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-SCREENIE-|-", false) == 0)
 			{
 				iq(341, true, false, true);
-				AppState.pd = "SCREENIE";
-				AppState.la = AppState.pd;
+				AppState.pc = "SCREENIE";
+				AppState.la = AppState.pc;
 				GameList.i[AppState.@or].aa = "";
 				return;
 			}
@@ -1382,8 +1382,8 @@ public partial class MainForm : Form
 					EmulatorRegistry.bl = 0;
 				}
 				iq(40, true, false, true);
-				AppState.pd = "VIDEO";
-				AppState.la = AppState.pd;
+				AppState.pc = "VIDEO";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-MOVIES-|-", false) == 0)
@@ -1394,8 +1394,8 @@ public partial class MainForm : Form
 					EmulatorRegistry.bl = 0;
 				}
 				iq(40, true, false, true);
-				AppState.pd = "VIDEO";
-				AppState.la = AppState.pd;
+				AppState.pc = "VIDEO";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-DVDDISK-|-", false) == 0)
@@ -1406,47 +1406,47 @@ public partial class MainForm : Form
 				{
 					EmulatorRegistry.bl = 0;
 				}
-				AppState.pd = "DVDDISK";
-				AppState.la = AppState.pd;
+				AppState.pc = "DVDDISK";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Pictures-|-", false) == 0)
 			{
 				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
 				iq(120, true, false, true);
-				AppState.pd = "PICTURES";
-				AppState.la = AppState.pd;
+				AppState.pc = "PICTURES";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Mediaplayer-|-", false) == 0)
 			{
 				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
 				iq(121, true, false, true);
-				AppState.pd = "MEDIAPLAYER";
-				AppState.la = AppState.pd;
+				AppState.pc = "MEDIAPLAYER";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-YOUTUBE-|-", false) == 0)
 			{
 				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
 				iq(503, true, false, true);
-				AppState.pd = "YOUTUBE";
-				AppState.la = AppState.pd;
+				AppState.pc = "YOUTUBE";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-TV-|-", false) == 0)
 			{
 				iq(670, true, false, true);
-				AppState.pd = "TV";
-				AppState.la = AppState.pd;
+				AppState.pc = "TV";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-EBOOK-|-", false) == 0)
 			{
 				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
 				iq(2020, true, false, true);
-				AppState.pd = "EBOOK";
-				AppState.la = AppState.pd;
+				AppState.pc = "EBOOK";
+				AppState.la = AppState.pc;
 				return;
 			}
 			// With bdm set, bi() supplies a bookmark name. An existing file
@@ -1482,8 +1482,8 @@ public partial class MainForm : Form
 					iq(400, true, false, true);
 				}
 				FileFilters.j = "DVD";
-				AppState.pd = "DVD";
-				AppState.la = AppState.pd;
+				AppState.pc = "DVD";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Radio-|-", false) == 0)
@@ -1498,8 +1498,8 @@ public partial class MainForm : Form
 				{
 					iq(134, true, false, true);
 				}
-				AppState.pd = "RADIO";
-				AppState.la = AppState.pd;
+				AppState.pc = "RADIO";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Update-|-", false) == 0)
@@ -1525,8 +1525,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "ZINC";
-				AppState.la = AppState.pd;
+				AppState.pc = "ZINC";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-CUSTOMMAMELIST-|-", false) == 0)
@@ -1541,8 +1541,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "CUSTOMMAMELIST=" + GameList.i[AppState.@or].d;
-				AppState.la = AppState.pd;
+				AppState.pc = "CUSTOMMAMELIST=" + GameList.i[AppState.@or].d;
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-MODEL2-|-", false) == 0)
@@ -1557,8 +1557,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "MODEL2";
-				AppState.la = AppState.pd;
+				AppState.pc = "MODEL2";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-MODEL3-|-", false) == 0)
@@ -1573,8 +1573,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "MODEL3";
-				AppState.la = AppState.pd;
+				AppState.pc = "MODEL3";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Exit-|-", false) == 0)
@@ -1607,7 +1607,7 @@ public partial class MainForm : Form
 				{
 					return;
 				}
-				AppState.pd = "";
+				AppState.pc = "";
 				sv();
 				AppState.lw = true;
 				AppState.to = false;
@@ -1629,7 +1629,7 @@ public partial class MainForm : Form
 				{
 					return;
 				}
-				AppState.pd = "";
+				AppState.pc = "";
 				sv();
 				AppState.lw = true;
 				AppState.to = false;
@@ -1646,7 +1646,7 @@ public partial class MainForm : Form
 				AppState.tn = false;
 				AppState.to = false;
 				AppState.ms = false;
-				AppState.pd = "";
+				AppState.pc = "";
 				FavoriteStore.dib();
 				ViewRefresher.a(ref ViewRefresher.l);
 				return;
@@ -1657,7 +1657,7 @@ public partial class MainForm : Form
 			{
 				sv();
 				AppState.lw = true;
-				AppState.pd = "";
+				AppState.pc = "";
 				AppState.to = false;
 				AppState.tn = true;
 				AppState.ms = false;
@@ -1675,7 +1675,7 @@ public partial class MainForm : Form
 				{
 					return;
 				}
-				AppState.pd = "";
+				AppState.pc = "";
 				sv();
 				AppState.lw = true;
 				AppState.to = false;
@@ -1728,7 +1728,7 @@ public partial class MainForm : Form
 		{
 			// Daphne view 9: bdm or hv opens options view 1002, otherwise the game launches.
 			// Launcher.cbt is 1000 for Daphne launches, matching the value set in view 20.
-			if (AppState.tf == 9)
+			if (AppState.te == 9)
 			{
 				if (bdm || AppState.hv)
 				{
@@ -1736,11 +1736,11 @@ public partial class MainForm : Form
 					{
 						return;
 					}
-					if (AppState.tf == 29)
+					if (AppState.te == 29)
 					{
-						AppState.pd = "DAPHNE";
+						AppState.pc = "DAPHNE";
 					}
-					AppState.la = AppState.pd;
+					AppState.la = AppState.pc;
 					iq(1002, true, false, true);
 					return;
 				}
@@ -1775,7 +1775,7 @@ public partial class MainForm : Form
 			}
 			// The netplay request applies both to the explicit command and to every selection in
 			// view 257.
-			if (StringCompare.a(itemCommand, "-|-REQUESTNETPLAY-|-", false) == 0 || AppState.tf == 257)
+			if (StringCompare.a(itemCommand, "-|-REQUESTNETPLAY-|-", false) == 0 || AppState.te == 257)
 			{
 				iq(258, true, false, true);
 				GameList.i[AppState.@or].aa = "";
@@ -1783,8 +1783,8 @@ public partial class MainForm : Form
 				{
 					AppState.jg = true;
 				}
-				AppState.pd = "";
-				AppState.la = AppState.pd;
+				AppState.pc = "";
+				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(GameList.i[AppState.@or].s, "[EMU]", false) == 0)
@@ -1856,7 +1856,7 @@ public partial class MainForm : Form
 				AppState.ms = false;
 				return;
 			}
-			if (AppState.tf == 30)
+			if (AppState.te == 30)
 			{
 				return;
 			}

@@ -24,7 +24,7 @@ public partial class MainForm : Form
                 AppState.rk = false;
                 // The first entry into this state starts the zoom animation at 0.06, and the flag
                 // `to` keeps it from restarting.
-                if (AppState.tj == 50 || AppState.tj == 17 && AppState.tf == 10 && !BrowseState.bc)
+                if (AppState.tj == 50 || AppState.tj == 17 && AppState.te == 10 && !BrowseState.bc)
                 {
                     if (!AppState.to)
                     {
@@ -38,7 +38,7 @@ public partial class MainForm : Form
                 // shrunken rectangle inset by w of half the screen on each side. Example: with
                 // fe=1920 and w=0.06, x is 1+960*0.06=58.6 and the width is 1+2*(960-57.6)=1805.8.
                 // Below that threshold, the full screen is drawn instead.
-                if (AppState.tf == 400 | AppState.tf == 402 | AppState.tf == 403 | AppState.tf == 401 | AppState.tf == 400 | AppState.tf == 404 | AppState.tf == 405)
+                if (AppState.te == 400 | AppState.te == 402 | AppState.te == 403 | AppState.te == 401 | AppState.te == 400 | AppState.te == 404 | AppState.te == 405)
                 {
                     if (ScrollState.w > 0.01)
                         DisplayConfig.al.m(new RectangleF(Convert.ToSingle(1 + AppState.fe / 2.0 * ScrollState.w), Convert.ToSingle(1 + AppState.fd / 2.0 * ScrollState.w), Convert.ToSingle(1 + 2 * (AppState.fe / 2.0 - AppState.fe / 2.0 * ScrollState.w)), Convert.ToSingle(1 + 2 * (AppState.fd / 2.0 - AppState.fd / 2.0 * ScrollState.w))), new Rectangle(0, 0, DisplayConfig.al.cnl.a(), DisplayConfig.al.cnl.b()), 255);
@@ -57,7 +57,7 @@ public partial class MainForm : Form
 
                     bif = false;
                     AppState.jc = false;
-                    if (AppState.to && AppState.tf == 30 && EmulatorRegistry.bl == 600 && EmulatorRegistry.bl == 600 && ChatState.ao)
+                    if (AppState.to && AppState.te == 30 && EmulatorRegistry.bl == 600 && EmulatorRegistry.bl == 600 && ChatState.ao)
                     {
                         var notice = "";
 
@@ -70,7 +70,7 @@ public partial class MainForm : Form
                 }
                 else
                 {
-                    if (AppState.tf != 30)
+                    if (AppState.te != 30)
                     {
                         if (h.Visible | j.Visible)
                         {
@@ -86,9 +86,9 @@ public partial class MainForm : Form
                         }
                     }
 
-                    if (!AppState.tn | AppState.tf == 30 | AppState.tf == 1170)
+                    if (!AppState.tn | AppState.te == 30 | AppState.te == 1170)
                     {
-                        if (AppState.tf != 30 && AppState.tf != 1170)
+                        if (AppState.te != 30 && AppState.te != 1170)
                             ki();
 
                         if (AppState.tn)
@@ -96,9 +96,9 @@ public partial class MainForm : Form
 
                         if (!AppState.tl)
                         {
-                            if (AppState.tf != 30 && AppState.tf != 1170 && !(AppState.tf >= 400 & AppState.tf <= 410) && AppState.tf != 504 && AppState.tf != 501)
+                            if (AppState.te != 30 && AppState.te != 1170 && !(AppState.te >= 400 & AppState.te <= 410) && AppState.te != 504 && AppState.te != 501)
                             {
-                                switch (AppState.tf)
+                                switch (AppState.te)
                                 {
                                     case 11:
                                     case 12:
@@ -138,11 +138,11 @@ public partial class MainForm : Form
                                                 // game, so the last list can be restored on the next
                                                 // start. The list types in the cases above are not
                                                 // saved.
-                                                AppState.IniReader.b("LastStatus", "SpecialFilter", AppState.pd);
+                                                AppState.IniReader.b("LastStatus", "SpecialFilter", AppState.pc);
                                                 AppState.IniReader.dfz("LastStatus", "MaxGames", AppState.op);
                                                 AppState.IniReader.b("LastStatus", "OldSpecialFilter", AppState.la);
                                                 AppState.IniReader.b("LastStatus", "CurEmulator", EmulatorRegistry.bl.ToString());
-                                                AppState.IniReader.b("LastStatus", "ListType", AppState.tf.ToString());
+                                                AppState.IniReader.b("LastStatus", "ListType", AppState.te.ToString());
                                                 AppState.IniReader.b("LastStatus", "CurBak", AppState.jj.ToString());
                                                 AppState.IniReader.b("LastStatus", "GameName", GameList.q.e);
                                                 it(AppState.cat + @"\DATA\LastList.txt");
@@ -166,7 +166,7 @@ public partial class MainForm : Form
                                     // entry being returned to. That is one below the current index
                                     // when one exists, otherwise the current slot.
                                     if (!BrowseState.bc)
-                                        themeListType = AppState.tf;
+                                        themeListType = AppState.te;
                                     else if (BrowseState.be > 1)
                                         themeListType = BrowseState.bd[BrowseState.be - 1].b;
                                     else
@@ -204,7 +204,7 @@ public partial class MainForm : Form
                                 }
                             }
 
-                            if (!FontFactory.x & AppState.tf != 8)
+                            if (!FontFactory.x & AppState.te != 8)
                             {
                                 FontFactory.x = true;
                                 gd();
@@ -232,9 +232,9 @@ public partial class MainForm : Form
                             {
                                 if (!BrowseState.bc)
                                 {
-                                    if (AppState.tf != 20 || AppState.tf == 20 && (!EmulatorRegistry.bf[EmulatorRegistry.bl].cx || !df(EmulatorRegistry.bl)))
+                                    if (AppState.te != 20 || AppState.te == 20 && (!EmulatorRegistry.bf[EmulatorRegistry.bl].cx || !df(EmulatorRegistry.bl)))
                                     {
-                                        if (AppState.tf != 45 && AppState.tf != 551 && AppState.tf != 300 && AppState.tf != 135 && !AppState.tv)
+                                        if (AppState.te != 45 && AppState.te != 551 && AppState.te != 300 && AppState.te != 135 && !AppState.tv)
                                         {
                                             // Pushes the current cursor, filter, list type and
                                             // emulator onto the back history at index
@@ -243,7 +243,7 @@ public partial class MainForm : Form
                                             // list type is copied only after the old one has been
                                             // saved into field b, so the pushed entry keeps the
                                             // list being left.
-                                            BrowseState.bd[BrowseState.be].n = AppState.rs; BrowseState.bd[BrowseState.be].e = AppState.@or; BrowseState.bd[BrowseState.be].f = AppState.nq; BrowseState.bd[BrowseState.be].p = AppState.rd; BrowseState.bd[BrowseState.be].m = AppState.rf; BrowseState.bd[BrowseState.be].o = AppState.re; BrowseState.bd[BrowseState.be].g = AppState.ov; BrowseState.bd[BrowseState.be].h = AppState.nv; BrowseState.bd[BrowseState.be].i = AppState.ou; BrowseState.bd[BrowseState.be].j = AppState.nw; BrowseState.bd[BrowseState.be].k = AppState.ot; BrowseState.bd[BrowseState.be].l = AppState.nx; BrowseState.bd[BrowseState.be].c = AppState.nz; BrowseState.bd[BrowseState.be].d = AppState.oa; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.@or].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.@or].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.@or].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.@or].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.tj; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.tj = AppState.tf; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
+                                            BrowseState.bd[BrowseState.be].n = AppState.rs; BrowseState.bd[BrowseState.be].e = AppState.@or; BrowseState.bd[BrowseState.be].f = AppState.nq; BrowseState.bd[BrowseState.be].p = AppState.rd; BrowseState.bd[BrowseState.be].m = AppState.rf; BrowseState.bd[BrowseState.be].o = AppState.re; BrowseState.bd[BrowseState.be].g = AppState.ov; BrowseState.bd[BrowseState.be].h = AppState.nv; BrowseState.bd[BrowseState.be].i = AppState.ou; BrowseState.bd[BrowseState.be].j = AppState.nw; BrowseState.bd[BrowseState.be].k = AppState.ot; BrowseState.bd[BrowseState.be].l = AppState.nx; BrowseState.bd[BrowseState.be].c = AppState.nz; BrowseState.bd[BrowseState.be].d = AppState.oa; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.@or].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.@or].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.@or].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.@or].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.tj; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
                                             // When the push runs one past the last usable slot,
                                             // entries 2..n shift down by one and the oldest at
                                             // slot 1 is dropped. The index is then pinned to the
@@ -270,7 +270,7 @@ public partial class MainForm : Form
                                 {
                                     BrowseState.be--;
 
-                                    AppState.rs = BrowseState.bd[BrowseState.be].n; AppState.@or = BrowseState.bd[BrowseState.be].e; AppState.nq = BrowseState.bd[BrowseState.be].f; AppState.ou = BrowseState.bd[BrowseState.be].i; AppState.nw = BrowseState.bd[BrowseState.be].j; AppState.ot = BrowseState.bd[BrowseState.be].k; AppState.nx = BrowseState.bd[BrowseState.be].l; AppState.ov = BrowseState.bd[BrowseState.be].g; AppState.nv = BrowseState.bd[BrowseState.be].h; AppState.nz = BrowseState.bd[BrowseState.be].c; AppState.oa = BrowseState.bd[BrowseState.be].d; AppState.tf = BrowseState.bd[BrowseState.be].b; AppState.pd = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.tj = AppState.tf; EmulatorRegistry.bk = EmulatorRegistry.bl;
+                                    AppState.rs = BrowseState.bd[BrowseState.be].n; AppState.@or = BrowseState.bd[BrowseState.be].e; AppState.nq = BrowseState.bd[BrowseState.be].f; AppState.ou = BrowseState.bd[BrowseState.be].i; AppState.nw = BrowseState.bd[BrowseState.be].j; AppState.ot = BrowseState.bd[BrowseState.be].k; AppState.nx = BrowseState.bd[BrowseState.be].l; AppState.ov = BrowseState.bd[BrowseState.be].g; AppState.nv = BrowseState.bd[BrowseState.be].h; AppState.nz = BrowseState.bd[BrowseState.be].c; AppState.oa = BrowseState.bd[BrowseState.be].d; AppState.te = BrowseState.bd[BrowseState.be].b; AppState.pc = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl;
                                 }
 
                                 // Clamps an index left one past the end so later reads of bd[be]
@@ -284,7 +284,7 @@ public partial class MainForm : Form
                                 }
                             }
 
-                            switch (AppState.tf)
+                            switch (AppState.te)
                             {
                                 case 110:
                                 case 111:
@@ -334,7 +334,7 @@ public partial class MainForm : Form
                                     }
                             }
 
-                            if (GameList.t[AppState.tf].a)
+                            if (GameList.t[AppState.te].a)
                                 bhq = true;
 
                             Launcher.d();
@@ -385,7 +385,7 @@ public partial class MainForm : Form
                             if (!reuseState)
                             {
                                 GameList.u = GameList.i[AppState.@or];
-                                GameList.v = AppState.tf;
+                                GameList.v = AppState.te;
                                 AppState.ab = 0;
                                 DisplayConfig.a(ref DisplayConfig.eo);
                                 BrowseState.cy = "";
@@ -402,8 +402,8 @@ public partial class MainForm : Form
                                     bool previousLargeImages = AppState.sv;
                                     bool previousBackground = AppState.qk;
                                     string sectionSuffix = "";
-                                    string sectionKey = AppState.tf.ToString();
-                                    switch (AppState.tf)
+                                    string sectionKey = AppState.te.ToString();
+                                    switch (AppState.te)
                                     {
                                         case 20:
                                         case 220:
@@ -418,7 +418,7 @@ public partial class MainForm : Form
                                             }
                                     }
 
-                                    switch (AppState.tf)
+                                    switch (AppState.te)
                                     {
                                         case 80:
                                         case 81:
@@ -436,7 +436,7 @@ public partial class MainForm : Form
                                             }
                                     }
 
-                                    if (AppState.tf >= 3200 & AppState.tf <= 3500)
+                                    if (AppState.te >= 3200 & AppState.te <= 3500)
                                         sectionKey = "8";
 
                                     // Most list types read their own section, "LIST_SETTINGS_"
@@ -527,7 +527,7 @@ public partial class MainForm : Form
                                             AppState.by.d();
 
                                     bool allowMenuImage = true;
-                                    switch (AppState.tf)
+                                    switch (AppState.te)
                                     {
                                         case 1:
                                         case 3:
@@ -588,10 +588,10 @@ public partial class MainForm : Form
                                     // outside the types excluded in the switch above. The second
                                     // menu image is allowed only for those grouped lists, and only
                                     // without large images.
-                                    if (!(AppState.si & AppState.sv & (AppState.tf != 8 && (AppState.tf < 80 || AppState.tf > 89) && !(AppState.tf >= 3200 & AppState.tf <= 3500)) & allowMenuImage))
+                                    if (!(AppState.si & AppState.sv & (AppState.te != 8 && (AppState.te < 80 || AppState.te > 89) && !(AppState.te >= 3200 & AppState.te <= 3500)) & allowMenuImage))
                                         AppState.so = false;
 
-                                    if (!(AppState.si & (AppState.tf == 8 || AppState.tf >= 80 && AppState.tf <= 89 || AppState.tf >= 3200 & AppState.tf <= 3500) & !AppState.sv))
+                                    if (!(AppState.si & (AppState.te == 8 || AppState.te >= 80 && AppState.te <= 89 || AppState.te >= 3200 & AppState.te <= 3500) & !AppState.sv))
                                         AppState.sq = false;
 
                                     // A change in whether the background is shown clears the
@@ -613,9 +613,9 @@ public partial class MainForm : Form
                                 AppState.si = true;
                             }
 
-                            if ((AppState.tf == 8 || AppState.tf >= 3200 & AppState.tf <= 3500 || AppState.so || StringCompare.a(GameList.i[0].z, "PROCESSEDLIST", false) == 0) && AppState.to && AppState.si && AppState.ea)
+                            if ((AppState.te == 8 || AppState.te >= 3200 & AppState.te <= 3500 || AppState.so || StringCompare.a(GameList.i[0].z, "PROCESSEDLIST", false) == 0) && AppState.to && AppState.si && AppState.ea)
                             {
-                                switch (AppState.tf)
+                                switch (AppState.te)
                                 {
                                     case 1:
                                     case 3:
@@ -685,10 +685,10 @@ public partial class MainForm : Form
                                 AppState.sn = false;
                             }
 
-                            if (bjf == 341 | AppState.tf == 341 | AppState.tf == 1170)
+                            if (bjf == 341 | AppState.te == 341 | AppState.te == 1170)
                                 forceRebuild = true;
 
-                            switch (AppState.tf)
+                            switch (AppState.te)
                             {
                                 case 20:
                                 case 50:
@@ -728,7 +728,7 @@ public partial class MainForm : Form
 
                             if (forceRebuild)
                             {
-                                pw(ref AppState.tf);
+                                pw(ref AppState.te);
 
                                 if (bht)
                                 {
@@ -785,7 +785,7 @@ public partial class MainForm : Form
                                     if (!BrowseState.bx)
                                         AppState.dp = "";
 
-                                    if (AppState.tf == 800 || AppState.tf == 2011 || AppState.tf == 801 || AppState.si)
+                                    if (AppState.te == 800 || AppState.te == 2011 || AppState.te == 801 || AppState.si)
                                         AppState.dp = "";
 
                                     // nt is held true only while im redraws the current item. im
@@ -809,13 +809,13 @@ public partial class MainForm : Form
                     }
                     else
                     {
-                        AppState.oj = AppState.tf;
+                        AppState.oj = AppState.te;
                         // Any pz value other than 1 becomes 2. A list flagged in GameList.t[...].b
                         // also forces pz to 2 when ea is off. After that, the app switches to
                         // state 5.
                         if (AppState.pz != 1)
                             AppState.pz = 2;
-                        if (GameList.t[AppState.tf].b & AppState.pz == 1 && !AppState.ea)
+                        if (GameList.t[AppState.te].b & AppState.pz == 1 && !AppState.ea)
                             AppState.pz = 2;
                         AppState.ng = 5;
 

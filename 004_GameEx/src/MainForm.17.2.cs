@@ -150,7 +150,7 @@ public partial class MainForm : Form
 				}
 			}
 		}
-		if (AppState.ng != 10 && AppState.tf != 30 && AppState.tf != 1170 && AppState.tf != 45 && AppState.tf != 8 && AppState.tf != 7 && AppState.tf != 29 && AppState.tf != 60)
+		if (AppState.ng != 10 && AppState.te != 30 && AppState.te != 1170 && AppState.te != 45 && AppState.te != 8 && AppState.te != 7 && AppState.te != 29 && AppState.te != 60)
 		{
 			// Alphabetical jumps only run when the list has at least one entry with a name in slot
 			// 1.
@@ -441,7 +441,7 @@ public partial class MainForm : Form
 		else
 		{
 			num = 0;
-			AppState.tf = 3200;
+			AppState.te = 3200;
 		}
 		CustomMenuCache.d = num;
 		IniFile iniFile = new IniFile(AppState.cat + "\\CONFIG\\CustomMenu.ini");

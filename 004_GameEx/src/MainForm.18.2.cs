@@ -13,9 +13,9 @@ public partial class MainForm
                 {
                     // qc swallows one key press. It is cleared on the next key, and that key goes
                     // on only if it is DOWN.
-                    if (AppState.qc)
+                    if (AppState.qb)
                     {
-                        AppState.qc = false;
+                        AppState.qb = false;
                         if (StringCompare.a(ChatState.bf, "DOWN", false) != 0)
                             return;
                     }
@@ -40,13 +40,13 @@ public partial class MainForm
                         // Letter jumps are skipped for ng 10, for the listed tf values, and when
                         // the first item's d is empty, which the loaders leave for an empty list.
                         if (AppState.ng != 10)
-                            if (AppState.tf != 30)
-                                if (AppState.tf != 1170)
-                                    if (AppState.tf != 45)
-                                        if (AppState.tf != 8)
-                                            if (AppState.tf != 7)
-                                                if (AppState.tf != 29)
-                                                    if (AppState.tf != 60)
+                            if (AppState.te != 30)
+                                if (AppState.te != 1170)
+                                    if (AppState.te != 45)
+                                        if (AppState.te != 8)
+                                            if (AppState.te != 7)
+                                                if (AppState.te != 29)
+                                                    if (AppState.te != 60)
                                                         if (StringCompare.a(GameList.i[1].d, "", false) != 0)
                                                         {
                                                             if (StringCompare.a(ChatState.bf, "ALPHAPAGEDOWN", false) == 0)
@@ -368,7 +368,7 @@ public partial class MainForm
     private void CommitSelectionState()
     {
         ViewRefresher.a(ref ViewRefresher.v);
-        if (AppState.tf == 40 || AppState.tf == 110 || AppState.tf == 410 || AppState.tf == 1005 || AppState.tf == 111 || AppState.tf == 112 || AppState.tf == 113 || AppState.tf == 114 || AppState.tf == 115 || AppState.tf == 116 || AppState.tf == 117 || AppState.tf == 10 || AppState.tf == 11 || AppState.tf == 12 || AppState.tf == 12 || AppState.tf == 14 || AppState.tf == 15 || AppState.tf == 17 || AppState.tf == 17 || AppState.tf == 601 || AppState.tf == 16 || AppState.tf == 18 || AppState.tf == 2013)
+        if (AppState.te == 40 || AppState.te == 110 || AppState.te == 410 || AppState.te == 1005 || AppState.te == 111 || AppState.te == 112 || AppState.te == 113 || AppState.te == 114 || AppState.te == 115 || AppState.te == 116 || AppState.te == 117 || AppState.te == 10 || AppState.te == 11 || AppState.te == 12 || AppState.te == 12 || AppState.te == 14 || AppState.te == 15 || AppState.te == 17 || AppState.te == 17 || AppState.te == 601 || AppState.te == 16 || AppState.te == 18 || AppState.te == 2013)
             AppState.pb = 1;
         ScrollState.aa = ScrollState.bzo;
         AppState.ep = 0;
@@ -656,7 +656,7 @@ public partial class MainForm
                         row += 1;
                     }
 
-                    this.WrapTextIntoLines(AppState.te, 10, this.StripNonAscii(this.StripAmpersandTags(feed.Tables["items"].Rows[item]["title"].ToString() + " ", "<a href>", "http:<P></P><BR></TD><BR />")), -1);
+                    this.WrapTextIntoLines(AppState.td, 10, this.StripNonAscii(this.StripAmpersandTags(feed.Tables["items"].Rows[item]["title"].ToString() + " ", "<a href>", "http:<P></P><BR></TD><BR />")), -1);
                     foreach (object line in AppState.kp)
                     {
                         GameList.i[row].e = line.ToString() + " ";
@@ -677,7 +677,7 @@ public partial class MainForm
                         // skipped.
                         if (StringCompare.a(StringUtil.ba(StringUtil.@as(StringUtil.@as(StringUtil.@as(lines[AppState.hb], " ", ""), StringUtil.cdu, ""), StringUtil.cdr, "")), "", false) != 0)
                         {
-                            this.WrapTextIntoLines(AppState.te, 10, lines[AppState.hb], -1);
+                            this.WrapTextIntoLines(AppState.td, 10, lines[AppState.hb], -1);
                             foreach (object line in AppState.kp)
                             {
                                 // A row just before whose e is only spaces is overwritten instead

@@ -114,7 +114,7 @@ public partial class MainForm : Form
 			bmi = bmk;
 			bmh = opacity;
 		}
-		else if (ScrollState.w < 0.01 & AppState.tf != 400 && !ignoreOpacity)
+		else if (ScrollState.w < 0.01 & AppState.te != 400 && !ignoreOpacity)
 		{
 			bmi = bmk;
 			bmh = opacity;
@@ -593,7 +593,7 @@ public partial class MainForm : Form
 			bcq.a(text, Convert.ToInt32(x), y, false, Color.FromArgb(190, 190, 255), 1f);
 			return 1;
 		}
-		if (AppState.gx == 0 | AppState.tf == 400)
+		if (AppState.gx == 0 | AppState.te == 400)
 		{
 			if (spacing == 0)
 			{

@@ -15,21 +15,21 @@ public partial class MainForm : global::System.Windows.Forms.Form
 		// rm and ConfigParser.o are clear and the audio controller's ag() returns true.
 		if (global::BrowseState.ao == global::BrowseState.ay && global::StringCompare.a(global::BrowseState.aq, global::BrowseState.ap, false) != 0 && !(global::BrowseState.ao < 0 | global::BrowseState.ay < 0) && !global::AppState.rm && global::AudioController.c.ag() && !global::ConfigParser.o)
 		{
-			if (!(global::CollectionState.f && global::AppState.pe && global::GameList.t[global::AppState.tf].k))
+			if (!(global::CollectionState.f && global::AppState.pd && global::GameList.t[global::AppState.te].k))
 			{
-				if (global::AppState.tf != 1005 || !global::AppState.pe)
+				if (global::AppState.te != 1005 || !global::AppState.pd)
 				{
-					if (global::AppState.tf != 410 || !global::AppState.pe)
+					if (global::AppState.te != 410 || !global::AppState.pd)
 					{
-						if (global::AppState.tf != 40 || !global::AppState.pe)
+						if (global::AppState.te != 40 || !global::AppState.pd)
 						{
-							if (global::AppState.tf != 2013)
+							if (global::AppState.te != 2013)
 							{
 								bool isUpnpPicture = global::StringCompare.a(global::GameList.i[global::AppState.@or].p, "upnppicture", false) == 0;
 								bool isFlagged;
-								if (global::CollectionState.f && global::AppState.pe)
+								if (global::CollectionState.f && global::AppState.pd)
 								{
-									isFlagged = global::GameList.t[global::AppState.tf].k;
+									isFlagged = global::GameList.t[global::AppState.te].k;
 								}
 								else
 								{
@@ -38,7 +38,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 								// For an upnppicture item, a flagged collection entry, or tf of
 								// 410, 1005 or 40 with pe set, or tf of 2013, ke is reset to 255
 								// and nothing is drawn.
-								if (isUpnpPicture | isFlagged || (global::AppState.tf == 410 && global::AppState.pe || (global::AppState.tf == 1005 && global::AppState.pe || (global::AppState.tf == 40 && global::AppState.pe || global::AppState.tf == 2013))))
+								if (isUpnpPicture | isFlagged || (global::AppState.te == 410 && global::AppState.pd || (global::AppState.te == 1005 && global::AppState.pd || (global::AppState.te == 40 && global::AppState.pd || global::AppState.te == 2013))))
 								{
 									global::AppState.ke = 255;
 									return;
@@ -154,7 +154,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 										{
 											if (ayd == 1)
 											{
-												if (!global::BrowseState.ba & !global::BrowseState.av && global::BrowseState.ao == global::BrowseState.ay && (global::BrowseState.au == global::BrowseState.az || global::AppState.lz) && (global::BrowseState.x.Width > 0f && global::BrowseState.x.Height > 0f) && (zi || (global::BrowseState.x.Height == global::BrowseState.z.Height && global::BrowseState.x.Width == global::BrowseState.z.Width || global::BrowseState.au && global::BrowseState.az)) && (global::BrowseState.ao == global::AppState.tf || global::AppState.lz) && (global::BrowseState.ar | zi) && (global::ScrollState.w == (double)1 || global::AppState.lz))
+												if (!global::BrowseState.ba & !global::BrowseState.av && global::BrowseState.ao == global::BrowseState.ay && (global::BrowseState.au == global::BrowseState.az || global::AppState.lz) && (global::BrowseState.x.Width > 0f && global::BrowseState.x.Height > 0f) && (zi || (global::BrowseState.x.Height == global::BrowseState.z.Height && global::BrowseState.x.Width == global::BrowseState.z.Width || global::BrowseState.au && global::BrowseState.az)) && (global::BrowseState.ao == global::AppState.te || global::AppState.lz) && (global::BrowseState.ar | zi) && (global::ScrollState.w == (double)1 || global::AppState.lz))
 												{
 													if (ayb > 0 && global::DisplayConfig.ek != null)
 													{
@@ -196,7 +196,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 													}
 												}
 											}
-											else if (!global::BrowseState.ba & !global::BrowseState.av && global::BrowseState.ao == global::BrowseState.ay && (global::BrowseState.au == global::BrowseState.az || global::AppState.lz) && (global::BrowseState.z.Width > 0f && global::BrowseState.z.Height > 0f) && (zi || (global::BrowseState.x.Height == global::BrowseState.z.Height && global::BrowseState.x.Width == global::BrowseState.z.Width || global::BrowseState.au && global::BrowseState.az)) && (global::BrowseState.ay == global::AppState.tf || global::AppState.lz) && (global::BrowseState.@as | zi) && (global::ScrollState.w == (double)1 || global::AppState.lz) && ayb > 0 && global::DisplayConfig.eh != null)
+											else if (!global::BrowseState.ba & !global::BrowseState.av && global::BrowseState.ao == global::BrowseState.ay && (global::BrowseState.au == global::BrowseState.az || global::AppState.lz) && (global::BrowseState.z.Width > 0f && global::BrowseState.z.Height > 0f) && (zi || (global::BrowseState.x.Height == global::BrowseState.z.Height && global::BrowseState.x.Width == global::BrowseState.z.Width || global::BrowseState.au && global::BrowseState.az)) && (global::BrowseState.ay == global::AppState.te || global::AppState.lz) && (global::BrowseState.@as | zi) && (global::ScrollState.w == (double)1 || global::AppState.lz) && ayb > 0 && global::DisplayConfig.eh != null)
 											{
 												object cbn2 = global::DisplayConfig.cbn;
 												bool num6 = false;

@@ -58,7 +58,7 @@ public partial class MainForm : Form
             }
             // The confirm path needs pz == 1 and ng == 5. It is skipped while tf is 30 or
             // UpdateInfo.a is set.
-            if (global::AppState.tf != 30 && !global::AppState.UpdateInfo.a && global::AppState.pz == 1 && global::AppState.ng == 5)
+            if (global::AppState.te != 30 && !global::AppState.UpdateInfo.a && global::AppState.pz == 1 && global::AppState.ng == 5)
             {
                 if (global::StringCompare.a(global::ChatState.bf, "ENTER", false) == 0)
                 {
@@ -103,14 +103,14 @@ public partial class MainForm : Form
                         global::AppState.IniReader.b("Internal", "DoneMenuListViewInitialChange2", "true");
                         global::ChatState.be = false;
                         string emuSuffix = "";
-                        string listKey = global::AppState.tf.ToString();
+                        string listKey = global::AppState.te.ToString();
                         int lastWheelList;
                         // Sections 20 and 220..228 share the key "20" but stay separate per
                         // EmulatorRegistry.bl through the suffix. Sections 80..89 share the key
                         // "8". For example, tf = 224 with bl = 3 uses section
                         // "LIST_SETTINGS_20_EMU_3", and tf = 85 uses "LIST_SETTINGS_8". Any other
                         // tf uses its own number with no suffix.
-                        switch (global::AppState.tf)
+                        switch (global::AppState.te)
                         {
                             case 20:
                             case 220:
@@ -137,7 +137,7 @@ public partial class MainForm : Form
 
                         // Both bounds are inclusive. Every tf from 3200 to 3500 shares the key "8"
                         // with no suffix, so they all read and write one settings section.
-                        if (global::AppState.tf >= 3200 & global::AppState.tf <= 3500)
+                        if (global::AppState.te >= 3200 & global::AppState.te <= 3500)
                         {
                             listKey = 8.ToString();
                         }
@@ -163,7 +163,7 @@ public partial class MainForm : Form
                         // start-page image is similar but not the same: 8, 12 and 570..576 appear
                         // only here, and 223 and 2223 appear only there. Edit each list
                         // separately.
-                        switch (global::AppState.tf)
+                        switch (global::AppState.te)
                         {
                             case 1:
                             case 3:
@@ -223,7 +223,7 @@ public partial class MainForm : Form
                                 allowWheelList = false;
                                 break;
                             default:
-                                if (global::AppState.tf >= 3200 & global::AppState.tf <= 3500)
+                                if (global::AppState.te >= 3200 & global::AppState.te <= 3500)
                                 {
                                     allowWheelList = false;
                                 }
@@ -244,7 +244,7 @@ public partial class MainForm : Form
                             allowWheelList = false;
                         }
 
-                        switch (global::AppState.tf)
+                        switch (global::AppState.te)
                         {
                             case 1:
                             case 3:
@@ -357,9 +357,9 @@ public partial class MainForm : Form
                         // is false, si is set, tf is 8 or in 3200..3500, sv is false and lz is
                         // false. Either one enters the start-page image path; otherwise the else
                         // branch runs.
-                        if (!global::AppState.so & (global::AppState.sv & !global::AppState.sl | leftWheelList) & (global::AppState.tf != 8 && !(global::AppState.tf >= 3200 & global::AppState.tf <= 3500)) & !global::AppState.lz & allowStartPageImage || !global::AppState.sq & global::AppState.si & (global::AppState.tf == 8 || global::AppState.tf >= 3200 & global::AppState.tf <= 3500) & !global::AppState.sv & !global::AppState.lz)
+                        if (!global::AppState.so & (global::AppState.sv & !global::AppState.sl | leftWheelList) & (global::AppState.te != 8 && !(global::AppState.te >= 3200 & global::AppState.te <= 3500)) & !global::AppState.lz & allowStartPageImage || !global::AppState.sq & global::AppState.si & (global::AppState.te == 8 || global::AppState.te >= 3200 & global::AppState.te <= 3500) & !global::AppState.sv & !global::AppState.lz)
                         {
-                            if (global::AppState.si & (global::AppState.tf == 8 || global::AppState.tf >= 3200 & global::AppState.tf <= 3500) & !global::AppState.sv)
+                            if (global::AppState.si & (global::AppState.te == 8 || global::AppState.te >= 3200 & global::AppState.te <= 3500) & !global::AppState.sv)
                             {
                                 global::AppState.sq = true;
                             }
@@ -579,8 +579,8 @@ public partial class MainForm : Form
 
                         // tf is taken from GameList.v before iq is called with it. The settings
                         // keys above were built from the tf as it was before this line.
-                        global::AppState.tf = global::GameList.v;
-                        this.iq(global::AppState.tf, false, false, false);
+                        global::AppState.te = global::GameList.v;
+                        this.iq(global::AppState.te, false, false, false);
                         global::AppState.to = true;
                         this.RefreshListView(true, false, true);
                         asw = true;
@@ -610,17 +610,17 @@ public partial class MainForm : Form
                                 global::AppState.jg = true;
                             }
 
-                            global::AppState.pd = "LIST";
-                            global::AppState.la = global::AppState.pd;
+                            global::AppState.pc = "LIST";
+                            global::AppState.la = global::AppState.pc;
                             return;
                         }
 
                         if (global::StringCompare.a(global::ScrollState.p.f[global::ScrollState.p.b], "<" + global::AppConfig2.ConfigValues.bs + ">", false) == 0)
                         {
                             global::AppState.hy = 0;
-                            global::AppState.pd = "";
+                            global::AppState.pc = "";
                             global::AppState.tl = false;
-                            global::AppState.tf = 8;
+                            global::AppState.te = 8;
                             global::AppState.ng = 16;
                             global::AppState.tn = false;
                             global::AppState.to = false;
@@ -645,7 +645,7 @@ public partial class MainForm : Form
                                 {
                                     // tf comes from k[b] only when sv is false. With sv set, tf
                                     // keeps its current value.
-                                    global::AppState.tf = global::ScrollState.p.k[global::ScrollState.p.b];
+                                    global::AppState.te = global::ScrollState.p.k[global::ScrollState.p.b];
                                 }
 
                                 // When sv is false, @or is at least 1 before the store at 568, so
@@ -676,11 +676,11 @@ public partial class MainForm : Form
                             // its value.
                             if (global::AppState.sn && global::StringUtil.bl(global::ScrollState.p.k) >= global::ScrollState.p.b)
                             {
-                                global::AppState.tf = global::ScrollState.p.k[global::ScrollState.p.b];
+                                global::AppState.te = global::ScrollState.p.k[global::ScrollState.p.b];
                             }
                         }
 
-                        if (global::AppState.tf == 4000 | global::AppState.tf == 4001 | global::AppState.tf == 4002)
+                        if (global::AppState.te == 4000 | global::AppState.te == 4001 | global::AppState.te == 4002)
                         {
                             if (global::StringCompare.a(this.qk(global::AppState.pa), "", false) != 0)
                             {
@@ -688,14 +688,14 @@ public partial class MainForm : Form
                                 return;
                             }
                         }
-                        else if (global::AppState.tf == 10 | global::AppState.tf == 11 | global::AppState.tf == 12 | global::AppState.tf == 13 | global::AppState.tf == 14 | global::AppState.tf == 15 | global::AppState.tf == 16 | global::AppState.tf == 17 | global::AppState.tf == 17 | global::AppState.tf == 18 | global::AppState.tf == 601)
+                        else if (global::AppState.te == 10 | global::AppState.te == 11 | global::AppState.te == 12 | global::AppState.te == 13 | global::AppState.te == 14 | global::AppState.te == 15 | global::AppState.te == 16 | global::AppState.te == 17 | global::AppState.te == 17 | global::AppState.te == 18 | global::AppState.te == 601)
                         {
                             if (global::AppState.pa == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 10;
+                                global::AppState.te = 10;
                                 global::AppState.tl = false;
                             }
 
@@ -704,7 +704,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 11;
+                                global::AppState.te = 11;
                                 global::AppState.tl = false;
                             }
 
@@ -716,7 +716,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 12;
+                                global::AppState.te = 12;
                                 global::AppState.tl = false;
                             }
 
@@ -726,7 +726,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 12;
+                                global::AppState.te = 12;
                                 global::AppState.tl = false;
                             }
 
@@ -735,7 +735,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 13;
+                                global::AppState.te = 13;
                                 global::AppState.tl = false;
                             }
 
@@ -744,7 +744,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 17;
+                                global::AppState.te = 17;
                                 global::AppState.tl = false;
                             }
 
@@ -753,18 +753,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 19;
+                                global::AppState.te = 19;
                                 global::AppState.tl = false;
                             }
                         }
-                        else if (global::AppState.tf == 110 | global::AppState.tf == 111 | global::AppState.tf == 112 | global::AppState.tf == 113 | global::AppState.tf == 114 | global::AppState.tf == 115 | global::AppState.tf == 117 | global::AppState.tf == 117 | global::AppState.tf == 116)
+                        else if (global::AppState.te == 110 | global::AppState.te == 111 | global::AppState.te == 112 | global::AppState.te == 113 | global::AppState.te == 114 | global::AppState.te == 115 | global::AppState.te == 117 | global::AppState.te == 117 | global::AppState.te == 116)
                         {
                             if (global::AppState.pa == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 110;
+                                global::AppState.te = 110;
                                 global::AppState.tl = false;
                             }
 
@@ -773,7 +773,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 111;
+                                global::AppState.te = 111;
                                 global::AppState.tl = false;
                             }
 
@@ -794,7 +794,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 110;
+                                global::AppState.te = 110;
                                 global::AppState.tl = false;
                             }
 
@@ -803,7 +803,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 403;
+                                global::AppState.te = 403;
                                 global::AppState.tl = false;
                             }
 
@@ -812,22 +812,22 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 117;
+                                global::AppState.te = 117;
                                 global::AppState.tl = false;
                             }
                         }
-                        else if (global::AppState.tf == 20 | global::AppState.tf == 21)
+                        else if (global::AppState.te == 20 | global::AppState.te == 21)
                         {
                             if (global::AppState.pa == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 25;
+                                global::AppState.te = 25;
                                 global::AppState.tl = false;
                             }
                         }
-                        else if (global::AppState.tf == 40)
+                        else if (global::AppState.te == 40)
                         {
                             if (global::AppState.pa == 1)
                             {
@@ -836,7 +836,7 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 45;
+                                    global::AppState.te = 45;
                                     global::AppState.tl = false;
                                 }
                                 else
@@ -844,7 +844,7 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 401;
+                                    global::AppState.te = 401;
                                     global::AppState.tl = false;
                                 }
                             }
@@ -856,7 +856,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 401;
+                                global::AppState.te = 401;
                                 global::AppState.tl = false;
                             }
 
@@ -865,18 +865,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 402;
+                                global::AppState.te = 402;
                                 global::AppState.tl = false;
                             }
                         }
-                        else if (global::AppState.tf == 410 | global::AppState.tf == 1005)
+                        else if (global::AppState.te == 410 | global::AppState.te == 1005)
                         {
                             if (global::AppState.pa == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 401;
+                                global::AppState.te = 401;
                                 global::AppState.tl = false;
                             }
 
@@ -885,20 +885,20 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 401;
+                                global::AppState.te = 401;
                                 global::AppState.tl = false;
                             }
                         }
-                        else if (global::AppState.tf == 120 | global::AppState.tf == 121)
+                        else if (global::AppState.te == 120 | global::AppState.te == 121)
                         {
                             if (global::AppState.pa == 1)
                             {
-                                if (global::AppState.tf == 120)
+                                if (global::AppState.te == 120)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 125;
+                                    global::AppState.te = 125;
                                     global::AppState.tl = false;
                                 }
                                 else
@@ -906,19 +906,19 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 1205;
+                                    global::AppState.te = 1205;
                                     global::AppState.tl = false;
                                 }
                             }
                         }
-                        else if (global::AppState.tf >= 220 && global::AppState.tf <= 229 | global::AppState.tf == 1003)
+                        else if (global::AppState.te >= 220 && global::AppState.te <= 229 | global::AppState.te == 1003)
                         {
                             if (global::AppState.pa == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 220;
+                                global::AppState.te = 220;
                                 global::AppState.tl = false;
                             }
 
@@ -927,14 +927,14 @@ public partial class MainForm : Form
                             // rule applies to r.g for pa 3 (2224 or 223), r.f for pa 5 (2226 or
                             // 225) and r.h for pa 4 (2228 or 227). For 220..229 the fallback
                             // targets are always used.
-                            if (global::AppState.tf == 1003 & global::StringCompare.a(global::GameList.r.i, "", false) != 0)
+                            if (global::AppState.te == 1003 & global::StringCompare.a(global::GameList.r.i, "", false) != 0)
                             {
                                 if (global::AppState.pa == 2)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2222;
+                                    global::AppState.te = 2222;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.i;
                                 }
@@ -944,18 +944,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 221;
+                                global::AppState.te = 221;
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.tf == 1003 & global::StringCompare.a(global::GameList.r.g, "", false) != 0)
+                            if (global::AppState.te == 1003 & global::StringCompare.a(global::GameList.r.g, "", false) != 0)
                             {
                                 if (global::AppState.pa == 3)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2224;
+                                    global::AppState.te = 2224;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.g;
                                 }
@@ -965,18 +965,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 223;
+                                global::AppState.te = 223;
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.tf == 1003 & global::StringCompare.a(global::GameList.r.f, "", false) != 0)
+                            if (global::AppState.te == 1003 & global::StringCompare.a(global::GameList.r.f, "", false) != 0)
                             {
                                 if (global::AppState.pa == 5)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2226;
+                                    global::AppState.te = 2226;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.f;
                                 }
@@ -986,18 +986,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 225;
+                                global::AppState.te = 225;
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.tf == 1003 & global::StringCompare.a(global::GameList.r.h, "", false) != 0)
+                            if (global::AppState.te == 1003 & global::StringCompare.a(global::GameList.r.h, "", false) != 0)
                             {
                                 if (global::AppState.pa == 4)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2228;
+                                    global::AppState.te = 2228;
                                     global::AppState.tl = false;
                                     // The pa 4 target stores r.h and r.q joined by "||".
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.h + "||" + global::GameList.r.q;
@@ -1008,7 +1008,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 227;
+                                global::AppState.te = 227;
                                 global::AppState.tl = false;
                             }
 
@@ -1020,7 +1020,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 25;
+                                global::AppState.te = 25;
                                 global::AppState.tl = false;
                             }
 
@@ -1029,29 +1029,29 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 229;
+                                global::AppState.te = 229;
                                 global::AppState.tl = false;
                             }
                         }
-                        else if (global::AppState.tf >= 2220 && global::AppState.tf <= 2229 || global::AppState.tf == 1004)
+                        else if (global::AppState.te >= 2220 && global::AppState.te <= 2229 || global::AppState.te == 1004)
                         {
                             if (global::AppState.pa == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 2220;
+                                global::AppState.te = 2220;
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.tf == 1004 & global::StringCompare.a(global::GameList.r.i, "", false) != 0)
+                            if (global::AppState.te == 1004 & global::StringCompare.a(global::GameList.r.i, "", false) != 0)
                             {
                                 if (global::AppState.pa == 2)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2222;
+                                    global::AppState.te = 2222;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.i;
                                 }
@@ -1061,18 +1061,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 2221;
+                                global::AppState.te = 2221;
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.tf == 1004 & global::StringCompare.a(global::GameList.r.g, "", false) != 0)
+                            if (global::AppState.te == 1004 & global::StringCompare.a(global::GameList.r.g, "", false) != 0)
                             {
                                 if (global::AppState.pa == 3)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2224;
+                                    global::AppState.te = 2224;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.g;
                                 }
@@ -1082,18 +1082,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 2223;
+                                global::AppState.te = 2223;
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.tf == 1004 & global::StringCompare.a(global::GameList.r.f, "", false) != 0)
+                            if (global::AppState.te == 1004 & global::StringCompare.a(global::GameList.r.f, "", false) != 0)
                             {
                                 if (global::AppState.pa == 5)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2226;
+                                    global::AppState.te = 2226;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.f;
                                 }
@@ -1103,18 +1103,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 2225;
+                                global::AppState.te = 2225;
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.tf == 1004 & global::StringCompare.a(global::GameList.r.h, "", false) != 0)
+                            if (global::AppState.te == 1004 & global::StringCompare.a(global::GameList.r.h, "", false) != 0)
                             {
                                 if (global::AppState.pa == 4)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2228;
+                                    global::AppState.te = 2228;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.h + "||" + global::GameList.r.q;
                                 }
@@ -1124,7 +1124,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 2227;
+                                global::AppState.te = 2227;
                                 global::AppState.tl = false;
                             }
 
@@ -1133,7 +1133,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 25;
+                                global::AppState.te = 25;
                                 global::AppState.tl = false;
                             }
 
@@ -1142,18 +1142,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 229;
+                                global::AppState.te = 229;
                                 global::AppState.tl = false;
                             }
                         }
-                        else if (global::AppState.tf > 129 && global::AppState.tf <= 134)
+                        else if (global::AppState.te > 129 && global::AppState.te <= 134)
                         {
                             if (global::AppState.pa == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 134;
+                                global::AppState.te = 134;
                                 global::AppState.tl = false;
                             }
 
@@ -1162,7 +1162,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 132;
+                                global::AppState.te = 132;
                                 global::AppState.tl = false;
                             }
 
@@ -1171,11 +1171,11 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 130;
+                                global::AppState.te = 130;
                                 global::AppState.tl = false;
                             }
                         }
-                        else if (global::AppState.tf == 2010)
+                        else if (global::AppState.te == 2010)
                         {
                             // Nothing opens here unless sp(rs) gives a non-empty string. pa 1, 2
                             // and 3 open 2011, 2012 and 2013. pa 4 opens 2014 when FlagHolder.a is
@@ -1187,7 +1187,7 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2012;
+                                    global::AppState.te = 2012;
                                     global::AppState.tl = false;
                                 }
 
@@ -1196,7 +1196,7 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2013;
+                                    global::AppState.te = 2013;
                                     global::AppState.tl = false;
                                 }
 
@@ -1205,7 +1205,7 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2011;
+                                    global::AppState.te = 2011;
                                     global::AppState.tl = false;
                                 }
 
@@ -1214,7 +1214,7 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2014;
+                                    global::AppState.te = 2014;
                                     global::AppState.tl = false;
                                 }
 
@@ -1223,7 +1223,7 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2015;
+                                    global::AppState.te = 2015;
                                     global::AppState.tl = false;
                                 }
 
@@ -1232,12 +1232,12 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2015;
+                                    global::AppState.te = 2015;
                                     global::AppState.tl = false;
                                 }
                             }
                         }
-                        else if (global::AppState.tf == 504 | global::AppState.tf == 2014)
+                        else if (global::AppState.te == 504 | global::AppState.te == 2014)
                         {
                             if (global::AppState.op > 1)
                             {
@@ -1246,7 +1246,7 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 30;
+                                    global::AppState.te = 30;
                                     global::AppState.tl = false;
                                     this.BuildPlaylistUrl(false, false, false);
                                 }
@@ -1256,20 +1256,20 @@ public partial class MainForm : Form
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 30;
+                                    global::AppState.te = 30;
                                     global::AppState.tl = false;
                                     this.BuildPlaylistUrl(true, false, false);
                                 }
                             }
                         }
-                        else if (global::AppState.tf >= 570 & global::AppState.tf <= 579)
+                        else if (global::AppState.te >= 570 & global::AppState.te <= 579)
                         {
                             if (global::AppState.pa == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 570;
+                                global::AppState.te = 570;
                                 global::AppState.tl = false;
                             }
 
@@ -1278,7 +1278,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 573;
+                                global::AppState.te = 573;
                                 global::AppState.tl = false;
                             }
 
@@ -1287,7 +1287,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 574;
+                                global::AppState.te = 574;
                                 global::AppState.tl = false;
                             }
 
@@ -1296,18 +1296,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 575;
+                                global::AppState.te = 575;
                                 global::AppState.tl = false;
                             }
                         }
-                        else if (global::AppState.tf == 670 | global::AppState.tf == 671 | global::AppState.tf == 672)
+                        else if (global::AppState.te == 670 | global::AppState.te == 671 | global::AppState.te == 672)
                         {
                             if (global::AppState.pa == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 671;
+                                global::AppState.te = 671;
                                 global::AppState.tl = false;
                                 // Numbered folders 0 through 20 under cat + "\DATA\IPTV\LIVE\" are
                                 // visited, 21 in all, from ...\LIVE\0 to ...\LIVE\20. Each file
@@ -1358,18 +1358,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 0;
+                                global::AppState.te = 0;
                                 global::AppState.tl = false;
                             }
 
-                            if ((global::AppState.tf == 7 | global::AppState.tf == 60) & global::StringCompare.a(global::GameList.r.i, "", false) != 0)
+                            if ((global::AppState.te == 7 | global::AppState.te == 60) & global::StringCompare.a(global::GameList.r.i, "", false) != 0)
                             {
                                 if (global::AppState.pa == 2)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 2 + menuOffset;
+                                    global::AppState.te = 2 + menuOffset;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.i;
                                 }
@@ -1379,18 +1379,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 1;
+                                global::AppState.te = 1;
                                 global::AppState.tl = false;
                             }
 
-                            if ((global::AppState.tf == 7 | global::AppState.tf == 60) & global::StringCompare.a(global::GameList.r.g, "", false) != 0)
+                            if ((global::AppState.te == 7 | global::AppState.te == 60) & global::StringCompare.a(global::GameList.r.g, "", false) != 0)
                             {
                                 if (global::AppState.pa == 3)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 4 + menuOffset;
+                                    global::AppState.te = 4 + menuOffset;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.g;
                                 }
@@ -1400,11 +1400,11 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 3;
+                                global::AppState.te = 3;
                                 global::AppState.tl = false;
                             }
 
-                            if ((global::AppState.tf == 7 | global::AppState.tf == 60) & global::StringCompare.a(global::GameList.r.h, "", false) != 0)
+                            if ((global::AppState.te == 7 | global::AppState.te == 60) & global::StringCompare.a(global::GameList.r.h, "", false) != 0)
                             {
                                 if (global::AppState.pa == 4)
                                 {
@@ -1413,7 +1413,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     // Here r.h is copied alone, while the 1003 and 1004 branches
                                     // append "||" and r.q for the same pa.
-                                    global::AppState.tf = 8 + menuOffset;
+                                    global::AppState.te = 8 + menuOffset;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.h;
                                 }
@@ -1423,18 +1423,18 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 3;
+                                global::AppState.te = 3;
                                 global::AppState.tl = false;
                             }
 
-                            if ((global::AppState.tf == 7 | global::AppState.tf == 60) & global::StringCompare.a(global::GameList.r.f, "", false) != 0)
+                            if ((global::AppState.te == 7 | global::AppState.te == 60) & global::StringCompare.a(global::GameList.r.f, "", false) != 0)
                             {
                                 if (global::AppState.pa == 5)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
-                                    global::AppState.tf = 6 + menuOffset;
+                                    global::AppState.te = 6 + menuOffset;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.f;
                                     return;
@@ -1445,7 +1445,7 @@ public partial class MainForm : Form
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
                                 global::AppState.to = false;
-                                global::AppState.tf = 5;
+                                global::AppState.te = 5;
                                 global::AppState.tl = false;
                                 return;
                             }

@@ -46,19 +46,19 @@ public partial class MainForm : Form
 			}
 			AudioController.j.aa = true;
 			Logger.h("Reinitializing Graphics System");
-			int previousValue = AppState.tf;
+			int previousValue = AppState.te;
 			try
 			{
 				kk(false, false);
 			}
 			catch (Exception ex)
 			{
-				// A failure inside kk still leaves AppState.tf at the value it had before the
+				// A failure inside kk still leaves AppState.te at the value it had before the
 				// reinitialization before the exception propagates.
-				AppState.tf = previousValue;
+				AppState.te = previousValue;
 				throw ex;
 			}
-			AppState.tf = previousValue;
+			AppState.te = previousValue;
 			if (ViewRefresher.bzu)
 			{
 				AppState.ok = 1;

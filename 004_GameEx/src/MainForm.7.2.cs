@@ -76,7 +76,7 @@ public partial class MainForm : Form
 					this.li("", title, description, "", false);
 				}
 				AppState.iq.bwf = AppConfig2.ConfigValues.ip;
-				if (!(!this.bdm && !AppState.hv && AppState.tf != 700))
+				if (!(!this.bdm && !AppState.hv && AppState.te != 700))
 				{
 					AppState.iq.b = GameList.q.e;
 					AppState.es = GameList.q;
@@ -124,7 +124,7 @@ public partial class MainForm : Form
 		{
 			if (AppState.rh)
 			{
-				if (!this.bdm && AppState.tf != 700)
+				if (!this.bdm && AppState.te != 700)
 				{
 					string refreshResult = "";
 					this.hf(GameList.i[AppState.@or].p, false, true, false, ref refreshResult, false, false);

@@ -1107,7 +1107,7 @@ public partial class MainForm : Form
 		{
 			// The wrapped lines are read back from AppState.kp, so this call must run before kp is
 			// read for each part.
-			WrapTextIntoLines(AppState.te, 10, tmps1 + " ", -1);
+			WrapTextIntoLines(AppState.td, 10, tmps1 + " ", -1);
 			if (AppState.kp.Count > 0)
 			{
 				foreach (var mHdr1 in AppState.kp)
@@ -1143,9 +1143,9 @@ public partial class MainForm : Form
 		int mN;
 
 		// Set last header
-		if (!AppState.js)
+		if (!AppState.jr)
 		{
-			AppState.pd = "";
+			AppState.pc = "";
 			hh("", "", "", false, false);
 			prev = AppState.op;
 		}
@@ -1156,7 +1156,7 @@ public partial class MainForm : Form
 		}
 
 		// this section is to stop random selecting the top (default) position it looks rubbish
-		if (AppState.op > 1 & !AppState.js)
+		if (AppState.op > 1 & !AppState.jr)
 		{
 			shuffleArraySize = AppState.op;
 		}
@@ -1242,9 +1242,9 @@ public partial class MainForm : Form
 
 			if (bdm)
 			{
-				AppState.tf = 7;
-				AppState.pd = "";
-				AppState.la = AppState.pd;
+				AppState.te = 7;
+				AppState.pc = "";
+				AppState.la = AppState.pc;
 			}
 
 		}
@@ -1293,16 +1293,16 @@ public partial class MainForm : Form
 					}
 
 					// When bdm is not set, the loop stops after the launch without changing
-					// AppState.tf.
+					// AppState.te.
 					if (!bdm)
 					{
 						break;
 					}
 
-					AppState.tf = 1001;
+					AppState.te = 1001;
 					if (StringCompare.a(EmulatorRegistry.bf[shuffleArray[m, 1]].cz, "", false) != 0 && EmulatorRegistry.bf[shuffleArray[m, 1]].br)
 					{
-						AppState.tf = 1003;
+						AppState.te = 1003;
 					}
 
 					if (EmulatorRegistry.bf[EmulatorRegistry.bl].db)
@@ -1316,11 +1316,11 @@ public partial class MainForm : Form
 			}
 		}
 
-		// AppState.tf 8 marks that no launch succeeded, including the case where the pick fell in
+		// AppState.te 8 marks that no launch succeeded, including the case where the pick fell in
 		// no range.
 		if (!ReturnValue)
 		{
-			AppState.tf = 8;
+			AppState.te = 8;
 		}
 	}
 }

@@ -9,7 +9,7 @@ partial class MainForm : Form
 {
     /// <summary>
     /// Builds media-centre menu entries in three passes: favourites, then the regular list, then up
-    /// to 25 configured external applications. AppState.pd is switched during the passes and
+    /// to 25 configured external applications. AppState.pc is switched during the passes and
     /// restored at the end, so callers see the list selection they had before.
     /// </summary>
     private void RebuildAppList()
@@ -20,11 +20,11 @@ partial class MainForm : Form
         int slot;
         int count;
 
-        savedList = AppState.pd;
+        savedList = AppState.pc;
 
         // The first pass runs with the list set to "FAV", so the entries loaded by hi and hh below
         // are the favourites.
-        AppState.pd = ("FAV");
+        AppState.pc = ("FAV");
 
         this.hi("", "", "", false, false);
         this.hh("", "", "", false, false);
@@ -38,9 +38,9 @@ partial class MainForm : Form
             if (StringCompare.a(GameList.i[index].d, "", false) != 0 & StringCompare.a(GameList.i[index].e, "", false) != 0)
             {
                 this.WriteEntryFiles(GameList.i[index]);
-                // WriteEntryFiles may change AppState.pd, so the favourites selection is set again
+                // WriteEntryFiles may change AppState.pc, so the favourites selection is set again
                 // after each entry.
-                AppState.pd = ("FAV");
+                AppState.pc = ("FAV");
             }
 
             index = index + 1;
@@ -109,7 +109,7 @@ partial class MainForm : Form
 
         } while (slot <= 25);
 
-        AppState.pd = savedList;
+        AppState.pc = savedList;
 
 
 

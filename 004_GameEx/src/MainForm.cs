@@ -3140,9 +3140,9 @@ public partial class MainForm : global::System.Windows.Forms.Form
                     FileHelper.h("Starting GameExtender Server on: " + ObjectText.dnk(auc));
                     try
                     {
-                        if (FileHelper.dhm(AppState.cat + @"Extenderlog.txt"))
+                        if (FileHelper.dhm(AppState.LogDirectory + @"Extenderlog.txt"))
                         {
-                            FileHelper.dhl(StringUtil.@as(AppState.cat + @"Extenderlog.txt", @"\", FileHelper.caz));
+                            FileHelper.dhl(StringUtil.@as(AppState.LogDirectory + @"Extenderlog.txt", @"\", FileHelper.caz));
                         }
                     }
                     catch (global::System.Exception)

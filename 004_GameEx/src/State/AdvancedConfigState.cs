@@ -7,16 +7,16 @@ internal sealed partial class AdvancedConfigState
         public string o;
         public bool g;
         public string j;
-        public object s;
+        public string[] s = new string[0];
         public string k;
         public string l;
         public string m;
         public string n;
         public bool b;
         public bool h;
-        public object t;
+        public string[] t = new string[0];
         public bool c;
-        public object r;
+        public bool r;
         public bool d;
     }
 }

@@ -6,14 +6,13 @@ internal sealed partial class AppState
 {
     public static int oq;
     public static int te;
-    public static int or;
     public static int tf;
     public static string car;
     public static IniFile be;
     public static int ha;
     public static int fd;
     public static PathConstants.BakSelected ji;
-    public static string pd;
+    public static bool pd;
     public static int fc;
     public static bool tn;
     public static bool by;
@@ -59,7 +58,8 @@ internal sealed partial class AppState
     public static int oc;
     public static int oj;
     public static bool sl;
-    public static bool qc;
+    public static int qc;
+    public static bool qb; // build B's qc: one key press to swallow
     public static bool sm;
     public static bool ly;
     public static bool fv;
@@ -199,7 +199,7 @@ internal sealed partial class AppState
     public static Rectangle hr;
     public static int pb;
     public static object jj;
-    public static bool js;
+    public static string js;
     public static object bh;
     public static bool mb;
     public static bool ih;
@@ -293,7 +293,7 @@ internal sealed partial class AppState
     public static string ep;
     public static bool bt;
     public static int hi;
-    public static object td;
+    public static int td;
     /// <summary>The lines of the last text wrapped to the text area (MainForm.24.cs WrapTextIntoLines).</summary>
     public static System.Collections.ArrayList ko = new System.Collections.ArrayList();
     public static object rz;

@@ -2,8 +2,8 @@ using System.Drawing;
 
 internal sealed partial class ControlSettings
 {
-    public static string q;
-    public static double l;
+    public static double q;
+    public static int l;
     public static int s;
     public static bool v;
     public static Rectangle e;
