@@ -6,7 +6,7 @@ using UPNPLib;
 
 public partial class MainForm : Form
 {
-	private void PopulateMediaList(string path, ref GameList.ApplicationEntry[] entries)
+	private void PopulateMediaList(string path, ref GameList.GameEntry[] entries)
 	{
 		if (path == null)
 		{
@@ -294,7 +294,7 @@ public partial class MainForm : Form
 		{
 			lastIndex = -1;
 		}
-		entries = (GameList.ApplicationEntry[])ArrayResizer.a(entries, new GameList.ApplicationEntry[lastIndex + 1]);
+		entries = (GameList.GameEntry[])ArrayResizer.a(entries, new GameList.GameEntry[lastIndex + 1]);
 	}
 
 	private void DiscoverUpnpServers()

@@ -12,7 +12,7 @@ public partial class MainForm : Form
     private void SelectSystemAndRate(string systemText, string gameName, int rating)
     {
         int systemIndex = 0;
-        GameList.ApplicationEntry firstEntry;
+        GameList.GameEntry firstEntry;
         string status;
 
         // A non-numeric or empty systemText leaves systemIndex at 0, so it falls through to the
@@ -317,7 +317,7 @@ public partial class MainForm : Form
             {
                 GameList.i[score + 1] = GameList.i[1];
 
-                ref GameList.ApplicationEntry entry = ref GameList.i[score + 1];
+                ref GameList.GameEntry entry = ref GameList.i[score + 1];
                 entry.e = score.ToString() + "/" + 10.ToString();
                 GameList.i[score + 1].d = gameName;
                 GameList.i[score + 1].p = systemText;

@@ -672,7 +672,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-STATISTICS-|-", false) == 0)
 			{
 				AppState.ms = false;
-				GameList.ApplicationEntry[] savedItems = new GameList.ApplicationEntry[StringUtil.bl(GameList.i) + 1];
+				GameList.GameEntry[] savedItems = new GameList.GameEntry[StringUtil.bl(GameList.i) + 1];
 				int savedSelection = AppState.@or;
 				int savedTop = AppState.nq;
 				int savedCount = AppState.op;
@@ -709,7 +709,7 @@ public partial class MainForm : Form
 				{
 				}
 				GameList.a();
-				GameList.i = new GameList.ApplicationEntry[StringUtil.bl(savedItems) + 1];
+				GameList.i = new GameList.GameEntry[StringUtil.bl(savedItems) + 1];
 				int lastRestored = StringUtil.bl(GameList.i);
 				AppState.hb = 0;
 				while (AppState.hb <= lastRestored)

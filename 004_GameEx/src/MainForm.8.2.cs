@@ -56,7 +56,7 @@ public partial class MainForm : Form
 			// The list rows are snapshotted because he rewrites GameList.i for the chosen game.
 			// Rows 0 to AppState.op are copied back afterwards, and the buffer is sized from the
 			// bound of GameList.i, so op must not exceed that bound.
-			GameList.ApplicationEntry[] old_buffer = new GameList.ApplicationEntry[StringUtil.bl(GameList.i) + 1];
+			GameList.GameEntry[] old_buffer = new GameList.GameEntry[StringUtil.bl(GameList.i) + 1];
 
 			for (int i = 0, loopTo = lastrows1; i <= loopTo; i++)
 				old_buffer[i] = GameList.i[i];
@@ -107,7 +107,7 @@ public partial class MainForm : Form
 	/// </summary>
 	private string GetMapPropertyName(int index)
 	{
-		GameList.ApplicationEntry curVec = default;
+		GameList.GameEntry curVec = default;
 		Boolean UseAnalogs = default;
 		string MapINGUID;
 
@@ -117,7 +117,7 @@ public partial class MainForm : Form
 			return MapINGUID;
 		}
 
-		GameList.ApplicationEntry Window = GameList.i[index];
+		GameList.GameEntry Window = GameList.i[index];
 		string romdrive = "";
 		// The search starts at 1 and compares names without regard to case. With no match, curVec
 		// stays default and romdrive stays empty, so the driver lookups use an empty key.
@@ -244,7 +244,7 @@ public partial class MainForm : Form
 	/// </summary>
 	private int GetMapIndex(int index)
 	{
-		GameList.ApplicationEntry curVec = default;
+		GameList.GameEntry curVec = default;
 		bool UseAnalogs = default;
 
 		int tMap;
@@ -255,7 +255,7 @@ public partial class MainForm : Form
 			return tMap;
 		}
 
-		GameList.ApplicationEntry Window = GameList.i[index];
+		GameList.GameEntry Window = GameList.i[index];
 		string romdrive = "";
 		for (int i = 1, loopTo = StringUtil.bl(GameList.k); i <= loopTo; i++)
 		{

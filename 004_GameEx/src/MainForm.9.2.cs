@@ -121,12 +121,12 @@ partial class MainForm : Form
     /// pixels in MCE\THUMBS, a .mcl descriptor in MCE, and a Start Menu link to that descriptor.
     /// Nothing is written unless one of the three branches sets hasEntry and target.
     /// </summary>
-    private void WriteEntryFiles(GameList.ApplicationEntry entry)
+    private void WriteEntryFiles(GameList.GameEntry entry)
     {
 
         string folder;
         int lastEmulator;
-        GameList.ApplicationEntry item;
+        GameList.GameEntry item;
         string target;
         string arguments;
         string imagePath;

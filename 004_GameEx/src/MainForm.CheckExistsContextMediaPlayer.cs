@@ -17,12 +17,12 @@ public partial class MainForm : global::System.Windows.Forms.Form
 				this.g = new AxWMPLib.AxWindowsMediaPlayer();
 				this.g.BeginInit();
 				this.g.Enabled = true;
-				AxHost axHost = this.g;
+				Control axHost = this.g;
 				axHost.Location = new Point(96, 32);
 				axHost.Name = "AxWindowsMediaPlayer1";
 				this.Controls.Add(axHost);
 				this.g.EndInit();
-				AxHost axHost2 = this.g;
+				Control axHost2 = this.g;
 				axHost2.Left = 0;
 				axHost2.Top = 0;
 				axHost2.Width = global::AppState.fe;
