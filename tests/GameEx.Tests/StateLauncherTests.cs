@@ -47,6 +47,8 @@ public class StateLauncherTests : IDisposable
 		var info = new Launcher.LaunchInfo { Emulator = "MAME", Title = "Bosconian (older)", RomName = "boscoo" };
 		info.Group.ParentName = "bosco";
 		Assert.True(Launcher.a(info, ""));
+		// A 1.30 plug-in has no say in the command line.
+		Assert.Equal("mame.exe boscoo", Launcher.a("mame.exe boscoo", false));
 		var sticks = (Dictionary<int, string>)AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "UltraStik")
 			.GetType("UltraStik").GetField("LoadedMaps").GetValue(null);
 		Assert.Equal("rotated", sticks[0]);

@@ -194,7 +194,7 @@ internal sealed partial class AppState
     public static bool bm;
     public static string az;
     public static string[] mu;
-    public static object gn;
+    public static IntPtr gn;
     public static double na;
     public static Rectangle hr;
     public static int pb;

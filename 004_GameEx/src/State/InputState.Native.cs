@@ -58,4 +58,20 @@ internal partial class InputState
     /// <summary>The id of a registered window message (QueryCancelAutoPlay, Windows Explorer's AutoPlay); off
     /// Windows there is no such message and it reads 0.</summary>
     public static int bg(ref string name) => Environment.OSVersion.Platform == PlatformID.Win32NT ? RegisterWindowMessage(name) : 0;
+    /// <summary>GetDC: the window's drawing surface (the intro video is drawn on it; ad gives it back).</summary>
+    [DllImport("user32.dll", EntryPoint = "GetDC")]
+    public static extern IntPtr z(IntPtr window);
+
+    [DllImport("user32.dll", EntryPoint = "ReleaseDC")]
+    public static extern int ad(IntPtr window, IntPtr dc);
+
+    [DllImport("user32.dll", EntryPoint = "GetWindowPlacement")]
+    static extern bool GetWindowPlacement(IntPtr window, ref WindowPlacement placement);
+
+    /// <summary>GetWindowPlacement; the caller passes its placement by value, so what is read stays here.</summary>
+    public static int az(IntPtr window, WindowPlacement placement) => GetWindowPlacement(window, ref placement) ? 1 : 0;
+
+    /// <summary>SetWindowPlacement: c is the show command (6 minimises).</summary>
+    [DllImport("user32.dll", EntryPoint = "SetWindowPlacement")]
+    public static extern int ba(IntPtr window, ref WindowPlacement placement);
 }

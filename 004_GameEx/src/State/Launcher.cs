@@ -17,6 +17,8 @@ internal sealed partial class Launcher
     /// <summary>The emulator number of the launch (0 MAME, 1000 Daphne, else EmulatorRegistry.bl).</summary>
     public static int cbt;
     public static int cbr;
+    /// <summary>The game of the last Event_GameRun, which Event_CommandLine hands on.</summary>
+    static LaunchInfo running;
     static readonly Queue<string> commands = new Queue<string>();
 
     /// <summary>What the host tells the plug-ins of a game: A's letters (b emulator, c game, d rom path, e rom
@@ -164,6 +166,7 @@ internal sealed partial class Launcher
     /// <summary>Event_GameRun before a launch: false when one of the plug-ins vetoes it.</summary>
     public static bool a(LaunchInfo info, string command)
     {
+        running = info;
         bool result = true;
         ForEachGame(info, (plugin, block) => result &= (bool)Call(plugin, "Event_GameRun", block));
         return result;
@@ -174,6 +177,33 @@ internal sealed partial class Launcher
     {
         ForEachGame(info, (plugin, block) => Call(plugin, "Event_GameExit", block));
     }
+
+    /// <summary>Event_CommandLine: each 1.40 plug-in that has it is handed the game of the last Event_GameRun with
+    /// the command line in CmdLine, and answers the command line to run ("" keeps it).</summary>
+    public static string a(string command, bool alternateEmulator)
+    {
+        for (int index = 0; index < Plugins.Length; index++)
+        {
+            if ((index < PluginVersions.Length ? PluginVersions[index] : 1.3) < 1.4 || Plugins[index].GetType().GetMethod("Event_CommandLine") == null)
+                continue;
+            var game = (GameInfo140)GameBlock(running, typeof(GameInfo140));
+            game.CmdLine = command;
+            IntPtr block = Block(game);
+            try
+            {
+                string answer = (string)Call(Plugins[index], "Event_CommandLine", block);
+                if (!string.IsNullOrEmpty(answer))
+                    command = answer;
+            }
+            finally
+            {
+                Free(block, typeof(GameInfo140));
+            }
+        }
+        return command;
+    }
+
+    public static string ResolvePath(string command, bool alternateEmulator) => a(command, alternateEmulator);
 
     public static void NotifyGameExit(LaunchInfo info, string command, bool alternateEmulator) => a(info, command, alternateEmulator);
 
