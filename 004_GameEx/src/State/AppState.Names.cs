@@ -45,4 +45,5 @@ internal sealed partial class AppState
     /// <summary>Whether the main window still stands (the main loop and the long list builders stop when it does not).</summary>
     public static bool a() => m != null && !m.IsDisposed;
     public static bool IsRunning() => a();
+    public static bool IsGameModeActive() => a();
 }

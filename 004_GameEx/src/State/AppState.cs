@@ -453,7 +453,7 @@ internal sealed partial class AppState
     public static object RefreshRate;
     public static bool RotateLeft;
     public static bool InstructionsVisible;
-    public static bool ExitedToMenu;
+    public static bool ExitedToMenu { get => lv; set => lv = value; }
     public static bool PreviousTrackRequested;
     public static bool NextTrackRequested;
     public static object no;

@@ -1,6 +1,6 @@
 internal sealed partial class CategoryState
 {
-    public static bool RecordMode;
+    public static bool RecordMode { get => e; set => e = value; }
     public static bool e;
     public static string j;
     public static string f;

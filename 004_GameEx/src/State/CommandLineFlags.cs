@@ -9,7 +9,7 @@ internal static class CommandLineFlags
 	public static int c;
 	public static bool d;
 	public static GameList.GameEntry f;
-	public static bool ControlPanelActive;
+	public static bool ControlPanelActive { get => e; set => e = value; }
 	public static bool MatchPending;
 
 	public static int AlternateEmulator { get => c; set => c = value; }
