@@ -236,14 +236,14 @@ public partial class MainForm
     private int biq; // MainForm.5.cs:245
     private int bir; // MainForm.5.cs:246
     private string bis; // MainForm.5.cs:247
-    private object bit; // MainForm.5.cs:248
+    private string bit; // MainForm.5.cs:248
     private string biw; // MainForm.5.cs:249
     private string biu; // MainForm.5.cs:250
     private string biv; // MainForm.5.cs:251
-    private object bix; // MainForm.5.cs:252
-    private object biy; // MainForm.5.cs:253
+    private string bix; // MainForm.5.cs:252
+    private string biy; // MainForm.5.cs:253
     private string biz; // MainForm.5.cs:254
-    private object bja; // MainForm.5.cs:255
+    private string bja; // MainForm.5.cs:255
     private int bje; // MainForm.5.cs:256
     private int bjd; // MainForm.5.cs:257
     private ArrayList mediaServers; // MainForm.12.2.cs:31

@@ -205,7 +205,7 @@ internal sealed partial class AppState
     public static bool ih;
     public static bool ga;
     public static string MediaFolder;
-    public static object ka;
+    public static string ka;
     public static double cg;
     public static float nj;
     public static bool hj;
@@ -213,7 +213,7 @@ internal sealed partial class AppState
     public static object jm;
     public static bool fk;
     public static bool PortraitMode;
-    public static object PortraitMode2;
+    public static bool PortraitMode2;
     public static bool dx;
     public static bool aj;
     public static bool ak;
@@ -347,7 +347,7 @@ internal sealed partial class AppState
     public static bool GameListLoaded;
     public static object StatusTitle;
     public static string StatusDetail;
-    public static object ShutdownPending;
+    public static bool ShutdownPending;
     public static string CurrentFilter;
     public static string MameTitleFolder;
     public static string MameLogoFolder;
@@ -419,8 +419,8 @@ internal sealed partial class AppState
     public static bool MusicLoaded;
     public static int mj;
     public static bool kk;
-    public static object mh;
-    public static object mi;
+    public static int mh;
+    public static int mi;
     public static object af;
     public static bool hm;
     public static bool ln;
@@ -439,8 +439,8 @@ internal sealed partial class AppState
     public static bool cw;
     public static int ItemsPerLine;
     public static int VisibleItemCount;
-    public static object DefaultWidth;
-    public static object DefaultHeight;
+    public static int DefaultWidth;
+    public static int DefaultHeight;
     public static bool hh;
     public static object ek;
     public static bool nd;

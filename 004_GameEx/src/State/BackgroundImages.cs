@@ -25,8 +25,8 @@ internal sealed partial class BackgroundImages
     public static string f;
     public static bool bx;
     public static bool cp;
-    public static object ak;
-    public static object al;
+    public static string ak;
+    public static string al;
     public static string g;
     public static string j;
     public static object k;
@@ -45,7 +45,7 @@ internal sealed partial class BackgroundImages
     public static bool bu;
     public static string MameVideoFolder;
     public static bool cv;
-    public static object ao;
+    public static int ao;
     public static string cx;
     public static bool dg;
     public static int ai;
@@ -60,7 +60,7 @@ internal sealed partial class BackgroundImages
     public static string MameMarqueeFolder;
     public static string MameIconFolder;
     public static string MameCabinetFolder;
-    public static object ay;
+    public static int ay;
     public static bool at;
     public static bool br;
     public static bool bs;
@@ -80,7 +80,7 @@ internal sealed partial class BackgroundImages
     public static bool bv;
     public static bool bw;
     public static object t;
-    public static object cj;
+    public static bool cj;
     public static string i;
     public static string VideoFolder;
     public static string cy;
@@ -100,14 +100,14 @@ internal sealed partial class BackgroundImages
         public string q;
         public int b;
         public string y;
-        public object t;
+        public string t;
         public int z;
-        public object o;
-        public object u;
+        public string o;
+        public string u;
         public int p;
-        public object bsq;
+        public string bsq;
         public string v;
-        public object w;
+        public string w;
         public string n;
         public string m;
         public string r;

@@ -25,7 +25,7 @@ internal sealed partial class InputConfig
         public FInfo f = new FInfo();
         public bool h;
         public int i;
-        public object g;
+        public bool g;
     }
     public class FInfo
     {

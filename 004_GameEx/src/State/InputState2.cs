@@ -33,7 +33,7 @@ internal sealed partial class InputState2
     public static bool ShowControlHelp;
     public static bool SkipRequested;
     public static bool LightgunEnabled;
-    public static object MouseInput;
+    public static bool MouseInput;
     public static bool JoystickEnabled;
     public static int bw;
     public static int PanelState;

@@ -6,7 +6,7 @@ internal sealed partial class ScrollState
     public static UItem[] u;
     public static GlyphsItem[] Glyphs;
     public static bool d;
-    public static object z;
+    public static double z;
     public static bool e;
     public static double aa;
     public static object x;
