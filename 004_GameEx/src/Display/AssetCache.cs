@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using SharpDX.Direct3D9;
+
+/// <summary>
+/// The renderer's textures: theme images, icons, the list canvas (f) and the showcase pages, loaded once per
+/// file through the renderer CommandHub.c, and released through a.
+/// </summary>
+internal class AssetCache
+{
+    static readonly Dictionary<string, PageImage> loaded = new Dictionary<string, PageImage>(StringComparer.OrdinalIgnoreCase);
+
+    // The loading screen (ag the box, ah its scrolling strip), the list canvas f and the screen's own
+    // render target j (kept to draw into again after drawing into a texture).
+    public static PageImage ab, ae, af, ag, ah, ai, ep, x, z, f, l, m, n, o, p, q, r, s;
+    public static Surface j;
+    // The showcase: the snap dy, its backdrop dz, frame ea, logo eb, glow ec, and the two pages eg/ej
+    // (eh/ek, el, eo their other halves); em/en: the page was made turned.
+    public static PageImage dy, dz, ea, eb, ec, eg, eh, ej, ek, el, eo;
+    public static bool em, en;
+    // The list's icons and highlight bars.
+    public static PageImage az, ba, bb, bc, bd, be, bf, bg, bh, bi, bj, bk, bl, cbm, cc, cd, ch, ci, ct, cu;
+    public static PageImage cv, cw, cx, cy, cz, da, db, dc, dd, de, df, dg, dh, di, dj, dk, dl, dm, dn, dp, dq, dr, ds, dt, du, dw, dx;
+    // The scroll step of ai's strip (aj) and its pause (ak).
+    public static int aj, ak;
+    // Raised when the list could not be drawn this pass, so it is drawn at the next.
+    public static bool d;
+    // The painter that draws textures into the render target, and the flags it is given.
+    public static SurfacePainter es = new SurfacePainter();
+    public static int ev;
+
+    public static SurfacePainter Painter
+    {
+        get { return es; }
+    }
+
+    /// <summary>The texture of the image file, loaded once while it is not released.</summary>
+    public static PageImage Load(string fileName)
+    {
+        string key = Path.GetFullPath(fileName);
+        PageImage image;
+        if (!loaded.TryGetValue(key, out image))
+        {
+            image = new PageImage(key, CommandHub.c);
+            loaded[key] = image;
+        }
+        return image;
+    }
+
+    /// <summary>Releases the texture of the slot and empties the slot.</summary>
+    public static void a(ref PageImage image)
+    {
+        if (image == null)
+        {
+            return;
+        }
+        foreach (KeyValuePair<string, PageImage> entry in loaded)
+        {
+            if (entry.Value == image)
+            {
+                loaded.Remove(entry.Key);
+                break;
+            }
+        }
+        image.y();
+        image = null;
+    }
+
+    public static void Release(ref PageImage image)
+    {
+        a(ref image);
+    }
+}
+
+/// <summary>Build B's name of AssetCache, with the members only build B names.</summary>
+internal sealed class DisplayConfig : AssetCache
+{
+    // Locks around the showcase pages eg/eh (cbn) and ej/ek (c), which a loader thread fills.
+    public static readonly object cbn = new object();
+    public static readonly object c = new object();
+    public static PageImage al, bp, bq, bv, bx, by, bz, ca, cb;
+    public static int ew;
+}
+
+/// <summary>Draws textures into the renderer's current render target (the DirectDraw-style blits).</summary>
+internal sealed class SurfacePainter
+{
+    /// <summary>Draws the source part of the texture into the destination rectangle.</summary>
+    public void aj(Rectangle destination, PageImage image, Rectangle source, int flags)
+    {
+        image.m(destination, source, 255);
+    }
+
+    /// <summary>Draws the whole texture into the destination rectangle.</summary>
+    public void ai(Rectangle destination, PageImage image, int flags)
+    {
+        image.q(destination, 255);
+    }
+
+    /// <summary>Draws the source part of the texture unscaled at x, y.</summary>
+    public void ak(int x, int y, PageImage image, Rectangle source, int flags)
+    {
+        image.m(new Rectangle(x, y, source.Width, source.Height), source, 255);
+    }
+}
+
+/// <summary>The renderer (c; CommandSender in some files) and what draws through it.</summary>
+internal class CommandHub
+{
+    public static MediaEngine c;
+    // Set when the effect path draws the snap inside effect passes.
+    public static bool h;
+
+    public static MediaEngine CommandSender
+    {
+        get { return c; }
+        set { c = value; }
+    }
+}
+
+/// <summary>Build B's name of CommandHub.</summary>
+internal sealed class AudioController : CommandHub
+{
+}

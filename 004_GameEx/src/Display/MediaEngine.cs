@@ -1,0 +1,120 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using SharpDX.Direct3D9;
+using SharpDX.Mathematics.Interop;
+
+/// <summary>
+/// The renderer: a Direct3D 9 device on the window (CommandHub.c), the sprite that draws the
+/// textures, the render target the frame draws into, the screen angle and the fade level.
+/// </summary>
+internal sealed class MediaEngine : IDisposable
+{
+    readonly Control window;
+    readonly Direct3D direct3D = new Direct3D();
+    readonly PresentParameters presentParameters;
+    readonly Device device;
+    internal readonly Sprite Sprite;
+    int angle;
+    double fade = 1d;
+    // The alpha of the weather card (set before CommandHub.k draws it).
+    public int cll = 255;
+
+    /// <summary>A device on the window, with a back buffer of width × height (the window's size when 0).</summary>
+    public MediaEngine(Control window, int width, int height, bool windowed, bool vsync, bool softwareVertices, bool multiSample)
+    {
+        this.window = window;
+        presentParameters = new PresentParameters { BackBufferWidth = width, BackBufferHeight = height, Windowed = windowed };
+        device = new Device(direct3D, 0, DeviceType.Hardware, window.Handle, softwareVertices ? CreateFlags.SoftwareVertexProcessing : CreateFlags.HardwareVertexProcessing, presentParameters);
+        Sprite = new Sprite(device);
+    }
+
+    public Device ae()
+    {
+        return device;
+    }
+
+    /// <summary>True while the device can draw.</summary>
+    public bool ag()
+    {
+        return !bp();
+    }
+
+    /// <summary>True while the device is lost: its window is minimized.</summary>
+    public bool bp()
+    {
+        return window.IsDisposed || window.ClientSize.Width == 0 || window.ClientSize.Height == 0;
+    }
+
+    /// <summary>True once a lost device can be reset.</summary>
+    public bool bn()
+    {
+        return !bp();
+    }
+
+    /// <summary>Resets a lost device: a new back buffer.</summary>
+    public void bg()
+    {
+        device.Reset(presentParameters);
+    }
+
+    /// <summary>The screen angle: 0, 90 or 270.</summary>
+    public int ak()
+    {
+        return angle;
+    }
+
+    public void an(int angle)
+    {
+        this.angle = angle;
+    }
+
+    /// <summary>The fade level, 0 to 1, that scales the alpha of every texture drawn.</summary>
+    public void al(double level)
+    {
+        fade = level;
+    }
+
+    public Surface bt()
+    {
+        return device.GetRenderTarget(0);
+    }
+
+    public void bu(Surface target)
+    {
+        device.SetRenderTarget(0, target);
+    }
+
+    /// <summary>Ends the frame and shows it.</summary>
+    public void bb()
+    {
+        device.EndScene();
+        device.Present();
+    }
+
+    /// <summary>Releases the device (the program exits on an error).</summary>
+    public void bf()
+    {
+        Dispose();
+    }
+
+    /// <summary>Draws the source part of a texture into the destination rectangle of the render target.</summary>
+    internal void Draw(Texture texture, RectangleF destination, RectangleF source, Color tint)
+    {
+        if (source.Width <= 0 || source.Height <= 0 || destination.Width <= 0 || destination.Height <= 0)
+        {
+            return;
+        }
+        Sprite.Transform = new RawMatrix { M11 = destination.Width / source.Width, M22 = destination.Height / source.Height, M41 = destination.X, M42 = destination.Y };
+        byte alpha = (byte)Math.Max(0, Math.Min(255, Math.Round(tint.A * fade)));
+        RawRectangle part = new RawRectangle((int)source.Left, (int)source.Top, (int)Math.Ceiling(source.Right), (int)Math.Ceiling(source.Bottom));
+        Sprite.Draw(texture, new RawColorBGRA(tint.B, tint.G, tint.R, alpha), part);
+    }
+
+    public void Dispose()
+    {
+        Sprite.Dispose();
+        device.Dispose();
+        direct3D.Dispose();
+    }
+}
