@@ -32,8 +32,7 @@ public partial class MainForm
     private void Pause(int milliseconds) => vq(milliseconds);
     private void Wait(int milliseconds) => vq(milliseconds);
 
-    /// <summary>Milliseconds since the system started (the callers subtract two readings).</summary>
-    private int cm() => Environment.TickCount;
+    // cm(): src/Helpers/DownloadClientNeeds.cs (DownloadClient calls it too, before MainForm builds).
     private long GetTickCount64() => cm();
     private int CurrentTime() => cm();
     public int EnvironmentTickdCount() => cm();
