@@ -362,15 +362,17 @@ public partial class MainForm
     private int workerStartTime; // MainForm.12.2.cs:111
     private bool azi; // MainForm.3.cs:389
 
-    // Their types come with classes not written yet: texture wrappers (bdz, bea) and text painters (bcq, bct) of the renderer
-    // stand-in, the joystick and DirectInput keyboard (bha, bhb), the downloaders and the flag holder cs.
-    private object bdz; // MainForm.3.cs:1432
+    // The renderer's textures (bdz, bea) and text painters (bcq, bct), src/Display/.
+    private PageImage bdz; // MainForm.3.cs:1432
+    private PageImage bea; // MainForm.18.2.cs:507
+    private TextPainter bcq; // MainForm.25.cs:150
+    private TextPainter bct; // MainForm.25.cs:782
+
+    // Their types come with classes not written yet: the joystick and DirectInput keyboard (bha, bhb), the downloaders
+    // and the flag holder cs.
     private object bha; // MainForm.16.cs:1400
     private object bhb; // MainForm.16.cs:536
-    private object bea; // MainForm.18.2.cs:507
     private object cs; // MainForm.27.cs:257
-    private object bcq; // MainForm.25.cs:150
     private object downloader; // MainForm.2.3.cs:82
     private object basicDownloader; // MainForm.2.3.cs:178
-    private object bct; // MainForm.25.cs:782
 }

@@ -87,6 +87,18 @@ internal sealed class DisplayConfig : AssetCache
 /// <summary>Draws textures into the renderer's current render target (the DirectDraw-style blits).</summary>
 internal sealed class SurfacePainter
 {
+    /// <summary>The size of the render target.</summary>
+    public DisplayMode cnj
+    {
+        get
+        {
+            DisplayMode size = new DisplayMode();
+            size.a(CommandHub.c.bt().Description.Width);
+            size.b(CommandHub.c.bt().Description.Height);
+            return size;
+        }
+    }
+
     /// <summary>Draws the source part of the texture into the destination rectangle.</summary>
     public void aj(Rectangle destination, PageImage image, Rectangle source, int flags)
     {
@@ -110,6 +122,8 @@ internal sealed class SurfacePainter
 internal class CommandHub
 {
     public static MediaEngine c;
+    // A second renderer: nothing in the program creates one, so the frame always draws through c.
+    public static object a;
     // Set when the effect path draws the snap inside effect passes.
     public static bool h;
 
