@@ -82,6 +82,13 @@ internal sealed class DisplayConfig : AssetCache
     public static readonly object c = new object();
     public static PageImage al, bp, bq, bv, bx, by, bz, ca, cb;
     public static int ew;
+    // The rotating 3-D model (RenderScene): its mesh, materials, textures and each texture's kind. Nothing in the
+    // program loads a model, so the scene is not drawn.
+    public enum adb { a, b }
+    public static SlimDX4.Direct3D9.Mesh g;
+    public static SlimDX4.Direct3D9.Material[] h;
+    public static SlimDX4.Direct3D9.Texture[] i;
+    public static adb[] e;
 }
 
 /// <summary>Draws textures into the renderer's current render target (the DirectDraw-style blits).</summary>
@@ -137,4 +144,6 @@ internal class CommandHub
 /// <summary>Build B's name of CommandHub.</summary>
 internal sealed class AudioController : CommandHub
 {
+    // The 3-D model's device (see DisplayConfig.g).
+    public static SlimDX4.Direct3D9.Device e;
 }
