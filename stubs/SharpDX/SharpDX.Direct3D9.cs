@@ -80,7 +80,9 @@ namespace SharpDX.Direct3D9
             get { return new SurfaceDescription { Width = Bitmap.Width, Height = Bitmap.Height }; }
         }
 
-        public void Dispose() { }
+        public bool IsDisposed { get; internal set; }
+
+        public void Dispose() { IsDisposed = true; }
     }
 
     public class Texture : IDisposable
@@ -118,7 +120,25 @@ namespace SharpDX.Direct3D9
 
         public SurfaceDescription GetLevelDescription(int level) { return m_surface.Description; }
 
-        public void Dispose() { m_surface.Bitmap.Dispose(); }
+        public void Dispose()
+        {
+            m_surface.Bitmap.Dispose();
+            m_surface.IsDisposed = true;
+        }
+    }
+
+    /// <summary>A shader effect. The stand-in runs no shaders: what is drawn between Begin and End is drawn plainly.</summary>
+    public class Effect : IDisposable
+    {
+        public int Begin() { return 1; }
+
+        public void BeginPass(int pass) { }
+
+        public void EndPass() { }
+
+        public void End() { }
+
+        public void Dispose() { }
     }
 
     public class Device : IDisposable

@@ -131,8 +131,9 @@ internal class CommandHub
     public static MediaEngine c;
     // A second renderer: nothing in the program creates one, so the frame always draws through c.
     public static object a;
-    // Set when the effect path draws the snap inside effect passes.
+    // Set when the snap is drawn inside the passes of the effect g; nothing in the program sets it or makes g.
     public static bool h;
+    public static SharpDX.Direct3D9.Effect g;
 
     public static MediaEngine CommandSender
     {
