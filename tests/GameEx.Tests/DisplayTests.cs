@@ -8,7 +8,8 @@ using Xunit;
 // FontFactory.h into the device on the window, shown by the end of the frame (bb).
 public class DisplayTests : System.IDisposable
 {
-	private readonly Form window = new Form { ClientSize = new Size(80, 60) };
+	// The render surface, as MainForm's picture box m.
+	private readonly PictureBox window = new PictureBox { Size = new Size(80, 60) };
 	private readonly string imagePath = Path.Combine(Path.GetTempPath(), "gameex-display-" + System.Guid.NewGuid().ToString("N") + ".png");
 
 	public DisplayTests()
@@ -70,6 +71,26 @@ public class DisplayTests : System.IDisposable
 		AssetCache.a(ref AssetCache.ag);
 		Assert.Null(AssetCache.ag);
 		Assert.NotSame(first, AssetCache.Load(imagePath));
+	}
+
+	// Build B's fade between two pictures starts from a copy of the old one (MediaEngine.bk).
+	[Fact]
+	public void FadeStartsFromACopyScaledToThePage()
+	{
+		AssetCache.ag = AssetCache.Load(imagePath);
+		DisplayMode canvas = new DisplayMode();
+		canvas.a(40);
+		canvas.b(40);
+		PageImage page = new PageImage(canvas, CommandHub.c, true, true);
+		CommandHub.c.bk(AssetCache.ag, page);
+		CommandHub.c.ae().Clear(SharpDX.Direct3D9.ClearFlags.Target, new SharpDX.Mathematics.Interop.RawColorBGRA(0, 0, 0, 255), 1f, 0);
+		page.m(new RectangleF(0, 0, 40, 40), new Rectangle(0, 0, 40, 40), 255);
+		using (Bitmap shown = Shown())
+		{
+			Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), shown.GetPixel(35, 35).ToArgb());
+			Assert.Equal(Color.Black.ToArgb(), shown.GetPixel(45, 20).ToArgb());
+		}
+		page.y();
 	}
 
 	[Fact]

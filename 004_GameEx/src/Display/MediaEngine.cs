@@ -92,6 +92,16 @@ internal sealed class MediaEngine : IDisposable
         device.Present();
     }
 
+    /// <summary>Copies the first texture into the second, scaled to its size (the picture a fade starts from).</summary>
+    public void bk(PageImage source, PageImage destination)
+    {
+        Surface target = bt();
+        device.ColorFill(destination.cod, null, new RawColorBGRA(0, 0, 0, 0));
+        bu(destination.cod);
+        DrawExact(source.cnq, new RectangleF(0, 0, destination.cnj.a(), destination.cnj.b()), new RectangleF(0, 0, source.cnj.a(), source.cnj.b()), Color.White);
+        bu(target);
+    }
+
     /// <summary>Releases the device (the program exits on an error).</summary>
     public void bf()
     {
@@ -105,10 +115,14 @@ internal sealed class MediaEngine : IDisposable
         {
             return;
         }
+        DrawExact(texture, destination, source, Color.FromArgb((int)Math.Max(0, Math.Min(255, Math.Round(tint.A * fade))), tint));
+    }
+
+    void DrawExact(Texture texture, RectangleF destination, RectangleF source, Color tint)
+    {
         Sprite.Transform = new RawMatrix { M11 = destination.Width / source.Width, M22 = destination.Height / source.Height, M41 = destination.X, M42 = destination.Y };
-        byte alpha = (byte)Math.Max(0, Math.Min(255, Math.Round(tint.A * fade)));
         RawRectangle part = new RawRectangle((int)source.Left, (int)source.Top, (int)Math.Ceiling(source.Right), (int)Math.Ceiling(source.Bottom));
-        Sprite.Draw(texture, new RawColorBGRA(tint.B, tint.G, tint.R, alpha), part);
+        Sprite.Draw(texture, new RawColorBGRA(tint.B, tint.G, tint.R, tint.A), part);
     }
 
     public void Dispose()

@@ -79,6 +79,12 @@ internal sealed class PageImage : IDisposable
         get { return cnj; }
     }
 
+    /// <summary>Build B's name of the texture.</summary>
+    public Texture cnq
+    {
+        get { return texture; }
+    }
+
     /// <summary>Build B's name of the surface.</summary>
     public Surface cof
     {
