@@ -12,9 +12,8 @@ public class FileUtilTests : System.IDisposable
 	public FileUtilTests()
 	{
 		Directory.CreateDirectory(folder);
-		// Each test lists its own folder: drop the listings cached by an earlier one.
-		ArtworkResolver.IsCancelled = true;
-		ArtworkResolver.HasNewServers = true;
+		// Each test lists its own new folder: drop the listings (and the log helper's case cache) of an earlier one.
+		FileUtil.bwm = true;
 	}
 
 	public void Dispose() => Directory.Delete(folder, true);
@@ -40,6 +39,21 @@ public class FileUtilTests : System.IDisposable
 		Assert.EndsWith("half life (europe).mp4", FileUtil.al(folder, "Half Life", "mp4").ToLower());
 		Assert.Equal("", FileUtil.al(folder, "Heretic", "mp4"));
 		Assert.Equal("a_b_c", FileUtil.h("a/b:c", "_"));
+	}
+
+	// Artwork checks read a cached listing of the folder; once MainForm has downloaded artwork it raises its
+	// media flags (e.g. bwm), and the next check sees the new file.
+	[Fact]
+	public void NewArtworkIsSeenOnceMainFormRaisesItsMediaFlag()
+	{
+		Touch("Doom.png");
+		string quake = Path.Combine(folder, "Quake.png");
+		Assert.True(FileUtil.ap(Path.Combine(folder, "Doom.png")));
+		Assert.False(FileUtil.ap(quake));
+		File.WriteAllText(quake, "x");
+		Assert.False(FileUtil.ap(quake));
+		FileUtil.bwm = true;
+		Assert.True(FileUtil.ap(quake));
 	}
 
 	// The local video list (MainForm's FileUtil.ba(folder, "*.*", "*.avi;*.mpg;*.mp4", true, false)): the

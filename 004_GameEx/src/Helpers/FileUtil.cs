@@ -12,9 +12,64 @@ using ICSharpCode.SharpZipLib.Zip;
 /// </summary>
 internal sealed class FileUtil : ArtworkResolver
 {
-	/// <summary>The drive list MainForm builds once (bs), and whether it is built (br).</summary>
+	/// <summary>The drive list MainForm builds once (bs), and whether it is built (br); MainForm clears br, bt and bv at the start.</summary>
 	public static bool br;
 	public static string[] bs = new string[0];
+	public static bool bt;
+	public static bool bv;
+	/// <summary>Set while MainForm's artwork lookup (b) runs.</summary>
+	public static bool bwk;
+
+	/// <summary>
+	/// MainForm raises these after it adds folders or artwork (one per media kind in its build); this body keeps
+	/// one set of listing caches for every kind, so each of them drops all of those caches (and the log helper's
+	/// case cache) on their next use.
+	/// </summary>
+	private static void DropListings(bool drop)
+	{
+		if (drop)
+		{
+			IsCancelled = true;
+			HasNewServers = true;
+			IsSorted = true;
+			IsRefreshing = true;
+			IsDirty = true;
+			IsPaused = true;
+		}
+	}
+
+	public static bool bwl { set => DropListings(value); }
+	public static bool bwm { set => DropListings(value); }
+	public static bool bwn { set => DropListings(value); }
+	public static bool bwq { set => DropListings(value); }
+	public static bool bwr { set => DropListings(value); }
+	public static bool bxb { set => DropListings(value); }
+	public static bool bxj { set => DropListings(value); }
+	public static bool bxp { set => DropListings(value); }
+	public static bool bxq { set => DropListings(value); }
+	public static bool bxw { set => DropListings(value); }
+	public static bool bxx { set => DropListings(value); }
+	public static bool RefreshSnaps { set => DropListings(value); }
+	public static bool RefreshTitles { set => DropListings(value); }
+	public static bool RefreshBoxes { set => DropListings(value); }
+	public static bool RefreshFanArt { set => DropListings(value); }
+	public static bool RefreshCarts { set => DropListings(value); }
+	public static bool RefreshImages { set => DropListings(value); }
+	public static bool RefreshThumbs { set => DropListings(value); }
+	public static bool SnapListDirty { set => DropListings(value); }
+	public static bool TitleListDirty { set => DropListings(value); }
+	public static bool LogoListDirty { set => DropListings(value); }
+	public static bool VideoListDirty { set => DropListings(value); }
+	public static bool BoxListDirty { set => DropListings(value); }
+	public static bool MarqueeListDirty { set => DropListings(value); }
+	public static bool CartListDirty { set => DropListings(value); }
+	public static bool ReloadSnaps { set => DropListings(value); }
+	public static bool ReloadTitles { set => DropListings(value); }
+	public static bool ReloadLogos { set => DropListings(value); }
+	public static bool ReloadBoxes { set => DropListings(value); }
+	public static bool ReloadMarquees { set => DropListings(value); }
+	public static bool ReloadVideos { set => DropListings(value); }
+	public static bool ReloadManuals { set => DropListings(value); }
 	public static System.Threading.Thread bwj { get => ScanThread; set => ScanThread = value; }
 
 	public static string e(string path) => GetFileNamePart(path);
@@ -25,6 +80,7 @@ internal sealed class FileUtil : ArtworkResolver
 	public static string h(string text, string replacement) => ReplaceInvalidChars(text, replacement);
 	public static System.Collections.ArrayList n() => GetRememberedShares();
 	public static System.Collections.ArrayList o() => GetConnectedShares();
+	public static bool p(string path) => IsDrivePathOrRelative(path);
 	public static bool q(string path) => IsKnownConnectedShare(path);
 	public static bool r(string path) => IsKnownRememberedShare(path);
 	public static bool t(ref string path) => CheckUnreachablePath(ref path);
@@ -50,6 +106,10 @@ internal sealed class FileUtil : ArtworkResolver
 	public static bool @as(string path) => HasAltFile(path);
 	public static string aw() => GetSpecialFolder();
 	public static string GetMyVideosPath() => GetSpecialFolder();
+	/// <summary>The Windows folder (MainForm looks for Media Center's ehome\ehshell.exe under it).</summary>
+	public static string ax() => System.Environment.GetFolderPath(System.Environment.SpecialFolder.Windows);
+	/// <summary>Free space, in whole gigabytes, on the drive that holds the folder (the artwork scans stop below 5).</summary>
+	public static int FreeSpace(string folder) => (int)(new DriveInfo(Path.GetPathRoot(Path.GetFullPath(folder))).AvailableFreeSpace / (1024L * 1024 * 1024));
 	public static bool ay(string name) => IsImageFile(name);
 	public static bool az(string path) => IsVideoFile(path);
 	public static string[] ba(string path, string dirPattern, string filePatterns, bool recurse, bool throttle) => ListFiles(path, dirPattern, filePatterns, recurse, throttle);
