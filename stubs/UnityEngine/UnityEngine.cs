@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not rebuilt): the platform the program runs on and the console
-// log, which is all that 004's FileLogHelper asks of it.
+// log, which is all that 004's FileLogHelper and ArtworkResolver (FileUtil's body) ask of it.
 using System;
 
 namespace UnityEngine
