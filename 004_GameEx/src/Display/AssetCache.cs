@@ -82,11 +82,30 @@ internal sealed class DisplayConfig : AssetCache
     public static readonly object c = new object();
     public static PageImage al, bp, bq, bv, bx, by, bz, ca, cb;
     public static int ew;
+    // The rotating 3-D model (RenderScene): its mesh, materials, textures and each texture's kind. Nothing in the
+    // program loads a model, so the scene is not drawn.
+    public enum adb { a, b }
+    public static SlimDX4.Direct3D9.Mesh g;
+    public static SlimDX4.Direct3D9.Material[] h;
+    public static SlimDX4.Direct3D9.Texture[] i;
+    public static adb[] e;
 }
 
 /// <summary>Draws textures into the renderer's current render target (the DirectDraw-style blits).</summary>
 internal sealed class SurfacePainter
 {
+    /// <summary>The size of the render target.</summary>
+    public DisplayMode cnj
+    {
+        get
+        {
+            DisplayMode size = new DisplayMode();
+            size.a(CommandHub.c.bt().Description.Width);
+            size.b(CommandHub.c.bt().Description.Height);
+            return size;
+        }
+    }
+
     /// <summary>Draws the source part of the texture into the destination rectangle.</summary>
     public void aj(Rectangle destination, PageImage image, Rectangle source, int flags)
     {
@@ -110,6 +129,8 @@ internal sealed class SurfacePainter
 internal class CommandHub
 {
     public static MediaEngine c;
+    // A second renderer: nothing in the program creates one, so the frame always draws through c.
+    public static object a;
     // Set when the effect path draws the snap inside effect passes.
     public static bool h;
 
@@ -123,4 +144,6 @@ internal class CommandHub
 /// <summary>Build B's name of CommandHub.</summary>
 internal sealed class AudioController : CommandHub
 {
+    // The 3-D model's device (see DisplayConfig.g).
+    public static SlimDX4.Direct3D9.Device e;
 }
