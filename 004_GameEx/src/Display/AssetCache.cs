@@ -14,7 +14,7 @@ internal class AssetCache
 
     // The loading screen (ag the box, ah its scrolling strip), the list canvas f and the screen's own
     // render target j (kept to draw into again after drawing into a texture).
-    public static PageImage ab, ae, af, ag, ah, ai, ep, x, z, f, l, m, n, o, p, q, r, s;
+    public static PageImage ab, ae, af, ag, ah, ai, ao, ep, x, z, f, l, m, n, o, p, q, r, s;
     public static Surface j;
     // The showcase: the snap dy, its backdrop dz, frame ea, logo eb, glow ec, and the two pages eg/ej
     // (eh/ek, el, eo their other halves); em/en: the page was made turned.
