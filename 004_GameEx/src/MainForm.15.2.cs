@@ -63,7 +63,7 @@ public partial class MainForm : Form
 			{
 				if (ScrollState.w == 1.0)
 				{
-					if ((AppState.si && !AppState.bz) & !AppState.sn)
+					if ((AppState.si && !AppState.by) & !AppState.sn)
 					{
 						qq();
 					}
@@ -344,9 +344,9 @@ public partial class MainForm : Form
 					{
 						if (Launcher.a(emulatorInfo, ""))
 						{
-							if (AppState.by != null)
+							if (AppState.bx != null)
 							{
-								AppState.by.a();
+								AppState.bx.a();
 							}
 							LaunchSelectedGame();
 							return;
@@ -382,9 +382,9 @@ public partial class MainForm : Form
 				{
 					if (Launcher.a(emulatorInfo, ""))
 					{
-						if (AppState.by != null)
+						if (AppState.bx != null)
 						{
-							AppState.by.a();
+							AppState.bx.a();
 						}
 						ol(false);
 						return;
@@ -1760,9 +1760,9 @@ public partial class MainForm : Form
 				{
 					if (Launcher.a(daphneInfo, ""))
 					{
-						if (AppState.by != null)
+						if (AppState.bx != null)
 						{
-							AppState.by.a();
+							AppState.bx.a();
 						}
 						RunGame();
 						return;
@@ -1806,9 +1806,9 @@ public partial class MainForm : Form
 				{
 					if (Launcher.a(emulatorInfo, ""))
 					{
-						if (AppState.by != null)
+						if (AppState.bx != null)
 						{
-							AppState.by.a();
+							AppState.bx.a();
 						}
 						LaunchSelectedGame();
 						return;
@@ -1836,9 +1836,9 @@ public partial class MainForm : Form
 				{
 					if (Launcher.a(daphneInfo, ""))
 					{
-						if (AppState.by != null)
+						if (AppState.bx != null)
 						{
-							AppState.by.a();
+							AppState.bx.a();
 						}
 						RunGame();
 						return;
@@ -2044,9 +2044,9 @@ public partial class MainForm : Form
 		{
 			if (Launcher.a(launchInfo, ""))
 			{
-				if (AppState.by != null)
+				if (AppState.bx != null)
 				{
-					AppState.by.a();
+					AppState.bx.a();
 				}
 				os("");
 				return;

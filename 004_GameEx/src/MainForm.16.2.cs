@@ -50,8 +50,8 @@ public partial class MainForm : Form
 
                 if (!AppState.to)
                 {
-                    if (AppState.by is not null)
-                        AppState.by.a();
+                    if (AppState.bx is not null)
+                        AppState.bx.a();
 
                     kh();
 
@@ -340,8 +340,8 @@ public partial class MainForm : Form
                             Launcher.d();
 
                             BrowseState.cx = "";
-                            if (AppState.by is not null)
-                                AppState.by.d();
+                            if (AppState.bx is not null)
+                                AppState.bx.d();
 
                             if (!reuseState)
                                 AppState.am = 0;
@@ -523,8 +523,8 @@ public partial class MainForm : Form
                                     // The image cache is cleared when the large-image choice
                                     // changes, so images sized for the old layout are not reused.
                                     if (AppState.si & !(previousLargeImages == AppState.sv))
-                                        if (AppState.by is not null)
-                                            AppState.by.d();
+                                        if (AppState.bx is not null)
+                                            AppState.bx.d();
 
                                     bool allowMenuImage = true;
                                     switch (AppState.te)
@@ -788,9 +788,9 @@ public partial class MainForm : Form
                                     if (AppState.te == 800 || AppState.te == 2011 || AppState.te == 801 || AppState.si)
                                         AppState.dp = "";
 
-                                    // nt is held true only while im redraws the current item. im
+                                    // ns is held true only while im redraws the current item. im
                                     // is skipped when a start-page menu image will draw instead.
-                                    AppState.nt = true;
+                                    AppState.ns = true;
                                     if (AppState.fk)
                                     {
                                         AppState.rm = false;
@@ -798,7 +798,7 @@ public partial class MainForm : Form
                                             im(AppState.nq, AppState.@or, false, false);
                                     }
 
-                                    AppState.nt = false;
+                                    AppState.ns = false;
                                 }
                             }
                             else

@@ -7,7 +7,7 @@ public partial class MainForm
     {
         // Keys are handled only when by exists, pz is 2 and ScrollState.w is at least 1. nq moves
         // only when the view scrolls, @or is the selection and op is the last item, all 1-based.
-        if (AppState.by != null)
+        if (AppState.bx != null)
             if (AppState.pz == 2)
                 if (!(ScrollState.w < 1))
                 {
@@ -21,7 +21,7 @@ public partial class MainForm
                     }
                     // Throughout this method dfo() acts as the column count and dfn() as the row
                     // count. oe is one past a full page: with dfn() = 3 and dfo() = 4 it is 13.
-                    AppState.oe = AppState.by.dfn() * AppState.by.dfo() + 1;
+                    AppState.oe = AppState.bx.dfn() * AppState.bx.dfo() + 1;
                     // Both are clamped to 1 because the arithmetic below uses them as 1-based
                     // indexes into GameList.i.
                     if (AppState.@or < 1)
@@ -81,22 +81,22 @@ public partial class MainForm
                                                                         {
                                                                             AppState.nq = index;
                                                                             this.na(); this.CommitSelectionState(); AppState.@or = index;
-                                                                            if (AppState.nq > AppState.by.dfo() * AppState.by.dfn())
+                                                                            if (AppState.nq > AppState.bx.dfo() * AppState.bx.dfn())
                                                                             {
                                                                                 // Pulls nq back until nq - 1 is a multiple of dfo(),
                                                                                 // so the top visible row starts at column 1. With
                                                                                 // dfo() = 4 and nq = 11, nq steps to 10 and then 9,
                                                                                 // since 8 / 4 is whole. This is done only past the
                                                                                 // first page, where nq is above dfo() * dfn().
-                                                                                if (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.by.dfo()) == (double)(AppState.nq - 1) / (double)AppState.by.dfo()))
+                                                                                if (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
                                                                                 {
-                                                                                    if (System.Convert.ToInt32(AppState.nq - 1d / AppState.by.dfo()) > 0)
-                                                                                        while (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.by.dfo()) == (double)(AppState.nq - 1) / (double)AppState.by.dfo()))
+                                                                                    if (System.Convert.ToInt32(AppState.nq - 1d / AppState.bx.dfo()) > 0)
+                                                                                        while (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
                                                                                             if (!(AppState.nq == 1))
                                                                                                 AppState.nq--;
                                                                                 }
                                                                             }
-                                                                            AppState.by.h();
+                                                                            AppState.bx.h();
                                                                             break;
                                                                         }
                                                                     }
@@ -105,17 +105,17 @@ public partial class MainForm
                                                                 {
                                                                     this.na(); this.CommitSelectionState(); AppState.nq = AppState.op; AppState.@or = AppState.op;
 
-                                                                    if (AppState.nq > AppState.by.dfo() * AppState.by.dfn())
+                                                                    if (AppState.nq > AppState.bx.dfo() * AppState.bx.dfn())
                                                                     {
-                                                                        if (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.by.dfo()) == (double)(AppState.nq - 1) / (double)AppState.by.dfo()))
+                                                                        if (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
                                                                         {
-                                                                            if (System.Convert.ToInt32(AppState.nq - 1d / AppState.by.dfo()) > 0)
-                                                                                while (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.by.dfo()) == (double)(AppState.nq - 1) / (double)AppState.by.dfo()))
+                                                                            if (System.Convert.ToInt32(AppState.nq - 1d / AppState.bx.dfo()) > 0)
+                                                                                while (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
                                                                                     if (!(AppState.nq == 1))
                                                                                         AppState.nq--;
                                                                         }
                                                                     }
-                                                                    AppState.by.h();
+                                                                    AppState.bx.h();
                                                                 }
                                                             }
                                                             if (StringCompare.a(ChatState.bf, "ALPHAPAGEUP", false) == 0)
@@ -169,23 +169,23 @@ public partial class MainForm
 
                                                                                         found = true;
 
-                                                                                        if (AppState.nq > AppState.by.dfo() * AppState.by.dfn())
+                                                                                        if (AppState.nq > AppState.bx.dfo() * AppState.bx.dfn())
                                                                                         {
                                                                                             // Unlike the ALPHAPAGEDOWN path, alignment is
                                                                                             // skipped when the match is the last item.
                                                                                             if (AppState.@or != AppState.op)
                                                                                             {
-                                                                                                if (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.by.dfo()) == (double)(AppState.nq - 1) / (double)AppState.by.dfo()))
+                                                                                                if (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
                                                                                                 {
-                                                                                                    if (System.Convert.ToInt32(AppState.nq - 1d / AppState.by.dfo()) > 0)
-                                                                                                        while (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.by.dfo()) == (double)(AppState.nq - 1) / (double)AppState.by.dfo()))
+                                                                                                    if (System.Convert.ToInt32(AppState.nq - 1d / AppState.bx.dfo()) > 0)
+                                                                                                        while (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
                                                                                                             if (!(AppState.nq == 1))
                                                                                                                 AppState.nq--;
                                                                                                 }
                                                                                             }
                                                                                         }
 
-                                                                                        AppState.by.h();
+                                                                                        AppState.bx.h();
 
                                                                                         break;
                                                                                     }
@@ -203,7 +203,7 @@ public partial class MainForm
                                                                 else if ((AppState.nq != 1) | (AppState.@or != 1))
                                                                 {
                                                                     this.na(); this.CommitSelectionState(); AppState.nq = 1; AppState.@or = 1;
-                                                                    AppState.by.h();
+                                                                    AppState.bx.h();
                                                                 }
                                                             }
                                                         }
@@ -214,7 +214,7 @@ public partial class MainForm
 
                             // Right moves only within the current row and never past op. na() runs
                             // even when the move is refused.
-                            if (this.GetCurrentColumn() < AppState.by.dfo() && AppState.@or + 1 <= AppState.op)
+                            if (this.GetCurrentColumn() < AppState.bx.dfo() && AppState.@or + 1 <= AppState.op)
                             {
                                 this.CommitSelectionState(); AppState.@or += 1;
                             }
@@ -231,26 +231,26 @@ public partial class MainForm
                         {
                             // Scrolls the view and the selection up one row together, only while a
                             // full row exists above nq.
-                            if (StringCompare.a(ChatState.bf, "MOUSEUP", false) == 0 && AppState.nq - AppState.by.dfo() >= 1)
+                            if (StringCompare.a(ChatState.bf, "MOUSEUP", false) == 0 && AppState.nq - AppState.bx.dfo() >= 1)
                             {
-                                this.CommitSelectionState(); AppState.nq = AppState.nq - AppState.by.dfo(); AppState.@or = AppState.@or - AppState.by.dfo();
+                                this.CommitSelectionState(); AppState.nq = AppState.nq - AppState.bx.dfo(); AppState.@or = AppState.@or - AppState.bx.dfo();
 
                                 this.na();
-                                AppState.by.f();
+                                AppState.bx.f();
                             }
                             if (StringCompare.a(ChatState.bf, "MOUSEDOWN", false) == 0)
                             {
                                 // Scrolls down one row while nq plus a row still lies within the
                                 // list. @or is clamped to op when the row below is short.
-                                if (AppState.nq + AppState.by.dfo() <= AppState.op)
+                                if (AppState.nq + AppState.bx.dfo() <= AppState.op)
                                 {
                                     this.CommitSelectionState();
-                                    AppState.nq = AppState.nq + AppState.by.dfo(); AppState.@or = AppState.@or + AppState.by.dfo();
+                                    AppState.nq = AppState.nq + AppState.bx.dfo(); AppState.@or = AppState.@or + AppState.bx.dfo();
                                     if (AppState.@or > AppState.op) AppState.@or = AppState.op;
                                     this.na();
-                                    AppState.by.e();
+                                    AppState.bx.e();
                                 }
-                                else if (AppState.@or < AppState.op && AppState.op - AppState.@or + this.GetCurrentColumn() > AppState.by.dfo())
+                                else if (AppState.@or < AppState.op && AppState.op - AppState.@or + this.GetCurrentColumn() > AppState.bx.dfo())
                                 {
                                     // Reached when the next row is partial. op - @or + column
                                     // above dfo() means the last item is on a later row. With
@@ -258,8 +258,8 @@ public partial class MainForm
                                     // 4, so the view scrolls and the selection goes to op. With op
                                     // = 8 the sum is 4 and nothing moves.
                                     this.CommitSelectionState();
-                                    AppState.nq = AppState.nq + AppState.by.dfo() * (1); AppState.@or = AppState.op;
-                                    AppState.by.e();
+                                    AppState.nq = AppState.nq + AppState.bx.dfo() * (1); AppState.@or = AppState.op;
+                                    AppState.bx.e();
                                     this.na();
                                 }
                             }
@@ -269,57 +269,57 @@ public partial class MainForm
                                 // selection moves down one row. On the bottom row the view and the
                                 // selection move a whole page if one fits, otherwise one row.
                                 // PAGEDOWNARROW makes the same moves without calling na().
-                                if (AppState.@or + AppState.by.dfo() <= AppState.op)
+                                if (AppState.@or + AppState.bx.dfo() <= AppState.op)
                                 {
-                                    if (this.GetCurrentRow() != AppState.by.dfn())
+                                    if (this.GetCurrentRow() != AppState.bx.dfn())
                                     {
-                                        this.CommitSelectionState(); AppState.@or += AppState.by.dfo();
+                                        this.CommitSelectionState(); AppState.@or += AppState.bx.dfo();
                                         if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
                                             this.na();
                                     }
-                                    else if (AppState.@or + (AppState.by.dfo() * AppState.by.dfn()) <= AppState.op)
+                                    else if (AppState.@or + (AppState.bx.dfo() * AppState.bx.dfn()) <= AppState.op)
                                     {
                                         this.CommitSelectionState();
-                                        AppState.@or = AppState.@or + (AppState.by.dfo() * AppState.by.dfn()); AppState.nq = AppState.nq + (AppState.by.dfo() * AppState.by.dfn());
-                                        AppState.by.h();
+                                        AppState.@or = AppState.@or + (AppState.bx.dfo() * AppState.bx.dfn()); AppState.nq = AppState.nq + (AppState.bx.dfo() * AppState.bx.dfn());
+                                        AppState.bx.h();
                                         if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
                                             this.na();
                                     }
                                     else
                                     {
-                                        this.CommitSelectionState(); AppState.@or += AppState.by.dfo(); AppState.nq += AppState.by.dfo();
-                                        AppState.by.e();
+                                        this.CommitSelectionState(); AppState.@or += AppState.bx.dfo(); AppState.nq += AppState.bx.dfo();
+                                        AppState.bx.e();
                                         if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
                                             this.na();
                                     }
 
                                 }
-                                else if (AppState.@or < AppState.op && AppState.op - AppState.@or + this.GetCurrentColumn() > AppState.by.dfo() && this.GetCurrentRow() == AppState.by.dfn())
+                                else if (AppState.@or < AppState.op && AppState.op - AppState.@or + this.GetCurrentColumn() > AppState.bx.dfo() && this.GetCurrentRow() == AppState.bx.dfn())
                                 {
                                     // The last item is on a later, partial row and the selection
                                     // is on the bottom visible row, so the view scrolls one row
                                     // and op is selected.
-                                    AppState.nq = AppState.nq + AppState.by.dfo() * (1); AppState.by.e(); this.CommitSelectionState(); AppState.@or = AppState.op;
+                                    AppState.nq = AppState.nq + AppState.bx.dfo() * (1); AppState.bx.e(); this.CommitSelectionState(); AppState.@or = AppState.op;
                                     if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
                                         this.na();
                                 }
                             }
                             if (StringCompare.a(ChatState.bf, "DOWN", false) == 0)
                             {
-                                if (AppState.@or + AppState.by.dfo() <= AppState.op)
+                                if (AppState.@or + AppState.bx.dfo() <= AppState.op)
                                 {
                                     // On the bottom visible row the view scrolls one row before
                                     // the selection moves down.
-                                    if (this.GetCurrentRow() == AppState.by.dfn()) { AppState.nq = AppState.nq + AppState.by.dfo() * (1); AppState.by.e(); }
-                                    this.CommitSelectionState(); AppState.@or += AppState.by.dfo();
+                                    if (this.GetCurrentRow() == AppState.bx.dfn()) { AppState.nq = AppState.nq + AppState.bx.dfo() * (1); AppState.bx.e(); }
+                                    this.CommitSelectionState(); AppState.@or += AppState.bx.dfo();
                                     this.na();
                                 }
-                                else if (AppState.@or < AppState.op && AppState.op - AppState.@or + this.GetCurrentColumn() > AppState.by.dfo())
+                                else if (AppState.@or < AppState.op && AppState.op - AppState.@or + this.GetCurrentColumn() > AppState.bx.dfo())
                                 {
                                     // Same partial-row case as MOUSEDOWN: scroll if on the bottom
                                     // row, then select op.
-                                    if (this.GetCurrentRow() == AppState.by.dfn())
-                                    { AppState.nq = AppState.nq + AppState.by.dfo() * (1); AppState.by.e(); }
+                                    if (this.GetCurrentRow() == AppState.bx.dfn())
+                                    { AppState.nq = AppState.nq + AppState.bx.dfo() * (1); AppState.bx.e(); }
                                     this.CommitSelectionState(); AppState.@or = AppState.op;
                                     this.na();
                                 }
@@ -330,34 +330,34 @@ public partial class MainForm
                                 // it moves view and selection back a page when @or lies beyond the
                                 // first page, otherwise back one row. Elsewhere only the selection
                                 // moves up a row.
-                                if (((StringCompare.a(ChatState.bf, "PAGEUP", false) == 0) | (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) == 0)) && AppState.@or > AppState.by.dfo())
+                                if (((StringCompare.a(ChatState.bf, "PAGEUP", false) == 0) | (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) == 0)) && AppState.@or > AppState.bx.dfo())
                                 {
                                     if (this.GetCurrentRow() == 1)
                                     {
-                                        if (AppState.@or > AppState.by.dfo() * AppState.by.dfn())
+                                        if (AppState.@or > AppState.bx.dfo() * AppState.bx.dfn())
                                         {
-                                            AppState.nq = AppState.nq - (AppState.by.dfo() * AppState.by.dfn()); AppState.@or -= AppState.by.dfo() * AppState.by.dfn();
-                                            AppState.by.h();
+                                            AppState.nq = AppState.nq - (AppState.bx.dfo() * AppState.bx.dfn()); AppState.@or -= AppState.bx.dfo() * AppState.bx.dfn();
+                                            AppState.bx.h();
                                         }
                                         else
                                         {
-                                            AppState.nq = AppState.nq - (AppState.by.dfo() * (1)); AppState.@or -= AppState.by.dfo() * (1); AppState.by.f();
+                                            AppState.nq = AppState.nq - (AppState.bx.dfo() * (1)); AppState.@or -= AppState.bx.dfo() * (1); AppState.bx.f();
                                         }
                                     }
-                                    else { AppState.@or -= AppState.by.dfo() * (1); }
+                                    else { AppState.@or -= AppState.bx.dfo() * (1); }
 
 
                                     if (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) != 0)
                                         this.na();
                                 }
-                                if ((StringCompare.a(ChatState.bf, "UP", false) == 0 && AppState.@or > AppState.by.dfo()))
+                                if ((StringCompare.a(ChatState.bf, "UP", false) == 0 && AppState.@or > AppState.bx.dfo()))
                                 {
                                     // On the top visible row the view scrolls up a row first. The
                                     // guard on @or keeps the selection at item 1 or later.
-                                    if (this.GetCurrentRow() == 1) { AppState.nq = AppState.nq - AppState.by.dfo(); AppState.by.f(); }
+                                    if (this.GetCurrentRow() == 1) { AppState.nq = AppState.nq - AppState.bx.dfo(); AppState.bx.f(); }
                                     this.CommitSelectionState();
                                     this.na();
-                                    AppState.@or = AppState.@or - AppState.by.dfo();
+                                    AppState.@or = AppState.@or - AppState.bx.dfo();
                                 }
                             }
                         }
@@ -509,11 +509,11 @@ public partial class MainForm
                 bool canRender = false;
                 // Drawing is allowed when thread bt is absent or finished, or while cm() is within
                 // 25 of ca.
-                if (AppState.bt == null)
+                if (AppState.bs == null)
                 {
                     canRender = true;
                 }
-                else if (!(AppState.bt.IsAlive == true) | this.cm() - AppState.ca < 25)
+                else if (!(AppState.bs.IsAlive == true) | this.cm() - AppState.bz < 25)
                 {
                     canRender = true;
                 }

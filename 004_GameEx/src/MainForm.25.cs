@@ -538,7 +538,7 @@ public partial class MainForm : Form
 		}
 		if (!measureOnly)
 		{
-			if (AppState.nt && ScrollState.d)
+			if (AppState.ns && ScrollState.d)
 			{
 				// Centring makes one measuring call of this method first and moves x by half the
 				// measured width. For example, on a 1920-wide screen a 400-pixel width gives x =

@@ -401,9 +401,9 @@ public partial class MainForm : Form
                                     {
                                         if (global::AppState.lz)
                                         {
-                                            if (global::AppState.by != null)
+                                            if (global::AppState.bx != null)
                                             {
-                                                global::AppState.by.d();
+                                                global::AppState.bx.d();
                                             }
 
                                             global::AppState.@or = 1;
@@ -418,9 +418,9 @@ public partial class MainForm : Form
                                         {
                                             global::AppState.lz = true;
                                             global::AppState.qk = false;
-                                            if (global::AppState.by != null)
+                                            if (global::AppState.bx != null)
                                             {
-                                                global::AppState.by.h();
+                                                global::AppState.bx.h();
                                             }
 
                                             global::AppState.@or = 1;
@@ -431,9 +431,9 @@ public partial class MainForm : Form
                                     {
                                         global::AppState.lz = true;
                                         global::AppState.qk = false;
-                                        if (global::AppState.by != null)
+                                        if (global::AppState.bx != null)
                                         {
-                                            global::AppState.by.h();
+                                            global::AppState.bx.h();
                                         }
 
                                         global::AppState.@or = 1;
@@ -457,10 +457,10 @@ public partial class MainForm : Form
                                 }
                                 else
                                 {
-                                    if (global::AppState.by != null)
+                                    if (global::AppState.bx != null)
                                     {
-                                        global::AppState.by.h();
-                                        global::AppState.by.d();
+                                        global::AppState.bx.h();
+                                        global::AppState.bx.d();
                                     }
 
                                     global::AppState.@or = 1;

@@ -51,7 +51,7 @@ public partial class MainForm : Form
 			string description = "";
 			if (Flags.c == 0)
 			{
-				AppState.bx = false;
+				AppState.bw = false;
 				if (AppState.bl)
 				{
 					title = AppConfig2.ConfigValues.ha + " " + GameList.i[AppState.@or].d;
@@ -356,13 +356,13 @@ public partial class MainForm : Form
 					{
 						break;
 					}
-					if (AppState.bv > 0)
+					if (AppState.bu > 0)
 					{
 						if (this.nx())
 						{
 							lastActivity = StringUtil.bt();
 						}
-						if (StringUtil.bp(8, lastActivity, StringUtil.bt(), 1, 1) >= AppState.bv)
+						if (StringUtil.bp(8, lastActivity, StringUtil.bt(), 1, 1) >= AppState.bu)
 						{
 							break;
 						}
@@ -372,45 +372,45 @@ public partial class MainForm : Form
 				{
 					// When an idle timeout is set, activity is sampled eight times about 45 ms
 					// apart, so short input between the timeout checks still resets lastActivity.
-					if (AppState.bv > 0)
+					if (AppState.bu > 0)
 					{
-						if (AppState.bv > 0 && this.nx())
+						if (AppState.bu > 0 && this.nx())
 						{
 							lastActivity = StringUtil.bt();
 						}
 						this.vr(45);
-						if (AppState.bv > 0 && this.nx())
+						if (AppState.bu > 0 && this.nx())
 						{
 							lastActivity = StringUtil.bt();
 						}
 						this.vr(45);
-						if (AppState.bv > 0 && this.nx())
+						if (AppState.bu > 0 && this.nx())
 						{
 							lastActivity = StringUtil.bt();
 						}
 						this.vr(45);
-						if (AppState.bv > 0 && this.nx())
+						if (AppState.bu > 0 && this.nx())
 						{
 							lastActivity = StringUtil.bt();
 						}
 						this.vr(45);
 						this.ed();
-						if (AppState.bv > 0 && this.nx())
+						if (AppState.bu > 0 && this.nx())
 						{
 							lastActivity = StringUtil.bt();
 						}
 						this.vr(45);
-						if (AppState.bv > 0 && this.nx())
+						if (AppState.bu > 0 && this.nx())
 						{
 							lastActivity = StringUtil.bt();
 						}
 						this.vr(45);
-						if (AppState.bv > 0 && this.nx())
+						if (AppState.bu > 0 && this.nx())
 						{
 							lastActivity = StringUtil.bt();
 						}
 						this.vr(45);
-						if (AppState.bv > 0 && this.nx())
+						if (AppState.bu > 0 && this.nx())
 						{
 							lastActivity = StringUtil.bt();
 						}

@@ -274,13 +274,13 @@ public partial class MainForm : Form
 				{
 					break;
 				}
-				if (AppState.bv > 0)
+				if (AppState.bu > 0)
 				{
 					if (nx())
 					{
 						lastActivity = StringUtil.bt();
 					}
-					if (StringUtil.bp(8, lastActivity, StringUtil.bt(), 1, 1) >= AppState.bv)
+					if (StringUtil.bp(8, lastActivity, StringUtil.bt(), 1, 1) >= AppState.bu)
 					{
 						break;
 					}
@@ -289,43 +289,43 @@ public partial class MainForm : Form
 			if (mouseMode < 0 && !ChatState.am)
 			{
 				vr(45);
-				if (AppState.bv > 0 && nx())
+				if (AppState.bu > 0 && nx())
 				{
 					lastActivity = StringUtil.bt();
 				}
 				vr(45);
-				if (AppState.bv > 0 && nx())
+				if (AppState.bu > 0 && nx())
 				{
 					lastActivity = StringUtil.bt();
 				}
 				vr(45);
-				if (AppState.bv > 0 && nx())
+				if (AppState.bu > 0 && nx())
 				{
 					lastActivity = StringUtil.bt();
 				}
 				vr(45);
-				if (AppState.bv > 0 && nx())
+				if (AppState.bu > 0 && nx())
 				{
 					lastActivity = StringUtil.bt();
 				}
 				ed();
 				vr(45);
-				if (AppState.bv > 0 && nx())
+				if (AppState.bu > 0 && nx())
 				{
 					lastActivity = StringUtil.bt();
 				}
 				vr(45);
-				if (AppState.bv > 0 && nx())
+				if (AppState.bu > 0 && nx())
 				{
 					lastActivity = StringUtil.bt();
 				}
 				vr(45);
-				if (AppState.bv > 0 && nx())
+				if (AppState.bu > 0 && nx())
 				{
 					lastActivity = StringUtil.bt();
 				}
 				vr(45);
-				if (AppState.bv > 0 && nx())
+				if (AppState.bu > 0 && nx())
 				{
 					lastActivity = StringUtil.bt();
 				}

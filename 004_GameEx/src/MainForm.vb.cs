@@ -379,53 +379,53 @@ public partial class MainForm : Form
 	}
 
 	/// <summary>
-	/// Creates AppState.by on first use. An existing instance goes through d() then a(...) when bz
-	/// is set, or when bra is still set from an earlier pass. bz and bra are both cleared
+	/// Creates AppState.bx on first use. An existing instance goes through d() then a(...) when by
+	/// is set, or when bra is still set from an earlier pass. by and bra are both cleared
 	/// afterwards.
 	/// </summary>
 	private void UpdateEmulator()
 	{
 		bool created = false;
 		MainForm owner;
-		if (global::AppState.by == null)
+		if (global::AppState.bx == null)
 		{
 			owner = this;
-			global::AppState.by = new global::Machine(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
-			global::AppState.by.bra = true;
+			global::AppState.bx = new global::Machine(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
+			global::AppState.bx.bra = true;
 			created = true;
 		}
-		if (global::AppState.bz)
+		if (global::AppState.by)
 		{
 			if (!created)
 			{
-				global::AppState.by.d();
+				global::AppState.bx.d();
 				owner = this;
-				global::AppState.by.a(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
-				global::AppState.by.bra = true;
+				global::AppState.bx.a(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
+				global::AppState.bx.bra = true;
 			}
 		}
 		else if (!created)
 		{
-			if (global::AppState.by.bra)
+			if (global::AppState.bx.bra)
 			{
-				global::AppState.by.d();
+				global::AppState.bx.d();
 				owner = this;
-				global::AppState.by.a(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
+				global::AppState.bx.a(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
 			}
 		}
-		global::AppState.bz = false;
-		if (global::AppState.by != null)
+		global::AppState.by = false;
+		if (global::AppState.bx != null)
 		{
-			global::AppState.by.bra = false;
+			global::AppState.bx.bra = false;
 			if (global::AppState.ku != null && global::AppState.ku.IsAlive)
 			{
-				global::AppState.by.a(global::DisplayConfig.es);
+				global::AppState.bx.a(global::DisplayConfig.es);
 			}
 			else
 			{
-				if (global::AppState.by.p != null && global::AppState.by.p.IsAlive)
+				if (global::AppState.bx.p != null && global::AppState.bx.p.IsAlive)
 				{
-					global::AppState.by.a(global::DisplayConfig.es);
+					global::AppState.bx.a(global::DisplayConfig.es);
 				}
 				else
 				{
@@ -435,30 +435,30 @@ public partial class MainForm : Form
 					{
 						if (global::AppState.ku == null || !global::AppState.ku.IsAlive)
 						{
-							if (global::AppState.by.bqy)
+							if (global::AppState.bx.bqy)
 							{
-								if (global::AppState.by.brc == null)
+								if (global::AppState.bx.brc == null)
 								{
-									global::AppState.by.bqy = false;
+									global::AppState.bx.bqy = false;
 								}
 								else
 								{
-									global::AppState.by.bqy = false;
+									global::AppState.bx.bqy = false;
 									bool done = false;
 									// Scans brc column by column and stops at the first null cell.
 									// bqy stays set only if a cell before that has an empty i.
-									for (int lastColumn = global::StringUtil.bm(global::AppState.by.brc, 2), column = 0; column <= lastColumn; column++)
+									for (int lastColumn = global::StringUtil.bm(global::AppState.bx.brc, 2), column = 0; column <= lastColumn; column++)
 									{
-										for (int lastRow = global::StringUtil.bl(global::AppState.by.brc), row = 0; row <= lastRow; row++)
+										for (int lastRow = global::StringUtil.bl(global::AppState.bx.brc), row = 0; row <= lastRow; row++)
 										{
-											if (global::AppState.by.brc[row, column] == null)
+											if (global::AppState.bx.brc[row, column] == null)
 											{
 												done = true;
 												break;
 											}
-											if (global::StringCompare.a(global::AppState.by.brc[row, column].i, "", false) == 0)
+											if (global::StringCompare.a(global::AppState.bx.brc[row, column].i, "", false) == 0)
 											{
-												global::AppState.by.bqy = true;
+												global::AppState.bx.bqy = true;
 												done = true;
 												break;
 											}
@@ -470,11 +470,11 @@ public partial class MainForm : Form
 									}
 								}
 							}
-							if (global::AppState.by.bqy)
+							if (global::AppState.bx.bqy)
 							{
 								try
 								{
-									global::AppState.by.g();
+									global::AppState.bx.g();
 								}
 								catch (Exception)
 								{
@@ -482,9 +482,9 @@ public partial class MainForm : Form
 							}
 							else
 							{
-								global::AppState.by.n = true;
+								global::AppState.bx.n = true;
 							}
-							global::AppState.by.a(global::DisplayConfig.es);
+							global::AppState.bx.a(global::DisplayConfig.es);
 						}
 					}
 				}
@@ -500,7 +500,7 @@ public partial class MainForm : Form
 	private int GetCurrentColumn()
 	{
 		int result;
-		if (global::AppState.by == null)
+		if (global::AppState.bx == null)
 		{
 			result = 1;
 		}
@@ -515,9 +515,9 @@ public partial class MainForm : Form
 				int column = global::AppState.@or + 1 - global::AppState.nq;
 				checked
 				{
-					while (column > global::AppState.by.dfo())
+					while (column > global::AppState.bx.dfo())
 					{
-						column -= global::AppState.by.dfo();
+						column -= global::AppState.bx.dfo();
 					}
 				}
 				result = column;
@@ -532,7 +532,7 @@ public partial class MainForm : Form
 	private int GetCurrentRow()
 	{
 		int result;
-		if (global::AppState.by == null)
+		if (global::AppState.bx == null)
 		{
 			result = 1;
 		}
@@ -548,9 +548,9 @@ public partial class MainForm : Form
 				int position = global::AppState.@or + 1 - global::AppState.nq;
 				checked
 				{
-					while (position > global::AppState.by.dfo())
+					while (position > global::AppState.bx.dfo())
 					{
-						position -= global::AppState.by.dfo();
+						position -= global::AppState.bx.dfo();
 						row++;
 					}
 				}

@@ -244,7 +244,7 @@ internal sealed partial class AppState
     public static double jy;
     public static int ke;
     public static int qe;
-    public static bool nt;
+    public static double nt;
     public static bool IsLaunching;
     public static string[] RomFolders;
     public static int LaunchCounter;
