@@ -154,8 +154,8 @@ public partial class MainForm : System.Windows.Forms.Form
                 // [myvideos] and [mypictures] expand into a pipe-separated pair: the user folder,
                 // then the shared Windows folder read from the registry.
                 folders[folderIndex] = StringUtil.ba(folders[folderIndex]);
-                folders[folderIndex] = ConfigParser.a(folders[folderIndex], "[myvideos]", FileUtil.aw() + "|" + AppState.gj.a(RegistryKeys.adm.b, "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders", "CommonVideo", "").ToString());
-                folders[folderIndex] = ConfigParser.a(folders[folderIndex], "[mypictures]", System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures) + "|" + AppState.gj.a(RegistryKeys.adm.b, "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders", "CommonPictures", "").ToString());
+                folders[folderIndex] = ConfigParser.a(folders[folderIndex], "[myvideos]", FileUtil.aw() + "|" + AppState.RegistryReader.a(RegistryKeys.adm.b, "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders", "CommonVideo", "").ToString());
+                folders[folderIndex] = ConfigParser.a(folders[folderIndex], "[mypictures]", System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyPictures) + "|" + AppState.RegistryReader.a(RegistryKeys.adm.b, "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders", "CommonPictures", "").ToString());
                 // Any failure while listing one configured folder is swallowed, so one bad folder
                 // does not stop the others from being listed.
                 try
@@ -272,7 +272,7 @@ public partial class MainForm : System.Windows.Forms.Form
                                     // The shared Windows pictures and videos folders are marked "
                                     // SHARED" so they can be told apart from the user's own
                                     // folders.
-                                    if ((StringCompare.a(StringUtil.ba(StringUtil.aj(folder)), StringUtil.aj(StringUtil.ba(AppState.gj.a(RegistryKeys.adm.b, "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders", "CommonPictures", "").ToString())), false) == 0) || (StringCompare.a(StringUtil.ba(StringUtil.aj(folder)), StringUtil.aj(StringUtil.ba(AppState.gj.a(RegistryKeys.adm.b, "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders", "CommonVideo", "").ToString())), false) == 0))
+                                    if ((StringCompare.a(StringUtil.ba(StringUtil.aj(folder)), StringUtil.aj(StringUtil.ba(AppState.RegistryReader.a(RegistryKeys.adm.b, "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders", "CommonPictures", "").ToString())), false) == 0) || (StringCompare.a(StringUtil.ba(StringUtil.aj(folder)), StringUtil.aj(StringUtil.ba(AppState.RegistryReader.a(RegistryKeys.adm.b, "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders", "CommonVideo", "").ToString())), false) == 0))
                                     {
                                         GameList.i[index].e = GameList.i[index].e + " SHARED";
                                     };

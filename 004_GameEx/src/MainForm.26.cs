@@ -166,7 +166,7 @@ public partial class MainForm : Form
             string userName = "";
             try
             {
-                userName = AppState.gj.a(RegistryKeys.adm.a, @"Software\RalveRixOnline", "U", "").ToString();
+                userName = AppState.RegistryReader.a(RegistryKeys.adm.a, @"Software\RalveRixOnline", "U", "").ToString();
             }
             catch (Exception)
             {
@@ -177,7 +177,7 @@ public partial class MainForm : Form
             string password = "";
             try
             {
-                password = crypto.b(StringUtil.ax(AppState.gj.a(RegistryKeys.adm.a, @"Software\RalveRixOnline", "pass", "").ToString(), "|||EE")[0], "CRYPTO_KEY_PLACEHOLDER");
+                password = crypto.b(StringUtil.ax(AppState.RegistryReader.a(RegistryKeys.adm.a, @"Software\RalveRixOnline", "pass", "").ToString(), "|||EE")[0], "CRYPTO_KEY_PLACEHOLDER");
             }
             catch (Exception)
             {

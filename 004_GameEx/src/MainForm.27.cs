@@ -1076,7 +1076,7 @@ public partial class MainForm : Form
             {
                 Playlist.j = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic);
                 if (fl(Environment.GetFolderPath(Environment.SpecialFolder.MyMusic)))
-                    Playlist.j = StringUtil.aj(StringUtil.ba(AppState.gj.a(RegistryKeys.adm.b, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders", "CommonMusic", "").ToString()));
+                    Playlist.j = StringUtil.aj(StringUtil.ba(AppState.RegistryReader.a(RegistryKeys.adm.b, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders", "CommonMusic", "").ToString()));
                 Config.a = true;
                 LoadPlaylist(reload, namesOnly, keepFiltered);
                 return;

@@ -19,7 +19,7 @@ internal sealed partial class LaunchFlags
     public static bool ab;
     public static bool UpdateMode;
     public static bool ArtworkScanMode;
-    public static object z;
+    public static double z;
     public static double bzn;
     public static bool f;
     public static bool g;
