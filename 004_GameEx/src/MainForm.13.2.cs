@@ -38,7 +38,7 @@ public partial class MainForm : Form {
         // & does not short-circuit, so GameList.i[or] is read even when tf is not 25. or must
         // index a valid row before this method runs.
         if ((global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.@or].d), "yes", false) == 0) & global::AppState.te == 25) {
-            global::AppState.ms = true;
+            global::AppState.mr = true;
             this.Keys7p();
             handled = true;
         } else {
@@ -55,7 +55,7 @@ public partial class MainForm : Form {
                 // When SecondSystemDirStatic returns true for the RotatePlus90 setting, nothing
                 // opens. ms is cleared and the select still counts as handled.
                 if (global::ConfigParser.SecondSystemDirStatic(global::IniReader.a("RotatePlus90", "False"))) {
-                    global::AppState.ms = false;
+                    global::AppState.mr = false;
                     handled = true;
                 } else {
                     global::EmulatorRegistry.bl = 500;
@@ -103,7 +103,7 @@ public partial class MainForm : Form {
                 // once keeps it from matching again on later calls.
                 if (global::ScrollState.w == 1.0) {
                     global::ViewRefresher.a(ref global::ViewRefresher.l);
-                    global::AppState.ms = true;
+                    global::AppState.mr = true;
                     global::ScrollState.w = 0.89;
                 }
                 // While w is above zero, each call only lowers it by z and reports handled. The
@@ -348,7 +348,7 @@ public partial class MainForm : Form {
         if (global::AppState.te == 117) {
             if (global::ScrollState.w == 1.0) {
                 global::ViewRefresher.a(ref global::ViewRefresher.l);
-                global::AppState.ms = true;
+                global::AppState.mr = true;
                 global::ScrollState.w = 0.89;
             }
             if (global::ScrollState.w > 0.0) {
@@ -690,14 +690,14 @@ public partial class MainForm : Form {
                         } else {
                             global::AppState.te = 405;
                         }
-                        global::AppState.ms = false;
+                        global::AppState.mr = false;
                         handled = true;
                         return handled;
                     }
                 }
             }
             // Shared tail for the list screens. Every early return above skips it.
-            global::AppState.ms = false;
+            global::AppState.mr = false;
             handled = true;
         }
         return handled;

@@ -489,11 +489,11 @@ public partial class MainForm : Form
                         if (ScrollState.w > -0.5)
                         {
                             ScrollState.w = ScrollState.w - ScrollState.z;
-                            AppState.ms = true;
+                            AppState.mr = true;
                             return true;
                         }
 
-                        AppState.ms = false;
+                        AppState.mr = false;
 
                         // Input is disabled before the external control-panel tool starts and
                         // re-enabled by oi() after it.
@@ -530,7 +530,7 @@ public partial class MainForm : Form
 
                     ViewRefresher.a(ref ViewRefresher.l);
 
-                    AppState.ms = false;
+                    AppState.mr = false;
 
                     string romName = GameList.q.d;
                     bool optionA = false;
@@ -605,12 +605,12 @@ public partial class MainForm : Form
                         {
                             ScrollState.w = ScrollState.w - ScrollState.z;
 
-                            AppState.ms = true;
+                            AppState.mr = true;
 
                             return true;
                         }
 
-                        AppState.ms = false;
+                        AppState.mr = false;
 
                         e.Enabled = false;
                         ky(false);
@@ -643,7 +643,7 @@ public partial class MainForm : Form
 
                     ViewRefresher.a(ref ViewRefresher.l);
 
-                    AppState.ms = false;
+                    AppState.mr = false;
 
                     string listName = AppState.ip;
                     bool optionA = false;
@@ -670,7 +670,7 @@ public partial class MainForm : Form
             }
             else if (StringCompare.a(option, "BOX", false) == 0)
             {
-                AppState.ms = false;
+                AppState.mr = false;
                 RefreshWithOption(true);
                 handled = true;
             }
@@ -802,7 +802,7 @@ public partial class MainForm : Form
 
                     AppState.tn = false;
                     AppState.to = false;
-                    AppState.ms = false;
+                    AppState.mr = false;
 
                     FileFilters.j = "VIDEO";
                     ViewRefresher.a(ref ViewRefresher.l);
@@ -828,7 +828,7 @@ public partial class MainForm : Form
             AppState.ng = 16;
             AppState.tn = false;
             AppState.to = false;
-            AppState.ms = false;
+            AppState.mr = false;
 
             ViewRefresher.a(ref ViewRefresher.l);
 
@@ -898,7 +898,7 @@ public partial class MainForm : Form
 
                     ViewRefresher.a(ref ViewRefresher.l);
                     rw(GameList.i[1].p, GameList.i[1].d);
-                    AppState.ms = false;
+                    AppState.mr = false;
                     return true;
                 }
             }
@@ -912,7 +912,7 @@ public partial class MainForm : Form
                 else
                 {
                     ViewRefresher.a(ref ViewRefresher.l);
-                    AppState.ms = false;
+                    AppState.mr = false;
 
                     Refresh();
                 }

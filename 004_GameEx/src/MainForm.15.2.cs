@@ -15,7 +15,7 @@ public partial class MainForm : Form
 		bool canSelect = true;
 		// The gate is evaluated only while a key name is pending in ChatState.bf, while a launch
 		// is in progress (ms), or while view 2010 is active.
-		if (StringCompare.a(ChatState.bf, "", false) != 0 || AppState.ms || AppState.te == 2010)
+		if (StringCompare.a(ChatState.bf, "", false) != 0 || AppState.mr || AppState.te == 2010)
 		{
 			// canSelect can only be narrowed while no update is running, tf is not 50 and ng is 5.
 			if (!AppState.UpdateInfo.a && AppState.te != 50 && AppState.ng == 5)
@@ -50,7 +50,7 @@ public partial class MainForm : Form
 			itemCategory = GameList.i[AppState.@or].r;
 			// Selection continues only while og is 0 and pz is 2, unless sn, sv and ms are all
 			// set.
-			if ((AppState.og != 0.0 || AppState.pz != 2) && !(AppState.sn & AppState.sv & AppState.ms))
+			if ((AppState.og != 0.0 || AppState.pz != 2) && !(AppState.sn & AppState.sv & AppState.mr))
 			{
 				return;
 			}
@@ -59,7 +59,7 @@ public partial class MainForm : Form
 				ql();
 			}
 			// ScrollState.w must be exactly 1.0 for this navigation step to run.
-			if (!(AppState.sn & (AppState.sv || StringCompare.a(GameList.i[0].q, "BIGIMAGES", false) == 0)) || AppState.ms)
+			if (!(AppState.sn & (AppState.sv || StringCompare.a(GameList.i[0].q, "BIGIMAGES", false) == 0)) || AppState.mr)
 			{
 				if (ScrollState.w == 1.0)
 				{
@@ -95,7 +95,7 @@ public partial class MainForm : Form
 				return;
 			}
 			// Only ENTER or MENU continue, unless a launch is already in progress.
-			if (StringCompare.a(ChatState.bf, "ENTER", false) != 0 && StringCompare.a(ChatState.bf, "MENU", false) != 0 && !AppState.ms)
+			if (StringCompare.a(ChatState.bf, "ENTER", false) != 0 && StringCompare.a(ChatState.bf, "MENU", false) != 0 && !AppState.mr)
 			{
 				return;
 			}
@@ -129,14 +129,14 @@ public partial class MainForm : Form
 			// Entries with n equal to 9009 only clear the in-progress flag.
 			if (GameList.i[AppState.@or].n == 9009)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				return;
 			}
 			// Text rows cannot be selected. They clear ms so that no launch stays pending.
 			if (StringUtil.ca(StringUtil.aj(GameList.i[AppState.@or].d), "||text|*") ||
 				(StringCompare.a(GameList.i[AppState.@or].d, "---TEXT---", false) == 0))
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				return;
 			}
 			// RESUME, EXITGAME and RECORDVIDEO are matched on either the category or the t field.
@@ -326,7 +326,7 @@ public partial class MainForm : Form
 					}
 					// ms is raised before the launch and lowered again only when Launcher.a
 					// reports failure.
-					AppState.ms = true;
+					AppState.mr = true;
 					Launcher.LaunchInfo emulatorInfo = default(Launcher.LaunchInfo);
 					emulatorInfo.b = EmulatorRegistry.bf[EmulatorRegistry.bl].aj;
 					emulatorInfo.c = GameList.i[AppState.@or].e;
@@ -351,7 +351,7 @@ public partial class MainForm : Form
 							LaunchSelectedGame();
 							return;
 						}
-						AppState.ms = false;
+						AppState.mr = false;
 						return;
 					}
 					LaunchSelectedGame();
@@ -366,7 +366,7 @@ public partial class MainForm : Form
 				{
 					EmulatorRegistry.bl = GameList.i[AppState.@or].ac;
 				}
-				AppState.ms = true;
+				AppState.mr = true;
 				Launcher.LaunchInfo emulatorInfo = default(Launcher.LaunchInfo);
 				emulatorInfo.b = EmulatorRegistry.bf[EmulatorRegistry.bl].aj;
 				emulatorInfo.c = GameList.i[AppState.@or].e;
@@ -389,7 +389,7 @@ public partial class MainForm : Form
 						ol(false);
 						return;
 					}
-					AppState.ms = false;
+					AppState.mr = false;
 					return;
 				}
 				ol(false);
@@ -671,7 +671,7 @@ public partial class MainForm : Form
 			// and everything is restored afterwards.
 			if (StringCompare.a(itemCommand, "-|-STATISTICS-|-", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				GameList.GameEntry[] savedItems = new GameList.GameEntry[StringUtil.bl(GameList.i) + 1];
 				int savedSelection = AppState.@or;
 				int savedTop = AppState.nq;
@@ -776,7 +776,7 @@ public partial class MainForm : Form
 						}
 					}
 				}
-				AppState.ms = false;
+				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				BrowseState.cu = "";
 				// mp set to -1 and the cleared cu force kk to rebuild the layout from scratch.
@@ -851,7 +851,7 @@ public partial class MainForm : Form
 				break;
 			}
 			// LastConsole reruns the loop as view 2220, using the emulator number taken from u.
-			AppState.ms = true;
+			AppState.mr = true;
 			EmulatorRegistry.bl = GameList.i[AppState.@or].u;
 			AppState.te = 2220;
 		}
@@ -1230,7 +1230,7 @@ public partial class MainForm : Form
 				}
 				AppState.tn = false;
 				AppState.to = false;
-				AppState.ms = false;
+				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				GameList.i[AppState.@or].aa = "";
 				if (StringCompare.a(AppState.la, "JUKEBOX", false) != 0 && !BrowseState.bc)
@@ -1252,7 +1252,7 @@ public partial class MainForm : Form
 				}
 				AppState.tn = false;
 				AppState.to = false;
-				AppState.ms = false;
+				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				GameList.i[AppState.@or].aa = "";
 				if (StringCompare.a(AppState.la, "KARAOKE", false) != 0 && !BrowseState.bc)
@@ -1337,7 +1337,7 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(itemCommand, "-|-App-|-", false) == 0)
 			{
-				AppState.ms = true;
+				AppState.mr = true;
 				LaunchGame(false, 0);
 				return;
 			}
@@ -1510,7 +1510,7 @@ public partial class MainForm : Form
 				AppState.UpdateInfo.e = 0.05;
 				AppState.UpdateInfo.b = 4;
 				AppState.UpdateInfo.c = AppConfig2.ConfigValues.lm;
-				AppState.ms = false;
+				AppState.mr = false;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Zinc-|-", false) == 0)
@@ -1590,7 +1590,7 @@ public partial class MainForm : Form
 					return;
 				}
 				AppState.lw = true;
-				AppState.ms = false;
+				AppState.mr = false;
 				AppState.to = false;
 				AppState.tn = true;
 				ViewRefresher.a(ref ViewRefresher.l);
@@ -1612,7 +1612,7 @@ public partial class MainForm : Form
 				AppState.lw = true;
 				AppState.to = false;
 				AppState.tn = true;
-				AppState.ms = false;
+				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				// bk chooses the action after shutdown: 1 shuts down, 2 logs off, 3 restarts.
 				AppState.bk = 1;
@@ -1634,7 +1634,7 @@ public partial class MainForm : Form
 				AppState.lw = true;
 				AppState.to = false;
 				AppState.tn = true;
-				AppState.ms = false;
+				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				AppState.bk = 3;
 				return;
@@ -1645,7 +1645,7 @@ public partial class MainForm : Form
 				AppState.ng = 16;
 				AppState.tn = false;
 				AppState.to = false;
-				AppState.ms = false;
+				AppState.mr = false;
 				AppState.pc = "";
 				FavoriteStore.dib();
 				ViewRefresher.a(ref ViewRefresher.l);
@@ -1660,7 +1660,7 @@ public partial class MainForm : Form
 				AppState.pc = "";
 				AppState.to = false;
 				AppState.tn = true;
-				AppState.ms = false;
+				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				Flags.a = AppState.cat + "\\login.exe";
 			}
@@ -1680,7 +1680,7 @@ public partial class MainForm : Form
 				AppState.lw = true;
 				AppState.to = false;
 				AppState.tn = true;
-				AppState.ms = false;
+				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				AppState.bk = 2;
 				return;
@@ -1700,7 +1700,7 @@ public partial class MainForm : Form
 				// set lw, so the front end keeps running.
 				ChatState.bf = "";
 				AppState.ha = 1;
-				AppState.ms = false;
+				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				return;
 			}
@@ -1720,7 +1720,7 @@ public partial class MainForm : Form
 			}
 			ChatState.bf = "";
 			AppState.ha = 11;
-			AppState.ms = false;
+			AppState.mr = false;
 			ViewRefresher.a(ref ViewRefresher.l);
 			return;
 		}
@@ -1767,7 +1767,7 @@ public partial class MainForm : Form
 						RunGame();
 						return;
 					}
-					AppState.ms = false;
+					AppState.mr = false;
 					return;
 				}
 				RunGame();
@@ -1790,7 +1790,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(GameList.i[AppState.@or].s, "[EMU]", false) == 0)
 			{
 				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
-				AppState.ms = true;
+				AppState.mr = true;
 				Launcher.LaunchInfo emulatorInfo = default(Launcher.LaunchInfo);
 				emulatorInfo.b = EmulatorRegistry.bf[EmulatorRegistry.bl].aj;
 				emulatorInfo.c = GameList.i[AppState.@or].e;
@@ -1813,7 +1813,7 @@ public partial class MainForm : Form
 						LaunchSelectedGame();
 						return;
 					}
-					AppState.ms = false;
+					AppState.mr = false;
 					return;
 				}
 				LaunchSelectedGame();
@@ -1843,7 +1843,7 @@ public partial class MainForm : Form
 						RunGame();
 						return;
 					}
-					AppState.ms = false;
+					AppState.mr = false;
 					return;
 				}
 				RunGame();
@@ -1853,7 +1853,7 @@ public partial class MainForm : Form
 			// above.
 			if (StringUtil.ca(GameList.i[AppState.@or].d, "||*") || (StringCompare.a(GameList.i[AppState.@or].d, "---TEXT---", false) == 0))
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				return;
 			}
 			if (AppState.te == 30)
@@ -1864,55 +1864,55 @@ public partial class MainForm : Form
 			// anything.
 			if (StringCompare.a(StringUtil.aj(itemCommand), "cabinet", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				RefreshWithOption(true);
 				return;
 			}
 			if (StringCompare.a(StringUtil.aj(itemCommand), "panel", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				RefreshWithOption(true);
 				return;
 			}
 			if (StringCompare.a(StringUtil.aj(itemCommand), "title", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				RefreshWithOption(true);
 				return;
 			}
 			if (StringCompare.a(StringUtil.aj(itemCommand), "pcb", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				RefreshWithOption(true);
 				return;
 			}
 			if (StringCompare.a(StringUtil.aj(itemCommand), "artwork", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				RefreshWithOption(true);
 				return;
 			}
 			if (StringCompare.a(StringUtil.aj(itemCommand), "marquee", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				RefreshWithOption(true);
 				return;
 			}
 			if (StringCompare.a(StringUtil.aj(itemCommand), "cabinet3d", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				RefreshWithOption(true);
 				return;
 			}
 			if (StringCompare.a(StringUtil.aj(itemCommand), "flyer", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				RefreshWithOption(true);
 				return;
 			}
 			if (StringCompare.a(StringUtil.aj(itemCommand), "hi", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				tp(GameList.q.d, GameList.q.e);
 				return;
@@ -1920,7 +1920,7 @@ public partial class MainForm : Form
 			// "fav" only clears the in-progress flag.
 			if (StringCompare.a(StringUtil.aj(itemCommand), "fav", false) == 0)
 			{
-				AppState.ms = false;
+				AppState.mr = false;
 				return;
 			}
 			// If the atm worker is running and w is 1.0, the UI pumps vr(20) and ed() until it
@@ -1943,7 +1943,7 @@ public partial class MainForm : Form
 						}
 					}
 				}
-				AppState.ms = true;
+				AppState.mr = true;
 				try
 				{
 					cj(GameList.i[AppState.@or]);
@@ -1953,7 +1953,7 @@ public partial class MainForm : Form
 				}
 				// cj may leave ms set. In that case lo() is skipped and the view is left to
 				// whatever cj opened.
-				if (AppState.ms)
+				if (AppState.mr)
 				{
 					return;
 				}
@@ -1964,7 +1964,7 @@ public partial class MainForm : Form
 			// <d>.pdf is opened anyway.
 			if (StringCompare.a(StringUtil.aj(itemCommand), "manual", false) == 0)
 			{
-				AppState.ms = true;
+				AppState.mr = true;
 				try
 				{
 					string manualPath = AppState.qi + "\\" + GameList.i[AppState.@or].d + ".pdf";
@@ -1988,7 +1988,7 @@ public partial class MainForm : Form
 				catch (Exception)
 				{
 				}
-				if (AppState.ms)
+				if (AppState.mr)
 				{
 					return;
 				}
@@ -2001,7 +2001,7 @@ public partial class MainForm : Form
 				{
 					ScreenLock.a = true;
 				}
-				AppState.ms = true;
+				AppState.mr = true;
 				if (ScrollState.w == 1.0 && atm != null)
 				{
 					ScreenLock.a = true;
@@ -2015,7 +2015,7 @@ public partial class MainForm : Form
 					}
 				}
 				qz(GameList.i[AppState.@or].q);
-				if (AppState.ms)
+				if (AppState.mr)
 				{
 					return;
 				}
@@ -2051,7 +2051,7 @@ public partial class MainForm : Form
 				os("");
 				return;
 			}
-			AppState.ms = false;
+			AppState.mr = false;
 			return;
 		}
 		os("");

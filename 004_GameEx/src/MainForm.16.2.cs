@@ -394,7 +394,7 @@ public partial class MainForm : Form
                             if (!bif)
                             {
                                 bif = true;
-                                bool settingsLocked = AppState.be;
+                                bool settingsLocked = AppState.bd;
                                 if (AppState.ea & !settingsLocked && !skipListSettings)
                                 {
                                     AppState.sl = false;

@@ -32,7 +32,7 @@ public partial class MainForm
                     // ENTER sets ms and refreshes l; no movement follows.
                     if (StringCompare.a(ChatState.bf, "ENTER", false) == 0)
                     {
-                        AppState.ms = true;
+                        AppState.mr = true;
                         ViewRefresher.a(ref ViewRefresher.l);
                     }
                     else

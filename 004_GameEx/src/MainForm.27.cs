@@ -95,7 +95,7 @@ public partial class MainForm : Form
                         try
                         {
                             StringUtil.i(Process.GetCurrentProcess().MainWindowHandle);
-                            if (!AppState.mr)
+                            if (!AppState.mq)
                             {
                                 kk(false, false);
                                 ka(true, false, false);

@@ -33,10 +33,10 @@ public partial class MainForm : Form
     private void ProcessNavigation()
     {
         bool doneMenuListViewInitialChange = global::ChatState.be;
-        bool displaySnapMenu = global::AppState.be;
-        // Nothing runs while bji, bjk, AppState.dx or AppState.be is set. | and & evaluate both
+        bool displaySnapMenu = global::AppState.bd;
+        // Nothing runs while bji, bjk, AppState.dw or AppState.bd is set. | and & evaluate both
         // sides here.
-        if (!(bji | bjk) && !(global::AppState.dx | displaySnapMenu))
+        if (!(bji | bjk) && !(global::AppState.dw | displaySnapMenu))
         {
             // The outer & operators do not short-circuit, so every operand is evaluated. The inner
             // || reads GameList.i[0].q only when sv is false, so GameList.i needs an element 0
@@ -44,7 +44,7 @@ public partial class MainForm : Form
             // (doneMenuListViewInitialChange & asz & aw <= 0) | ENTER. pz is therefore set to 1
             // only on a pass where that confirm condition does not hold. The confirm path below
             // requires pz == 1.
-            if (global::AppState.sn & (global::AppState.sv || global::StringCompare.a(global::GameList.i[0].q, "BIGIMAGES", false) == 0) & !global::AppState.ms & global::AppState.tl & global::AppState.to & !(doneMenuListViewInitialChange & asz & global::ChatState.aw <= 0 | global::StringCompare.a(global::ChatState.bf, "ENTER", false) == 0))
+            if (global::AppState.sn & (global::AppState.sv || global::StringCompare.a(global::GameList.i[0].q, "BIGIMAGES", false) == 0) & !global::AppState.mr & global::AppState.tl & global::AppState.to & !(doneMenuListViewInitialChange & asz & global::ChatState.aw <= 0 | global::StringCompare.a(global::ChatState.bf, "ENTER", false) == 0))
             {
                 global::AppState.pz = 1;
             }
@@ -549,7 +549,7 @@ public partial class MainForm : Form
                             global::AppState.IniReader.b("LIST_SETTINGS_" + listKey + emuSuffix, "DisplayImageList", "False");
                         }
 
-                        global::AppState.ms = false;
+                        global::AppState.mr = false;
                         global::AppState.ae = "";
                         global::BrowseState.cu = "";
                         global::ScrollState.aa = global::ScrollState.bzo;
@@ -624,7 +624,7 @@ public partial class MainForm : Form
                             global::AppState.ng = 16;
                             global::AppState.tn = false;
                             global::AppState.to = false;
-                            global::AppState.ms = false;
+                            global::AppState.mr = false;
                             return;
                         }
 
@@ -668,7 +668,7 @@ public partial class MainForm : Form
                                     global::AppState.pz = 2;
                                 }
 
-                                global::AppState.ms = true;
+                                global::AppState.mr = true;
                                 return;
                             }
 

@@ -38,7 +38,7 @@ public partial class MainForm : Form
 		bool useGamepad = false;
 		if (Flags.c == 0 && DisplayConfig.cb != null)
 		{
-			AppState.ms = true;
+			AppState.mr = true;
 			overlayBounds.X = 0;
 			overlayBounds.Y = 0;
 			overlayBounds.Width = DisplayConfig.cb.cnl.a();
@@ -180,7 +180,7 @@ public partial class MainForm : Form
 			FavoriteStore.a(1000, GameList.i[AppState.@or].p, true, true);
 		}
 		this.ed();
-		AppState.ms = false;
+		AppState.mr = false;
 		this.ed();
 		Thread.Sleep(200);
 		this.ed();
@@ -269,7 +269,7 @@ public partial class MainForm : Form
 		// The name taken from this id and the count of processes with that name are the baseline;
 		// any later change in that count is treated as the emulator having exited.
 		int processId = ConfigParser.a("cmd.exe /c " + batchPath, 0, false);
-		AppState.en = StringUtil.bt();
+		AppState.em = StringUtil.bt();
 		DateTime lastActivity = StringUtil.bt();
 		string processName = Process.GetProcessById(processId).ProcessName;
 		try
@@ -352,7 +352,7 @@ public partial class MainForm : Form
 				{
 					// AppState.ew caps the total session in units from bp measured from the launch
 					// time; zero or less turns the cap off.
-					if (AppState.ew > 0 && StringUtil.bp(8, AppState.en, StringUtil.bt(), 1, 1) >= AppState.ew)
+					if (AppState.ew > 0 && StringUtil.bp(8, AppState.em, StringUtil.bt(), 1, 1) >= AppState.ew)
 					{
 						break;
 					}

@@ -117,7 +117,7 @@ public partial class MainForm : Form
 			AppState.ky = true;
 			AppState.ok = 0;
 			ed();
-			AppState.ms = false;
+			AppState.mr = false;
 			wx(true, false);
 		}
 		StreamWriter writer = new(File.Create(AppState.cat + "\\DATA\\runitgame.bat"), asp);
@@ -207,7 +207,7 @@ public partial class MainForm : Form
 			processId = ConfigParser.a("cmd.exe /c " + batchPath, 0, false);
 		}
 		string processName = Process.GetProcessById(processId).ProcessName;
-		AppState.en = StringUtil.bt();
+		AppState.em = StringUtil.bt();
 		DateTime lastActivity = StringUtil.bt();
 		if (StringCompare.a(IniReader.a("ExternalApplications", "sendkeys_" + StringUtil.@as(ObjectConverter.dnq(GameList.i[AppState.or].u), " ", ""), ""), "", false) != 0)
 		{
@@ -270,7 +270,7 @@ public partial class MainForm : Form
 			pe();
 			if (tick == 0)
 			{
-				if (AppState.ew > 0 && StringUtil.bp(8, AppState.en, StringUtil.bt(), 1, 1) >= AppState.ew)
+				if (AppState.ew > 0 && StringUtil.bp(8, AppState.em, StringUtil.bt(), 1, 1) >= AppState.ew)
 				{
 					break;
 				}
@@ -471,7 +471,7 @@ public partial class MainForm : Form
 		{
 			if (GameList.i[AppState.or].u == 99)
 			{
-				AppState.mr = true;
+				AppState.mq = true;
 				try
 				{
 					ky(true);

@@ -22,7 +22,7 @@ internal sealed partial class AppState
     public static double ng;
     public static Rectangle ry;
     public static bool to;
-    public static bool ms;
+    public static int ms;
     public static bool tl;
     public static int pa;
     public static bool jr;
@@ -169,7 +169,7 @@ internal sealed partial class AppState
     public static bool an;
     public static bool kx;
     public static string qi;
-    public static DateTime en;
+    public static int en;
     public static int oa;
     public static bool je;
     public static int nn;
@@ -214,7 +214,7 @@ internal sealed partial class AppState
     public static bool fk;
     public static bool PortraitMode;
     public static bool PortraitMode2;
-    public static bool dx;
+    public static int dx;
     public static bool aj;
     public static bool ak;
     public static bool kv;
