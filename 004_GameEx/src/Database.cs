@@ -3,9 +3,9 @@ using System.Collections;
 using System.Data;
 using System.Data.OleDb;
 
-    static class Database
+    class Database
     {
-        public static OleDbConnection GamebaseConnection;
+        public static System.Data.Odbc.OdbcConnection GamebaseConnection;
         public static string GamebasePath = "";
 
         /// <summary>
@@ -338,11 +338,11 @@ using System.Data.OleDb;
         public static DataTable GetRecentlyPlayedAcrossEmus()
         {
             // EmuNumber 0 and 1000 are always included. Other numbers are added only for enabled
-            // entries that list roms, games or apps. The entry index is used as the EmuNumber.
+            // emulators (EmulatorRegistry). The emulator index is used as the EmuNumber.
             string filter = "EmuNumber=0 OR EmuNumber=1000  ";
-            for (int last = ArrayUtil.UBound(LauncherState.Entries), index = 0; index <= last; index++)
+            for (int last = ArrayUtil.UBound(EmulatorRegistry.Emulators), index = 0; index <= last; index++)
             {
-                if (LauncherState.Entries[index].Enabled && (LauncherState.Entries[index].ListRoms | LauncherState.Entries[index].ListGames | LauncherState.Entries[index].ListApps))
+                if (EmulatorRegistry.Emulators[index].Enabled)
                 {
                     filter = filter + " OR EmuNumber=" + index.ToString() + " ";
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
@@ -114,6 +115,9 @@ internal class StringUtil
 	public static string UrlEncode(string text) => x(text);
 	public static string DecodeEntities(string text) => aa(text);
 	public static string Normalize(string text) => aj(text);
+	/// <summary>The text without control characters (a name or an SQL value after Trim); case and the rest stay,
+	/// since the database matches RomFile case-sensitively.</summary>
+	public static string CleanText(string text) => new string((text ?? "").Where(c => !char.IsControl(c)).ToArray());
 	public static float Rnd() => bd();
 	public static double TotalPhysicalMemory() => p();
 	public static void MsgBox(string prompt, int buttons, object title) => bf(prompt, buttons, title);

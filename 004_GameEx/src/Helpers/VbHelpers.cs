@@ -75,4 +75,10 @@ internal static class Converter
 	public static string a(string text, string find, string replacement) => Strings.Replace(text, find, replacement, 1, -1, CompareMethod.Text) ?? "";
 	public static string StripVersion(string name) => BoolParser.StripVersionTags(name);
 	public static string NormalizeName(string name) => Strings.LCase(name);
+	/// <summary>Text Database.CloseConnections clears with the connections.</summary>
+	public static string CachedText = "";
+	/// <summary>CDbl of a number read back from the database.</summary>
+	public static double ToDouble(string text) => Conversions.ToDouble(text);
+	/// <summary>A date as SQLite keeps it: sorts as text (ORDER BY LastPlayed) and reads back as a DATETIME.</summary>
+	public static string ToSqlDate(DateTime date) => date.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 }

@@ -46,7 +46,7 @@ internal static class ConnectionStrings
     public static string a { get => dataSource; set { dataSource = value; Create(value, DataSchema); } }
     public static string b { get => movieSource; set { movieSource = value; Create(value, MoviesSchema); } }
     public static string c;
-    public static System.Data.SQLite4.SQLiteConnection d;
+    public static System.Data.IDbConnection d;
 
     /// <summary>The file a connection string names, with the program's backslashes as this system's separator.</summary>
     public static string FileOf(string connectionString)
