@@ -14,7 +14,7 @@ internal class AssetCache
 
     // The loading screen (ag the box, ah its scrolling strip), the list canvas f and the screen's own
     // render target j (kept to draw into again after drawing into a texture).
-    public static PageImage ab, ae, af, ag, ah, ai, ep, x, z, f, l, m, n, o, p, q, r, s;
+    public static PageImage ab, ae, af, ag, ah, ai, ao, ep, x, z, f, l, m, n, o, p, q, r, s;
     public static Surface j;
     // The showcase: the snap dy, its backdrop dz, frame ea, logo eb, glow ec, and the two pages eg/ej
     // (eh/ek, el, eo their other halves); em/en: the page was made turned.
@@ -131,8 +131,9 @@ internal class CommandHub
     public static MediaEngine c;
     // A second renderer: nothing in the program creates one, so the frame always draws through c.
     public static object a;
-    // Set when the effect path draws the snap inside effect passes.
+    // Set when the snap is drawn inside the passes of the effect g; nothing in the program sets it or makes g.
     public static bool h;
+    public static SharpDX.Direct3D9.Effect g;
 
     public static MediaEngine CommandSender
     {
