@@ -33,11 +33,8 @@ public partial class MainForm
     private void dt(object sender, System.Net.UploadProgressChangedEventArgs e) => throw new NotImplementedException("dt: streaming and upload");
     private void du(object sender, System.Net.UploadStringCompletedEventArgs e) => throw new NotImplementedException("du: streaming and upload");
 
-    private void iq(int arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("iq: the phone / web remote");
     private void lf() => throw new NotImplementedException("lf: the page list");
     private void px() => throw new NotImplementedException("px: load a view (LoadScreen)");
-    private void lo() => throw new NotImplementedException("lo: news and video feeds");
-    private void ll() => throw new NotImplementedException("ll: snap and preview video creation");
     private void na() => throw new NotImplementedException("na: return from a game");
     private bool nx() => throw new NotImplementedException("nx: launch a Daphne game");
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
@@ -70,7 +67,6 @@ public partial class MainForm
     private void hw() => throw new NotImplementedException("hw: the game list of one emulator");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
     private void ho(string arg0, int arg1, string arg2, string arg3, string arg4, string arg5, int arg6, bool arg7, bool arg8, bool arg9, ref bool arg10, bool arg11, bool arg12, bool arg13, bool arg14, bool arg15) => throw new NotImplementedException("ho: the game list of one emulator");
-    private void nb(bool arg0) => throw new NotImplementedException("nb: launch a game via an emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
     private int dg(int arg0) => throw new NotImplementedException("dg: the main loop (RunLoop)");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
@@ -157,7 +153,6 @@ public partial class MainForm
     private void Redraw() => throw new NotImplementedException("Redraw: eBooks and PDF manuals");
     private void CleanTitle(ref object arg0) => throw new NotImplementedException("CleanTitle: eBooks and PDF manuals");
     private void ge() => throw new NotImplementedException("ge: navigate lists");
-    private bool qm() => throw new NotImplementedException("qm: the start (c)");
     private void hk() => throw new NotImplementedException("hk: the start (c)");
     private string us(string arg0) => throw new NotImplementedException("us: Steam / Uplay / GOG / Epic import");
     private void kc(bool arg0) => throw new NotImplementedException("kc: the media display");
@@ -208,7 +203,6 @@ public partial class MainForm
     private void dy(int arg0) => throw new NotImplementedException("dy: the start (c)");
     private void rq() => throw new NotImplementedException("rq: the start (c)");
     private void aq(bool arg0) => throw new NotImplementedException("aq: the start (c)");
-    private void js(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("js: the start (c)");
     private bool fj(string arg0, bool arg1) => throw new NotImplementedException("fj: the start (c)");
     private bool LoadEpicGames() => throw new NotImplementedException("LoadEpicGames: load and validate emulators");
     private void ResumePlayback() => throw new NotImplementedException("ResumePlayback: load and validate emulators");
@@ -356,7 +350,6 @@ public partial class MainForm
     private string qk(int arg0) => throw new NotImplementedException("qk: navigate lists");
     private void ao() => throw new NotImplementedException("ao: the start (c)");
     private void wk() => throw new NotImplementedException("wk: the start (c)");
-    private void wg() => throw new NotImplementedException("wg: the start (c)");
     private bool vt() => throw new NotImplementedException("vt: the start (c)");
     private void fv() => throw new NotImplementedException("fv: the start (c)");
     private void mm() => throw new NotImplementedException("mm: the start (c)");
@@ -382,7 +375,6 @@ public partial class MainForm
     private void PrepareUpload(int arg0) => throw new NotImplementedException("PrepareUpload: load and validate emulators");
     private bool UserCancelled() => throw new NotImplementedException("UserCancelled: load and validate emulators");
     private void LoadMapFile(object arg0) => throw new NotImplementedException("LoadMapFile: load and validate emulators");
-    private void qn(int arg0) => throw new NotImplementedException("qn: the start page (BuildMenu)");
     private bool dh() => throw new NotImplementedException("dh: the start page (BuildMenu)");
     private void ShowDriveList() => throw new NotImplementedException("ShowDriveList: artwork download and scan");
     private void ShowFolderList() => throw new NotImplementedException("ShowFolderList: artwork download and scan");

@@ -1,0 +1,62 @@
+using System.Windows.Forms;
+
+// MainForm methods of the start path (c, RunLoop, the start page), written from their callers (issue 14).
+public partial class MainForm
+{
+    /// <summary>c() ("Getting Original Screen Size"): the desktop's size, to which the resolution falls back (AppState.md, me).</summary>
+    private void wg()
+    {
+        System.Drawing.Rectangle bounds = Screen.PrimaryScreen.Bounds;
+        AppState.md = bounds.Width;
+        AppState.me = bounds.Height;
+    }
+
+    /// <summary>c() and BuildMenu: the start page is the custom menu of CONFIG\CustomMenu.ini.</summary>
+    private bool qm() => IsCustomMenuEnabled();
+
+    /// <summary>BuildMenu hands the start page to the custom menu's page.</summary>
+    private void qn(int menuId) => LoadMenuPage(menuId);
+
+    /// <summary>
+    /// Shows (true) or hides (false) the taskbar while the full-screen window has the focus; bgj is set while it is hidden.
+    /// The taskbar is Windows' own window: elsewhere only the state is kept.
+    /// </summary>
+    private void nb(bool show)
+    {
+        bgj = !show;
+    }
+
+    /// <summary>The loading state on: RunLoop draws the loading screen once it has lasted a second (bhu since bhr).</summary>
+    private void ll()
+    {
+        bhr = cm();
+        bhu = true;
+        bhv = true;
+    }
+
+    /// <summary>The loading state off.</summary>
+    private void lo()
+    {
+        bhu = false;
+    }
+
+    /// <summary>
+    /// c() ("Initialising Direct3D"): creates the renderer on the form itself (c() hides the picture box m), with a back
+    /// buffer of the chosen resolution, windowed when AppState.jc, waiting for the vertical sync unless NoWaitVSync.
+    /// </summary>
+    private void js(bool softwareVertices, bool reinitialise, bool multiSample)
+    {
+        if (CommandHub.c != null)
+        {
+            CommandHub.c.Dispose();
+        }
+        CommandHub.c = new MediaEngine(this, AppState.fd, AppState.fc, AppState.jc, !Options.c, softwareVertices, multiSample);
+    }
+
+    /// <summary>Shows a view: AppState.te becomes view and LoadScreen loads it (the start: iq(8, false, false, false)).</summary>
+    private void iq(int view, bool first, bool second, bool third)
+    {
+        AppState.te = view;
+        LoadScreen(ref view);
+    }
+}
