@@ -114,7 +114,6 @@ public partial class MainForm
     private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
     private void mt() => throw new NotImplementedException("mt: launch a Daphne game");
     private bool nr() => throw new NotImplementedException("nr: launch a Daphne game");
-    private void kv(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("kv: music and jukebox");
     private object ScaleRect(object arg0, double arg1) => throw new NotImplementedException("ScaleRect: eBooks and PDF manuals");
     private void hi(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("hi: the start (c)");
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
@@ -145,7 +144,6 @@ public partial class MainForm
     private void of() => throw new NotImplementedException("of: act on selection");
     private void li(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("li: launch a Daphne game");
     private void wx(bool arg0, bool arg1) => throw new NotImplementedException("wx: launch a Daphne game");
-    private void ka(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("ka: music and jukebox");
     private void rg(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("rg: launch a game via an emulator");
     private void ta(bool arg0) => throw new NotImplementedException("ta: launch a game via an emulator");
     private PageImage LoadPageImage(string arg0) => throw new NotImplementedException("LoadPageImage: eBooks and PDF manuals");
@@ -405,7 +403,6 @@ public partial class MainForm
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
     private void kq() => throw new NotImplementedException("kq: the main loop (RunLoop)");
-    private void tf(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("tf: the main loop (RunLoop)");
     private void lx(bool arg0) => throw new NotImplementedException("lx: the main loop (RunLoop)");
     private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");
     private string pf(object arg0) => throw new NotImplementedException("pf: MCE export");
@@ -450,5 +447,4 @@ public partial class MainForm
     private bool su(int index) => throw new NotImplementedException("su: launch an external app");
     private void nt(int mode) => throw new NotImplementedException("nt: launch a game via an emulator");
     private void nm(bool value, bool flag) => throw new NotImplementedException("nm: input remapping for games");
-    private void da(bool fromMenu, int emulator) => throw new NotImplementedException("da: the game list of one emulator");
 }

@@ -59,4 +59,37 @@ public partial class MainForm
         AppState.te = view;
         LoadScreen(ref view);
     }
+
+    /// <summary>The game list of one emulator (the menu's pick, or each emulator checked at start): Constants with no filters.</summary>
+    private void da(bool fromMenu, int emulatorId)
+    {
+        Constants(fromMenu, emulatorId, "", "", "", "");
+    }
+
+    /// <summary>Begins a frame: the render target cleared to black, the scene begun (the loading screen and RunLoop's pass).</summary>
+    private void ka(bool loadingScreen, bool second, bool third)
+    {
+        if (CommandHub.c == null || !CommandHub.c.ag())
+        {
+            return;
+        }
+        SharpDX.Direct3D9.Device device = CommandHub.c.ae();
+        device.Clear(SharpDX.Direct3D9.ClearFlags.Target | SharpDX.Direct3D9.ClearFlags.ZBuffer, new SharpDX.Mathematics.Interop.RawColorBGRA(0, 0, 0, 255), 1f, 0);
+        device.BeginScene();
+    }
+
+    /// <summary>Ends the frame and shows it, while the device can draw (the loading screen's frame; c() on a restart).</summary>
+    private void kv(bool present, bool second, bool third)
+    {
+        if (CommandHub.c != null && CommandHub.c.ag())
+        {
+            CommandHub.c.bb();
+        }
+    }
+
+    /// <summary>The end of RunLoop's pass: the frame is shown.</summary>
+    private void tf(bool first, bool second, bool third, bool fourth)
+    {
+        kv(true, false, false);
+    }
 }
