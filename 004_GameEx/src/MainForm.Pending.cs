@@ -41,7 +41,6 @@ public partial class MainForm
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private void ld(string arg0) => throw new NotImplementedException("ld: act on selection");
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
-    private void qr() => throw new NotImplementedException("qr: navigate lists");
     private void hh(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("hh: launch a game");
     private void kk(bool arg0, bool arg1) => throw new NotImplementedException("kk: return from a game");
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
@@ -49,7 +48,6 @@ public partial class MainForm
     private int uw(int arg0, object arg1, object arg2, bool arg3, bool arg4, object arg5, int arg6) => throw new NotImplementedException("uw: the list layout (UpdateLayout)");
     private object ml(Graphics arg0, object arg1, Point arg2, string arg3) => throw new NotImplementedException("ml: the phone / web remote");
     private object mk(string arg0, ref Font arg1, int arg2, int arg3) => throw new NotImplementedException("mk: the phone / web remote");
-    private void hs() => throw new NotImplementedException("hs: news and video feeds");
     private string dn(string arg0, int arg1) => throw new NotImplementedException("dn: snap and preview video creation");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
     private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
@@ -80,7 +78,6 @@ public partial class MainForm
     private void oc(int arg0) => throw new NotImplementedException("oc: load a view (LoadScreen)");
     private bool bo() => throw new NotImplementedException("bo: media servers and media items");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
-    private bool mo() => throw new NotImplementedException("mo: the list layout (UpdateLayout)");
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
     private bool NeedsSystemFont(string arg0) => throw new NotImplementedException("NeedsSystemFont: text drawing");
     private void SetStatus(string arg0) => throw new NotImplementedException("SetStatus: the MAME list");

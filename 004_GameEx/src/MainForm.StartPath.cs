@@ -92,4 +92,31 @@ public partial class MainForm
     {
         kv(true, false, false);
     }
+
+    /// <summary>The list's twin of the grid's CommitSelectionState: called with each move of the selection.</summary>
+    private void qr() => CommitSelectionState();
+
+    /// <summary>Whether this window has the focus (RunLoop hides the taskbar, draws the menu and takes the mouse only then).</summary>
+    private bool mo() => ContainsFocus || Form.ActiveForm == this;
+
+    /// <summary>
+    /// Sorts the list just built (GameList.i from slot 1 to its last filled entry) by title: the emulators of the start
+    /// page ("SortEmulators"), an emulator's games, a folder's items. Entries added after the call keep their place.
+    /// </summary>
+    private void hs()
+    {
+        int last = StringUtil.bl(GameList.i);
+        while (last > 0 && string.IsNullOrEmpty(GameList.i[last].e) && string.IsNullOrEmpty(GameList.i[last].d))
+        {
+            last--;
+        }
+        if (last < 2)
+        {
+            return;
+        }
+        GameList.GameEntry[] sorted = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(
+            System.Linq.Enumerable.Take(System.Linq.Enumerable.Skip(GameList.i, 1), last),
+            entry => entry.e ?? "", System.StringComparer.CurrentCultureIgnoreCase));
+        System.Array.Copy(sorted, 0, GameList.i, 1, last);
+    }
 }
