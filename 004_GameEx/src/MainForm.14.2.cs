@@ -645,12 +645,12 @@ public partial class MainForm : Form
 
                     AppState.mr = false;
 
-                    string listName = AppState.ip;
+                    string listName = AppState.io;
                     bool optionA = false;
                     bool optionB = false;
                     bool optionC = false;
                     string status = "";
-                    // In mode 60 the list reloads by AppState.ip rather than the current ROM name.
+                    // In mode 60 the list reloads by AppState.io rather than the current ROM name.
                     hd(listName, optionA, optionB, optionC, ref status, false, false);
 
                     return true;

@@ -50,8 +50,8 @@ public partial class MainForm
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
     private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
     private int uw(int arg0, object arg1, object arg2, bool arg3, bool arg4, object arg5, int arg6) => throw new NotImplementedException("uw: the list layout (UpdateLayout)");
-    private object ml(Graphics arg0, object arg1, Point arg2, string arg3) => throw new NotImplementedException("ml: the phone / web remote");
-    private object mk(string arg0, ref Font arg1, int arg2, int arg3) => throw new NotImplementedException("mk: the phone / web remote");
+    private string ml(Graphics arg0, Image arg1, Point arg2, string arg3) => throw new NotImplementedException("ml: the phone / web remote");
+    private Bitmap mk(string arg0, ref Font arg1, int arg2, int arg3) => throw new NotImplementedException("mk: the phone / web remote");
     private void hs() => throw new NotImplementedException("hs: news and video feeds");
     private string dn(string arg0, int arg1) => throw new NotImplementedException("dn: snap and preview video creation");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");

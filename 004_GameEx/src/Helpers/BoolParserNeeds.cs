@@ -17,7 +17,7 @@ internal partial class InputState
 	public static extern int ab([MarshalAs(UnmanagedType.VBByRefStr)] ref string buffer, int size);
 }
 
-internal sealed partial class DatabaseQuery
+internal partial class DatabaseQuery
 {
 	/// <summary>A query on the open Gamebase connection; the caller owns the connection.</summary>
 	public static DataTable a(OdbcConnection connection, string sql)

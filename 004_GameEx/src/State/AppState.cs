@@ -29,7 +29,7 @@ internal sealed partial class AppState
     public static int nf;
     public static bool mr;
     public static double ob;
-    public static string ip;
+    public static IqInfo ip = new IqInfo();
     public static string pc;
     public static GtInfo gt = new GtInfo();
     public static string rr;
@@ -106,7 +106,8 @@ internal sealed partial class AppState
     public static bool sh;
     public static bool bd;
     public static bool mv;
-    public static IqInfo iq = new IqInfo();
+    /// <summary>B name of ip.</summary>
+    public static IqInfo iq => ip;
     public static bool sq;
     public static double gw;
     public static int hx;
@@ -608,8 +609,11 @@ internal sealed partial class AppState
     {
         public string b;
         public string c;
-        public object bwf;
+        public string bwe;
+        /// <summary>B name of bwe.</summary>
+        public string bwf { get => bwe; set => bwe = value; }
         public string n;
+        public string h, i, k, l, m;
         public string f;
         public string g;
     }

@@ -1,4 +1,4 @@
-internal sealed partial class CategoryState
+internal partial class CategoryState
 {
     public static bool RecordMode { get => e; set => e = value; }
     public static bool e;
@@ -20,3 +20,9 @@ internal sealed partial class CategoryState
     }
 }
 
+
+/// <summary>B name of CategoryState: caq = A's cap (the media file patterns).</summary>
+internal sealed class FileFilters : CategoryState
+{
+    public static string caq { get => cap; set => cap = value; }
+}

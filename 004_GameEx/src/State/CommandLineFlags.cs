@@ -3,7 +3,7 @@
 /// "[EMU]", "[DAPHNE]" or "[APP]" and u the emulator), c = the alternate emulator chosen for the launch
 /// (0 none; readable files call it AlternateEmulator), d = the launch's help text has been handled.
 /// </summary>
-internal static class CommandLineFlags
+internal class CommandLineFlags
 {
 	public static bool e;
 	public static int c;
@@ -13,4 +13,10 @@ internal static class CommandLineFlags
 	public static bool MatchPending;
 
 	public static int AlternateEmulator { get => c; set => c = value; }
+}
+
+/// <summary>B name of CommandLineFlags; a = the program started after a log-off (login.exe).</summary>
+internal sealed class Flags : CommandLineFlags
+{
+	public static string a;
 }

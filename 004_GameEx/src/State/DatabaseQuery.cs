@@ -5,7 +5,7 @@ using System.Data.SQLite4;
 /// The play statistics and favourites of DATA\data.db3 ([DATA] table) under the letters MainForm calls; the
 /// body is the port's Database (src/Database.cs).
 /// </summary>
-internal sealed partial class DatabaseQuery : Database
+internal partial class DatabaseQuery : Database
 {
     /// <summary>The Gamebase database (BoolParser opens it through ODBC); Database.CloseConnections closes it.</summary>
     public static System.Data.Odbc.OdbcConnection cbh { get => GamebaseConnection; set => GamebaseConnection = value; }
@@ -43,4 +43,11 @@ internal sealed partial class DatabaseQuery : Database
 internal sealed class DbSettings
 {
     public static ref IDbConnection Connection => ref ConnectionStrings.d;
+}
+
+/// <summary>B name of DatabaseQuery: dhw = A's dhu (times played), dib = the favourites cleared (-|-DELETEFAV-|-).</summary>
+internal sealed class FavoriteStore : DatabaseQuery
+{
+    public static new int dhw(int emuNumber, string romFile) => dhu(emuNumber, romFile);
+    public static void dib() => ResetFavorites();
 }
