@@ -655,7 +655,7 @@ public partial class MainForm : Form
 			return;
 		}
 		auq = "";
-		if (auc != null && auc.IsAlive)
+		if (aud != null && aud.IsAlive)
 		{
 			return;
 		}
@@ -679,12 +679,12 @@ public partial class MainForm : Form
 		}
 		if (ConfigParser.dgz(AppState.IniReader.dgb("LoadRadioOnThread", "True")))
 		{
-			auc = new Thread(sb)
+			aud = new Thread(sb)
 			{
 				IsBackground = true,
 				Priority = ThreadPriority.BelowNormal
 			};
-			auc.Start();
+			aud.Start();
 			return;
 		}
 		HandleHelper.bb(ref AppState.dr);
