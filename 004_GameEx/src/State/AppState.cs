@@ -49,7 +49,7 @@ internal sealed partial class AppState
     public static bool ea;
     public static bool jc;
     public static bool lz;
-    public static int ov;
+    public static Rectangle ov;
     public static bool tm;
     public static bool ia;
     public static bool sv;

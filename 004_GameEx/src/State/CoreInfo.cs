@@ -37,7 +37,7 @@ internal sealed partial class CoreInfo
     public static string MameExecutable;
     public static string OtherMameExecutable;
     public static string OtherMamePath;
-    public static object DefaultCommandLine;
+    public static string DefaultCommandLine;
     public static bool h;
     public static bool i;
     public static bool m;
