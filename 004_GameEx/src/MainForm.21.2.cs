@@ -104,7 +104,7 @@ public partial class MainForm : System.Windows.Forms.Form
 				Array.Sort<string>(sortedFiles);
 				// Entry slot 0 is left unused and items fill from index 1. The array gets one
 				// spare slot here and is trimmed to count + 1 after the loop.
-				EmulatorRegistry.bf[a].j = new EmulatorRegistry.GameEntry[StringUtil.bl(sortedFiles) + 1 + 1];
+				EmulatorRegistry.bf[a].j = new EmulatorRegistry.CachedEntry[StringUtil.bl(sortedFiles) + 1 + 1];
 				count = 0;
 				EmulatorRegistry.bf[a].cz = "[Arcade] ArcadePC";
 				mapWriter = Logger.a(AppState.cat + "\\DATA\\gameex_" + Path.GetFileNameWithoutExtension(EmulatorRegistry.bf[a].cz) + ".map");
@@ -238,7 +238,7 @@ public partial class MainForm : System.Windows.Forms.Form
 				}
 				// Trimming to count + 1 keeps slot 0 plus one slot per game, which drops the spare
 				// slot.
-				EmulatorRegistry.bf[a].j = (EmulatorRegistry.GameEntry[])ArrayResizer.a(EmulatorRegistry.bf[a].j, new EmulatorRegistry.GameEntry[count + 1]);
+				EmulatorRegistry.bf[a].j = (EmulatorRegistry.CachedEntry[])ArrayResizer.a(EmulatorRegistry.bf[a].j, new EmulatorRegistry.CachedEntry[count + 1]);
 				mapWriter.Flush();
 				mapWriter.Close();
 				ResourceDisposer.a(ref mapWriter);

@@ -386,7 +386,7 @@ public partial class MainForm : System.Windows.Forms.Form {
             {
                 // Slot 0 is left unused: items are filled from index 1. The array is trimmed to
                 // itemIndex + 1 once the loop ends.
-                EmulatorRegistry.bf[emulatorIndex].j = new EmulatorRegistry.GameEntry[gameCount + 1];
+                EmulatorRegistry.bf[emulatorIndex].j = new EmulatorRegistry.CachedEntry[gameCount + 1];
                 System.IO.StreamWriter cacheWriter = Logger.a(AppState.cat + "\\DATA\\EMU_" + emulatorIndex + ".dbcacheini");
                 AppState.qt = EmulatorRegistry.bf[emulatorIndex].ai;
                 for (int lastIndex = StringUtil.bl(gameList), i = 0; i <= lastIndex; i++)
@@ -422,7 +422,7 @@ public partial class MainForm : System.Windows.Forms.Form {
                 }
                 // Shrinking to itemIndex + 1 keeps slot 0 and the items written, 1 through
                 // itemIndex.
-                EmulatorRegistry.bf[emulatorIndex].j = (EmulatorRegistry.GameEntry[])(ArrayResizer.a(EmulatorRegistry.bf[emulatorIndex].j, new EmulatorRegistry.GameEntry[itemIndex + 1]));
+                EmulatorRegistry.bf[emulatorIndex].j = (EmulatorRegistry.CachedEntry[])(ArrayResizer.a(EmulatorRegistry.bf[emulatorIndex].j, new EmulatorRegistry.CachedEntry[itemIndex + 1]));
                 mapWriter.Flush();
                 mapWriter.Close();
                 ResourceDisposer.a(ref mapWriter);

@@ -140,7 +140,7 @@ public partial class MainForm : Form
                 emulators[1000].MapFile = AppState.AppFolder + "\\DATA\\EMU_1000.map";
                 if (StringUtil.UpperBound(EmulatorRegistry.Games) < 1000)
                 {
-                    EmulatorRegistry.Games = (EmulatorRegistry.GameEntry[])ArrayHelper.Resize(EmulatorRegistry.Games, new EmulatorRegistry.GameEntry[1001]);
+                    EmulatorRegistry.Games = (EmulatorRegistry.CachedEntry[])ArrayHelper.Resize(EmulatorRegistry.Games, new EmulatorRegistry.CachedEntry[1001]);
                 }
             }
             if (loggedIn)

@@ -32,7 +32,7 @@ public partial class MainForm
     private Rectangle ass; // MainForm.3.cs:207
     private int pdfPageIndex; // MainForm.23.cs:40
     private Rectangle ats; // MainForm.25.cs:156
-    private System.Collections.Generic.List<PageImage> pdfPages; // MainForm.23.cs:64
+    private ArrayList pdfPages = new ArrayList(); // MainForm.23.cs:64
     private Rectangle asr; // MainForm.3.cs:891
     private Rectangle att; // MainForm.25.cs:158
     private Rectangle atr; // MainForm.13.cs:716
@@ -108,7 +108,7 @@ public partial class MainForm
     private bool awm; // MainForm.7.2.cs:29
     private int lastVisiblePage; // MainForm.23.cs:32
     private int bhe; // MainForm.cs:836
-    private string auc; // MainForm.cs:3106
+    private int auc; // MainForm.cs:3106
     private ServiceClient mediaService; // MainForm.6.cs:254
     private float ayz; // MainForm.3.cs:1116
     private float ayy; // MainForm.3.cs:1117
