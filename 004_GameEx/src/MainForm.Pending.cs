@@ -432,7 +432,6 @@ public partial class MainForm
     private void DoWork(ref object arg0) => throw new NotImplementedException("DoWork: UPnP media servers");
     private void pw() => throw new NotImplementedException("pw: load a view (LoadScreen)");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
-    private bool ut(string text) => throw new NotImplementedException("ut: text drawing");
     private void tb(bool flag) => throw new NotImplementedException("tb: launch a Daphne game");
     private string sp(string text) => throw new NotImplementedException("sp: news and video feeds");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");

@@ -119,4 +119,7 @@ public partial class MainForm
             entry => entry.e ?? "", System.StringComparer.CurrentCultureIgnoreCase));
         System.Array.Copy(sorted, 0, GameList.i, 1, last);
     }
+
+    /// <summary>The text painters: whether the text holds characters the theme's bitmap font lacks, so the system font draws it.</summary>
+    private bool ut(string text) => HasNonAsciiChars(text);
 }
