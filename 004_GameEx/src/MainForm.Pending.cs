@@ -207,7 +207,6 @@ public partial class MainForm
     private void aj(bool arg0) => throw new NotImplementedException("aj: the media display");
     private object vv(RectangleF arg0, object arg1) => throw new NotImplementedException("vv: the media display");
     private void mi(bool arg0) => throw new NotImplementedException("mi: the main loop (RunLoop)");
-    private object vw(RectangleF arg0, double arg1) => throw new NotImplementedException("vw: the main loop (RunLoop)");
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
     private void lv() => throw new NotImplementedException("lv: the main loop (RunLoop)");
     private void cp(Exception arg0) => throw new NotImplementedException("cp: the main loop (RunLoop)");

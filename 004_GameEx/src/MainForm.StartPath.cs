@@ -122,4 +122,16 @@ public partial class MainForm
 
     /// <summary>The text painters: whether the text holds characters the theme's bitmap font lacks, so the system font draws it.</summary>
     private bool ut(string text) => HasNonAsciiChars(text);
+
+    /// <summary>
+    /// The loading screen's box and strip at the given scale (2 above 2400 pixels): the rectangle scaled about the
+    /// screen's centre, so the strip stays inside its box.
+    /// </summary>
+    private System.Drawing.RectangleF vw(System.Drawing.RectangleF area, double scale)
+    {
+        double centreX = AppState.fd / 2d;
+        double centreY = AppState.fc / 2d;
+        return new System.Drawing.RectangleF((float)(centreX + (area.X - centreX) * scale), (float)(centreY + (area.Y - centreY) * scale),
+            (float)(area.Width * scale), (float)(area.Height * scale));
+    }
 }
