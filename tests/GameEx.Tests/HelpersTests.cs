@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 public class CipherTests
@@ -69,5 +70,43 @@ public class RegistryNamesTests
 		{
 			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(subKey, false);
 		}
+	}
+}
+
+// A launch through a Windows shortcut writes the shortcut's folder, target and arguments into its batch file
+// (MainForm.2.cs:220, MainForm.16.cs:835): ShortcutFile reads them from the .lnk itself.
+public class ShortcutFileTests
+{
+	[Fact]
+	public void ReadsTargetFolderAndArgumentsOfALink()
+	{
+		var bytes = new System.Collections.Generic.List<byte>();
+		var header = new byte[0x4C];
+		BitConverter.GetBytes(0x4C).CopyTo(header, 0);
+		BitConverter.GetBytes(0x2u | 0x10u | 0x20u | 0x80u).CopyTo(header, 0x14);
+		bytes.AddRange(header);
+		// LinkInfo: a 0x1C-byte header, the local base path, then the (empty) common path suffix.
+		byte[] basePath = System.Text.Encoding.Default.GetBytes("C:\\Games\\Run.exe\0");
+		var info = new byte[0x1C];
+		BitConverter.GetBytes(0x1C + basePath.Length + 1).CopyTo(info, 0);
+		BitConverter.GetBytes(0x1C).CopyTo(info, 4);
+		BitConverter.GetBytes(1).CopyTo(info, 8);
+		BitConverter.GetBytes(0x1C).CopyTo(info, 16);
+		BitConverter.GetBytes(0x1C + basePath.Length).CopyTo(info, 24);
+		bytes.AddRange(info);
+		bytes.AddRange(basePath);
+		bytes.Add(0);
+		foreach (string text in new[] { "C:\\Games", "-full" })
+		{
+			bytes.AddRange(BitConverter.GetBytes((ushort)text.Length));
+			bytes.AddRange(System.Text.Encoding.Unicode.GetBytes(text));
+		}
+		string path = System.IO.Path.GetTempFileName();
+		System.IO.File.WriteAllBytes(path, bytes.ToArray());
+		var shortcut = new ShortcutFile(path);
+		System.IO.File.Delete(path);
+		Assert.Equal("C:\\Games\\Run.exe", shortcut.d());
+		Assert.Equal("C:\\Games", shortcut.c());
+		Assert.Equal("-full", shortcut.a());
 	}
 }
