@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 public partial class MainForm : Form
 {
-	public string UploadFormData(TimeoutWebClient client, string url, string data)
+	public string UploadFormData(TimedWebClient client, string url, string data)
 	{
 		// Reset first so a reply or failure from an earlier upload is never returned here.
 		bbl = "";
@@ -12,7 +12,7 @@ public partial class MainForm : Form
 		bbn = false;
 		if (client == null)
 		{
-			client = new TimeoutWebClient(600000);
+			client = new TimedWebClient(600000);
 			client.UploadProgressChanged += dt;
 			client.UploadStringCompleted += du;
 		}

@@ -5,7 +5,7 @@ using System.Net;
 /// The web client DownloadClient's bulk upload uses: a WebClient whose requests wait up to the given
 /// milliseconds.
 /// </summary>
-internal sealed class TimedWebClient : WebClient
+public sealed class TimedWebClient : WebClient
 {
 	private readonly int timeout;
 
