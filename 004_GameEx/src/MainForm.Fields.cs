@@ -138,8 +138,8 @@ public partial class MainForm
     private bool atl; // MainForm.cs:187
     private bool asd; // MainForm.cs:2145
     private Thread downloadThread; // MainForm.8.cs:745
-    private object[] downloadQueue; // MainForm.2.3.cs:45
-    private object[] basicDownloadQueue; // MainForm.2.3.cs:163
+    private ArrayList downloadQueue; // MainForm.2.3.cs:45
+    private ArrayList basicDownloadQueue; // MainForm.2.3.cs:163
     private Thread ble; // MainForm.22.2.cs:510
     private int azk; // MainForm.3.cs:51
     private int azg; // MainForm.3.cs:120
