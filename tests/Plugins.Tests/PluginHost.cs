@@ -25,7 +25,7 @@ public sealed class PluginHost : IDisposable
     public PluginHost(string ini = "")
     {
         string built = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(built, "GameEx.slnx"))) built = Path.GetDirectoryName(built);
+        while (!File.Exists(Path.Combine(built, "FrontEnd.slnx"))) built = Path.GetDirectoryName(built);
         if (!Directory.Exists(PlugInsDir))
         {
             Directory.CreateDirectory(PlugInsDir);

@@ -1,2 +1,2 @@
 // The tests call the program's internal classes the way the program does.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("GameEx.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("FrontEnd.Tests")]

@@ -25,7 +25,7 @@ public class StateLauncherTests : IDisposable
 	public void APluginGetsTheGameBeingRunInItsLayout()
 	{
 		string built = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(built, "GameEx.slnx"))) built = Path.GetDirectoryName(built);
+		while (!File.Exists(Path.Combine(built, "FrontEnd.slnx"))) built = Path.GetDirectoryName(built);
 		string plugIns = Path.Combine(folder, "PlugIns");
 		Directory.CreateDirectory(plugIns);
 		Directory.CreateDirectory(Path.Combine(folder, "CONFIG"));
