@@ -226,7 +226,7 @@ public partial class MainForm
     private object big; // MainForm.5.cs:235
     private int bih; // MainForm.5.cs:236
     private string bii; // MainForm.5.cs:237
-    private KeyboardHook bij; // MainForm.5.cs:238
+    private string bij; // MainForm.5.cs:238 (a saved view's string; B's AppState.rf in 16.2 is not A's hook)
     private string bik; // MainForm.5.cs:239
     private int bil; // MainForm.5.cs:240
     private int bim; // MainForm.5.cs:241

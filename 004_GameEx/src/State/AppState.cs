@@ -146,7 +146,7 @@ internal sealed partial class AppState
     public static bool pe;
     public static int bz;
     public static bool ty;
-    public static object rf;
+    public static KeyboardHook rf;
     public static string dn;
     public static bool MameDisabled;
     public static int qn;

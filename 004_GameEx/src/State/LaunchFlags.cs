@@ -49,7 +49,7 @@ internal sealed partial class LaunchFlags
         public GameList.GameEntry[] n;
         public int[] h;
         public int b;
-        public RItem[] r;
+        public PageHandler[] r;
         public object q;
         public int[] k;
         public bool[] m;
@@ -61,9 +61,6 @@ internal sealed partial class LaunchFlags
         public int c;
         public double[] p;
         public int[] o;
-    }
-    public struct RItem
-    {
     }
     public struct UItem
     {

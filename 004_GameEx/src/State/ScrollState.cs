@@ -33,7 +33,7 @@ internal sealed partial class ScrollState
     public class PInfo
     {
         public int b;
-        public RItem[] r;
+        public PageHandler[] r;
         public string[] f;
         public NItem[] n;
         public object k;
@@ -45,9 +45,6 @@ internal sealed partial class ScrollState
         public string z;
         public string d;
         public string aa;
-    }
-    public struct RItem
-    {
     }
     public struct UItem
     {
