@@ -67,7 +67,7 @@ internal sealed partial class AppState
     public static bool lv;
     public static double nr;
     public static bool ns;
-    public static bool bx;
+    public static Machine bx;
     public static double ScreenHeight;
     public static bool rj;
     public static string qt;
