@@ -123,7 +123,8 @@ namespace SpeechLib
             {
                 if (current != null && !current.HasExited) current.Kill();
             }
-            catch (InvalidOperationException)
+            // The process may end between the check and the kill: Mono then reports it as not found.
+            catch (Exception e) when (e is InvalidOperationException || e is System.ComponentModel.Win32Exception)
             {
             }
         }
