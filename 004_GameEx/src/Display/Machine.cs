@@ -17,7 +17,7 @@ internal sealed class Machine
         public PageImage Texture;
     }
 
-    // Set by MainForm: the grid is to be made again at the next pass.
+    // The grid is to be made again at the next pass (after d, or set by MainForm).
     public bool bra;
     // Some tiles are still to be loaded (the next pass starts the loader, g).
     public bool bqy;
@@ -262,7 +262,8 @@ internal sealed class Machine
         h();
     }
 
-    /// <summary>The grid is let go: the loader stopped, the textures given back, no tiles.</summary>
+    /// <summary>The grid is let go: the loader stopped, the textures given back, no tiles; the next pass
+    /// makes it again (bra), on the view's settings then (e.g. AppState.sv's large tiles).</summary>
     public void d()
     {
         c();
@@ -270,6 +271,7 @@ internal sealed class Machine
         brc = null;
         bqy = false;
         n = false;
+        bra = true;
     }
 
     /// <summary>Stops the loader and waits for it.</summary>
