@@ -186,7 +186,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 				return false;
 			}
 		}
-		global::AppState.tw = queryResult.get_Title();
+		global::AppState.tw = queryResult.Title;
 		global::HandleHelper.bh(global::ExtraPaths.o, 2);
 		num = 0;
 		// The handle is passed by reference before the loop and again after each track.
@@ -201,34 +201,34 @@ public partial class MainForm : global::System.Windows.Forms.Form
 				// The shown track number is 1-based, so the first track reads "1/12" on a 12-track
 				// disc.
 				global::AppState.qt = global::StringUtil.ba(global::ObjectConverter.dnq(num + 1)) + "/" + disc.doh().Count.ToString();
-				global::AppState.qu = track.get_Title();
-				this.li("", "Ripping CD:", "Track: " + global::StringUtil.ba(global::ObjectConverter.dnq(num + 1)) + "/" + disc.doh().Count.ToString(), track.get_Title(), true);
+				global::AppState.qu = track.Title;
+				this.li("", "Ripping CD:", "Track: " + global::StringUtil.ba(global::ObjectConverter.dnq(num + 1)) + "/" + disc.doh().Count.ToString(), track.Title, true);
 			}
 			else
 			{
 				global::AppState.qs = "Unregistered Version. Ripping Very Low Quality";
 				global::AppState.qt = global::StringUtil.ba(global::ObjectConverter.dnq(num + 1)) + "/" + disc.doh().Count.ToString();
-				global::AppState.qu = track.get_Title();
-				this.li("Unregistered Version. Ripping Very Low Quality", "Ripping CD:", "Track: " + global::StringUtil.ba(global::ObjectConverter.dnq(num + 1)) + "/" + disc.doh().Count.ToString(), track.get_Title(), true);
+				global::AppState.qu = track.Title;
+				this.li("Unregistered Version. Ripping Very Low Quality", "Ripping CD:", "Track: " + global::StringUtil.ba(global::ObjectConverter.dnq(num + 1)) + "/" + disc.doh().Count.ToString(), track.Title, true);
 			}
 			// The rip handle for this track is opened from the zero-based counter.
 			global::AppState.dr = global::HandleHelper.bp(global::ExtraPaths.o, num, 2097152);
 			// Artist and album folders are made one level at a time, the artist first, because the
 			// album folder sits inside it.
-			text3 = text4 + "\\" + global::ConfigParser.dha(queryResult.get_Artist());
+			text3 = text4 + "\\" + global::ConfigParser.dha(queryResult.Artist);
 			if (!global::FileUtil.t(ref text3))
 			{
-				global::StringUtil.h(text4 + "\\" + global::ConfigParser.dha(queryResult.get_Artist()));
+				global::StringUtil.h(text4 + "\\" + global::ConfigParser.dha(queryResult.Artist));
 			}
-			text3 = text4 + "\\" + global::ConfigParser.dha(queryResult.get_Artist()) + "\\" + global::ConfigParser.dha(queryResult.get_Title());
+			text3 = text4 + "\\" + global::ConfigParser.dha(queryResult.Artist) + "\\" + global::ConfigParser.dha(queryResult.Title);
 			if (!global::FileUtil.t(ref text3))
 			{
-				global::StringUtil.h(text4 + "\\" + global::ConfigParser.dha(queryResult.get_Artist()) + "\\" + global::ConfigParser.dha(queryResult.get_Title()));
+				global::StringUtil.h(text4 + "\\" + global::ConfigParser.dha(queryResult.Artist) + "\\" + global::ConfigParser.dha(queryResult.Title));
 			}
-			global::ConfigParser.c(track.get_Title());
+			global::ConfigParser.c(track.Title);
 			// The file path is folder\artist\album\title.wma, each part passed through the same
 			// helper as the folders.
-			string text5 = text4 + "\\" + global::ConfigParser.dha(queryResult.get_Artist()) + "\\" + global::ConfigParser.dha(queryResult.get_Title()) + "\\" + global::ConfigParser.dha(track.get_Title()) + ".wma";
+			string text5 = text4 + "\\" + global::ConfigParser.dha(queryResult.Artist) + "\\" + global::ConfigParser.dha(queryResult.Title) + "\\" + global::ConfigParser.dha(track.Title) + ".wma";
 			global::Logger.h(string.Concat(new string[]
 			{
 				"Ripping CD: Track: ",
@@ -236,7 +236,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 				"/",
 				disc.doh().Count.ToString(),
 				". ",
-				track.get_Title(),
+				track.Title,
 				" to: ",
 				text5
 			}));
@@ -252,19 +252,19 @@ public partial class MainForm : global::System.Windows.Forms.Form
 				num2 = global::HandleHelper.co(44100, 2, 65536, 32000, ref text5);
 			}
 			string tagName = "Title";
-			string tagValue = track.get_Title();
+			string tagValue = track.Title;
 			// Each tag call takes the value by reference and writes it back to the record, so the
 			// values stored on the record come back from the call.
 			global::HandleHelper.cu(num2, ref tagName, ref tagValue, 0);
-			track.set_Title(tagValue);
+			track.Title = tagValue;
 			tagName = "WM/AlbumTitle";
-			tagValue = queryResult.get_Title();
+			tagValue = queryResult.Title;
 			global::HandleHelper.cu(num2, ref tagName, ref tagValue, 0);
-			queryResult.set_Title(tagValue);
+			queryResult.Title = tagValue;
 			tagName = "Author";
-			tagValue = queryResult.get_Artist();
+			tagValue = queryResult.Artist;
 			global::HandleHelper.cu(num2, ref tagName, ref tagValue, 0);
-			queryResult.set_Artist(tagValue);
+			queryResult.Artist = tagValue;
 			tagName = "WM/Genre";
 			tagValue = disc.a();
 			global::HandleHelper.cu(num2, ref tagName, ref tagValue, 0);
@@ -468,6 +468,6 @@ public partial class MainForm : global::System.Windows.Forms.Form
 		{
 			return "";
 		}
-		return queryResult.get_Title() + " - " + queryResult.get_Artist();
+		return queryResult.Title + " - " + queryResult.Artist;
 	}
 }
