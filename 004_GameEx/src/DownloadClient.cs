@@ -68,6 +68,11 @@ public class DownloadClient
 		public string Url;
 
 		public string Extension;
+
+		public bool Found => Matched;
+
+		/// <summary>Already asked in this scope (FromCache): neither a match nor a miss.</summary>
+		public bool Failed => FromCache;
 	}
 
 	public struct GameEntry
@@ -77,6 +82,8 @@ public class DownloadClient
 		public string ShortName;
 
 		public DownloadClient.MediaInfo[] Media;
+
+		public DownloadClient.MediaInfo[] MediaTypes => Media;
 	}
 
 	public struct MediaInfo
@@ -84,6 +91,8 @@ public class DownloadClient
 		public string MediaType;
 
 		public string[] Extensions;
+
+		public string Name => MediaType;
 	}
 
 	public enum DownloadSession
@@ -1143,6 +1152,14 @@ public class DownloadClient
 		client.Dispose();
 		return Encoding.UTF8.GetString(bytes);
 	}
+
+	public int AccountLevel => UserType;
+
+	public DownloadClient.GameEntry[] GetSources() => GetSystems();
+
+	public DownloadClient.DownloadResult Fetch(string gameName, string media, string system) => SearchGame(gameName, media, system);
+
+	public void Close() => ReleaseClient();
 
 	public void ReleaseClient()
 	{

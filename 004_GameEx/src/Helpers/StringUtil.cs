@@ -63,6 +63,11 @@ internal class StringUtil
 	public static string x(string text) => Uri.EscapeDataString(text);
 	public static string aa(string text) => System.Net.WebUtility.HtmlDecode(text);
 	public static string z(string text) => aa(text);
+	/// <summary>A URL-encoded value decoded (x's reverse): the web remote's folder and extension arguments.</summary>
+	public static string y(string text) => Uri.UnescapeDataString(text);
+	public static bool f(object value) => Conversions.ToBoolean(value);
+	/// <summary>Brings a window to the front (VolumeInfo.ah: SetForegroundWindow, nothing off Windows).</summary>
+	public static void i(IntPtr window) => VolumeInfo.ah(window);
 	public static long a(string text) => Conversions.ToLong(text);
 	public static double p() => new Microsoft.VisualBasic.Devices.ComputerInfo().TotalPhysicalMemory;
 	public static int bq(DateTime date) => DateAndTime.Hour(date);
@@ -118,6 +123,8 @@ internal class StringUtil
 	/// <summary>The text without control characters (a name or an SQL value after Trim); case and the rest stay,
 	/// since the database matches RomFile case-sensitively.</summary>
 	public static string CleanText(string text) => new string((text ?? "").Where(c => !char.IsControl(c)).ToArray());
+	/// <summary>The text without the characters a Windows file name can't hold.</summary>
+	public static string CleanFileName(string text) => new string((text ?? "").Where(c => "\\/:*?\"<>|".IndexOf(c) < 0).ToArray());
 	public static float Rnd() => bd();
 	public static double TotalPhysicalMemory() => p();
 	public static void MsgBox(string prompt, int buttons, object title) => bf(prompt, buttons, title);

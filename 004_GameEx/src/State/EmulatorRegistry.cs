@@ -27,7 +27,7 @@ internal sealed partial class EmulatorRegistry
     public static string bvw;
     public static string j;
     public static string aa;
-    public static HardwareInfo Hardware { get => t; set => t = value; }
+    public static ref HardwareInfo Hardware => ref t;
     public static HardwareInfo t = new HardwareInfo();
     public static bool s;
     public static Thread bvt;
