@@ -390,16 +390,16 @@ public partial class MainForm : Form
                                 }
                                 if (StringCompare.Compare(platform, "", false) != 0)
                                 {
-                                    MediaItem[] items;
+                                    MediaName[] items;
                                     if (current == 0)
                                     {
-                                        items = new MediaItem[StringUtil.UpperBound(games) + 1];
+                                        items = new MediaName[StringUtil.UpperBound(games) + 1];
                                         int lastGame = StringUtil.UpperBound(games);
                                         for (int game = 1; game <= lastGame; game++)
                                         {
                                             if (StringCompare.Compare(games[game].Rom, "", false) == 0)
                                             {
-                                                items = (MediaItem[])ArrayHelper.Resize(items, new MediaItem[game - 1]);
+                                                items = (MediaName[])ArrayHelper.Resize(items, new MediaName[game - 1]);
                                                 break;
                                             }
                                             items[game - 1].Name = games[game].Rom;
@@ -409,13 +409,13 @@ public partial class MainForm : Form
                                     {
                                         bool authorised = false;
                                         string[,] list = LoadGameList(emulators[current].MapFile, current, "", "", "", "", 0, false, true, false, ref authorised, true, true, false, emulators[current].IsPcCollection, false);
-                                        items = new MediaItem[StringUtil.UpperBound(list) + 1];
+                                        items = new MediaName[StringUtil.UpperBound(list) + 1];
                                         int lastRow = StringUtil.UpperBound(list);
                                         for (int row = 1; row <= lastRow; row++)
                                         {
                                             if (StringCompare.Compare(list[row, 0], "", false) == 0)
                                             {
-                                                items = (MediaItem[])ArrayHelper.Resize(items, new MediaItem[row - 1]);
+                                                items = (MediaName[])ArrayHelper.Resize(items, new MediaName[row - 1]);
                                                 break;
                                             }
                                             items[row - 1].Name = list[row, 0];

@@ -17,6 +17,14 @@ public partial class MainForm
     private Timer a, b, d, e, f;
     private Control h, j, k;
 
+    /// <summary>A game the media service is asked for (MainForm.6.cs): its file name, and the list's other name.
+    /// Not the UPnP MediaItem, whose name the readable file gave it.</summary>
+    private struct MediaName
+    {
+        public string Name;
+        public string AltName;
+    }
+
     /// <summary>A copy of a player state (SetMusicPlayList.cs holds its constructor); nothing reads its fields.</summary>
     internal sealed partial class PlayerState
     {
