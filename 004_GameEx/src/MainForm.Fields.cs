@@ -368,10 +368,11 @@ public partial class MainForm
     private TextPainter bcq; // MainForm.25.cs:150
     private TextPainter bct; // MainForm.25.cs:782
 
-    // Their types come with classes not written yet: the joystick and DirectInput keyboard (bha, bhb), the downloaders
-    // and the flag holder cs.
-    private object bha; // MainForm.16.cs:1400
-    private object bhb; // MainForm.16.cs:536
+    // The gamepads and the DirectInput keyboard (src/Input/).
+    private JoystickInput bha = JoystickInput.Device; // MainForm.16.cs:1400
+    private DirectInputKeyboard bhb = new DirectInputKeyboard(); // MainForm.16.cs:536
+
+    // Their types come with classes not written yet: the downloaders and the flag holder cs.
     private object cs; // MainForm.27.cs:257
     private object downloader; // MainForm.2.3.cs:82
     private object basicDownloader; // MainForm.2.3.cs:178

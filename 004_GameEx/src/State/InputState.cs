@@ -1,6 +1,6 @@
 internal partial class InputState
 {
-    public static object brt;
+    public static GameEx.GamePadState brt;
     public static BrsInfo brs = new BrsInfo();
     public static bool brp;
     public static bool bro;
