@@ -33,7 +33,6 @@ public partial class MainForm
     private void dt(object sender, System.Net.UploadProgressChangedEventArgs e) => throw new NotImplementedException("dt: streaming and upload");
     private void du(object sender, System.Net.UploadStringCompletedEventArgs e) => throw new NotImplementedException("du: streaming and upload");
 
-    private void lf() => throw new NotImplementedException("lf: the page list");
     private void px() => throw new NotImplementedException("px: load a view (LoadScreen)");
     private void na() => throw new NotImplementedException("na: return from a game");
     private bool nx() => throw new NotImplementedException("nx: launch a Daphne game");
@@ -42,7 +41,6 @@ public partial class MainForm
     private void ld(string arg0) => throw new NotImplementedException("ld: act on selection");
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
     private void hh(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("hh: launch a game");
-    private void kk(bool arg0, bool arg1) => throw new NotImplementedException("kk: return from a game");
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
     private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
     private int uw(int arg0, object arg1, object arg2, bool arg3, bool arg4, object arg5, int arg6) => throw new NotImplementedException("uw: the list layout (UpdateLayout)");
@@ -151,7 +149,6 @@ public partial class MainForm
     private void hk() => throw new NotImplementedException("hk: the start (c)");
     private string us(string arg0) => throw new NotImplementedException("us: Steam / Uplay / GOG / Epic import");
     private void kc(bool arg0) => throw new NotImplementedException("kc: the media display");
-    private void mb() => throw new NotImplementedException("mb: the main loop (RunLoop)");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
     private object vu(RectangleF arg0, object arg1) => throw new NotImplementedException("vu: the main loop (RunLoop)");
     private void kj(bool arg0, bool arg1, bool arg2, int arg3, int arg4) => throw new NotImplementedException("kj: the main loop (RunLoop)");

@@ -42,7 +42,8 @@ public partial class MainForm
 
     /// <summary>
     /// c() ("Initialising Direct3D"): creates the renderer on the form itself (c() hides the picture box m), with a back
-    /// buffer of the chosen resolution, windowed when AppState.jc, waiting for the vertical sync unless NoWaitVSync.
+    /// buffer of the chosen resolution, windowed when AppState.jc, waiting for the vertical sync unless NoWaitVSync,
+    /// and loads the theme's images into its textures.
     /// </summary>
     private void js(bool softwareVertices, bool reinitialise, bool multiSample)
     {
@@ -51,6 +52,7 @@ public partial class MainForm
             CommandHub.c.Dispose();
         }
         CommandHub.c = new MediaEngine(this, AppState.fd, AppState.fc, AppState.jc, !Options.c, softwareVertices, multiSample);
+        AssetCache.LoadTheme(AppState.car + PathConstants.c);
     }
 
     /// <summary>Shows a view: AppState.te becomes view and LoadScreen loads it (the start: iq(8, false, false, false)).</summary>
@@ -66,7 +68,8 @@ public partial class MainForm
         Constants(fromMenu, emulatorId, "", "", "", "");
     }
 
-    /// <summary>Begins a frame: the render target cleared to black, the scene begun (the loading screen and RunLoop's pass).</summary>
+    /// <summary>Begins a frame: the render target cleared to black, the scene begun, the theme's background of the selection
+    /// (lf) drawn (the loading screen and RunLoop's pass).</summary>
     private void ka(bool loadingScreen, bool second, bool third)
     {
         if (CommandHub.c == null || !CommandHub.c.ag())
@@ -76,6 +79,10 @@ public partial class MainForm
         SharpDX.Direct3D9.Device device = CommandHub.c.ae();
         device.Clear(SharpDX.Direct3D9.ClearFlags.Target | SharpDX.Direct3D9.ClearFlags.ZBuffer, new SharpDX.Mathematics.Interop.RawColorBGRA(0, 0, 0, 255), 1f, 0);
         device.BeginScene();
+        if (AssetCache.Background != null)
+        {
+            AssetCache.Background.q(new System.Drawing.RectangleF(0, 0, AppState.fd, AppState.fc), 255);
+        }
     }
 
     /// <summary>Ends the frame and shows it, while the device can draw (the loading screen's frame; c() on a restart).</summary>

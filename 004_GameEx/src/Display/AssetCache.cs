@@ -8,7 +8,7 @@ using SharpDX.Direct3D9;
 /// The renderer's textures: theme images, icons, the list canvas (f) and the showcase pages, loaded once per
 /// file through the renderer CommandHub.c, and released through a.
 /// </summary>
-internal class AssetCache
+internal partial class AssetCache
 {
     static readonly Dictionary<string, PageImage> loaded = new Dictionary<string, PageImage>(StringComparer.OrdinalIgnoreCase);
 
