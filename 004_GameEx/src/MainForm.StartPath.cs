@@ -53,6 +53,8 @@ public partial class MainForm
         }
         CommandHub.c = new MediaEngine(this, AppState.fd, AppState.fc, AppState.jc, !Options.c, softwareVertices, multiSample);
         AssetCache.LoadTheme(AppState.car + PathConstants.c);
+        // The background shown went with the old renderer: lf loads it again (on a restart, from the theme chosen).
+        AppState.jj = PathConstants.BakSelected.notselected;
     }
 
     /// <summary>Shows a view: AppState.te becomes view and LoadScreen loads it (the start: iq(8, false, false, false)).</summary>

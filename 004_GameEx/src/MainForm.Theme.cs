@@ -32,12 +32,12 @@ public partial class MainForm
 
     /// <summary>
     /// The renderer made anew (after a game, a lost device, a new resolution or window mode), with the theme's
-    /// images (js) and the background of the selection, which the textures of the old renderer can't draw.
+    /// images (js) and the background of the selection, which the textures of the old renderer can't draw. The flags
+    /// (true after a game) make no difference to what is made.
     /// </summary>
     private void kk(bool afterGame, bool second)
     {
         js(false, true, false);
-        AppState.jj = PathConstants.BakSelected.notselected;
         lf();
     }
 }
