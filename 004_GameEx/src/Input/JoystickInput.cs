@@ -17,21 +17,23 @@ internal class JoystickInput
     /// <summary>The one set of pads the program polls (MainForm.bha).</summary>
     public static readonly JoystickInput Device = new JoystickInput();
 
+    readonly DirectInput directInput = new DirectInput();
     readonly List<Joystick> sticks = new List<Joystick>();
     HashSet<int> held = new HashSet<int>();
 
     /// <summary>Finds and takes the game controllers; false when there is none.</summary>
     public bool i()
     {
+        foreach (Joystick stick in sticks)
+            stick.Dispose();
         sticks.Clear();
-        using (DirectInput directInput = new DirectInput())
-            foreach (DeviceInstance device in directInput.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AllDevices))
-            {
-                Joystick stick = new Joystick(directInput, device.InstanceGuid);
-                stick.Properties.SetRange(-1000, 1000);
-                stick.Acquire();
-                sticks.Add(stick);
-            }
+        foreach (DeviceInstance device in directInput.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AllDevices))
+        {
+            Joystick stick = new Joystick(directInput, device.InstanceGuid);
+            stick.Properties.SetRange(-1000, 1000);
+            stick.Acquire();
+            sticks.Add(stick);
+        }
         held.Clear();
         return sticks.Count > 0;
     }
@@ -81,10 +83,11 @@ internal class JoystickInput
 
     HashSet<int> Current() => Current(out bool moved);
 
-    /// <summary>h() / Poll(): reads the pads, the word of a newly pressed code into InputState2.bf when it is free.</summary>
+    /// <summary>h() / Poll(): reads the pads, the word of a newly pressed code into InputState2.bf when it is free;
+    /// none with EnableJoystick=2 (InputState2.aa), which only checks the pads for activity.</summary>
     public static void h()
     {
-        if (!InputState2.z)
+        if (!InputState2.z || InputState2.aa)
             return;
         HashSet<int> lastHeld = Device.held;
         Device.held = Device.Current();
