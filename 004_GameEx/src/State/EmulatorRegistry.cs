@@ -19,7 +19,8 @@ internal sealed partial class EmulatorRegistry
     public static string ab;
     public static bool ai;
     public static string ae;
-    public static XItem[] x;
+    /// <summary>The list cache of the emulator being listed (MainForm.7 makes it, MainForm.11 reads it): one entry a game.</summary>
+    public static CachedEntry[] x;
     public static string ad;
     public static int bi;
     public static string ah;
@@ -118,6 +119,8 @@ internal sealed partial class EmulatorRegistry
         public string k;
         public string j;
         public string bwc;
+        /// <summary>The rating.</summary>
+        public string l;
     }
     public struct Emulator
     {
@@ -331,17 +334,6 @@ internal sealed partial class EmulatorRegistry
     public class MInfo
     {
         public string b;
-    }
-    public struct XItem
-    {
-        public string a;
-        public string l;
-        public string c;
-        public string g;
-        public string e;
-        public string bwb;
-        public string h;
-        public string i;
     }
 }
 
