@@ -131,9 +131,9 @@ public partial class MainForm : System.Windows.Forms.Form
             GameList.i[index].t = StringUtil.ak("[\\] - Browse all -");
             GameList.i[index].e = StringUtil.ak("[\\] - Browse all -");
             index++;
-            if (bhk.Count > 0)
+            if (bhj.Count > 0)
             {
-                foreach (DeviceEntry device in bhk)
+                foreach (DeviceEntry device in bhj)
                 {
                     // A sort key starting with "ZZ" puts servers and named folders after the drive
                     // entries, whose keys start with "[\\][".
@@ -306,13 +306,13 @@ public partial class MainForm : System.Windows.Forms.Form
                 string containerId = "0";
                 int serverIndex = 0;
                 string serverName = "";
-                if (bhk.Count > 0)
+                if (bhj.Count > 0)
                 {
-                    foreach (DeviceEntry device in bhk)
+                    foreach (DeviceEntry device in bhj)
                     {
                         // The prefix must be found at position 1, the start of the path.
                         // serverIndex is counted in step with the loop so it stays in line with
-                        // bhk when the loop breaks.
+                        // bhj when the loop breaks.
                         if (StringUtil.af(path, "C:\\" + device.a.FriendlyName) == 1)
                         {
                             serverName = device.a.FriendlyName;
@@ -332,15 +332,15 @@ public partial class MainForm : System.Windows.Forms.Form
                 if (serverFound)
                 {
                     this.ll();
-                    UPnPDevice server = ((DeviceEntry)bhk[serverIndex]).a;
+                    UPnPDevice server = ((DeviceEntry)bhj[serverIndex]).a;
                     MediaObject[] entries;
-                    // The service with the ContentDirectory:1 type is kept in bhm and used for
+                    // The service with the ContentDirectory:1 type is kept in bhl and used for
                     // browsing.
                     foreach (UPnPService service in server.Services)
                     {
                         if (StringCompare.a(service.ServiceTypeIdentifier, "urn:schemas-upnp-org:service:ContentDirectory:1", false) == 0)
                         {
-                            bhm = service;
+                            bhl = service;
                             break;
                         }
                     };

@@ -299,14 +299,14 @@ public partial class MainForm : Form
 
 	private void DiscoverUpnpServers()
 	{
-		// bhl means the search is finished. When ConfigParser.h() holds, no search runs and the
+		// bhk means the search is finished. When ConfigParser.h() holds, no search runs and the
 		// flag is set at once.
 		if (ConfigParser.h())
 		{
-			bhl = true;
+			bhk = true;
 			return;
 		}
-		if (bhl)
+		if (bhk)
 		{
 			return;
 		}
@@ -316,17 +316,17 @@ public partial class MainForm : Form
 			// on the same flag.
 			if (bna == null)
 			{
-				bhl = false;
-				bhk.Clear();
+				bhk = false;
+				bhj.Clear();
 				bna = new UPnPDeviceFinderClass();
 				bhg = bna.CreateAsyncFind("urn:schemas-upnp-org:device:MediaServer:1", 0U, n);
 				bna.StartAsyncFind(bhg);
 			}
 			int start = cm();
-			// The loop polls every 25 ms for up to 23000 ms, or until bhl is set elsewhere.
+			// The loop polls every 25 ms for up to 23000 ms, or until bhk is set elsewhere.
 			while (cm() < start + 23000)
 			{
-				if (bhl)
+				if (bhk)
 				{
 					break;
 				}
@@ -336,18 +336,18 @@ public partial class MainForm : Form
 		catch (Exception ex)
 		{
 		}
-		// bhl is set even after a timeout or error, so every later call returns immediately.
-		bhl = true;
+		// bhk is set even after a timeout or error, so every later call returns immediately.
+		bhk = true;
 	}
 
 	private void SearchUpnpServers(bool quiet)
 	{
 		if (ConfigParser.h())
 		{
-			bhl = true;
+			bhk = true;
 			return;
 		}
-		if (bhl)
+		if (bhk)
 		{
 			return;
 		}
@@ -361,8 +361,8 @@ public partial class MainForm : Form
 			if (bna == null)
 			{
 				Logger.h("Starting Search for UPNP Media Servers");
-				bhl = false;
-				bhk.Clear();
+				bhk = false;
+				bhj.Clear();
 				bna = new UPnPDeviceFinderClass();
 				bhg = bna.CreateAsyncFind("urn:schemas-upnp-org:device:MediaServer:1", 0U, n);
 				bna.StartAsyncFind(bhg);
@@ -370,7 +370,7 @@ public partial class MainForm : Form
 			int start = cm();
 			while (cm() < start + 23000)
 			{
-				if (bhl)
+				if (bhk)
 				{
 					break;
 				}
@@ -388,6 +388,6 @@ public partial class MainForm : Form
 		{
 			lo();
 		}
-		bhl = true;
+		bhk = true;
 	}
 }

@@ -538,7 +538,7 @@ public partial class MainForm : System.Windows.Forms.Form {
         var videoFolder = AppState.cat + "\\MEDIA\\UPLAY\\Video";
         var changed = false;
         var uplayData = new IniFile(AppState.cat + "\\DATA\\uplaydata.ini");
-        foreach (var item in blk)
+        foreach (var item in blj)
         {
             UplayEntry entry;
             if (item == null)

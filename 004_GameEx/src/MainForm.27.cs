@@ -723,12 +723,12 @@ public partial class MainForm : Form
                     SearchUpnpServers(false);
                 }
 
-                if (bhk.Count > 0 & !found & cs.a)
+                if (bhj.Count > 0 & !found & cs.a)
                 {
                     ll();
                     try
                     {
-                        foreach (DeviceEntry device in bhk)
+                        foreach (DeviceEntry device in bhj)
                         {
                             // Stops after the first server that yields any track. Remaining
                             // servers are not queried.
@@ -742,10 +742,10 @@ public partial class MainForm : Form
                             foreach (UPnPService service in ((IUPnPDevice)device.a).Services)
                             {
                                 // Only a device offering ContentDirectory:1 is browsed. The first
-                                // matching service is kept in bhm for the be/bb calls below.
+                                // matching service is kept in bhl for the be/bb calls below.
                                 if (StringCompare.a(((IUPnPService)service).ServiceTypeIdentifier, "urn:schemas-upnp-org:service:ContentDirectory:1", false) == 0)
                                 {
-                                    bhm = service;
+                                    bhl = service;
                                     AppState.qs = AppConfig2.ConfigValues.al;
                                     AppState.qt = ((IUPnPDevice)device.a).FriendlyName;
                                     AppState.qu = "";

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using UPNPLib;
 using Timer = System.Windows.Forms.Timer;
 
 // MainForm's fields (issue 14): declared nowhere in the first commit; each with the type its uses need.
@@ -73,12 +74,14 @@ public partial class MainForm
     private bool bdl; // MainForm.16.cs:464
     private string pendingPageKey; // MainForm.23.cs:34
     private Thread auq; // MainForm.Designer.cs:657
-    private bool bhl; // MainForm.11.2.cs:306
+    /// <summary>The ContentDirectory service of the media server being browsed (build B: bhm).</summary>
+    private UPnPService bhl; // MainForm.19.cs:809
     private string bmi; // MainForm.25.cs:74
     private int pdfViewMode; // MainForm.23.cs:33
     private double baa; // MainForm.5.cs:87
     private Rectangle bal; // MainForm.5.cs:95
-    private UpnpDeviceEntry[] bhj; // MainForm.19.cs:582
+    /// <summary>The media servers found (UpnpDeviceEntry), in the order found (build B: bhk).</summary>
+    private ArrayList bhj = new ArrayList(); // MainForm.19.cs:582
     private double bmh; // MainForm.25.cs:85
     private int avp; // MainForm.14.cs:116
     private int pdfLastPageIndex; // MainForm.23.cs:37
@@ -86,7 +89,8 @@ public partial class MainForm
     private int avq; // MainForm.5.cs:1200
     private int bmv; // MainForm.25.cs:742
     private Rectangle[] avb; // MainForm.25.cs:804
-    private DeviceEntry[] bhk; // MainForm.10.2.cs:134
+    /// <summary>On once the media-server search has finished (build B: bhl).</summary>
+    private bool bhk; // MainForm.11.2.cs:306
     private int firstLoadedPage; // MainForm.23.cs:114
     private Thread aum; // MainForm.cs:4150
     private bool avv; // MainForm.5.cs:409
@@ -149,7 +153,7 @@ public partial class MainForm
     private bool bht; // MainForm.5.cs:200
     private bool bjf; // MainForm.5.cs:233
     private bool bif; // MainForm.5.cs:234
-    private DeviceEntry[] deviceList; // MainForm.19.2.cs:77
+    private ArrayList deviceList => bhj; // MainForm.19.2.cs:77
     private Thread uplayMediaThread; // Banner.Uplay.cs:244
     private Rectangle aye; // MainForm.28.cs:58
     private Rectangle ayf; // MainForm.28.cs:59
@@ -161,7 +165,8 @@ public partial class MainForm
     private int auo; // MainForm.25.cs:359
     private string bmw; // MainForm.25.cs:740
     private int bdt; // MainForm.13.cs:1693
-    private UPnPService bhm; // MainForm.10.2.cs:343
+    /// <summary>The location the media view last opened, for "LAST".</summary>
+    private string bhm; // MainForm.19.cs:61
     private int bfg; // MainForm.15.cs:546
     private int bfc; // MainForm.15.cs:547
     private int bem; // MainForm.14.cs:21
@@ -246,7 +251,7 @@ public partial class MainForm
     private string bja; // MainForm.5.cs:255
     private int bje; // MainForm.5.cs:256
     private int bjd; // MainForm.5.cs:257
-    private ArrayList mediaServers; // MainForm.12.2.cs:31
+    private ArrayList mediaServers => bhj; // MainForm.12.2.cs:31
     private bool workerRunning; // MainForm.12.2.cs:82
     private int FadeAlphaBlendValueTheme; // M_DirectDraw.cs:1216
     private string aya; // MainForm.28.cs:52
@@ -272,7 +277,10 @@ public partial class MainForm
     private string bbl; // MainForm.3.2.cs:10
     private bool bbm; // MainForm.3.2.cs:11
     private bool bbn; // MainForm.3.2.cs:12
-    private object[] blk; // MainForm.16.cs:363
+    /// <summary>The shortcut games (ShortcutEntry); nothing in the first commit fills it.</summary>
+    private object[] blk = new object[0]; // MainForm.16.cs:363
+    /// <summary>The Uplay games (UplayEntry), build B's blk; nothing in the first commit fills it.</summary>
+    private object[] blj = new object[0]; // MainForm.22.2.cs:541
     private bool asw; // MainForm.5.2.cs:586
     private bool basicDownloadQueueDone; // MainForm.2.3.cs:163
     private Thread loaderThread; // MainForm.20.2.cs:695
@@ -300,7 +308,8 @@ public partial class MainForm
     private bool bid; // MainForm.5.cs:3472
     private Thread bbs; // MainForm.5.cs:3691
     private string bdk; // MainForm.5.cs:3745
-    private object n; // MainForm.11.2.cs:322
+    /// <summary>What the media-server finder reports to (CreateAsyncFind).</summary>
+    private object n => new DeviceFinderCallback(RegisterMediaServer, RefreshView, MarkRefreshPending); // MainForm.11.2.cs:322
     private ArrayList azo; // MainForm.20.cs:850
     private bool azp; // MainForm.20.cs:851
     private bool bho; // MainForm.19.cs:1052
@@ -318,7 +327,8 @@ public partial class MainForm
     private int aue; // MainForm.10.cs:227
     private int aug; // MainForm.10.cs:228
     private int auh; // MainForm.10.cs:229
-    private object[] bll; // MainForm.16.cs:313
+    /// <summary>The Epic games (EpicLaunchInfo); nothing in the first commit fills it.</summary>
+    private object[] bll = new object[0]; // MainForm.16.cs:313
     private FormWindowState atk; // MainForm.16.cs:2242
     private bool suppressAutoExit; // MainForm.23.cs:451
     private double elapsedSeconds; // MainForm.23.cs:477
@@ -344,13 +354,13 @@ public partial class MainForm
     private int azx; // MainForm.5.cs:3782
     private bool bie; // MainForm.20.cs:308
     private bool bmb; // MainForm.21.2.cs:54
-    private UPnPService ContentDirectoryService; // MainForm.19.2.cs:293
+    private UPnPService ContentDirectoryService { get => bhl; set => bhl = value; } // MainForm.19.2.cs:293
     private bool bhw; // MainForm.16.2.cs:19
     private object[] gogGames; // Banner.Uplay.cs:310
     private object[] epicGames; // Banner.Uplay.cs:456
     private WMPLib.IWMPPlayer4 bok; // MainForm.CopyVideoCollectionToo.cs:310
-    private int deviceAddedCode; // MainForm.12.2.cs:16
-    private bool refreshPending; // MainForm.12.2.cs:74
+    private int deviceAddedCode => bhg; // MainForm.12.2.cs:16
+    private bool refreshPending { get => bhk; set => bhk = value; } // MainForm.12.2.cs:74
     private double workerScale; // MainForm.12.2.cs:96
     private int workerWidth; // MainForm.12.2.cs:97
     private int workerHeight; // MainForm.12.2.cs:98

@@ -1,0 +1,6 @@
+/// <summary>An Epic game of MainForm.bll: a its name in the list, c, d and e the parts of its launcher address
+/// (namespace, catalog item and app name).</summary>
+internal struct EpicLaunchInfo
+{
+	public string a, c, d, e;
+}

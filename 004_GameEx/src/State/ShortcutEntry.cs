@@ -1,0 +1,5 @@
+/// <summary>A shortcut game of MainForm.blk: b its name in the list, e the program it runs, c its working folder.</summary>
+internal struct ShortcutEntry
+{
+	public string b, c, e;
+}
