@@ -7,7 +7,7 @@ using System.IO;
 /// </summary>
 internal sealed class MediaFetcher
 {
-	public MediaFetcher(bool unused)
+	public MediaFetcher(bool option)
 	{
 	}
 

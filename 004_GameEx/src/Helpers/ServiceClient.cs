@@ -1,5 +1,5 @@
 // Stand-in for the client of the front-end's online artwork download service, which can't be had here. It offers
-// no platform, media type or file, so the artwork scan (MainForm "GameEx Download Service") downloads nothing.
+// no platform, media type or file, so the artwork scan through it (MainForm) downloads nothing.
 
 /// <summary>A connection to the download service: the platforms, each one's media types, and their files.</summary>
 internal sealed class ServiceClient
