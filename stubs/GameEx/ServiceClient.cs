@@ -1,9 +1,7 @@
-// Stand-in for the online media catalogue's web-service client the download service makes (ServiceClient, built
-// like a service reference: endpoint configuration and address, Close). The catalogue is an outside server that
-// can't be had: this client reaches none, so it offers no platforms, media types or files, and the service's scan
-// downloads nothing. Compiled into GameEx (004_GameEx/GameEx.csproj links it).
+// Stand-in for the client of the front-end's online artwork download service, which can't be had here. It offers
+// no platform, media type or file, so the artwork scan through it (MainForm) downloads nothing.
 
-/// <summary>The media catalogue's client: its lists are empty while no catalogue answers.</summary>
+/// <summary>A connection to the download service: the platforms, each one's media types, and their files.</summary>
 internal sealed class ServiceClient
 {
 	public ServiceClient(string endpointConfigurationName, string remoteAddress)
