@@ -30,6 +30,13 @@ internal partial class AssetCache
     // The painter that draws textures into the render target, and the flags it is given.
     public static SurfacePainter es = new SurfacePainter();
     public static int ev;
+    // The header image above the list (its height, x(), is where the list and its caption begin while AppState.ea
+    // is set), the side panel that slides open (PanelImage), and the theme's extra images (aq, emptied when no theme
+    // is chosen).
+    public static PageImage bm, PanelImage;
+    public static PageImage[] aq = new PageImage[0];
+    // The effects handed to the painter's blits (c() clears its colour a at start).
+    public static BlitEffects v = new BlitEffects();
 
     public static SurfacePainter Painter
     {
@@ -91,6 +98,12 @@ internal sealed class DisplayConfig : AssetCache
     public static adb[] e;
 }
 
+/// <summary>The effects of a blit (AssetCache.v): its fill colour a.</summary>
+internal sealed class BlitEffects
+{
+    public int a;
+}
+
 /// <summary>Draws textures into the renderer's current render target (the DirectDraw-style blits).</summary>
 internal sealed class SurfacePainter
 {
@@ -118,6 +131,13 @@ internal sealed class SurfacePainter
         image.q(destination, 255);
     }
 
+    /// <summary>Draws the source part of the texture into the destination rectangle with the effects given (a box
+    /// behind a text).</summary>
+    public void ah(Rectangle destination, PageImage image, Rectangle source, int flags, BlitEffects effects)
+    {
+        image.m(destination, source, 255);
+    }
+
     /// <summary>Draws the source part of the texture unscaled at x, y.</summary>
     public void ak(int x, int y, PageImage image, Rectangle source, int flags)
     {
@@ -134,11 +154,27 @@ internal class CommandHub
     // Set when the snap is drawn inside the passes of the effect g; nothing in the program sets it or makes g.
     public static bool h;
     public static SharpDX.Direct3D9.Effect g;
+    // The list's album view (AppState.sj), made with the class.
+    public static AlbumView j = new AlbumView();
 
     public static MediaEngine CommandSender
     {
         get { return c; }
         set { c = value; }
+    }
+}
+
+/// <summary>
+/// The list's album view (AppState.sj): the list hands it the drawing of its rows (a), aa asks it to start again
+/// (the view is left or the graphics made anew), and build B's d and e that the selection moved by a page. No file
+/// holds its drawing: a plain stand-in of that part of the renderer, which draws nothing.
+/// </summary>
+internal sealed class AlbumView
+{
+    public bool aa, d, e;
+
+    public void a(bool layoutOnly)
+    {
     }
 }
 

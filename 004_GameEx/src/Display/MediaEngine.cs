@@ -102,6 +102,38 @@ internal sealed class MediaEngine : IDisposable
         bu(target);
     }
 
+    /// <summary>
+    /// The renderer's numbered commands with their flag (o(14, true) before a game's loading screen, n(3, true) when
+    /// the start is done, n(9, true) on resuming, n(15/150, false) before an attract-mode game or an unpacked archive,
+    /// SetState(6, false) when playback is suspended), at(true) on view 30, Stop before a game. No file holds what
+    /// they do and nothing reads back their effect: the renderer stand-in takes them and does nothing.
+    /// </summary>
+    public void n(int command, bool on)
+    {
+    }
+
+    public void o(int command, bool on)
+    {
+    }
+
+    public void SetState(int command, bool on) => n(command, on);
+
+    public void Send(int command, bool on) => o(command, on);
+
+    public void at(bool on)
+    {
+    }
+
+    public void Stop()
+    {
+    }
+
+    /// <summary>The turbo mode the launch asks for (it calls TurboBoost when off): the stand-in has none.</summary>
+    public bool IsTurboBoostOn()
+    {
+        return false;
+    }
+
     /// <summary>Releases the device (the program exits on an error).</summary>
     public void bf()
     {

@@ -96,6 +96,12 @@ internal sealed class PageImage : IDisposable
         get { return cnj; }
     }
 
+    /// <summary>The texture's height: where the list begins below a header image (AssetCache.bm).</summary>
+    public int x()
+    {
+        return cnj.b();
+    }
+
     /// <summary>The surface, to draw into this texture (MediaEngine.bu).</summary>
     public Surface aa()
     {
