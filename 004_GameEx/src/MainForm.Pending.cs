@@ -77,7 +77,7 @@ public partial class MainForm
     private bool bo() => throw new NotImplementedException("bo: media servers and media items");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
-    private bool NeedsSystemFont(string arg0) => throw new NotImplementedException("NeedsSystemFont: text drawing");
+    private bool NeedsSystemFont(string text) => ut(text);
     private void SetStatus(string arg0) => throw new NotImplementedException("SetStatus: the MAME list");
     private string wb(string arg0) => throw new NotImplementedException("wb: news and video feeds");
     private void ut() => throw new NotImplementedException("ut: text drawing");

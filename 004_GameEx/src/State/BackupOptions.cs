@@ -6,7 +6,8 @@ internal sealed partial class BackupOptions
     public static bool h;
     public static IniFile d;
     public static CustomLayoutInfo CustomLayout = new CustomLayoutInfo();
-    public static bool CustomLayoutEnabled;
+    // The readable files' names of h (the theme's custom layout is on) and bzx.y (its text area).
+    public static bool CustomLayoutEnabled { get => h; set => h = value; }
     public static BakSelectedInfo BakSelected = new BakSelectedInfo();
     public static object e;
     public static object g;
@@ -19,13 +20,8 @@ internal sealed partial class BackupOptions
     }
     public class CustomLayoutInfo
     {
-        public TextAreaInfo TextArea = new TextAreaInfo();
+        public Rectangle TextArea { get => bzx.y; set => bzx.y = value; }
         public TitleAreaInfo TitleArea = new TitleAreaInfo();
-    }
-    public class TextAreaInfo
-    {
-        public int X;
-        public object Width;
     }
     public class TitleAreaInfo
     {

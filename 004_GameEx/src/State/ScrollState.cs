@@ -11,7 +11,8 @@ internal sealed partial class ScrollState
     public static double aa;
     public static object x;
     public static double bzo;
-    public static SmallGlyphsItem[] SmallGlyphs;
+    // The readable files' name of v, the text glyphs' rectangles.
+    public static VItem[] SmallGlyphs { get => v; set => v = value; }
     public static bool Centered;
     public static bool o;
     public static object m;
@@ -25,10 +26,6 @@ internal sealed partial class ScrollState
     {
         public double Width;
         public object Height;
-    }
-    public struct SmallGlyphsItem
-    {
-        public double Width;
     }
     public class PInfo
     {
