@@ -945,10 +945,10 @@ public partial class MainForm : global::System.Windows.Forms.Form
                 global::System.IO.StreamWriter scanCodeWriter;
                 scanCodeWriter = FileHelper.a(AppState.car + @"\CONFIG\scancodes.txt");
                 AppState.ha = 1;
-                global::Input.Key scanKey;
+                global::SlimDX.DirectInput.Key scanKey;
                 do
                 {
-                    scanKey = (global::Input.Key)AppState.ha;
+                    scanKey = (global::SlimDX.DirectInput.Key)AppState.ha;
                     scanCodeWriter.WriteLine(StringUtil.au("000" + AppState.ha.ToString(), 3) + "    " + scanKey.ToString());
                     AppState.ha = AppState.ha + 1;
                 }

@@ -15,6 +15,7 @@ internal static class IniFileNames
 		public string a() => ini.Filename;
 		public string a(string section, string key, string defVal) => ini.ReadString(section, key, defVal);
 		public int a(string section, string key, int defVal) => ini.ReadInteger(section, key, defVal);
+		public int a(string section, string key) => ini.ReadInteger(section, key);
 		public void b(string section, string key, string value) => ini.Write(section, key, value);
 		public void b(string section, string key, bool value) => ini.Write(section, key, value);
 		public string b(string key, string defVal) => ini.ReadStringInternal(key, defVal);

@@ -81,7 +81,7 @@ internal sealed partial class AppState
     public static string qs;
     public static int cn;
     public static int LoopIndex;
-    public static int bv;
+    public static Bitmap bv;
     public static LqItem[] lq;
     public static bool sn;
     public static bool nb;
@@ -334,7 +334,7 @@ internal sealed partial class AppState
     public static bool ge;
     public static bool mx;
     public static bool ho;
-    public static string ig;
+    public static int ig;
     public static string kq;
     public static string px;
     public static string qg;
@@ -500,14 +500,14 @@ internal sealed partial class AppState
     public static bool fo;
     public static object lh;
     public static bool cv;
-    public static string cr;
+    public static int cr;
     public static bool ie;
     public static bool mw;
     public static bool lb;
     public static bool cu;
     public static bool lj;
     public static bool v;
-    public static string ay;
+    public static int ay;
     public static int dg;
     public static bool lx;
     public static bool po;
@@ -515,7 +515,7 @@ internal sealed partial class AppState
     public static object gp;
     public static string br;
     public static bool sw;
-    public static string kb;
+    public static int kb;
     public static bool hd;
     public static string kh;
     public static bool ki;
