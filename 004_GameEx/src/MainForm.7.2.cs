@@ -62,7 +62,7 @@ public partial class MainForm : Form
 			{
 				if (AppState.bl)
 				{
-					if (!this.bdm || AppState.hv)
+					if (!this.bdl || AppState.hu)
 					{
 						description = StringUtil.al(GameList.i[AppState.@or].e, 70);
 					}
@@ -76,7 +76,7 @@ public partial class MainForm : Form
 					this.li("", title, description, "", false);
 				}
 				AppState.iq.bwf = AppConfig2.ConfigValues.ip;
-				if (!(!this.bdm && !AppState.hv && AppState.te != 700))
+				if (!(!this.bdl && !AppState.hu && AppState.te != 700))
 				{
 					AppState.iq.b = GameList.q.e;
 					AppState.es = GameList.q;
@@ -124,7 +124,7 @@ public partial class MainForm : Form
 		{
 			if (AppState.rh)
 			{
-				if (!this.bdm && AppState.te != 700)
+				if (!this.bdl && AppState.te != 700)
 				{
 					string refreshResult = "";
 					this.hf(GameList.i[AppState.@or].p, false, true, false, ref refreshResult, false, false);
@@ -144,7 +144,7 @@ public partial class MainForm : Form
 			catch (Exception)
 			{
 			}
-			if (ControllerPoll.d() == 1)
+			if (SystemInfo2.d() == 1)
 			{
 				AppState.jn = BackupOptions.BakSelected.notselected;
 			}
@@ -611,7 +611,7 @@ public partial class MainForm : Form
 		{
 			GamepadBridge.f();
 		}
-		if (Flags.c == 0 && (this.bdm || AppState.hv))
+		if (Flags.c == 0 && (this.bdl || AppState.hu))
 		{
 			string refreshResult = "";
 			this.hf(GameList.q.p, false, false, false, ref refreshResult, false, false);

@@ -349,7 +349,7 @@ public partial class MainForm : Form
 				processEnded = true;
 				break;
 			}
-			if (!ConfigParser.dgz(GameList.i[AppState.or].g) && !AppState.hr)
+			if (!ConfigParser.dgz(GameList.i[AppState.or].g) && !AppState.hq)
 			{
 				continue;
 			}
@@ -497,9 +497,9 @@ public partial class MainForm : Form
 				}
 				AppState.ei = true;
 				b.Enabled = true;
-				RenderState.e = 58;
+				DisplayState.e = 58;
 				ScrollState.w = 0.05;
-				AppState.mp = -20;
+				AppState.mo = -20;
 				GameList.i[AppState.or].aa = "";
 				f.Enabled = true;
 				AppState.dp = "";
@@ -556,9 +556,9 @@ public partial class MainForm : Form
 			}
 			AppState.ei = true;
 			b.Enabled = true;
-			RenderState.e = 58;
+			DisplayState.e = 58;
 			ScrollState.w = 0.05;
-			AppState.mp = -20;
+			AppState.mo = -20;
 			GameList.i[AppState.or].aa = "";
 			f.Enabled = true;
 			AppState.dp = "";

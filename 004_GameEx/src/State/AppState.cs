@@ -388,7 +388,8 @@ internal sealed partial class AppState
     public static bool ts;
     public static bool fs;
     public static string et;
-    public static object jn;
+    /// <summary>B name of jm.</summary>
+    public static object jn { get => jm; set => jm = value; }
     public static double LayoutLeft;
     public static bool CenterTitles;
     public static bool ck;

@@ -21,7 +21,7 @@ internal sealed partial class ScrollState
     public static bool ab;
     public static bool ShowProgress;
     public static bool QuickLaunch;
-    public static object CommandLineLaunch;
+    public static bool CommandLineLaunch;
     public struct GlyphsItem
     {
         public double Width;
