@@ -183,7 +183,7 @@ public partial class MainForm
     private bool dl(int arg0, string arg1, string arg2, string arg3, string arg4, bool arg5) => throw new NotImplementedException("dl: the game list of one emulator");
     private void x(int arg0) => throw new NotImplementedException("x: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
-    private void jh(ref object arg0) => throw new NotImplementedException("jh: the game list of one emulator");
+    private void jh(ref string arg0) => throw new NotImplementedException("jh: the game list of one emulator");
     private bool db(int arg0, object arg1) => throw new NotImplementedException("db: the game list of one emulator");
     private bool uh() => throw new NotImplementedException("uh: the game list of one emulator");
     private void bx(int arg0) => throw new NotImplementedException("bx: the game list of one emulator");

@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Xml.Linq;
 
 internal sealed partial class BackgroundImages
 {
@@ -124,9 +129,20 @@ internal sealed partial class BackgroundImages
         public int d;
         public object x;
     }
+    /// <summary>The hall of fame (DATA\HallOfFame.xml): a score for each game, by rom name; the highest-rated
+    /// view (MainForm.7.cs) loads it once and turns a score into a 1..10 rating.</summary>
     public class CiInfo
     {
-        public object boo;
+        public Dictionary<string, ScoreRecord> boo = new Dictionary<string, ScoreRecord>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Reads &lt;Game name="rom" score="67" /&gt; elements; no file, no scores.</summary>
+        public void a(string path)
+        {
+            if (!File.Exists(path))
+                return;
+            foreach (XElement game in XDocument.Load(path).Descendants("Game"))
+                boo[(string)game.Attribute("name")] = new ScoreRecord { b = float.Parse((string)game.Attribute("score"), CultureInfo.InvariantCulture) };
+        }
     }
 }
 

@@ -25,7 +25,7 @@ internal sealed partial class GameList
     public static System.Collections.ArrayList e = new System.Collections.ArrayList();
     public static string[] SourceFiles;
     public static string[] s;
-    public static object byx;
+    public static string[] byx;
     public static int v;
     public static double z;
     public static MameListItem[] MameList;
