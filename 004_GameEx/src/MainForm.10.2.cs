@@ -890,8 +890,8 @@ public partial class MainForm : System.Windows.Forms.Form
             GameList.i[1].e = AppConfig2.ConfigValues.cr;
             GameList.i[1].d = "";
             AppState.op = 1;
-            AppState.or = 1;
-            AppState.nq = 1;
+            AppState.oq = 1;
+            AppState.np = 1;
         };
     }
 }

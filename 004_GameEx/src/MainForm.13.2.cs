@@ -8,15 +8,15 @@ public partial class MainForm : Form {
     /// Both default to row 1.
     /// </summary>
     private void RestoreListSelection() {
-        global::AppState.@or = 1;
-        global::AppState.nq = 1;
+        global::AppState.oq = 1;
+        global::AppState.np = 1;
         // A saved position is read only when ScrollState.e or d is set and none of bc, screen 304
         // or o holds. Otherwise or and nq stay at 1.
         if ((global::ScrollState.e || global::ScrollState.d) & !(global::BrowseState.bc || global::AppState.te == 304 || global::ScrollState.o)) {
             // The keys carry ScrollState.m, so each value of m keeps its own position. For m = 3
             // they read GLaunchListSelected_3 and GLaunchListTop_3.
-            global::AppState.@or = global::AppState.IniReader.a("INTERNAL", "GLaunchListSelected_" + global::ScrollState.m.ToString(), 1);
-            global::AppState.nq = global::AppState.IniReader.a("INTERNAL", "GLaunchListTop_" + global::ScrollState.m.ToString(), 1);
+            global::AppState.oq = global::AppState.IniReader.a("INTERNAL", "GLaunchListSelected_" + global::ScrollState.m.ToString(), 1);
+            global::AppState.np = global::AppState.IniReader.a("INTERNAL", "GLaunchListTop_" + global::ScrollState.m.ToString(), 1);
             global::ScrollState.o = false;
         }
     }
@@ -25,8 +25,8 @@ public partial class MainForm : Form {
     /// Copies or and nq from entry be of bd without a range check, so be must index a valid entry.
     /// </summary>
     private void SyncSelectionFromTrack() {
-        global::AppState.@or = global::BrowseState.bd[global::BrowseState.be].e;
-        global::AppState.nq = global::BrowseState.bd[global::BrowseState.be].f;
+        global::AppState.oq = global::BrowseState.bd[global::BrowseState.be].e;
+        global::AppState.np = global::BrowseState.bd[global::BrowseState.be].f;
     }
 
     /// <summary>
@@ -37,14 +37,14 @@ public partial class MainForm : Form {
         bool handled = false;
         // & does not short-circuit, so GameList.i[or] is read even when tf is not 25. or must
         // index a valid row before this method runs.
-        if ((global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.@or].d), "yes", false) == 0) & global::AppState.te == 25) {
+        if ((global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.oq].d), "yes", false) == 0) & global::AppState.te == 25) {
             global::AppState.mr = true;
             this.Keys7p();
             handled = true;
         } else {
             // p is read before any screen test, so, as with d above, or must index a valid row on
             // every call.
-            string p = global::GameList.i[global::AppState.@or].p;
+            string p = global::GameList.i[global::AppState.oq].p;
             if (global::AppState.te == 11) {
                 this.Keys10p(14, true, false, true);
                 handled = true;
@@ -61,20 +61,20 @@ public partial class MainForm : Form {
                     global::EmulatorRegistry.bl = 500;
                     // Screens 2014 and 504, and entries for which af returns more than zero on d,
                     // use 501. All other web entries keep 500.
-                    if ((global::AppState.te == 2014) | (global::AppState.te == 504) | (global::StringUtil.af(global::GameList.i[global::AppState.@or].d, "http://www.hulu.com") > 0)) {
+                    if ((global::AppState.te == 2014) | (global::AppState.te == 504) | (global::StringUtil.af(global::GameList.i[global::AppState.oq].d, "http://www.hulu.com") > 0)) {
                         global::EmulatorRegistry.bl = 501;
                     }
                     this.Keys10p(30, true, false, true);
                     global::AppState.pc = "HTML";
                     global::AppState.la = global::AppState.pc;
-                    global::GameList.i[global::AppState.@or].aa = "";
-                    global::GameList.i[global::AppState.@or].aa = "";
+                    global::GameList.i[global::AppState.oq].aa = "";
+                    global::GameList.i[global::AppState.oq].aa = "";
                     handled = true;
                 }
             } else if (global::AppState.te == 503) {
                 if (global::StringCompare.a(p, "-|-STARTSEARCH-|-", false) == 0) {
                     this.Keys10p(2010, true, false, true);
-                    global::GameList.i[global::AppState.@or].aa = "";
+                    global::GameList.i[global::AppState.oq].aa = "";
                     // la is tested before it is overwritten below. jg is set only if la already
                     // held a non-empty value and bc is false.
                     if ((global::StringCompare.a(global::AppState.la, "", false) != 0) && !global::BrowseState.bc) {
@@ -93,7 +93,7 @@ public partial class MainForm : Form {
             } else if (global::AppState.te == 550) {
                 this.Keys10p(551, true, false, true);
                 handled = true;
-            } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].t, "||Rate||", false) == 0) {
+            } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].t, "||Rate||", false) == 0) {
                 this.Keys10p(29, true, false, true);
                 global::AppState.pc = "||Rate||";
                 global::AppState.la = global::AppState.pc;
@@ -120,7 +120,7 @@ public partial class MainForm : Form {
                     string swapPath;
                     // Both sides pass through aj here and in the next two tests. The later tests
                     // against cx, kq, kr and cp compare e as stored.
-                    if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.@or].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.jn) + "]", false) == 0) {
+                    if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.oq].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.jn) + "]", false) == 0) {
                         try {
                             if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
                                 global::FallbackCommands.e = "";
@@ -137,7 +137,7 @@ public partial class MainForm : Form {
                             ProjectData.SetProjectError(projectError);
                             ProjectData.ClearProjectError();
                         }
-                    } else if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.@or].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.jo) + "]", false) == 0) {
+                    } else if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.oq].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.jo) + "]", false) == 0) {
                         if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
                             global::FallbackCommands.e = "";
                             global::FallbackCommands.f = "";
@@ -170,22 +170,22 @@ public partial class MainForm : Form {
                         }
                         global::HandleHelper.bb(ref global::AppState.dr);
                         global::Playlist.n = 1;
-                    } else if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.@or].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.db) + "]", false) == 0) {
+                    } else if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.oq].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.db) + "]", false) == 0) {
                         // or is set to 1 before row 1's labels are written, so the labels always
                         // land in row 1 whatever was selected before.
-                        global::AppState.os = 0;
-                        global::AppState.@or = 1;
-                        global::AppState.nq = 1;
+                        global::AppState.@or = 0;
+                        global::AppState.oq = 1;
+                        global::AppState.np = 1;
                         global::AppState.te = 15;
-                        global::GameList.i[global::AppState.@or].e = "-|-PLAYLIST-|- ()";
-                        global::GameList.i[global::AppState.@or].f = "-|-PLAYLIST-|- ()";
-                    } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].e, "[" + global::AppConfig2.ConfigValues.cx + "]", false) == 0) {
+                        global::GameList.i[global::AppState.oq].e = "-|-PLAYLIST-|- ()";
+                        global::GameList.i[global::AppState.oq].f = "-|-PLAYLIST-|- ()";
+                    } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].e, "[" + global::AppConfig2.ConfigValues.cx + "]", false) == 0) {
                         this.Keys10p(403, false, false, true);
-                    } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].e, "[" + global::AppConfig2.ConfigValues.kq + "]", false) == 0) {
+                    } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].e, "[" + global::AppConfig2.ConfigValues.kq + "]", false) == 0) {
                         this.Keys10p(600, false, false, false);
-                    } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].e, "[" + global::AppConfig2.ConfigValues.kr + "]", false) == 0) {
+                    } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].e, "[" + global::AppConfig2.ConfigValues.kr + "]", false) == 0) {
                         this.Keys10p(601, false, false, false);
-                    } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].e, "[" + global::AppConfig2.ConfigValues.cp + "]", false) == 0) {
+                    } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].e, "[" + global::AppConfig2.ConfigValues.cp + "]", false) == 0) {
                         this.Keys10p(18, false, false, false);
                     } else {
                         if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
@@ -196,15 +196,15 @@ public partial class MainForm : Form {
                         // Saving a list name applies only to entries whose d is neither the CD
                         // marker nor the CD rip marker. This test must stay identical to the one
                         // below that chooses LoadPlaylist.
-                        if ((global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "-|-CD-|-", false) != 0) & (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "-|-CDRIP-|-", false) != 0)) {
+                        if ((global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "-|-CD-|-", false) != 0) & (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "-|-CDRIP-|-", false) != 0)) {
                             // Picking the jm entry clears the saved jukebox list and asks
                             // LoadPlaylist to reset. Any other name is saved, and k restarts with
                             // only its fixed first path.
-                            if (global::StringCompare.a(global::GameList.i[global::AppState.@or].e, global::AppConfig2.ConfigValues.jm, false) == 0) {
+                            if (global::StringCompare.a(global::GameList.i[global::AppState.oq].e, global::AppConfig2.ConfigValues.jm, false) == 0) {
                                 global::AppState.IniReader.b("GENERAL", "JukeboxPlayList", "");
                                 resetPlaylist = true;
                             } else {
-                                global::AppState.IniReader.b("GENERAL", "JukeboxPlayList", global::GameList.i[global::AppState.@or].e);
+                                global::AppState.IniReader.b("GENERAL", "JukeboxPlayList", global::GameList.i[global::AppState.oq].e);
                                 global::CollectionState.d = true;
                                 global::Playlist.k = new string[2];
                                 global::Playlist.k[1] = @"C:\nothingness.mp3";
@@ -213,28 +213,28 @@ public partial class MainForm : Form {
                                 global::Playlist.n = 0;
                             }
                         }
-                        if ((global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "-|-CD-|-", false) != 0) & (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "-|-CDRIP-|-", false) != 0)) {
+                        if ((global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "-|-CD-|-", false) != 0) & (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "-|-CDRIP-|-", false) != 0)) {
                             this.CreateInnerPlayList();
                             this.LoadPlaylist(resetPlaylist, false, false);
                             this.Keys8p();
-                        } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "-|-CDRIP-|-", false) == 0) {
+                        } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "-|-CDRIP-|-", false) == 0) {
                             this.e.Enabled = false;
                             this.d.Enabled = false;
                             this.CreateInnerPlayList();
                             // With &&, tw is checked only after RipDisc returns true. Both must
                             // hold before the ripped tracks are queued.
                             if (this.RipDisc() && (global::StringCompare.a(global::AppState.tw, "", false) != 0)) {
-                                global::AppState.os = 0;
-                                global::AppState.@or = 1;
-                                global::AppState.nq = 1;
+                                global::AppState.@or = 0;
+                                global::AppState.oq = 1;
+                                global::AppState.np = 1;
                                 global::AppState.te = 15;
                                 this.f.Enabled = false;
                                 global::CollectionState.e = false;
                                 this.LoadPlaylist(true, false, false);
                                 // Row 1 is relabelled after LoadPlaylist, so this label replaces
                                 // whatever LoadPlaylist put there.
-                                global::GameList.i[global::AppState.@or].e = global::AppState.tw + " (Ripped CD)";
-                                this.Keys11p(global::GameList.i[global::AppState.@or].e, "", "", "");
+                                global::GameList.i[global::AppState.oq].e = global::AppState.tw + " (Ripped CD)";
+                                this.Keys11p(global::GameList.i[global::AppState.oq].e, "", "", "");
                                 if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
                                     global::FallbackCommands.e = "";
                                     global::FallbackCommands.f = "";
@@ -271,7 +271,7 @@ public partial class MainForm : Form {
                                     global::Playlist.b[global::StringUtil.bl(global::Playlist.k)].f = global::GameList.i[row].d;
                                     row++;
                                 }
-                                global::GameList.i[global::AppState.@or].e = global::AppState.tw + " (Ripped CD)";
+                                global::GameList.i[global::AppState.oq].e = global::AppState.tw + " (Ripped CD)";
                                 global::Playlist.n = 0;
                                 this.f.Enabled = true;
                             }
@@ -285,15 +285,15 @@ public partial class MainForm : Form {
                             }
                         } else {
                             global::Playlist.n = -1;
-                            global::AppState.os = 0;
-                            global::AppState.@or = 1;
-                            global::AppState.nq = 1;
+                            global::AppState.@or = 0;
+                            global::AppState.oq = 1;
+                            global::AppState.np = 1;
                             global::AppState.te = 15;
                             this.f.Enabled = false;
                             global::Playlist.n = 0;
                             global::HandleHelper.bb(ref global::AppState.dr);
-                            global::GameList.i[global::AppState.@or].e = "-|-CD-|- ()";
-                            this.Keys11p(global::GameList.i[global::AppState.@or].e, "", "", "");
+                            global::GameList.i[global::AppState.oq].e = "-|-CD-|- ()";
+                            this.Keys11p(global::GameList.i[global::AppState.oq].e, "", "", "");
                             if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
                                 global::FallbackCommands.e = "";
                                 global::FallbackCommands.f = "";
@@ -322,11 +322,11 @@ public partial class MainForm : Form {
                                 row++;
                             }
                             this.f.Enabled = true;
-                            global::AppState.os = 0;
-                            global::AppState.@or = 1;
-                            global::AppState.nq = 1;
+                            global::AppState.@or = 0;
+                            global::AppState.oq = 1;
+                            global::AppState.np = 1;
                             // The trailing asterisk is written only after all tracks are queued.
-                            global::GameList.i[global::AppState.@or].e = "-|-CD-|- ()*";
+                            global::GameList.i[global::AppState.oq].e = "-|-CD-|- ()*";
                             global::Playlist.n = 0;
                         }
                         this.f.Enabled = true;
@@ -359,7 +359,7 @@ public partial class MainForm : Form {
                 int slot;
                 int row;
                 string swapPath;
-                if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.@or].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.jn) + "]", false) == 0) {
+                if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.oq].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.jn) + "]", false) == 0) {
                     try {
                         if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
                             global::FallbackCommands.e = "";
@@ -374,7 +374,7 @@ public partial class MainForm : Form {
                         ProjectData.SetProjectError(projectError);
                         ProjectData.ClearProjectError();
                     }
-                } else if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.@or].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.jo) + "]", false) == 0) {
+                } else if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.oq].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.jo) + "]", false) == 0) {
                     if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
                         global::FallbackCommands.e = "";
                         global::FallbackCommands.f = "";
@@ -396,47 +396,47 @@ public partial class MainForm : Form {
                     }
                     global::HandleHelper.bb(ref global::AppState.dr);
                     global::Playlist.n = 1;
-                } else if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.@or].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.db) + "]", false) == 0) {
-                    global::AppState.os = 0;
-                    global::AppState.@or = 1;
-                    global::AppState.nq = 1;
+                } else if (global::StringCompare.a(global::StringUtil.aj(global::GameList.i[global::AppState.oq].e), "[" + global::StringUtil.aj(global::AppConfig2.ConfigValues.db) + "]", false) == 0) {
+                    global::AppState.@or = 0;
+                    global::AppState.oq = 1;
+                    global::AppState.np = 1;
                     global::AppState.te = 115;
-                    global::GameList.i[global::AppState.@or].e = "-|-PLAYLIST-|- ()";
-                } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].e, "[" + global::AppConfig2.ConfigValues.cx + "]", false) == 0) {
+                    global::GameList.i[global::AppState.oq].e = "-|-PLAYLIST-|- ()";
+                } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].e, "[" + global::AppConfig2.ConfigValues.cx + "]", false) == 0) {
                     this.Keys10p(403, false, false, false);
-                } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].e, "[" + global::AppConfig2.ConfigValues.kq + "]", false) == 0) {
+                } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].e, "[" + global::AppConfig2.ConfigValues.kq + "]", false) == 0) {
                     this.Keys10p(600, false, false, false);
                 } else {
                     if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
                         global::FallbackCommands.e = "";
                         global::FallbackCommands.f = "";
                     }
-                    if ((global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "-|-CD-|-", false) != 0) & (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "-|-CDRIP-|-", false) != 0)) {
+                    if ((global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "-|-CD-|-", false) != 0) & (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "-|-CDRIP-|-", false) != 0)) {
                         // Unlike screen 17, there is no jm test here. Any non-CD entry's name is
                         // saved as the jukebox list, and LoadPlaylist is never asked to reset.
-                        global::AppState.IniReader.b("GENERAL", "JukeboxPlayList", global::GameList.i[global::AppState.@or].e);
+                        global::AppState.IniReader.b("GENERAL", "JukeboxPlayList", global::GameList.i[global::AppState.oq].e);
                     }
                     global::Playlist.k = new string[2];
                     global::Playlist.k[1] = @"C:\nothingness.mp3";
                     global::HandleHelper.bb(ref global::AppState.dr);
                     this.f.Enabled = false;
-                    if ((global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "-|-CD-|-", false) != 0) & (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "-|-CDRIP-|-", false) != 0)) {
+                    if ((global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "-|-CD-|-", false) != 0) & (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "-|-CDRIP-|-", false) != 0)) {
                         this.CreateInnerPlayList();
                         this.LoadPlaylist(false, false, false);
                         this.Keys8p();
-                    } else if (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "-|-CDRIP-|-", false) == 0) {
+                    } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "-|-CDRIP-|-", false) == 0) {
                         this.e.Enabled = false;
                         this.d.Enabled = false;
                         this.CreateInnerPlayList();
                         if (this.RipDisc() & (global::StringCompare.a(global::AppState.tw, "", false) != 0)) {
-                            global::AppState.os = 0;
-                            global::AppState.@or = 1;
-                            global::AppState.nq = 1;
+                            global::AppState.@or = 0;
+                            global::AppState.oq = 1;
+                            global::AppState.np = 1;
                             global::AppState.te = 115;
                             this.f.Enabled = false;
                             this.LoadPlaylist(true, false, false);
-                            global::GameList.i[global::AppState.@or].e = global::AppState.tw + " (Ripped CD)";
-                            this.Keys11p(global::GameList.i[global::AppState.@or].e, "", "", "");
+                            global::GameList.i[global::AppState.oq].e = global::AppState.tw + " (Ripped CD)";
+                            this.Keys11p(global::GameList.i[global::AppState.oq].e, "", "", "");
                             if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
                                 global::FallbackCommands.e = "";
                                 global::FallbackCommands.f = "";
@@ -467,7 +467,7 @@ public partial class MainForm : Form {
                                 global::Playlist.b[global::StringUtil.bl(global::Playlist.k)].f = global::GameList.i[row].d;
                                 row++;
                             }
-                            global::GameList.i[global::AppState.@or].e = global::AppState.tw + " (Ripped CD)";
+                            global::GameList.i[global::AppState.oq].e = global::AppState.tw + " (Ripped CD)";
                             global::Playlist.n = 0;
                             this.f.Enabled = true;
                         }
@@ -478,15 +478,15 @@ public partial class MainForm : Form {
                         }
                     } else {
                         global::Playlist.n = -1;
-                        global::AppState.os = 0;
-                        global::AppState.@or = 1;
-                        global::AppState.nq = 1;
+                        global::AppState.@or = 0;
+                        global::AppState.oq = 1;
+                        global::AppState.np = 1;
                         global::AppState.te = 115;
                         this.f.Enabled = false;
                         global::Playlist.n = 0;
                         global::HandleHelper.bb(ref global::AppState.dr);
-                        global::GameList.i[global::AppState.@or].e = "-|-CD-|- ()";
-                        this.Keys11p(global::GameList.i[global::AppState.@or].e, "", "", "");
+                        global::GameList.i[global::AppState.oq].e = "-|-CD-|- ()";
+                        this.Keys11p(global::GameList.i[global::AppState.oq].e, "", "", "");
                         if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
                             global::FallbackCommands.e = "";
                             global::FallbackCommands.f = "";
@@ -513,11 +513,11 @@ public partial class MainForm : Form {
                             row++;
                         }
                         this.f.Enabled = true;
-                        global::AppState.os = 0;
-                        global::AppState.@or = 1;
-                        global::AppState.nq = 1;
-                        global::GameList.i[global::AppState.@or].e = "-|-CD-|- ()*";
-                        global::GameList.i[global::AppState.@or].f = "-|-CD-|- ()*";
+                        global::AppState.@or = 0;
+                        global::AppState.oq = 1;
+                        global::AppState.np = 1;
+                        global::GameList.i[global::AppState.oq].e = "-|-CD-|- ()*";
+                        global::GameList.i[global::AppState.oq].f = "-|-CD-|- ()*";
                         global::Playlist.n = 0;
                     }
                     global::Playlist.n = 0;
@@ -539,7 +539,7 @@ public partial class MainForm : Form {
             handled = true;
         } else if (global::AppState.te == 601) {
             // The chosen visualisation is saved before screen 600 opens.
-            global::AppState.IniReader.b("Visualize", "Current", global::GameList.i[global::AppState.@or].d);
+            global::AppState.IniReader.b("Visualize", "Current", global::GameList.i[global::AppState.oq].d);
             this.Keys10p(600, true, false, true);
             handled = true;
         } else if (global::AppState.te == 221) {
@@ -580,7 +580,7 @@ public partial class MainForm : Form {
             // & binds tighter than &&. The list is reset only for rows that are neither 1CLICK nor
             // ENTIRELISTYOUTUBE, and then only when CollectionState.b is 0, the row is ENTIRELIST,
             // or FallbackCommands.e is set.
-            if ((global::StringCompare.a(global::GameList.i[global::AppState.@or].t, "1CLICK", false) != 0) & (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "ENTIRELISTYOUTUBE", false) != 0) && ((global::CollectionState.b == 0) | (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "ENTIRELIST", false) == 0) | (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0))) {
+            if ((global::StringCompare.a(global::GameList.i[global::AppState.oq].t, "1CLICK", false) != 0) & (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "ENTIRELISTYOUTUBE", false) != 0) && ((global::CollectionState.b == 0) | (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "ENTIRELIST", false) == 0) | (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0))) {
                 if (global::StringCompare.a(global::FallbackCommands.e, "", false) != 0) {
                     global::FallbackCommands.e = "";
                     global::FallbackCommands.f = "";
@@ -595,9 +595,9 @@ public partial class MainForm : Form {
                 // forces a reset.
                 global::CollectionState.b = 1;
             }
-            if ((global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "ENTIRELISTYOUTUBE", false) == 0) | (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "ENTIRELIST", false) == 0) | (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "ADDENTIRELIST", false) == 0)) {
+            if ((global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "ENTIRELISTYOUTUBE", false) == 0) | (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "ENTIRELIST", false) == 0) | (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "ADDENTIRELIST", false) == 0)) {
                 // This path returns before the shared tail, so ms keeps whatever value it had.
-                if (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "ENTIRELISTYOUTUBE", false) == 0) {
+                if (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "ENTIRELISTYOUTUBE", false) == 0) {
                     this.BuildPlaylistUrl(false, true, false);
                     global::AppState.ng = 16;
                     global::AppState.tn = false;
@@ -616,7 +616,7 @@ public partial class MainForm : Form {
                     if (global::StringCompare.a(global::GameList.i[row].d, "", false) == 0) {
                         break;
                     }
-                    if (global::StringCompare.a(global::GameList.i[global::AppState.@or].d, "ENTIRELISTYOUTUBE", false) != 0) {
+                    if (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "ENTIRELISTYOUTUBE", false) != 0) {
                         if (global::StringCompare.a(global::Playlist.k[global::StringUtil.bl(global::Playlist.k)], "", false) != 0) {
                             global::Playlist.k = (string[])global::ArrayResizer.a(global::Playlist.k, new string[global::StringUtil.bl(global::Playlist.k) + 1 + 1]);
                             global::Playlist.b = (global::Playlist.PlaylistEntry[])global::ArrayResizer.a(global::Playlist.b, new global::Playlist.PlaylistEntry[global::StringUtil.bl(global::Playlist.b) + 1 + 1]);
@@ -633,19 +633,19 @@ public partial class MainForm : Form {
                 // This applies only off the 110 to 117 screens, and only when Playlist.o is set
                 // and the last queued path equals this row's d. With bl(k) = 4 and n = 1, n
                 // becomes 3. Any other n is left alone.
-                if (((global::AppState.te != 110) & (global::AppState.te != 111) & (global::AppState.te != 112) & (global::AppState.te != 113) & (global::AppState.te != 114) & (global::AppState.te != 115) & (global::AppState.te != 116) & (global::AppState.te != 117)) && (global::Playlist.o && (global::StringCompare.a(global::Playlist.k[global::StringUtil.bl(global::Playlist.k)], global::GameList.i[global::AppState.@or].d, false) == 0))) {
+                if (((global::AppState.te != 110) & (global::AppState.te != 111) & (global::AppState.te != 112) & (global::AppState.te != 113) & (global::AppState.te != 114) & (global::AppState.te != 115) & (global::AppState.te != 116) & (global::AppState.te != 117)) && (global::Playlist.o && (global::StringCompare.a(global::Playlist.k[global::StringUtil.bl(global::Playlist.k)], global::GameList.i[global::AppState.oq].d, false) == 0))) {
                     global::AppState.kx = true;
                     if (((global::StringUtil.bl(global::Playlist.k) > 1) & (global::Playlist.n == 1))) {
                         global::Playlist.n = global::StringUtil.bl(global::Playlist.k) - 1;
                     }
                     this.Keys24p(global::AppConfig2.ConfigValues.ip);
                 }
-                if (global::StringCompare.a(global::GameList.i[global::AppState.@or].t, "1CLICK", false) != 0) {
+                if (global::StringCompare.a(global::GameList.i[global::AppState.oq].t, "1CLICK", false) != 0) {
                     // An item equal to the last queued path is not appended again. Only
                     // back-to-back repeats are skipped; an earlier copy in the list does not block
                     // it.
-                    if (global::StringCompare.a(global::Playlist.k[global::StringUtil.bl(global::Playlist.k)], global::GameList.i[global::AppState.@or].d, false) != 0) {
-                        if (global::StringCompare.a(global::GameList.i[global::AppState.@or].t, "1CLICKJUKE", false) != 0) {
+                    if (global::StringCompare.a(global::Playlist.k[global::StringUtil.bl(global::Playlist.k)], global::GameList.i[global::AppState.oq].d, false) != 0) {
+                        if (global::StringCompare.a(global::GameList.i[global::AppState.oq].t, "1CLICKJUKE", false) != 0) {
                             if (global::StringCompare.a(global::Playlist.k[global::StringUtil.bl(global::Playlist.k)], "", false) != 0) {
                                 global::Playlist.k = (string[])global::ArrayResizer.a(global::Playlist.k, new string[global::StringUtil.bl(global::Playlist.k) + 1 + 1]);
                                 global::Playlist.b = (global::Playlist.PlaylistEntry[])global::ArrayResizer.a(global::Playlist.b, new global::Playlist.PlaylistEntry[global::StringUtil.bl(global::Playlist.b) + 1 + 1]);
@@ -668,15 +668,15 @@ public partial class MainForm : Form {
                         }
                         // These writes run in both cases above. Every field of b comes from the
                         // same row as the path.
-                        global::Playlist.k[global::StringUtil.bl(global::Playlist.k)] = global::GameList.i[global::AppState.@or].d;
-                        global::Playlist.b[global::StringUtil.bl(global::Playlist.k)].c = global::GameList.i[global::AppState.@or].f;
-                        global::Playlist.b[global::StringUtil.bl(global::Playlist.k)].f = global::GameList.i[global::AppState.@or].d;
-                        global::Playlist.b[global::StringUtil.bl(global::Playlist.k)].b = global::GameList.i[global::AppState.@or].i;
-                        global::Playlist.b[global::StringUtil.bl(global::Playlist.k)].bzt = global::GameList.i[global::AppState.@or].e;
+                        global::Playlist.k[global::StringUtil.bl(global::Playlist.k)] = global::GameList.i[global::AppState.oq].d;
+                        global::Playlist.b[global::StringUtil.bl(global::Playlist.k)].c = global::GameList.i[global::AppState.oq].f;
+                        global::Playlist.b[global::StringUtil.bl(global::Playlist.k)].f = global::GameList.i[global::AppState.oq].d;
+                        global::Playlist.b[global::StringUtil.bl(global::Playlist.k)].b = global::GameList.i[global::AppState.oq].i;
+                        global::Playlist.b[global::StringUtil.bl(global::Playlist.k)].bzt = global::GameList.i[global::AppState.oq].e;
                     }
                 } else {
                     // Playback position comes from the row's m less one: for m = 5, n is 4.
-                    global::Playlist.n = global::GameList.i[global::AppState.@or].m - 1;
+                    global::Playlist.n = global::GameList.i[global::AppState.oq].m - 1;
                     global::HandleHelper.bb(ref global::AppState.dr);
                     if ((global::AppState.te == 110) | (global::AppState.te == 111) | (global::AppState.te == 112) | (global::AppState.te == 113) | (global::AppState.te == 114) | (global::AppState.te == 115) | (global::AppState.te == 116) | (global::AppState.te == 117)) {
                         global::AppState.tl = false;

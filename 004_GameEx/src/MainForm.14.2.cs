@@ -336,14 +336,14 @@ public partial class MainForm : Form
     }
 
     /// <summary>
-    /// Routes the selected row (GameList.i[AppState.or]) by screen mode AppState.te and the row's
+    /// Routes the selected row (GameList.i[AppState.oq]) by screen mode AppState.te and the row's
     /// fields. Returns true when the selection was acted on.
     /// </summary>
     private bool ProcessSelectedItem()
     {
         bool handled = false;
         // The row's p field is the option keyword compared below, for example "fav" or "cp".
-        string option = GameList.i[AppState.@or].p;
+        string option = GameList.i[AppState.oq].p;
 
         int mode;
 
@@ -362,7 +362,7 @@ public partial class MainForm : Form
 
                 // An "[EMU]" row opens the emulator screen unless that emulator's cy flag is set.
                 // In that case it falls through to the Daphne check or the default list.
-                if ((StringCompare.a(GameList.i[AppState.@or].s, "[EMU]", false) == 0) && !EmulatorRegistry.bf[GameList.i[AppState.@or].u].cy)
+                if ((StringCompare.a(GameList.i[AppState.oq].s, "[EMU]", false) == 0) && !EmulatorRegistry.bf[GameList.i[AppState.oq].u].cy)
                 {
                     iq(1001, true, false, true);
                     AppState.dp = "";
@@ -373,7 +373,7 @@ public partial class MainForm : Form
                         AppState.la = AppState.pc;
                     }
 
-                    EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+                    EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 
                     // An index past the end of bf is reset to 0 so later lookups stay in range.
                     if (EmulatorRegistry.bl > StringUtil.bl(EmulatorRegistry.bf))
@@ -384,7 +384,7 @@ public partial class MainForm : Form
                     return true;
                 }
 
-                if (StringCompare.a(GameList.i[AppState.@or].s, "[DAPHNE]", false) == 0)
+                if (StringCompare.a(GameList.i[AppState.oq].s, "[DAPHNE]", false) == 0)
                 {
                     if (AppState.te == 29)
                     {
@@ -411,7 +411,7 @@ public partial class MainForm : Form
 
             if ((mode == 20) || (mode == 220) || (mode == 222) || (mode == 224) || (mode == 226) || (mode == 228) || (mode == 2220) || (mode == 2222) || (mode == 2224) || (mode == 2226) || (mode == 2228))
             {
-                if (StringCompare.a(GameList.i[AppState.@or].s, "[MAME]", false) == 0)
+                if (StringCompare.a(GameList.i[AppState.oq].s, "[MAME]", false) == 0)
                 {
                     iq(7, true, false, true);
                     return true;
@@ -422,9 +422,9 @@ public partial class MainForm : Form
                 // Any row that is not the header text, not a "---TEXT---" or "||*" marker and not
                 // one of the listed option keywords counts as a game pick. The mode 60 branch
                 // below repeats this list in a different order.
-                if ((StringCompare.a(StringUtil.aj(GameList.i[AppState.@or].e), StringUtil.aj(AppConfig2.ConfigValues.hf), false) != 0)
-                    && (StringCompare.a(GameList.i[AppState.@or].d, "---TEXT---", false) != 0)
-                    && !StringUtil.bz(GameList.i[AppState.@or].d, "||*")
+                if ((StringCompare.a(StringUtil.aj(GameList.i[AppState.oq].e), StringUtil.aj(AppConfig2.ConfigValues.hf), false) != 0)
+                    && (StringCompare.a(GameList.i[AppState.oq].d, "---TEXT---", false) != 0)
+                    && !StringUtil.bz(GameList.i[AppState.oq].d, "||*")
                     && (StringCompare.a(StringUtil.aj(option), "cabinet", false) != 0)
                     && (StringCompare.a(StringUtil.aj(option), "manual", false) != 0)
                     && (StringCompare.a(StringUtil.aj(option), "mameinfo", false) != 0)
@@ -446,11 +446,11 @@ public partial class MainForm : Form
                     // "OTHERSYS" rows switch to another emulator, but only when dil accepts the
                     // current emulator's aj value. Otherwise nothing opens, yet true is still
                     // returned.
-                    if (StringCompare.a(GameList.i[AppState.@or].t, "OTHERSYS", false) == 0)
+                    if (StringCompare.a(GameList.i[AppState.oq].t, "OTHERSYS", false) == 0)
                     {
                         if (Launcher.dil(EmulatorRegistry.bf[EmulatorRegistry.bl].aj))
                         {
-                            EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+                            EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 
                             if (EmulatorRegistry.bl > StringUtil.bl(EmulatorRegistry.bf))
                             {
@@ -544,9 +544,9 @@ public partial class MainForm : Form
             }
             else if (mode == 60)
             {
-                if ((StringCompare.a(StringUtil.aj(GameList.i[AppState.@or].e), StringUtil.aj(AppConfig2.ConfigValues.hf), false) != 0)
-                    && (StringCompare.a(GameList.i[AppState.@or].d, "---TEXT---", false) != 0)
-                    && !StringUtil.ca(GameList.i[AppState.@or].d, "||*")
+                if ((StringCompare.a(StringUtil.aj(GameList.i[AppState.oq].e), StringUtil.aj(AppConfig2.ConfigValues.hf), false) != 0)
+                    && (StringCompare.a(GameList.i[AppState.oq].d, "---TEXT---", false) != 0)
+                    && !StringUtil.ca(GameList.i[AppState.oq].d, "||*")
                     && (StringCompare.a(StringUtil.aj(option), "cabinet", false) != 0)
                     && (StringCompare.a(StringUtil.aj(option), "manual", false) != 0)
                     && (StringCompare.a(StringUtil.aj(option), "mameinfo", false) != 0)
@@ -565,11 +565,11 @@ public partial class MainForm : Form
                     && (StringCompare.a(StringUtil.aj(option), "cp", false) != 0)
                     && (StringCompare.a(StringUtil.aj(option), "hi", false) != 0))
                 {
-                    if (StringCompare.a(GameList.i[AppState.@or].t, "OTHERSYS", false) == 0)
+                    if (StringCompare.a(GameList.i[AppState.oq].t, "OTHERSYS", false) == 0)
                     {
                         if (Launcher.dil(EmulatorRegistry.bf[EmulatorRegistry.bl].aj))
                         {
-                            EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+                            EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 
                             if (EmulatorRegistry.bl > StringUtil.bl(EmulatorRegistry.bf))
                             {
@@ -678,7 +678,7 @@ public partial class MainForm : Form
             {
                 // A row whose s is "1000" goes back to the video list instead of starting
                 // playback.
-                if (StringCompare.a(GameList.i[AppState.@or].s, "1000", false) == 0)
+                if (StringCompare.a(GameList.i[AppState.oq].s, "1000", false) == 0)
                 {
                     AppState.pc = "VIDEO";
                     AppState.la = AppState.pc;
@@ -689,7 +689,7 @@ public partial class MainForm : Form
                     // A plain video is assumed only outside modes 410 and 1005, with m at 0 or
                     // less and no ".dummyvob" past position 1. Everything else is treated as a DVD
                     // disc.
-                    if (((AppState.te != 410) && (AppState.te != 1005) && (GameList.i[AppState.@or].m <= 0)) && (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") <= 1))
+                    if (((AppState.te != 410) && (AppState.te != 1005) && (GameList.i[AppState.oq].m <= 0)) && (StringUtil.af(GameList.i[AppState.oq].d, ".dummyvob") <= 1))
                     {
                         AppState.pc = "VIDEO";
                     }
@@ -705,14 +705,14 @@ public partial class MainForm : Form
 
                     // An m3u playlist always goes to mode 400, whichever of the later conditions
                     // also hold.
-                    if (StringUtil.af(GameList.i[AppState.@or].d, ":m3u") > 0)
+                    if (StringUtil.af(GameList.i[AppState.oq].d, ":m3u") > 0)
                     {
                         AppState.te = 400;
                     }
-                    else if (!bdm || (AppState.te == 399) || (AppState.te == 410) || (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") > 1) || (AppState.te == 1005))
+                    else if (!bdm || (AppState.te == 399) || (AppState.te == 410) || (StringUtil.af(GameList.i[AppState.oq].d, ".dummyvob") > 1) || (AppState.te == 1005))
                     {
                         // m above 1006 jumps straight to 1005.
-                        if (GameList.i[AppState.@or].m > 1006)
+                        if (GameList.i[AppState.oq].m > 1006)
                         {
                             AppState.te = 1005;
                         }
@@ -722,9 +722,9 @@ public partial class MainForm : Form
 
                             // With bdm set, an existing bookmark file for the title selects mode
                             // 1005 without a database query.
-                            if (bdm && ((AppState.te == 410) || (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") > 1)))
+                            if (bdm && ((AppState.te == 410) || (StringUtil.af(GameList.i[AppState.oq].d, ".dummyvob") > 1)))
                             {
-                                string bookmarkPath = AppState.cat + "\\DATA\\DVDBOOKMARKS\\" + GameList.i[AppState.@or].e + ".bmk";
+                                string bookmarkPath = AppState.cat + "\\DATA\\DVDBOOKMARKS\\" + GameList.i[AppState.oq].e + ".bmk";
 
                                 if (FileUtil.bc(ref bookmarkPath))
                                 {
@@ -735,7 +735,7 @@ public partial class MainForm : Form
 
                             if (!bookmarkFound)
                             {
-                                if (bdm && ((AppState.te == 410) || (StringUtil.af(GameList.i[AppState.@or].d, ".dummyvob") > 1)))
+                                if (bdm && ((AppState.te == 410) || (StringUtil.af(GameList.i[AppState.oq].d, ".dummyvob") > 1)))
                                 {
                                     // If the database has data for this title, mode 1005 is used.
                                     // An empty result, "No Data Available" or any exception falls
@@ -843,33 +843,33 @@ public partial class MainForm : Form
         {
             if (AppState.te == 131)
             {
-                if (AppState.@or == 1)
+                if (AppState.oq == 1)
                 {
                     iq(135, true, false, true);
                     return true;
                 }
-                else if (AppState.@or == 2)
+                else if (AppState.oq == 2)
                 {
-                    if (StringCompare.a(GameList.i[AppState.@or].e, AppConfig2.ConfigValues.hr, false) == 0)
+                    if (StringCompare.a(GameList.i[AppState.oq].e, AppConfig2.ConfigValues.hr, false) == 0)
                     {
-                        if ((GameList.i[AppState.@or].u <= 40) && (GameList.i[AppState.@or].u > 0))
+                        if ((GameList.i[AppState.oq].u <= 40) && (GameList.i[AppState.oq].u > 0))
                         {
                             // Built-in stations 1 to 40 are only disabled. Stations above 40 have
                             // their Enabled, URL and NAME keys cleared.
-                            AppState.IniReader.b("Radio", "Enabled_" + GameList.i[AppState.@or].u.ToString(), "False");
+                            AppState.IniReader.b("Radio", "Enabled_" + GameList.i[AppState.oq].u.ToString(), "False");
                         }
-                        else if (GameList.i[AppState.@or].u > 0)
+                        else if (GameList.i[AppState.oq].u > 0)
                         {
-                            AppState.IniReader.b("Radio", "Enabled_" + GameList.i[AppState.@or].u.ToString(), "");
-                            AppState.IniReader.b("Radio", "URL_" + GameList.i[AppState.@or].u.ToString(), "");
-                            AppState.IniReader.b("Radio", "NAME_" + GameList.i[AppState.@or].u.ToString(), "");
+                            AppState.IniReader.b("Radio", "Enabled_" + GameList.i[AppState.oq].u.ToString(), "");
+                            AppState.IniReader.b("Radio", "URL_" + GameList.i[AppState.oq].u.ToString(), "");
+                            AppState.IniReader.b("Radio", "NAME_" + GameList.i[AppState.oq].u.ToString(), "");
                         }
                     }
                     else
                     {
-                        if ((GameList.i[AppState.@or].u <= 40) && (GameList.i[AppState.@or].u > 0))
+                        if ((GameList.i[AppState.oq].u <= 40) && (GameList.i[AppState.oq].u > 0))
                         {
-                            AppState.IniReader.b("Radio", "Enabled_" + GameList.i[AppState.@or].u.ToString(), "True");
+                            AppState.IniReader.b("Radio", "Enabled_" + GameList.i[AppState.oq].u.ToString(), "True");
                         }
                         else
                         {
@@ -905,7 +905,7 @@ public partial class MainForm : Form
 
             if (AppState.te == 120)
             {
-                if (StringCompare.a(GameList.i[AppState.@or].s, "1000", false) == 0)
+                if (StringCompare.a(GameList.i[AppState.oq].s, "1000", false) == 0)
                 {
                     iq(120, true, false, true);
                 }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 public partial class MainForm : Form
 {
 	/// <summary>
-	/// Acts on the entry at GameList.i[AppState.@or] once the user confirms it. forceSelect gets
+	/// Acts on the entry at GameList.i[AppState.oq] once the user confirms it. forceSelect gets
 	/// past the early gate below. keepView skips ql(). The loop body only repeats for
 	/// "-|-LastConsole-|-". Every other path either returns or breaks out, and the flags decide
 	/// where a break lands.
@@ -46,8 +46,8 @@ public partial class MainForm : Form
 			}
 			// Both values are captured before any handler runs. Later branches that still read
 			// GameList.i[...].p see any changes made in between.
-			itemCommand = GameList.i[AppState.@or].p;
-			itemCategory = GameList.i[AppState.@or].r;
+			itemCommand = GameList.i[AppState.oq].p;
+			itemCategory = GameList.i[AppState.oq].r;
 			// Selection continues only while og is 0 and pz is 2, unless sn, sv and ms are all
 			// set.
 			if ((AppState.og != 0.0 || AppState.pz != 2) && !(AppState.sn & AppState.sv & AppState.mr))
@@ -127,14 +127,14 @@ public partial class MainForm : Form
 				}
 			}
 			// Entries with n equal to 9009 only clear the in-progress flag.
-			if (GameList.i[AppState.@or].n == 9009)
+			if (GameList.i[AppState.oq].n == 9009)
 			{
 				AppState.mr = false;
 				return;
 			}
 			// Text rows cannot be selected. They clear ms so that no launch stays pending.
-			if (StringUtil.ca(StringUtil.aj(GameList.i[AppState.@or].d), "||text|*") ||
-				(StringCompare.a(GameList.i[AppState.@or].d, "---TEXT---", false) == 0))
+			if (StringUtil.ca(StringUtil.aj(GameList.i[AppState.oq].d), "||text|*") ||
+				(StringCompare.a(GameList.i[AppState.oq].d, "---TEXT---", false) == 0))
 			{
 				AppState.mr = false;
 				return;
@@ -142,14 +142,14 @@ public partial class MainForm : Form
 			// RESUME, EXITGAME and RECORDVIDEO are matched on either the category or the t field.
 			// All three lower ScrollState.w by z.
 			if (StringCompare.a(itemCategory, "-|-RESUME-|-", false) == 0 |
-				(StringCompare.a(GameList.i[AppState.@or].t, "-|-RESUME-|-", false) == 0))
+				(StringCompare.a(GameList.i[AppState.oq].t, "-|-RESUME-|-", false) == 0))
 			{
 				ExitFlags.a = true;
 				ScrollState.w -= ScrollState.z;
 				return;
 			}
 			if (StringCompare.a(itemCategory, "-|-EXITGAME-|-", false) == 0 |
-				(StringCompare.a(GameList.i[AppState.@or].t, "-|-EXITGAME-|-", false) == 0))
+				(StringCompare.a(GameList.i[AppState.oq].t, "-|-EXITGAME-|-", false) == 0))
 			{
 				ExitFlags.a = true;
 				ExitFlags.c = true;
@@ -157,7 +157,7 @@ public partial class MainForm : Form
 				return;
 			}
 			if (StringCompare.a(itemCategory, "-|-RECORDVIDEO-|-", false) == 0 |
-				(StringCompare.a(GameList.i[AppState.@or].t, "-|-RECORDVIDEO-|-", false) == 0))
+				(StringCompare.a(GameList.i[AppState.oq].t, "-|-RECORDVIDEO-|-", false) == 0))
 			{
 				mv();
 				ExitFlags.a = true;
@@ -180,9 +180,9 @@ public partial class MainForm : Form
 			}
 			// An empty d field ends the dispatch, after the RESUME/EXIT checks have had their
 			// chance.
-			if (StringCompare.a(GameList.i[AppState.@or].d, "", false) == 0 ||
-				StringUtil.ca(StringUtil.aj(GameList.i[AppState.@or].d), "||text*") ||
-				(StringCompare.a(GameList.i[AppState.@or].d, "---TEXT---", false) == 0))
+			if (StringCompare.a(GameList.i[AppState.oq].d, "", false) == 0 ||
+				StringUtil.ca(StringUtil.aj(GameList.i[AppState.oq].d), "||text*") ||
+				(StringCompare.a(GameList.i[AppState.oq].d, "---TEXT---", false) == 0))
 			{
 				return;
 			}
@@ -190,11 +190,11 @@ public partial class MainForm : Form
 			// to 4001.
 			if (AppState.te == 4000 || AppState.te == 4001 || AppState.te == 4002)
 			{
-				if (StringCompare.a(GameList.i[AppState.@or].p, "-|-Addin-|-", false) == 0 ||
-					(StringCompare.a(GameList.i[AppState.@or].p, "", false) == 0) ||
-					(StringCompare.a(GameList.i[AppState.@or].p, "0", false) == 0))
+				if (StringCompare.a(GameList.i[AppState.oq].p, "-|-Addin-|-", false) == 0 ||
+					(StringCompare.a(GameList.i[AppState.oq].p, "", false) == 0) ||
+					(StringCompare.a(GameList.i[AppState.oq].p, "0", false) == 0))
 				{
-					if (StringCompare.a(GameList.i[AppState.@or].p, "0", false) == 0)
+					if (StringCompare.a(GameList.i[AppState.oq].p, "0", false) == 0)
 					{
 						iq(4000, true, false, true);
 					}
@@ -213,7 +213,7 @@ public partial class MainForm : Form
 			}
 			if (AppState.te == 4001 || AppState.te == 4002)
 			{
-				if (StringCompare.a(GameList.i[AppState.@or].p, "0", false) == 0)
+				if (StringCompare.a(GameList.i[AppState.oq].p, "0", false) == 0)
 				{
 					iq(4002, true, false, true);
 				}
@@ -227,8 +227,8 @@ public partial class MainForm : Form
 			}
 			// Entries whose name matches config value hg and whose category is OTHERMAME skip
 			// straight to the MAME launch after the loop.
-			if (StringCompare.a(GameList.i[AppState.@or].e, AppConfig2.ConfigValues.hg, false) == 0 &
-				(StringCompare.a(GameList.i[AppState.@or].r, "OTHERMAME", false) == 0))
+			if (StringCompare.a(GameList.i[AppState.oq].e, AppConfig2.ConfigValues.hg, false) == 0 &
+				(StringCompare.a(GameList.i[AppState.oq].r, "OTHERMAME", false) == 0))
 			{
 				launchMame = true;
 				break;
@@ -243,22 +243,22 @@ public partial class MainForm : Form
 			// before switching, so the action does not repeat on the next selection.
 			if (AppState.te == 670 || AppState.te == 671)
 			{
-				if (StringCompare.a(GameList.i[AppState.@or].s, "play", false) == 0)
+				if (StringCompare.a(GameList.i[AppState.oq].s, "play", false) == 0)
 				{
 					FileFilters.j = "VIDEO";
-					GameList.i[AppState.@or].s = "";
+					GameList.i[AppState.oq].s = "";
 					iq(400, true, false, true);
 				}
 				else
 				{
-					if (StringCompare.a(GameList.i[AppState.@or].s, "info", false) == 0)
+					if (StringCompare.a(GameList.i[AppState.oq].s, "info", false) == 0)
 					{
 						FileFilters.j = "VIDEO";
-						GameList.q.e = GameList.i[AppState.@or].e;
-						GameList.i[AppState.@or].s = "";
+						GameList.q.e = GameList.i[AppState.oq].e;
+						GameList.i[AppState.oq].s = "";
 						// For "info" the command field is overwritten with l before view 399
 						// opens.
-						GameList.i[AppState.@or].p = GameList.i[AppState.@or].l;
+						GameList.i[AppState.oq].p = GameList.i[AppState.oq].l;
 						iq(399, true, false, true);
 					}
 					else
@@ -288,7 +288,7 @@ public partial class MainForm : Form
 			}
 			if (AppState.te == 20)
 			{
-				if (StringCompare.a(GameList.i[AppState.@or].s, "[DAPHNE]", false) == 0)
+				if (StringCompare.a(GameList.i[AppState.oq].s, "[DAPHNE]", false) == 0)
 				{
 					// For Daphne rows, bdm or hv opens the Daphne options view 1002 with
 					// EmulatorRegistry.bl set to 1000, instead of launching.
@@ -329,13 +329,13 @@ public partial class MainForm : Form
 					AppState.mr = true;
 					Launcher.LaunchInfo emulatorInfo = default(Launcher.LaunchInfo);
 					emulatorInfo.b = EmulatorRegistry.bf[EmulatorRegistry.bl].aj;
-					emulatorInfo.c = GameList.i[AppState.@or].e;
+					emulatorInfo.c = GameList.i[AppState.oq].e;
 					emulatorInfo.d = EmulatorRegistry.bf[EmulatorRegistry.bl].ao;
-					emulatorInfo.e = GameList.i[AppState.@or].d;
-					emulatorInfo.f.a = GameList.i[AppState.@or].i;
-					emulatorInfo.f.c = GameList.i[AppState.@or].h;
-					emulatorInfo.f.d = GameList.i[AppState.@or].g;
-					emulatorInfo.f.b = GameList.i[AppState.@or].f;
+					emulatorInfo.e = GameList.i[AppState.oq].d;
+					emulatorInfo.f.a = GameList.i[AppState.oq].i;
+					emulatorInfo.f.c = GameList.i[AppState.oq].h;
+					emulatorInfo.f.d = GameList.i[AppState.oq].g;
+					emulatorInfo.f.b = GameList.i[AppState.oq].f;
 					emulatorInfo.f.e = itemCommand;
 					Launcher.cbt = EmulatorRegistry.bl;
 					// Launcher.a is consulted only when ScrollState.w is exactly 1.0. Otherwise
@@ -362,20 +362,20 @@ public partial class MainForm : Form
 			{
 				// A positive ac overrides the current emulator index. Zero or a negative value
 				// keeps whichever index is current.
-				if (GameList.i[AppState.@or].ac > 0)
+				if (GameList.i[AppState.oq].ac > 0)
 				{
-					EmulatorRegistry.bl = GameList.i[AppState.@or].ac;
+					EmulatorRegistry.bl = GameList.i[AppState.oq].ac;
 				}
 				AppState.mr = true;
 				Launcher.LaunchInfo emulatorInfo = default(Launcher.LaunchInfo);
 				emulatorInfo.b = EmulatorRegistry.bf[EmulatorRegistry.bl].aj;
-				emulatorInfo.c = GameList.i[AppState.@or].e;
+				emulatorInfo.c = GameList.i[AppState.oq].e;
 				emulatorInfo.d = EmulatorRegistry.bf[EmulatorRegistry.bl].ao;
-				emulatorInfo.e = GameList.i[AppState.@or].d;
-				emulatorInfo.f.a = GameList.i[AppState.@or].i;
-				emulatorInfo.f.c = GameList.i[AppState.@or].h;
-				emulatorInfo.f.d = GameList.i[AppState.@or].g;
-				emulatorInfo.f.b = GameList.i[AppState.@or].f;
+				emulatorInfo.e = GameList.i[AppState.oq].d;
+				emulatorInfo.f.a = GameList.i[AppState.oq].i;
+				emulatorInfo.f.c = GameList.i[AppState.oq].h;
+				emulatorInfo.f.d = GameList.i[AppState.oq].g;
+				emulatorInfo.f.b = GameList.i[AppState.oq].f;
 				emulatorInfo.f.e = itemCommand;
 				Launcher.cbt = EmulatorRegistry.bl;
 				if (ScrollState.w == 1.0)
@@ -404,7 +404,7 @@ public partial class MainForm : Form
 			}
 			// CD ripping: ll() and lo() bracket the work, and controls e and d stay disabled for
 			// the rip. They are enabled again only when DisplayInfo.b is above 0.
-			if (StringCompare.a(GameList.i[AppState.@or].d, "-|-CDRIP-|-", false) == 0)
+			if (StringCompare.a(GameList.i[AppState.oq].d, "-|-CDRIP-|-", false) == 0)
 			{
 				AppState.te = 17;
 				ll();
@@ -417,16 +417,16 @@ public partial class MainForm : Form
 				// AppState.tw.
 				if (RipDisc() & StringCompare.a(AppState.tw, "", false) != 0)
 				{
-					AppState.os = 0;
-					AppState.@or = 1;
-					AppState.nq = 1;
+					AppState.@or = 0;
+					AppState.oq = 1;
+					AppState.np = 1;
 					AppState.te = 15;
 					f.Enabled = false;
 					LoadPlaylist(true, false, false);
 					// The title is set before of() and set again after the track loop, so both
 					// of() and the final list show "<name> (Ripped CD)".
-					GameList.i[AppState.@or].e = AppState.tw + " (Ripped CD)";
-					of(GameList.i[AppState.@or].e, "", "", "");
+					GameList.i[AppState.oq].e = AppState.tw + " (Ripped CD)";
+					of(GameList.i[AppState.oq].e, "", "", "");
 					if (StringCompare.a(FallbackCommands.e, "", false) != 0)
 					{
 						FallbackCommands.e = "";
@@ -463,7 +463,7 @@ public partial class MainForm : Form
 						Playlist.b[StringUtil.bl(Playlist.k)].bzt = GameList.i[track].e;
 						Playlist.b[StringUtil.bl(Playlist.k)].f = GameList.i[track].d;
 					}
-					GameList.i[AppState.@or].e = AppState.tw + " (Ripped CD)";
+					GameList.i[AppState.oq].e = AppState.tw + " (Ripped CD)";
 					Playlist.n = 0;
 					f.Enabled = true;
 				}
@@ -474,7 +474,7 @@ public partial class MainForm : Form
 					d.Enabled = true;
 				}
 			}
-			if (StringCompare.a(GameList.i[AppState.@or].d, "-|-CD-|-", false) == 0)
+			if (StringCompare.a(GameList.i[AppState.oq].d, "-|-CD-|-", false) == 0)
 			{
 				// While ScrollState.w is above 0, the CD entry only lowers w by z. The playlist is
 				// built on a later selection, once w has reached 0 or below.
@@ -497,15 +497,15 @@ public partial class MainForm : Form
 				// Playlist.n is set to -1 and later reset to 0. The list position returns to row 1
 				// at the top both before and after the build.
 				Playlist.n = -1;
-				AppState.os = 0;
-				AppState.@or = 1;
-				AppState.nq = 1;
+				AppState.@or = 0;
+				AppState.oq = 1;
+				AppState.np = 1;
 				AppState.te = 15;
 				f.Enabled = false;
 				Playlist.n = 0;
 				HandleHelper.bb(ref AppState.dr);
-				GameList.i[AppState.@or].e = "-|-CD-|- ()";
-				of(GameList.i[AppState.@or].e, "", "", "");
+				GameList.i[AppState.oq].e = "-|-CD-|- ()";
+				of(GameList.i[AppState.oq].e, "", "", "");
 				if (StringCompare.a(FallbackCommands.e, "", false) != 0)
 				{
 					FallbackCommands.e = "";
@@ -542,9 +542,9 @@ public partial class MainForm : Form
 				{
 					Playlist.i = "CD";
 				}
-				AppState.os = 0;
-				AppState.@or = 1;
-				AppState.nq = 1;
+				AppState.@or = 0;
+				AppState.oq = 1;
+				AppState.np = 1;
 				Playlist.n = 0;
 				lo();
 			}
@@ -553,22 +553,22 @@ public partial class MainForm : Form
 			// view number.
 			if (StringCompare.a(itemCommand, "-|-MENU-|-", false) == 0)
 			{
-				iq(GameList.i[AppState.@or].u, true, false, true);
-				GameList.i[AppState.@or].aa = "";
-				GameList.i[AppState.@or].aa = "";
+				iq(GameList.i[AppState.oq].u, true, false, true);
+				GameList.i[AppState.oq].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
 				}
-				AppState.pc = "LIST__" + ObjectConverter.dnq(GameList.i[AppState.@or].u);
+				AppState.pc = "LIST__" + ObjectConverter.dnq(GameList.i[AppState.oq].u);
 				AppState.la = AppState.pc;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-STARTMAME-|-", false) == 0)
 			{
 				iq(81, true, false, true);
-				GameList.i[AppState.@or].aa = "";
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -580,8 +580,8 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-STARTEMU-|-", false) == 0)
 			{
 				iq(82, true, false, true);
-				GameList.i[AppState.@or].aa = "";
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -593,7 +593,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-STARTMEDIA-|-", false) == 0)
 			{
 				iq(83, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -605,7 +605,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-STARTSEARCH-|-", false) == 0)
 			{
 				iq(2010, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -617,7 +617,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-STARTAPPS-|-", false) == 0)
 			{
 				iq(84, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -629,7 +629,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-STARTCONTROL-|-", false) == 0)
 			{
 				iq(85, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -641,7 +641,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-MAMENET-|-", false) == 0)
 			{
 				iq(257, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -657,7 +657,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -673,8 +673,8 @@ public partial class MainForm : Form
 			{
 				AppState.mr = false;
 				GameList.GameEntry[] savedItems = new GameList.GameEntry[StringUtil.bl(GameList.i) + 1];
-				int savedSelection = AppState.@or;
-				int savedTop = AppState.nq;
+				int savedSelection = AppState.oq;
+				int savedTop = AppState.np;
 				int savedCount = AppState.op;
 				int savedView = AppState.te;
 				int lastSaved = StringUtil.bl(GameList.i);
@@ -699,7 +699,7 @@ public partial class MainForm : Form
 					AppState.hb++;
 				} while (AppState.hb <= 3);
 				AppState.op = 3;
-				AppState.@or = 1;
+				AppState.oq = 1;
 				// Exceptions from rj are swallowed so that the saved list is always put back.
 				try
 				{
@@ -717,10 +717,10 @@ public partial class MainForm : Form
 					GameList.i[AppState.hb] = savedItems[AppState.hb];
 					AppState.hb++;
 				}
-				AppState.@or = savedSelection;
-				AppState.nq = savedTop;
+				AppState.oq = savedSelection;
+				AppState.np = savedTop;
 				AppState.op = savedCount;
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				AppState.te = savedView;
 				return;
 			}
@@ -781,14 +781,14 @@ public partial class MainForm : Form
 				BrowseState.cu = "";
 				// mp set to -1 and the cleared cu force kk to rebuild the layout from scratch.
 				AppState.mp = -1;
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				kk(false, false);
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-THEMEPICKER-|-", false) == 0)
 			{
 				iq(550, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -800,7 +800,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-Addin-|-", false) == 0)
 			{
 				iq(4000, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -812,7 +812,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-NEWS-|-", false) == 0)
 			{
 				iq(500, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -824,7 +824,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-Random-|-", false) == 0)
 			{
 				iq(700, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				AppState.pc = "RANDOM";
 				AppState.la = AppState.pc;
 				return;
@@ -832,7 +832,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-Most-|-", false) == 0)
 			{
 				iq(800, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				AppState.pc = "MOST";
 				AppState.la = AppState.pc;
 				return;
@@ -840,7 +840,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-Last-|-", false) == 0 || (StringCompare.a(itemCategory, "-|-Last-|-", false) == 0))
 			{
 				iq(801, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				AppState.pc = "LAST";
 				AppState.la = AppState.pc;
 				return;
@@ -852,7 +852,7 @@ public partial class MainForm : Form
 			}
 			// LastConsole reruns the loop as view 2220, using the emulator number taken from u.
 			AppState.mr = true;
-			EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+			EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 			AppState.te = 2220;
 		}
 		// Commands that neither launch MAME nor need per-item handling. Most MAME list commands
@@ -876,7 +876,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				// For named lists, jg is raised only when switching away from a different list,
 				// not when reselecting the same one.
 				if (StringCompare.a(AppState.la, "FAV", false) != 0 && !BrowseState.bc)
@@ -894,7 +894,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "NEOGEO", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -910,7 +910,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "ORIGINAL", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -926,7 +926,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(2221, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "GENRES", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -942,7 +942,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "ADULT", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -958,7 +958,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "CHD", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -974,7 +974,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "HORIZONTAL", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -990,7 +990,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "CUSTOMMAMELIST=" + AppConfig2.ConfigValues.ey + "=" + AppState.cat + "\\DATA\\Maws.ini=mawsonline", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1008,7 +1008,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "CUSTOMMAMELIST=" + AppConfig2.ConfigValues.fa + "=" + AppState.cat + "\\DATA\\GameExPlayed.ini=gameexonline", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1024,7 +1024,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "NOTPLAYED", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1040,7 +1040,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "VERTICAL", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1056,7 +1056,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "ATARI", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1072,7 +1072,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "GUN", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1088,7 +1088,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "SPINNER", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1104,7 +1104,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "TRACKBALL", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1120,7 +1120,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "GOLDEN", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1136,7 +1136,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "CPS", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1163,7 +1163,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "VECTOR", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1175,7 +1175,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-Daphne-|-", false) == 0)
 			{
 				iq(9, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "DAPHNE", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1191,7 +1191,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "4PLAYER", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1207,7 +1207,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "MULTI", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1232,7 +1232,7 @@ public partial class MainForm : Form
 				AppState.to = false;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "JUKEBOX", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1254,7 +1254,7 @@ public partial class MainForm : Form
 				AppState.to = false;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "KARAOKE", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1266,7 +1266,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-RandomEXNOTHING-|-", false) == 0)
 			{
 				iq(300, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				AppState.pc = "RANDOM";
 				AppState.la = AppState.pc;
 				return;
@@ -1275,12 +1275,12 @@ public partial class MainForm : Form
 			// to 1.
 			if (StringCompare.a(itemCommand, "-|-AllEmu-|-", false) == 0)
 			{
-				if (!Launcher.dil(GameList.i[AppState.@or].e))
+				if (!Launcher.dil(GameList.i[AppState.oq].e))
 				{
 					return;
 				}
 				iq(2220, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				EmulatorRegistry.bl = 1;
 				// Emulator lists also skip jg while ScrollState.d or ScrollState.e is set.
 				if (StringCompare.a(AppState.la, "EMU", false) != 0 && !BrowseState.bc && !ScrollState.d && !ScrollState.e)
@@ -1294,8 +1294,8 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-EmuErr-|-", false) == 0)
 			{
 				iq(304, true, false, true);
-				GameList.i[AppState.@or].aa = "";
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				GameList.i[AppState.oq].aa = "";
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				// A u value beyond the registry's last index falls back to emulator 0.
 				if (EmulatorRegistry.bl > StringUtil.bl(EmulatorRegistry.bf))
 				{
@@ -1311,13 +1311,13 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(itemCommand, "-|-Emu-|-", false) == 0)
 			{
-				if (!Launcher.dil(GameList.i[AppState.@or].e))
+				if (!Launcher.dil(GameList.i[AppState.oq].e))
 				{
 					return;
 				}
 				iq(20, true, false, true);
-				GameList.i[AppState.@or].aa = "";
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				GameList.i[AppState.oq].aa = "";
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				if (EmulatorRegistry.bl > StringUtil.bl(EmulatorRegistry.bf))
 				{
 					EmulatorRegistry.bl = 0;
@@ -1343,11 +1343,11 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(itemCommand, "-|-HTML-|-", false) == 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				iq(30, true, false, true);
 				AppState.pc = "HTML";
 				AppState.la = AppState.pc;
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-MCEEXPORT-|-", false) == 0)
@@ -1355,7 +1355,7 @@ public partial class MainForm : Form
 				iq(2000, true, false, true);
 				AppState.pc = "MCEEXPORT";
 				AppState.la = AppState.pc;
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-WEATHER-|-", false) == 0)
@@ -1363,7 +1363,7 @@ public partial class MainForm : Form
 				iq(1170, true, false, true);
 				AppState.pc = "WEATHER";
 				AppState.la = AppState.pc;
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-SCREENIE-|-", false) == 0)
@@ -1371,12 +1371,12 @@ public partial class MainForm : Form
 				iq(341, true, false, true);
 				AppState.pc = "SCREENIE";
 				AppState.la = AppState.pc;
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-VIDEO-|-", false) == 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				if (EmulatorRegistry.bl > StringUtil.bl(EmulatorRegistry.bf))
 				{
 					EmulatorRegistry.bl = 0;
@@ -1388,7 +1388,7 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(itemCommand, "-|-MOVIES-|-", false) == 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				if (EmulatorRegistry.bl > StringUtil.bl(EmulatorRegistry.bf))
 				{
 					EmulatorRegistry.bl = 0;
@@ -1401,7 +1401,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-DVDDISK-|-", false) == 0)
 			{
 				iq(410, true, false, true);
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				if (EmulatorRegistry.bl > StringUtil.bl(EmulatorRegistry.bf))
 				{
 					EmulatorRegistry.bl = 0;
@@ -1412,7 +1412,7 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(itemCommand, "-|-Pictures-|-", false) == 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				iq(120, true, false, true);
 				AppState.pc = "PICTURES";
 				AppState.la = AppState.pc;
@@ -1420,7 +1420,7 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(itemCommand, "-|-Mediaplayer-|-", false) == 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				iq(121, true, false, true);
 				AppState.pc = "MEDIAPLAYER";
 				AppState.la = AppState.pc;
@@ -1428,7 +1428,7 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(itemCommand, "-|-YOUTUBE-|-", false) == 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				iq(503, true, false, true);
 				AppState.pc = "YOUTUBE";
 				AppState.la = AppState.pc;
@@ -1443,7 +1443,7 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(itemCommand, "-|-EBOOK-|-", false) == 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				iq(2020, true, false, true);
 				AppState.pc = "EBOOK";
 				AppState.la = AppState.pc;
@@ -1454,7 +1454,7 @@ public partial class MainForm : Form
 			// When both bdm and bo() hold, 1005 opens without the file check.
 			if (StringCompare.a(itemCommand, "-|-DVD-|-", false) == 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				string text = "";
 				if (bdm)
 				{
@@ -1488,7 +1488,7 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(itemCommand, "-|-Radio-|-", false) == 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				// ty selects radio view 130, otherwise 134.
 				if (AppState.ty)
 				{
@@ -1520,7 +1520,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "ZINC", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1536,12 +1536,12 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
-				if (StringCompare.a(AppState.la, "CUSTOMMAMELIST=" + GameList.i[AppState.@or].d, false) != 0 && !BrowseState.bc)
+				GameList.i[AppState.oq].aa = "";
+				if (StringCompare.a(AppState.la, "CUSTOMMAMELIST=" + GameList.i[AppState.oq].d, false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
 				}
-				AppState.pc = "CUSTOMMAMELIST=" + GameList.i[AppState.@or].d;
+				AppState.pc = "CUSTOMMAMELIST=" + GameList.i[AppState.oq].d;
 				AppState.la = AppState.pc;
 				return;
 			}
@@ -1552,7 +1552,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "MODEL2", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1568,7 +1568,7 @@ public partial class MainForm : Form
 					return;
 				}
 				iq(0, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "MODEL3", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1748,13 +1748,13 @@ public partial class MainForm : Form
 				daphneInfo.b = "DAPHNE";
 				daphneInfo.c = "";
 				daphneInfo.d = EmulatorRegistry.al;
-				daphneInfo.e = GameList.i[AppState.@or].d;
-				daphneInfo.f.a = GameList.i[AppState.@or].i;
+				daphneInfo.e = GameList.i[AppState.oq].d;
+				daphneInfo.f.a = GameList.i[AppState.oq].i;
 				// Both f.c and f.d come from the g field for Daphne.
-				daphneInfo.f.c = GameList.i[AppState.@or].g;
-				daphneInfo.f.d = GameList.i[AppState.@or].g;
-				daphneInfo.f.b = GameList.i[AppState.@or].f;
-				daphneInfo.f.e = GameList.i[AppState.@or].p;
+				daphneInfo.f.c = GameList.i[AppState.oq].g;
+				daphneInfo.f.d = GameList.i[AppState.oq].g;
+				daphneInfo.f.b = GameList.i[AppState.oq].f;
+				daphneInfo.f.e = GameList.i[AppState.oq].p;
 				Launcher.cbt = 1000;
 				if (ScrollState.w == 1.0)
 				{
@@ -1778,7 +1778,7 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-REQUESTNETPLAY-|-", false) == 0 || AppState.te == 257)
 			{
 				iq(258, true, false, true);
-				GameList.i[AppState.@or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				if (StringCompare.a(AppState.la, "", false) != 0 && !BrowseState.bc)
 				{
 					AppState.jg = true;
@@ -1787,19 +1787,19 @@ public partial class MainForm : Form
 				AppState.la = AppState.pc;
 				return;
 			}
-			if (StringCompare.a(GameList.i[AppState.@or].s, "[EMU]", false) == 0)
+			if (StringCompare.a(GameList.i[AppState.oq].s, "[EMU]", false) == 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].u;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				AppState.mr = true;
 				Launcher.LaunchInfo emulatorInfo = default(Launcher.LaunchInfo);
 				emulatorInfo.b = EmulatorRegistry.bf[EmulatorRegistry.bl].aj;
-				emulatorInfo.c = GameList.i[AppState.@or].e;
+				emulatorInfo.c = GameList.i[AppState.oq].e;
 				emulatorInfo.d = EmulatorRegistry.bf[EmulatorRegistry.bl].ao;
-				emulatorInfo.e = GameList.i[AppState.@or].d;
-				emulatorInfo.f.a = GameList.i[AppState.@or].i;
-				emulatorInfo.f.c = GameList.i[AppState.@or].h;
-				emulatorInfo.f.d = GameList.i[AppState.@or].g;
-				emulatorInfo.f.b = GameList.i[AppState.@or].f;
+				emulatorInfo.e = GameList.i[AppState.oq].d;
+				emulatorInfo.f.a = GameList.i[AppState.oq].i;
+				emulatorInfo.f.c = GameList.i[AppState.oq].h;
+				emulatorInfo.f.d = GameList.i[AppState.oq].g;
+				emulatorInfo.f.b = GameList.i[AppState.oq].f;
 				emulatorInfo.f.e = itemCommand;
 				Launcher.cbt = EmulatorRegistry.bl;
 				if (ScrollState.w == 1.0)
@@ -1819,18 +1819,18 @@ public partial class MainForm : Form
 				LaunchSelectedGame();
 				return;
 			}
-			if (StringCompare.a(GameList.i[AppState.@or].s, "[DAPHNE]", false) == 0)
+			if (StringCompare.a(GameList.i[AppState.oq].s, "[DAPHNE]", false) == 0)
 			{
 				Launcher.LaunchInfo daphneInfo = default(Launcher.LaunchInfo);
 				daphneInfo.b = "DAPHNE";
 				daphneInfo.c = "";
 				daphneInfo.d = EmulatorRegistry.al;
-				daphneInfo.e = GameList.i[AppState.@or].d;
-				daphneInfo.f.a = GameList.i[AppState.@or].i;
-				daphneInfo.f.c = GameList.i[AppState.@or].g;
-				daphneInfo.f.d = GameList.i[AppState.@or].g;
-				daphneInfo.f.b = GameList.i[AppState.@or].f;
-				daphneInfo.f.e = GameList.i[AppState.@or].p;
+				daphneInfo.e = GameList.i[AppState.oq].d;
+				daphneInfo.f.a = GameList.i[AppState.oq].i;
+				daphneInfo.f.c = GameList.i[AppState.oq].g;
+				daphneInfo.f.d = GameList.i[AppState.oq].g;
+				daphneInfo.f.b = GameList.i[AppState.oq].f;
+				daphneInfo.f.e = GameList.i[AppState.oq].p;
 				Launcher.cbt = 1000;
 				if (ScrollState.w == 1.0)
 				{
@@ -1851,7 +1851,7 @@ public partial class MainForm : Form
 			}
 			// Any d starting with "||" is a text row here, a wider match than the "||text" checks
 			// above.
-			if (StringUtil.ca(GameList.i[AppState.@or].d, "||*") || (StringCompare.a(GameList.i[AppState.@or].d, "---TEXT---", false) == 0))
+			if (StringUtil.ca(GameList.i[AppState.oq].d, "||*") || (StringCompare.a(GameList.i[AppState.oq].d, "---TEXT---", false) == 0))
 			{
 				AppState.mr = false;
 				return;
@@ -1946,7 +1946,7 @@ public partial class MainForm : Form
 				AppState.mr = true;
 				try
 				{
-					cj(GameList.i[AppState.@or]);
+					cj(GameList.i[AppState.oq]);
 				}
 				catch (Exception)
 				{
@@ -1967,21 +1967,21 @@ public partial class MainForm : Form
 				AppState.mr = true;
 				try
 				{
-					string manualPath = AppState.qi + "\\" + GameList.i[AppState.@or].d + ".pdf";
+					string manualPath = AppState.qi + "\\" + GameList.i[AppState.oq].d + ".pdf";
 					if (FileUtil.bc(ref manualPath))
 					{
-						qz(AppState.qi + "\\" + GameList.i[AppState.@or].d + ".pdf");
+						qz(AppState.qi + "\\" + GameList.i[AppState.oq].d + ".pdf");
 					}
 					else
 					{
-						manualPath = AppState.qi + "\\" + GameList.i[AppState.@or].o + ".pdf";
+						manualPath = AppState.qi + "\\" + GameList.i[AppState.oq].o + ".pdf";
 						if (FileUtil.bc(ref manualPath))
 						{
-							qz(AppState.qi + "\\" + GameList.i[AppState.@or].o + ".pdf");
+							qz(AppState.qi + "\\" + GameList.i[AppState.oq].o + ".pdf");
 						}
 						else
 						{
-							qz(AppState.qi + "\\" + GameList.i[AppState.@or].d + ".pdf");
+							qz(AppState.qi + "\\" + GameList.i[AppState.oq].d + ".pdf");
 						}
 					}
 				}
@@ -2014,7 +2014,7 @@ public partial class MainForm : Form
 						}
 					}
 				}
-				qz(GameList.i[AppState.@or].q);
+				qz(GameList.i[AppState.oq].q);
 				if (AppState.mr)
 				{
 					return;
@@ -2026,17 +2026,17 @@ public partial class MainForm : Form
 		// MAME launch, reached through the OTHERMAME break or when per-item handling matched
 		// nothing. Launcher.cbt is 0 for MAME.
 		launchInfo.b = "MAME";
-		launchInfo.c = GameList.i[AppState.@or].e;
+		launchInfo.c = GameList.i[AppState.oq].e;
 		launchInfo.d = MameOptions.s;
-		launchInfo.e = GameList.i[AppState.@or].d;
+		launchInfo.e = GameList.i[AppState.oq].d;
 		launchInfo.f.e = itemCommand;
-		launchInfo.g.c = GameList.i[AppState.@or].o;
-		launchInfo.g.a = GameList.i[AppState.@or].t;
-		launchInfo.g.b = GameList.i[AppState.@or].z;
-		launchInfo.f.a = GameList.i[AppState.@or].i;
-		launchInfo.f.c = GameList.i[AppState.@or].h;
-		launchInfo.f.d = GameList.i[AppState.@or].g;
-		launchInfo.f.b = GameList.i[AppState.@or].f;
+		launchInfo.g.c = GameList.i[AppState.oq].o;
+		launchInfo.g.a = GameList.i[AppState.oq].t;
+		launchInfo.g.b = GameList.i[AppState.oq].z;
+		launchInfo.f.a = GameList.i[AppState.oq].i;
+		launchInfo.f.c = GameList.i[AppState.oq].h;
+		launchInfo.f.d = GameList.i[AppState.oq].g;
+		launchInfo.f.b = GameList.i[AppState.oq].f;
 		Launcher.cbt = 0;
 		// As with the emulators, Launcher.a is checked only when ScrollState.w is exactly 1.0. A
 		// failed check lowers ms and nothing starts.

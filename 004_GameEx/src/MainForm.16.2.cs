@@ -46,7 +46,7 @@ public partial class MainForm : Form
                         DisplayConfig.es.ai(new Rectangle(0, 0, AppState.fe, AppState.fd), DisplayConfig.al, DisplayConfig.ev);
                 }
 
-                AppState.os = 0;
+                AppState.@or = 0;
 
                 if (!AppState.to)
                 {
@@ -226,7 +226,7 @@ public partial class MainForm : Form
                             // Snapshots the cursor, selection and filter state before the history
                             // push or pop below changes it. The forced-rebuild path writes these
                             // values back into the history entry when going back.
-                            big = AppState.@or; bih = AppState.nq; bii = AppState.rd; bij = AppState.rf; bik = AppState.re; bil = AppState.ov; bim = AppState.nv; bin = AppState.ou; bio = AppState.nw; bip = AppState.ot; biq = AppState.nx; bir = AppState.nz; bis = AppState.oa; bit = GameList.q.d; biu = GameList.i[AppState.@or].p; biv = GameList.i[AppState.@or].l; biw = GameList.i[AppState.@or].s; bix = GameList.i[AppState.@or].t; biy = GameList.q.e; biz = GameList.i[1].p; bja = GameList.i[1].r; bjb = GameList.i[1].e; bjc = AppState.rs; bjd = AppState.la; bje = EmulatorRegistry.bk; bjf = AppState.tj;
+                            big = AppState.oq; bih = AppState.np; bii = AppState.rd; bij = AppState.rf; bik = AppState.re; bil = AppState.ou; bim = AppState.nu; bin = AppState.ot; bio = AppState.nv; bip = AppState.os; biq = AppState.nw; bir = AppState.ny; bis = AppState.nz; bit = GameList.q.d; biu = GameList.i[AppState.oq].p; biv = GameList.i[AppState.oq].l; biw = GameList.i[AppState.oq].s; bix = GameList.i[AppState.oq].t; biy = GameList.q.e; biz = GameList.i[1].p; bja = GameList.i[1].r; bjb = GameList.i[1].e; bjc = AppState.rs; bjd = AppState.la; bje = EmulatorRegistry.bk; bjf = AppState.tj;
 
                             if (!reuseState)
                             {
@@ -243,7 +243,7 @@ public partial class MainForm : Form
                                             // list type is copied only after the old one has been
                                             // saved into field b, so the pushed entry keeps the
                                             // list being left.
-                                            BrowseState.bd[BrowseState.be].n = AppState.rs; BrowseState.bd[BrowseState.be].e = AppState.@or; BrowseState.bd[BrowseState.be].f = AppState.nq; BrowseState.bd[BrowseState.be].p = AppState.rd; BrowseState.bd[BrowseState.be].m = AppState.rf; BrowseState.bd[BrowseState.be].o = AppState.re; BrowseState.bd[BrowseState.be].g = AppState.ov; BrowseState.bd[BrowseState.be].h = AppState.nv; BrowseState.bd[BrowseState.be].i = AppState.ou; BrowseState.bd[BrowseState.be].j = AppState.nw; BrowseState.bd[BrowseState.be].k = AppState.ot; BrowseState.bd[BrowseState.be].l = AppState.nx; BrowseState.bd[BrowseState.be].c = AppState.nz; BrowseState.bd[BrowseState.be].d = AppState.oa; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.@or].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.@or].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.@or].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.@or].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.tj; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
+                                            BrowseState.bd[BrowseState.be].n = AppState.rs; BrowseState.bd[BrowseState.be].e = AppState.oq; BrowseState.bd[BrowseState.be].f = AppState.np; BrowseState.bd[BrowseState.be].p = AppState.rd; BrowseState.bd[BrowseState.be].m = AppState.rf; BrowseState.bd[BrowseState.be].o = AppState.re; BrowseState.bd[BrowseState.be].g = AppState.ou; BrowseState.bd[BrowseState.be].h = AppState.nu; BrowseState.bd[BrowseState.be].i = AppState.ot; BrowseState.bd[BrowseState.be].j = AppState.nv; BrowseState.bd[BrowseState.be].k = AppState.os; BrowseState.bd[BrowseState.be].l = AppState.nw; BrowseState.bd[BrowseState.be].c = AppState.ny; BrowseState.bd[BrowseState.be].d = AppState.nz; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.oq].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.oq].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.oq].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.oq].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.tj; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
                                             // When the push runs one past the last usable slot,
                                             // entries 2..n shift down by one and the oldest at
                                             // slot 1 is dropped. The index is then pinned to the
@@ -270,7 +270,7 @@ public partial class MainForm : Form
                                 {
                                     BrowseState.be--;
 
-                                    AppState.rs = BrowseState.bd[BrowseState.be].n; AppState.@or = BrowseState.bd[BrowseState.be].e; AppState.nq = BrowseState.bd[BrowseState.be].f; AppState.ou = BrowseState.bd[BrowseState.be].i; AppState.nw = BrowseState.bd[BrowseState.be].j; AppState.ot = BrowseState.bd[BrowseState.be].k; AppState.nx = BrowseState.bd[BrowseState.be].l; AppState.ov = BrowseState.bd[BrowseState.be].g; AppState.nv = BrowseState.bd[BrowseState.be].h; AppState.nz = BrowseState.bd[BrowseState.be].c; AppState.oa = BrowseState.bd[BrowseState.be].d; AppState.te = BrowseState.bd[BrowseState.be].b; AppState.pc = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl;
+                                    AppState.rs = BrowseState.bd[BrowseState.be].n; AppState.oq = BrowseState.bd[BrowseState.be].e; AppState.np = BrowseState.bd[BrowseState.be].f; AppState.ot = BrowseState.bd[BrowseState.be].i; AppState.nv = BrowseState.bd[BrowseState.be].j; AppState.os = BrowseState.bd[BrowseState.be].k; AppState.nw = BrowseState.bd[BrowseState.be].l; AppState.ou = BrowseState.bd[BrowseState.be].g; AppState.nu = BrowseState.bd[BrowseState.be].h; AppState.ny = BrowseState.bd[BrowseState.be].c; AppState.nz = BrowseState.bd[BrowseState.be].d; AppState.te = BrowseState.bd[BrowseState.be].b; AppState.pc = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl;
                                 }
 
                                 // Clamps an index left one past the end so later reads of bd[be]
@@ -280,7 +280,7 @@ public partial class MainForm : Form
 
                                 if (AppState.jg && !ScrollState.d && !ScrollState.e)
                                 {
-                                    AppState.nq = 1; AppState.@or = 1; AppState.nv = 1; AppState.ov = 1; AppState.nx = 1; AppState.ot = 1; AppState.nz = 1; AppState.oa = 1; AppState.ou = 1; AppState.nw = 1; AppState.jg = false;
+                                    AppState.np = 1; AppState.oq = 1; AppState.nu = 1; AppState.ou = 1; AppState.nw = 1; AppState.os = 1; AppState.ny = 1; AppState.nz = 1; AppState.ot = 1; AppState.nv = 1; AppState.jg = false;
                                 }
                             }
 
@@ -380,11 +380,11 @@ public partial class MainForm : Form
 
                             // Resets the cursor to 1 when it points past the last game, so the
                             // GameList.i[@or] reads below stay in range.
-                            if (AppState.@or > StringUtil.bl(GameList.i))
-                                AppState.@or = 1;
+                            if (AppState.oq > StringUtil.bl(GameList.i))
+                                AppState.oq = 1;
                             if (!reuseState)
                             {
-                                GameList.u = GameList.i[AppState.@or];
+                                GameList.u = GameList.i[AppState.oq];
                                 GameList.v = AppState.te;
                                 AppState.ab = 0;
                                 DisplayConfig.a(ref DisplayConfig.eo);
@@ -600,8 +600,8 @@ public partial class MainForm : Form
                                     if (previousBackground != AppState.qk)
                                     {
                                         AppState.dp = "";
-                                        if (AppState.@or <= StringUtil.bl(GameList.i))
-                                            GameList.i[AppState.@or].aa = "";
+                                        if (AppState.oq <= StringUtil.bl(GameList.i))
+                                            GameList.i[AppState.oq].aa = "";
                                         AppState.mp = -20;
                                     }
                                 }
@@ -734,13 +734,13 @@ public partial class MainForm : Form
                                 {
                                     // Game indexes start at 1, so a cursor of 0 is moved onto the
                                     // first game before it is used as an index.
-                                    if (AppState.@or == 0)
-                                        AppState.@or = 1;
+                                    if (AppState.oq == 0)
+                                        AppState.oq = 1;
                                 }
                                 else
                                 {
-                                    if (AppState.@or == 0)
-                                        AppState.@or = 1;
+                                    if (AppState.oq == 0)
+                                        AppState.oq = 1;
                                     if (BrowseState.bc)
                                     {
                                         // When going back with a forced rebuild, the entry just
@@ -781,7 +781,7 @@ public partial class MainForm : Form
                                         BrowseState.bc = true;
 
                                     AppState.mp = -20;
-                                    GameList.i[AppState.@or].aa = "";
+                                    GameList.i[AppState.oq].aa = "";
                                     if (!BrowseState.bx)
                                         AppState.dp = "";
 
@@ -795,7 +795,7 @@ public partial class MainForm : Form
                                     {
                                         AppState.rm = false;
                                         if (!AppState.sn && !AppState.so)
-                                            im(AppState.nq, AppState.@or, false, false);
+                                            im(AppState.np, AppState.oq, false, false);
                                     }
 
                                     AppState.ns = false;

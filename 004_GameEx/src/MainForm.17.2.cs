@@ -13,31 +13,31 @@ public partial class MainForm : Form
 	{
 		if (StringCompare.a(ChatState.bf, "UP", false) == 0)
 		{
-			if (AppState.or > 1)
+			if (AppState.oq > 1)
 			{
 				na();
 				// This repeats the outer test because na() runs between the two checks, and the
 				// position is read again after it.
-				if (AppState.or > 1)
+				if (AppState.oq > 1)
 				{
 					qr();
-					AppState.or--;
+					AppState.oq--;
 					// The selection has moved one above the window top, so the window scrolls up
 					// by one entry. The offset ns only grows while it stays under three steps of
 					// nr.
-					if (AppState.or - AppState.nq == -1)
+					if (AppState.oq - AppState.np == -1)
 					{
-						AppState.nq--;
-						if (AppState.ns < AppState.nr * 3d)
+						AppState.np--;
+						if (AppState.nr < AppState.nq * 3d)
 						{
-							AppState.ns += AppState.nr;
+							AppState.nr += AppState.nq;
 						}
-						AppState.nu -= AppState.nr;
+						AppState.nt -= AppState.nq;
 					}
 					else if (AppState.sm)
 					{
-						AppState.ns += AppState.nr;
-						AppState.nu -= AppState.nr;
+						AppState.nr += AppState.nq;
+						AppState.nt -= AppState.nq;
 					}
 				}
 			}
@@ -45,71 +45,71 @@ public partial class MainForm : Form
 			{
 				if (AppState.sm)
 				{
-					if (AppState.ns < AppState.nr * 3d)
+					if (AppState.nr < AppState.nq * 3d)
 					{
-						AppState.ns += AppState.nr;
+						AppState.nr += AppState.nq;
 					}
-					AppState.nu -= AppState.nr;
+					AppState.nt -= AppState.nq;
 				}
 				else
 				{
-					AppState.ns = 0d;
-					AppState.nu = 0d;
+					AppState.nr = 0d;
+					AppState.nt = 0d;
 				}
 				na();
 				// Wrapping up from the first entry lands on the last one, with the window top
 				// placed so the last entry sits three rows above the bottom of the visible rows.
 				// For example, 50 entries and 12 rows gives a top of 50 - 9 = 41, clamped to 1 for
 				// short lists.
-				AppState.nq = AppState.op - (AppState.oe - 3);
-				if (AppState.nq < 1)
+				AppState.np = AppState.op - (AppState.oe - 3);
+				if (AppState.np < 1)
 				{
-					AppState.nq = 1;
+					AppState.np = 1;
 				}
-				AppState.or = AppState.op;
+				AppState.oq = AppState.op;
 				qr();
 			}
 		}
-		if (StringCompare.a(ChatState.bf, "MOUSEUP", false) == 0 && AppState.or > 1 && AppState.nq > 1)
+		if (StringCompare.a(ChatState.bf, "MOUSEUP", false) == 0 && AppState.oq > 1 && AppState.np > 1)
 		{
 			na();
-			if (AppState.or > 1 && AppState.nq > 1)
+			if (AppState.oq > 1 && AppState.np > 1)
 			{
 				qr();
-				AppState.or--;
-				AppState.nq--;
-				AppState.ns = 0d;
-				if (AppState.or - AppState.nq == -1)
+				AppState.oq--;
+				AppState.np--;
+				AppState.nr = 0d;
+				if (AppState.oq - AppState.np == -1)
 				{
-					AppState.nq--;
-					AppState.ns = 0d;
+					AppState.np--;
+					AppState.nr = 0d;
 				}
 			}
 		}
 		if (StringCompare.a(ChatState.bf, "DOWN", false) == 0)
 		{
-			if (AppState.or < AppState.op)
+			if (AppState.oq < AppState.op)
 			{
 				na();
-				if (AppState.or < AppState.op)
+				if (AppState.oq < AppState.op)
 				{
 					qr();
-					AppState.or++;
+					AppState.oq++;
 					// The selection has gone past the last row allowed before scrolling, which is
 					// three rows short of oe, so the window top moves down by one.
-					if (AppState.or - AppState.nq > AppState.oe - 3)
+					if (AppState.oq - AppState.np > AppState.oe - 3)
 					{
-						AppState.nq++;
+						AppState.np++;
 						// The scroll offset is capped at three steps of nr in either direction, so
 						// repeated presses cannot push it further out.
-						if (Math.Abs(AppState.ns) < AppState.nr * 3d)
+						if (Math.Abs(AppState.nr) < AppState.nq * 3d)
 						{
-							AppState.ns -= AppState.nr;
+							AppState.nr -= AppState.nq;
 						}
 					}
-					else if (AppState.sm && Math.Abs(AppState.ns) < AppState.nr * 3d)
+					else if (AppState.sm && Math.Abs(AppState.nr) < AppState.nq * 3d)
 					{
-						AppState.ns -= AppState.nr;
+						AppState.nr -= AppState.nq;
 					}
 				}
 			}
@@ -118,35 +118,35 @@ public partial class MainForm : Form
 				na();
 				// Wrapping down from the last entry goes back to the first entry with the window
 				// at the top.
-				AppState.nq = 1;
+				AppState.np = 1;
 				if (AppState.sm)
 				{
-					if (Math.Abs(AppState.ns) < AppState.nr * 3d)
+					if (Math.Abs(AppState.nr) < AppState.nq * 3d)
 					{
-						AppState.ns -= AppState.nr;
+						AppState.nr -= AppState.nq;
 					}
 				}
 				else
 				{
-					AppState.ns = 0d;
+					AppState.nr = 0d;
 				}
-				AppState.or = 1;
+				AppState.oq = 1;
 				qr();
 			}
 		}
-		if (StringCompare.a(ChatState.bf, "MOUSEDOWN", false) == 0 && AppState.nq < AppState.op && AppState.or < AppState.op)
+		if (StringCompare.a(ChatState.bf, "MOUSEDOWN", false) == 0 && AppState.np < AppState.op && AppState.oq < AppState.op)
 		{
 			na();
-			if (AppState.or < AppState.op)
+			if (AppState.oq < AppState.op)
 			{
 				qr();
-				AppState.or++;
-				AppState.nq++;
-				AppState.ns = 0d;
-				if (AppState.or - AppState.nq > AppState.oe - 3)
+				AppState.oq++;
+				AppState.np++;
+				AppState.nr = 0d;
+				if (AppState.oq - AppState.np > AppState.oe - 3)
 				{
-					AppState.nq++;
-					AppState.ns = 0d;
+					AppState.np++;
+					AppState.nr = 0d;
 				}
 			}
 		}
@@ -159,10 +159,10 @@ public partial class MainForm : Form
 				if (StringCompare.a(ChatState.bf, "ALPHAPAGEDOWN", false) == 0)
 				{
 					AudioController.j.e = true;
-					if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1))) < StringUtil.s("z"))
+					if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1))) < StringUtil.s("z"))
 					{
 						string text;
-						if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1))) < StringUtil.s("a"))
+						if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1))) < StringUtil.s("a"))
 						{
 							// A first letter that sorts before "a" is treated as the character
 							// just before "a". The next search step then stops at the first entry
@@ -171,7 +171,7 @@ public partial class MainForm : Form
 						}
 						else
 						{
-							text = StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1));
+							text = StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1));
 						}
 						int num = StringUtil.bl(GameList.i);
 						for (int i = 1; i <= num; i++)
@@ -185,20 +185,20 @@ public partial class MainForm : Form
 							// scan reaches it there is no jump.
 							if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[i].e, 1, 1))) >= StringUtil.s(text) + 1)
 							{
-								AppState.nq = i;
+								AppState.np = i;
 								na();
 								qr();
-								AppState.or = i;
+								AppState.oq = i;
 								break;
 							}
 						}
 					}
-					else if (AppState.nq != AppState.op || AppState.or != AppState.op)
+					else if (AppState.np != AppState.op || AppState.oq != AppState.op)
 					{
 						na();
 						qr();
-						AppState.nq = AppState.op;
-						AppState.or = AppState.op;
+						AppState.np = AppState.op;
+						AppState.oq = AppState.op;
 					}
 				}
 				if (StringCompare.a(ChatState.bf, "ALPHAPAGEUP", false) == 0)
@@ -207,16 +207,16 @@ public partial class MainForm : Form
 					AudioController.j.d = true;
 					// This reads the entry at or - 1, so it relies on or being at least 1 with
 					// slot 0 readable. When or is 1, slot 0 is the entry compared.
-					if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1))) > StringUtil.s("a") || StringCompare.a(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or - 1].e, 1, 1)), "a", false) == 0)
+					if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1))) > StringUtil.s("a") || StringCompare.a(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq - 1].e, 1, 1)), "a", false) == 0)
 					{
 						string text2;
-						if (StringCompare.a(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1)), StringUtil.aj(StringUtil.aq(GameList.i[AppState.or - 1].e, 1, 1)), false) == 0)
+						if (StringCompare.a(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1)), StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq - 1].e, 1, 1)), false) == 0)
 						{
-							text2 = StringUtil.v(StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1))) + 1);
+							text2 = StringUtil.v(StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1))) + 1);
 						}
 						else
 						{
-							text2 = StringUtil.aj(StringUtil.aq(GameList.i[AppState.or].e, 1, 1));
+							text2 = StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1));
 						}
 						bool flag = false;
 						int num2 = StringUtil.bl(GameList.i);
@@ -235,8 +235,8 @@ public partial class MainForm : Form
 									{
 										na();
 										qr();
-										AppState.nq = k;
-										AppState.or = k;
+										AppState.np = k;
+										AppState.oq = k;
 										flag = true;
 										break;
 									}
@@ -248,12 +248,12 @@ public partial class MainForm : Form
 							}
 						}
 					}
-					else if (AppState.nq != 1 || AppState.or != 1)
+					else if (AppState.np != 1 || AppState.oq != 1)
 					{
 						na();
 						qr();
-						AppState.nq = 1;
-						AppState.or = 1;
+						AppState.np = 1;
+						AppState.oq = 1;
 					}
 				}
 			}
@@ -262,13 +262,13 @@ public partial class MainForm : Form
 		{
 			AudioController.j.e = true;
 			AudioController.j.d = true;
-			if (AppState.or < AppState.op)
+			if (AppState.oq < AppState.op)
 			{
 				// The window can still move a full page. A page step is of - 2 entries, and both
 				// the selection and the window top are clamped to op.
-				if (AppState.nq < AppState.op - (AppState.oe - 3) && AppState.or != AppState.op)
+				if (AppState.np < AppState.op - (AppState.oe - 3) && AppState.oq != AppState.op)
 				{
-					if (AppState.or == AppState.nq + (AppState.oe - 3) || ScrollState.d || ScrollState.e)
+					if (AppState.oq == AppState.np + (AppState.oe - 3) || ScrollState.d || ScrollState.e)
 					{
 						// The arrow variants skip na() but still call qr().
 						if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
@@ -276,16 +276,16 @@ public partial class MainForm : Form
 							na();
 						}
 						qr();
-						AppState.or += AppState.of - 2;
-						AppState.nq += AppState.of - 2;
-						if (AppState.or > AppState.op)
+						AppState.oq += AppState.of - 2;
+						AppState.np += AppState.of - 2;
+						if (AppState.oq > AppState.op)
 						{
-							AppState.or = AppState.op;
+							AppState.oq = AppState.op;
 						}
-						if (AppState.nq > AppState.op || AppState.or > AppState.op)
+						if (AppState.np > AppState.op || AppState.oq > AppState.op)
 						{
-							AppState.nq = AppState.op;
-							AppState.or = AppState.op;
+							AppState.np = AppState.op;
+							AppState.oq = AppState.op;
 						}
 					}
 					else
@@ -297,7 +297,7 @@ public partial class MainForm : Form
 						qr();
 						// On the first press the selection only moves to the last scroll row of
 						// the current window. A second press from that row moves a whole page.
-						AppState.or = AppState.nq + (AppState.oe - 3);
+						AppState.oq = AppState.np + (AppState.oe - 3);
 					}
 				}
 				else
@@ -307,14 +307,14 @@ public partial class MainForm : Form
 						na();
 					}
 					qr();
-					AppState.or = AppState.op;
+					AppState.oq = AppState.op;
 				}
 			}
-			else if (AppState.su || (AppState.sm && AppState.or != 1))
+			else if (AppState.su || (AppState.sm && AppState.oq != 1))
 			{
 				na();
-				AppState.nq = 1;
-				AppState.or = 1;
+				AppState.np = 1;
+				AppState.oq = 1;
 				qr();
 			}
 		}
@@ -322,33 +322,33 @@ public partial class MainForm : Form
 		{
 			AudioController.j.e = true;
 			AudioController.j.d = true;
-			if (!(AppState.or == AppState.op & AppState.nq == AppState.op))
+			if (!(AppState.oq == AppState.op & AppState.np == AppState.op))
 			{
 				qr();
 				na();
-				AppState.or = AppState.op;
-				AppState.nq = AppState.op;
+				AppState.oq = AppState.op;
+				AppState.np = AppState.op;
 			}
 		}
 		if (StringCompare.a(ChatState.bf, "PAGEUP", false) == 0 || StringCompare.a(ChatState.bf, "PAGEUPARROW", false) == 0)
 		{
 			AudioController.j.e = true;
 			AudioController.j.d = true;
-			if (AppState.or > 1)
+			if (AppState.oq > 1)
 			{
-				if (AppState.or > AppState.oe - 1)
+				if (AppState.oq > AppState.oe - 1)
 				{
 					// If the selection is not at the window top, this press only moves it to the
 					// top row. A full page up happens only when it is already there or a scroll
 					// flag is set.
-					if (!(AppState.or == AppState.nq) & !ScrollState.d & !ScrollState.e)
+					if (!(AppState.oq == AppState.np) & !ScrollState.d & !ScrollState.e)
 					{
 						if (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) != 0)
 						{
 							na();
 						}
 						qr();
-						AppState.or = AppState.nq;
+						AppState.oq = AppState.np;
 						return;
 					}
 					if (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) != 0)
@@ -356,15 +356,15 @@ public partial class MainForm : Form
 						na();
 					}
 					qr();
-					AppState.or = AppState.or - AppState.of + 2;
-					AppState.nq = AppState.nq - AppState.of + 2;
-					if (AppState.or < 1)
+					AppState.oq = AppState.oq - AppState.of + 2;
+					AppState.np = AppState.np - AppState.of + 2;
+					if (AppState.oq < 1)
 					{
-						AppState.or = 1;
+						AppState.oq = 1;
 					}
-					if (AppState.nq < 1)
+					if (AppState.np < 1)
 					{
-						AppState.nq = 1;
+						AppState.np = 1;
 						return;
 					}
 				}
@@ -375,24 +375,24 @@ public partial class MainForm : Form
 						na();
 					}
 					qr();
-					AppState.nq = 1;
-					AppState.or = 1;
+					AppState.np = 1;
+					AppState.oq = 1;
 					return;
 				}
 			}
 			else if ((AppState.su || AppState.sm))
 			{
 				na();
-				AppState.nq = AppState.op - (AppState.oe - 3);
-				if (AppState.nq > AppState.op)
+				AppState.np = AppState.op - (AppState.oe - 3);
+				if (AppState.np > AppState.op)
 				{
-					AppState.nq = AppState.op;
+					AppState.np = AppState.op;
 				}
-				if (AppState.nq < 1)
+				if (AppState.np < 1)
 				{
-					AppState.nq = 1;
+					AppState.np = 1;
 				}
-				AppState.or = AppState.op;
+				AppState.oq = AppState.op;
 				qr();
 			}
 		}

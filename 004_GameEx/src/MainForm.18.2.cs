@@ -24,10 +24,10 @@ public partial class MainForm
                     AppState.oe = AppState.bx.dfn() * AppState.bx.dfo() + 1;
                     // Both are clamped to 1 because the arithmetic below uses them as 1-based
                     // indexes into GameList.i.
-                    if (AppState.@or < 1)
-                        AppState.@or = 1;
-                    if (AppState.nq < 1)
-                        AppState.nq = 1;
+                    if (AppState.oq < 1)
+                        AppState.oq = 1;
+                    if (AppState.np < 1)
+                        AppState.np = 1;
 
                     // ENTER sets ms and refreshes l; no movement follows.
                     if (StringCompare.a(ChatState.bf, "ENTER", false) == 0)
@@ -53,19 +53,19 @@ public partial class MainForm
                                                             {
                                                                 // From "z" onward there is no later group, so the
                                                                 // else branch jumps straight to the last item, op.
-                                                                if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.@or].e, 1, 1))) < StringUtil.s("z"))
+                                                                if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1))) < StringUtil.s("z"))
                                                                 {
                                                                     string letter = "";
                                                                     // Characters before "a" map to the code just below
                                                                     // "a", so the search below stops at the first item
                                                                     // from "a" on.
-                                                                    if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.@or].e, 1, 1))) < StringUtil.s("a"))
+                                                                    if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1))) < StringUtil.s("a"))
                                                                     {
                                                                         letter = StringUtil.v(StringUtil.s("a") - 1);
                                                                     }
                                                                     else
                                                                     {
-                                                                        letter = StringUtil.aj(StringUtil.aq(GameList.i[AppState.@or].e, 1, 1));
+                                                                        letter = StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1));
                                                                     }
                                                                     for (int index = 1; index <= StringUtil.bl(GameList.i); index++)
                                                                     {
@@ -79,21 +79,21 @@ public partial class MainForm
                                                                         // treated as ending at the first empty entry.
                                                                         if (StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[index].e, 1, 1))) >= StringUtil.s(letter) + 1)
                                                                         {
-                                                                            AppState.nq = index;
-                                                                            this.na(); this.CommitSelectionState(); AppState.@or = index;
-                                                                            if (AppState.nq > AppState.bx.dfo() * AppState.bx.dfn())
+                                                                            AppState.np = index;
+                                                                            this.na(); this.CommitSelectionState(); AppState.oq = index;
+                                                                            if (AppState.np > AppState.bx.dfo() * AppState.bx.dfn())
                                                                             {
                                                                                 // Pulls nq back until nq - 1 is a multiple of dfo(),
                                                                                 // so the top visible row starts at column 1. With
                                                                                 // dfo() = 4 and nq = 11, nq steps to 10 and then 9,
                                                                                 // since 8 / 4 is whole. This is done only past the
                                                                                 // first page, where nq is above dfo() * dfn().
-                                                                                if (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
+                                                                                if (!(System.Convert.ToInt32((double)(AppState.np - 1) / (double)AppState.bx.dfo()) == (double)(AppState.np - 1) / (double)AppState.bx.dfo()))
                                                                                 {
-                                                                                    if (System.Convert.ToInt32(AppState.nq - 1d / AppState.bx.dfo()) > 0)
-                                                                                        while (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
-                                                                                            if (!(AppState.nq == 1))
-                                                                                                AppState.nq--;
+                                                                                    if (System.Convert.ToInt32(AppState.np - 1d / AppState.bx.dfo()) > 0)
+                                                                                        while (!(System.Convert.ToInt32((double)(AppState.np - 1) / (double)AppState.bx.dfo()) == (double)(AppState.np - 1) / (double)AppState.bx.dfo()))
+                                                                                            if (!(AppState.np == 1))
+                                                                                                AppState.np--;
                                                                                 }
                                                                             }
                                                                             AppState.bx.h();
@@ -101,18 +101,18 @@ public partial class MainForm
                                                                         }
                                                                     }
                                                                 }
-                                                                else if (!((AppState.nq == AppState.op) & (AppState.@or == AppState.op)))
+                                                                else if (!((AppState.np == AppState.op) & (AppState.oq == AppState.op)))
                                                                 {
-                                                                    this.na(); this.CommitSelectionState(); AppState.nq = AppState.op; AppState.@or = AppState.op;
+                                                                    this.na(); this.CommitSelectionState(); AppState.np = AppState.op; AppState.oq = AppState.op;
 
-                                                                    if (AppState.nq > AppState.bx.dfo() * AppState.bx.dfn())
+                                                                    if (AppState.np > AppState.bx.dfo() * AppState.bx.dfn())
                                                                     {
-                                                                        if (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
+                                                                        if (!(System.Convert.ToInt32((double)(AppState.np - 1) / (double)AppState.bx.dfo()) == (double)(AppState.np - 1) / (double)AppState.bx.dfo()))
                                                                         {
-                                                                            if (System.Convert.ToInt32(AppState.nq - 1d / AppState.bx.dfo()) > 0)
-                                                                                while (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
-                                                                                    if (!(AppState.nq == 1))
-                                                                                        AppState.nq--;
+                                                                            if (System.Convert.ToInt32(AppState.np - 1d / AppState.bx.dfo()) > 0)
+                                                                                while (!(System.Convert.ToInt32((double)(AppState.np - 1) / (double)AppState.bx.dfo()) == (double)(AppState.np - 1) / (double)AppState.bx.dfo()))
+                                                                                    if (!(AppState.np == 1))
+                                                                                        AppState.np--;
                                                                         }
                                                                     }
                                                                     AppState.bx.h();
@@ -123,8 +123,8 @@ public partial class MainForm
                                                                 // Jumps back by letter while the selection is past
                                                                 // "a" or the item before it starts with "a".
                                                                 // Otherwise the else branch returns to item 1.
-                                                                if ((StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.@or].e, 1, 1))) > StringUtil.s("a"))
-                                                                || (StringCompare.a(StringUtil.aj(StringUtil.aq(GameList.i[AppState.@or - 1].e, 1, 1)), "a", false) == 0))
+                                                                if ((StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1))) > StringUtil.s("a"))
+                                                                || (StringCompare.a(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq - 1].e, 1, 1)), "a", false) == 0))
                                                                 {
                                                                     string letter;
                                                                     // When the previous item has the same first
@@ -135,13 +135,13 @@ public partial class MainForm
                                                                     // group. With first letters A,A,B,B,C and the second
                                                                     // B selected, the jump goes to the first B. With the
                                                                     // first B selected, it goes to the first A.
-                                                                    if (StringCompare.a(StringUtil.aj(StringUtil.aq(GameList.i[AppState.@or].e, 1, 1)), StringUtil.aj(StringUtil.aq(GameList.i[AppState.@or - 1].e, 1, 1)), false) == 0)
+                                                                    if (StringCompare.a(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1)), StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq - 1].e, 1, 1)), false) == 0)
                                                                     {
-                                                                        letter = StringUtil.v(StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.@or].e, 1, 1))) + 1);
+                                                                        letter = StringUtil.v(StringUtil.s(StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1))) + 1);
                                                                     }
                                                                     else
                                                                     {
-                                                                        letter = StringUtil.aj(StringUtil.aq(GameList.i[AppState.@or].e, 1, 1));
+                                                                        letter = StringUtil.aj(StringUtil.aq(GameList.i[AppState.oq].e, 1, 1));
                                                                     }
 
                                                                     bool found = false;
@@ -164,23 +164,23 @@ public partial class MainForm
                                                                                         this.na();
                                                                                         this.CommitSelectionState();
 
-                                                                                        AppState.nq = match;
-                                                                                        AppState.@or = match;
+                                                                                        AppState.np = match;
+                                                                                        AppState.oq = match;
 
                                                                                         found = true;
 
-                                                                                        if (AppState.nq > AppState.bx.dfo() * AppState.bx.dfn())
+                                                                                        if (AppState.np > AppState.bx.dfo() * AppState.bx.dfn())
                                                                                         {
                                                                                             // Unlike the ALPHAPAGEDOWN path, alignment is
                                                                                             // skipped when the match is the last item.
-                                                                                            if (AppState.@or != AppState.op)
+                                                                                            if (AppState.oq != AppState.op)
                                                                                             {
-                                                                                                if (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
+                                                                                                if (!(System.Convert.ToInt32((double)(AppState.np - 1) / (double)AppState.bx.dfo()) == (double)(AppState.np - 1) / (double)AppState.bx.dfo()))
                                                                                                 {
-                                                                                                    if (System.Convert.ToInt32(AppState.nq - 1d / AppState.bx.dfo()) > 0)
-                                                                                                        while (!(System.Convert.ToInt32((double)(AppState.nq - 1) / (double)AppState.bx.dfo()) == (double)(AppState.nq - 1) / (double)AppState.bx.dfo()))
-                                                                                                            if (!(AppState.nq == 1))
-                                                                                                                AppState.nq--;
+                                                                                                    if (System.Convert.ToInt32(AppState.np - 1d / AppState.bx.dfo()) > 0)
+                                                                                                        while (!(System.Convert.ToInt32((double)(AppState.np - 1) / (double)AppState.bx.dfo()) == (double)(AppState.np - 1) / (double)AppState.bx.dfo()))
+                                                                                                            if (!(AppState.np == 1))
+                                                                                                                AppState.np--;
                                                                                                 }
                                                                                             }
                                                                                         }
@@ -200,9 +200,9 @@ public partial class MainForm
                                                                         }
                                                                     }
                                                                 }
-                                                                else if ((AppState.nq != 1) | (AppState.@or != 1))
+                                                                else if ((AppState.np != 1) | (AppState.oq != 1))
                                                                 {
-                                                                    this.na(); this.CommitSelectionState(); AppState.nq = 1; AppState.@or = 1;
+                                                                    this.na(); this.CommitSelectionState(); AppState.np = 1; AppState.oq = 1;
                                                                     AppState.bx.h();
                                                                 }
                                                             }
@@ -214,26 +214,26 @@ public partial class MainForm
 
                             // Right moves only within the current row and never past op. na() runs
                             // even when the move is refused.
-                            if (this.GetCurrentColumn() < AppState.bx.dfo() && AppState.@or + 1 <= AppState.op)
+                            if (this.GetCurrentColumn() < AppState.bx.dfo() && AppState.oq + 1 <= AppState.op)
                             {
-                                this.CommitSelectionState(); AppState.@or += 1;
+                                this.CommitSelectionState(); AppState.oq += 1;
                             }
                         }
                         else if (StringCompare.a(ChatState.bf, "LEFT", false) == 0)
                         {
                             // Left stays within the current row and never goes below item 1.
-                            if (this.GetCurrentColumn() > 1 && AppState.@or > 1)
+                            if (this.GetCurrentColumn() > 1 && AppState.oq > 1)
                             {
-                                this.CommitSelectionState(); this.na(); AppState.@or -= 1;
+                                this.CommitSelectionState(); this.na(); AppState.oq -= 1;
                             }
                         }
                         else
                         {
                             // Scrolls the view and the selection up one row together, only while a
                             // full row exists above nq.
-                            if (StringCompare.a(ChatState.bf, "MOUSEUP", false) == 0 && AppState.nq - AppState.bx.dfo() >= 1)
+                            if (StringCompare.a(ChatState.bf, "MOUSEUP", false) == 0 && AppState.np - AppState.bx.dfo() >= 1)
                             {
-                                this.CommitSelectionState(); AppState.nq = AppState.nq - AppState.bx.dfo(); AppState.@or = AppState.@or - AppState.bx.dfo();
+                                this.CommitSelectionState(); AppState.np = AppState.np - AppState.bx.dfo(); AppState.oq = AppState.oq - AppState.bx.dfo();
 
                                 this.na();
                                 AppState.bx.f();
@@ -242,15 +242,15 @@ public partial class MainForm
                             {
                                 // Scrolls down one row while nq plus a row still lies within the
                                 // list. @or is clamped to op when the row below is short.
-                                if (AppState.nq + AppState.bx.dfo() <= AppState.op)
+                                if (AppState.np + AppState.bx.dfo() <= AppState.op)
                                 {
                                     this.CommitSelectionState();
-                                    AppState.nq = AppState.nq + AppState.bx.dfo(); AppState.@or = AppState.@or + AppState.bx.dfo();
-                                    if (AppState.@or > AppState.op) AppState.@or = AppState.op;
+                                    AppState.np = AppState.np + AppState.bx.dfo(); AppState.oq = AppState.oq + AppState.bx.dfo();
+                                    if (AppState.oq > AppState.op) AppState.oq = AppState.op;
                                     this.na();
                                     AppState.bx.e();
                                 }
-                                else if (AppState.@or < AppState.op && AppState.op - AppState.@or + this.GetCurrentColumn() > AppState.bx.dfo())
+                                else if (AppState.oq < AppState.op && AppState.op - AppState.oq + this.GetCurrentColumn() > AppState.bx.dfo())
                                 {
                                     // Reached when the next row is partial. op - @or + column
                                     // above dfo() means the last item is on a later row. With
@@ -258,7 +258,7 @@ public partial class MainForm
                                     // 4, so the view scrolls and the selection goes to op. With op
                                     // = 8 the sum is 4 and nothing moves.
                                     this.CommitSelectionState();
-                                    AppState.nq = AppState.nq + AppState.bx.dfo() * (1); AppState.@or = AppState.op;
+                                    AppState.np = AppState.np + AppState.bx.dfo() * (1); AppState.oq = AppState.op;
                                     AppState.bx.e();
                                     this.na();
                                 }
@@ -269,58 +269,58 @@ public partial class MainForm
                                 // selection moves down one row. On the bottom row the view and the
                                 // selection move a whole page if one fits, otherwise one row.
                                 // PAGEDOWNARROW makes the same moves without calling na().
-                                if (AppState.@or + AppState.bx.dfo() <= AppState.op)
+                                if (AppState.oq + AppState.bx.dfo() <= AppState.op)
                                 {
                                     if (this.GetCurrentRow() != AppState.bx.dfn())
                                     {
-                                        this.CommitSelectionState(); AppState.@or += AppState.bx.dfo();
+                                        this.CommitSelectionState(); AppState.oq += AppState.bx.dfo();
                                         if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
                                             this.na();
                                     }
-                                    else if (AppState.@or + (AppState.bx.dfo() * AppState.bx.dfn()) <= AppState.op)
+                                    else if (AppState.oq + (AppState.bx.dfo() * AppState.bx.dfn()) <= AppState.op)
                                     {
                                         this.CommitSelectionState();
-                                        AppState.@or = AppState.@or + (AppState.bx.dfo() * AppState.bx.dfn()); AppState.nq = AppState.nq + (AppState.bx.dfo() * AppState.bx.dfn());
+                                        AppState.oq = AppState.oq + (AppState.bx.dfo() * AppState.bx.dfn()); AppState.np = AppState.np + (AppState.bx.dfo() * AppState.bx.dfn());
                                         AppState.bx.h();
                                         if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
                                             this.na();
                                     }
                                     else
                                     {
-                                        this.CommitSelectionState(); AppState.@or += AppState.bx.dfo(); AppState.nq += AppState.bx.dfo();
+                                        this.CommitSelectionState(); AppState.oq += AppState.bx.dfo(); AppState.np += AppState.bx.dfo();
                                         AppState.bx.e();
                                         if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
                                             this.na();
                                     }
 
                                 }
-                                else if (AppState.@or < AppState.op && AppState.op - AppState.@or + this.GetCurrentColumn() > AppState.bx.dfo() && this.GetCurrentRow() == AppState.bx.dfn())
+                                else if (AppState.oq < AppState.op && AppState.op - AppState.oq + this.GetCurrentColumn() > AppState.bx.dfo() && this.GetCurrentRow() == AppState.bx.dfn())
                                 {
                                     // The last item is on a later, partial row and the selection
                                     // is on the bottom visible row, so the view scrolls one row
                                     // and op is selected.
-                                    AppState.nq = AppState.nq + AppState.bx.dfo() * (1); AppState.bx.e(); this.CommitSelectionState(); AppState.@or = AppState.op;
+                                    AppState.np = AppState.np + AppState.bx.dfo() * (1); AppState.bx.e(); this.CommitSelectionState(); AppState.oq = AppState.op;
                                     if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
                                         this.na();
                                 }
                             }
                             if (StringCompare.a(ChatState.bf, "DOWN", false) == 0)
                             {
-                                if (AppState.@or + AppState.bx.dfo() <= AppState.op)
+                                if (AppState.oq + AppState.bx.dfo() <= AppState.op)
                                 {
                                     // On the bottom visible row the view scrolls one row before
                                     // the selection moves down.
-                                    if (this.GetCurrentRow() == AppState.bx.dfn()) { AppState.nq = AppState.nq + AppState.bx.dfo() * (1); AppState.bx.e(); }
-                                    this.CommitSelectionState(); AppState.@or += AppState.bx.dfo();
+                                    if (this.GetCurrentRow() == AppState.bx.dfn()) { AppState.np = AppState.np + AppState.bx.dfo() * (1); AppState.bx.e(); }
+                                    this.CommitSelectionState(); AppState.oq += AppState.bx.dfo();
                                     this.na();
                                 }
-                                else if (AppState.@or < AppState.op && AppState.op - AppState.@or + this.GetCurrentColumn() > AppState.bx.dfo())
+                                else if (AppState.oq < AppState.op && AppState.op - AppState.oq + this.GetCurrentColumn() > AppState.bx.dfo())
                                 {
                                     // Same partial-row case as MOUSEDOWN: scroll if on the bottom
                                     // row, then select op.
                                     if (this.GetCurrentRow() == AppState.bx.dfn())
-                                    { AppState.nq = AppState.nq + AppState.bx.dfo() * (1); AppState.bx.e(); }
-                                    this.CommitSelectionState(); AppState.@or = AppState.op;
+                                    { AppState.np = AppState.np + AppState.bx.dfo() * (1); AppState.bx.e(); }
+                                    this.CommitSelectionState(); AppState.oq = AppState.op;
                                     this.na();
                                 }
                             }
@@ -330,34 +330,34 @@ public partial class MainForm
                                 // it moves view and selection back a page when @or lies beyond the
                                 // first page, otherwise back one row. Elsewhere only the selection
                                 // moves up a row.
-                                if (((StringCompare.a(ChatState.bf, "PAGEUP", false) == 0) | (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) == 0)) && AppState.@or > AppState.bx.dfo())
+                                if (((StringCompare.a(ChatState.bf, "PAGEUP", false) == 0) | (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) == 0)) && AppState.oq > AppState.bx.dfo())
                                 {
                                     if (this.GetCurrentRow() == 1)
                                     {
-                                        if (AppState.@or > AppState.bx.dfo() * AppState.bx.dfn())
+                                        if (AppState.oq > AppState.bx.dfo() * AppState.bx.dfn())
                                         {
-                                            AppState.nq = AppState.nq - (AppState.bx.dfo() * AppState.bx.dfn()); AppState.@or -= AppState.bx.dfo() * AppState.bx.dfn();
+                                            AppState.np = AppState.np - (AppState.bx.dfo() * AppState.bx.dfn()); AppState.oq -= AppState.bx.dfo() * AppState.bx.dfn();
                                             AppState.bx.h();
                                         }
                                         else
                                         {
-                                            AppState.nq = AppState.nq - (AppState.bx.dfo() * (1)); AppState.@or -= AppState.bx.dfo() * (1); AppState.bx.f();
+                                            AppState.np = AppState.np - (AppState.bx.dfo() * (1)); AppState.oq -= AppState.bx.dfo() * (1); AppState.bx.f();
                                         }
                                     }
-                                    else { AppState.@or -= AppState.bx.dfo() * (1); }
+                                    else { AppState.oq -= AppState.bx.dfo() * (1); }
 
 
                                     if (StringCompare.a(ChatState.bf, "PAGEUPARROW", false) != 0)
                                         this.na();
                                 }
-                                if ((StringCompare.a(ChatState.bf, "UP", false) == 0 && AppState.@or > AppState.bx.dfo()))
+                                if ((StringCompare.a(ChatState.bf, "UP", false) == 0 && AppState.oq > AppState.bx.dfo()))
                                 {
                                     // On the top visible row the view scrolls up a row first. The
                                     // guard on @or keeps the selection at item 1 or later.
-                                    if (this.GetCurrentRow() == 1) { AppState.nq = AppState.nq - AppState.bx.dfo(); AppState.bx.f(); }
+                                    if (this.GetCurrentRow() == 1) { AppState.np = AppState.np - AppState.bx.dfo(); AppState.bx.f(); }
                                     this.CommitSelectionState();
                                     this.na();
-                                    AppState.@or = AppState.@or - AppState.bx.dfo();
+                                    AppState.oq = AppState.oq - AppState.bx.dfo();
                                 }
                             }
                         }
@@ -372,7 +372,7 @@ public partial class MainForm
             AppState.pb = 1;
         ScrollState.aa = ScrollState.bzo;
         AppState.ep = 0;
-        AppState.os = AppState.@or;
+        AppState.@or = AppState.oq;
     }
 
     protected void UpdateViewTransforms()

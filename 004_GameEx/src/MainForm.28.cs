@@ -25,7 +25,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 						{
 							if (global::AppState.te != 2013)
 							{
-								bool isUpnpPicture = global::StringCompare.a(global::GameList.i[global::AppState.@or].p, "upnppicture", false) == 0;
+								bool isUpnpPicture = global::StringCompare.a(global::GameList.i[global::AppState.oq].p, "upnppicture", false) == 0;
 								bool isFlagged;
 								if (global::CollectionState.f && global::AppState.pd)
 								{

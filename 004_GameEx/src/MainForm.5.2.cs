@@ -406,8 +406,8 @@ public partial class MainForm : Form
                                                 global::AppState.bx.d();
                                             }
 
-                                            global::AppState.@or = 1;
-                                            global::AppState.nq = 1;
+                                            global::AppState.oq = 1;
+                                            global::AppState.np = 1;
                                             global::AppState.si = true;
                                             global::AppState.ea = true;
                                             global::AppState.lz = false;
@@ -423,8 +423,8 @@ public partial class MainForm : Form
                                                 global::AppState.bx.h();
                                             }
 
-                                            global::AppState.@or = 1;
-                                            global::AppState.nq = 1;
+                                            global::AppState.oq = 1;
+                                            global::AppState.np = 1;
                                         }
                                     }
                                     else if (!global::AppState.lz)
@@ -436,15 +436,15 @@ public partial class MainForm : Form
                                             global::AppState.bx.h();
                                         }
 
-                                        global::AppState.@or = 1;
-                                        global::AppState.nq = 1;
+                                        global::AppState.oq = 1;
+                                        global::AppState.np = 1;
                                     }
                                     else
                                     {
                                         global::AppState.sv = false;
                                         global::AppState.si = false;
-                                        global::AppState.@or = 1;
-                                        global::AppState.nq = 1;
+                                        global::AppState.oq = 1;
+                                        global::AppState.np = 1;
                                         global::AppState.ea = true;
                                         global::AppState.lz = false;
                                         global::AppState.qk = true;
@@ -463,8 +463,8 @@ public partial class MainForm : Form
                                         global::AppState.bx.d();
                                     }
 
-                                    global::AppState.@or = 1;
-                                    global::AppState.nq = 1;
+                                    global::AppState.oq = 1;
+                                    global::AppState.np = 1;
                                     global::AppState.si = true;
                                     // bef is a field, so its count survives between calls. On
                                     // every second visit to this branch (bef reaching 2), mb
@@ -555,7 +555,7 @@ public partial class MainForm : Form
                         global::ScrollState.aa = global::ScrollState.bzo;
                         this.ny();
                         global::AppState.mp = -1;
-                        global::GameList.i[global::AppState.@or].aa = "";
+                        global::GameList.i[global::AppState.oq].aa = "";
                         global::AppState.dp = "";
                         global::AudioController.c.n(3, true);
                         this.ge();
@@ -574,7 +574,7 @@ public partial class MainForm : Form
                         // GameList.u replaces the entry at @or only when its e is non-empty.
                         if (global::StringCompare.a(global::GameList.u.e, "", false) != 0)
                         {
-                            global::GameList.i[global::AppState.@or] = global::GameList.u;
+                            global::GameList.i[global::AppState.oq] = global::GameList.u;
                         }
 
                         // tf is taken from GameList.v before iq is called with it. The settings
@@ -604,7 +604,7 @@ public partial class MainForm : Form
 
                             this.iq(85, true, false, true);
                             global::AppState.mp = -20;
-                            global::GameList.i[global::AppState.@or].aa = "";
+                            global::GameList.i[global::AppState.oq].aa = "";
                             if (global::StringCompare.a(global::AppState.la, "", false) != 0 && !global::BrowseState.bc)
                             {
                                 global::AppState.jg = true;
@@ -651,18 +651,18 @@ public partial class MainForm : Form
                                 // When sv is false, @or is at least 1 before the store at 568, so
                                 // slot 0 of GameList.i is not overwritten. When sv is set, @or
                                 // becomes b, which can be 0.
-                                if (global::AppState.@or == 0)
+                                if (global::AppState.oq == 0)
                                 {
-                                    global::AppState.@or = 1;
+                                    global::AppState.oq = 1;
                                 }
 
                                 if (global::AppState.sv)
                                 {
                                     global::BrowseState.cu = global::ScrollState.p.n[global::ScrollState.p.b].aa;
-                                    global::AppState.@or = global::ScrollState.p.b;
+                                    global::AppState.oq = global::ScrollState.p.b;
                                 }
 
-                                global::GameList.i[global::AppState.@or] = global::ScrollState.p.n[global::ScrollState.p.b];
+                                global::GameList.i[global::AppState.oq] = global::ScrollState.p.n[global::ScrollState.p.b];
                                 if (global::AppState.sv)
                                 {
                                     global::AppState.pz = 2;
@@ -936,7 +936,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     global::AppState.te = 2222;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.i;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.i;
                                 }
                             }
                             else if (global::AppState.pa == 2)
@@ -957,7 +957,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     global::AppState.te = 2224;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.g;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.g;
                                 }
                             }
                             else if (global::AppState.pa == 3)
@@ -978,7 +978,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     global::AppState.te = 2226;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.f;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.f;
                                 }
                             }
                             else if (global::AppState.pa == 5)
@@ -1000,7 +1000,7 @@ public partial class MainForm : Form
                                     global::AppState.te = 2228;
                                     global::AppState.tl = false;
                                     // The pa 4 target stores r.h and r.q joined by "||".
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.h + "||" + global::GameList.r.q;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.h + "||" + global::GameList.r.q;
                                 }
                             }
                             else if (global::AppState.pa == 4)
@@ -1053,7 +1053,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     global::AppState.te = 2222;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.i;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.i;
                                 }
                             }
                             else if (global::AppState.pa == 2)
@@ -1074,7 +1074,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     global::AppState.te = 2224;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.g;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.g;
                                 }
                             }
                             else if (global::AppState.pa == 3)
@@ -1095,7 +1095,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     global::AppState.te = 2226;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.f;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.f;
                                 }
                             }
                             else if (global::AppState.pa == 5)
@@ -1116,7 +1116,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     global::AppState.te = 2228;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.h + "||" + global::GameList.r.q;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.h + "||" + global::GameList.r.q;
                                 }
                             }
                             else if (global::AppState.pa == 4)
@@ -1371,7 +1371,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     global::AppState.te = 2 + menuOffset;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.i;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.i;
                                 }
                             }
                             else if (global::AppState.pa == 2)
@@ -1392,7 +1392,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     global::AppState.te = 4 + menuOffset;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.g;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.g;
                                 }
                             }
                             else if (global::AppState.pa == 3)
@@ -1415,7 +1415,7 @@ public partial class MainForm : Form
                                     // append "||" and r.q for the same pa.
                                     global::AppState.te = 8 + menuOffset;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.h;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.h;
                                 }
                             }
                             else if (global::AppState.pa == 4)
@@ -1436,7 +1436,7 @@ public partial class MainForm : Form
                                     global::AppState.to = false;
                                     global::AppState.te = 6 + menuOffset;
                                     global::AppState.tl = false;
-                                    global::GameList.i[global::AppState.@or].d = global::GameList.r.f;
+                                    global::GameList.i[global::AppState.oq].d = global::GameList.r.f;
                                     return;
                                 }
                             }

@@ -83,7 +83,7 @@ public partial class MainForm : Form
 		RenderState.e = 58;
 		ScrollState.w = 0.05;
 		AppState.mp = -21;
-		GameList.i[AppState.@or].aa = "";
+		GameList.i[AppState.oq].aa = "";
 		AppState.dp = "";
 		AppState.ky = false;
 		na();

@@ -54,7 +54,7 @@ public partial class MainForm : Form
 				AppState.bw = false;
 				if (AppState.bl)
 				{
-					title = AppConfig2.ConfigValues.ha + " " + GameList.i[AppState.@or].d;
+					title = AppConfig2.ConfigValues.ha + " " + GameList.i[AppState.oq].d;
 				}
 				AppState.ok = 0;
 			}
@@ -64,7 +64,7 @@ public partial class MainForm : Form
 				{
 					if (!this.bdm || AppState.hv)
 					{
-						description = StringUtil.al(GameList.i[AppState.@or].e, 70);
+						description = StringUtil.al(GameList.i[AppState.oq].e, 70);
 					}
 					else
 					{
@@ -83,9 +83,9 @@ public partial class MainForm : Form
 				}
 				else
 				{
-					AppState.iq.b = GameList.i[AppState.@or].e;
-					GameList.q = GameList.i[AppState.@or];
-					AppState.es = GameList.i[AppState.@or];
+					AppState.iq.b = GameList.i[AppState.oq].e;
+					GameList.q = GameList.i[AppState.oq];
+					AppState.es = GameList.i[AppState.oq];
 				}
 				try
 				{
@@ -127,7 +127,7 @@ public partial class MainForm : Form
 				if (!this.bdm && AppState.te != 700)
 				{
 					string refreshResult = "";
-					this.hf(GameList.i[AppState.@or].p, false, true, false, ref refreshResult, false, false);
+					this.hf(GameList.i[AppState.oq].p, false, true, false, ref refreshResult, false, false);
 				}
 				int lastChoice = StringUtil.bl(ChoiceList.i);
 				AppState.hb = 0;
@@ -162,7 +162,7 @@ public partial class MainForm : Form
 		this.d.Enabled = false;
 		AppState.ob = 0;
 		AppState.ok = 0;
-		ConfigParser.c(GameList.i[AppState.@or].d);
+		ConfigParser.c(GameList.i[AppState.oq].d);
 		StringUtil.bt();
 		int playCount = 0;
 		// This flag forces Flags.c to 0, so the play count and play time steps below always run
@@ -175,9 +175,9 @@ public partial class MainForm : Form
 		{
 			// Reads the stored count before FavoriteStore.a records this launch, so the value
 			// shown is the count from before this play.
-			playCount = FavoriteStore.dhw(1000, GameList.i[AppState.@or].p);
+			playCount = FavoriteStore.dhw(1000, GameList.i[AppState.oq].p);
 			AppState.iq.n = playCount.ToString();
-			FavoriteStore.a(1000, GameList.i[AppState.@or].p, true, true);
+			FavoriteStore.a(1000, GameList.i[AppState.oq].p, true, true);
 		}
 		this.ed();
 		AppState.mr = false;
@@ -208,12 +208,12 @@ public partial class MainForm : Form
 				"\"",
 				EmulatorRegistry.ak,
 				"\" ",
-				GameList.i[AppState.@or].d,
+				GameList.i[AppState.oq].d,
 				" ",
 				EmulatorRegistry.aj,
 				" ",
-				GameList.i[AppState.@or].i
-			}), GameList.i[AppState.@or].d, Flags.c != 0));
+				GameList.i[AppState.oq].i
+			}), GameList.i[AppState.oq].d, Flags.c != 0));
 		}
 		else
 		{
@@ -221,19 +221,19 @@ public partial class MainForm : Form
 			{
 				EmulatorRegistry.ak,
 				" ",
-				GameList.i[AppState.@or].d,
+				GameList.i[AppState.oq].d,
 				" ",
 				EmulatorRegistry.aj,
 				" ",
-				GameList.i[AppState.@or].i
-			}), GameList.i[AppState.@or].d, Flags.c != 0));
+				GameList.i[AppState.oq].i
+			}), GameList.i[AppState.oq].d, Flags.c != 0));
 		}
 		streamWriter.Flush();
 		streamWriter.Close();
 		streamWriter.Dispose();
 		// This string is only written to the log; the process that actually runs is the batch file
 		// started below.
-		string commandLine = "cmd.exe /c " + emulatorDrive + " " + EmulatorRegistry.al + "\\\"" + EmulatorRegistry.ak + "\" " + GameList.i[AppState.@or].d + " " + EmulatorRegistry.aj + " " + GameList.i[AppState.@or].i;
+		string commandLine = "cmd.exe /c " + emulatorDrive + " " + EmulatorRegistry.al + "\\\"" + EmulatorRegistry.ak + "\" " + GameList.i[AppState.oq].d + " " + EmulatorRegistry.aj + " " + GameList.i[AppState.oq].i;
 		string batchPath = "\"" + AppState.cat + "\\DATA\\runitgame.bat\"";
 		Logger.h("Running: " + commandLine);
 		this.e.Enabled = false;
@@ -259,7 +259,7 @@ public partial class MainForm : Form
 		{
 			try
 			{
-				ConfigParser.a(ConfigParser.a(StringUtil.ba(AppState.IniReader.a("Daphne", "LaunchBefore", "")), "[rom]", GameList.i[AppState.@or].d), 1, false);
+				ConfigParser.a(ConfigParser.a(StringUtil.ba(AppState.IniReader.a("Daphne", "LaunchBefore", "")), "[rom]", GameList.i[AppState.oq].d), 1, false);
 				this.vr(2100);
 			}
 			catch (Exception)
@@ -298,7 +298,7 @@ public partial class MainForm : Form
 		if (FileFilters.e)
 		{
 			this.vr(10000);
-			VideoPlayer.a(EmulatorRegistry.z + "\\" + GameList.i[AppState.@or].d + ".mp4", true);
+			VideoPlayer.a(EmulatorRegistry.z + "\\" + GameList.i[AppState.oq].d + ".mp4", true);
 			this.vr(20);
 		}
 		else
@@ -581,7 +581,7 @@ public partial class MainForm : Form
 		this.ed();
 		if (Flags.c == 0)
 		{
-			this.to(startTime, GameList.i[AppState.@or].p, "", 1000, false, false);
+			this.to(startTime, GameList.i[AppState.oq].p, "", 1000, false, false);
 		}
 		if (StringCompare.a(AppState.IniReader.a("Daphne", "LaunchAfter", ""), "", false) != 0)
 		{
@@ -589,7 +589,7 @@ public partial class MainForm : Form
 			{
 				// [rom] in the command is replaced by the game's ROM name; the 2.1 s wait gives
 				// the command time to start before the front end carries on.
-				ConfigParser.a(ConfigParser.a(StringUtil.ba(AppState.IniReader.a("Daphne", "LaunchAfter", "")), "[rom]", GameList.i[AppState.@or].d), 1, false);
+				ConfigParser.a(ConfigParser.a(StringUtil.ba(AppState.IniReader.a("Daphne", "LaunchAfter", "")), "[rom]", GameList.i[AppState.oq].d), 1, false);
 				this.vr(2100);
 			}
 			catch (Exception)
@@ -600,11 +600,11 @@ public partial class MainForm : Form
 		launchInfo.b = "DAPHNE";
 		launchInfo.c = "";
 		launchInfo.d = EmulatorRegistry.al;
-		launchInfo.e = GameList.i[AppState.@or].d;
-		launchInfo.f.d = GameList.i[AppState.@or].g;
-		launchInfo.f.c = GameList.i[AppState.@or].g;
-		launchInfo.f.a = GameList.i[AppState.@or].i;
-		launchInfo.f.b = GameList.i[AppState.@or].f;
+		launchInfo.e = GameList.i[AppState.oq].d;
+		launchInfo.f.d = GameList.i[AppState.oq].g;
+		launchInfo.f.c = GameList.i[AppState.oq].g;
+		launchInfo.f.a = GameList.i[AppState.oq].i;
+		launchInfo.f.b = GameList.i[AppState.oq].f;
 		Launcher.a(launchInfo, "", Flags.c != 0);
 		this.rs();
 		if (useGamepad)

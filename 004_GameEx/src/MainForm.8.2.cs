@@ -51,7 +51,7 @@ public partial class MainForm : Form
 				return;
 			}
 
-			int lastselect1 = AppState.@or;
+			int lastselect1 = AppState.oq;
 			int lastrows1 = AppState.op;
 			// The list rows are snapshotted because he rewrites GameList.i for the chosen game.
 			// Rows 0 to AppState.op are copied back afterwards, and the buffer is sized from the
@@ -63,13 +63,13 @@ public partial class MainForm : Form
 
 			// A row's ac, when positive, selects the emulator that ol launches with. Zero or less
 			// keeps the current emulator.
-			if (GameList.i[AppState.@or].ac > 0)
+			if (GameList.i[AppState.oq].ac > 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].ac;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].ac;
 			}
 
-			string game = GameList.i[AppState.@or].p;
-			string table = GameList.i[AppState.@or].e;
+			string game = GameList.i[AppState.oq].p;
+			string table = GameList.i[AppState.oq].e;
 			bool IsReset = false;
 			bool IsListExit = false;
 			bool IsHome = false;
@@ -77,11 +77,11 @@ public partial class MainForm : Form
 
 			// he replaces the selection. The saved selection and row count are restored right
 			// after ol, so the visible list stays the same once the launch returns.
-			AppState.@or = he(game, table, IsReset, IsListExit, IsHome, ref whatsthis, false, false);
+			AppState.oq = he(game, table, IsReset, IsListExit, IsHome, ref whatsthis, false, false);
 
 			ol(false);
 
-			AppState.@or = lastselect1;
+			AppState.oq = lastselect1;
 			AppState.op = lastrows1;
 
 			for (int i = 0, loopTo1 = lastrows1; i <= loopTo1; i++)
@@ -89,9 +89,9 @@ public partial class MainForm : Form
 		}
 		else
 		{
-			if (GameList.i[AppState.@or].ac > 0)
+			if (GameList.i[AppState.oq].ac > 0)
 			{
-				EmulatorRegistry.bl = GameList.i[AppState.@or].ac;
+				EmulatorRegistry.bl = GameList.i[AppState.oq].ac;
 			}
 
 			ol(false);
@@ -1201,29 +1201,29 @@ public partial class MainForm : Form
 			// This does mean that although you can get a different random set of games
 			//someones Slice will be repeated if they go again
 			hh("", "", "", false, false);
-			AppState.@or = mN;
+			AppState.oq = mN;
 			ScrollState.w = -1.0;
-			string whatsthis = GameList.i[AppState.@or].d;
+			string whatsthis = GameList.i[AppState.oq].d;
 			bool whatthis = false;
 			bool whatsit = false;
 			bool IsHome = false;
 			string refText = "";
 			hd(whatsthis, whatthis, whatsit, IsHome, ref refText, false, false);
-			AppState.@or = 1;
+			AppState.oq = 1;
 			lo();
 
 			dxRun.b = "MAME";
-			dxRun.c = GameList.i[AppState.@or].e;
+			dxRun.c = GameList.i[AppState.oq].e;
 			dxRun.d = MameOptions.s;
-			dxRun.e = GameList.i[AppState.@or].d;
-			dxRun.f.e = GameList.i[AppState.@or].p;
-			dxRun.g.c = GameList.i[AppState.@or].o;
-			dxRun.g.a = GameList.i[AppState.@or].t;
-			dxRun.g.b = GameList.i[AppState.@or].z;
-			dxRun.f.a = GameList.i[AppState.@or].i;
-			dxRun.f.c = GameList.i[AppState.@or].h;
-			dxRun.f.d = GameList.i[AppState.@or].g;
-			dxRun.f.b = GameList.i[AppState.@or].f;
+			dxRun.e = GameList.i[AppState.oq].d;
+			dxRun.f.e = GameList.i[AppState.oq].p;
+			dxRun.g.c = GameList.i[AppState.oq].o;
+			dxRun.g.a = GameList.i[AppState.oq].t;
+			dxRun.g.b = GameList.i[AppState.oq].z;
+			dxRun.f.a = GameList.i[AppState.oq].i;
+			dxRun.f.c = GameList.i[AppState.oq].h;
+			dxRun.f.d = GameList.i[AppState.oq].g;
+			dxRun.f.b = GameList.i[AppState.oq].f;
 
 			// If Our GAME says run Mame - then this should meet the criteria for mame options
 			// It just stops all the conflicts of random mame with our game from starting
@@ -1260,30 +1260,30 @@ public partial class MainForm : Form
 					dc(false, shuffleArray[m, 1], "ALL", "AllSystems", "GAMES", "||ALL||", false, true, false, false, true, false);
 					// The combined position is turned back into a row number in that system's list
 					// by subtracting the rows that come before its range.
-					AppState.@or = mN - (shuffleArray[m, 2] - 1);
-					string whatsthis = GameList.i[AppState.@or].p;
-					string whatthis = GameList.i[AppState.@or].e;
+					AppState.oq = mN - (shuffleArray[m, 2] - 1);
+					string whatsthis = GameList.i[AppState.oq].p;
+					string whatthis = GameList.i[AppState.oq].e;
 					bool whatsit = false;
 					bool IsHome = false;
 					bool IsRunE = false;
 					string refText = "";
-					AppState.@or = he(whatsthis, whatthis, whatsit, IsHome, IsRunE, ref refText, false, false);
+					AppState.oq = he(whatsthis, whatthis, whatsit, IsHome, IsRunE, ref refText, false, false);
 					lo();
-					if (GameList.i[AppState.@or].ac > 0)
+					if (GameList.i[AppState.oq].ac > 0)
 					{
-						EmulatorRegistry.bl = GameList.i[AppState.@or].ac;
+						EmulatorRegistry.bl = GameList.i[AppState.oq].ac;
 					}
 
 					dxRun = default;
 					dxRun.b = EmulatorRegistry.bf[EmulatorRegistry.bl].aj;
 					dxRun.c = GameList.q.e;
 					dxRun.d = EmulatorRegistry.bf[EmulatorRegistry.bl].ao;
-					dxRun.e = GameList.i[AppState.@or].d;
-					dxRun.f.a = GameList.i[AppState.@or].i;
-					dxRun.f.c = GameList.i[AppState.@or].h;
-					dxRun.f.d = GameList.i[AppState.@or].g;
-					dxRun.f.b = GameList.i[AppState.@or].f;
-					dxRun.f.e = GameList.i[AppState.@or].p;
+					dxRun.e = GameList.i[AppState.oq].d;
+					dxRun.f.a = GameList.i[AppState.oq].i;
+					dxRun.f.c = GameList.i[AppState.oq].h;
+					dxRun.f.d = GameList.i[AppState.oq].g;
+					dxRun.f.b = GameList.i[AppState.oq].f;
+					dxRun.f.e = GameList.i[AppState.oq].p;
 
 					Launcher.cbt = EmulatorRegistry.bl;
 					if (Launcher.a(dxRun, ""))

@@ -18,18 +18,18 @@ public partial class MainForm : Form
 			}
 			else
 			{
-				mouseMode = AppState.IniReader.a("ExternalApplications", "EmulateMouse_" + GameList.i[AppState.or].u.ToString(), -1);
+				mouseMode = AppState.IniReader.a("ExternalApplications", "EmulateMouse_" + GameList.i[AppState.oq].u.ToString(), -1);
 				if (mouseMode >= 0)
 				{
 					mouseMode += 3;
 				}
 			}
-			alsoLaunch = AppState.IniReader.a("ExternalApplications", "alsolaunch_" + GameList.i[AppState.or].u.ToString(), "");
+			alsoLaunch = AppState.IniReader.a("ExternalApplications", "alsolaunch_" + GameList.i[AppState.oq].u.ToString(), "");
 			if (launchApp)
 			{
 				if (appId == 2001)
 				{
-					AppState.or = 1;
+					AppState.oq = 1;
 				}
 				int id = appId;
 				GameList.i[1].d = IniReader.a("ExternalApplications", "Snap_" + StringUtil.@as(ObjectConverter.dnq(id), " ", ""), "");
@@ -60,7 +60,7 @@ public partial class MainForm : Form
 		}
 		AppState.iq.bwf = AppConfig2.ConfigValues.ip;
 		AppState.iq.c = "";
-		AppState.iq.b = GameList.i[AppState.or].e;
+		AppState.iq.b = GameList.i[AppState.oq].e;
 		AppState.ok = 0;
 		e.Enabled = false;
 		d.Enabled = false;
@@ -78,20 +78,20 @@ public partial class MainForm : Form
 				ScrollState.w -= 0.06;
 				return;
 			}
-			if (ChatState.ao || StringCompare.a(AppState.IniReader.a("ExternalApplications", "HelpText_" + GameList.i[AppState.or].u.ToString(), ""), "", false) != 0)
+			if (ChatState.ao || StringCompare.a(AppState.IniReader.a("ExternalApplications", "HelpText_" + GameList.i[AppState.oq].u.ToString(), ""), "", false) != 0)
 			{
 				string helpText = "";
 				if (ChatState.@as)
 				{
 					helpText += AppConfig2.ConfigValues.q;
 				}
-				if (StringCompare.a(AppState.IniReader.a("ExternalApplications", "HelpText_" + GameList.i[AppState.or].u.ToString(), ""), "", false) != 0)
+				if (StringCompare.a(AppState.IniReader.a("ExternalApplications", "HelpText_" + GameList.i[AppState.oq].u.ToString(), ""), "", false) != 0)
 				{
 					if (StringCompare.a(helpText, "", false) != 0)
 					{
 						helpText = helpText + StringUtil.cdv + StringUtil.cdv;
 					}
-					helpText += AppState.IniReader.a("ExternalApplications", "HelpText_" + GameList.i[AppState.or].u.ToString(), "");
+					helpText += AppState.IniReader.a("ExternalApplications", "HelpText_" + GameList.i[AppState.oq].u.ToString(), "");
 				}
 				if (StringCompare.a(helpText, "", false) != 0)
 				{
@@ -105,7 +105,7 @@ public partial class MainForm : Form
 			catch (Exception)
 			{
 			}
-			if (GameList.i[AppState.or].u == 99)
+			if (GameList.i[AppState.oq].u == 99)
 			{
 				sv();
 			}
@@ -126,11 +126,11 @@ public partial class MainForm : Form
 		{
 			writer.WriteLine("chcp 65001");
 		}
-		writer.WriteLine(StringUtil.al(GameList.i[AppState.or].f, 2));
-		string drive = StringUtil.al(GameList.i[AppState.or].f, 2);
-		writer.WriteLine("CD \"" + GameList.i[AppState.or].f + "\"");
-		writer.WriteLine(AppState.IniReader.a("ExternalApplications", "Launchbefore_" + GameList.i[AppState.or].u.ToString(), ""));
-		if (GameList.i[AppState.or].u == 99)
+		writer.WriteLine(StringUtil.al(GameList.i[AppState.oq].f, 2));
+		string drive = StringUtil.al(GameList.i[AppState.oq].f, 2);
+		writer.WriteLine("CD \"" + GameList.i[AppState.oq].f + "\"");
+		writer.WriteLine(AppState.IniReader.a("ExternalApplications", "Launchbefore_" + GameList.i[AppState.oq].u.ToString(), ""));
+		if (GameList.i[AppState.oq].u == 99)
 		{
 			if (!AppState.jd)
 			{
@@ -143,12 +143,12 @@ public partial class MainForm : Form
 		}
 		else
 		{
-			writer.WriteLine(GameList.i[AppState.or].i);
+			writer.WriteLine(GameList.i[AppState.oq].i);
 		}
-		writer.WriteLine(AppState.IniReader.a("ExternalApplications", "Launchafter_" + GameList.i[AppState.or].u.ToString(), ""));
+		writer.WriteLine(AppState.IniReader.a("ExternalApplications", "Launchafter_" + GameList.i[AppState.oq].u.ToString(), ""));
 		writer.Flush();
 		writer.Close();
-		string runCommand = "cmd.exe /c " + drive + " " + GameList.i[AppState.or].i;
+		string runCommand = "cmd.exe /c " + drive + " " + GameList.i[AppState.oq].i;
 		string batchPath = "\"" + AppState.cat + "\\DATA\\runitgame.bat\"";
 		Logger.h("Running: " + runCommand);
 		if (mouseMode >= 0)
@@ -171,7 +171,7 @@ public partial class MainForm : Form
 		f.Enabled = false;
 		AppState.ei = false;
 		b.Enabled = false;
-		if (GameList.i[AppState.or].u == 99)
+		if (GameList.i[AppState.oq].u == 99)
 		{
 			AppState.IniReader.dfv();
 		}
@@ -191,7 +191,7 @@ public partial class MainForm : Form
 			tc();
 		}
 		int processId;
-		if (GameList.i[AppState.or].u == 99)
+		if (GameList.i[AppState.oq].u == 99)
 		{
 			if (!AppState.jd)
 			{
@@ -209,14 +209,14 @@ public partial class MainForm : Form
 		string processName = Process.GetProcessById(processId).ProcessName;
 		AppState.em = StringUtil.bt();
 		DateTime lastActivity = StringUtil.bt();
-		if (StringCompare.a(IniReader.a("ExternalApplications", "sendkeys_" + StringUtil.@as(ObjectConverter.dnq(GameList.i[AppState.or].u), " ", ""), ""), "", false) != 0)
+		if (StringCompare.a(IniReader.a("ExternalApplications", "sendkeys_" + StringUtil.@as(ObjectConverter.dnq(GameList.i[AppState.oq].u), " ", ""), ""), "", false) != 0)
 		{
 			ed();
 			try
 			{
-				vr(IniReader.a("ExternalApplications", "WaitBeforeKeys_" + ObjectConverter.dnq(GameList.i[AppState.or].u), 1000));
+				vr(IniReader.a("ExternalApplications", "WaitBeforeKeys_" + ObjectConverter.dnq(GameList.i[AppState.oq].u), 1000));
 				ed();
-				SendKeys.SendWait(IniReader.a("ExternalApplications", "sendkeys_" + StringUtil.@as(ObjectConverter.dnq(GameList.i[AppState.or].u), " ", ""), ""));
+				SendKeys.SendWait(IniReader.a("ExternalApplications", "sendkeys_" + StringUtil.@as(ObjectConverter.dnq(GameList.i[AppState.oq].u), " ", ""), ""));
 				ed();
 				vr(100);
 				ed();
@@ -226,14 +226,14 @@ public partial class MainForm : Form
 			}
 		}
 		vr(1000);
-		ConfigParser.dgz(GameList.i[AppState.or].s);
-		if (GameList.i[AppState.or].u == 99)
+		ConfigParser.dgz(GameList.i[AppState.oq].s);
+		if (GameList.i[AppState.oq].u == 99)
 		{
-			GameList.i[AppState.or].s = "True";
+			GameList.i[AppState.oq].s = "True";
 		}
-		ConfigParser.dgz(GameList.i[AppState.or].s);
+		ConfigParser.dgz(GameList.i[AppState.oq].s);
 		int desktopTimer = 0;
-		if (ConfigParser.dgz(GameList.i[AppState.or].s))
+		if (ConfigParser.dgz(GameList.i[AppState.oq].s))
 		{
 			desktopTimer = cm();
 		}
@@ -349,11 +349,11 @@ public partial class MainForm : Form
 				processEnded = true;
 				break;
 			}
-			if (!ConfigParser.dgz(GameList.i[AppState.or].g) && !AppState.hr)
+			if (!ConfigParser.dgz(GameList.i[AppState.oq].g) && !AppState.hr)
 			{
 				continue;
 			}
-			if (exitRequested || (VolumeInfo.ax(166) != 0 || nw() || (ChatState.ag && (unchecked((int)0xF0000000) & VolumeInfo.ay(50)) != 0 && ((unchecked((int)0xF0000000) & VolumeInfo.ay(52)) != 0 || ((unchecked((int)0xF0000000) & VolumeInfo.ay(54)) != 0 && ChatState.cm))) || (ChatState.ag & VolumeInfo.ax(27) != 0) || GamepadBridge.b() || StringCompare.a(ChatState.ch, "BACK", false) == 0 || StringCompare.a(ChatState.bf, "BACK", false) == 0) && ConfigParser.dgz(GameList.i[AppState.or].g))
+			if (exitRequested || (VolumeInfo.ax(166) != 0 || nw() || (ChatState.ag && (unchecked((int)0xF0000000) & VolumeInfo.ay(50)) != 0 && ((unchecked((int)0xF0000000) & VolumeInfo.ay(52)) != 0 || ((unchecked((int)0xF0000000) & VolumeInfo.ay(54)) != 0 && ChatState.cm))) || (ChatState.ag & VolumeInfo.ax(27) != 0) || GamepadBridge.b() || StringCompare.a(ChatState.ch, "BACK", false) == 0 || StringCompare.a(ChatState.bf, "BACK", false) == 0) && ConfigParser.dgz(GameList.i[AppState.oq].g))
 			{
 				break;
 			}
@@ -367,7 +367,7 @@ public partial class MainForm : Form
 			Process[] processes = Process.GetProcesses();
 			foreach (Process process in processes)
 			{
-				if (StringCompare.a(StringUtil.ak(process.ProcessName), StringUtil.ak(StringUtil.aq(GameList.i[AppState.or].i, StringUtil.ac(GameList.i[AppState.or].i, Logger.cba) + 1, StringUtil.ac(GameList.i[AppState.or].i, ".") - 1 - StringUtil.ac(GameList.i[AppState.or].i, Logger.cba))), false) == 0)
+				if (StringCompare.a(StringUtil.ak(process.ProcessName), StringUtil.ak(StringUtil.aq(GameList.i[AppState.oq].i, StringUtil.ac(GameList.i[AppState.oq].i, Logger.cba) + 1, StringUtil.ac(GameList.i[AppState.oq].i, ".") - 1 - StringUtil.ac(GameList.i[AppState.oq].i, Logger.cba))), false) == 0)
 				{
 					process.CloseMainWindow();
 					ed();
@@ -396,7 +396,7 @@ public partial class MainForm : Form
 				Process[] remaining = Process.GetProcesses();
 				foreach (Process process in remaining)
 				{
-					if (StringCompare.a(StringUtil.ak(process.ProcessName), StringUtil.ak(StringUtil.aq(GameList.i[AppState.or].i, StringUtil.ac(GameList.i[AppState.or].i, Logger.cba) + 1, StringUtil.ac(GameList.i[AppState.or].i, ".") - 1 - StringUtil.ac(GameList.i[AppState.or].i, Logger.cba))), false) == 0)
+					if (StringCompare.a(StringUtil.ak(process.ProcessName), StringUtil.ak(StringUtil.aq(GameList.i[AppState.oq].i, StringUtil.ac(GameList.i[AppState.oq].i, Logger.cba) + 1, StringUtil.ac(GameList.i[AppState.oq].i, ".") - 1 - StringUtil.ac(GameList.i[AppState.oq].i, Logger.cba))), false) == 0)
 					{
 						try
 						{
@@ -469,7 +469,7 @@ public partial class MainForm : Form
 		}
 		if (!Flags.e)
 		{
-			if (GameList.i[AppState.or].u == 99)
+			if (GameList.i[AppState.oq].u == 99)
 			{
 				AppState.mq = true;
 				try
@@ -500,7 +500,7 @@ public partial class MainForm : Form
 				RenderState.e = 58;
 				ScrollState.w = 0.05;
 				AppState.mp = -20;
-				GameList.i[AppState.or].aa = "";
+				GameList.i[AppState.oq].aa = "";
 				f.Enabled = true;
 				AppState.dp = "";
 				ah(false, false, false, false);
@@ -521,7 +521,7 @@ public partial class MainForm : Form
 			{
 				OpenMediaFile(FallbackCommands.f, true, true);
 			}
-			if (ConfigParser.dgz(GameList.i[AppState.or].s) && !AppState.jd)
+			if (ConfigParser.dgz(GameList.i[AppState.oq].s) && !AppState.jd)
 			{
 				mt(true, "");
 			}
@@ -559,7 +559,7 @@ public partial class MainForm : Form
 			RenderState.e = 58;
 			ScrollState.w = 0.05;
 			AppState.mp = -20;
-			GameList.i[AppState.or].aa = "";
+			GameList.i[AppState.oq].aa = "";
 			f.Enabled = true;
 			AppState.dp = "";
 			ah(false, false, false, false);
@@ -582,17 +582,17 @@ public partial class MainForm : Form
 				string romKey;
 				if (!fromList)
 				{
-					command = ConfigParser.a(command, "[ORESX]", StringUtil.ba(ObjectConverter.dnq(GameList.i[AppState.or].m)));
-					command = ConfigParser.a(command, "[ORESY]", StringUtil.ba(ObjectConverter.dnq(GameList.i[AppState.or].n)));
-					if (StringCompare.a(GameList.i[AppState.or].e, AppConfig2.ConfigValues.hf, false) == 0 | (StringCompare.a(GameList.i[AppState.or].e, AppConfig2.ConfigValues.hg, false) == 0))
+					command = ConfigParser.a(command, "[ORESX]", StringUtil.ba(ObjectConverter.dnq(GameList.i[AppState.oq].m)));
+					command = ConfigParser.a(command, "[ORESY]", StringUtil.ba(ObjectConverter.dnq(GameList.i[AppState.oq].n)));
+					if (StringCompare.a(GameList.i[AppState.oq].e, AppConfig2.ConfigValues.hf, false) == 0 | (StringCompare.a(GameList.i[AppState.oq].e, AppConfig2.ConfigValues.hg, false) == 0))
 					{
 						command = ConfigParser.a(command, "[GAME]", GameList.q.e);
 					}
 					else
 					{
-						command = ConfigParser.a(command, "[GAME]", GameList.i[AppState.or].e);
+						command = ConfigParser.a(command, "[GAME]", GameList.i[AppState.oq].e);
 					}
-					command = ConfigParser.a(command, "[ROM]", GameList.i[AppState.or].d);
+					command = ConfigParser.a(command, "[ROM]", GameList.i[AppState.oq].d);
 					if (StringCompare.a(GameList.q.o, "", false) != 0)
 					{
 						romKey = GameList.q.o;
@@ -675,7 +675,7 @@ public partial class MainForm : Form
 		FallbackCommands.b = play;
 		if (!keepTitle || (StringCompare.a(FallbackCommands.e, "", false) == 0))
 		{
-			FallbackCommands.e = GameList.i[AppState.or].p;
+			FallbackCommands.e = GameList.i[AppState.oq].p;
 		}
 		if (ConfigParser.dgz(AppState.IniReader.dgb("LoadRadioOnThread", "True")))
 		{
@@ -780,7 +780,7 @@ public partial class MainForm : Form
 		{
 			if (!keepTitle | (StringCompare.a(FallbackCommands.e, "", false) == 0))
 			{
-				FallbackCommands.e = GameList.i[AppState.or].p;
+				FallbackCommands.e = GameList.i[AppState.oq].p;
 			}
 			HandleHelper.ho(AppState.dr, 0);
 		}

@@ -177,7 +177,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 			this.lm(true);
 			try
 			{
-				string text3 = this.wb(global::GameList.i[global::AppState.@or].d);
+				string text3 = this.wb(global::GameList.i[global::AppState.oq].d);
 				int num2 = 0;
 				// Track names are looked up by key number from 0 to 50, and each one searched
 				// together with the entry's artist.
@@ -191,9 +191,9 @@ public partial class MainForm : global::System.Windows.Forms.Form
 						if (1 == global::StringUtil.af(global::StringUtil.aj(text4), "ttitle" + num2.ToString()) && 1 < global::StringUtil.af(text4, "="))
 						{
 							global::AppState.qs = global::AppConfig2.ConfigValues.al;
-							global::AppState.qt = global::StringUtil.ba(global::GameList.i[global::AppState.@or].i) + " " + global::StringUtil.ba(global::StringUtil.ax(text4, "=")[1]);
+							global::AppState.qt = global::StringUtil.ba(global::GameList.i[global::AppState.oq].i) + " " + global::StringUtil.ba(global::StringUtil.ax(text4, "=")[1]);
 							global::AppState.qu = "";
-							string text5 = this.SearchVideo(global::StringUtil.ba(global::GameList.i[global::AppState.@or].i) + " " + global::StringUtil.ba(global::StringUtil.ax(text4, "=")[1]));
+							string text5 = this.SearchVideo(global::StringUtil.ba(global::GameList.i[global::AppState.oq].i) + " " + global::StringUtil.ba(global::StringUtil.ax(text4, "=")[1]));
 							// A result equal to the one before is skipped so neighbouring entries
 							// are not the same video.
 							if (0 != global::StringCompare.a(text5, "", false) && 0 != global::StringCompare.a(text2, global::StringUtil.aj(text5), false))

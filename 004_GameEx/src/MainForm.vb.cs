@@ -390,7 +390,7 @@ public partial class MainForm : Form
 		if (global::AppState.bx == null)
 		{
 			owner = this;
-			global::AppState.bx = new global::Machine(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
+			global::AppState.bx = new global::Machine(ref owner, global::AppState.oq, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
 			global::AppState.bx.bra = true;
 			created = true;
 		}
@@ -400,7 +400,7 @@ public partial class MainForm : Form
 			{
 				global::AppState.bx.d();
 				owner = this;
-				global::AppState.bx.a(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
+				global::AppState.bx.a(ref owner, global::AppState.oq, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
 				global::AppState.bx.bra = true;
 			}
 		}
@@ -410,7 +410,7 @@ public partial class MainForm : Form
 			{
 				global::AppState.bx.d();
 				owner = this;
-				global::AppState.bx.a(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
+				global::AppState.bx.a(ref owner, global::AppState.oq, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
 			}
 		}
 		global::AppState.by = false;
@@ -512,7 +512,7 @@ public partial class MainForm : Form
 			}
 			else
 			{
-				int column = global::AppState.@or + 1 - global::AppState.nq;
+				int column = global::AppState.oq + 1 - global::AppState.np;
 				checked
 				{
 					while (column > global::AppState.bx.dfo())
@@ -545,7 +545,7 @@ public partial class MainForm : Form
 			else
 			{
 				int row = 1;
-				int position = global::AppState.@or + 1 - global::AppState.nq;
+				int position = global::AppState.oq + 1 - global::AppState.np;
 				checked
 				{
 					while (position > global::AppState.bx.dfo())

@@ -4,7 +4,7 @@ using System.Threading;
 
 /// <summary>
 /// The grid view (AppState.bx, AppState.pz == 2): the list's items as a page of rows × columns of art
-/// tiles, item AppState.nq at the top left. The loader thread p fills the tiles' textures (brc); a(es)
+/// tiles, item AppState.np at the top left. The loader thread p fills the tiles' textures (brc); a(es)
 /// draws them through the renderer, the selected item (AppState.oq) at full strength.
 /// </summary>
 internal sealed class Machine
@@ -85,7 +85,7 @@ internal sealed class Machine
     }
 
     /// <summary>Gives each cell of an item of the list a tile, and drops the tiles past the list's end
-    /// (AppState.nq may change after h, e or f).</summary>
+    /// (AppState.np may change after h, e or f).</summary>
     void Fit()
     {
         for (int row = 0; row < rows; row++)
@@ -108,7 +108,7 @@ internal sealed class Machine
         }
     }
 
-    /// <summary>The page moved one row down (AppState.nq grew by a row): the rows move up and the last is
+    /// <summary>The page moved one row down (AppState.np grew by a row): the rows move up and the last is
     /// loaded.</summary>
     public void e()
     {

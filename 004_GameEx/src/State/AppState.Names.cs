@@ -3,7 +3,7 @@ using ShowLog;
 /// <summary>
 /// AppState members that are not plain generated fields: the registry reader (011's CRegistry; the
 /// A name RegistryReader, the readable Registry and RegistryStore are one instance), the main ini
-/// reader, the B-build names of A's fields (cat = car, op = oo, or = oq, dr = dq, nq = np, lw = lv; see GameEx.csproj), and the
+/// reader, the B-build names of A's fields (cat = car, op = oo, dr = dq, lw = lv; see GameEx.csproj), and the
 /// readable names the joined helper classes use.
 /// </summary>
 internal sealed partial class AppState
@@ -20,9 +20,7 @@ internal sealed partial class AppState
     public static string AppPath { get => car; set => car = value; }
     public static string AppFolder { get => car; set => car = value; }
     public static int op { get => oo; set => oo = value; }
-    public static int or { get => oq; set => oq = value; }
     public static ref int dr => ref dq; // ref-returning: build B passes it by ref (HandleHelper.bb(ref AppState.dr))
-    public static int nq { get => np; set => np = value; }
     public static bool lw { get => lv; set => lv = value; }
     /// <summary>The program's LOG\ folder, with a trailing separator.</summary>
     public static string LogDirectory = "";

@@ -5,6 +5,8 @@ using System.Threading;
 internal sealed partial class AppState
 {
     public static int oq;
+    public static int @or;
+    public static double nq;
     public static int te;
     public static int tf;
     public static string car;
@@ -153,15 +155,15 @@ internal sealed partial class AppState
     public static string qr;
     public static int hw;
     public static int DisplayMode;
-    public static double nu;
+    public static int nu;
     public static string rc;
     public static int gc;
     public static bool fp;
-    public static double nw;
-    public static double nv;
+    public static int nw;
+    public static int nv;
     public static int ot;
     public static int ou;
-    public static double nz;
+    public static int nz;
     public static int rt;
     public static bool rm;
     public static bool rg;
