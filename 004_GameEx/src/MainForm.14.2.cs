@@ -349,7 +349,7 @@ public partial class MainForm : Form
 
         // The emulator, favourites and control-panel routing only runs when bdm or hv is set;
         // video, DVD and radio routing below runs either way.
-        if (bdm || AppState.hv)
+        if (bdm || AppState.hu)
         {
             mode = AppState.te;
 

@@ -292,7 +292,7 @@ public partial class MainForm : Form
 				{
 					// For Daphne rows, bdm or hv opens the Daphne options view 1002 with
 					// EmulatorRegistry.bl set to 1000, instead of launching.
-					if (bdm || AppState.hv)
+					if (bdm || AppState.hu)
 					{
 						if (AppState.te == 29)
 						{
@@ -310,7 +310,7 @@ public partial class MainForm : Form
 					// When bdm is set and the emulator's cy flag is off, or when hv is set, the
 					// options view 1001 opens. This happens only if Launcher.dil accepts the
 					// emulator's aj name.
-					if (bdm && !EmulatorRegistry.bf[EmulatorRegistry.bl].cy || AppState.hv)
+					if (bdm && !EmulatorRegistry.bf[EmulatorRegistry.bl].cy || AppState.hu)
 					{
 						if (!Launcher.dil(EmulatorRegistry.bf[EmulatorRegistry.bl].aj))
 						{
@@ -1730,7 +1730,7 @@ public partial class MainForm : Form
 			// Launcher.cbt is 1000 for Daphne launches, matching the value set in view 20.
 			if (AppState.te == 9)
 			{
-				if (bdm || AppState.hv)
+				if (bdm || AppState.hu)
 				{
 					if (!Launcher.dil("DAPHNE"))
 					{

@@ -41,9 +41,9 @@ public partial class MainForm : Form
                 if (AppState.te == 400 | AppState.te == 402 | AppState.te == 403 | AppState.te == 401 | AppState.te == 400 | AppState.te == 404 | AppState.te == 405)
                 {
                     if (ScrollState.w > 0.01)
-                        DisplayConfig.al.m(new RectangleF(Convert.ToSingle(1 + AppState.fe / 2.0 * ScrollState.w), Convert.ToSingle(1 + AppState.fd / 2.0 * ScrollState.w), Convert.ToSingle(1 + 2 * (AppState.fe / 2.0 - AppState.fe / 2.0 * ScrollState.w)), Convert.ToSingle(1 + 2 * (AppState.fd / 2.0 - AppState.fd / 2.0 * ScrollState.w))), new Rectangle(0, 0, DisplayConfig.al.cnl.a(), DisplayConfig.al.cnl.b()), 255);
+                        DisplayConfig.al.m(new RectangleF(Convert.ToSingle(1 + AppState.fd / 2.0 * ScrollState.w), Convert.ToSingle(1 + AppState.fc / 2.0 * ScrollState.w), Convert.ToSingle(1 + 2 * (AppState.fd / 2.0 - AppState.fd / 2.0 * ScrollState.w)), Convert.ToSingle(1 + 2 * (AppState.fc / 2.0 - AppState.fc / 2.0 * ScrollState.w))), new Rectangle(0, 0, DisplayConfig.al.cnl.a(), DisplayConfig.al.cnl.b()), 255);
                     else
-                        DisplayConfig.es.ai(new Rectangle(0, 0, AppState.fe, AppState.fd), DisplayConfig.al, DisplayConfig.ev);
+                        DisplayConfig.es.ai(new Rectangle(0, 0, AppState.fd, AppState.fc), DisplayConfig.al, DisplayConfig.ev);
                 }
 
                 AppState.@or = 0;
@@ -183,7 +183,7 @@ public partial class MainForm : Form
                                         {
                                             BackupOptions.d = new IniFile(BackupOptions.g);
                                             sk("");
-                                            ApplyThemeLayout(AppState.fe, AppState.fd, false, true);
+                                            ApplyThemeLayout(AppState.fd, AppState.fc, false, true);
                                         }
                                     }
                                     else if (StringCompare.a(StringUtil.aj(BackupOptions.d.a()), StringUtil.aj(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\" + EmulatorRegistry.bf[EmulatorRegistry.bl].aj + ".ini"), false) != 0 && StringCompare.a(EmulatorRegistry.bf[EmulatorRegistry.bl].aj, "", false) != 0)
@@ -191,7 +191,7 @@ public partial class MainForm : Form
                                         if (Logger.dho(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\" + EmulatorRegistry.bf[EmulatorRegistry.bl].aj + ".ini"))
                                         {
                                             BackupOptions.d = new IniFile(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\" + EmulatorRegistry.bf[EmulatorRegistry.bl].aj + ".ini");
-                                            ApplyThemeLayout(AppState.fe, AppState.fd, false, true);
+                                            ApplyThemeLayout(AppState.fd, AppState.fc, false, true);
                                             string scrollerFile = EmulatorRegistry.bf[EmulatorRegistry.bl].aj + "_scroller.txt";
                                             sk(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\MEDIA\" + scrollerFile);
                                         }
@@ -214,8 +214,8 @@ public partial class MainForm : Form
                             {
                                 avh.X = 0;
                                 avh.Y = 0;
-                                avh.Width = AppState.fe;
-                                avh.Height = AppState.fd;
+                                avh.Width = AppState.fd;
+                                avh.Height = AppState.fc;
                             }
 
                             // jn records the list's value before any change, unless the old state

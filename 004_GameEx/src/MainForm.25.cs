@@ -95,7 +95,7 @@ public partial class MainForm : Form
 		// Glyphs stop 34 pixels short of the right edge, or 70 when either screen dimension
 		// exceeds 2800.
 		int rightMargin = 34;
-		if (AppState.fe > 2800 || AppState.fd > 2800)
+		if (AppState.fd > 2800 || AppState.fc > 2800)
 		{
 			rightMargin += 36;
 		}
@@ -124,14 +124,14 @@ public partial class MainForm : Form
 			bmi = bmk;
 			bmh = opacity;
 		}
-		else if (y < 0 || y > AppState.fd - (ScrollState.u[StringUtil.s("A")].Height + 3))
+		else if (y < 0 || y > AppState.fc - (ScrollState.u[StringUtil.s("A")].Height + 3))
 		{
 			bmi = bmk;
 			bmh = opacity;
 		}
 		else
 		{
-			int rightEdge = AppState.fe;
+			int rightEdge = AppState.fd;
 			if (ut(text))
 			{
 				// While fading, x is nudged right by 255 / alpha. At full opacity this is 1 pixel;
@@ -201,7 +201,7 @@ public partial class MainForm : Form
 					// When centring is enabled and x lies in the left fifth of the screen, the
 					// glyphs that fit are measured and x is recentred. visibleCount then limits
 					// the draw loop to those glyphs.
-					if (ScrollState.d & x < AppState.fe / 5.0)
+					if (ScrollState.d & x < AppState.fd / 5.0)
 					{
 						int length = StringUtil.ai(text);
 						for (int i = 1; i <= length; i++)
@@ -214,7 +214,7 @@ public partial class MainForm : Form
 							visibleCount = i;
 							offset += ScrollState.v[StringUtil.s(StringUtil.aq(text, i, 1))].Width;
 						}
-						x = Convert.ToInt32(AppState.fe / 2.0 - offset / 2.0);
+						x = Convert.ToInt32(AppState.fd / 2.0 - offset / 2.0);
 					}
 					offset = 0;
 					// bmr holds the scroll offset for scrolling captions and bms for static ones.
@@ -349,7 +349,7 @@ public partial class MainForm : Form
 		}
 		if (ut(text))
 		{
-			FontFactory.h.a(text, x, y, AppState.fe - 5, Color.White, 1f);
+			FontFactory.h.a(text, x, y, AppState.fd - 5, Color.White, 1f);
 			return;
 		}
 		ats.X = 0;
@@ -399,7 +399,7 @@ public partial class MainForm : Form
 		// the catch.
 		try
 		{
-			if (y < 0 || y > AppState.fd - 30)
+			if (y < 0 || y > AppState.fc - 30)
 			{
 				return;
 			}
@@ -432,7 +432,7 @@ public partial class MainForm : Form
 				}
 				// The first glyph whose left edge is negative or that reaches the right limit ends
 				// the row.
-				if (att.X >= 0 && att.X + 3 < AppState.fe + 7 - att.Width)
+				if (att.X >= 0 && att.X + 3 < AppState.fd + 7 - att.Width)
 				{
 					DisplayConfig.es.ak(x + offset, y, DisplayConfig.bq, ats, DisplayConfig.ew | 0x8000);
 				}
@@ -468,7 +468,7 @@ public partial class MainForm : Form
 		int offset = 0;
 		try
 		{
-			if (y < 0 || y > AppState.fd - 30)
+			if (y < 0 || y > AppState.fc - 30)
 			{
 				return;
 			}
@@ -496,7 +496,7 @@ public partial class MainForm : Form
 				{
 					offset = offset + avd[StringUtil.s("-")].Width - 2;
 				}
-				if (graphics != null && aut != null && att.X >= 0 && att.X + 3 < AppState.fe + 7 - att.Width)
+				if (graphics != null && aut != null && att.X >= 0 && att.X + 3 < AppState.fd + 7 - att.Width)
 				{
 					graphics.DrawImage(aut, x + offset, y, ats, GraphicsUnit.Pixel);
 				}
@@ -546,7 +546,7 @@ public partial class MainForm : Form
 				int width = DrawTextWidth(x, y, text, spacing, alpha, true);
 				if (width > 0)
 				{
-					x = Convert.ToInt32(AppState.fe / 2.0 - width / 2.0);
+					x = Convert.ToInt32(AppState.fd / 2.0 - width / 2.0);
 				}
 			}
 		}
@@ -562,22 +562,22 @@ public partial class MainForm : Form
 			}
 		}
 		int rightMargin = 34;
-		if (AppState.fe > 2800 || AppState.fd > 2800)
+		if (AppState.fd > 2800 || AppState.fc > 2800)
 		{
 			rightMargin += 36;
 		}
-		if (y < 0 || y > AppState.fd - (ScrollState.v[StringUtil.s("A")].Height + 2))
+		if (y < 0 || y > AppState.fc - (ScrollState.v[StringUtil.s("A")].Height + 2))
 		{
 			return 0;
 		}
-		int rightEdge = AppState.fe;
+		int rightEdge = AppState.fd;
 		if (BackupOptions.h)
 		{
 			rightEdge = BackupOptions.bzx.y.X + BackupOptions.bzx.y.Width + 29;
 		}
 		if (AppState.eb)
 		{
-			rightEdge = AppState.fe - Convert.ToInt32(AppState.fe * 0.0297);
+			rightEdge = AppState.fd - Convert.ToInt32(AppState.fd * 0.0297);
 			rightMargin = 0;
 		}
 		if (ut(text))
@@ -605,7 +605,7 @@ public partial class MainForm : Form
 				for (int i = 1; i <= length; i++)
 				{
 					ats = ScrollState.v[StringUtil.s(StringUtil.aq(text, i, 1))];
-					if (x + offset + rightMargin < rightEdge - ats.Width && y + ats.Height + 2 < AppState.fd)
+					if (x + offset + rightMargin < rightEdge - ats.Width && y + ats.Height + 2 < AppState.fc)
 					{
 						string character = StringUtil.aq(text, i, 1);
 						if (StringCompare.a(character, " ", false) != 0 && StringCompare.a(character, StringUtil.cdx, false) != 0 && StringCompare.a(character, StringUtil.cdu, false) != 0 && StringCompare.a(character, StringUtil.cdr, false) != 0 && !measureOnly)
@@ -646,7 +646,7 @@ public partial class MainForm : Form
 				for (int i = 1; i <= length; i++)
 				{
 					ats = ScrollState.v[StringUtil.s(StringUtil.aq(text, i, 1))];
-					if (x + exactOffset + rightMargin < rightEdge - ats.Width && y + ats.Height + 2 < AppState.fd)
+					if (x + exactOffset + rightMargin < rightEdge - ats.Width && y + ats.Height + 2 < AppState.fc)
 					{
 						string character = StringUtil.aq(text, i, 1);
 						if (StringCompare.a(character, " ", false) != 0 && StringCompare.a(character, StringUtil.cdx, false) != 0 && StringCompare.a(character, StringUtil.cdu, false) != 0 && StringCompare.a(character, StringUtil.cdr, false) != 0 && !measureOnly)
@@ -695,7 +695,7 @@ public partial class MainForm : Form
 				// the same rounded width is used for the advance.
 				att.Width = Convert.ToInt32(ScrollState.v[StringUtil.s(StringUtil.aq(text, i, 1))].Width / ScrollState.x);
 				att.Height = Convert.ToInt32(ScrollState.v[StringUtil.s(StringUtil.aq(text, i, 1))].Height / ScrollState.x);
-				if (att.X + rightMargin < rightEdge - att.Width && att.Y + att.Height + 2 < AppState.fd)
+				if (att.X + rightMargin < rightEdge - att.Width && att.Y + att.Height + 2 < AppState.fc)
 				{
 					if (!measureOnly)
 					{
@@ -748,7 +748,7 @@ public partial class MainForm : Form
 		{
 			minY = -110;
 		}
-		if ((AppState.fe > 2800 || AppState.fd > 2800) && !BackupOptions.h)
+		if ((AppState.fd > 2800 || AppState.fc > 2800) && !BackupOptions.h)
 		{
 			x += 30;
 		}
@@ -788,7 +788,7 @@ public partial class MainForm : Form
 				y = BackupOptions.bzx.v.Y;
 			}
 			bool alignRight = false;
-			int rightEdge = AppState.fe;
+			int rightEdge = AppState.fd;
 			if (BackupOptions.h && BackupOptions.bzx.a)
 			{
 				rightEdge = BackupOptions.bzx.v.X + BackupOptions.bzx.v.Width;
@@ -874,7 +874,7 @@ public partial class MainForm : Form
 						target.Height = 2;
 					}
 				}
-				if (target.Height <= 13 || (x + offset + source.Width + rightPadding >= AppState.fe && !alignRight) || (!AppState.to && AppState.oj == 8) || target.X + target.Width >= AppState.fe)
+				if (target.Height <= 13 || (x + offset + source.Width + rightPadding >= AppState.fd && !alignRight) || (!AppState.to && AppState.oj == 8) || target.X + target.Width >= AppState.fd)
 				{
 					break;
 				}

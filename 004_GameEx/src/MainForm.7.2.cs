@@ -44,8 +44,8 @@ public partial class MainForm : Form
 			overlayBounds.Width = DisplayConfig.cb.cnl.a();
 			overlayBounds.Height = DisplayConfig.cb.cnl.b();
 			bannerBounds.X = 0;
-			bannerBounds.Y = AppState.fd - DisplayConfig.cb.cnl.b();
-			bannerBounds.Width = AppState.fe;
+			bannerBounds.Y = AppState.fc - DisplayConfig.cb.cnl.b();
+			bannerBounds.Width = AppState.fd;
 			bannerBounds.Height = DisplayConfig.cb.cnl.b();
 			string title = "";
 			string description = "";

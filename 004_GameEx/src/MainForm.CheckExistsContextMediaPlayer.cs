@@ -25,14 +25,14 @@ public partial class MainForm : global::System.Windows.Forms.Form
 				Control axHost2 = this.g;
 				axHost2.Left = 0;
 				axHost2.Top = 0;
-				axHost2.Width = global::AppState.fe;
-				axHost2.Height = global::AppState.fd;
+				axHost2.Width = global::AppState.fd;
+				axHost2.Height = global::AppState.fc;
 				// When this flag is set the player is moved by half of the two stored values.
 				// Width and height are not changed.
-				if (global::AppState.sh)
+				if (global::AppState.sg)
 				{
-					axHost2.Left = Convert.ToInt32((double)global::AppState.se / 2.0);
-					axHost2.Top = Convert.ToInt32((double)global::AppState.sg / 2.0);
+					axHost2.Left = Convert.ToInt32((double)global::AppState.sd / 2.0);
+					axHost2.Top = Convert.ToInt32((double)global::AppState.sf / 2.0);
 				}
 				// No controls, no context menu and no error dialogs, so only the video shows on
 				// the cabinet screen.

@@ -417,7 +417,7 @@ public partial class MainForm : Form
 		if (global::AppState.bx != null)
 		{
 			global::AppState.bx.bra = false;
-			if (global::AppState.ku != null && global::AppState.ku.IsAlive)
+			if (global::AppState.kt != null && global::AppState.kt.IsAlive)
 			{
 				global::AppState.bx.a(global::DisplayConfig.es);
 			}
@@ -433,7 +433,7 @@ public partial class MainForm : Form
 					// least 1 and ScrollState.aa is not negative.
 					if (!(global::ScrollState.w < 1.0 | global::ScrollState.aa < 0.0))
 					{
-						if (global::AppState.ku == null || !global::AppState.ku.IsAlive)
+						if (global::AppState.kt == null || !global::AppState.kt.IsAlive)
 						{
 							if (global::AppState.bx.bqy)
 							{

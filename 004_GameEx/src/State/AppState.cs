@@ -73,7 +73,6 @@ internal sealed partial class AppState
     public static double ScreenHeight;
     public static bool rj;
     public static string qt;
-    public static int fe;
     public static int mo;
     public static bool hu;
     public static string cas;
@@ -127,6 +126,8 @@ internal sealed partial class AppState
     public static bool ExitRequested;
     public static bool so;
     public static Thread bs;
+    /// <summary>A thread the grid view (MainForm.UpdateEmulator) waits on while it is alive; build B names it ku.</summary>
+    public static Thread kt;
     public static bool n;
     public static double mz;
     public static bool ei;

@@ -19,7 +19,7 @@ internal sealed partial class EmulatorRegistry
     public static string ab;
     public static bool ai;
     public static string ae;
-    public static XItem[] x;
+    public static CachedEntry[] x;
     public static string ad;
     public static int bi;
     public static string ah;
@@ -118,6 +118,7 @@ internal sealed partial class EmulatorRegistry
         public string k;
         public string j;
         public string bwc;
+        public string l;
     }
     public struct Emulator
     {
@@ -331,17 +332,6 @@ internal sealed partial class EmulatorRegistry
     public class MInfo
     {
         public string b;
-    }
-    public struct XItem
-    {
-        public string a;
-        public string l;
-        public string c;
-        public string g;
-        public string e;
-        public string bwb;
-        public string h;
-        public string i;
     }
 }
 

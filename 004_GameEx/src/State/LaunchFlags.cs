@@ -1,7 +1,7 @@
 internal sealed partial class LaunchFlags
 {
     public static PInfo p = new PInfo();
-    public static BzoItem[] bzo;
+    public static LaunchEntry[] bzo;
     public static bool d;
     public static double w;
     public static int m;
@@ -30,9 +30,6 @@ internal sealed partial class LaunchFlags
     public static int n;
     public static bool i;
     public struct LaunchEntry
-    {
-    }
-    public struct BzoItem
     {
         public int a;
         public string bzq;
