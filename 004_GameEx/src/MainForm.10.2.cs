@@ -556,13 +556,13 @@ public partial class MainForm : System.Windows.Forms.Form
                                                 IniFile shortcut = new IniFile(fullName);
                                                 string url = shortcut.c("InternetShortcut", "url");
                                                 bool fromCache = false;
-                                                // bhp is set before the first download check and is
+                                                // bho is set before the first download check and is
                                                 // never cleared here, so cache reading and writing
                                                 // through this path happens at most once. Later .url
                                                 // files go straight to wc.
-                                                if ((StringCompare.a(url, "", false) != 0) & (!bhp))
+                                                if ((StringCompare.a(url, "", false) != 0) & (!bho))
                                                 {
-                                                    bhp = true;
+                                                    bho = true;
                                                     CachedDownload cached = new CachedDownload(FileUtil.ab() + "\\GAMEEX\\DOWNLOADS\\" + FileUtil.g(url));
                                                     // A cached copy is used if one exists and the value
                                                     // StringUtil.bp returns for its date is less than

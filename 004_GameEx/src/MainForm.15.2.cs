@@ -780,7 +780,7 @@ public partial class MainForm : Form
 				ViewRefresher.a(ref ViewRefresher.l);
 				BrowseState.cu = "";
 				// mp set to -1 and the cleared cu force kk to rebuild the layout from scratch.
-				AppState.mp = -1;
+				AppState.mo = -1;
 				GameList.i[AppState.oq].aa = "";
 				kk(false, false);
 				return;

@@ -297,14 +297,14 @@ public partial class MainForm : Form
                                 case 403:
                                 case 404:
                                     {
-                                        if (!bhq & BackupOptions.h & !AppState.ea)
+                                        if (!bhp & BackupOptions.h & !AppState.ea)
                                         {
                                             ge();
                                             fx();
                                             kd(true, true);
                                         }
 
-                                        bhq = true;
+                                        bhp = true;
                                         AppState.rx = false;
                                         if (HandleHelper.hi(AppState.dr) != 0)
                                             HandleHelper.bb(ref AppState.dr);
@@ -321,21 +321,21 @@ public partial class MainForm : Form
                                 case 18:
                                 case 601:
                                     {
-                                        if (!bhq & BackupOptions.h & !AppState.ea)
+                                        if (!bhp & BackupOptions.h & !AppState.ea)
                                         {
                                             ge();
                                             fx();
                                             kd(true, true);
                                         }
 
-                                        bhq = true;
+                                        bhp = true;
                                         AppState.rx = true;
                                         break;
                                     }
                             }
 
                             if (GameList.t[AppState.te].a)
-                                bhq = true;
+                                bhp = true;
 
                             Launcher.d();
 
@@ -602,7 +602,7 @@ public partial class MainForm : Form
                                         AppState.dp = "";
                                         if (AppState.oq <= StringUtil.bl(GameList.i))
                                             GameList.i[AppState.oq].aa = "";
-                                        AppState.mp = -20;
+                                        AppState.mo = -20;
                                     }
                                 }
                             }
@@ -780,7 +780,7 @@ public partial class MainForm : Form
                                     if (AppState.rk)
                                         BrowseState.bc = true;
 
-                                    AppState.mp = -20;
+                                    AppState.mo = -20;
                                     GameList.i[AppState.oq].aa = "";
                                     if (!BrowseState.bx)
                                         AppState.dp = "";

@@ -554,7 +554,7 @@ public partial class MainForm : Form
                         global::BrowseState.cu = "";
                         global::ScrollState.aa = global::ScrollState.bzo;
                         this.ny();
-                        global::AppState.mp = -1;
+                        global::AppState.mo = -1;
                         global::GameList.i[global::AppState.oq].aa = "";
                         global::AppState.dp = "";
                         global::AudioController.c.n(3, true);
@@ -603,7 +603,7 @@ public partial class MainForm : Form
                             }
 
                             this.iq(85, true, false, true);
-                            global::AppState.mp = -20;
+                            global::AppState.mo = -20;
                             global::GameList.i[global::AppState.oq].aa = "";
                             if (global::StringCompare.a(global::AppState.la, "", false) != 0 && !global::BrowseState.bc)
                             {

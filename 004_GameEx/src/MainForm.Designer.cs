@@ -499,7 +499,7 @@ public partial class MainForm : Form
 				b.Enabled = true;
 				RenderState.e = 58;
 				ScrollState.w = 0.05;
-				AppState.mp = -20;
+				AppState.mo = -20;
 				GameList.i[AppState.oq].aa = "";
 				f.Enabled = true;
 				AppState.dp = "";
@@ -558,7 +558,7 @@ public partial class MainForm : Form
 			b.Enabled = true;
 			RenderState.e = 58;
 			ScrollState.w = 0.05;
-			AppState.mp = -20;
+			AppState.mo = -20;
 			GameList.i[AppState.oq].aa = "";
 			f.Enabled = true;
 			AppState.dp = "";

@@ -199,7 +199,7 @@ public partial class MainForm
     private bool bdu; // MainForm.13.cs:288
     private int bdq; // MainForm.13.cs:1042
     private int bdr; // MainForm.13.cs:1044
-    private bool bhp; // MainForm.10.2.cs:563
+    private bool bhp; // MainForm.16.2.cs:300 (build B: bhq)
     private int bfd; // MainForm.15.cs:548
     private int bfh; // MainForm.15.cs:577
     private string bdd; // MainForm.10.cs:416

@@ -222,7 +222,7 @@ internal sealed partial class AppState
     public static bool aj;
     public static bool ak;
     public static bool kv;
-    public static Rectangle ox;
+    public static Rectangle[] ox = new Rectangle[6];
     public static string[] ix;
     public static bool tt;
     public static GyInfo gy = new GyInfo();
