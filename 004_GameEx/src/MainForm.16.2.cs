@@ -18,7 +18,7 @@ public partial class MainForm : Form
     {
         if (forceRebuild || !bhw)
         {
-            bjg = false;
+            bjf = false;
             if (AppState.ng == 16)
             {
                 AppState.rk = false;
@@ -55,7 +55,7 @@ public partial class MainForm : Form
 
                     kh();
 
-                    bif = false;
+                    bie = false;
                     AppState.jc = false;
                     if (AppState.to && AppState.te == 30 && EmulatorRegistry.bl == 600 && EmulatorRegistry.bl == 600 && ChatState.ao)
                     {
@@ -153,7 +153,7 @@ public partial class MainForm : Form
                                 }
                             }
 
-                            bif = false;
+                            bie = false;
                             ChoiceList.t = true;
 
                             if (!AppState.jc)
@@ -226,7 +226,7 @@ public partial class MainForm : Form
                             // Snapshots the cursor, selection and filter state before the history
                             // push or pop below changes it. The forced-rebuild path writes these
                             // values back into the history entry when going back.
-                            big = AppState.oq; bih = AppState.np; bii = AppState.rd; bij = AppState.rf; bik = AppState.re; bil = AppState.ou; bim = AppState.nu; bin = AppState.ot; bio = AppState.nv; bip = AppState.os; biq = AppState.nw; bir = AppState.ny; bis = AppState.nz; bit = GameList.q.d; biu = GameList.i[AppState.oq].p; biv = GameList.i[AppState.oq].l; biw = GameList.i[AppState.oq].s; bix = GameList.i[AppState.oq].t; biy = GameList.q.e; biz = GameList.i[1].p; bja = GameList.i[1].r; bjb = GameList.i[1].e; bjc = AppState.rs; bjd = AppState.la; bje = EmulatorRegistry.bk; bjf = AppState.tj;
+                            bif = AppState.oq; big = AppState.np; bih = AppState.rc; bii = AppState.re; bij = AppState.rd; bik = AppState.ou; bil = AppState.nu; bim = AppState.ot; bin = AppState.nv; bio = AppState.os; bip = AppState.nw; biq = AppState.ny; bir = AppState.nz; bis = GameList.q.d; bit = GameList.i[AppState.oq].p; biu = GameList.i[AppState.oq].l; biv = GameList.i[AppState.oq].s; biw = GameList.i[AppState.oq].t; bix = GameList.q.e; biy = GameList.i[1].p; biz = GameList.i[1].r; bja = GameList.i[1].e; bjb = AppState.rr; bjc = AppState.la; bjd = EmulatorRegistry.bk; bje = AppState.tj;
 
                             if (!reuseState)
                             {
@@ -243,7 +243,7 @@ public partial class MainForm : Form
                                             // list type is copied only after the old one has been
                                             // saved into field b, so the pushed entry keeps the
                                             // list being left.
-                                            BrowseState.bd[BrowseState.be].n = AppState.rs; BrowseState.bd[BrowseState.be].e = AppState.oq; BrowseState.bd[BrowseState.be].f = AppState.np; BrowseState.bd[BrowseState.be].p = AppState.rd; BrowseState.bd[BrowseState.be].m = AppState.rf; BrowseState.bd[BrowseState.be].o = AppState.re; BrowseState.bd[BrowseState.be].g = AppState.ou; BrowseState.bd[BrowseState.be].h = AppState.nu; BrowseState.bd[BrowseState.be].i = AppState.ot; BrowseState.bd[BrowseState.be].j = AppState.nv; BrowseState.bd[BrowseState.be].k = AppState.os; BrowseState.bd[BrowseState.be].l = AppState.nw; BrowseState.bd[BrowseState.be].c = AppState.ny; BrowseState.bd[BrowseState.be].d = AppState.nz; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.oq].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.oq].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.oq].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.oq].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.tj; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
+                                            BrowseState.bd[BrowseState.be].n = AppState.rr; BrowseState.bd[BrowseState.be].e = AppState.oq; BrowseState.bd[BrowseState.be].f = AppState.np; BrowseState.bd[BrowseState.be].p = AppState.rc; BrowseState.bd[BrowseState.be].m = AppState.re; BrowseState.bd[BrowseState.be].o = AppState.rd; BrowseState.bd[BrowseState.be].g = AppState.ou; BrowseState.bd[BrowseState.be].h = AppState.nu; BrowseState.bd[BrowseState.be].i = AppState.ot; BrowseState.bd[BrowseState.be].j = AppState.nv; BrowseState.bd[BrowseState.be].k = AppState.os; BrowseState.bd[BrowseState.be].l = AppState.nw; BrowseState.bd[BrowseState.be].c = AppState.ny; BrowseState.bd[BrowseState.be].d = AppState.nz; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.oq].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.oq].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.oq].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.oq].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.tj; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
                                             // When the push runs one past the last usable slot,
                                             // entries 2..n shift down by one and the oldest at
                                             // slot 1 is dropped. The index is then pinned to the
@@ -270,7 +270,7 @@ public partial class MainForm : Form
                                 {
                                     BrowseState.be--;
 
-                                    AppState.rs = BrowseState.bd[BrowseState.be].n; AppState.oq = BrowseState.bd[BrowseState.be].e; AppState.np = BrowseState.bd[BrowseState.be].f; AppState.ot = BrowseState.bd[BrowseState.be].i; AppState.nv = BrowseState.bd[BrowseState.be].j; AppState.os = BrowseState.bd[BrowseState.be].k; AppState.nw = BrowseState.bd[BrowseState.be].l; AppState.ou = BrowseState.bd[BrowseState.be].g; AppState.nu = BrowseState.bd[BrowseState.be].h; AppState.ny = BrowseState.bd[BrowseState.be].c; AppState.nz = BrowseState.bd[BrowseState.be].d; AppState.te = BrowseState.bd[BrowseState.be].b; AppState.pc = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl;
+                                    AppState.rr = BrowseState.bd[BrowseState.be].n; AppState.oq = BrowseState.bd[BrowseState.be].e; AppState.np = BrowseState.bd[BrowseState.be].f; AppState.ot = BrowseState.bd[BrowseState.be].i; AppState.nv = BrowseState.bd[BrowseState.be].j; AppState.os = BrowseState.bd[BrowseState.be].k; AppState.nw = BrowseState.bd[BrowseState.be].l; AppState.ou = BrowseState.bd[BrowseState.be].g; AppState.nu = BrowseState.bd[BrowseState.be].h; AppState.ny = BrowseState.bd[BrowseState.be].c; AppState.nz = BrowseState.bd[BrowseState.be].d; AppState.te = BrowseState.bd[BrowseState.be].b; AppState.pc = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl;
                                 }
 
                                 // Clamps an index left one past the end so later reads of bd[be]
@@ -391,9 +391,9 @@ public partial class MainForm : Form
                                 BrowseState.cy = "";
                             }
 
-                            if (!bif)
+                            if (!bie)
                             {
-                                bif = true;
+                                bie = true;
                                 bool settingsLocked = AppState.bd;
                                 if (AppState.ea & !settingsLocked && !skipListSettings)
                                 {
@@ -685,7 +685,7 @@ public partial class MainForm : Form
                                 AppState.sn = false;
                             }
 
-                            if (bjf == 341 | AppState.te == 341 | AppState.te == 1170)
+                            if (bje == 341 | AppState.te == 341 | AppState.te == 1170)
                                 forceRebuild = true;
 
                             switch (AppState.te)
@@ -745,33 +745,33 @@ public partial class MainForm : Form
                                     {
                                         // When going back with a forced rebuild, the entry just
                                         // popped is overwritten with the snapshot taken before the
-                                        // pop. bjg records that this happened.
-                                        bjg = true;
-                                        BrowseState.bd[BrowseState.be].e = big;
-                                        BrowseState.bd[BrowseState.be].f = bih;
-                                        BrowseState.bd[BrowseState.be].p = bii;
-                                        BrowseState.bd[BrowseState.be].m = bij;
-                                        BrowseState.bd[BrowseState.be].o = bik;
-                                        BrowseState.bd[BrowseState.be].g = bil;
-                                        BrowseState.bd[BrowseState.be].h = bim;
-                                        BrowseState.bd[BrowseState.be].i = bin;
-                                        BrowseState.bd[BrowseState.be].j = bio;
-                                        BrowseState.bd[BrowseState.be].k = bip;
-                                        BrowseState.bd[BrowseState.be].l = biq;
-                                        BrowseState.bd[BrowseState.be].c = bir;
-                                        BrowseState.bd[BrowseState.be].d = bis;
-                                        BrowseState.bd[BrowseState.be].q = bit;
-                                        BrowseState.bd[BrowseState.be].t = biu;
-                                        BrowseState.bd[BrowseState.be].y = bix;
-                                        BrowseState.bd[BrowseState.be].r = biv;
-                                        BrowseState.bd[BrowseState.be].s = biw;
-                                        BrowseState.bd[BrowseState.be].bsr = biy;
-                                        BrowseState.bd[BrowseState.be].u = biz;
-                                        BrowseState.bd[BrowseState.be].v = bja;
-                                        BrowseState.bd[BrowseState.be].w = bjb;
-                                        BrowseState.bd[BrowseState.be].b = bjf;
-                                        BrowseState.bd[BrowseState.be].z = bje;
-                                        BrowseState.bd[BrowseState.be].x = bjd;
+                                        // pop. bjf records that this happened.
+                                        bjf = true;
+                                        BrowseState.bd[BrowseState.be].e = bif;
+                                        BrowseState.bd[BrowseState.be].f = big;
+                                        BrowseState.bd[BrowseState.be].p = bih;
+                                        BrowseState.bd[BrowseState.be].m = bii;
+                                        BrowseState.bd[BrowseState.be].o = bij;
+                                        BrowseState.bd[BrowseState.be].g = bik;
+                                        BrowseState.bd[BrowseState.be].h = bil;
+                                        BrowseState.bd[BrowseState.be].i = bim;
+                                        BrowseState.bd[BrowseState.be].j = bin;
+                                        BrowseState.bd[BrowseState.be].k = bio;
+                                        BrowseState.bd[BrowseState.be].l = bip;
+                                        BrowseState.bd[BrowseState.be].c = biq;
+                                        BrowseState.bd[BrowseState.be].d = bir;
+                                        BrowseState.bd[BrowseState.be].q = bis;
+                                        BrowseState.bd[BrowseState.be].t = bit;
+                                        BrowseState.bd[BrowseState.be].y = biw;
+                                        BrowseState.bd[BrowseState.be].r = biu;
+                                        BrowseState.bd[BrowseState.be].s = biv;
+                                        BrowseState.bd[BrowseState.be].bsr = bix;
+                                        BrowseState.bd[BrowseState.be].u = biy;
+                                        BrowseState.bd[BrowseState.be].v = biz;
+                                        BrowseState.bd[BrowseState.be].w = bja;
+                                        BrowseState.bd[BrowseState.be].b = bje;
+                                        BrowseState.bd[BrowseState.be].z = bjd;
+                                        BrowseState.bd[BrowseState.be].x = bjc;
                                     }
 
                                     // Going-back mode ends after a rebuild unless rk requests it
@@ -803,7 +803,7 @@ public partial class MainForm : Form
                             }
                             else
                             {
-                                StartWorker(ref bjf);
+                                StartWorker(ref bje);
                             }
                         }
                     }

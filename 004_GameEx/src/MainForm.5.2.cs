@@ -1180,7 +1180,7 @@ public partial class MainForm : Form
                             // Nothing opens here unless sp(rs) gives a non-empty string. pa 1, 2
                             // and 3 open 2011, 2012 and 2013. pa 4 opens 2014 when FlagHolder.a is
                             // set and 2015 otherwise. pa 5 always opens 2015.
-                            if (global::StringCompare.a(Conversions.ToString(this.sp(global::AppState.rs)), "", false) != 0)
+                            if (global::StringCompare.a(Conversions.ToString(this.sp(global::AppState.rr)), "", false) != 0)
                             {
                                 if (global::AppState.pa == 2)
                                 {

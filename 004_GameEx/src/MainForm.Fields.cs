@@ -148,7 +148,7 @@ public partial class MainForm
     private bool bia; // MainForm.5.cs:193
     private bool bht; // MainForm.5.cs:200
     private bool bjf; // MainForm.5.cs:233
-    private bool bif; // MainForm.5.cs:234
+    private int bif; // MainForm.5.cs:234
     private DeviceEntry[] deviceList; // MainForm.19.2.cs:77
     private Thread uplayMediaThread; // Banner.Uplay.cs:244
     private Rectangle aye; // MainForm.28.cs:58
@@ -192,7 +192,8 @@ public partial class MainForm
     private string asi; // MainForm.SetMusicPlayList.cs:56
     /// <summary>The encoding runitgame.bat is written in (asp and batchEncoding are its B and readable names).</summary>
     private System.Text.Encoding asq = System.Text.Encoding.Default; // MainForm.2.cs:84
-    private bool bhd; // MainForm.vb.cs:941
+    private bool bhc; // MainForm.vb.cs:941 (build B: bhd)
+    private InputState.WindowPlacement bhd; // MainForm.cs:726
     private int bmr; // MainForm.25.cs:38
     private int bms; // MainForm.25.cs:40
     private string bmm; // MainForm.25.cs:72
@@ -223,11 +224,11 @@ public partial class MainForm
     private StreamReader dataReader; // MainForm.20.2.cs:897
     private int azf; // MainForm.3.cs:1155
     private int azc; // MainForm.3.cs:1202
-    private object big; // MainForm.5.cs:235
-    private int bih; // MainForm.5.cs:236
+    private int big; // MainForm.5.cs:235
+    private string bih; // MainForm.5.cs:236
     private string bii; // MainForm.5.cs:237
     private string bij; // MainForm.5.cs:238 (a saved view's string; B's AppState.rf in 16.2 is not A's hook)
-    private string bik; // MainForm.5.cs:239
+    private int bik; // MainForm.5.cs:239
     private int bil; // MainForm.5.cs:240
     private int bim; // MainForm.5.cs:241
     private int bin; // MainForm.5.cs:242
@@ -287,7 +288,7 @@ public partial class MainForm
     private bool bhx; // MainForm.5.cs:34
     private bool bhy; // MainForm.5.cs:47
     private int bhr; // MainForm.5.cs:65
-    private object bjc; // MainForm.5.cs:258
+    private string bjc; // MainForm.5.cs:258
     private Thread bhz; // MainForm.5.cs:308
     private Thread auw; // MainForm.5.cs:419
     private Thread bat; // MainForm.5.cs:482
@@ -304,7 +305,7 @@ public partial class MainForm
     private ArrayList azo; // MainForm.20.cs:850
     private bool azp; // MainForm.20.cs:851
     private bool bho; // MainForm.19.cs:1052
-    private object bjb; // MainForm.16.2.cs:229
+    private string bjb; // MainForm.16.2.cs:229
     private Thread auv; // MainForm.16.2.cs:717
     private object[] uplayGames; // Banner.Uplay.cs:79
     private object workerArgument; // MainForm.12.2.cs:105

@@ -41,7 +41,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 		string result = default(string);
 		// "?" becomes a space and "*" is dropped. A given query also drops ":" and folds double
 		// spaces.
-		string text = global::StringUtil.x(global::StringUtil.@as(global::StringUtil.@as(global::StringUtil.aj(this.sp(global::AppState.rs)), "?", " "), "*", ""));
+		string text = global::StringUtil.x(global::StringUtil.@as(global::StringUtil.@as(global::StringUtil.aj(this.sp(global::AppState.rr)), "?", " "), "*", ""));
 		if (0 != global::StringCompare.a(query, "", false))
 		{
 			text = global::StringUtil.x(global::StringUtil.@as(global::StringUtil.@as(global::StringUtil.@as(global::StringUtil.@as(global::StringUtil.aj(this.sp(query)), "?", " "), "*", ""), ":", ""), "  ", " "));

@@ -937,8 +937,8 @@ public partial class MainForm : Form
 						}
 					}
 					// This fallback polls devices 0 to 3 only when no pad gave input. Any
-					// exception sets bhd, which turns it off for every later call.
-					if (!anyInput && !bhd)
+					// exception sets bhc, which turns it off for every later call.
+					if (!anyInput && !bhc)
 					{
 						try
 						{
@@ -1030,7 +1030,7 @@ public partial class MainForm : Form
 						}
 						catch (Exception)
 						{
-							bhd = true;
+							bhc = true;
 						}
 					}
 				}

@@ -213,7 +213,6 @@ internal sealed partial class AppState
     public static double cg;
     public static float nj;
     public static bool hj;
-    public static object rs;
     public static object jm;
     public static bool fk;
     public static bool PortraitMode;

@@ -104,7 +104,7 @@ internal sealed partial class BackgroundImages
         public int z;
         public string o;
         public string u;
-        public int p;
+        public string p;
         public string bsq;
         public string v;
         public string w;
@@ -112,9 +112,9 @@ internal sealed partial class BackgroundImages
         public string m;
         public string r;
         public string s;
-        public bool e;
-        public object f;
-        public string g;
+        public int e;
+        public int f;
+        public int g;
         public int h;
         public int i;
         public int j;

@@ -30,8 +30,8 @@ internal sealed partial class BrowseState
     public static bool bx;
     public struct BdItem
     {
-        public bool b;
-        public object e;
+        public int b;
+        public int e;
         public int f;
         public int g;
         public int h;
@@ -40,22 +40,22 @@ internal sealed partial class BrowseState
         public int k;
         public int l;
         public int c;
-        public string d;
-        public int x;
+        public int d;
+        public string x;
         public int z;
-        public object n;
+        public string n;
         public string p;
-        public object m;
+        public string m;
         public string o;
-        public object bsr;
-        public object q;
+        public string bsr;
+        public string q;
         public string t;
-        public object y;
+        public string y;
         public string r;
         public string s;
-        public object u;
-        public object v;
-        public object w;
+        public string u;
+        public string v;
+        public string w;
     }
 }
 
