@@ -11,9 +11,9 @@ public partial class MainForm : global::System.Windows.Forms.Form
 		global::GameList.a();
 		int num = 1;
 		// The flag is cleared once the current time value passes the stored one plus one.
-		if (global::AppState.hj + 1 < global::StringUtil.bq(global::StringUtil.bt()))
+		if (global::AppState.hi + 1 < global::StringUtil.bq(global::StringUtil.bt()))
 		{
-			global::AppState.hh = false;
+			global::AppState.hg = false;
 		}
 		global::GameList.i[num].e = "[" + global::AppConfig2.ConfigValues.bu + "]";
 		global::GameList.i[num].d = "Search";

@@ -12,7 +12,7 @@ internal partial class BoolParser
 	/// <summary>Windows 7 or later: launch batch files switch to code page 65001 (set at start).</summary>
 	public static bool caj;
 	public static bool q;
-	public static bool OverlayActive;
+	public static bool OverlayActive { get => caf; set => caf = value; }
 	public static bool AbortCheckEnabled;
 	public static bool IdleBlocked;
 	public static bool ListUploadCurrent { get => cah; set => cah = value; }

@@ -444,7 +444,6 @@ internal sealed partial class AppState
     public static int VisibleItemCount;
     public static int DefaultWidth;
     public static int DefaultHeight;
-    public static bool hh;
     public static object ek;
     public static bool nd;
     public static bool hp;
