@@ -61,7 +61,7 @@ public partial class MainForm : Form
 				// placed so the last entry sits three rows above the bottom of the visible rows.
 				// For example, 50 entries and 12 rows gives a top of 50 - 9 = 41, clamped to 1 for
 				// short lists.
-				AppState.np = AppState.op - (AppState.oe - 3);
+				AppState.np = AppState.op - (AppState.od - 3);
 				if (AppState.np < 1)
 				{
 					AppState.np = 1;
@@ -97,7 +97,7 @@ public partial class MainForm : Form
 					AppState.oq++;
 					// The selection has gone past the last row allowed before scrolling, which is
 					// three rows short of oe, so the window top moves down by one.
-					if (AppState.oq - AppState.np > AppState.oe - 3)
+					if (AppState.oq - AppState.np > AppState.od - 3)
 					{
 						AppState.np++;
 						// The scroll offset is capped at three steps of nr in either direction, so
@@ -143,7 +143,7 @@ public partial class MainForm : Form
 				AppState.oq++;
 				AppState.np++;
 				AppState.nr = 0d;
-				if (AppState.oq - AppState.np > AppState.oe - 3)
+				if (AppState.oq - AppState.np > AppState.od - 3)
 				{
 					AppState.np++;
 					AppState.nr = 0d;
@@ -266,9 +266,9 @@ public partial class MainForm : Form
 			{
 				// The window can still move a full page. A page step is of - 2 entries, and both
 				// the selection and the window top are clamped to op.
-				if (AppState.np < AppState.op - (AppState.oe - 3) && AppState.oq != AppState.op)
+				if (AppState.np < AppState.op - (AppState.od - 3) && AppState.oq != AppState.op)
 				{
-					if (AppState.oq == AppState.np + (AppState.oe - 3) || ScrollState.d || ScrollState.e)
+					if (AppState.oq == AppState.np + (AppState.od - 3) || ScrollState.d || ScrollState.e)
 					{
 						// The arrow variants skip na() but still call qr().
 						if (StringCompare.a(ChatState.bf, "PAGEDOWNARROW", false) != 0)
@@ -276,8 +276,8 @@ public partial class MainForm : Form
 							na();
 						}
 						qr();
-						AppState.oq += AppState.of - 2;
-						AppState.np += AppState.of - 2;
+						AppState.oq += AppState.oe - 2;
+						AppState.np += AppState.oe - 2;
 						if (AppState.oq > AppState.op)
 						{
 							AppState.oq = AppState.op;
@@ -297,7 +297,7 @@ public partial class MainForm : Form
 						qr();
 						// On the first press the selection only moves to the last scroll row of
 						// the current window. A second press from that row moves a whole page.
-						AppState.oq = AppState.np + (AppState.oe - 3);
+						AppState.oq = AppState.np + (AppState.od - 3);
 					}
 				}
 				else
@@ -336,7 +336,7 @@ public partial class MainForm : Form
 			AudioController.j.d = true;
 			if (AppState.oq > 1)
 			{
-				if (AppState.oq > AppState.oe - 1)
+				if (AppState.oq > AppState.od - 1)
 				{
 					// If the selection is not at the window top, this press only moves it to the
 					// top row. A full page up happens only when it is already there or a scroll
@@ -356,8 +356,8 @@ public partial class MainForm : Form
 						na();
 					}
 					qr();
-					AppState.oq = AppState.oq - AppState.of + 2;
-					AppState.np = AppState.np - AppState.of + 2;
+					AppState.oq = AppState.oq - AppState.oe + 2;
+					AppState.np = AppState.np - AppState.oe + 2;
 					if (AppState.oq < 1)
 					{
 						AppState.oq = 1;
@@ -383,7 +383,7 @@ public partial class MainForm : Form
 			else if ((AppState.su || AppState.sm))
 			{
 				na();
-				AppState.np = AppState.op - (AppState.oe - 3);
+				AppState.np = AppState.op - (AppState.od - 3);
 				if (AppState.np > AppState.op)
 				{
 					AppState.np = AppState.op;

@@ -21,7 +21,7 @@ public partial class MainForm
                     }
                     // Throughout this method dfo() acts as the column count and dfn() as the row
                     // count. oe is one past a full page: with dfn() = 3 and dfo() = 4 it is 13.
-                    AppState.oe = AppState.bx.dfn() * AppState.bx.dfo() + 1;
+                    AppState.od = AppState.bx.dfn() * AppState.bx.dfo() + 1;
                     // Both are clamped to 1 because the arithmetic below uses them as 1-based
                     // indexes into GameList.i.
                     if (AppState.oq < 1)
