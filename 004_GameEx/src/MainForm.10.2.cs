@@ -25,7 +25,7 @@ public partial class MainForm : System.Windows.Forms.Form
         {
             path = "";
         };
-        AppState.pb = 1;
+        AppState.pa = 1;
         int index = 1;
         StringBuilder skipList = new StringBuilder();
         string[] folders = new string[0];
@@ -463,9 +463,9 @@ public partial class MainForm : System.Windows.Forms.Form
                     // The extension list is a set of ";*.ext;" tokens. The check further down
                     // looks for ".ext;" inside it, so the leading "*" does not stop a match.
                     string extensions = FileFilters.caq + ";*.sid;*.mp1;*.mp2;*.mp3;*.ogg;*.wma;*.wav;*.m4a;*.flac;*.png;*.gif;*.jpg;*.jpeg;*.bmp;*.pdf;*.kar;*.cdg;*.cbr;*.cbz;*.cbt;*.txt;*.nfo";
-                    // When AppState.ty is set, the list is shorter: images other than png and jpg,
+                    // When AppState.tx is set, the list is shorter: images other than png and jpg,
                     // pdf, karaoke, comic and text files are left out.
-                    if (AppState.ty)
+                    if (AppState.tx)
                     {
                         extensions = FileFilters.caq + ";*.sid;*.mp1;*.mp2;*.mp3;*.ogg;*.wma;*.wav;*.m4a;*.flac;*.png;*.jpg;*.jpeg";
                     };

@@ -816,7 +816,7 @@ public partial class MainForm : Form
         {
             AppState.tl = false;
 
-            if (AppState.ty)
+            if (AppState.tx)
             {
                 AppState.te = 135;
             }

@@ -1490,7 +1490,7 @@ public partial class MainForm : Form
 			{
 				EmulatorRegistry.bl = GameList.i[AppState.oq].u;
 				// ty selects radio view 130, otherwise 134.
-				if (AppState.ty)
+				if (AppState.tx)
 				{
 					iq(130, true, false, true);
 				}
@@ -1615,7 +1615,7 @@ public partial class MainForm : Form
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				// bk chooses the action after shutdown: 1 shuts down, 2 logs off, 3 restarts.
-				AppState.bk = 1;
+				AppState.bj = 1;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Restart-|-", false) == 0)
@@ -1636,7 +1636,7 @@ public partial class MainForm : Form
 				AppState.tn = true;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
-				AppState.bk = 3;
+				AppState.bj = 3;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-DELETEFAV-|-", false) == 0)
@@ -1682,7 +1682,7 @@ public partial class MainForm : Form
 				AppState.tn = true;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
-				AppState.bk = 2;
+				AppState.bj = 2;
 				return;
 			}
 			if (StringCompare.a(itemCommand, "-|-Suspend-|-", false) == 0)

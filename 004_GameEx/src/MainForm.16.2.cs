@@ -24,7 +24,7 @@ public partial class MainForm : Form
                 AppState.rk = false;
                 // The first entry into this state starts the zoom animation at 0.06, and the flag
                 // `to` keeps it from restarting.
-                if (AppState.tj == 50 || AppState.tj == 17 && AppState.te == 10 && !BrowseState.bc)
+                if (AppState.ti == 50 || AppState.ti == 17 && AppState.te == 10 && !BrowseState.bc)
                 {
                     if (!AppState.to)
                     {
@@ -210,7 +210,7 @@ public partial class MainForm : Form
                                 gd();
                             }
 
-                            if (AppState.tj == 30)
+                            if (AppState.ti == 30)
                             {
                                 avh.X = 0;
                                 avh.Y = 0;
@@ -226,7 +226,7 @@ public partial class MainForm : Form
                             // Snapshots the cursor, selection and filter state before the history
                             // push or pop below changes it. The forced-rebuild path writes these
                             // values back into the history entry when going back.
-                            bif = AppState.oq; big = AppState.np; bih = AppState.rc; bii = AppState.re; bij = AppState.rd; bik = AppState.ou; bil = AppState.nu; bim = AppState.ot; bin = AppState.nv; bio = AppState.os; bip = AppState.nw; biq = AppState.ny; bir = AppState.nz; bis = GameList.q.d; bit = GameList.i[AppState.oq].p; biu = GameList.i[AppState.oq].l; biv = GameList.i[AppState.oq].s; biw = GameList.i[AppState.oq].t; bix = GameList.q.e; biy = GameList.i[1].p; biz = GameList.i[1].r; bja = GameList.i[1].e; bjb = AppState.rr; bjc = AppState.la; bjd = EmulatorRegistry.bk; bje = AppState.tj;
+                            bif = AppState.oq; big = AppState.np; bih = AppState.rc; bii = AppState.re; bij = AppState.rd; bik = AppState.ou; bil = AppState.nu; bim = AppState.ot; bin = AppState.nv; bio = AppState.os; bip = AppState.nw; biq = AppState.ny; bir = AppState.nz; bis = GameList.q.d; bit = GameList.i[AppState.oq].p; biu = GameList.i[AppState.oq].l; biv = GameList.i[AppState.oq].s; biw = GameList.i[AppState.oq].t; bix = GameList.q.e; biy = GameList.i[1].p; biz = GameList.i[1].r; bja = GameList.i[1].e; bjb = AppState.rr; bjc = AppState.la; bjd = EmulatorRegistry.bk; bje = AppState.ti;
 
                             if (!reuseState)
                             {
@@ -234,7 +234,7 @@ public partial class MainForm : Form
                                 {
                                     if (AppState.te != 20 || AppState.te == 20 && (!EmulatorRegistry.bf[EmulatorRegistry.bl].cx || !df(EmulatorRegistry.bl)))
                                     {
-                                        if (AppState.te != 45 && AppState.te != 551 && AppState.te != 300 && AppState.te != 135 && !AppState.tv)
+                                        if (AppState.te != 45 && AppState.te != 551 && AppState.te != 300 && AppState.te != 135 && !AppState.tu)
                                         {
                                             // Pushes the current cursor, filter, list type and
                                             // emulator onto the back history at index
@@ -243,7 +243,7 @@ public partial class MainForm : Form
                                             // list type is copied only after the old one has been
                                             // saved into field b, so the pushed entry keeps the
                                             // list being left.
-                                            BrowseState.bd[BrowseState.be].n = AppState.rr; BrowseState.bd[BrowseState.be].e = AppState.oq; BrowseState.bd[BrowseState.be].f = AppState.np; BrowseState.bd[BrowseState.be].p = AppState.rc; BrowseState.bd[BrowseState.be].m = AppState.re; BrowseState.bd[BrowseState.be].o = AppState.rd; BrowseState.bd[BrowseState.be].g = AppState.ou; BrowseState.bd[BrowseState.be].h = AppState.nu; BrowseState.bd[BrowseState.be].i = AppState.ot; BrowseState.bd[BrowseState.be].j = AppState.nv; BrowseState.bd[BrowseState.be].k = AppState.os; BrowseState.bd[BrowseState.be].l = AppState.nw; BrowseState.bd[BrowseState.be].c = AppState.ny; BrowseState.bd[BrowseState.be].d = AppState.nz; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.oq].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.oq].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.oq].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.oq].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.tj; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
+                                            BrowseState.bd[BrowseState.be].n = AppState.rr; BrowseState.bd[BrowseState.be].e = AppState.oq; BrowseState.bd[BrowseState.be].f = AppState.np; BrowseState.bd[BrowseState.be].p = AppState.rc; BrowseState.bd[BrowseState.be].m = AppState.re; BrowseState.bd[BrowseState.be].o = AppState.rd; BrowseState.bd[BrowseState.be].g = AppState.ou; BrowseState.bd[BrowseState.be].h = AppState.nu; BrowseState.bd[BrowseState.be].i = AppState.ot; BrowseState.bd[BrowseState.be].j = AppState.nv; BrowseState.bd[BrowseState.be].k = AppState.os; BrowseState.bd[BrowseState.be].l = AppState.nw; BrowseState.bd[BrowseState.be].c = AppState.ny; BrowseState.bd[BrowseState.be].d = AppState.nz; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.oq].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.oq].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.oq].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.oq].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.ti; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.ti = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
                                             // When the push runs one past the last usable slot,
                                             // entries 2..n shift down by one and the oldest at
                                             // slot 1 is dropped. The index is then pinned to the
@@ -260,7 +260,7 @@ public partial class MainForm : Form
                                     }
                                 }
 
-                                AppState.tv = false;
+                                AppState.tu = false;
 
                                 // Going back pops one level only when an earlier entry exists,
                                 // because slot 0 is never restored. The popped entry's list type
@@ -270,7 +270,7 @@ public partial class MainForm : Form
                                 {
                                     BrowseState.be--;
 
-                                    AppState.rr = BrowseState.bd[BrowseState.be].n; AppState.oq = BrowseState.bd[BrowseState.be].e; AppState.np = BrowseState.bd[BrowseState.be].f; AppState.ot = BrowseState.bd[BrowseState.be].i; AppState.nv = BrowseState.bd[BrowseState.be].j; AppState.os = BrowseState.bd[BrowseState.be].k; AppState.nw = BrowseState.bd[BrowseState.be].l; AppState.ou = BrowseState.bd[BrowseState.be].g; AppState.nu = BrowseState.bd[BrowseState.be].h; AppState.ny = BrowseState.bd[BrowseState.be].c; AppState.nz = BrowseState.bd[BrowseState.be].d; AppState.te = BrowseState.bd[BrowseState.be].b; AppState.pc = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl;
+                                    AppState.rr = BrowseState.bd[BrowseState.be].n; AppState.oq = BrowseState.bd[BrowseState.be].e; AppState.np = BrowseState.bd[BrowseState.be].f; AppState.ot = BrowseState.bd[BrowseState.be].i; AppState.nv = BrowseState.bd[BrowseState.be].j; AppState.os = BrowseState.bd[BrowseState.be].k; AppState.nw = BrowseState.bd[BrowseState.be].l; AppState.ou = BrowseState.bd[BrowseState.be].g; AppState.nu = BrowseState.bd[BrowseState.be].h; AppState.ny = BrowseState.bd[BrowseState.be].c; AppState.nz = BrowseState.bd[BrowseState.be].d; AppState.te = BrowseState.bd[BrowseState.be].b; AppState.pc = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.ti = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl;
                                 }
 
                                 // Clamps an index left one past the end so later reads of bd[be]
@@ -344,7 +344,7 @@ public partial class MainForm : Form
                                 AppState.bx.d();
 
                             if (!reuseState)
-                                AppState.am = 0;
+                                AppState.al = 0;
                             // The array is replaced by a new zeroed one of the same length, which
                             // clears it without changing its size.
                             if (!reuseState && ScrollState.p.o is not null)

@@ -400,7 +400,7 @@ public partial class MainForm : Form
 
 	private bool IsCustomMenuEnabled()
 	{
-		if (ScrollState.d || ScrollState.e || ScrollState.j || AppState.ty || ConfigParser.h())
+		if (ScrollState.d || ScrollState.e || ScrollState.j || AppState.tx || ConfigParser.h())
 		{
 			return false;
 		}

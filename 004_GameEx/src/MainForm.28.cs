@@ -40,7 +40,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 								// and nothing is drawn.
 								if (isUpnpPicture | isFlagged || (global::AppState.te == 410 && global::AppState.pd || (global::AppState.te == 1005 && global::AppState.pd || (global::AppState.te == 40 && global::AppState.pd || global::AppState.te == 2013))))
 								{
-									global::AppState.ke = 255;
+									global::AppState.kd = 255;
 									return;
 								}
 								// q names the current selection; comparing it with axz and aya
@@ -57,7 +57,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 										ayc = false;
 										aye = default;
 										ayf = default;
-										ayb = global::AppState.ke;
+										ayb = global::AppState.kd;
 										// Starts at full strength 255 unless both au and az are
 										// set, in which case the fade continues from the level
 										// kept in ke.

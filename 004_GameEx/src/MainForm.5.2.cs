@@ -80,8 +80,8 @@ public partial class MainForm : Form
                     }
 
                     global::AppState.tr = true;
-                    global::AppState.tt = true;
-                    global::AppState.tu = 0.001;
+                    global::AppState.ts = true;
+                    global::AppState.tt = 0.001;
                     global::ViewRefresher.a(ref global::ViewRefresher.l);
                     // The selected label f[b] is compared with the configured bq text wrapped in
                     // angle brackets. The checks at 506, 512 and 533 do the same with br, bp and
@@ -562,11 +562,11 @@ public partial class MainForm : Form
                         // ad follows sq as it stands after the toggles above.
                         if (global::AppState.sq)
                         {
-                            global::AppState.ad = true;
+                            global::AppState.ac = true;
                         }
                         else
                         {
-                            global::AppState.ad = false;
+                            global::AppState.ac = false;
                         }
 
                         global::GameList.i[0].z = "";

@@ -195,7 +195,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 		while (trackEnumerator.MoveNext())
 		{
 			global::Freedb.Track track = trackEnumerator.Current;
-			if (!global::AppState.ty)
+			if (!global::AppState.tx)
 			{
 				global::AppState.qs = global::AppConfig2.ConfigValues.ak;
 				// The shown track number is 1-based, so the first track reads "1/12" on a 12-track
@@ -241,7 +241,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 				text5
 			}));
 			int num2;
-			if (!global::AppState.ty)
+			if (!global::AppState.tx)
 			{
 				// The only setting that differs between the two paths is the fourth argument:
 				// 160000 normally, 32000 when the flag is set. 44100 and 2 are the same on both.

@@ -12,7 +12,7 @@ public partial class MainForm : Form
 		string alsoLaunch = "";
 		if (ScrollState.w < -1d)
 		{
-			if (AppState.ty)
+			if (AppState.tx)
 			{
 				mouseMode = -1;
 			}
@@ -40,7 +40,7 @@ public partial class MainForm : Form
 				GameList.i[1].p = "-|-App-|-";
 				GameList.i[1].g = IniReader.a("ExternalApplications", "MapKeys_" + StringUtil.@as(ObjectConverter.dnq(id), " ", ""), "");
 				GameList.i[1].u = id;
-				if (AppState.ty)
+				if (AppState.tx)
 				{
 					mouseMode = -1;
 				}

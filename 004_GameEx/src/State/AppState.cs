@@ -27,6 +27,7 @@ internal sealed partial class AppState
     public static int ms;
     public static bool tl;
     public static int pa;
+    public static int bj;
     public static bool jr;
     public static int nf;
     public static bool mr;
@@ -148,7 +149,7 @@ internal sealed partial class AppState
     public static int gz;
     public static bool pe;
     public static int bz;
-    public static bool ty;
+    public static string ty;
     public static KeyboardHook rf;
     public static string dn;
     public static bool MameDisabled;
@@ -178,7 +179,7 @@ internal sealed partial class AppState
     public static bool je;
     public static int nn;
     public static int ed;
-    public static int tj;
+    public static bool tj;
     public static bool ky;
     public static string ne;
     public static string kp;
@@ -201,7 +202,7 @@ internal sealed partial class AppState
     public static IntPtr gn;
     public static double na;
     public static Rectangle hr;
-    public static int pb;
+    public static string pb;
     public static object jj;
     public static string js;
     public static object bh;
@@ -223,7 +224,7 @@ internal sealed partial class AppState
     public static bool kv;
     public static Rectangle[] ox = new Rectangle[6];
     public static string[] ix;
-    public static bool tt;
+    public static double tt;
     public static GyInfo gy = new GyInfo();
     public static string[] cd;
     public static int ev;
@@ -245,7 +246,7 @@ internal sealed partial class AppState
     public static object TagHandle;
     public static double jz;
     public static double jy;
-    public static int ke;
+    public static bool ke;
     public static int qe;
     public static double nt;
     public static bool IsLaunching;
@@ -261,7 +262,7 @@ internal sealed partial class AppState
     public static bool jf;
     public static string pw;
     public static bool dl;
-    public static int bk;
+    public static bool bk;
     public static object es;
     public static string eq;
     public static string er;
@@ -277,7 +278,7 @@ internal sealed partial class AppState
     public static bool tz;
     public static int PendingAudioAction;
     public static bool sr;
-    public static bool ad;
+    public static string ad;
     public static bool ir;
     public static bool u;
     public static bool dv;
@@ -306,7 +307,7 @@ internal sealed partial class AppState
     public static int MusicChannel;
     public static object k;
     public static int ah;
-    public static bool tv;
+    public static string tv;
     public static bool kw;
     public static int rk;
     public static bool sg;
@@ -336,7 +337,7 @@ internal sealed partial class AppState
     public static bool ge;
     public static bool mx;
     public static bool ho;
-    public static string ig;
+    public static int ig;
     public static string kq;
     public static string px;
     public static string qg;
@@ -398,7 +399,7 @@ internal sealed partial class AppState
     public static int LayoutMode;
     public static bool Suspended;
     public static bool CleanEmuNames;
-    public static double tu;
+    public static bool tu;
     public static int se;
     public static bool cf;
     public static bool eg;
@@ -429,7 +430,7 @@ internal sealed partial class AppState
     public static bool ln;
     public static bool p;
     public static bool qp;
-    public static int am;
+    public static bool am;
     public static int ft;
     public static double dd;
     public static bool gq;
@@ -501,14 +502,14 @@ internal sealed partial class AppState
     public static bool fo;
     public static object lh;
     public static bool cv;
-    public static string cr;
+    public static int cr;
     public static bool ie;
     public static bool mw;
     public static bool lb;
     public static bool cu;
     public static bool lj;
     public static bool v;
-    public static string ay;
+    public static int ay;
     public static int dg;
     public static bool lx;
     public static bool po;
@@ -516,7 +517,7 @@ internal sealed partial class AppState
     public static object gp;
     public static string br;
     public static bool sw;
-    public static string kb;
+    public static int kb;
     public static bool hd;
     public static string kh;
     public static bool ki;
