@@ -445,7 +445,7 @@ internal sealed partial class AppState
     public static int VisibleItemCount;
     public static int DefaultWidth;
     public static int DefaultHeight;
-    public static object ek;
+    public static string ek;
     public static bool nd;
     public static bool hp;
     public static bool BezelMode;

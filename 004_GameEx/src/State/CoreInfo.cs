@@ -32,7 +32,7 @@ internal sealed partial class CoreInfo
     public static bool v;
     public static bool l;
     public static bool z;
-    public static string n;
+    public static int n;
     public static string ae;
     public static string MameExecutable;
     public static string OtherMameExecutable;

@@ -39,7 +39,7 @@ internal sealed partial class InputState2
     public static int PanelState;
     public static bool at;
     public static bool av;
-    public static string ap;
+    public static bool ap;
     public static object ai;
     public static int[] aj;
     public static bool x;

@@ -13,7 +13,7 @@ internal sealed class PathConstants : ScreenLayout
     public static string c { get => ThemeMediaPath; set => ThemeMediaPath = value; }
     public static string bzx { get => CurrentName; set => CurrentName = value; }
     public static bool h { get => IsSelected; set => IsSelected = value; }
-    public static int g;
+    public static string g;
     public static string BackgroundsFolder;
     public static BzwInfo bzw = new BzwInfo();
     public class BzwInfo
