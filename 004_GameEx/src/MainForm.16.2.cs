@@ -21,7 +21,7 @@ public partial class MainForm : Form
             bjf = false;
             if (AppState.ng == 16)
             {
-                AppState.rk = false;
+                AppState.rj = false;
                 // The first entry into this state starts the zoom animation at 0.06, and the flag
                 // `to` keeps it from restarting.
                 if (AppState.ti == 50 || AppState.ti == 17 && AppState.te == 10 && !BrowseState.bc)
@@ -777,7 +777,7 @@ public partial class MainForm : Form
                                     // Going-back mode ends after a rebuild unless rk requests it
                                     // to stay on. rk was set to false when entering state 16.
                                     BrowseState.bc = false;
-                                    if (AppState.rk)
+                                    if (AppState.rj)
                                         BrowseState.bc = true;
 
                                     AppState.mo = -20;

@@ -596,7 +596,7 @@ public partial class MainForm : Form
                         if (global::StringCompare.a(global::ScrollState.p.f[global::ScrollState.p.b], "<" + global::AppConfig2.ConfigValues.bp + ">", false) == 0)
                         {
                             // When ib is set, only lw is raised and the section is not opened.
-                            if (global::AppState.ib)
+                            if (global::AppState.ia)
                             {
                                 global::AppState.lw = true;
                                 return;

@@ -89,16 +89,16 @@ public partial class MainForm : Form
 				}
 				try
 				{
+					AppState.ep = AppState.iq.b;
 					AppState.eq = AppState.iq.b;
-					AppState.er = AppState.iq.b;
 					AppState.et = "Daphne";
 				}
 				catch (Exception)
 				{
 					this.vr(24);
-					AppState.eq = AppState.iq.b;
+					AppState.ep = AppState.iq.b;
 					AppState.et = "Daphne";
-					AppState.er = AppState.iq.b;
+					AppState.eq = AppState.iq.b;
 				}
 			}
 		}
@@ -149,10 +149,10 @@ public partial class MainForm : Form
 				AppState.jn = BackupOptions.BakSelected.notselected;
 			}
 			this.wx(true, false);
-			AppState.gl = 0L;
+			AppState.gk = 0L;
 			if (HandleHelper.hi(ViewRefresher.i) == HandleHelper.ProcessKind.b || HandleHelper.hi(ViewRefresher.i) == HandleHelper.ProcessKind.d)
 			{
-				AppState.gl = Convert.ToInt64(HandleHelper.hy(ViewRefresher.i, 0) / 1000.0);
+				AppState.gk = Convert.ToInt64(HandleHelper.hy(ViewRefresher.i, 0) / 1000.0);
 			}
 			HandleHelper.bb(ref ViewRefresher.i);
 			HandleHelper.bb(ref ViewRefresher.h);

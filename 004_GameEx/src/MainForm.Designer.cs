@@ -109,10 +109,10 @@ public partial class MainForm : Form
 			{
 				sv();
 			}
-			AppState.gl = 0L;
+			AppState.gk = 0L;
 			if (HandleHelper.hi(ViewRefresher.i) == HandleHelper.ProcessKind.b | HandleHelper.hi(ViewRefresher.i) == HandleHelper.ProcessKind.d)
 			{
-				AppState.gl = Convert.ToInt64((double)HandleHelper.hy(ViewRefresher.i, 0) / 1000.0);
+				AppState.gk = Convert.ToInt64((double)HandleHelper.hy(ViewRefresher.i, 0) / 1000.0);
 			}
 			AppState.ky = true;
 			AppState.ok = 0;

@@ -192,7 +192,7 @@ internal sealed partial class AppState
     public static int sd;
     public static int sf;
     public static bool fq;
-    public static long gl;
+    public static bool gl;
     public static System.Collections.ArrayList WrappedLines { get => ko; set => ko = value; }
     public static bool fm;
     public static bool du;
@@ -265,7 +265,7 @@ internal sealed partial class AppState
     public static bool bk;
     public static object es;
     public static string eq;
-    public static string er;
+    public static GameList.GameEntry er;
     public static int ew;
     public static bool bn;
     public static bool CompactLayout;
