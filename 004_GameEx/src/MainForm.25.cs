@@ -79,7 +79,7 @@ public partial class MainForm : Form
 		{
 			bml = bmm;
 		}
-		if (StringCompare.a(text, "", false) == 0 || AppState.rm || x < 0)
+		if (StringCompare.a(text, "", false) == 0 || AppState.rl || x < 0)
 		{
 			bmi = bmk;
 			bmh = opacity;
@@ -119,7 +119,7 @@ public partial class MainForm : Form
 			bmi = bmk;
 			bmh = opacity;
 		}
-		else if (AppState.rm)
+		else if (AppState.rl)
 		{
 			bmi = bmk;
 			bmh = opacity;
@@ -338,12 +338,12 @@ public partial class MainForm : Form
 	}
 
 	/// <summary>
-	/// Draws text at full alpha with no clipping. It is skipped entirely while AppState.rm is set
+	/// Draws text at full alpha with no clipping. It is skipped entirely while AppState.rl is set
 	/// or under the listed mode combination.
 	/// </summary>
 	private void DrawPlainText(int x, int y, string text)
 	{
-		if (AppState.ng == 16 && AppState.fk && AppState.oo && !AppState.tl || AppState.rm)
+		if (AppState.nf == 16 && AppState.fj && AppState.on && !AppState.tk || AppState.rl)
 		{
 			return;
 		}
@@ -532,7 +532,7 @@ public partial class MainForm : Form
 		{
 			return 0;
 		}
-		if (AppState.rm)
+		if (AppState.rl)
 		{
 			return 0;
 		}
@@ -593,7 +593,7 @@ public partial class MainForm : Form
 			bcq.a(text, Convert.ToInt32(x), y, false, Color.FromArgb(190, 190, 255), 1f);
 			return 1;
 		}
-		if (AppState.gx == 0 | AppState.te == 400)
+		if (AppState.gw == 0 | AppState.te == 400)
 		{
 			if (spacing == 0)
 			{
@@ -753,7 +753,7 @@ public partial class MainForm : Form
 			x += 30;
 		}
 		AppState.dz = true;
-		if (!AppState.hp || AppState.rm || x < 0 || y < minY)
+		if (!AppState.hp || AppState.rl || x < 0 || y < minY)
 		{
 			return;
 		}
@@ -761,7 +761,7 @@ public partial class MainForm : Form
 		{
 			text = StringUtil.aj(text);
 		}
-		if (!(AppState.fk & (AppState.ng == 16) & !AppState.tl))
+		if (!(AppState.fj & (AppState.nf == 16) & !AppState.tk))
 		{
 			if (StringCompare.a(bmw, text, false) != 0)
 			{
@@ -864,7 +864,7 @@ public partial class MainForm : Form
 				target.Height = avb[StringUtil.s("W")].Height;
 				// Under the listed mode, tooltip glyph position and size scale with ScrollState.w.
 				// Scaled glyphs 13 pixels high or less stop the row in the check below.
-				if (ScrollState.w < 0.97 && AppState.ng == 16 && AppState.oj == 8 && AppState.to)
+				if (ScrollState.w < 0.97 && AppState.nf == 16 && AppState.oj == 8 && AppState.to)
 				{
 					target.X = Convert.ToInt32(target.X * ScrollState.w);
 					target.Width = Convert.ToInt32(target.Width * ScrollState.w);

@@ -62,7 +62,7 @@ public partial class MainForm : Form
 			{
 				if (AppState.bl)
 				{
-					if (!this.bdm || AppState.hv)
+					if (!this.bdm || AppState.hu)
 					{
 						description = StringUtil.al(GameList.i[AppState.oq].e, 70);
 					}
@@ -76,7 +76,7 @@ public partial class MainForm : Form
 					this.li("", title, description, "", false);
 				}
 				AppState.iq.bwf = AppConfig2.ConfigValues.ip;
-				if (!(!this.bdm && !AppState.hv && AppState.te != 700))
+				if (!(!this.bdm && !AppState.hu && AppState.te != 700))
 				{
 					AppState.iq.b = GameList.q.e;
 					AppState.es = GameList.q;
@@ -611,7 +611,7 @@ public partial class MainForm : Form
 		{
 			GamepadBridge.f();
 		}
-		if (Flags.c == 0 && (this.bdm || AppState.hv))
+		if (Flags.c == 0 && (this.bdm || AppState.hu))
 		{
 			string refreshResult = "";
 			this.hf(GameList.q.p, false, false, false, ref refreshResult, false, false);
