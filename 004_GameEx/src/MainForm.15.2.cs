@@ -337,7 +337,7 @@ public partial class MainForm : Form
 					emulatorInfo.f.d = GameList.i[AppState.oq].g;
 					emulatorInfo.f.b = GameList.i[AppState.oq].f;
 					emulatorInfo.f.e = itemCommand;
-					Launcher.cbt = EmulatorRegistry.bl;
+					Launcher.cbs = EmulatorRegistry.bl;
 					// Launcher.a is consulted only when ScrollState.w is exactly 1.0. Otherwise
 					// the game starts without that check.
 					if (ScrollState.w == 1.0)
@@ -377,7 +377,7 @@ public partial class MainForm : Form
 				emulatorInfo.f.d = GameList.i[AppState.oq].g;
 				emulatorInfo.f.b = GameList.i[AppState.oq].f;
 				emulatorInfo.f.e = itemCommand;
-				Launcher.cbt = EmulatorRegistry.bl;
+				Launcher.cbs = EmulatorRegistry.bl;
 				if (ScrollState.w == 1.0)
 				{
 					if (Launcher.a(emulatorInfo, ""))
@@ -1727,7 +1727,7 @@ public partial class MainForm : Form
 		if (otherItem)
 		{
 			// Daphne view 9: bdm or hv opens options view 1002, otherwise the game launches.
-			// Launcher.cbt is 1000 for Daphne launches, matching the value set in view 20.
+			// Launcher.cbs is 1000 for Daphne launches, matching the value set in view 20.
 			if (AppState.te == 9)
 			{
 				if (bdm || AppState.hu)
@@ -1755,7 +1755,7 @@ public partial class MainForm : Form
 				daphneInfo.f.d = GameList.i[AppState.oq].g;
 				daphneInfo.f.b = GameList.i[AppState.oq].f;
 				daphneInfo.f.e = GameList.i[AppState.oq].p;
-				Launcher.cbt = 1000;
+				Launcher.cbs = 1000;
 				if (ScrollState.w == 1.0)
 				{
 					if (Launcher.a(daphneInfo, ""))
@@ -1801,7 +1801,7 @@ public partial class MainForm : Form
 				emulatorInfo.f.d = GameList.i[AppState.oq].g;
 				emulatorInfo.f.b = GameList.i[AppState.oq].f;
 				emulatorInfo.f.e = itemCommand;
-				Launcher.cbt = EmulatorRegistry.bl;
+				Launcher.cbs = EmulatorRegistry.bl;
 				if (ScrollState.w == 1.0)
 				{
 					if (Launcher.a(emulatorInfo, ""))
@@ -1831,7 +1831,7 @@ public partial class MainForm : Form
 				daphneInfo.f.d = GameList.i[AppState.oq].g;
 				daphneInfo.f.b = GameList.i[AppState.oq].f;
 				daphneInfo.f.e = GameList.i[AppState.oq].p;
-				Launcher.cbt = 1000;
+				Launcher.cbs = 1000;
 				if (ScrollState.w == 1.0)
 				{
 					if (Launcher.a(daphneInfo, ""))
@@ -2024,7 +2024,7 @@ public partial class MainForm : Form
 			}
 		}
 		// MAME launch, reached through the OTHERMAME break or when per-item handling matched
-		// nothing. Launcher.cbt is 0 for MAME.
+		// nothing. Launcher.cbs is 0 for MAME.
 		launchInfo.b = "MAME";
 		launchInfo.c = GameList.i[AppState.oq].e;
 		launchInfo.d = MameOptions.s;
@@ -2037,7 +2037,7 @@ public partial class MainForm : Form
 		launchInfo.f.c = GameList.i[AppState.oq].h;
 		launchInfo.f.d = GameList.i[AppState.oq].g;
 		launchInfo.f.b = GameList.i[AppState.oq].f;
-		Launcher.cbt = 0;
+		Launcher.cbs = 0;
 		// As with the emulators, Launcher.a is checked only when ScrollState.w is exactly 1.0. A
 		// failed check lowers ms and nothing starts.
 		if (ScrollState.w == 1.0)

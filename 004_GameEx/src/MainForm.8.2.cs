@@ -1227,7 +1227,7 @@ public partial class MainForm : Form
 
 			// If Our GAME says run Mame - then this should meet the criteria for mame options
 			// It just stops all the conflicts of random mame with our game from starting
-			Launcher.cbt = 0;
+			Launcher.cbs = 0;
 			try
 			{
 				if (Launcher.a(dxRun, ""))
@@ -1285,7 +1285,7 @@ public partial class MainForm : Form
 					dxRun.f.b = GameList.i[AppState.oq].f;
 					dxRun.f.e = GameList.i[AppState.oq].p;
 
-					Launcher.cbt = EmulatorRegistry.bl;
+					Launcher.cbs = EmulatorRegistry.bl;
 					if (Launcher.a(dxRun, ""))
 					{
 						ReturnValue = true;
