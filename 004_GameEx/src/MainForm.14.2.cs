@@ -175,17 +175,17 @@ public partial class MainForm : Form
                                 // lookups will miss.
                                 string ratingKey = StringUtil.aj(AppState.c(GameList.k[gameIndex].e) + GameList.k[gameIndex].f + GameList.k[gameIndex].g + GameList.k[gameIndex].g + "|--|!");
                                 bool found = false;
-                                int ratingCount = StringUtil.bl(GameList.byy);
+                                int ratingCount = StringUtil.bl(GameList.byx);
 
                                 // byy and byz are parallel arrays indexed the same way, and the
                                 // loop includes index ratingCount. Every entry with a matching key
                                 // gets the new rating.
                                 for (int ratingIndex = 0; ratingIndex <= ratingCount; ratingIndex++)
                                 {
-                                    if (StringCompare.a(GameList.byy[ratingIndex], ratingKey, false) == 0)
+                                    if (StringCompare.a(GameList.byx[ratingIndex], ratingKey, false) == 0)
                                     {
                                         found = true;
-                                        GameList.byz[ratingIndex] = rating;
+                                        GameList.byy[ratingIndex] = rating;
                                     }
                                 }
 
@@ -194,12 +194,12 @@ public partial class MainForm : Form
                                     // The new array has room for all old entries plus one more.
                                     // Each entry becomes "key + separator + rating", so both
                                     // values stay together while sorting.
-                                    string[] merged = new string[StringUtil.bl(GameList.byy) + 1 + 1];
-                                    int oldCount = StringUtil.bl(GameList.byy);
+                                    string[] merged = new string[StringUtil.bl(GameList.byx) + 1 + 1];
+                                    int oldCount = StringUtil.bl(GameList.byx);
 
                                     for (int oldIndex = 0; oldIndex <= oldCount; oldIndex++)
                                     {
-                                        merged[oldIndex] = GameList.byy[oldIndex] + "   $£||||-" + GameList.byz[oldIndex].ToString();
+                                        merged[oldIndex] = GameList.byx[oldIndex] + "   $£||||-" + GameList.byy[oldIndex].ToString();
                                     }
 
                                     // The new entry goes in the last slot before sorting.
@@ -207,8 +207,8 @@ public partial class MainForm : Form
                                     // The sort is by the whole joined string, so byy ends up
                                     // ordered by key and byz stays aligned with it.
                                     Array.Sort(merged);
-                                    GameList.byy = new string[StringUtil.bl(merged) + 1];
-                                    GameList.byz = new int[StringUtil.bl(merged) + 1];
+                                    GameList.byx = new string[StringUtil.bl(merged) + 1];
+                                    GameList.byy = new int[StringUtil.bl(merged) + 1];
                                     int newCount = StringUtil.bl(merged);
 
                                     for (int newIndex = 0; newIndex <= newCount; newIndex++)
@@ -217,8 +217,8 @@ public partial class MainForm : Form
                                         // inside a key. int.Parse then throws if the rating part
                                         // is not numeric.
                                         string[] parts = StringUtil.ax(merged[newIndex], "   $£||||-");
-                                        GameList.byy[newIndex] = parts[0];
-                                        GameList.byz[newIndex] = int.Parse(parts[1]);
+                                        GameList.byx[newIndex] = parts[0];
+                                        GameList.byy[newIndex] = int.Parse(parts[1]);
                                     }
                                 }
                             }

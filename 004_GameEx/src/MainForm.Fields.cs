@@ -321,7 +321,7 @@ public partial class MainForm
     private double ayi; // MainForm.28.cs:126
     private System.Text.Encoding batchEncoding => asq;
     private Rectangle atq; // MainForm.13.cs:2303
-    private GameList.UInfo bfb; // MainForm.15.cs:95
+    private GameList.GameEntry bfb; // MainForm.15.cs:95
     private GameList.GameEntry bez; // MainForm.15.cs:96
     private int bey; // MainForm.15.cs:97
     private object[] bcy; // MainForm.10.cs:74

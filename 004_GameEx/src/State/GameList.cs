@@ -13,19 +13,18 @@ internal sealed partial class GameList
     /// <summary>The saved lists of the pages (GameList.i = GameList.j[page]).</summary>
     public static GameEntry[][] j;
     public static RefreshRatesItem[] RefreshRates;
-    public static string[] byy;
+    public static int[] byy;
     public static bool g;
     public static MItem[] m;
     public static GameEntry f;
     public static int h;
-    public static UInfo u = new UInfo();
+    public static GameEntry u;
     public static MameGamesItem[] MameGames;
-    public static ByzItem[] byz;
     /// <summary>The queue of pending uploads, of GameList.QueueItem (MainForm.14.2.cs).</summary>
     public static System.Collections.ArrayList e = new System.Collections.ArrayList();
     public static string[] SourceFiles;
     public static string[] s;
-    public static object byx;
+    public static string[] byx;
     public static int v;
     public static double z;
     public static MameListItem[] MameList;
@@ -141,9 +140,6 @@ internal sealed partial class GameList
         public double Rate;
         public string Name;
     }
-    public struct ByzItem
-    {
-    }
     public struct KItem
     {
         public string t;
@@ -174,10 +170,6 @@ internal sealed partial class GameList
         public bool c;
         public double d;
         public bool j;
-    }
-    public class UInfo
-    {
-        public string e;
     }
 }
 
