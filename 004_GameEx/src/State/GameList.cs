@@ -6,7 +6,7 @@ internal sealed partial class GameList
     public static GameEntry[] Items { get => i; set => i = value; }
     /// <summary>The selected entry of the current list (GameList.q = GameList.i[AppState.oq]).</summary>
     public static GameEntry q;
-    public static KItem[] k;
+    public static GameEntry[] k;
     /// <summary>The selected MAME game (GameList.Current = GameList.Games[AppState.SelectedIndex]).</summary>
     public static GamesItem Current;
     public static GameEntry r;
@@ -139,17 +139,6 @@ internal sealed partial class GameList
     {
         public double Rate;
         public string Name;
-    }
-    public struct KItem
-    {
-        public string t;
-        public string d;
-        public string e;
-        public string f;
-        public bool v;
-        public string g;
-        public string o;
-        public string l;
     }
     public struct MItem
     {
