@@ -32,6 +32,8 @@ internal sealed partial class GameList
     public struct GameEntry
     {
         public string d;
+        /// <summary>A flag of GameList.k's rows (MainForm.5.cs and 14.2.cs clear it).</summary>
+        public bool v;
         public string e;
         public int u;
         public string p;
