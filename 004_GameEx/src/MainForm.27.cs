@@ -60,7 +60,7 @@ public partial class MainForm : Form
                 // The starting size of 2 gives slots 0 and 1. Each source grows the arrays as it
                 // adds tracks.
                 Playlist.f = new Playlist.PlaylistEntry[count + 1];
-                AppState.ix = new string[count + 1];
+                AppState.iw = new string[count + 1];
                 if (!Config.a)
                 {
                     // This refresh only runs on a reload outside folder mode. Its failure is
@@ -144,10 +144,10 @@ public partial class MainForm : Form
 
                     // The array is sized as playlist count + 2 because names start at index 1. For
                     // example, 5 playlists need indices 1..5 inside an array of 7.
-                    AppState.ix = (string[])ArrayResizer.a(AppState.ix, new string[((iTunes.IiTunes)AppState.bh).LibrarySource.Playlists.Count + 1 + 1]);
+                    AppState.iw = (string[])ArrayResizer.a(AppState.iw, new string[((iTunes.IiTunes)AppState.bh).LibrarySource.Playlists.Count + 1 + 1]);
                     foreach (iTunes.IITPlaylist playlist in ((iTunes.IiTunes)AppState.bh).LibrarySource.Playlists)
                     {
-                        AppState.ix[playlistIndex] = playlist.Name;
+                        AppState.iw[playlistIndex] = playlist.Name;
                         playlistIndex += 1;
                     }
 
@@ -297,9 +297,9 @@ public partial class MainForm : Form
 
                         if (Logger.dho(AppState.cat + @"\DATA\JukeboxLastModifiedCache.dat") && Logger.dho(AppState.cat + @"\DATA\JukeboxData.dat"))
                         {
-                            asj = Logger.dhp(AppState.cat + @"\DATA\JukeboxLastModifiedCache.dat");
-                            string cacheText = asj.ReadToEnd();
-                            asj.Close();
+                            ask = Logger.dhp(AppState.cat + @"\DATA\JukeboxLastModifiedCache.dat");
+                            string cacheText = ask.ReadToEnd();
+                            ask.Close();
                             // Runs of 2 or 3 separators are collapsed into one before splitting,
                             // so blank lines do not produce extra entries.
                             string[] cachedTimes = StringUtil.ax(StringUtil.@as(StringUtil.@as(StringUtil.@as(StringUtil.@as(StringUtil.@as(cacheText, StringUtil.cdv + StringUtil.cdv + StringUtil.cdv, StringUtil.cdv), StringUtil.cdv + StringUtil.cdv + StringUtil.cdv, StringUtil.cdv), StringUtil.cdv + StringUtil.cdv, StringUtil.cdv), StringUtil.cdv + StringUtil.cdv, StringUtil.cdv), StringUtil.cdv + StringUtil.cdv, StringUtil.cdv), StringUtil.cdv);

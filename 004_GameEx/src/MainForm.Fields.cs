@@ -172,7 +172,7 @@ public partial class MainForm
     private int bem; // MainForm.14.cs:21
     private int bep; // MainForm.14.cs:518
     private bool bdn; // MainForm.15.2.cs:173
-    private StreamReader asj; // MainForm.27.cs:300
+    private string asj; // MainForm.cs:75 (the search key SetMusicPlayList hands on)
     private Rectangle[] fadeGlyphs; // MainForm.24.cs:352
     private float firstPageVisibleHeight; // MainForm.23.cs:111
     private Thread aua; // MainForm.cs:3978
@@ -194,7 +194,6 @@ public partial class MainForm
     private string axz; // MainForm.28.cs:50
     private bool bme; // MainForm.23.2.cs:525
     private FormWindowState atj; // MainForm.6.2.cs:40
-    private string asi; // MainForm.SetMusicPlayList.cs:56
     /// <summary>The encoding runitgame.bat is written in (asp and batchEncoding are its B and readable names).</summary>
     private System.Text.Encoding asq = System.Text.Encoding.Default; // MainForm.2.cs:84
     private bool bhc; // MainForm.vb.cs:941 (build B: bhd)

@@ -83,7 +83,7 @@ internal sealed partial class AppState
     public static string qs;
     public static int cn;
     public static int LoopIndex;
-    public static int bv;
+    public static Bitmap bv;
     public static LqItem[] lq;
     public static bool sn;
     public static bool nb;
@@ -223,7 +223,8 @@ internal sealed partial class AppState
     public static bool ak;
     public static bool kv;
     public static Rectangle[] ox = new Rectangle[6];
-    public static string[] ix;
+    public static int ix;
+    public static string[] iw;
     public static double tt;
     public static GyInfo gy = new GyInfo();
     public static string[] cd;

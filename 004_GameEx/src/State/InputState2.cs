@@ -40,7 +40,7 @@ internal sealed partial class InputState2
     public static bool at;
     public static bool av;
     public static bool ap;
-    public static object ai;
+    public static string ai;
     public static int[] aj;
     public static bool x;
     public static bool y;
