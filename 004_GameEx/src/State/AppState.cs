@@ -426,7 +426,7 @@ internal sealed partial class AppState
     public static bool kk;
     public static int mh;
     public static int mi;
-    public static object af;
+    public static string af;
     public static bool hm;
     public static bool ln;
     public static bool p;

@@ -14,7 +14,7 @@ internal sealed partial class InputState2
     public static bool bze;
     public static bool ag;
     public static AcInfo ac = new AcInfo();
-    public static AhItem[] ah;
+    public static ControllerMapEntry[] ah;
     public static bool cr;
     public static bool cm;
     public static string LastCommand;
@@ -63,9 +63,6 @@ internal sealed partial class InputState2
     public static bool aa;
     public static bool bt;
     public static bool ck;
-    public struct ControllerMapEntry
-    {
-    }
     public class AbInfo
     {
         public object c;
@@ -106,7 +103,7 @@ internal sealed partial class InputState2
         public string e;
         public string f;
     }
-    public struct AhItem
+    public struct ControllerMapEntry
     {
         public int a;
         public string b;
