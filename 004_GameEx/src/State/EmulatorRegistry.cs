@@ -19,6 +19,7 @@ internal sealed partial class EmulatorRegistry
     public static string ab;
     public static bool ai;
     public static string ae;
+    /// <summary>The list cache of the emulator being listed (MainForm.7 makes it, MainForm.11 reads it): one entry a game.</summary>
     public static CachedEntry[] x;
     public static string ad;
     public static int bi;
@@ -27,7 +28,7 @@ internal sealed partial class EmulatorRegistry
     public static string bvw;
     public static string j;
     public static string aa;
-    public static HardwareInfo Hardware { get => t; set => t = value; }
+    public static ref HardwareInfo Hardware => ref t;
     public static HardwareInfo t = new HardwareInfo();
     public static bool s;
     public static Thread bvt;
@@ -118,6 +119,7 @@ internal sealed partial class EmulatorRegistry
         public string k;
         public string j;
         public string bwc;
+        /// <summary>The rating.</summary>
         public string l;
     }
     public struct Emulator
