@@ -18,13 +18,13 @@ public partial class MainForm : Form
     {
         if (forceRebuild || !bhw)
         {
-            bjg = false;
+            bjf = false;
             if (AppState.ng == 16)
             {
-                AppState.rk = false;
+                AppState.rj = false;
                 // The first entry into this state starts the zoom animation at 0.06, and the flag
                 // `to` keeps it from restarting.
-                if (AppState.tj == 50 || AppState.tj == 17 && AppState.te == 10 && !BrowseState.bc)
+                if (AppState.ti == 50 || AppState.ti == 17 && AppState.te == 10 && !BrowseState.bc)
                 {
                     if (!AppState.to)
                     {
@@ -41,12 +41,12 @@ public partial class MainForm : Form
                 if (AppState.te == 400 | AppState.te == 402 | AppState.te == 403 | AppState.te == 401 | AppState.te == 400 | AppState.te == 404 | AppState.te == 405)
                 {
                     if (ScrollState.w > 0.01)
-                        DisplayConfig.al.m(new RectangleF(Convert.ToSingle(1 + AppState.fe / 2.0 * ScrollState.w), Convert.ToSingle(1 + AppState.fd / 2.0 * ScrollState.w), Convert.ToSingle(1 + 2 * (AppState.fe / 2.0 - AppState.fe / 2.0 * ScrollState.w)), Convert.ToSingle(1 + 2 * (AppState.fd / 2.0 - AppState.fd / 2.0 * ScrollState.w))), new Rectangle(0, 0, DisplayConfig.al.cnl.a(), DisplayConfig.al.cnl.b()), 255);
+                        DisplayConfig.al.m(new RectangleF(Convert.ToSingle(1 + AppState.fd / 2.0 * ScrollState.w), Convert.ToSingle(1 + AppState.fc / 2.0 * ScrollState.w), Convert.ToSingle(1 + 2 * (AppState.fd / 2.0 - AppState.fd / 2.0 * ScrollState.w)), Convert.ToSingle(1 + 2 * (AppState.fc / 2.0 - AppState.fc / 2.0 * ScrollState.w))), new Rectangle(0, 0, DisplayConfig.al.cnl.a(), DisplayConfig.al.cnl.b()), 255);
                     else
-                        DisplayConfig.es.ai(new Rectangle(0, 0, AppState.fe, AppState.fd), DisplayConfig.al, DisplayConfig.ev);
+                        DisplayConfig.es.ai(new Rectangle(0, 0, AppState.fd, AppState.fc), DisplayConfig.al, DisplayConfig.ev);
                 }
 
-                AppState.os = 0;
+                AppState.@or = 0;
 
                 if (!AppState.to)
                 {
@@ -55,7 +55,7 @@ public partial class MainForm : Form
 
                     kh();
 
-                    bif = false;
+                    bie = false;
                     AppState.jc = false;
                     if (AppState.to && AppState.te == 30 && EmulatorRegistry.bl == 600 && EmulatorRegistry.bl == 600 && ChatState.ao)
                     {
@@ -153,7 +153,7 @@ public partial class MainForm : Form
                                 }
                             }
 
-                            bif = false;
+                            bie = false;
                             ChoiceList.t = true;
 
                             if (!AppState.jc)
@@ -183,7 +183,7 @@ public partial class MainForm : Form
                                         {
                                             BackupOptions.d = new IniFile(BackupOptions.g);
                                             sk("");
-                                            ApplyThemeLayout(AppState.fe, AppState.fd, false, true);
+                                            ApplyThemeLayout(AppState.fd, AppState.fc, false, true);
                                         }
                                     }
                                     else if (StringCompare.a(StringUtil.aj(BackupOptions.d.a()), StringUtil.aj(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\" + EmulatorRegistry.bf[EmulatorRegistry.bl].aj + ".ini"), false) != 0 && StringCompare.a(EmulatorRegistry.bf[EmulatorRegistry.bl].aj, "", false) != 0)
@@ -191,7 +191,7 @@ public partial class MainForm : Form
                                         if (Logger.dho(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\" + EmulatorRegistry.bf[EmulatorRegistry.bl].aj + ".ini"))
                                         {
                                             BackupOptions.d = new IniFile(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\" + EmulatorRegistry.bf[EmulatorRegistry.bl].aj + ".ini");
-                                            ApplyThemeLayout(AppState.fe, AppState.fd, false, true);
+                                            ApplyThemeLayout(AppState.fd, AppState.fc, false, true);
                                             string scrollerFile = EmulatorRegistry.bf[EmulatorRegistry.bl].aj + "_scroller.txt";
                                             sk(AppState.cat + @"\THEMES\" + AppState.IniReader.dgb("THEME", "") + @"\MEDIA\" + scrollerFile);
                                         }
@@ -210,12 +210,12 @@ public partial class MainForm : Form
                                 gd();
                             }
 
-                            if (AppState.tj == 30)
+                            if (AppState.ti == 30)
                             {
                                 avh.X = 0;
                                 avh.Y = 0;
-                                avh.Width = AppState.fe;
-                                avh.Height = AppState.fd;
+                                avh.Width = AppState.fd;
+                                avh.Height = AppState.fc;
                             }
 
                             // jn records the list's value before any change, unless the old state
@@ -226,7 +226,7 @@ public partial class MainForm : Form
                             // Snapshots the cursor, selection and filter state before the history
                             // push or pop below changes it. The forced-rebuild path writes these
                             // values back into the history entry when going back.
-                            big = AppState.@or; bih = AppState.nq; bii = AppState.rd; bij = AppState.rf; bik = AppState.re; bil = AppState.ov; bim = AppState.nv; bin = AppState.ou; bio = AppState.nw; bip = AppState.ot; biq = AppState.nx; bir = AppState.nz; bis = AppState.oa; bit = GameList.q.d; biu = GameList.i[AppState.@or].p; biv = GameList.i[AppState.@or].l; biw = GameList.i[AppState.@or].s; bix = GameList.i[AppState.@or].t; biy = GameList.q.e; biz = GameList.i[1].p; bja = GameList.i[1].r; bjb = GameList.i[1].e; bjc = AppState.rs; bjd = AppState.la; bje = EmulatorRegistry.bk; bjf = AppState.tj;
+                            bif = AppState.oq; big = AppState.np; bih = AppState.rc; bii = AppState.re; bij = AppState.rd; bik = AppState.ou; bil = AppState.nu; bim = AppState.ot; bin = AppState.nv; bio = AppState.os; bip = AppState.nw; biq = AppState.ny; bir = AppState.nz; bis = GameList.q.d; bit = GameList.i[AppState.oq].p; biu = GameList.i[AppState.oq].l; biv = GameList.i[AppState.oq].s; biw = GameList.i[AppState.oq].t; bix = GameList.q.e; biy = GameList.i[1].p; biz = GameList.i[1].r; bja = GameList.i[1].e; bjb = AppState.rr; bjc = AppState.la; bjd = EmulatorRegistry.bk; bje = AppState.ti;
 
                             if (!reuseState)
                             {
@@ -234,7 +234,7 @@ public partial class MainForm : Form
                                 {
                                     if (AppState.te != 20 || AppState.te == 20 && (!EmulatorRegistry.bf[EmulatorRegistry.bl].cx || !df(EmulatorRegistry.bl)))
                                     {
-                                        if (AppState.te != 45 && AppState.te != 551 && AppState.te != 300 && AppState.te != 135 && !AppState.tv)
+                                        if (AppState.te != 45 && AppState.te != 551 && AppState.te != 300 && AppState.te != 135 && !AppState.tu)
                                         {
                                             // Pushes the current cursor, filter, list type and
                                             // emulator onto the back history at index
@@ -243,7 +243,7 @@ public partial class MainForm : Form
                                             // list type is copied only after the old one has been
                                             // saved into field b, so the pushed entry keeps the
                                             // list being left.
-                                            BrowseState.bd[BrowseState.be].n = AppState.rs; BrowseState.bd[BrowseState.be].e = AppState.@or; BrowseState.bd[BrowseState.be].f = AppState.nq; BrowseState.bd[BrowseState.be].p = AppState.rd; BrowseState.bd[BrowseState.be].m = AppState.rf; BrowseState.bd[BrowseState.be].o = AppState.re; BrowseState.bd[BrowseState.be].g = AppState.ov; BrowseState.bd[BrowseState.be].h = AppState.nv; BrowseState.bd[BrowseState.be].i = AppState.ou; BrowseState.bd[BrowseState.be].j = AppState.nw; BrowseState.bd[BrowseState.be].k = AppState.ot; BrowseState.bd[BrowseState.be].l = AppState.nx; BrowseState.bd[BrowseState.be].c = AppState.nz; BrowseState.bd[BrowseState.be].d = AppState.oa; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.@or].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.@or].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.@or].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.@or].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.tj; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
+                                            BrowseState.bd[BrowseState.be].n = AppState.rr; BrowseState.bd[BrowseState.be].e = AppState.oq; BrowseState.bd[BrowseState.be].f = AppState.np; BrowseState.bd[BrowseState.be].p = AppState.rc; BrowseState.bd[BrowseState.be].m = AppState.re; BrowseState.bd[BrowseState.be].o = AppState.rd; BrowseState.bd[BrowseState.be].g = AppState.ou; BrowseState.bd[BrowseState.be].h = AppState.nu; BrowseState.bd[BrowseState.be].i = AppState.ot; BrowseState.bd[BrowseState.be].j = AppState.nv; BrowseState.bd[BrowseState.be].k = AppState.os; BrowseState.bd[BrowseState.be].l = AppState.nw; BrowseState.bd[BrowseState.be].c = AppState.ny; BrowseState.bd[BrowseState.be].d = AppState.nz; BrowseState.bd[BrowseState.be].bsr = GameList.q.e; BrowseState.bd[BrowseState.be].q = GameList.q.d; BrowseState.bd[BrowseState.be].t = GameList.i[AppState.oq].p; BrowseState.bd[BrowseState.be].y = GameList.i[AppState.oq].t; BrowseState.bd[BrowseState.be].r = GameList.i[AppState.oq].l; BrowseState.bd[BrowseState.be].s = GameList.i[AppState.oq].s; BrowseState.bd[BrowseState.be].u = GameList.i[1].p; BrowseState.bd[BrowseState.be].v = GameList.i[1].r; BrowseState.bd[BrowseState.be].w = GameList.i[1].e; BrowseState.bd[BrowseState.be].x = AppState.la; BrowseState.bd[BrowseState.be].b = AppState.ti; BrowseState.bd[BrowseState.be].z = EmulatorRegistry.bk; AppState.ti = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl; BrowseState.be++;
                                             // When the push runs one past the last usable slot,
                                             // entries 2..n shift down by one and the oldest at
                                             // slot 1 is dropped. The index is then pinned to the
@@ -260,7 +260,7 @@ public partial class MainForm : Form
                                     }
                                 }
 
-                                AppState.tv = false;
+                                AppState.tu = false;
 
                                 // Going back pops one level only when an earlier entry exists,
                                 // because slot 0 is never restored. The popped entry's list type
@@ -270,7 +270,7 @@ public partial class MainForm : Form
                                 {
                                     BrowseState.be--;
 
-                                    AppState.rs = BrowseState.bd[BrowseState.be].n; AppState.@or = BrowseState.bd[BrowseState.be].e; AppState.nq = BrowseState.bd[BrowseState.be].f; AppState.ou = BrowseState.bd[BrowseState.be].i; AppState.nw = BrowseState.bd[BrowseState.be].j; AppState.ot = BrowseState.bd[BrowseState.be].k; AppState.nx = BrowseState.bd[BrowseState.be].l; AppState.ov = BrowseState.bd[BrowseState.be].g; AppState.nv = BrowseState.bd[BrowseState.be].h; AppState.nz = BrowseState.bd[BrowseState.be].c; AppState.oa = BrowseState.bd[BrowseState.be].d; AppState.te = BrowseState.bd[BrowseState.be].b; AppState.pc = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.tj = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl;
+                                    AppState.rr = BrowseState.bd[BrowseState.be].n; AppState.oq = BrowseState.bd[BrowseState.be].e; AppState.np = BrowseState.bd[BrowseState.be].f; AppState.ot = BrowseState.bd[BrowseState.be].i; AppState.nv = BrowseState.bd[BrowseState.be].j; AppState.os = BrowseState.bd[BrowseState.be].k; AppState.nw = BrowseState.bd[BrowseState.be].l; AppState.ou = BrowseState.bd[BrowseState.be].g; AppState.nu = BrowseState.bd[BrowseState.be].h; AppState.ny = BrowseState.bd[BrowseState.be].c; AppState.nz = BrowseState.bd[BrowseState.be].d; AppState.te = BrowseState.bd[BrowseState.be].b; AppState.pc = BrowseState.bd[BrowseState.be].x; EmulatorRegistry.bl = BrowseState.bd[BrowseState.be].z; AppState.ti = AppState.te; EmulatorRegistry.bk = EmulatorRegistry.bl;
                                 }
 
                                 // Clamps an index left one past the end so later reads of bd[be]
@@ -280,7 +280,7 @@ public partial class MainForm : Form
 
                                 if (AppState.jg && !ScrollState.d && !ScrollState.e)
                                 {
-                                    AppState.nq = 1; AppState.@or = 1; AppState.nv = 1; AppState.ov = 1; AppState.nx = 1; AppState.ot = 1; AppState.nz = 1; AppState.oa = 1; AppState.ou = 1; AppState.nw = 1; AppState.jg = false;
+                                    AppState.np = 1; AppState.oq = 1; AppState.nu = 1; AppState.ou = 1; AppState.nw = 1; AppState.os = 1; AppState.ny = 1; AppState.nz = 1; AppState.ot = 1; AppState.nv = 1; AppState.jg = false;
                                 }
                             }
 
@@ -297,14 +297,14 @@ public partial class MainForm : Form
                                 case 403:
                                 case 404:
                                     {
-                                        if (!bhq & BackupOptions.h & !AppState.ea)
+                                        if (!bhp & BackupOptions.h & !AppState.ea)
                                         {
                                             ge();
                                             fx();
                                             kd(true, true);
                                         }
 
-                                        bhq = true;
+                                        bhp = true;
                                         AppState.rx = false;
                                         if (HandleHelper.hi(AppState.dr) != 0)
                                             HandleHelper.bb(ref AppState.dr);
@@ -321,21 +321,21 @@ public partial class MainForm : Form
                                 case 18:
                                 case 601:
                                     {
-                                        if (!bhq & BackupOptions.h & !AppState.ea)
+                                        if (!bhp & BackupOptions.h & !AppState.ea)
                                         {
                                             ge();
                                             fx();
                                             kd(true, true);
                                         }
 
-                                        bhq = true;
+                                        bhp = true;
                                         AppState.rx = true;
                                         break;
                                     }
                             }
 
                             if (GameList.t[AppState.te].a)
-                                bhq = true;
+                                bhp = true;
 
                             Launcher.d();
 
@@ -344,7 +344,7 @@ public partial class MainForm : Form
                                 AppState.bx.d();
 
                             if (!reuseState)
-                                AppState.am = 0;
+                                AppState.al = 0;
                             // The array is replaced by a new zeroed one of the same length, which
                             // clears it without changing its size.
                             if (!reuseState && ScrollState.p.o is not null)
@@ -380,20 +380,20 @@ public partial class MainForm : Form
 
                             // Resets the cursor to 1 when it points past the last game, so the
                             // GameList.i[@or] reads below stay in range.
-                            if (AppState.@or > StringUtil.bl(GameList.i))
-                                AppState.@or = 1;
+                            if (AppState.oq > StringUtil.bl(GameList.i))
+                                AppState.oq = 1;
                             if (!reuseState)
                             {
-                                GameList.u = GameList.i[AppState.@or];
+                                GameList.u = GameList.i[AppState.oq];
                                 GameList.v = AppState.te;
                                 AppState.ab = 0;
                                 DisplayConfig.a(ref DisplayConfig.eo);
                                 BrowseState.cy = "";
                             }
 
-                            if (!bif)
+                            if (!bie)
                             {
-                                bif = true;
+                                bie = true;
                                 bool settingsLocked = AppState.bd;
                                 if (AppState.ea & !settingsLocked && !skipListSettings)
                                 {
@@ -600,9 +600,9 @@ public partial class MainForm : Form
                                     if (previousBackground != AppState.qk)
                                     {
                                         AppState.dp = "";
-                                        if (AppState.@or <= StringUtil.bl(GameList.i))
-                                            GameList.i[AppState.@or].aa = "";
-                                        AppState.mp = -20;
+                                        if (AppState.oq <= StringUtil.bl(GameList.i))
+                                            GameList.i[AppState.oq].aa = "";
+                                        AppState.mo = -20;
                                     }
                                 }
                             }
@@ -685,7 +685,7 @@ public partial class MainForm : Form
                                 AppState.sn = false;
                             }
 
-                            if (bjf == 341 | AppState.te == 341 | AppState.te == 1170)
+                            if (bje == 341 | AppState.te == 341 | AppState.te == 1170)
                                 forceRebuild = true;
 
                             switch (AppState.te)
@@ -734,54 +734,54 @@ public partial class MainForm : Form
                                 {
                                     // Game indexes start at 1, so a cursor of 0 is moved onto the
                                     // first game before it is used as an index.
-                                    if (AppState.@or == 0)
-                                        AppState.@or = 1;
+                                    if (AppState.oq == 0)
+                                        AppState.oq = 1;
                                 }
                                 else
                                 {
-                                    if (AppState.@or == 0)
-                                        AppState.@or = 1;
+                                    if (AppState.oq == 0)
+                                        AppState.oq = 1;
                                     if (BrowseState.bc)
                                     {
                                         // When going back with a forced rebuild, the entry just
                                         // popped is overwritten with the snapshot taken before the
-                                        // pop. bjg records that this happened.
-                                        bjg = true;
-                                        BrowseState.bd[BrowseState.be].e = big;
-                                        BrowseState.bd[BrowseState.be].f = bih;
-                                        BrowseState.bd[BrowseState.be].p = bii;
-                                        BrowseState.bd[BrowseState.be].m = bij;
-                                        BrowseState.bd[BrowseState.be].o = bik;
-                                        BrowseState.bd[BrowseState.be].g = bil;
-                                        BrowseState.bd[BrowseState.be].h = bim;
-                                        BrowseState.bd[BrowseState.be].i = bin;
-                                        BrowseState.bd[BrowseState.be].j = bio;
-                                        BrowseState.bd[BrowseState.be].k = bip;
-                                        BrowseState.bd[BrowseState.be].l = biq;
-                                        BrowseState.bd[BrowseState.be].c = bir;
-                                        BrowseState.bd[BrowseState.be].d = bis;
-                                        BrowseState.bd[BrowseState.be].q = bit;
-                                        BrowseState.bd[BrowseState.be].t = biu;
-                                        BrowseState.bd[BrowseState.be].y = bix;
-                                        BrowseState.bd[BrowseState.be].r = biv;
-                                        BrowseState.bd[BrowseState.be].s = biw;
-                                        BrowseState.bd[BrowseState.be].bsr = biy;
-                                        BrowseState.bd[BrowseState.be].u = biz;
-                                        BrowseState.bd[BrowseState.be].v = bja;
-                                        BrowseState.bd[BrowseState.be].w = bjb;
-                                        BrowseState.bd[BrowseState.be].b = bjf;
-                                        BrowseState.bd[BrowseState.be].z = bje;
-                                        BrowseState.bd[BrowseState.be].x = bjd;
+                                        // pop. bjf records that this happened.
+                                        bjf = true;
+                                        BrowseState.bd[BrowseState.be].e = bif;
+                                        BrowseState.bd[BrowseState.be].f = big;
+                                        BrowseState.bd[BrowseState.be].p = bih;
+                                        BrowseState.bd[BrowseState.be].m = bii;
+                                        BrowseState.bd[BrowseState.be].o = bij;
+                                        BrowseState.bd[BrowseState.be].g = bik;
+                                        BrowseState.bd[BrowseState.be].h = bil;
+                                        BrowseState.bd[BrowseState.be].i = bim;
+                                        BrowseState.bd[BrowseState.be].j = bin;
+                                        BrowseState.bd[BrowseState.be].k = bio;
+                                        BrowseState.bd[BrowseState.be].l = bip;
+                                        BrowseState.bd[BrowseState.be].c = biq;
+                                        BrowseState.bd[BrowseState.be].d = bir;
+                                        BrowseState.bd[BrowseState.be].q = bis;
+                                        BrowseState.bd[BrowseState.be].t = bit;
+                                        BrowseState.bd[BrowseState.be].y = biw;
+                                        BrowseState.bd[BrowseState.be].r = biu;
+                                        BrowseState.bd[BrowseState.be].s = biv;
+                                        BrowseState.bd[BrowseState.be].bsr = bix;
+                                        BrowseState.bd[BrowseState.be].u = biy;
+                                        BrowseState.bd[BrowseState.be].v = biz;
+                                        BrowseState.bd[BrowseState.be].w = bja;
+                                        BrowseState.bd[BrowseState.be].b = bje;
+                                        BrowseState.bd[BrowseState.be].z = bjd;
+                                        BrowseState.bd[BrowseState.be].x = bjc;
                                     }
 
                                     // Going-back mode ends after a rebuild unless rk requests it
                                     // to stay on. rk was set to false when entering state 16.
                                     BrowseState.bc = false;
-                                    if (AppState.rk)
+                                    if (AppState.rj)
                                         BrowseState.bc = true;
 
-                                    AppState.mp = -20;
-                                    GameList.i[AppState.@or].aa = "";
+                                    AppState.mo = -20;
+                                    GameList.i[AppState.oq].aa = "";
                                     if (!BrowseState.bx)
                                         AppState.dp = "";
 
@@ -795,7 +795,7 @@ public partial class MainForm : Form
                                     {
                                         AppState.rm = false;
                                         if (!AppState.sn && !AppState.so)
-                                            im(AppState.nq, AppState.@or, false, false);
+                                            im(AppState.np, AppState.oq, false, false);
                                     }
 
                                     AppState.ns = false;
@@ -803,7 +803,7 @@ public partial class MainForm : Form
                             }
                             else
                             {
-                                StartWorker(ref bjf);
+                                StartWorker(ref bje);
                             }
                         }
                     }

@@ -11,9 +11,9 @@ public partial class MainForm : global::System.Windows.Forms.Form
 		global::GameList.a();
 		int num = 1;
 		// The flag is cleared once the current time value passes the stored one plus one.
-		if (global::AppState.hj + 1 < global::StringUtil.bq(global::StringUtil.bt()))
+		if (global::AppState.hi + 1 < global::StringUtil.bq(global::StringUtil.bt()))
 		{
-			global::AppState.hh = false;
+			global::AppState.hg = false;
 		}
 		global::GameList.i[num].e = "[" + global::AppConfig2.ConfigValues.bu + "]";
 		global::GameList.i[num].d = "Search";
@@ -41,7 +41,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 		string result = default(string);
 		// "?" becomes a space and "*" is dropped. A given query also drops ":" and folds double
 		// spaces.
-		string text = global::StringUtil.x(global::StringUtil.@as(global::StringUtil.@as(global::StringUtil.aj(this.sp(global::AppState.rs)), "?", " "), "*", ""));
+		string text = global::StringUtil.x(global::StringUtil.@as(global::StringUtil.@as(global::StringUtil.aj(this.sp(global::AppState.rr)), "?", " "), "*", ""));
 		if (0 != global::StringCompare.a(query, "", false))
 		{
 			text = global::StringUtil.x(global::StringUtil.@as(global::StringUtil.@as(global::StringUtil.@as(global::StringUtil.@as(global::StringUtil.aj(this.sp(query)), "?", " "), "*", ""), ":", ""), "  ", " "));
@@ -53,14 +53,14 @@ public partial class MainForm : global::System.Windows.Forms.Form
 			if (0 == global::StringCompare.a(query, "", false) || true)
 			{
 				// The first request is always replaced by the 1-result or 3-result request below.
-				text2 = this.wb("https://youtube.googleapis.com/youtube/v3/search?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=30&key=" + this.asi);
+				text2 = this.wb("https://youtube.googleapis.com/youtube/v3/search?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=30&key=" + this.asj);
 				if (firstOnly)
 				{
-					text2 = this.wb("https://youtube.googleapis.com/youtube/v3/search?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=1&key=" + this.asi);
+					text2 = this.wb("https://youtube.googleapis.com/youtube/v3/search?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=1&key=" + this.asj);
 				}
 				else
 				{
-					text2 = this.wb("https://youtube.googleapis.com/youtube/v3/search?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=3&key=" + this.asi);
+					text2 = this.wb("https://youtube.googleapis.com/youtube/v3/search?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=3&key=" + this.asj);
 				}
 			}
 			if (0 >= global::StringUtil.af(text2, "videoId") && firstOnly)
@@ -177,7 +177,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 			this.lm(true);
 			try
 			{
-				string text3 = this.wb(global::GameList.i[global::AppState.@or].d);
+				string text3 = this.wb(global::GameList.i[global::AppState.oq].d);
 				int num2 = 0;
 				// Track names are looked up by key number from 0 to 50, and each one searched
 				// together with the entry's artist.
@@ -191,9 +191,9 @@ public partial class MainForm : global::System.Windows.Forms.Form
 						if (1 == global::StringUtil.af(global::StringUtil.aj(text4), "ttitle" + num2.ToString()) && 1 < global::StringUtil.af(text4, "="))
 						{
 							global::AppState.qs = global::AppConfig2.ConfigValues.al;
-							global::AppState.qt = global::StringUtil.ba(global::GameList.i[global::AppState.@or].i) + " " + global::StringUtil.ba(global::StringUtil.ax(text4, "=")[1]);
+							global::AppState.qt = global::StringUtil.ba(global::GameList.i[global::AppState.oq].i) + " " + global::StringUtil.ba(global::StringUtil.ax(text4, "=")[1]);
 							global::AppState.qu = "";
-							string text5 = this.SearchVideo(global::StringUtil.ba(global::GameList.i[global::AppState.@or].i) + " " + global::StringUtil.ba(global::StringUtil.ax(text4, "=")[1]));
+							string text5 = this.SearchVideo(global::StringUtil.ba(global::GameList.i[global::AppState.oq].i) + " " + global::StringUtil.ba(global::StringUtil.ax(text4, "=")[1]));
 							// A result equal to the one before is skipped so neighbouring entries
 							// are not the same video.
 							if (0 != global::StringCompare.a(text5, "", false) && 0 != global::StringCompare.a(text2, global::StringUtil.aj(text5), false))

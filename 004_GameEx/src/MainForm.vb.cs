@@ -390,7 +390,7 @@ public partial class MainForm : Form
 		if (global::AppState.bx == null)
 		{
 			owner = this;
-			global::AppState.bx = new global::Machine(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
+			global::AppState.bx = new global::Machine(ref owner, global::AppState.oq, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
 			global::AppState.bx.bra = true;
 			created = true;
 		}
@@ -400,7 +400,7 @@ public partial class MainForm : Form
 			{
 				global::AppState.bx.d();
 				owner = this;
-				global::AppState.bx.a(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
+				global::AppState.bx.a(ref owner, global::AppState.oq, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
 				global::AppState.bx.bra = true;
 			}
 		}
@@ -410,14 +410,14 @@ public partial class MainForm : Form
 			{
 				global::AppState.bx.d();
 				owner = this;
-				global::AppState.bx.a(ref owner, global::AppState.@or, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
+				global::AppState.bx.a(ref owner, global::AppState.oq, 1, 1, global::AppState.rz, global::AudioController.c, global::AppState.sv);
 			}
 		}
 		global::AppState.by = false;
 		if (global::AppState.bx != null)
 		{
 			global::AppState.bx.bra = false;
-			if (global::AppState.ku != null && global::AppState.ku.IsAlive)
+			if (global::AppState.kt != null && global::AppState.kt.IsAlive)
 			{
 				global::AppState.bx.a(global::DisplayConfig.es);
 			}
@@ -433,7 +433,7 @@ public partial class MainForm : Form
 					// least 1 and ScrollState.aa is not negative.
 					if (!(global::ScrollState.w < 1.0 | global::ScrollState.aa < 0.0))
 					{
-						if (global::AppState.ku == null || !global::AppState.ku.IsAlive)
+						if (global::AppState.kt == null || !global::AppState.kt.IsAlive)
 						{
 							if (global::AppState.bx.bqy)
 							{
@@ -512,7 +512,7 @@ public partial class MainForm : Form
 			}
 			else
 			{
-				int column = global::AppState.@or + 1 - global::AppState.nq;
+				int column = global::AppState.oq + 1 - global::AppState.np;
 				checked
 				{
 					while (column > global::AppState.bx.dfo())
@@ -545,7 +545,7 @@ public partial class MainForm : Form
 			else
 			{
 				int row = 1;
-				int position = global::AppState.@or + 1 - global::AppState.nq;
+				int position = global::AppState.oq + 1 - global::AppState.np;
 				checked
 				{
 					while (position > global::AppState.bx.dfo())
@@ -937,8 +937,8 @@ public partial class MainForm : Form
 						}
 					}
 					// This fallback polls devices 0 to 3 only when no pad gave input. Any
-					// exception sets bhd, which turns it off for every later call.
-					if (!anyInput && !bhd)
+					// exception sets bhc, which turns it off for every later call.
+					if (!anyInput && !bhc)
 					{
 						try
 						{
@@ -1030,7 +1030,7 @@ public partial class MainForm : Form
 						}
 						catch (Exception)
 						{
-							bhd = true;
+							bhc = true;
 						}
 					}
 				}

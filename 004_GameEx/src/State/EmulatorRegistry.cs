@@ -99,7 +99,7 @@ internal sealed partial class EmulatorRegistry
     public static int LoadState;
     public static string DaphneFlyerFolder;
     public static bool bh;
-    public static string l;
+    public static int l;
     public static string bvx;
     public struct CachedEntry
     {
@@ -238,7 +238,7 @@ internal sealed partial class EmulatorRegistry
         public string ap;
         public bool bw;
         public string an;
-        public object cm;
+        public string cm;
         public string bu;
         public bool l;
         public bool df;

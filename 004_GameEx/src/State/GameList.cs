@@ -6,21 +6,20 @@ internal sealed partial class GameList
     public static GameEntry[] Items { get => i; set => i = value; }
     /// <summary>The selected entry of the current list (GameList.q = GameList.i[AppState.oq]).</summary>
     public static GameEntry q;
-    public static KItem[] k;
+    public static GameEntry[] k;
     /// <summary>The selected MAME game (GameList.Current = GameList.Games[AppState.SelectedIndex]).</summary>
     public static GamesItem Current;
     public static GameEntry r;
     /// <summary>The saved lists of the pages (GameList.i = GameList.j[page]).</summary>
     public static GameEntry[][] j;
     public static RefreshRatesItem[] RefreshRates;
-    public static string[] byy;
+    public static int[] byy;
     public static bool g;
     public static MItem[] m;
     public static GameEntry f;
     public static int h;
-    public static UInfo u = new UInfo();
+    public static GameEntry u;
     public static MameGamesItem[] MameGames;
-    public static ByzItem[] byz;
     /// <summary>The queue of pending uploads, of GameList.QueueItem (MainForm.14.2.cs).</summary>
     public static System.Collections.ArrayList e = new System.Collections.ArrayList();
     public static string[] SourceFiles;
@@ -33,6 +32,8 @@ internal sealed partial class GameList
     public struct GameEntry
     {
         public string d;
+        /// <summary>A flag of GameList.k's rows (MainForm.5.cs and 14.2.cs clear it).</summary>
+        public bool v;
         public string e;
         public int u;
         public string p;
@@ -141,20 +142,6 @@ internal sealed partial class GameList
         public double Rate;
         public string Name;
     }
-    public struct ByzItem
-    {
-    }
-    public struct KItem
-    {
-        public string t;
-        public string d;
-        public string e;
-        public string f;
-        public bool v;
-        public string g;
-        public string o;
-        public string l;
-    }
     public struct MItem
     {
         public string d;
@@ -174,10 +161,6 @@ internal sealed partial class GameList
         public bool c;
         public double d;
         public bool j;
-    }
-    public class UInfo
-    {
-        public string e;
     }
 }
 
