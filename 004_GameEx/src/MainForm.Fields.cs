@@ -66,7 +66,7 @@ public partial class MainForm
     private double ays; // MainForm.3.cs:1115
     private int azd; // MainForm.3.cs:1157
     private Rectangle avr; // MainForm.5.cs:3428
-    private bool bhq; // MainForm.20.cs:404
+    private global::AddinRegistry.HInfo bhq; // MainForm.20.cs:404
     private double aty; // MainForm.13.cs:431
     private int azb; // MainForm.3.cs:1156
     private string bcj; // MainForm.18.cs:82
