@@ -104,7 +104,7 @@ internal sealed partial class BackgroundImages
         public int z;
         public string o;
         public string u;
-        public int p;
+        public string p;
         public string bsq;
         public string v;
         public string w;
