@@ -153,9 +153,9 @@ public partial class MainForm : System.Windows.Forms.Form
 									rootName=folderInfo.Name;
                                     // rootName is set again before each call because both calls
                                     // take it by ref.
-                                    int driveType = InputState.a(ref rootName);
+                                    int driveType = VolumeInfo.a(ref rootName);
 									rootName=folderInfo.Name;
-									InputState.b(ref rootName, ref volumeName, 200, ref serialNumber, ref maxComponentLength, ref fileSystemFlags, ref fileSystemName, 200);
+									VolumeInfo.b(ref rootName, ref volumeName, 200, ref serialNumber, ref maxComponentLength, ref fileSystemFlags, ref fileSystemName, 200);
                                     var driveLabel = "";
                                     switch (driveType)
                                     {

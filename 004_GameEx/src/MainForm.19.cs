@@ -657,9 +657,9 @@ public partial class MainForm : Form
 									volumeName = StringUtil.j(200);
 									fileSystemName = StringUtil.j(200);
 									tempPath = folderInfo.Name;
-									driveType = InputState.a(ref tempPath);
+									driveType = VolumeInfo.a(ref tempPath);
 									tempPath = folderInfo.Name;
-									InputState.b(ref tempPath, ref volumeName, 200, ref serialNumber, ref maxComponentLength, ref fileSystemFlags, ref fileSystemName, 200);
+									VolumeInfo.b(ref tempPath, ref volumeName, 200, ref serialNumber, ref maxComponentLength, ref fileSystemFlags, ref fileSystemName, 200);
 									driveLabel = "";
 									switch (driveType)
 									{

@@ -243,7 +243,7 @@ internal sealed partial class AppState
     public static object TagHandle;
     public static double jz;
     public static double jy;
-    public static int ke;
+    public static bool ke;
     public static int qe;
     public static double nt;
     public static bool IsLaunching;
@@ -304,7 +304,7 @@ internal sealed partial class AppState
     public static int MusicChannel;
     public static object k;
     public static int ah;
-    public static bool tv;
+    public static string tv;
     public static bool kw;
     public static int rk;
     public static bool sg;
