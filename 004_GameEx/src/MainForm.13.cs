@@ -12,6 +12,9 @@ public partial class MainForm : Form
     /// several early exits are skipped so the row geometry in atp, atr, AppState.ry and AppState.ao
     /// is still computed without drawing.
     /// </summary>
+    /// <summary>DrawOverlay from the first shown row AppState.np with AppState.oq selected, as every list caller passes them.</summary>
+    private bool DrawOverlay(bool layoutOnly, bool presentFrame) => DrawOverlay(AppState.np, AppState.oq, layoutOnly, presentFrame);
+
     private bool DrawOverlay(int firstIndex, int selectedIndex, bool layoutOnly, bool presentFrame)
     {
         int textOffset = 0;

@@ -1017,4 +1017,7 @@ public partial class MainForm : Form
             }
         }
     }
+
+    /// <summary>A rectangle in screen-scaled units back in image pixels (scale = screen width / image width).</summary>
+    private System.Drawing.RectangleF ScaleRect(System.Drawing.RectangleF rect, double scale) => new System.Drawing.RectangleF((float)(rect.X / scale), (float)(rect.Y / scale), (float)(rect.Width / scale), (float)(rect.Height / scale));
 }

@@ -109,7 +109,6 @@ public partial class MainForm
     private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
     private void mt() => throw new NotImplementedException("mt: launch a Daphne game");
     private bool nr() => throw new NotImplementedException("nr: launch a Daphne game");
-    private object ScaleRect(object arg0, double arg1) => throw new NotImplementedException("ScaleRect: eBooks and PDF manuals");
     private void hi(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("hi: the start (c)");
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
     private void WriteNotFoundMarker(string arg0) => throw new NotImplementedException("WriteNotFoundMarker: artwork download and scan");
@@ -144,7 +143,7 @@ public partial class MainForm
     private PageImage LoadPageImage(string arg0) => throw new NotImplementedException("LoadPageImage: eBooks and PDF manuals");
     private void ShowMessage(string arg0) => throw new NotImplementedException("ShowMessage: eBooks and PDF manuals");
     private void Redraw() => throw new NotImplementedException("Redraw: eBooks and PDF manuals");
-    private void CleanTitle(ref object arg0) => throw new NotImplementedException("CleanTitle: eBooks and PDF manuals");
+    private void CleanTitle(ref string arg0) => throw new NotImplementedException("CleanTitle: MAME titles cleaned (CleanMameNames)");
     private void ge() => throw new NotImplementedException("ge: navigate lists");
     private void hk() => throw new NotImplementedException("hk: the start (c)");
     private string us(string arg0) => throw new NotImplementedException("us: Steam / Uplay / GOG / Epic import");

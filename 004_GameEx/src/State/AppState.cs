@@ -476,7 +476,7 @@ internal sealed partial class AppState
     public static bool bw;
     public static bool FrameDrawn;
     public static bool ScreenSaverEnabled;
-    public static object AttractModeEnabled;
+    public static bool AttractModeEnabled;
     public static bool MediaPlaying;
     public static int FrameTime;
     public static double RunTime;

@@ -19,7 +19,7 @@ internal sealed partial class GameList
     public static GameEntry f;
     public static int h;
     public static UInfo u = new UInfo();
-    public static MameGamesItem[] MameGames;
+    public static GameEntry[] MameGames;
     public static ByzItem[] byz;
     /// <summary>The queue of pending uploads, of GameList.QueueItem (MainForm.14.2.cs).</summary>
     public static System.Collections.ArrayList e = new System.Collections.ArrayList();
@@ -72,7 +72,7 @@ internal sealed partial class GameList
         public string title;
         public string Resolution { get => s; set => s = value; }
         public string SortKey;
-        public string[] Subtitle;
+        public string Subtitle { get => f; set => f = value; }
         public string type;
         public string Caption;
         public string Command;
@@ -126,11 +126,6 @@ internal sealed partial class GameList
         public object Rating;
         public object Genre;
         public string Caption;
-    }
-    public struct MameGamesItem
-    {
-        public string Title;
-        public object RomName;
     }
     public struct MameListItem
     {
