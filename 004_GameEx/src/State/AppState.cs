@@ -68,7 +68,7 @@ internal sealed partial class AppState
     public static double nr;
     public static bool ns;
     public static Machine bx;
-    public static double ScreenHeight;
+    public static int ScreenHeight;
     public static bool rj;
     public static string qt;
     public static int fe;
@@ -188,7 +188,7 @@ internal sealed partial class AppState
     public static int sd;
     public static int sf;
     public static bool fq;
-    public static long gl;
+    public static bool gl;
     public static System.Collections.ArrayList WrappedLines { get => ko; set => ko = value; }
     public static bool fm;
     public static bool du;
@@ -362,7 +362,8 @@ internal sealed partial class AppState
     public static string ListMode { get => qt; set => qt = value; }
     public static double ch;
     public static bool ca;
-    public static object hc;
+    /// <summary>The news feeds' XML by feed index 1-100, for reading them again without fetching (MainForm.18.2.cs).</summary>
+    public static string[] hc = new string[101];
     public static LrItem[] lr;
     public static bool EmulationPaused;
     public static object LastGame;
