@@ -54,6 +54,18 @@ internal sealed class TextPainter
         }
     }
 
+    /// <summary>The text sized to a row height (times scale), drawn as a(text, x, y, alignRight, ...) unless
+    /// measureOnly; returns its width.</summary>
+    public int a(string text, int x, int y, int height, bool alignRight, Color color, float scale, bool measureOnly)
+    {
+        float fit = height * scale / font.GetHeight();
+        if (!measureOnly)
+        {
+            a(text, x, y, alignRight, color, fit);
+        }
+        return (int)Math.Ceiling(a(text).Width * fit);
+    }
+
     public void Draw(string text, int x, int y, bool alignRight, Color color, int scale)
     {
         a(text, x, y, alignRight, color, scale);

@@ -8,7 +8,8 @@ internal sealed partial class ControlSettings
     public static bool v;
     public static Rectangle e;
     public static bool p;
-    public static object i;
+    /// <summary>The painter of the carousel list's captions (MainForm.13.cs).</summary>
+    public static TextPainter i = FontFactory.h;
     public static string w;
     public static string k;
     public static double t;
