@@ -371,19 +371,19 @@ public partial class MainForm
         if (AppState.te == 40 || AppState.te == 110 || AppState.te == 410 || AppState.te == 1005 || AppState.te == 111 || AppState.te == 112 || AppState.te == 113 || AppState.te == 114 || AppState.te == 115 || AppState.te == 116 || AppState.te == 117 || AppState.te == 10 || AppState.te == 11 || AppState.te == 12 || AppState.te == 12 || AppState.te == 14 || AppState.te == 15 || AppState.te == 17 || AppState.te == 17 || AppState.te == 601 || AppState.te == 16 || AppState.te == 18 || AppState.te == 2013)
             AppState.pb = 1;
         ScrollState.aa = ScrollState.bzo;
-        AppState.ep = 0;
+        AppState.eo = 0;
         AppState.os = AppState.@or;
     }
 
     protected void UpdateViewTransforms()
     {
-        // ne is the yaw in radians, growing 0.016 per call. At 60 calls a second that is 0.96
+        // nd is the yaw in radians, growing 0.016 per call. At 60 calls a second that is 0.96
         // radians a second, a full turn in about 6.5 seconds.
-        AppState.ne += Convert.ToSingle(0.016);
+        AppState.nd += Convert.ToSingle(0.016);
         // Keeps the angle bounded; the reset causes a one-frame jump in orientation.
-        if (AppState.ne > 16777213f) AppState.ne = 0;
+        if (AppState.nd > 16777213f) AppState.nd = 0;
         float pitch = 0;
-        AudioController.e.SetTransform(SlimDX4.Direct3D9.TransformState.World, SlimDX4.Matrix.RotationYawPitchRoll(AppState.ne, pitch, 0));
+        AudioController.e.SetTransform(SlimDX4.Direct3D9.TransformState.World, SlimDX4.Matrix.RotationYawPitchRoll(AppState.nd, pitch, 0));
         // Camera 5.1 units from the origin on -z, looking at it with +Y up, left-handed.
         AudioController.e.SetTransform(SlimDX4.Direct3D9.TransformState.View, SlimDX4.Matrix.LookAtLH(new SlimDX4.Vector3(0, 0, -5.1f), new SlimDX4.Vector3(0, 0, 0), new SlimDX4.Vector3(0, 1, 0)));
         // 45 degree field of view with aspect 1, so a non-square target stretches the model. Depth

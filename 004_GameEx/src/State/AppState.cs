@@ -445,7 +445,7 @@ internal sealed partial class AppState
     public static int DefaultHeight;
     public static bool hh;
     public static object ek;
-    public static bool nd;
+    public static float nd;
     public static bool hp;
     public static bool BezelMode;
     public static bool ControlPanelShown;
