@@ -160,7 +160,7 @@ public partial class MainForm
     private bool bia; // MainForm.5.cs:193
     private bool bht; // MainForm.5.cs:200
     private bool bjf; // MainForm.5.cs:233
-    private bool bif; // MainForm.5.cs:234
+    private int bif; // MainForm.5.cs:234
     private ArrayList deviceList => bhj; // MainForm.19.2.cs:77
     private Thread uplayMediaThread; // Banner.Uplay.cs:244
     private Rectangle aye; // MainForm.28.cs:58
@@ -180,7 +180,7 @@ public partial class MainForm
     private int bem; // MainForm.14.cs:21
     private int bep; // MainForm.14.cs:518
     private bool bdn; // MainForm.15.2.cs:173
-    private StreamReader asj; // MainForm.27.cs:300
+    private string asj; // MainForm.cs:75 (the search key SetMusicPlayList hands on)
     private Rectangle[] fadeGlyphs; // MainForm.24.cs:352
     private float firstPageVisibleHeight; // MainForm.23.cs:111
     private Thread aua; // MainForm.cs:3978
@@ -202,17 +202,17 @@ public partial class MainForm
     private string axz; // MainForm.28.cs:50
     private bool bme; // MainForm.23.2.cs:525
     private FormWindowState atj; // MainForm.6.2.cs:40
-    private string asi; // MainForm.SetMusicPlayList.cs:56
     /// <summary>The encoding runitgame.bat is written in (asp and batchEncoding are its B and readable names).</summary>
     private System.Text.Encoding asq = System.Text.Encoding.Default; // MainForm.2.cs:84
-    private bool bhd; // MainForm.vb.cs:941
+    private bool bhc; // MainForm.vb.cs:941 (build B: bhd)
+    private InputState.WindowPlacement bhd; // MainForm.cs:726
     private int bmr; // MainForm.25.cs:38
     private int bms; // MainForm.25.cs:40
     private string bmm; // MainForm.25.cs:72
     private bool bdu; // MainForm.13.cs:288
     private int bdq; // MainForm.13.cs:1042
     private int bdr; // MainForm.13.cs:1044
-    private bool bhp; // MainForm.10.2.cs:563
+    private bool bhp; // MainForm.16.2.cs:300 (build B: bhq)
     private int bfd; // MainForm.15.cs:548
     private int bfh; // MainForm.15.cs:577
     private string bdd; // MainForm.10.cs:416
@@ -236,11 +236,11 @@ public partial class MainForm
     private StreamReader dataReader; // MainForm.20.2.cs:897
     private int azf; // MainForm.3.cs:1155
     private int azc; // MainForm.3.cs:1202
-    private object big; // MainForm.5.cs:235
+    private int big; // MainForm.5.cs:235
     private string bih; // MainForm.5.cs:236
     private string bii; // MainForm.5.cs:237
     private string bij; // MainForm.5.cs:238 (a saved view's string; B's AppState.rf in 16.2 is not A's hook)
-    private string bik; // MainForm.5.cs:239
+    private int bik; // MainForm.5.cs:239
     private int bil; // MainForm.5.cs:240
     private int bim; // MainForm.5.cs:241
     private int bin; // MainForm.5.cs:242
@@ -303,7 +303,7 @@ public partial class MainForm
     private bool bhx; // MainForm.5.cs:34
     private bool bhy; // MainForm.5.cs:47
     private int bhr; // MainForm.5.cs:65
-    private object bjc; // MainForm.5.cs:258
+    private string bjc; // MainForm.5.cs:258
     private Thread bhz; // MainForm.5.cs:308
     private Thread auw; // MainForm.5.cs:419
     private Thread bat; // MainForm.5.cs:482
@@ -321,14 +321,14 @@ public partial class MainForm
     private ArrayList azo; // MainForm.20.cs:850
     private bool azp; // MainForm.20.cs:851
     private bool bho; // MainForm.19.cs:1052
-    private object bjb; // MainForm.16.2.cs:229
+    private string bjb; // MainForm.16.2.cs:229
     private Thread auv; // MainForm.16.2.cs:717
     private object[] uplayGames; // Banner.Uplay.cs:79
     private object workerArgument; // MainForm.12.2.cs:105
     private double ayi; // MainForm.28.cs:126
     private System.Text.Encoding batchEncoding => asq;
     private Rectangle atq; // MainForm.13.cs:2303
-    private GameList.UInfo bfb; // MainForm.15.cs:95
+    private GameList.GameEntry bfb; // MainForm.15.cs:95
     private GameList.GameEntry bez; // MainForm.15.cs:96
     private int bey; // MainForm.15.cs:97
     private object[] bcy; // MainForm.10.cs:74

@@ -52,7 +52,7 @@ internal sealed partial class BackgroundImages
     public static string h;
     public static bool BezelEnabled;
     public static bool cc;
-    public static string cs;
+    public static int cs;
     public static string dk;
     public static string dj;
     public static string dn;
@@ -112,9 +112,9 @@ internal sealed partial class BackgroundImages
         public string m;
         public string r;
         public string s;
-        public bool e;
-        public object f;
-        public string g;
+        public int e;
+        public int f;
+        public int g;
         public int h;
         public int i;
         public int j;
