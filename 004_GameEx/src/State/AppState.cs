@@ -71,7 +71,7 @@ internal sealed partial class AppState
     public static double nr;
     public static bool ns;
     public static Machine bx;
-    public static double ScreenHeight;
+    public static int ScreenHeight;
     public static bool rj;
     public static string qt;
     public static int mo;
@@ -366,7 +366,8 @@ internal sealed partial class AppState
     public static string ListMode { get => qt; set => qt = value; }
     public static double ch;
     public static bool ca;
-    public static object hc;
+    /// <summary>The news feeds' XML by feed index 1-100, for reading them again without fetching (MainForm.18.2.cs).</summary>
+    public static string[] hc = new string[101];
     public static LrItem[] lr;
     public static bool EmulationPaused;
     public static object LastGame;
@@ -448,7 +449,7 @@ internal sealed partial class AppState
     public static int DefaultWidth;
     public static int DefaultHeight;
     public static string ek;
-    public static bool nd;
+    public static float nd;
     public static bool hp;
     public static bool BezelMode;
     public static bool ControlPanelShown;
@@ -480,7 +481,7 @@ internal sealed partial class AppState
     public static bool bw;
     public static bool FrameDrawn;
     public static bool ScreenSaverEnabled;
-    public static object AttractModeEnabled;
+    public static bool AttractModeEnabled;
     public static bool MediaPlaying;
     public static int FrameTime;
     public static double RunTime;

@@ -19,7 +19,7 @@ internal sealed partial class GameList
     public static GameEntry f;
     public static int h;
     public static GameEntry u;
-    public static MameGamesItem[] MameGames;
+    public static GameEntry[] MameGames;
     /// <summary>The queue of pending uploads, of GameList.QueueItem (MainForm.14.2.cs).</summary>
     public static System.Collections.ArrayList e = new System.Collections.ArrayList();
     public static string[] SourceFiles;
@@ -73,7 +73,7 @@ internal sealed partial class GameList
         public string title;
         public string Resolution { get => s; set => s = value; }
         public string SortKey;
-        public string[] Subtitle;
+        public string Subtitle { get => f; set => f = value; }
         public string type;
         public string Caption;
         public string Command;
@@ -127,11 +127,6 @@ internal sealed partial class GameList
         public object Rating;
         public object Genre;
         public string Caption;
-    }
-    public struct MameGamesItem
-    {
-        public string Title;
-        public object RomName;
     }
     public struct MameListItem
     {
