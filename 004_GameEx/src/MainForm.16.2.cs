@@ -78,11 +78,11 @@ public partial class MainForm : Form
                             j.Visible = false;
                         }
 
-                        if (!ConfigParser.q & !ListFlags.cay & !ConfigParser.h() & !AppState.je)
+                        if (!ConfigParser.q & !Options.cax & !ConfigParser.h() & !AppState.jd)
                         {
-                            if (AppState.jf & !AppState.jd)
+                            if (AppState.je & !AppState.jc)
                                 kk(false, false);
-                            AppState.jf = false;
+                            AppState.je = false;
                         }
                     }
 
@@ -355,7 +355,7 @@ public partial class MainForm : Form
                                 // Each cached item is disposed of and released separately.
                                 // Swallowing the error lets one failing entry not stop cleanup of
                                 // the rest.
-                                for (var lastIndex = StringUtil.bl(ScrollState.p.r), i = 0; i <= lastIndex; i++)
+                                for (int lastIndex = StringUtil.bl(ScrollState.p.r), i = 0; i <= lastIndex; i++)
                                 {
                                     if (ScrollState.p.r[i] is not null)
                                     {
@@ -819,7 +819,7 @@ public partial class MainForm : Form
                             AppState.pz = 2;
                         AppState.ng = 5;
 
-                        atd = false;
+                        atc = false;
                         if (AppState.fk)
                         {
                             lb(false, false);

@@ -744,7 +744,7 @@ public partial class MainForm : Form
 			}
 		}
 		int minY = 30;
-		if (AppState.nd)
+		if (AppState.nc)
 		{
 			minY = -110;
 		}
@@ -753,7 +753,7 @@ public partial class MainForm : Form
 			x += 30;
 		}
 		AppState.dz = true;
-		if (!AppState.hp || AppState.rl || x < 0 || y < minY)
+		if (!AppState.ho || AppState.rl || x < 0 || y < minY)
 		{
 			return;
 		}

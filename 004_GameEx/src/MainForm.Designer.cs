@@ -604,17 +604,17 @@ public partial class MainForm : Form
 				}
 				else
 				{
-					command = ConfigParser.a(command, "[ORESX]", StringUtil.ba(ObjectConverter.dnq(GameList.m[AppState.hq].m)));
-					command = ConfigParser.a(command, "[ORESY]", StringUtil.ba(ObjectConverter.dnq(GameList.m[AppState.hq].n)));
-					command = ConfigParser.a(command, "[GAME]", GameList.m[AppState.hq].e);
-					command = ConfigParser.a(command, "[ROM]", GameList.m[AppState.hq].d);
-					if (StringCompare.a(GameList.m[AppState.hq].o, "", false) != 0)
+					command = ConfigParser.a(command, "[ORESX]", StringUtil.ba(ObjectConverter.dnq(GameList.m[AppState.hp].m)));
+					command = ConfigParser.a(command, "[ORESY]", StringUtil.ba(ObjectConverter.dnq(GameList.m[AppState.hp].n)));
+					command = ConfigParser.a(command, "[GAME]", GameList.m[AppState.hp].e);
+					command = ConfigParser.a(command, "[ROM]", GameList.m[AppState.hp].d);
+					if (StringCompare.a(GameList.m[AppState.hp].o, "", false) != 0)
 					{
-						romKey = GameList.m[AppState.hq].o;
+						romKey = GameList.m[AppState.hp].o;
 					}
 					else
 					{
-						romKey = GameList.m[AppState.hq].d;
+						romKey = GameList.m[AppState.hp].d;
 					}
 				}
 				int bestLength = 0;
@@ -654,7 +654,7 @@ public partial class MainForm : Form
 		{
 			return;
 		}
-		auq = "";
+		aup = "";
 		if (aud != null && aud.IsAlive)
 		{
 			return;

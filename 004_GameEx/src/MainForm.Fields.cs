@@ -81,7 +81,9 @@ public partial class MainForm
     private Thread atz; // MainForm.15.2.cs:1584
     private bool bdl; // MainForm.16.cs:464
     private string pendingPageKey; // MainForm.23.cs:34
-    private Thread auq; // MainForm.Designer.cs:657
+    private Thread auq; // MainForm.5.cs:2082
+    private string aup; // MainForm.Designer.cs:657 (B: auq)
+    private bool atc; // MainForm.16.2.cs:822 (B: atd)
     /// <summary>The ContentDirectory service of the media server being browsed (build B: bhm).</summary>
     private UPnPService bhl; // MainForm.19.cs:809
     private string bmi; // MainForm.25.cs:74

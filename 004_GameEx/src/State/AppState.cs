@@ -450,7 +450,7 @@ internal sealed partial class AppState
     public static int DefaultHeight;
     public static string ek;
     public static float nd;
-    public static bool hp;
+    public static int hp;
     public static bool BezelMode;
     public static bool ControlPanelShown;
     public static object BackupSelection;

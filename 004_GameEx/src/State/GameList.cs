@@ -143,7 +143,7 @@ internal sealed partial class GameList
         public string o;
         public int m;
         public int n;
-        public object e;
+        public string e;
     }
     public struct TItem
     {
