@@ -356,7 +356,7 @@ public partial class MainForm : Form
 		ats.Y = 0;
 		att.Y = y;
 		DisplayConfig.bp.au();
-		auo.Y = y;
+		aun.Y = y;
 		att.X = x;
 		att.Height = ScrollState.u[1].Height;
 		int length = StringUtil.ai(text);
@@ -380,7 +380,7 @@ public partial class MainForm : Form
 	}
 
 	/// <summary>
-	/// Draws one row from the avc glyph sheet. When a Graphics and the aut image are both supplied,
+	/// Draws one row from the avc glyph sheet. When a Graphics and the aus image are both supplied,
 	/// the row goes to that Graphics through DrawImageRow instead.
 	/// </summary>
 	private void DrawGlyphRow(int x, int y, string text, [Optional][DefaultParameterValue(null)] ref Graphics graphics)
@@ -389,7 +389,7 @@ public partial class MainForm : Form
 		{
 			text = StringUtil.ap(text, StringUtil.ai("[C]FFFFFF[/C]") + 1);
 		}
-		if (graphics != null && aut != null)
+		if (graphics != null && aus != null)
 		{
 			DrawImageRow(x, y, text, ref graphics, true);
 			return;
@@ -496,9 +496,9 @@ public partial class MainForm : Form
 				{
 					offset = offset + avd[StringUtil.s("-")].Width - 2;
 				}
-				if (graphics != null && aut != null && att.X >= 0 && att.X + 3 < AppState.fd + 7 - att.Width)
+				if (graphics != null && aus != null && att.X >= 0 && att.X + 3 < AppState.fd + 7 - att.Width)
 				{
-					graphics.DrawImage(aut, x + offset, y, ats, GraphicsUnit.Pixel);
+					graphics.DrawImage(aus, x + offset, y, ats, GraphicsUnit.Pixel);
 				}
 				else
 				{

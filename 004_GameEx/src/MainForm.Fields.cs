@@ -70,7 +70,8 @@ public partial class MainForm
     private double aty; // MainForm.13.cs:431
     private int azb; // MainForm.3.cs:1156
     private string bcj; // MainForm.18.cs:82
-    private int aut; // MainForm.25.cs:392
+    private int aut; // MainForm.5.cs:2659
+    private Image aus; // MainForm.25.cs:392 (B: aut), the glyph sheet
     private Rectangle[] avf; // MainForm.13.cs:1924
     private bool asx; // MainForm.15.cs:309
     private bool atm; // MainForm.15.2.cs:1930
@@ -172,7 +173,8 @@ public partial class MainForm
     private int bmu; // MainForm.25.cs:41
     private string bmj; // MainForm.25.cs:62
     private int bmn; // MainForm.25.cs:63
-    private int auo; // MainForm.25.cs:359
+    private int auo; // MainForm.5.cs:3112
+    private Rectangle aun; // MainForm.25.cs:359 (B: auo)
     private string bmw; // MainForm.25.cs:740
     private int bdt; // MainForm.13.cs:1693
     /// <summary>The location the media view last opened, for "LAST".</summary>

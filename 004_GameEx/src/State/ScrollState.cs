@@ -2,17 +2,17 @@ internal sealed partial class ScrollState
 {
     public static double w;
     public static PInfo p = new PInfo();
-    public static VItem[] v;
-    public static UItem[] u;
+    public static System.Drawing.Rectangle[] v;
+    public static System.Drawing.Rectangle[] u;
     public static GlyphsItem[] Glyphs;
     public static bool d;
     public static double z;
     public static bool e;
     public static double aa;
-    public static object x;
+    public static double x;
     public static double bzo;
     // The readable files' name of v, the text glyphs' rectangles.
-    public static VItem[] SmallGlyphs { get => v; set => v = value; }
+    public static System.Drawing.Rectangle[] SmallGlyphs { get => v; set => v = value; }
     public static bool Centered;
     public static bool o;
     public static object m;
@@ -42,16 +42,6 @@ internal sealed partial class ScrollState
         public string z;
         public string d;
         public string aa;
-    }
-    public struct UItem
-    {
-        public int Width;
-        public int Height;
-    }
-    public struct VItem
-    {
-        public int Width;
-        public int Height;
     }
 }
 
