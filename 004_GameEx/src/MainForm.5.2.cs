@@ -81,7 +81,7 @@ public partial class MainForm : Form
 
                     global::AppState.tr = true;
                     global::AppState.tt = true;
-                    global::AppState.tu = 0.001;
+                    global::LaunchFlags.w = 0.001;
                     global::ViewRefresher.a(ref global::ViewRefresher.l);
                     // The selected label f[b] is compared with the configured bq text wrapped in
                     // angle brackets. The checks at 506, 512 and 533 do the same with br, bp and
@@ -554,19 +554,19 @@ public partial class MainForm : Form
                         global::BrowseState.cu = "";
                         global::ScrollState.aa = global::ScrollState.bzo;
                         this.ny();
-                        global::AppState.mp = -1;
+                        global::AppState.mo = -1;
                         global::GameList.i[global::AppState.@or].aa = "";
                         global::AppState.dp = "";
                         global::AudioController.c.n(3, true);
                         this.ge();
-                        // ad follows sq as it stands after the toggles above.
+                        // ac follows sq as it stands after the toggles above.
                         if (global::AppState.sq)
                         {
-                            global::AppState.ad = true;
+                            global::AppState.ac = true;
                         }
                         else
                         {
-                            global::AppState.ad = false;
+                            global::AppState.ac = false;
                         }
 
                         global::GameList.i[0].z = "";
@@ -595,15 +595,15 @@ public partial class MainForm : Form
 
                         if (global::StringCompare.a(global::ScrollState.p.f[global::ScrollState.p.b], "<" + global::AppConfig2.ConfigValues.bp + ">", false) == 0)
                         {
-                            // When ib is set, only lw is raised and the section is not opened.
-                            if (global::AppState.ib)
+                            // When ia is set, only lw is raised and the section is not opened.
+                            if (global::AppState.ia)
                             {
                                 global::AppState.lw = true;
                                 return;
                             }
 
                             this.iq(85, true, false, true);
-                            global::AppState.mp = -20;
+                            global::AppState.mo = -20;
                             global::GameList.i[global::AppState.@or].aa = "";
                             if (global::StringCompare.a(global::AppState.la, "", false) != 0 && !global::BrowseState.bc)
                             {
@@ -1180,7 +1180,7 @@ public partial class MainForm : Form
                             // Nothing opens here unless sp(rs) gives a non-empty string. pa 1, 2
                             // and 3 open 2011, 2012 and 2013. pa 4 opens 2014 when FlagHolder.a is
                             // set and 2015 otherwise. pa 5 always opens 2015.
-                            if (global::StringCompare.a(Conversions.ToString(this.sp(global::AppState.rs)), "", false) != 0)
+                            if (global::StringCompare.a(Conversions.ToString(this.sp(global::AppState.rr)), "", false) != 0)
                             {
                                 if (global::AppState.pa == 2)
                                 {

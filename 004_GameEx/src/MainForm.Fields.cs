@@ -87,7 +87,7 @@ public partial class MainForm
     private string bmi; // MainForm.25.cs:74
     private int pdfViewMode; // MainForm.23.cs:33
     private double baa; // MainForm.5.cs:87
-    private Rectangle bal; // MainForm.5.cs:95
+    private RectangleF bal; // MainForm.5.cs:95
     /// <summary>The media servers found (UpnpDeviceEntry), in the order found (build B: bhk).</summary>
     private ArrayList bhj = new ArrayList(); // MainForm.19.cs:582
     private double bmh; // MainForm.25.cs:85
@@ -328,7 +328,7 @@ public partial class MainForm
     private double ayi; // MainForm.28.cs:126
     private System.Text.Encoding batchEncoding => asq;
     private Rectangle atq; // MainForm.13.cs:2303
-    private GameList.UInfo bfb; // MainForm.15.cs:95
+    private GameList.GameEntry bfb; // MainForm.15.cs:95
     private GameList.GameEntry bez; // MainForm.15.cs:96
     private int bey; // MainForm.15.cs:97
     private object[] bcy; // MainForm.10.cs:74

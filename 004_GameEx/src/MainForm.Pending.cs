@@ -150,7 +150,7 @@ public partial class MainForm
     private string us(string arg0) => throw new NotImplementedException("us: Steam / Uplay / GOG / Epic import");
     private void kc(bool arg0) => throw new NotImplementedException("kc: the media display");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
-    private object vu(RectangleF arg0, object arg1) => throw new NotImplementedException("vu: the main loop (RunLoop)");
+    private RectangleF vu(RectangleF arg0, double arg1) => throw new NotImplementedException("vu: the main loop (RunLoop)");
     private void kj(bool arg0, bool arg1, bool arg2, int arg3, int arg4) => throw new NotImplementedException("kj: the main loop (RunLoop)");
     private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
     private MediaObject[] SelectRelevantTags(string arg0) => throw new NotImplementedException("SelectRelevantTags: pictures");
@@ -202,7 +202,7 @@ public partial class MainForm
     private void vl(string arg0, int arg1) => throw new NotImplementedException("vl: launch an external app");
     private void su() => throw new NotImplementedException("su: launch an external app");
     private void aj(bool arg0) => throw new NotImplementedException("aj: the media display");
-    private object vv(RectangleF arg0, object arg1) => throw new NotImplementedException("vv: the media display");
+    private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
     private void mi(bool arg0) => throw new NotImplementedException("mi: the main loop (RunLoop)");
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
     private void lv() => throw new NotImplementedException("lv: the main loop (RunLoop)");

@@ -275,7 +275,7 @@ internal sealed partial class AppState
     public static bool tz;
     public static int PendingAudioAction;
     public static bool sr;
-    public static bool ad;
+    public static string ad;
     public static bool ir;
     public static bool u;
     public static bool dv;
@@ -396,7 +396,7 @@ internal sealed partial class AppState
     public static int LayoutMode;
     public static bool Suspended;
     public static bool CleanEmuNames;
-    public static double tu;
+    public static bool tu;
     public static int se;
     public static bool cf;
     public static bool eg;
@@ -422,7 +422,7 @@ internal sealed partial class AppState
     public static bool kk;
     public static int mh;
     public static int mi;
-    public static object af;
+    public static string af;
     public static bool hm;
     public static bool ln;
     public static bool p;

@@ -238,7 +238,7 @@ internal sealed partial class EmulatorRegistry
         public string ap;
         public bool bw;
         public string an;
-        public object cm;
+        public string cm;
         public string bu;
         public bool l;
         public bool df;

@@ -18,7 +18,7 @@ internal sealed partial class GameList
     public static MItem[] m;
     public static GameEntry f;
     public static int h;
-    public static UInfo u = new UInfo();
+    public static GameEntry u;
     public static MameGamesItem[] MameGames;
     public static ByzItem[] byz;
     /// <summary>The queue of pending uploads, of GameList.QueueItem (MainForm.14.2.cs).</summary>
@@ -174,10 +174,6 @@ internal sealed partial class GameList
         public bool c;
         public double d;
         public bool j;
-    }
-    public class UInfo
-    {
-        public string e;
     }
 }
 

@@ -163,6 +163,14 @@ internal sealed partial class Launcher
         ForEachGame(info, (plugin, block) => Call(plugin, "Event_GameShowInfo", block));
     }
 
+    /// <summary>Event_GameShowInfo for a game given by emulator, game, rom path, rom name and parent rom.</summary>
+    public static void a(string emulator, string game, string romPath, string romName, string parent)
+    {
+        LaunchInfo info = new LaunchInfo { b = emulator, c = game, d = romPath, e = romName };
+        info.g.c = parent;
+        a(info);
+    }
+
     /// <summary>Event_GameRun before a launch: false when one of the plug-ins vetoes it.</summary>
     public static bool a(LaunchInfo info, string command)
     {

@@ -32,16 +32,10 @@ internal sealed partial class ScrollState
         public int b;
         public PageHandler[] r;
         public string[] f;
-        public NItem[] n;
-        public object k;
+        public GameList.GameEntry[] n;
+        public int[] k;
         public int[] o;
         public bool[] m;
-    }
-    public struct NItem
-    {
-        public string z;
-        public string d;
-        public string aa;
     }
     public struct UItem
     {
