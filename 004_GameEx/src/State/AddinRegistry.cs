@@ -7,6 +7,8 @@ internal sealed partial class AddinRegistry
     public static HInfo h = new HInfo();
     public static int m;
     public static object ags;
+    /// <summary>The name of add-in <paramref name="index"/>, the caption of its view.</summary>
+    public static string b(int index) => agr[index];
     public class HInfo
     {
         public DItem[] d;

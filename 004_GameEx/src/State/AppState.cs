@@ -594,8 +594,8 @@ internal sealed partial class AppState
         public int b;
         public bool a;
         public double e;
-        public object c;
-        public object d;
+        public string c;
+        public string d;
     }
     public class GyInfo
     {

@@ -52,7 +52,7 @@ internal sealed partial class BackgroundImages
     public static string h;
     public static bool BezelEnabled;
     public static bool cc;
-    public static string cs;
+    public static int cs;
     public static string dk;
     public static string dj;
     public static string dn;

@@ -99,7 +99,7 @@ internal sealed partial class EmulatorRegistry
     public static int LoadState;
     public static string DaphneFlyerFolder;
     public static bool bh;
-    public static string l;
+    public static int l;
     public static string bvx;
     public struct CachedEntry
     {
