@@ -25,7 +25,7 @@ public partial class MainForm : System.Windows.Forms.Form
         {
             path = "";
         };
-        AppState.pb = 1;
+        AppState.pa = 1;
         int index = 1;
         StringBuilder skipList = new StringBuilder();
         string[] folders = new string[0];

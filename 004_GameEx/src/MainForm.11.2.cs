@@ -38,7 +38,7 @@ public partial class MainForm : Form
 		{
 			path = "";
 		}
-		AppState.pb = 1;
+		AppState.pa = 1;
 		int index = 1;
 		string excluded = "";
 		int lastIndex = -1;

@@ -337,7 +337,7 @@ public partial class MainForm : Form
 					emulatorInfo.f.d = GameList.i[AppState.@or].g;
 					emulatorInfo.f.b = GameList.i[AppState.@or].f;
 					emulatorInfo.f.e = itemCommand;
-					Launcher.cbt = EmulatorRegistry.bl;
+					Launcher.cbr = EmulatorRegistry.bl;
 					// Launcher.a is consulted only when ScrollState.w is exactly 1.0. Otherwise
 					// the game starts without that check.
 					if (ScrollState.w == 1.0)
@@ -377,7 +377,7 @@ public partial class MainForm : Form
 				emulatorInfo.f.d = GameList.i[AppState.@or].g;
 				emulatorInfo.f.b = GameList.i[AppState.@or].f;
 				emulatorInfo.f.e = itemCommand;
-				Launcher.cbt = EmulatorRegistry.bl;
+				Launcher.cbr = EmulatorRegistry.bl;
 				if (ScrollState.w == 1.0)
 				{
 					if (Launcher.a(emulatorInfo, ""))
@@ -1727,7 +1727,7 @@ public partial class MainForm : Form
 		if (otherItem)
 		{
 			// Daphne view 9: bdm or hv opens options view 1002, otherwise the game launches.
-			// Launcher.cbt is 1000 for Daphne launches, matching the value set in view 20.
+			// Launcher.cbr is 1000 for Daphne launches, matching the value set in view 20.
 			if (AppState.te == 9)
 			{
 				if (bdm || AppState.hv)
@@ -1755,7 +1755,7 @@ public partial class MainForm : Form
 				daphneInfo.f.d = GameList.i[AppState.@or].g;
 				daphneInfo.f.b = GameList.i[AppState.@or].f;
 				daphneInfo.f.e = GameList.i[AppState.@or].p;
-				Launcher.cbt = 1000;
+				Launcher.cbr = 1000;
 				if (ScrollState.w == 1.0)
 				{
 					if (Launcher.a(daphneInfo, ""))
@@ -1801,7 +1801,7 @@ public partial class MainForm : Form
 				emulatorInfo.f.d = GameList.i[AppState.@or].g;
 				emulatorInfo.f.b = GameList.i[AppState.@or].f;
 				emulatorInfo.f.e = itemCommand;
-				Launcher.cbt = EmulatorRegistry.bl;
+				Launcher.cbr = EmulatorRegistry.bl;
 				if (ScrollState.w == 1.0)
 				{
 					if (Launcher.a(emulatorInfo, ""))
@@ -1831,7 +1831,7 @@ public partial class MainForm : Form
 				daphneInfo.f.d = GameList.i[AppState.@or].g;
 				daphneInfo.f.b = GameList.i[AppState.@or].f;
 				daphneInfo.f.e = GameList.i[AppState.@or].p;
-				Launcher.cbt = 1000;
+				Launcher.cbr = 1000;
 				if (ScrollState.w == 1.0)
 				{
 					if (Launcher.a(daphneInfo, ""))
@@ -2024,7 +2024,7 @@ public partial class MainForm : Form
 			}
 		}
 		// MAME launch, reached through the OTHERMAME break or when per-item handling matched
-		// nothing. Launcher.cbt is 0 for MAME.
+		// nothing. Launcher.cbr is 0 for MAME.
 		launchInfo.b = "MAME";
 		launchInfo.c = GameList.i[AppState.@or].e;
 		launchInfo.d = MameOptions.s;
@@ -2037,7 +2037,7 @@ public partial class MainForm : Form
 		launchInfo.f.c = GameList.i[AppState.@or].h;
 		launchInfo.f.d = GameList.i[AppState.@or].g;
 		launchInfo.f.b = GameList.i[AppState.@or].f;
-		Launcher.cbt = 0;
+		Launcher.cbr = 0;
 		// As with the emulators, Launcher.a is checked only when ScrollState.w is exactly 1.0. A
 		// failed check lowers ms and nothing starts.
 		if (ScrollState.w == 1.0)

@@ -369,7 +369,7 @@ public partial class MainForm
     {
         ViewRefresher.a(ref ViewRefresher.v);
         if (AppState.te == 40 || AppState.te == 110 || AppState.te == 410 || AppState.te == 1005 || AppState.te == 111 || AppState.te == 112 || AppState.te == 113 || AppState.te == 114 || AppState.te == 115 || AppState.te == 116 || AppState.te == 117 || AppState.te == 10 || AppState.te == 11 || AppState.te == 12 || AppState.te == 12 || AppState.te == 14 || AppState.te == 15 || AppState.te == 17 || AppState.te == 17 || AppState.te == 601 || AppState.te == 16 || AppState.te == 18 || AppState.te == 2013)
-            AppState.pb = 1;
+            AppState.pa = 1;
         ScrollState.aa = ScrollState.bzo;
         AppState.ep = 0;
         AppState.os = AppState.@or;

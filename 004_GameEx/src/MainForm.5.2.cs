@@ -27,7 +27,7 @@ public partial class MainForm : Form
     /// Handles a confirmed selection on the start-page menu. The entry labelled bq switches the
     /// list display mode and saves it under a per-section LIST_SETTINGS key. The br, bp and bs
     /// entries raise flags or switch the view. Any other entry opens a section chosen from tf and
-    /// the relative index pa. Almost all state lives in static fields and in fields of this form,
+    /// the relative index oz. Almost all state lives in static fields and in fields of this form,
     /// so each call depends on what earlier calls left behind.
     /// </summary>
     private void ProcessNavigation()
@@ -49,7 +49,7 @@ public partial class MainForm : Form
                 global::AppState.pz = 1;
             }
             // menuOffset is 2220 when cb is set and 0 otherwise, and only the default section
-            // branch adds it. With cb set, pa 2 and a non-empty GameList.r.i give tf = 2222, the
+            // branch adds it. With cb set, oz 2 and a non-empty GameList.r.i give tf = 2222, the
             // same value the 1003 and 1004 branches use. Without cb, the same case gives 2.
             int menuOffset = 0;
             if (global::AppState.cb)
@@ -70,18 +70,18 @@ public partial class MainForm : Form
                 // the latch tested just below.
                 if (doneMenuListViewInitialChange & asz & global::ChatState.aw <= 0 | global::StringCompare.a(global::ChatState.bf, "ENTER", false) == 0)
                 {
-                    // pa is the selected index relative to ai, and the section branches below
-                    // match against it. For example, b = 7 and ai = 5 give pa = 2. It is assigned
+                    // oz is the selected index relative to ai, and the section branches below
+                    // match against it. For example, b = 7 and ai = 5 give oz = 2. It is assigned
                     // before the tr check, so it updates even on calls that return early.
-                    global::AppState.pa = global::ScrollState.p.b - global::AppState.ai;
+                    global::AppState.oz = global::ScrollState.p.b - global::AppState.ai;
                     if (global::AppState.tr)
                     {
                         return;
                     }
 
                     global::AppState.tr = true;
-                    global::AppState.tt = true;
-                    global::LaunchFlags.w = 0.001;
+                    global::AppState.ts = true;
+                    global::AppState.tt = 0.001;
                     global::ViewRefresher.a(ref global::ViewRefresher.l);
                     // The selected label f[b] is compared with the configured bq text wrapped in
                     // angle brackets. The checks at 506, 512 and 533 do the same with br, bp and
@@ -682,7 +682,7 @@ public partial class MainForm : Form
 
                         if (global::AppState.te == 4000 | global::AppState.te == 4001 | global::AppState.te == 4002)
                         {
-                            if (global::StringCompare.a(this.qk(global::AppState.pa), "", false) != 0)
+                            if (global::StringCompare.a(this.qk(global::AppState.oz), "", false) != 0)
                             {
                                 this.iq(4002, true, false, false);
                                 return;
@@ -690,7 +690,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te == 10 | global::AppState.te == 11 | global::AppState.te == 12 | global::AppState.te == 13 | global::AppState.te == 14 | global::AppState.te == 15 | global::AppState.te == 16 | global::AppState.te == 17 | global::AppState.te == 17 | global::AppState.te == 18 | global::AppState.te == 601)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -699,7 +699,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 2)
+                            if (global::AppState.oz == 2)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -708,9 +708,9 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            // pa 3 and pa 4 both open 12 and differ only in eo, which is 0 for pa
-                            // 3 and 1 for pa 4. pa 6 opens 17 and pa 7 opens 19.
-                            if (global::AppState.pa == 3)
+                            // oz 3 and oz 4 both open 12 and differ only in eo, which is 0 for oz
+                            // 3 and 1 for oz 4. oz 6 opens 17 and oz 7 opens 19.
+                            if (global::AppState.oz == 3)
                             {
                                 global::AppState.eo = 0;
                                 global::AppState.ng = 16;
@@ -720,7 +720,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 4)
+                            if (global::AppState.oz == 4)
                             {
                                 global::AppState.eo = 1;
                                 global::AppState.ng = 16;
@@ -730,7 +730,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 5)
+                            if (global::AppState.oz == 5)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -739,7 +739,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 6)
+                            if (global::AppState.oz == 6)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -748,7 +748,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 7)
+                            if (global::AppState.oz == 7)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -759,7 +759,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te == 110 | global::AppState.te == 111 | global::AppState.te == 112 | global::AppState.te == 113 | global::AppState.te == 114 | global::AppState.te == 115 | global::AppState.te == 117 | global::AppState.te == 117 | global::AppState.te == 116)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -768,7 +768,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 2)
+                            if (global::AppState.oz == 2)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -778,8 +778,8 @@ public partial class MainForm : Form
                             }
 
                             // fm toggles and is saved under KARAOKE / MODE before tf is set to
-                            // 110, the same target as pa 1.
-                            if (global::AppState.pa == 3)
+                            // 110, the same target as oz 1.
+                            if (global::AppState.oz == 3)
                             {
                                 if (global::AppState.fm)
                                 {
@@ -798,7 +798,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 5)
+                            if (global::AppState.oz == 5)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -807,7 +807,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 4)
+                            if (global::AppState.oz == 4)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -818,7 +818,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te == 20 | global::AppState.te == 21)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -829,7 +829,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te == 40)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 if (!global::BrowseState.cp)
                                 {
@@ -849,9 +849,9 @@ public partial class MainForm : Form
                                 }
                             }
 
-                            // Without BrowseState.cp, pa 1 opens 45, pa 2 opens 401 and pa 3 opens
-                            // 402. With cp set, pa 1 opens 401, and both pa 2 and pa 3 open 402.
-                            if (global::AppState.pa == 2 & !global::BrowseState.cp)
+                            // Without BrowseState.cp, oz 1 opens 45, oz 2 opens 401 and oz 3 opens
+                            // 402. With cp set, oz 1 opens 401, and both oz 2 and oz 3 open 402.
+                            if (global::AppState.oz == 2 & !global::BrowseState.cp)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -860,7 +860,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 3 | (global::AppState.pa == 2 & global::BrowseState.cp))
+                            if (global::AppState.oz == 3 | (global::AppState.oz == 2 & global::BrowseState.cp))
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -871,7 +871,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te == 410 | global::AppState.te == 1005)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -880,7 +880,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 2)
+                            if (global::AppState.oz == 2)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -891,7 +891,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te == 120 | global::AppState.te == 121)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 if (global::AppState.te == 120)
                                 {
@@ -913,7 +913,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te >= 220 && global::AppState.te <= 229 | global::AppState.te == 1003)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -922,14 +922,14 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            // For 1003, a non-empty GameList.r.i sends pa 2 to 2222 and copies r.i
-                            // into GameList.i[@or].d; with r.i empty, pa 2 opens 221. The same
-                            // rule applies to r.g for pa 3 (2224 or 223), r.f for pa 5 (2226 or
-                            // 225) and r.h for pa 4 (2228 or 227). For 220..229 the fallback
+                            // For 1003, a non-empty GameList.r.i sends oz 2 to 2222 and copies r.i
+                            // into GameList.i[@or].d; with r.i empty, oz 2 opens 221. The same
+                            // rule applies to r.g for oz 3 (2224 or 223), r.f for oz 5 (2226 or
+                            // 225) and r.h for oz 4 (2228 or 227). For 220..229 the fallback
                             // targets are always used.
                             if (global::AppState.te == 1003 & global::StringCompare.a(global::GameList.r.i, "", false) != 0)
                             {
-                                if (global::AppState.pa == 2)
+                                if (global::AppState.oz == 2)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -939,7 +939,7 @@ public partial class MainForm : Form
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.i;
                                 }
                             }
-                            else if (global::AppState.pa == 2)
+                            else if (global::AppState.oz == 2)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -950,7 +950,7 @@ public partial class MainForm : Form
 
                             if (global::AppState.te == 1003 & global::StringCompare.a(global::GameList.r.g, "", false) != 0)
                             {
-                                if (global::AppState.pa == 3)
+                                if (global::AppState.oz == 3)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -960,7 +960,7 @@ public partial class MainForm : Form
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.g;
                                 }
                             }
-                            else if (global::AppState.pa == 3)
+                            else if (global::AppState.oz == 3)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -971,7 +971,7 @@ public partial class MainForm : Form
 
                             if (global::AppState.te == 1003 & global::StringCompare.a(global::GameList.r.f, "", false) != 0)
                             {
-                                if (global::AppState.pa == 5)
+                                if (global::AppState.oz == 5)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -981,7 +981,7 @@ public partial class MainForm : Form
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.f;
                                 }
                             }
-                            else if (global::AppState.pa == 5)
+                            else if (global::AppState.oz == 5)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -992,18 +992,18 @@ public partial class MainForm : Form
 
                             if (global::AppState.te == 1003 & global::StringCompare.a(global::GameList.r.h, "", false) != 0)
                             {
-                                if (global::AppState.pa == 4)
+                                if (global::AppState.oz == 4)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2228;
                                     global::AppState.tl = false;
-                                    // The pa 4 target stores r.h and r.q joined by "||".
+                                    // The oz 4 target stores r.h and r.q joined by "||".
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.h + "||" + global::GameList.r.q;
                                 }
                             }
-                            else if (global::AppState.pa == 4)
+                            else if (global::AppState.oz == 4)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1012,7 +1012,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            // These label checks do not depend on pa and run after the pa tests. A
+                            // These label checks do not depend on oz and run after the oz tests. A
                             // gn or bo entry therefore replaces whatever tf was set above, with 25
                             // or 229 respectively.
                             if (global::StringCompare.a(global::ScrollState.p.f[global::ScrollState.p.b], "<" + global::AppConfig2.ConfigValues.gn + ">", false) == 0)
@@ -1035,7 +1035,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te >= 2220 && global::AppState.te <= 2229 || global::AppState.te == 1004)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1046,7 +1046,7 @@ public partial class MainForm : Form
 
                             if (global::AppState.te == 1004 & global::StringCompare.a(global::GameList.r.i, "", false) != 0)
                             {
-                                if (global::AppState.pa == 2)
+                                if (global::AppState.oz == 2)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1056,7 +1056,7 @@ public partial class MainForm : Form
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.i;
                                 }
                             }
-                            else if (global::AppState.pa == 2)
+                            else if (global::AppState.oz == 2)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1067,7 +1067,7 @@ public partial class MainForm : Form
 
                             if (global::AppState.te == 1004 & global::StringCompare.a(global::GameList.r.g, "", false) != 0)
                             {
-                                if (global::AppState.pa == 3)
+                                if (global::AppState.oz == 3)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1077,7 +1077,7 @@ public partial class MainForm : Form
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.g;
                                 }
                             }
-                            else if (global::AppState.pa == 3)
+                            else if (global::AppState.oz == 3)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1088,7 +1088,7 @@ public partial class MainForm : Form
 
                             if (global::AppState.te == 1004 & global::StringCompare.a(global::GameList.r.f, "", false) != 0)
                             {
-                                if (global::AppState.pa == 5)
+                                if (global::AppState.oz == 5)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1098,7 +1098,7 @@ public partial class MainForm : Form
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.f;
                                 }
                             }
-                            else if (global::AppState.pa == 5)
+                            else if (global::AppState.oz == 5)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1109,7 +1109,7 @@ public partial class MainForm : Form
 
                             if (global::AppState.te == 1004 & global::StringCompare.a(global::GameList.r.h, "", false) != 0)
                             {
-                                if (global::AppState.pa == 4)
+                                if (global::AppState.oz == 4)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1119,7 +1119,7 @@ public partial class MainForm : Form
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.h + "||" + global::GameList.r.q;
                                 }
                             }
-                            else if (global::AppState.pa == 4)
+                            else if (global::AppState.oz == 4)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1148,7 +1148,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te > 129 && global::AppState.te <= 134)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1157,7 +1157,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 2)
+                            if (global::AppState.oz == 2)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1166,7 +1166,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 3)
+                            if (global::AppState.oz == 3)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1177,12 +1177,12 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te == 2010)
                         {
-                            // Nothing opens here unless sp(rs) gives a non-empty string. pa 1, 2
-                            // and 3 open 2011, 2012 and 2013. pa 4 opens 2014 when FlagHolder.a is
-                            // set and 2015 otherwise. pa 5 always opens 2015.
+                            // Nothing opens here unless sp(rr) gives a non-empty string. oz 1, 2
+                            // and 3 open 2011, 2012 and 2013. oz 4 opens 2014 when FlagHolder.a is
+                            // set and 2015 otherwise. oz 5 always opens 2015.
                             if (global::StringCompare.a(Conversions.ToString(this.sp(global::AppState.rr)), "", false) != 0)
                             {
-                                if (global::AppState.pa == 2)
+                                if (global::AppState.oz == 2)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1191,7 +1191,7 @@ public partial class MainForm : Form
                                     global::AppState.tl = false;
                                 }
 
-                                if (global::AppState.pa == 3)
+                                if (global::AppState.oz == 3)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1200,7 +1200,7 @@ public partial class MainForm : Form
                                     global::AppState.tl = false;
                                 }
 
-                                if (global::AppState.pa == 1)
+                                if (global::AppState.oz == 1)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1209,7 +1209,7 @@ public partial class MainForm : Form
                                     global::AppState.tl = false;
                                 }
 
-                                if (global::AppState.pa == 4 & global::FlagHolder.a)
+                                if (global::AppState.oz == 4 & global::FlagHolder.a)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1218,7 +1218,7 @@ public partial class MainForm : Form
                                     global::AppState.tl = false;
                                 }
 
-                                if (global::AppState.pa == 4 & !global::FlagHolder.a)
+                                if (global::AppState.oz == 4 & !global::FlagHolder.a)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1227,7 +1227,7 @@ public partial class MainForm : Form
                                     global::AppState.tl = false;
                                 }
 
-                                if (global::AppState.pa == 5)
+                                if (global::AppState.oz == 5)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1241,7 +1241,7 @@ public partial class MainForm : Form
                         {
                             if (global::AppState.op > 1)
                             {
-                                if (global::AppState.pa == 1)
+                                if (global::AppState.oz == 1)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1251,7 +1251,7 @@ public partial class MainForm : Form
                                     this.BuildPlaylistUrl(false, false, false);
                                 }
 
-                                if (global::AppState.pa == 2)
+                                if (global::AppState.oz == 2)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1264,7 +1264,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te >= 570 & global::AppState.te <= 579)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1273,7 +1273,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 2)
+                            if (global::AppState.oz == 2)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1282,7 +1282,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 3)
+                            if (global::AppState.oz == 3)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1291,7 +1291,7 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            if (global::AppState.pa == 4)
+                            if (global::AppState.oz == 4)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1302,7 +1302,7 @@ public partial class MainForm : Form
                         }
                         else if (global::AppState.te == 670 | global::AppState.te == 671 | global::AppState.te == 672)
                         {
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1348,12 +1348,12 @@ public partial class MainForm : Form
                         }
                         else
                         {
-                            // This is the default branch for every other tf. pa 1 sets tf to 0. pa
+                            // This is the default branch for every other tf. oz 1 sets tf to 0. oz
                             // 2, 3, 4 and 5 open 1, 3, 3 and 5, with one exception: when tf is 7
                             // or 60 and the matching GameList.r field is non-empty, the target is
                             // 2, 4, 8 or 6 plus menuOffset, and that field is copied into
                             // GameList.i[@or].d.
-                            if (global::AppState.pa == 1)
+                            if (global::AppState.oz == 1)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1364,7 +1364,7 @@ public partial class MainForm : Form
 
                             if ((global::AppState.te == 7 | global::AppState.te == 60) & global::StringCompare.a(global::GameList.r.i, "", false) != 0)
                             {
-                                if (global::AppState.pa == 2)
+                                if (global::AppState.oz == 2)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1374,7 +1374,7 @@ public partial class MainForm : Form
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.i;
                                 }
                             }
-                            else if (global::AppState.pa == 2)
+                            else if (global::AppState.oz == 2)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1385,7 +1385,7 @@ public partial class MainForm : Form
 
                             if ((global::AppState.te == 7 | global::AppState.te == 60) & global::StringCompare.a(global::GameList.r.g, "", false) != 0)
                             {
-                                if (global::AppState.pa == 3)
+                                if (global::AppState.oz == 3)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1395,7 +1395,7 @@ public partial class MainForm : Form
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.g;
                                 }
                             }
-                            else if (global::AppState.pa == 3)
+                            else if (global::AppState.oz == 3)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1406,19 +1406,19 @@ public partial class MainForm : Form
 
                             if ((global::AppState.te == 7 | global::AppState.te == 60) & global::StringCompare.a(global::GameList.r.h, "", false) != 0)
                             {
-                                if (global::AppState.pa == 4)
+                                if (global::AppState.oz == 4)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
                                     global::AppState.to = false;
                                     // Here r.h is copied alone, while the 1003 and 1004 branches
-                                    // append "||" and r.q for the same pa.
+                                    // append "||" and r.q for the same oz.
                                     global::AppState.te = 8 + menuOffset;
                                     global::AppState.tl = false;
                                     global::GameList.i[global::AppState.@or].d = global::GameList.r.h;
                                 }
                             }
-                            else if (global::AppState.pa == 4)
+                            else if (global::AppState.oz == 4)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;
@@ -1429,7 +1429,7 @@ public partial class MainForm : Form
 
                             if ((global::AppState.te == 7 | global::AppState.te == 60) & global::StringCompare.a(global::GameList.r.f, "", false) != 0)
                             {
-                                if (global::AppState.pa == 5)
+                                if (global::AppState.oz == 5)
                                 {
                                     global::AppState.ng = 16;
                                     global::AppState.tn = false;
@@ -1440,7 +1440,7 @@ public partial class MainForm : Form
                                     return;
                                 }
                             }
-                            else if (global::AppState.pa == 5)
+                            else if (global::AppState.oz == 5)
                             {
                                 global::AppState.ng = 16;
                                 global::AppState.tn = false;

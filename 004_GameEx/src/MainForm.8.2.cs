@@ -1227,7 +1227,7 @@ public partial class MainForm : Form
 
 			// If Our GAME says run Mame - then this should meet the criteria for mame options
 			// It just stops all the conflicts of random mame with our game from starting
-			Launcher.cbt = 0;
+			Launcher.cbr = 0;
 			try
 			{
 				if (Launcher.a(dxRun, ""))
@@ -1285,7 +1285,7 @@ public partial class MainForm : Form
 					dxRun.f.b = GameList.i[AppState.@or].f;
 					dxRun.f.e = GameList.i[AppState.@or].p;
 
-					Launcher.cbt = EmulatorRegistry.bl;
+					Launcher.cbr = EmulatorRegistry.bl;
 					if (Launcher.a(dxRun, ""))
 					{
 						ReturnValue = true;

@@ -198,7 +198,7 @@ internal sealed partial class AppState
     public static IntPtr gn;
     public static double na;
     public static Rectangle hr;
-    public static int pb;
+    public static string pb;
     public static object jj;
     public static string js;
     public static object bh;
@@ -221,7 +221,7 @@ internal sealed partial class AppState
     public static bool kv;
     public static Rectangle ox;
     public static string[] ix;
-    public static bool tt;
+    public static double tt;
     public static GyInfo gy = new GyInfo();
     public static string[] cd;
     public static int ev;

@@ -14,8 +14,8 @@ internal sealed partial class Launcher
 {
     public static object[] Plugins = new object[0];
     public static double[] PluginVersions = new double[0];
+    public static bool cbt;
     /// <summary>The emulator number of the launch (0 MAME, 1000 Daphne, else EmulatorRegistry.bl).</summary>
-    public static int cbt;
     public static int cbr;
     /// <summary>The game of the last Event_GameRun, which Event_CommandLine hands on.</summary>
     static LaunchInfo running;
@@ -262,7 +262,7 @@ internal sealed partial class Launcher
         if (layout == typeof(GameInfo130))
             return new GameInfo130 { EmulatorName = Text(info.Emulator, info.b), GameName = Text(info.Title, info.c), ROMPath = Text(info.RomPath, info.d),
                 ROMName = Text(info.RomName, info.e), GameData = data, Players = "", Control = "", ParentRom = parent };
-        return new GameInfo140 { EmulatorNumber = cbt, EmulatorName = Text(info.Emulator, info.b), GameName = Text(info.Title, info.c), ROMPath = Text(info.RomPath, info.d),
+        return new GameInfo140 { EmulatorNumber = cbr, EmulatorName = Text(info.Emulator, info.b), GameName = Text(info.Title, info.c), ROMPath = Text(info.RomPath, info.d),
             ROMName = Text(info.RomName, info.e), GameData = data, Players = "", Control = "", CloneOf = parent, Orientation = "",
             RomFilter = "", SnapPath = "", TitlePath = "", CmdLine = "" };
     }
