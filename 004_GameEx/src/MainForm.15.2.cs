@@ -1696,10 +1696,10 @@ public partial class MainForm : Form
 				{
 					return;
 				}
-				// Suspend and hibernate clear the pending key and set ha to 1 or 11. They do not
+				// Suspend and hibernate clear the pending key and set gz to 1 or 11. They do not
 				// set lw, so the front end keeps running.
 				ChatState.bf = "";
-				AppState.ha = 1;
+				AppState.gz = 1;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				return;
@@ -1719,7 +1719,7 @@ public partial class MainForm : Form
 				return;
 			}
 			ChatState.bf = "";
-			AppState.ha = 11;
+			AppState.gz = 11;
 			AppState.mr = false;
 			ViewRefresher.a(ref ViewRefresher.l);
 			return;

@@ -668,8 +668,8 @@ public partial class MainForm : Form
                     AppState.am = false;
                     CommandLineFlags.d = false;
                     // gz is a small state machine. 1 becomes 2 and 11 becomes 12 one pass later,
-                    // which gives one pump of messages. 2 and 12 then start the external launch
-                    // targets e and f, and gz becomes 5, which ends the cycle unless caf is set.
+                    // which gives one pump of messages. 2 and 12 then suspend or hibernate the machine
+                    // (LaunchTarget e and f), and gz becomes 5, which ends the cycle unless caf is set.
                     if (AppState.gz == 5 & !BoolParser.caf)
                     {
                         break;
