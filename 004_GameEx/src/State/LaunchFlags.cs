@@ -1,7 +1,7 @@
 internal sealed partial class LaunchFlags
 {
     public static PInfo p = new PInfo();
-    public static BzoItem[] bzo;
+    public static LaunchEntry[] bzo;
     public static bool d;
     public static double w;
     public static int m;
@@ -31,9 +31,6 @@ internal sealed partial class LaunchFlags
     public static bool i;
     public struct LaunchEntry
     {
-    }
-    public struct BzoItem
-    {
         public int a;
         public string bzq;
         public string i;
@@ -50,7 +47,7 @@ internal sealed partial class LaunchFlags
         public int[] h;
         public int b;
         public PageHandler[] r;
-        public object q;
+        public PageImage[] q;
         public int[] k;
         public bool[] m;
         public int bzp;
