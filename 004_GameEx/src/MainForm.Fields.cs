@@ -142,7 +142,8 @@ public partial class MainForm
     private int aza; // MainForm.3.cs:1201
     private bool bhv; // MainForm.5.cs:30
     private Rectangle aux; // MainForm.5.cs:1716
-    private bool bjg; // MainForm.5.cs:2401
+    /// <summary>A's name of the custom menu's cache (CustomMenuCache, IsCustomMenuEnabled's): c the menu titles.</summary>
+    private static class bjg { public static string[] c => CustomMenuCache.c; } // MainForm.5.cs:2401
     private bool ayc; // MainForm.28.cs:57
     private string bgn; // MainForm.vb.cs:118
     private bool bmo; // MainForm.25.cs:76
