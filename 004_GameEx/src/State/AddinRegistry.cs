@@ -8,6 +8,8 @@ internal sealed partial class AddinRegistry
     public static int m;
     public static object[] ags = new object[0];
     /// <summary>An add-in's list page: a its item count, b its items (picked by row - 1), d its stations.</summary>
+    /// <summary>The name of add-in <paramref name="index"/>, the caption of its view.</summary>
+    public static string b(int index) => agr[index];
     public class HInfo
     {
         public int a;
