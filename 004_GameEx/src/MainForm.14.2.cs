@@ -360,9 +360,9 @@ public partial class MainForm : Form
                     AppState.dp = "";
                 }
 
-                // An "[EMU]" row opens the emulator screen unless that emulator's cy flag is set.
+                // An "[EMU]" row opens the emulator screen unless that emulator's cx flag is set.
                 // In that case it falls through to the Daphne check or the default list.
-                if ((StringCompare.a(GameList.i[AppState.oq].s, "[EMU]", false) == 0) && !EmulatorRegistry.bf[GameList.i[AppState.oq].u].cy)
+                if ((StringCompare.a(GameList.i[AppState.oq].s, "[EMU]", false) == 0) && !EmulatorRegistry.bf[GameList.i[AppState.oq].u].cx)
                 {
                     iq(1001, true, false, true);
                     AppState.dp = "";
@@ -740,7 +740,7 @@ public partial class MainForm : Form
                                     // If the database has data for this title, mode 1005 is used.
                                     // An empty result, "No Data Available" or any exception falls
                                     // back to 400.
-                                    System.Data.SQLite4.SQLiteConnection connection = new System.Data.SQLite4.SQLiteConnection(AppConfig.b);
+                                    System.Data.SQLite4.SQLiteConnection connection = new System.Data.SQLite4.SQLiteConnection(ConnectionStrings.b);
 
                                     try
                                     {
