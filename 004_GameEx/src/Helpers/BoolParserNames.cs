@@ -12,6 +12,8 @@ internal partial class BoolParser
 	/// <summary>Windows 7 or later: launch batch files switch to code page 65001 (set at start).</summary>
 	public static bool caj;
 	public static bool q;
+	/// <summary>B name (MainForm.28.cs:16, the overlay fade waits while it is set); its A twin is not found and nothing sets it.</summary>
+	public static bool o;
 	public static bool OverlayActive { get => caf; set => caf = value; }
 	public static bool AbortCheckEnabled;
 	public static bool IdleBlocked;
