@@ -292,7 +292,7 @@ public partial class MainForm : Form
 				{
 					// For Daphne rows, bdm or hv opens the Daphne options view 1002 with
 					// EmulatorRegistry.bl set to 1000, instead of launching.
-					if (bdm || AppState.hv)
+					if (bdl || AppState.hu)
 					{
 						if (AppState.te == 29)
 						{
@@ -307,10 +307,10 @@ public partial class MainForm : Form
 				}
 				else
 				{
-					// When bdm is set and the emulator's cy flag is off, or when hv is set, the
+					// When bdl is set and the emulator's cx flag is off, or when hu is set, the
 					// options view 1001 opens. This happens only if Launcher.dil accepts the
 					// emulator's aj name.
-					if (bdm && !EmulatorRegistry.bf[EmulatorRegistry.bl].cy || AppState.hv)
+					if (bdl && !EmulatorRegistry.bf[EmulatorRegistry.bl].cx || AppState.hu)
 					{
 						if (!Launcher.dil(EmulatorRegistry.bf[EmulatorRegistry.bl].aj))
 						{
@@ -779,8 +779,8 @@ public partial class MainForm : Form
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				BrowseState.cu = "";
-				// mp set to -1 and the cleared cu force kk to rebuild the layout from scratch.
-				AppState.mp = -1;
+				// mo set to -1 and the cleared cu force kk to rebuild the layout from scratch.
+				AppState.mo = -1;
 				GameList.i[AppState.@or].aa = "";
 				kk(false, false);
 				return;
@@ -1730,7 +1730,7 @@ public partial class MainForm : Form
 			// Launcher.cbt is 1000 for Daphne launches, matching the value set in view 20.
 			if (AppState.te == 9)
 			{
-				if (bdm || AppState.hv)
+				if (bdl || AppState.hu)
 				{
 					if (!Launcher.dil("DAPHNE"))
 					{

@@ -80,8 +80,8 @@ public partial class MainForm : Form
                     }
 
                     global::AppState.tr = true;
-                    global::AppState.tt = true;
-                    global::AppState.tu = 0.001;
+                    global::AppState.ts = true;
+                    global::AppState.tt = 0.001f;
                     global::ViewRefresher.a(ref global::ViewRefresher.l);
                     // The selected label f[b] is compared with the configured bq text wrapped in
                     // angle brackets. The checks at 506, 512 and 533 do the same with br, bp and

@@ -82,7 +82,7 @@ public partial class MainForm : Form
 		b.Enabled = true;
 		RenderState.e = 58;
 		ScrollState.w = 0.05;
-		AppState.mp = -21;
+		AppState.mo = -21;
 		GameList.i[AppState.@or].aa = "";
 		AppState.dp = "";
 		AppState.ky = false;
@@ -96,7 +96,7 @@ public partial class MainForm : Form
 		{
 			return true;
 		}
-		if (!AppState.hr)
+		if (!AppState.hq)
 		{
 			return false;
 		}

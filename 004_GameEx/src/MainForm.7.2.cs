@@ -79,26 +79,26 @@ public partial class MainForm : Form
 				if (!(!this.bdm && !AppState.hv && AppState.te != 700))
 				{
 					AppState.iq.b = GameList.q.e;
-					AppState.es = GameList.q;
+					AppState.er = GameList.q;
 				}
 				else
 				{
 					AppState.iq.b = GameList.i[AppState.@or].e;
 					GameList.q = GameList.i[AppState.@or];
-					AppState.es = GameList.i[AppState.@or];
+					AppState.er = GameList.i[AppState.@or];
 				}
 				try
 				{
+					AppState.ep = AppState.iq.b;
 					AppState.eq = AppState.iq.b;
-					AppState.er = AppState.iq.b;
-					AppState.et = "Daphne";
+					AppState.es = "Daphne";
 				}
 				catch (Exception)
 				{
 					this.vr(24);
+					AppState.ep = AppState.iq.b;
+					AppState.es = "Daphne";
 					AppState.eq = AppState.iq.b;
-					AppState.et = "Daphne";
-					AppState.er = AppState.iq.b;
 				}
 			}
 		}

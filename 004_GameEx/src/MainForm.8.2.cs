@@ -1105,12 +1105,12 @@ public partial class MainForm : Form
 		string[] CdvSplit = StringUtil.ax(EmulatorRegistry.bf[index].cg, StringUtil.cdv);
 		foreach (var tmps1 in CdvSplit)
 		{
-			// The wrapped lines are read back from AppState.kp, so this call must run before kp is
+			// The wrapped lines are read back from AppState.ko, so this call must run before ko is
 			// read for each part.
 			WrapTextIntoLines(AppState.td, 10, tmps1 + " ", -1);
-			if (AppState.kp.Count > 0)
+			if (AppState.ko.Count > 0)
 			{
-				foreach (var mHdr1 in AppState.kp)
+				foreach (var mHdr1 in AppState.ko)
 				{
 					GameList.i[o1].e = mHdr1.ToString() + " ";
 					GameList.i[o1].d = "||TEXT||";

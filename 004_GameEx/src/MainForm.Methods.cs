@@ -102,4 +102,8 @@ public partial class MainForm
         DrawAnimatedText(x, y, text, withBackground, fadeIn, fadeOut, ignoreOpacity, scrolling);
     private void vj(int x, int y, string text) => DrawPlainText(x, y, text);
     private int vi(double x, int y, string text, int spacing, byte alpha, bool measureOnly) => DrawTextWidth(x, y, text, spacing, alpha, measureOnly);
+
+    /// <summary>The image encoder for a MIME type such as "image/jpeg", or null.</summary>
+    private System.Drawing.Imaging.ImageCodecInfo gx(string mimeType) =>
+        System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders().FirstOrDefault(codec => codec.MimeType == mimeType);
 }

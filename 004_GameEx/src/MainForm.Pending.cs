@@ -287,7 +287,6 @@ public partial class MainForm
     private void ak(bool arg0) => throw new NotImplementedException("ak: the page list");
     private bool gk(string arg0) => throw new NotImplementedException("gk: the phone / web remote");
     private void gs(Socket arg0, string arg1) => throw new NotImplementedException("gs: the phone / web remote");
-    private object gx(string arg0) => throw new NotImplementedException("gx: the phone / web remote");
     private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
     private void ql() => throw new NotImplementedException("ql: act on selection");
     private void qq() => throw new NotImplementedException("qq: act on selection");

@@ -219,9 +219,9 @@ internal sealed partial class AppState
     public static bool aj;
     public static bool ak;
     public static bool kv;
-    public static Rectangle ox;
+    public static Rectangle[] ox = new Rectangle[6];
     public static string[] ix;
-    public static bool tt;
+    public static float tt;
     public static GyInfo gy = new GyInfo();
     public static string[] cd;
     public static int ev;
@@ -260,9 +260,9 @@ internal sealed partial class AppState
     public static string pw;
     public static bool dl;
     public static int bk;
-    public static object es;
+    public static string es;
     public static string eq;
-    public static string er;
+    public static GameList.GameEntry er;
     public static int ew;
     public static bool bn;
     public static bool CompactLayout;
@@ -396,7 +396,7 @@ internal sealed partial class AppState
     public static int LayoutMode;
     public static bool Suspended;
     public static bool CleanEmuNames;
-    public static double tu;
+    public static bool tu;
     public static int se;
     public static bool cf;
     public static bool eg;

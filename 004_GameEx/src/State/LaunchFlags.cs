@@ -50,7 +50,7 @@ internal sealed partial class LaunchFlags
         public int[] h;
         public int b;
         public PageHandler[] r;
-        public object q;
+        public PageImage[] q;
         public int[] k;
         public bool[] m;
         public int bzp;
