@@ -29,10 +29,10 @@ public partial class MainForm : global::System.Windows.Forms.Form
 				axHost2.Height = global::AppState.fd;
 				// When this flag is set the player is moved by half of the two stored values.
 				// Width and height are not changed.
-				if (global::AppState.sh)
+				if (global::AppState.sg)
 				{
-					axHost2.Left = Convert.ToInt32((double)global::AppState.se / 2.0);
-					axHost2.Top = Convert.ToInt32((double)global::AppState.sg / 2.0);
+					axHost2.Left = Convert.ToInt32((double)global::AppState.sd / 2.0);
+					axHost2.Top = Convert.ToInt32((double)global::AppState.sf / 2.0);
 				}
 				// No controls, no context menu and no error dialogs, so only the video shows on
 				// the cabinet screen.

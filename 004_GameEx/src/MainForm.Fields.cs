@@ -236,7 +236,7 @@ public partial class MainForm
     private StreamReader dataReader; // MainForm.20.2.cs:897
     private int azf; // MainForm.3.cs:1155
     private int azc; // MainForm.3.cs:1202
-    private object big; // MainForm.5.cs:235
+    private int big; // MainForm.5.cs:235
     private int bih; // MainForm.5.cs:236
     private string bii; // MainForm.5.cs:237
     private string bij; // MainForm.5.cs:238 (a saved view's string; B's AppState.rf in 16.2 is not A's hook)

@@ -443,7 +443,7 @@ internal sealed partial class AppState
     public static int DefaultWidth;
     public static int DefaultHeight;
     public static bool hh;
-    public static object ek;
+    public static string ek;
     public static bool nd;
     public static bool hp;
     public static bool BezelMode;

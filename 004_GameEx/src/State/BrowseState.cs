@@ -31,7 +31,7 @@ internal sealed partial class BrowseState
     public struct BdItem
     {
         public bool b;
-        public object e;
+        public int e;
         public int f;
         public int g;
         public int h;
