@@ -137,7 +137,7 @@ public partial class MainForm : Form
         do
         {
             string[] parts = StringUtil.ax(columnOrder[AppState.hb], "|");
-            AppState.fv[AppState.hb + 1] = int.Parse(parts[1]);
+            AppState.fu[AppState.hb + 1] = int.Parse(parts[1]);
             AppState.hb++;
         }
         while (AppState.hb <= 3);

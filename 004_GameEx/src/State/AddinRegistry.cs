@@ -6,7 +6,7 @@ internal sealed partial class AddinRegistry
     public static int[] agq = new int[0];
     public static HInfo h = new HInfo();
     public static int m;
-    public static object ags;
+    public static object[] ags = new object[0];
     public class HInfo
     {
         public DItem[] d;

@@ -451,7 +451,7 @@ internal sealed partial class AppState
     public static object BackupSelection;
     public static bool ControlPanelDismissed;
     public static object CurrentRomName;
-    public static object RefreshRate;
+    public static double RefreshRate;
     public static bool RotateLeft;
     public static bool InstructionsVisible;
     public static bool ExitedToMenu { get => lv; set => lv = value; }

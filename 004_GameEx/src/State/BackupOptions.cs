@@ -44,7 +44,7 @@ internal sealed partial class BackupOptions
         public Rectangle s;
         public Rectangle u;
         public Rectangle q;
-        public string af;
+        public int af;
         public Rectangle w;
         public Rectangle x;
         public Rectangle z;
