@@ -25,7 +25,7 @@ public partial class MainForm : System.Windows.Forms.Form
         {
             path = "";
         };
-        AppState.pb = 1;
+        AppState.pa = 1;
         int index = 1;
         StringBuilder skipList = new StringBuilder();
         string[] folders = new string[0];
@@ -463,9 +463,9 @@ public partial class MainForm : System.Windows.Forms.Form
                     // The extension list is a set of ";*.ext;" tokens. The check further down
                     // looks for ".ext;" inside it, so the leading "*" does not stop a match.
                     string extensions = FileFilters.caq + ";*.sid;*.mp1;*.mp2;*.mp3;*.ogg;*.wma;*.wav;*.m4a;*.flac;*.png;*.gif;*.jpg;*.jpeg;*.bmp;*.pdf;*.kar;*.cdg;*.cbr;*.cbz;*.cbt;*.txt;*.nfo";
-                    // When AppState.ty is set, the list is shorter: images other than png and jpg,
+                    // When AppState.tx is set, the list is shorter: images other than png and jpg,
                     // pdf, karaoke, comic and text files are left out.
-                    if (AppState.ty)
+                    if (AppState.tx)
                     {
                         extensions = FileFilters.caq + ";*.sid;*.mp1;*.mp2;*.mp3;*.ogg;*.wma;*.wav;*.m4a;*.flac;*.png;*.jpg;*.jpeg";
                     };
@@ -556,13 +556,13 @@ public partial class MainForm : System.Windows.Forms.Form
                                                 IniFile shortcut = new IniFile(fullName);
                                                 string url = shortcut.c("InternetShortcut", "url");
                                                 bool fromCache = false;
-                                                // bhp is set before the first download check and is
+                                                // bho is set before the first download check and is
                                                 // never cleared here, so cache reading and writing
                                                 // through this path happens at most once. Later .url
                                                 // files go straight to wc.
-                                                if ((StringCompare.a(url, "", false) != 0) & (!bhp))
+                                                if ((StringCompare.a(url, "", false) != 0) & (!bho))
                                                 {
-                                                    bhp = true;
+                                                    bho = true;
                                                     CachedDownload cached = new CachedDownload(FileUtil.ab() + "\\GAMEEX\\DOWNLOADS\\" + FileUtil.g(url));
                                                     // A cached copy is used if one exists and the value
                                                     // StringUtil.bp returns for its date is less than
@@ -890,8 +890,8 @@ public partial class MainForm : System.Windows.Forms.Form
             GameList.i[1].e = AppConfig2.ConfigValues.cr;
             GameList.i[1].d = "";
             AppState.op = 1;
-            AppState.or = 1;
-            AppState.nq = 1;
+            AppState.oq = 1;
+            AppState.np = 1;
         };
     }
 }

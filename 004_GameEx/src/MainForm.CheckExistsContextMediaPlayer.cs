@@ -25,8 +25,8 @@ public partial class MainForm : global::System.Windows.Forms.Form
 				Control axHost2 = this.g;
 				axHost2.Left = 0;
 				axHost2.Top = 0;
-				axHost2.Width = global::AppState.fe;
-				axHost2.Height = global::AppState.fd;
+				axHost2.Width = global::AppState.fd;
+				axHost2.Height = global::AppState.fc;
 				// When this flag is set the player is moved by half of the two stored values.
 				// Width and height are not changed.
 				if (global::AppState.sg)

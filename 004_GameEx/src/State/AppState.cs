@@ -5,6 +5,8 @@ using System.Threading;
 internal sealed partial class AppState
 {
     public static int oq;
+    public static int @or;
+    public static double nq;
     public static int te;
     public static int tf;
     public static string car;
@@ -25,6 +27,7 @@ internal sealed partial class AppState
     public static int ms;
     public static bool tl;
     public static int pa;
+    public static int bj;
     public static bool jr;
     public static int nf;
     public static bool mr;
@@ -68,10 +71,9 @@ internal sealed partial class AppState
     public static double nr;
     public static bool ns;
     public static Machine bx;
-    public static double ScreenHeight;
+    public static int ScreenHeight;
     public static bool rj;
     public static string qt;
-    public static int fe;
     public static int mo;
     public static bool hu;
     public static string cas;
@@ -81,7 +83,7 @@ internal sealed partial class AppState
     public static string qs;
     public static int cn;
     public static int LoopIndex;
-    public static int bv;
+    public static Bitmap bv;
     public static LqItem[] lq;
     public static bool sn;
     public static bool nb;
@@ -125,6 +127,8 @@ internal sealed partial class AppState
     public static bool ExitRequested;
     public static bool so;
     public static Thread bs;
+    /// <summary>A thread the grid view (MainForm.UpdateEmulator) waits on while it is alive; build B names it ku.</summary>
+    public static Thread kt;
     public static bool n;
     public static double mz;
     public static bool ei;
@@ -145,7 +149,7 @@ internal sealed partial class AppState
     public static int gz;
     public static bool pe;
     public static int bz;
-    public static bool ty;
+    public static string ty;
     public static KeyboardHook rf;
     public static string dn;
     public static bool MameDisabled;
@@ -153,15 +157,15 @@ internal sealed partial class AppState
     public static string qr;
     public static int hw;
     public static int DisplayMode;
-    public static double nu;
+    public static int nu;
     public static string rc;
     public static int gc;
     public static bool fp;
-    public static double nw;
-    public static double nv;
+    public static int nw;
+    public static int nv;
     public static int ot;
     public static int ou;
-    public static double nz;
+    public static int nz;
     public static int rt;
     public static bool rm;
     public static bool rg;
@@ -175,7 +179,7 @@ internal sealed partial class AppState
     public static bool je;
     public static int nn;
     public static int ed;
-    public static int tj;
+    public static bool tj;
     public static bool ky;
     public static string ne;
     public static string kp;
@@ -188,7 +192,7 @@ internal sealed partial class AppState
     public static int sd;
     public static int sf;
     public static bool fq;
-    public static long gl;
+    public static bool gl;
     public static System.Collections.ArrayList WrappedLines { get => ko; set => ko = value; }
     public static bool fm;
     public static bool du;
@@ -198,7 +202,7 @@ internal sealed partial class AppState
     public static IntPtr gn;
     public static double na;
     public static Rectangle hr;
-    public static int pb;
+    public static string pb;
     public static object jj;
     public static string js;
     public static object bh;
@@ -210,7 +214,6 @@ internal sealed partial class AppState
     public static double cg;
     public static float nj;
     public static bool hj;
-    public static object rs;
     public static object jm;
     public static bool fk;
     public static bool PortraitMode;
@@ -220,8 +223,9 @@ internal sealed partial class AppState
     public static bool ak;
     public static bool kv;
     public static Rectangle[] ox = new Rectangle[6];
-    public static string[] ix;
-    public static float tt;
+    public static int ix;
+    public static string[] iw;
+    public static double tt;
     public static GyInfo gy = new GyInfo();
     public static string[] cd;
     public static int ev;
@@ -243,7 +247,7 @@ internal sealed partial class AppState
     public static object TagHandle;
     public static double jz;
     public static double jy;
-    public static int ke;
+    public static bool ke;
     public static int qe;
     public static double nt;
     public static bool IsLaunching;
@@ -259,7 +263,7 @@ internal sealed partial class AppState
     public static bool jf;
     public static string pw;
     public static bool dl;
-    public static int bk;
+    public static bool bk;
     public static string es;
     public static string eq;
     public static GameList.GameEntry er;
@@ -275,7 +279,7 @@ internal sealed partial class AppState
     public static bool tz;
     public static int PendingAudioAction;
     public static bool sr;
-    public static bool ad;
+    public static string ad;
     public static bool ir;
     public static bool u;
     public static bool dv;
@@ -304,7 +308,7 @@ internal sealed partial class AppState
     public static int MusicChannel;
     public static object k;
     public static int ah;
-    public static bool tv;
+    public static string tv;
     public static bool kw;
     public static int rk;
     public static bool sg;
@@ -334,7 +338,7 @@ internal sealed partial class AppState
     public static bool ge;
     public static bool mx;
     public static bool ho;
-    public static string ig;
+    public static int ig;
     public static string kq;
     public static string px;
     public static string qg;
@@ -362,7 +366,8 @@ internal sealed partial class AppState
     public static string ListMode { get => qt; set => qt = value; }
     public static double ch;
     public static bool ca;
-    public static object hc;
+    /// <summary>The news feeds' XML by feed index 1-100, for reading them again without fetching (MainForm.18.2.cs).</summary>
+    public static string[] hc = new string[101];
     public static LrItem[] lr;
     public static bool EmulationPaused;
     public static object LastGame;
@@ -388,7 +393,8 @@ internal sealed partial class AppState
     public static bool ts;
     public static bool fs;
     public static string et;
-    public static object jn;
+    /// <summary>B name of jm.</summary>
+    public static object jn { get => jm; set => jm = value; }
     public static double LayoutLeft;
     public static bool CenterTitles;
     public static bool ck;
@@ -422,12 +428,12 @@ internal sealed partial class AppState
     public static bool kk;
     public static int mh;
     public static int mi;
-    public static object af;
+    public static string af;
     public static bool hm;
     public static bool ln;
     public static bool p;
     public static bool qp;
-    public static int am;
+    public static bool am;
     public static int ft;
     public static double dd;
     public static bool gq;
@@ -442,9 +448,8 @@ internal sealed partial class AppState
     public static int VisibleItemCount;
     public static int DefaultWidth;
     public static int DefaultHeight;
-    public static bool hh;
     public static string ek;
-    public static bool nd;
+    public static float nd;
     public static bool hp;
     public static bool BezelMode;
     public static bool ControlPanelShown;
@@ -476,7 +481,7 @@ internal sealed partial class AppState
     public static bool bw;
     public static bool FrameDrawn;
     public static bool ScreenSaverEnabled;
-    public static object AttractModeEnabled;
+    public static bool AttractModeEnabled;
     public static bool MediaPlaying;
     public static int FrameTime;
     public static double RunTime;
@@ -500,14 +505,14 @@ internal sealed partial class AppState
     public static bool fo;
     public static object lh;
     public static bool cv;
-    public static string cr;
+    public static int cr;
     public static bool ie;
     public static bool mw;
     public static bool lb;
     public static bool cu;
     public static bool lj;
     public static bool v;
-    public static string ay;
+    public static int ay;
     public static int dg;
     public static bool lx;
     public static bool po;
@@ -515,7 +520,7 @@ internal sealed partial class AppState
     public static object gp;
     public static string br;
     public static bool sw;
-    public static string kb;
+    public static int kb;
     public static bool hd;
     public static string kh;
     public static bool ki;

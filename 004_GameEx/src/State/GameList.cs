@@ -6,26 +6,25 @@ internal sealed partial class GameList
     public static GameEntry[] Items { get => i; set => i = value; }
     /// <summary>The selected entry of the current list (GameList.q = GameList.i[AppState.oq]).</summary>
     public static GameEntry q;
-    public static KItem[] k;
+    public static GameEntry[] k;
     /// <summary>The selected MAME game (GameList.Current = GameList.Games[AppState.SelectedIndex]).</summary>
     public static GamesItem Current;
     public static GameEntry r;
     /// <summary>The saved lists of the pages (GameList.i = GameList.j[page]).</summary>
     public static GameEntry[][] j;
     public static RefreshRatesItem[] RefreshRates;
-    public static string[] byy;
+    public static int[] byy;
     public static bool g;
     public static MItem[] m;
     public static GameEntry f;
     public static int h;
-    public static UInfo u = new UInfo();
-    public static MameGamesItem[] MameGames;
-    public static ByzItem[] byz;
+    public static GameEntry u;
+    public static GameEntry[] MameGames;
     /// <summary>The queue of pending uploads, of GameList.QueueItem (MainForm.14.2.cs).</summary>
     public static System.Collections.ArrayList e = new System.Collections.ArrayList();
     public static string[] SourceFiles;
     public static string[] s;
-    public static object byx;
+    public static string[] byx;
     public static int v;
     public static double z;
     public static MameListItem[] MameList;
@@ -33,6 +32,8 @@ internal sealed partial class GameList
     public struct GameEntry
     {
         public string d;
+        /// <summary>A flag of GameList.k's rows (MainForm.5.cs and 14.2.cs clear it).</summary>
+        public bool v;
         public string e;
         public int u;
         public string p;
@@ -72,7 +73,7 @@ internal sealed partial class GameList
         public string title;
         public string Resolution { get => s; set => s = value; }
         public string SortKey;
-        public string[] Subtitle;
+        public string Subtitle { get => f; set => f = value; }
         public string type;
         public string Caption;
         public string Command;
@@ -127,11 +128,6 @@ internal sealed partial class GameList
         public object Genre;
         public string Caption;
     }
-    public struct MameGamesItem
-    {
-        public string Title;
-        public object RomName;
-    }
     public struct MameListItem
     {
         public string RomName;
@@ -140,20 +136,6 @@ internal sealed partial class GameList
     {
         public double Rate;
         public string Name;
-    }
-    public struct ByzItem
-    {
-    }
-    public struct KItem
-    {
-        public string t;
-        public string d;
-        public string e;
-        public string f;
-        public bool v;
-        public string g;
-        public string o;
-        public string l;
     }
     public struct MItem
     {
@@ -174,10 +156,6 @@ internal sealed partial class GameList
         public bool c;
         public double d;
         public bool j;
-    }
-    public class UInfo
-    {
-        public string e;
     }
 }
 
