@@ -834,8 +834,8 @@ public partial class MainForm : Form
         GameList.Items[1].Kind = name;
         GameList.Items[1].Caption = AppConfig2.ConfigValues.Play;
         GameList.Items[1].Command = url;
-        GameList.Current = GameList.Items[1];
-        GameList.Current.Caption = name;
+        GameList.q = GameList.Items[1];
+        GameList.q.Caption = name;
         bool stationEnabled = false;
         bool stationFound = false;
         int slot = 1;

@@ -434,12 +434,12 @@ public partial class MainForm : Form
                 return;
             }
             this.DoEvents();
-            // The list state is saved here because the loads below replace GameList.Games. It is
+            // The list state is saved here because the loads below replace GameList.i. It is
             // put back further down.
             savedPosition = AppState.ListPosition;
             savedEmulator = AppState.ListEmulator;
             savedPage = AppState.ListPage;
-            savedGames = GameList.Games;
+            savedGames = GameList.i;
             if (!AppState.GameListLoaded)
             {
                 string savedFilter = AppState.CurrentFilter;
@@ -534,19 +534,19 @@ public partial class MainForm : Form
                 }
                 // Scores is created just above if it was null, so the reads below always have an
                 // object to use.
-                int lastGame = StringUtil.UBound(GameList.Games);
+                int lastGame = StringUtil.UBound(GameList.i);
                 for (int gameIndex = 1; gameIndex <= lastGame; gameIndex++)
                 {
                     // Entries start at index 1. The first blank description ends the list, even if
                     // later slots hold data.
-                    if (StringCompare.Compare(GameList.Games[gameIndex].Description, "", false) == 0)
+                    if (StringCompare.Compare(GameList.i[gameIndex].Description, "", false) == 0)
                     {
                         break;
                     }
                     // onlineListCount is a field, so numbering carries on from any earlier run
                     // instead of starting at 1 again.
                     this.onlineListCount++;
-                    GameList.GameEntry game = GameList.Games[gameIndex];
+                    GameList.GameEntry game = GameList.i[gameIndex];
                     string scores = HiScoreState.Scores.ReadValue(game.RomName, "hi_1", "");
                     if (StringCompare.Compare(scores, "", false) != 0)
                     {
@@ -599,15 +599,15 @@ public partial class MainForm : Form
                 EmulatorRegistry.Emulators[1000].VideoBackgroundPath = BackgroundImages.Daphne;
                 StreamWriter daphneList = FileHelper.OpenWriter(string.Concat(AppState.AppPath, "\\DATA\\GameExOnlineList.txt"));
                 string separator = "|[S]|";
-                int lastGame = StringUtil.UBound(GameList.Games);
+                int lastGame = StringUtil.UBound(GameList.i);
                 for (int gameIndex = 1; gameIndex <= lastGame; gameIndex++)
                 {
-                    if (StringCompare.Compare(GameList.Games[gameIndex].Description, "", false) == 0)
+                    if (StringCompare.Compare(GameList.i[gameIndex].Description, "", false) == 0)
                     {
                         break;
                     }
                     this.onlineListCount++;
-                    GameList.GameEntry game = GameList.Games[gameIndex];
+                    GameList.GameEntry game = GameList.i[gameIndex];
                     daphneList.WriteLine(string.Concat(new string[]
                     {
                         this.onlineListCount.ToString(), separator, "Daphne", separator, "[Arcade] Laserdisc", separator, "1000", separator,
@@ -728,7 +728,7 @@ public partial class MainForm : Form
                 AppState.ListPosition = savedPosition;
                 AppState.ListPage = savedPage;
                 AppState.ListEmulator = savedEmulator;
-                GameList.Games = savedGames;
+                GameList.i = savedGames;
                 if (playbackSuspended)
                 {
                     this.ResumePlayback();

@@ -44,6 +44,7 @@ internal partial class BoolParser
 	public static string ReplaceText(string text, string search, string replacement) => ReplaceAllOccurrences(text, search, replacement);
 	public static double a(string value) => ParseDoubleOrZeroInvariant(value);
 	public static double ToDouble(string value) => ParseDoubleOrZeroInvariant(value);
+	public static double ToDouble(object value) => ParseDoubleOrZeroInvariant(System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
 	public static string b(int emulatorIndex, string fileName, string gameName) => BuildRegionSuffix(emulatorIndex, fileName, gameName);
 	public static string c(string text) => StripPathSymbols(text);
 	public static string d(string text) => StripNameSymbols(text);

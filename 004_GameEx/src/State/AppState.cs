@@ -415,7 +415,7 @@ internal sealed partial class AppState
     public static int s;
     public static bool ml;
     public static bool qo;
-    public static object EmulatorCount;
+    public static int EmulatorCount;
     public static int ListEmulator;
     public static int ListPage;
     public static string LogFolder;

@@ -19,7 +19,7 @@ internal sealed partial class ArtworkSlots
     public static string c;
     public static double u;
     public static string d;
-    public static object MarqueeAsCustomArt;
+    public static bool MarqueeAsCustomArt;
     public static object r;
     public static bool n;
     public struct ItemsItem

@@ -61,10 +61,10 @@ internal sealed partial class GameList
         public string Year;
         public string Manufacturer;
         public string Players;
-        public object Favorite;
+        public bool Favorite;
         public string Source;
         public string Category { get => p; set => p = value; }
-        public object Genre;
+        public string Genre;
         public string FileName;
         public string Rating;
         public string Parent;
