@@ -106,4 +106,8 @@ public partial class MainForm
     /// <summary>The image encoder for a MIME type such as "image/jpeg", or null.</summary>
     private System.Drawing.Imaging.ImageCodecInfo gx(string mimeType) =>
         System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders().FirstOrDefault(codec => codec.MimeType == mimeType);
+
+    // MainForm.8.cs loads the lists in the order case 2000 of MainForm.20.cs does: hi, then hh.
+    private void LoadGameList(string arg0, string arg1, string arg2, bool arg3, bool arg4) => hi(arg0, arg1, arg2, arg3, arg4);
+    private void LoadMameList(string arg0, string arg1, string arg2, bool arg3, bool arg4) => hh(arg0, arg1, arg2, arg3, arg4);
 }

@@ -356,7 +356,6 @@ public partial class MainForm
     private bool IsArcadePcEnabled() => throw new NotImplementedException("IsArcadePcEnabled: load and validate emulators");
     private void LoadArcadePcGames(int arg0) => throw new NotImplementedException("LoadArcadePcGames: load and validate emulators");
     private void RefreshEmulatorList(bool arg0) => throw new NotImplementedException("RefreshEmulatorList: load and validate emulators");
-    private void LoadMameList(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("LoadMameList: load and validate emulators");
     private void CreateHiScoreReader() => throw new NotImplementedException("CreateHiScoreReader: load and validate emulators");
     private void StopPlayback(bool arg0) => throw new NotImplementedException("StopPlayback: load and validate emulators");
     private void ImportHiScore(string arg0, bool arg1, ref bool arg2) => throw new NotImplementedException("ImportHiScore: load and validate emulators");

@@ -45,6 +45,7 @@ internal static class IniFileNames
 		public string ReadValue(string section, string key, string defVal) => ini.a(section, key, defVal);
 		public string GetValue(string section, string key) => ini.c(section, key);
 		public void WriteValue(string section, string key, string value) => ini.b(section, key, value);
+		public void WriteValue(string section, string key, int value) => ini.b(section, key, value.ToString());
 		public void Save() => ini.dft();
 		public int Read(string section, string key, int defVal) => ini.a(section, key, defVal);
 		public string ReadValue(string key, string defVal) => ini.dfz(key, defVal);
