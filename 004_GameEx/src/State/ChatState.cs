@@ -1,6 +1,7 @@
 internal sealed partial class ChatState
 {
-    public static UInfo u = new UInfo();
+    /// <summary>The last input state read (MainForm.vb.cs compares the next one with it).</summary>
+    public static InputConfig.InputState u;
     // B's names of InputState2's command word and held key (A's bf and ch).
     public static string bf { get => InputState2.bf; set => InputState2.bf = value; }
     public static AhItem[] ah;
@@ -25,25 +26,6 @@ internal sealed partial class ChatState
     {
         public string c;
         public int a;
-    }
-    public class UInfo
-    {
-        public bool e;
-        public bool f;
-        public bool a;
-        public bool c;
-        public bool b;
-        public bool bso;
-        public bool g;
-        public bool h;
-        public bool i;
-        public bool j;
-        public bool k;
-        public bool l;
-        public bool m;
-        public bool n;
-        public bool o;
-        public bool p;
     }
 }
 
