@@ -96,7 +96,7 @@ public partial class MainForm : Form
 		{
 			return true;
 		}
-		if (!AppState.hr)
+		if (!AppState.hq)
 		{
 			return false;
 		}

@@ -79,25 +79,25 @@ public partial class MainForm : Form
 				if (!(!this.bdl && !AppState.hu && AppState.te != 700))
 				{
 					AppState.iq.b = GameList.q.e;
-					AppState.es = GameList.q;
+					AppState.er = GameList.q;
 				}
 				else
 				{
 					AppState.iq.b = GameList.i[AppState.oq].e;
 					GameList.q = GameList.i[AppState.oq];
-					AppState.es = GameList.i[AppState.oq];
+					AppState.er = GameList.i[AppState.oq];
 				}
 				try
 				{
 					AppState.ep = AppState.iq.b;
 					AppState.eq = AppState.iq.b;
-					AppState.et = "Daphne";
+					AppState.es = "Daphne";
 				}
 				catch (Exception)
 				{
 					this.vr(24);
 					AppState.ep = AppState.iq.b;
-					AppState.et = "Daphne";
+					AppState.es = "Daphne";
 					AppState.eq = AppState.iq.b;
 				}
 			}

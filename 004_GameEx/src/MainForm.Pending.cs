@@ -286,7 +286,6 @@ public partial class MainForm
     private void ak(bool arg0) => throw new NotImplementedException("ak: the page list");
     private bool gk(string arg0) => throw new NotImplementedException("gk: the phone / web remote");
     private void gs(Socket arg0, string arg1) => throw new NotImplementedException("gs: the phone / web remote");
-    private object gx(string arg0) => throw new NotImplementedException("gx: the phone / web remote");
     private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
     private void ql() => throw new NotImplementedException("ql: act on selection");
     private void qq() => throw new NotImplementedException("qq: act on selection");
@@ -357,7 +356,6 @@ public partial class MainForm
     private bool IsArcadePcEnabled() => throw new NotImplementedException("IsArcadePcEnabled: load and validate emulators");
     private void LoadArcadePcGames(int arg0) => throw new NotImplementedException("LoadArcadePcGames: load and validate emulators");
     private void RefreshEmulatorList(bool arg0) => throw new NotImplementedException("RefreshEmulatorList: load and validate emulators");
-    private void LoadMameList(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("LoadMameList: load and validate emulators");
     private void CreateHiScoreReader() => throw new NotImplementedException("CreateHiScoreReader: load and validate emulators");
     private void StopPlayback(bool arg0) => throw new NotImplementedException("StopPlayback: load and validate emulators");
     private void ImportHiScore(string arg0, bool arg1, ref bool arg2) => throw new NotImplementedException("ImportHiScore: load and validate emulators");

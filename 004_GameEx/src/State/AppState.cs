@@ -264,7 +264,7 @@ internal sealed partial class AppState
     public static string pw;
     public static bool dl;
     public static bool bk;
-    public static object es;
+    public static string es;
     public static string eq;
     public static GameList.GameEntry er;
     public static int ew;
@@ -415,7 +415,7 @@ internal sealed partial class AppState
     public static int s;
     public static bool ml;
     public static bool qo;
-    public static object EmulatorCount;
+    public static int EmulatorCount;
     public static int ListEmulator;
     public static int ListPage;
     public static string LogFolder;
@@ -456,7 +456,7 @@ internal sealed partial class AppState
     public static object BackupSelection;
     public static bool ControlPanelDismissed;
     public static object CurrentRomName;
-    public static object RefreshRate;
+    public static double RefreshRate;
     public static bool RotateLeft;
     public static bool InstructionsVisible;
     public static bool ExitedToMenu { get => lv; set => lv = value; }
