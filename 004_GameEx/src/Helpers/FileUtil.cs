@@ -149,8 +149,3 @@ internal static class MediaExtensions
 	public static long BytesCached = 0L;
 }
 
-public partial class MainForm
-{
-	public void ApplicationDoEvents() => Application.DoEvents();
-	public void CrossPlatformCreatedirectory(string path) => Directory.CreateDirectory(path.Replace('\\', Path.DirectorySeparatorChar));
-}

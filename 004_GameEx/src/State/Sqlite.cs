@@ -3,6 +3,11 @@ using System.Data.Common;
 using System.IO;
 using System.Text.RegularExpressions;
 
+// MainForm.11.cs says `using System.Data.SQLite;` and uses none of its types: the namespace is there for it.
+namespace System.Data.SQLite
+{
+}
+
 namespace System.Data.SQLite4
 {
     /// <summary>
