@@ -1923,20 +1923,20 @@ public partial class MainForm : Form
 				AppState.mr = false;
 				return;
 			}
-			// If the atm worker is running and w is 1.0, the UI pumps vr(20) and ed() until it
-			// ends before cj runs. ScreenLock.a stays set as long as atm exists.
+			// If the commandsWorker worker is running and w is 1.0, the UI pumps vr(20) and ed() until it
+			// ends before cj runs. ScreenLock.a stays set as long as commandsWorker exists.
 			if (StringCompare.a(StringUtil.aj(itemCommand), "commands", false) == 0)
 			{
-				if (atm != null)
+				if (commandsWorker != null)
 				{
 					ScreenLock.a = true;
 				}
-				if (ScrollState.w == 1.0 && atm != null)
+				if (ScrollState.w == 1.0 && commandsWorker != null)
 				{
 					ScreenLock.a = true;
-					if (atm.IsAlive)
+					if (commandsWorker.IsAlive)
 					{
-						while (atm.IsAlive)
+						while (commandsWorker.IsAlive)
 						{
 							vr(20);
 							ed();
@@ -1997,17 +1997,17 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(StringUtil.aj(itemCommand), "history", false) == 0 || (StringCompare.a(StringUtil.aj(itemCommand), "mameinfo", false) == 0))
 			{
-				if (atm != null)
+				if (commandsWorker != null)
 				{
 					ScreenLock.a = true;
 				}
 				AppState.mr = true;
-				if (ScrollState.w == 1.0 && atm != null)
+				if (ScrollState.w == 1.0 && commandsWorker != null)
 				{
 					ScreenLock.a = true;
-					if (atm.IsAlive)
+					if (commandsWorker.IsAlive)
 					{
-						while (atm.IsAlive)
+						while (commandsWorker.IsAlive)
 						{
 							vr(20);
 							ed();

@@ -41,10 +41,10 @@ public partial class MainForm : Form
             // The outer & operators do not short-circuit, so every operand is evaluated. The inner
             // || reads GameList.i[0].q only when sv is false, so GameList.i needs an element 0
             // whenever sv is false. Inside the negation, & binds tighter than |, giving
-            // (doneMenuListViewInitialChange & asz & aw <= 0) | ENTER. pz is therefore set to 1
+            // (doneMenuListViewInitialChange & menuListViewChanged & aw <= 0) | ENTER. pz is therefore set to 1
             // only on a pass where that confirm condition does not hold. The confirm path below
             // requires pz == 1.
-            if (global::AppState.sn & (global::AppState.sv || global::StringCompare.a(global::GameList.i[0].q, "BIGIMAGES", false) == 0) & !global::AppState.mr & global::AppState.tl & global::AppState.to & !(doneMenuListViewInitialChange & asz & global::ChatState.aw <= 0 | global::StringCompare.a(global::ChatState.bf, "ENTER", false) == 0))
+            if (global::AppState.sn & (global::AppState.sv || global::StringCompare.a(global::GameList.i[0].q, "BIGIMAGES", false) == 0) & !global::AppState.mr & global::AppState.tl & global::AppState.to & !(doneMenuListViewInitialChange & menuListViewChanged & global::ChatState.aw <= 0 | global::StringCompare.a(global::ChatState.bf, "ENTER", false) == 0))
             {
                 global::AppState.pz = 1;
             }
@@ -65,10 +65,10 @@ public partial class MainForm : Form
                     this.na();
                 }
 
-                // Grouped as (doneMenuListViewInitialChange & asz & aw <= 0) | ENTER, with every
+                // Grouped as (doneMenuListViewInitialChange & menuListViewChanged & aw <= 0) | ENTER, with every
                 // operand evaluated. When this is false, the else at 1327 clears tr, which re-arms
                 // the latch tested just below.
-                if (doneMenuListViewInitialChange & asz & global::ChatState.aw <= 0 | global::StringCompare.a(global::ChatState.bf, "ENTER", false) == 0)
+                if (doneMenuListViewInitialChange & menuListViewChanged & global::ChatState.aw <= 0 | global::StringCompare.a(global::ChatState.bf, "ENTER", false) == 0)
                 {
                     // oz is the selected index relative to ai, and the section branches below
                     // match against it. For example, b = 7 and ai = 5 give oz = 2. It is assigned

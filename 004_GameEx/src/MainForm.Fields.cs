@@ -74,7 +74,10 @@ public partial class MainForm
     private Image aus; // MainForm.25.cs:392 (B: aut), the glyph sheet
     private Rectangle[] avf; // MainForm.13.cs:1924
     private bool asx; // MainForm.15.cs:309
-    private bool atm; // MainForm.15.2.cs:1930
+    private bool atm; // MainForm.cs:188
+    /// <summary>B's atm (MainForm.15.2.cs): a worker the "commands" page waits for; A's twin is not found and
+    /// nothing in the code at hand starts it.</summary>
+    private Thread commandsWorker;
     private bool bny; // MainForm.cs:2828
     private string bck; // MainForm.11.2.cs:124
     private string bmk; // MainForm.25.cs:67
@@ -230,7 +233,9 @@ public partial class MainForm
     private int previousFirstVisiblePage; // MainForm.23.cs:31
     private Thread extractThread; // MainForm.23.cs:687
     private bool bji; // MainForm.5.2.cs:39
-    private Rectangle asz; // MainForm.5.2.cs:47
+    private Rectangle asz; // MainForm.3.cs:949
+    /// <summary>B's asz (MainForm.5.2.cs): the menu list view's change flag; A's twin is not found and nothing sets it.</summary>
+    private bool menuListViewChanged;
     private int bef; // MainForm.5.2.cs:474
     private bool artworkScanDone; // MainForm.6.cs:54
     private bool videoScanDone; // MainForm.6.cs:55
@@ -396,7 +401,10 @@ public partial class MainForm
     private DirectInputKeyboard bhb = new DirectInputKeyboard(); // MainForm.16.cs:536
 
     // Their types come with classes not written yet: the downloaders and the flag holder cs.
-    private object cs; // MainForm.27.cs:257
+    /// <summary>B's music source (MainForm.27.cs): a set means the UPnP servers are searched instead of the music
+    /// folder. Nothing in the code at hand sets it.</summary>
+    private sealed class MusicSource { public bool a; }
+    private readonly MusicSource cs = new MusicSource(); // MainForm.27.cs:257
     private object downloader; // MainForm.2.3.cs:82
     private object basicDownloader; // MainForm.2.3.cs:178
 }

@@ -33,6 +33,10 @@ internal partial class BoolParser
 	public static bool IsUnixHost() => h();
 	public static bool HiScoresDisabled() => h();
 	public static bool j() => IsRemoteSession();
+	/// <summary>MainForm.cs skips the DirectInput pads and MainForm.23.2.cs the wide-text scan when it holds.</summary>
+	public static bool b() => IsDisabled();
+	/// <summary>MainForm.9.2.cs's Media Center link path (both branches build the same one).</summary>
+	public static bool d() => IsUnsupported();
 	public static void dha() => ConfigureItemTable();
 	public static int ToInt(bool value) => BoolToInt(value);
 	/// <summary>Touch input is there (Windows 8 or later, or a digitizer reported).</summary>

@@ -37,3 +37,12 @@ internal sealed class SystemInfo
 
 	public string GetMachineId() => dmv();
 }
+
+/// <summary>
+/// d(): the number of screens. With one screen the emulator or snap recorder has covered the front-end's own, so
+/// MainForm.2.cs, 7.2.cs and 16.cs mark the background as not drawn (AppState.jm) when d() is 1.
+/// </summary>
+internal static class SystemInfo2
+{
+	public static int d() => System.Windows.Forms.Screen.AllScreens.Length;
+}
