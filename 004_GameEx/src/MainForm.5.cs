@@ -2939,7 +2939,7 @@ public partial class MainForm : Form
                                 if (AssetCache.f != null)
                                 {
                                     CommandHub.CommandSender.an(0);
-                                    CommandHub.CommandSender.bu(DrawMode.cod);
+                                    CommandHub.CommandSender.bu(AssetCache.j);
                                     // The list alpha follows (w - 0.35) × 255, clamped to 0..255.
                                     // For example, w = 0.6 gives 64. A full fade always gives 255.
                                     int alpha = Convert.ToInt32((LaunchFlags.w - 0.35) * 255d);
@@ -3053,7 +3053,7 @@ public partial class MainForm : Form
                             AppState.nr = AppState.nr / scrollDamping;
                         }
                     }
-                    CommandHub.CommandSender.bu(DrawMode.cod);
+                    CommandHub.CommandSender.bu(AssetCache.j);
                     if (!AppState.aq)
                     {
                         this.lw();

@@ -80,7 +80,7 @@ public partial class MainForm : Form
 		}
 		AppState.ei = true;
 		b.Enabled = true;
-		RenderState.e = 58;
+		DisplayState.e = 58;
 		ScrollState.w = 0.05;
 		AppState.mo = -21;
 		GameList.i[AppState.oq].aa = "";

@@ -10,6 +10,9 @@ internal sealed partial class AddinRegistry
     /// <summary>An add-in's list page: a its item count, b its items (picked by row - 1), d its stations.</summary>
     /// <summary>The name of add-in <paramref name="index"/>, the caption of its view.</summary>
     public static string b(int index) => agr[index];
+    /// <summary>The menu title of add-in <paramref name="index"/>: the entry the add-in gets on the menus of
+    /// GameEx.decompiled.cs (its name, as for b).</summary>
+    public static string a(int index) => b(index);
     public class HInfo
     {
         public int a;

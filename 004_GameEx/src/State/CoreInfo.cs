@@ -51,7 +51,7 @@ internal sealed partial class CoreInfo
     public struct BzkItem
     {
         public string bzm;
-        public object a;
+        public string a;
     }
 }
 

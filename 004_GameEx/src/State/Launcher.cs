@@ -215,6 +215,20 @@ internal sealed partial class Launcher
 
     public static string ResolvePath(string command, bool alternateEmulator) => a(command, alternateEmulator);
 
+    /// <summary>A "plugin" media path (MainForm.9.cs): handed to the plug-ins as a command line, whose answer is the
+    /// path to fetch.</summary>
+    public static string dih(string path) => a(path, false);
+
+    /// <summary>Event_MenuChange on every plug-in with the view now shown (AppState.te): at the start's first list
+    /// (MainForm.5.cs) and after each list is built (build B's d, MainForm.16.2.cs).</summary>
+    public static void c()
+    {
+        foreach (object plugin in Plugins)
+            Call(plugin, "Event_MenuChange", AppState.te);
+    }
+
+    public static void d() => c();
+
     public static void NotifyGameExit(LaunchInfo info, string command, bool alternateEmulator) => a(info, command, alternateEmulator);
 
     /// <summary>Takes what the plug-ins have queued (each read of App_GetEvent takes one, "" when empty).</summary>
