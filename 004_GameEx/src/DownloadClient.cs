@@ -1159,6 +1159,19 @@ public class DownloadClient
 
 	public DownloadClient.DownloadResult Fetch(string gameName, string media, string system) => SearchGame(gameName, media, system);
 
+	/// <summary>
+	/// Looks the game up and saves the found media to targetPath (the four-field "name|||path|||media|||system"
+	/// entries of MainForm.2.3.cs's download queues).
+	/// </summary>
+	public void Download(string gameName, string media, string system, string targetPath)
+	{
+		DownloadClient.DownloadResult result = SearchGame(gameName, media, system);
+		if (result.Found)
+		{
+			DownloadTo(result, targetPath);
+		}
+	}
+
 	public void Close() => ReleaseClient();
 
 	public void ReleaseClient()

@@ -389,7 +389,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 {
                     GameList.Games[count].Name = "";
                     GameList.Games[count].Description = "";
-                    GameList.Games[count] = default(GameList.GamesItem);
+                    GameList.Games[count] = default(GameList.GameEntry);
                     count--;
                 }
             }
@@ -947,7 +947,7 @@ public partial class MainForm : System.Windows.Forms.Form
                     // status line is read is dropped at once.
                     if (!hasDisplay)
                     {
-                        GameList.Games[count] = default(GameList.GamesItem);
+                        GameList.Games[count] = default(GameList.GameEntry);
                         if (count > 0)
                         {
                             count--;

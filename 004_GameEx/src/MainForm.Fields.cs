@@ -395,8 +395,8 @@ public partial class MainForm
     private JoystickInput bha = JoystickInput.Device; // MainForm.16.cs:1400
     private DirectInputKeyboard bhb = new DirectInputKeyboard(); // MainForm.16.cs:536
 
-    // Their types come with classes not written yet: the downloaders and the flag holder cs.
+    // Its type comes with a class not written yet: the flag holder cs.
     private object cs; // MainForm.27.cs:257
-    private object downloader; // MainForm.2.3.cs:82
-    private object basicDownloader; // MainForm.2.3.cs:178
+    private DownloadClient downloader; // MainForm.2.3.cs:82
+    private DownloadClient basicDownloader; // MainForm.2.3.cs:178
 }

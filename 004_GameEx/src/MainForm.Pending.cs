@@ -62,7 +62,7 @@ public partial class MainForm
     private bool jg(string arg0, DataColumnCollection arg1) => throw new NotImplementedException("jg: the game list of one emulator");
     private void hw() => throw new NotImplementedException("hw: the game list of one emulator");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
-    private void ho(string arg0, int arg1, string arg2, string arg3, string arg4, string arg5, int arg6, bool arg7, bool arg8, bool arg9, ref bool arg10, bool arg11, bool arg12, bool arg13, bool arg14, bool arg15) => throw new NotImplementedException("ho: the game list of one emulator");
+    private string[,] ho(string arg0, int arg1, string arg2, string arg3, string arg4, string arg5, int arg6, bool arg7, bool arg8, bool arg9, ref bool arg10, bool arg11, bool arg12, bool arg13, bool arg14, bool arg15) => throw new NotImplementedException("ho: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
     private int dg(int arg0) => throw new NotImplementedException("dg: the main loop (RunLoop)");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
@@ -257,7 +257,7 @@ public partial class MainForm
     private void DecideInstructionStructureToUse(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("DecideInstructionStructureToUse: launch a MAME game");
     private void HideCursorandTaskbar(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("HideCursorandTaskbar: launch a MAME game");
     private void DisplayIncludeFiles(bool arg0) => throw new NotImplementedException("DisplayIncludeFiles: launch a MAME game");
-    private object GetAlternateCount(int arg0) => throw new NotImplementedException("GetAlternateCount: launch a MAME game");
+    private int GetAlternateCount(int arg0) => throw new NotImplementedException("GetAlternateCount: launch a MAME game");
     private string GetMetaMergeExe(int arg0) => throw new NotImplementedException("GetMetaMergeExe: launch a MAME game");
     private object GetBatchPrefix(string arg0, string arg1, bool arg2) => throw new NotImplementedException("GetBatchPrefix: launch a MAME game");
     private void PrepareLaunch(object arg0) => throw new NotImplementedException("PrepareLaunch: launch a MAME game");
@@ -369,7 +369,7 @@ public partial class MainForm
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
     private void rw(object arg0, object arg1) => throw new NotImplementedException("rw: act on selection");
     private bool IsListInfoLineNeeded(string arg0, string arg1) => throw new NotImplementedException("IsListInfoLineNeeded: the MAME list");
-    private object CleanManufacturer(string arg0) => throw new NotImplementedException("CleanManufacturer: the MAME list");
+    private string CleanManufacturer(string arg0) => throw new NotImplementedException("CleanManufacturer: the MAME list");
     private string[] ListFiles(string arg0) => throw new NotImplementedException("ListFiles: music and jukebox");
     private void OpenUrl(string arg0) => throw new NotImplementedException("OpenUrl: music and jukebox");
     private void mg() => throw new NotImplementedException("mg: the media display");
@@ -436,4 +436,15 @@ public partial class MainForm
     private bool su(int index) => throw new NotImplementedException("su: launch an external app");
     private void nt(int mode) => throw new NotImplementedException("nt: launch a game via an emulator");
     private void nm(bool value, bool flag) => throw new NotImplementedException("nm: input remapping for games");
+}
+
+/// <summary>
+/// MainForm's artwork lookup of a list entry (MainForm.3.cs, in try/catch): the art path for the entry and the
+/// view. Its twin, the left-out port's ArtworkResolver.FormatShareInfo / ResolveArtworkPath, works on the port's
+/// playlist items and state.
+/// </summary>
+internal sealed partial class FileUtil
+{
+    public static string b(GameList.GameEntry entry, ref bool force, ref bool preview, ref bool keepPreview, ref bool videoOnly, ref bool artFlag, bool imagesOnly, bool skipState, int listType, bool useTitle, bool useWheel, bool useMarquee, bool forceThumbnails, bool useCustomArt) =>
+        throw new NotImplementedException("FileUtil.b: the artwork lookup of a list entry");
 }

@@ -10,7 +10,7 @@ using ICSharpCode.SharpZipLib.Zip;
 /// under the name and letters MainForm and BoolParser call it by. The letters follow the body's order
 /// (n, o the share lists ... ab the temp folder, ac, ad ... al-ay the artwork lookups, az-bf Form1's).
 /// </summary>
-internal sealed class FileUtil : ArtworkResolver
+internal sealed partial class FileUtil : ArtworkResolver
 {
 	/// <summary>The drive list MainForm builds once (bs), and whether it is built (br); MainForm clears br, bt and bv at the start.</summary>
 	public static bool br;

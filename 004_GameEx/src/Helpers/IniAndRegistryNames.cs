@@ -51,6 +51,9 @@ internal static class IniFileNames
 		public string ReadValue(string key, string defVal) => ini.dfz(key, defVal);
 		public int ReadValue(string section, string key, int defVal) => ini.a(section, key, defVal);
 		public string ReadSetting(string key, string defVal) => ini.dfz(key, defVal);
+		public string Read(string key, string defVal) => ini.dfz(key, defVal);
+		public int GetInt(string section, string key, int defVal) => ini.a(section, key, defVal);
+		public bool Read(string section, string key, bool defVal) => ini.ReadBoolean(section, key, defVal);
 		public void SetInt(string section, string key, int value) => ini.dfx(section, key, value);
 		// B names
 		public void dfz(string section, string key, int value) => ini.dfx(section, key, value);
@@ -114,6 +117,7 @@ internal static class RegistryNames
 		public string GetValue(Enum hive, string subKey, string entry, string defaultValue) => registry.a(hive, subKey, entry, defaultValue);
 		public int GetValue(Enum hive, string subKey, string entry, int defaultValue) => registry.a(hive, subKey, entry, defaultValue);
 		public string ReadValue(Enum hive, string subKey, string entry, string defaultValue) => registry.a(hive, subKey, entry, defaultValue);
+		public string Read(Enum hive, string subKey, string entry, string defaultValue) => registry.a(hive, subKey, entry, defaultValue);
 		public void SetValue(Enum hive, string subKey, string item, object value, bool createIfNotExist) => registry.a(hive, subKey, item, value, createIfNotExist);
 	}
 

@@ -12,7 +12,15 @@ internal partial class CategoryState
     public static bool r;
     public static string cap;
     public static bool DownloadsDisabled;
-    public static object n;
+    /// <summary>
+    /// Copies the playing video's current frame into a page at the page's size: the composite view's video page
+    /// AssetCache.dy (MainForm.3.cs), as the plain view copies it with VideoLibrary.a.
+    /// </summary>
+    public static class n
+    {
+        public static void h(ref PageImage page, bool release) =>
+            VideoLibrary.a(ref page, page.cnj.a(), page.cnj.b(), (byte)0, false, release);
+    }
     public static string b;
     public struct QItem
     {

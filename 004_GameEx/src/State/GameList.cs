@@ -2,13 +2,14 @@ internal sealed partial class GameList
 {
     public static GameEntry[] i;
     public static TItem[] t;
-    public static GamesItem[] Games;
+    /// <summary>The MAME games: GameEntry rows too (RunGame, MainForm.17.cs, saves one in a GameEntry and puts it back).</summary>
+    public static GameEntry[] Games;
     public static GameEntry[] Items { get => i; set => i = value; }
     /// <summary>The selected entry of the current list (GameList.q = GameList.i[AppState.oq]).</summary>
     public static GameEntry q;
     public static GameEntry[] k;
     /// <summary>The selected MAME game (GameList.Current = GameList.Games[AppState.SelectedIndex]).</summary>
-    public static GamesItem Current;
+    public static GameEntry Current;
     public static GameEntry r;
     /// <summary>The saved lists of the pages (GameList.i = GameList.j[page]).</summary>
     public static GameEntry[][] j;
@@ -95,38 +96,27 @@ internal sealed partial class GameList
         public string aa;
         public int ac;
         public int ab;
-    }
-    public struct QueueItem
-    {
-        public int a;
-    }
-    public struct GamesItem
-    {
         public string Name;
         public int SystemType;
         public string Orientation;
-        public string Description;
         public int Width;
         public bool Working;
         public int Height;
         public int ZincId;
         public double Refresh;
         public string Controls;
-        public string Year;
-        public object Manufacturer;
         public string Notes;
         public bool Perfect;
         public string EmulatorTag;
-        public string FileName;
         public int Number;
         public string CloneOf;
         public string RomOf;
         public bool Cocktail;
         public string ParentName;
-        public object Category;
-        public object Rating;
-        public object Genre;
-        public string Caption;
+    }
+    public struct QueueItem
+    {
+        public int a;
     }
     public struct MameListItem
     {
