@@ -400,11 +400,11 @@ public partial class MainForm
     private JoystickInput bha = JoystickInput.Device; // MainForm.16.cs:1400
     private DirectInputKeyboard bhb = new DirectInputKeyboard(); // MainForm.16.cs:536
 
-    // Their types come with classes not written yet: the downloaders and the flag holder cs.
+    // The downloaders (nothing assigns them) and the flag holder cs.
     /// <summary>B's music source (MainForm.27.cs): a set means the UPnP servers are searched instead of the music
     /// folder. Nothing in the code at hand sets it.</summary>
     private sealed class MusicSource { public bool a; }
     private readonly MusicSource cs = new MusicSource(); // MainForm.27.cs:257
-    private object downloader; // MainForm.2.3.cs:82
-    private object basicDownloader; // MainForm.2.3.cs:178
+    private DownloadClient downloader; // MainForm.2.3.cs:82
+    private DownloadClient basicDownloader; // MainForm.2.3.cs:178
 }
