@@ -180,7 +180,7 @@ public partial class MainForm : Form
 			{
 				// Slot 0 stays unused and games start at index 1, so the array holds count + 1
 				// entries.
-				EmulatorRegistry.Emulators[emu].Games = new EmulatorRegistry.GameEntry[count + 1];
+				EmulatorRegistry.Emulators[emu].Games = new EmulatorRegistry.CachedEntry[count + 1];
 				int added = 0;
 				EmulatorRegistry.Emulators[emu].Platform = "[PC] Uplay";
 				// Platform is set just before this so that the map file is named after it, e.g.
@@ -222,7 +222,7 @@ public partial class MainForm : Form
 					mapWriter.WriteLine(romName + " \"" + StringUtil.Trim(StringUtil.Replace(EmulatorRegistry.Emulators[emu].Games[added].Name, "\"", "'")) + "\"");
 				}
 				// Trims the array to the number of games actually written, plus the unused slot 0.
-				EmulatorRegistry.Emulators[emu].Games = (EmulatorRegistry.GameEntry[])ArrayResizer.Resize(EmulatorRegistry.Emulators[emu].Games, new EmulatorRegistry.GameEntry[added + 1]);
+				EmulatorRegistry.Emulators[emu].Games = (EmulatorRegistry.CachedEntry[])ArrayResizer.Resize(EmulatorRegistry.Emulators[emu].Games, new EmulatorRegistry.CachedEntry[added + 1]);
 				mapWriter.Flush();
 				mapWriter.Close();
 				ResourceDisposer.Release(ref mapWriter);
@@ -355,7 +355,7 @@ public partial class MainForm : Form
 			// are.
 			if (!Logger.FileExists(FileUtil.TempPath() + "EMU_" + emu.ToString() + ".dbcur"))
 			{
-				EmulatorRegistry.Emulators[emu].Games = new EmulatorRegistry.GameEntry[count + 1];
+				EmulatorRegistry.Emulators[emu].Games = new EmulatorRegistry.CachedEntry[count + 1];
 				int added = 0;
 				EmulatorRegistry.Emulators[emu].Platform = "[PC] GOG";
 				StreamWriter mapWriter = Logger.CreateWriter(AppState.AppPath + "\\DATA\\gameex_" + Path.GetFileNameWithoutExtension(EmulatorRegistry.Emulators[emu].Platform) + ".map");
@@ -381,7 +381,7 @@ public partial class MainForm : Form
 					EmulatorRegistry.Emulators[emu].Games[added].Description = "";
 					mapWriter.WriteLine(gameTitle + " \"" + StringUtil.Trim(StringUtil.Replace(EmulatorRegistry.Emulators[emu].Games[added].Name, "\"", "'")) + "\"");
 				}
-				EmulatorRegistry.Emulators[emu].Games = (EmulatorRegistry.GameEntry[])ArrayResizer.Resize(EmulatorRegistry.Emulators[emu].Games, new EmulatorRegistry.GameEntry[added + 1]);
+				EmulatorRegistry.Emulators[emu].Games = (EmulatorRegistry.CachedEntry[])ArrayResizer.Resize(EmulatorRegistry.Emulators[emu].Games, new EmulatorRegistry.CachedEntry[added + 1]);
 				mapWriter.Flush();
 				mapWriter.Close();
 				ResourceDisposer.Release(ref mapWriter);
@@ -450,18 +450,18 @@ public partial class MainForm : Form
 			int count = 0;
 			_ = new IniFile(AppState.AppPath + "\\DATA\\Epicdata.ini");
 			string[] lines = new string[0];
-			MainForm.EpicGameRecord record;
+			EpicLaunchInfo record;
 			string key;
 			string title;
 			foreach (object obj in this.epicGames)
 			{
 				if (obj == null)
 				{
-					record = default(MainForm.EpicGameRecord);
+					record = default(EpicLaunchInfo);
 				}
 				else
 				{
-					record = (MainForm.EpicGameRecord)obj;
+					record = (EpicLaunchInfo)obj;
 				}
 				// Name serves as key, sort order and title, so exclusions match the display name
 				// here.
@@ -501,7 +501,7 @@ public partial class MainForm : Form
 			// are.
 			if (!Logger.FileExists(FileUtil.TempPath() + "EMU_" + emu.ToString() + ".dbcur"))
 			{
-				EmulatorRegistry.Emulators[emu].Games = new EmulatorRegistry.GameEntry[count + 1];
+				EmulatorRegistry.Emulators[emu].Games = new EmulatorRegistry.CachedEntry[count + 1];
 				int added = 0;
 				EmulatorRegistry.Emulators[emu].Platform = "[PC] Epic";
 				StreamWriter mapWriter = Logger.CreateWriter(AppState.AppPath + "\\DATA\\gameex_" + Path.GetFileNameWithoutExtension(EmulatorRegistry.Emulators[emu].Platform) + ".map");
@@ -525,7 +525,7 @@ public partial class MainForm : Form
 					EmulatorRegistry.Emulators[emu].Games[added].Description = "";
 					mapWriter.WriteLine(gameTitle + " \"" + StringUtil.Trim(StringUtil.Replace(EmulatorRegistry.Emulators[emu].Games[added].Name, "\"", "'")) + "\"");
 				}
-				EmulatorRegistry.Emulators[emu].Games = (EmulatorRegistry.GameEntry[])ArrayResizer.Resize(EmulatorRegistry.Emulators[emu].Games, new EmulatorRegistry.GameEntry[added + 1]);
+				EmulatorRegistry.Emulators[emu].Games = (EmulatorRegistry.CachedEntry[])ArrayResizer.Resize(EmulatorRegistry.Emulators[emu].Games, new EmulatorRegistry.CachedEntry[added + 1]);
 				mapWriter.Flush();
 				mapWriter.Close();
 				ResourceDisposer.Release(ref mapWriter);

@@ -328,7 +328,7 @@ public partial class MainForm
     private bool bho; // MainForm.19.cs:1052
     private string bjb; // MainForm.16.2.cs:229
     private Thread auv; // MainForm.16.2.cs:717
-    private object[] uplayGames; // Banner.Uplay.cs:79
+    private object[] uplayGames { get => blj; set => blj = value; } // Banner.Uplay.cs:79
     private object workerArgument; // MainForm.12.2.cs:105
     private double ayi; // MainForm.28.cs:126
     private System.Text.Encoding batchEncoding => asq;
@@ -370,7 +370,7 @@ public partial class MainForm
     private UPnPService ContentDirectoryService { get => bhl; set => bhl = value; } // MainForm.19.2.cs:293
     private bool bhw; // MainForm.16.2.cs:19
     private object[] gogGames; // Banner.Uplay.cs:310
-    private object[] epicGames; // Banner.Uplay.cs:456
+    private object[] epicGames { get => bll; set => bll = value; } // Banner.Uplay.cs:456
     private WMPLib.IWMPPlayer4 bok; // MainForm.CopyVideoCollectionToo.cs:310
     private int deviceAddedCode => bhg; // MainForm.12.2.cs:16
     private bool refreshPending { get => bhk; set => bhk = value; } // MainForm.12.2.cs:74

@@ -97,6 +97,8 @@ public partial class MainForm
     private void op(string name, bool force) => CloseProcessesByName(name, force);
     private bool df(int step) => ApplyKeyboardInput(step);
     private void LoadEpicGames(int index) => ImportEpicGames(index);
+    /// <summary>The Uplay import's media thread (Banner.Uplay.cs): the trailers of the games in uplaydata.ini.</summary>
+    private void FetchUplayMedia() => DownloadUplayTrailers();
     private void Keys10p(int view, bool first, bool second, bool third) => iq(view, first, second, third);
     private void ve(int x, int y, string text, bool withBackground, bool fadeIn, bool fadeOut, bool ignoreOpacity, bool scrolling) =>
         DrawAnimatedText(x, y, text, withBackground, fadeIn, fadeOut, ignoreOpacity, scrolling);

@@ -24,7 +24,6 @@ public partial class MainForm
     private void up() => throw new NotImplementedException("up: Steam / Uplay / GOG / Epic import (thread)");
     private void UploadWorker() => throw new NotImplementedException("UploadWorker: streaming and upload");
     private void DownloadServiceWorker() => throw new NotImplementedException("DownloadServiceWorker: artwork download and scan");
-    private void FetchUplayMedia() => throw new NotImplementedException("FetchUplayMedia: Steam / Uplay / GOG / Epic import");
     private void atd(object sender, Microsoft.Win32.PowerModeChangedEventArgs e) => throw new NotImplementedException("atd: exit / shutdown / power");
     private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
     private void aa(object sender, KeyEventArgs e) => throw new NotImplementedException("aa: input remapping for games (keyboard hook)");

@@ -523,14 +523,6 @@ internal sealed class AppState {
     public static string LogDirectory = DataPath + "\\LOG\\";
 
     /// <summary>
-    /// Both markers are fixed once, at type initialization. Being private, they are used only by
-    /// the Swap pair below.
-    /// </summary>
-    private static string KeyMarker = string.Concat(ArrayUtil.u(255), ArrayUtil.u(255));
-
-    private static string EqualsMarker = string.Concat(ArrayUtil.u(254), ArrayUtil.u(254));
-
-    /// <summary>
     /// Each flag holds a single bit, so they combine with |. FlagReview | FlagDirty is 6, and (x
     /// &amp; FlagLocked) != 0 tests one of them.
     /// </summary>
@@ -1133,72 +1125,6 @@ internal sealed class AppState {
         return true;
     }
 
-    /// <summary>
-    /// SwapKeyBackward applies the two swaps in the opposite order so that it undoes this one. The
-    /// round trip returns the input unchanged only when the input held neither marker to begin
-    /// with.
-    /// </summary>
-    public static string SwapKeyForward(string value)
-    {
-        return ArrayUtil.ap(ArrayUtil.ap(value, ArrayUtil.bjy, KeyMarker), "=", EqualsMarker);
-    }
-
-    /// <summary>
-    /// Inverse of SwapKeyForward. Keep the two swaps in reverse order relative to it.
-    /// </summary>
-    public static string SwapKeyBackward(string value)
-    {
-        return ArrayUtil.ap(ArrayUtil.ap(value, KeyMarker, ArrayUtil.bjy), EqualsMarker, "=");
-    }
-
-    /// <summary>
-    /// Null gives "". The steps run in a fixed order: version tag, revision tag, bracketed tail,
-    /// separators, space collapse, then disk suffix.
-    /// </summary>
-    public static string CleanTitle(string value)
-    {
-        string returnfull;
-        if (value == null) {
-            returnfull = "";
-        } else {
-            // Version tags such as "v1.2" or "v10.04b" are removed before the revision tags. The
-            // double space this can leave behind is closed straight away.
-            string title = Regex.Replace(value, "v[0-9]+.[0-9]+[a-z]?", "").Replace("  ", " ");
-            title = Regex.Replace(title, "[ ]$+", "");
-            // Removes a revision tag together with the non-word character before it, for example "
-            // Rev 1.2" or " rev3". Only the spellings "Rev" and "rev" match.
-            title = Regex.Replace(title, "(\\W(Rev|rev)(|\\W))(\\d+\\.?\\d*[a-z]*)", "").Replace("  ", " ");
-            // Each bracket check acts only when the bracket sits past the first character (IndexOf
-            // > 0). A title starting with "(", "[" or "{" is not cut by that check. The round,
-            // square and curly checks run in that order, each on what the previous one left.
-            if (title.IndexOf("(", StringComparison.Ordinal) > 0) {
-                title = ArrayUtil.an(title, 1, title.IndexOf("(", StringComparison.Ordinal)).Trim();
-            }
-
-            if (title.IndexOf("[", StringComparison.Ordinal) > 0) {
-                title = ArrayUtil.an(title, 1, title.IndexOf("[", StringComparison.Ordinal)).Trim();
-            }
-
-            if (title.IndexOf("{", StringComparison.Ordinal) > 0) {
-                title = ArrayUtil.an(title, 1, title.IndexOf("{", StringComparison.Ordinal)).Trim();
-            }
-
-            // Underscores become spaces before " - " is matched, so "Game_-_Sub" turns into "Game
-            // - Sub" and then "Game: Sub".
-            title = title.Replace("_", " ").Replace(" - ", ": ").Replace(ArrayUtil.bka, " ");
-            // A single Replace pass only halves a run. "a    b" with four spaces becomes "a  b",
-            // so the loop repeats until no double space is left.
-            while (title.Contains("  ")) {
-                title = title.Replace("  ", " ");
-            }
-
-            // Disk tags are removed last, on text whose spaces are already collapsed.
-            returnfull = StripDiskSuffix(title);
-        }
-
-        return returnfull;
-    }
-
     public static string ReplaceSeparators(string value, string replacement)
     {
         // The multi-character patterns ("the ", ",the", ", the", " and ") run before the passes
@@ -1211,29 +1137,6 @@ internal sealed class AppState {
                 .Replace("`", replacement).Replace("�", replacement).Replace("\"", replacement).Replace("�", replacement).Replace("$", replacement).Replace("^", replacement).Replace("&", replacement).Replace("_", replacement).Replace("-", replacement).Replace("+", replacement)
                 .Replace("=", replacement).Replace("}", replacement).Replace("{", replacement).Replace("#", replacement).Replace("~", replacement).Replace(";", replacement).Replace(":", replacement).Replace(",", replacement).Replace("|", replacement).Replace("%", replacement)
                 .Replace(" ", replacement);
-    }
-
-    public static string KeepAlphanumeric(string value, string replacement)
-    {
-        // Spaces are removed before "demo" is, so "de mo" in the input disappears too. The "demo"
-        // match is ordinal and takes only that exact lowercase form.
-        string replace = ArrayUtil.ah(ArrayUtil.ap(value, "%", replacement).Replace(" ", "")).Replace("demo", "");
-        string returnit = "";
-        int length = ArrayUtil.ag(replace);
-        // Positions run from 1 to the length, one character each. Characters outside the two code
-        // ranges tested below are dropped, so an input with none of them returns "".
-        for (int i = 1; i <= length; i++) {
-            int code = ArrayUtil.r(ArrayUtil.an(replace, i, 1));
-            if (code >= ArrayUtil.r("0") & code < ArrayUtil.r("9")) {
-                returnit += ArrayUtil.an(replace, i, 1);
-            } else {
-                if (code >= ArrayUtil.r("a") & code < ArrayUtil.r("z")) {
-                    returnit += ArrayUtil.an(replace, i, 1);
-                }
-            }
-        }
-
-        return returnit;
     }
 }
 

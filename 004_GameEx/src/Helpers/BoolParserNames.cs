@@ -63,4 +63,6 @@ internal sealed class ConfigParser : BoolParser
 	public static bool ToBool(string value) => ParseBooleanText(value);
 	public static bool SecondSystemDirStatic(string value) => ParseBooleanText(value);
 	public static string Replace(string text, string search, string replacement) => ReplaceAllOccurrences(text, search, replacement);
+	/// <summary>Banner.Uplay.cs's name of c: the Uplay key, as MainForm.22.2.cs makes it from the same title.</summary>
+	public static string CleanTitle(string text) => StripPathSymbols(text);
 }

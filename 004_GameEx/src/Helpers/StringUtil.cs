@@ -136,6 +136,8 @@ internal class StringUtil
 internal sealed class ArrayUtil : StringUtil
 {
 	public static readonly string bjy = Constants.vbCrLf;
+	/// <summary>A tab (a guess: AppState.c turns it into a space with the other separators; nothing else reads it).</summary>
+	public static readonly string bka = Constants.vbTab;
 
 	public static string ah(string text) => Strings.LCase(text);
 	public static string bkn(string text) => Strings.LCase(text);

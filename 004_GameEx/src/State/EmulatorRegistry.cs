@@ -157,7 +157,7 @@ internal sealed partial class EmulatorRegistry
         public string ExcludedFilesWithNames { get => ct; set => ct = value; }
         public string ExcludedFiles { get => cr; set => cr = value; }
         public bool UseMapFile;
-        public object ListMode;
+        public string ListMode { get => ai; set => ai = value; }
         public string[] GenreFilter;
         public string[] YearFilter;
         public string[] PublisherFilter;
@@ -309,7 +309,7 @@ internal sealed partial class EmulatorRegistry
         public string Output;
         public string Input;
     }
-    public class IInfo
+    public struct IInfo
     {
         public bool g;
         public bool h;

@@ -1,6 +1,7 @@
-/// <summary>An Epic game of MainForm.bll: a its name in the list, c, d and e the parts of its launcher address
-/// (namespace, catalog item and app name).</summary>
+/// <summary>An Epic game of MainForm.bll (epicGames in Banner.Uplay.cs): a (Name) its name in the list, c, d and e
+/// the parts of its launcher address (namespace, catalog item and app name).</summary>
 internal struct EpicLaunchInfo
 {
 	public string a, c, d, e;
+	public string Name { get => a; set => a = value; }
 }
