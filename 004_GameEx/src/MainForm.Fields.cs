@@ -53,10 +53,10 @@ public partial class MainForm
     private RectangleF pdfDestRect; // MainForm.23.cs:272
     private StreamReader ask; // MainForm.12.cs:1468
     private ShortcutFile avy; // MainForm.2.cs:220
-    private Rectangle[] avc; // MainForm.25.cs:413
+    private Rectangle[] avc = new Rectangle[256]; // MainForm.25.cs:413
     private Rectangle glyphTarget; // MainForm.24.cs:86
     private RectangleF bam; // MainForm.5.cs:99
-    private Rectangle[] scrollGlyphs; // MainForm.24.cs:432
+    private Rectangle[] scrollGlyphs = new Rectangle[256]; // MainForm.24.cs:432
     private bool bdm; // MainForm.8.2.cs:1243
     private double atx; // MainForm.13.cs:430
     private int firstVisiblePage; // MainForm.23.cs:30
@@ -81,7 +81,7 @@ public partial class MainForm
     private bool bny; // MainForm.cs:2828
     private string bck; // MainForm.11.2.cs:124
     private string bmk; // MainForm.25.cs:67
-    private Rectangle[] avd; // MainForm.25.cs:481
+    private Rectangle[] avd = new Rectangle[256]; // MainForm.25.cs:481
     private Thread atz; // MainForm.15.2.cs:1584
     private bool bdl; // MainForm.16.cs:464
     private string pendingPageKey; // MainForm.23.cs:34
@@ -102,7 +102,7 @@ public partial class MainForm
     private float ayv; // MainForm.3.cs:1132
     private int avq; // MainForm.5.cs:1200
     private int bmv; // MainForm.25.cs:742
-    private Rectangle[] avb; // MainForm.25.cs:804
+    private Rectangle[] avb = new Rectangle[256]; // MainForm.25.cs:804
     /// <summary>On once the media-server search has finished (build B: bhl).</summary>
     private bool bhk; // MainForm.11.2.cs:306
     private int firstLoadedPage; // MainForm.23.cs:114
@@ -189,7 +189,7 @@ public partial class MainForm
     private int bep; // MainForm.14.cs:518
     private bool bdn; // MainForm.15.2.cs:173
     private string asj; // MainForm.cs:75 (the search key SetMusicPlayList hands on)
-    private Rectangle[] fadeGlyphs; // MainForm.24.cs:352
+    private Rectangle[] fadeGlyphs = new Rectangle[256]; // MainForm.24.cs:352
     private float firstPageVisibleHeight; // MainForm.23.cs:111
     private Thread aua; // MainForm.cs:3978
     private int onlineListCount; // MainForm.8.cs:548
@@ -291,7 +291,7 @@ public partial class MainForm
     private int bmx; // MainForm.26.cs:14
     private int bmy; // MainForm.26.cs:15
     private System.Text.Encoding asp => asq;
-    private Rectangle[] largeGlyphs; // MainForm.24.cs:277
+    private Rectangle[] largeGlyphs = new Rectangle[256]; // MainForm.24.cs:277
     private string bbl; // MainForm.3.2.cs:10
     private bool bbm; // MainForm.3.2.cs:11
     private bool bbn; // MainForm.3.2.cs:12

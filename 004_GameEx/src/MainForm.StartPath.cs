@@ -52,7 +52,15 @@ public partial class MainForm
             CommandHub.c.Dispose();
         }
         CommandHub.c = new MediaEngine(this, AppState.fd, AppState.fc, AppState.jc, !Options.c, softwareVertices, multiSample);
+        // The frame rate RunLoop paces its passes to: the display's refresh rate (the renderer stand-in presents at 60 Hz).
+        AppState.cg = 60d;
         AssetCache.LoadTheme(AppState.car + PathConstants.c);
+        // The list canvas (AssetCache.f): a render target of the screen's size, which DrawOverlay draws the list into.
+        DisplayMode canvasSize = new DisplayMode();
+        canvasSize.a(AppState.fd);
+        canvasSize.b(AppState.fc);
+        AssetCache.a(ref AssetCache.f);
+        AssetCache.f = new PageImage(canvasSize, CommandHub.c, true, false);
         // The background shown went with the old renderer: lf loads it again (on a restart, from the theme chosen).
         AppState.jj = PathConstants.BakSelected.notselected;
     }

@@ -22,6 +22,8 @@ internal partial class AssetCache
         ah = ThemeImage(mediaFolder, "PleaseWaitBar");
         x = ThemeImage(mediaFolder, "Dialog");
         ep = ThemeImage(mediaFolder, "GameExLogo");
+        // The start page's header (bm): the logo above its list, which begins at the logo's height.
+        bm = ep;
         ci = ThemeImage(mediaFolder, "Unselected");
         PageImage[] frames = new PageImage[30];
         for (int i = 0; i < 30; i++)
@@ -84,6 +86,7 @@ internal partial class AssetCache
     static void ReleaseTheme()
     {
         a(ref ag); a(ref ah); a(ref x); a(ref ep); a(ref ci); a(ref Background); a(ref Foreground);
+        bm = null;
         PageImage[] frames = { ct, cu, cv, cw, cx, cy, cz, da, db, dc, dd, de, df, dg, dh, di, dj, dk, dl, dm, dn, dp, dq, dr, ds, dt, du, cbm, dw, dx };
         foreach (PageImage frame in new System.Collections.Generic.HashSet<PageImage>(frames))
         {

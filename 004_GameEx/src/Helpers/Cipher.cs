@@ -29,13 +29,22 @@ internal class Cipher
 		}
 	}
 
-	/// <summary>Decrypts what a(plainText, key) gave with the same key.</summary>
+	/// <summary>Decrypts what a(plainText, key) gave with the same key. Text that does not decrypt under the key
+	/// (another key, or the placeholder key the start passes for its registry folder) reads as empty.</summary>
 	public string b(string cipherText, string key)
 	{
 		using (ICryptoTransform decryptor = CreateAlgorithm(key).CreateDecryptor())
 		{
 			byte[] encrypted = Convert.FromBase64String(cipherText);
-			return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(encrypted, 0, encrypted.Length));
+			try
+			{
+				return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(encrypted, 0, encrypted.Length));
+			}
+			catch (CryptographicException)
+			{
+				FileHelper.h("Stored text does not decrypt under the key given");
+				return "";
+			}
 		}
 	}
 

@@ -84,7 +84,7 @@ internal sealed partial class AppState
     public static int cn;
     public static int LoopIndex;
     public static Bitmap bv;
-    public static LqItem[] lq;
+    public static LqItem[] lq = new LqItem[1006]; // per emulator, as EmulatorRegistry.bf
     public static bool sn;
     public static bool nb;
     public static bool qk;
@@ -306,7 +306,7 @@ internal sealed partial class AppState
     public static bool CaptureControlPanel;
     public static bool CpWizardEnabled;
     public static int MusicChannel;
-    public static object k;
+    public static object k = new object(); // the lock over GameList.i (RunLoop)
     public static int ah;
     public static string tv;
     public static bool kw;
@@ -323,7 +323,7 @@ internal sealed partial class AppState
     public static bool Closing;
     public static bool OverlayVisible;
     public static bool tr;
-    public static int[] fu;
+    public static int[] fu = new int[5]; // the column order 1..4 (MainForm.26.cs)
     public static bool t;
     public static bool jh;
     public static bool ss;
@@ -368,7 +368,7 @@ internal sealed partial class AppState
     public static bool ca;
     /// <summary>The news feeds' XML by feed index 1-100, for reading them again without fetching (MainForm.18.2.cs).</summary>
     public static string[] hc = new string[101];
-    public static LrItem[] lr;
+    public static LrItem[] lr = new LrItem[1006]; // per emulator, as EmulatorRegistry.bf
     public static bool EmulationPaused;
     public static object LastGame;
     public static string GameId;
@@ -498,7 +498,7 @@ internal sealed partial class AppState
     public static int rp;
     public static bool @is;
     public static string hl;
-    public static int[] gr;
+    public static int[] gr = new int[1]; // the DirectShow audio volume (MainForm.cs sets [0])
     public static bool bp;
     public static bool bq;
     public static bool fl;

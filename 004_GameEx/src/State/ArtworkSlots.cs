@@ -2,7 +2,7 @@ using System.Threading;
 
 internal sealed partial class ArtworkSlots
 {
-    public static IItem[] i;
+    public static IItem[] i = new IItem[61]; // slots 0..60 (RunLoop resets 30..60, then 0..29)
     public static string s;
     public static bool byr;
     public static string k;

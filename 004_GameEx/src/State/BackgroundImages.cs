@@ -7,7 +7,7 @@ using System.Xml.Linq;
 
 internal sealed partial class BackgroundImages
 {
-    public static BdItem[] bd;
+    public static BdItem[] bd = new BdItem[51]; // the back history, by depth be (the start clears 1..7)
     public static string cu;
     public static int be;
     public static bool bc;

@@ -12,7 +12,7 @@ internal sealed partial class ChatState
     public static string ch { get => InputState2.ch; set => InputState2.ch = value; }
     public static bool ag;
     public static string Rotation;
-    public static bool[] ak;
+    public static bool[] ak = new bool[256]; // per key code
     public static int[] aj;
     public static bool cm;
     public static bool be;

@@ -1,7 +1,7 @@
 internal sealed partial class GameList
 {
-    public static GameEntry[] i;
-    public static TItem[] t;
+    public static GameEntry[] i = new GameEntry[ClearedLength + 1]; // the start reads i[1] before any list loads
+    public static TItem[] t = new TItem[10051]; // per view number (AppState.te), up to 10050 (BoolParser.ConfigureItemTable)
     /// <summary>The MAME games: GameEntry rows too (RunGame, MainForm.17.cs, saves one in a GameEntry and puts it back).</summary>
     public static GameEntry[] Games;
     public static GameEntry[] Items { get => i; set => i = value; }

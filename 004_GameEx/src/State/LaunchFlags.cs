@@ -6,9 +6,9 @@ internal sealed partial class LaunchFlags
     public static double w;
     public static int m;
     public static double aa;
-    public static UItem[] u;
+    public static UItem[] u = new UItem[256]; // per character code
     public static bool e;
-    public static VItem[] v;
+    public static VItem[] v = new VItem[256]; // per character code
     public static double x;
     public static bool j;
     public static string h;

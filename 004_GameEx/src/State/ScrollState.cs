@@ -2,9 +2,9 @@ internal sealed partial class ScrollState
 {
     public static double w;
     public static PInfo p = new PInfo();
-    public static System.Drawing.Rectangle[] v;
-    public static System.Drawing.Rectangle[] u;
-    public static GlyphsItem[] Glyphs;
+    public static System.Drawing.Rectangle[] v = new System.Drawing.Rectangle[256]; // per character code
+    public static System.Drawing.Rectangle[] u = new System.Drawing.Rectangle[256]; // per character code
+    public static GlyphsItem[] Glyphs = new GlyphsItem[256]; // per character code
     public static bool d;
     public static double z;
     public static bool e;
