@@ -2,7 +2,8 @@
 /// The text table: every caption the front-end shows. The readable names hold the defaults the code gives
 /// them (MainForm.ApplyLanguageText, which fills them from CONFIG\\LANGUAGES\\<Language>.ini [TEXT], or from the
 /// main ini when Language is empty). The A build reads it as Resources.DefaultStrings, the B build as
-/// AppConfig2.ConfigValues; the obfuscated names of either build are declared as they are used.
+/// AppConfig2.ConfigValues. An obfuscated name of either build whose caption is known from its use is
+/// another name of that readable member; the others are declared as they are used.
 /// </summary>
 internal sealed class Resources
 {
@@ -332,99 +333,99 @@ internal sealed class Resources
         public static string NetFlix = "NetFlix";
         public static string CreateSnaps5 = "";
         public static string CreateSnaps6 = "";
-        public static string cg = "";
-        public static string hs = "";
-        public static string ks = "";
-        public static string br = "";
-        public static string bs = "";
-        public static string bp = "";
-        public static string fu = "";
-        public static string hq = "";
-        public static string io = "";
-        public static string dt = "";
-        public static string lb = "";
-        public static string lc = "";
-        public static string hf = "";
-        public static string hr = "";
-        public static string bq = "";
-        public static string dv = "";
-        public static string kw = "";
-        public static string ky = "";
-        public static string kl = "";
-        public static string ar = "";
-        public static string bv = "";
-        public static string dw = "";
-        public static string fq = "";
-        public static string cd = "";
-        public static string fs = "";
-        public static string kz = "";
-        public static string hw = "";
+        public static string cg { get => Items; set => Items = value; }
+        public static string hs { get => NoGamesFound; set => NoGamesFound = value; }
+        public static string ks { get => More; set => More = value; }
+        public static string br { get => MenuBack; set => MenuBack = value; }
+        public static string bs { get => MenuHome; set => MenuHome = value; }
+        public static string bp { get => MenuExit; set => MenuExit = value; }
+        public static string fu { get => LaserdiscList; set => LaserdiscList = value; }
+        public static string hq { get => FavoritesAdd; set => FavoritesAdd = value; }
+        public static string io { get => PlayLastGame; set => PlayLastGame = value; }
+        public static string dt { get => MameAllList; set => MameAllList = value; }
+        public static string lb { get => ConfirmDialog1; set => ConfirmDialog1 = value; }
+        public static string lc { get => ConfirmDialog2; set => ConfirmDialog2 = value; }
+        public static string hf { get => PlayThisGame; set => PlayThisGame = value; }
+        public static string hr { get => FavoritesRemove; set => FavoritesRemove = value; }
+        public static string bq { get => MenuView; set => MenuView = value; }
+        public static string dv { get => FavoritesStart; set => FavoritesStart = value; }
+        public static string kw { get => MostPlayed; set => MostPlayed = value; }
+        public static string ky { get => LastPlayedStart; set => LastPlayedStart = value; }
+        public static string kl { get => YouTube; set => YouTube = value; }
+        public static string ar { get => FavoriteRemoved; set => FavoriteRemoved = value; }
+        public static string bv { get => SearchList; set => SearchList = value; }
+        public static string dw { get => FavoritesList; set => FavoritesList = value; }
+        public static string fq { get => JukeboxList; set => JukeboxList = value; }
+        public static string cd { get => MediaPlayerList; set => MediaPlayerList = value; }
+        public static string fs { get => KaraokeList; set => KaraokeList = value; }
+        public static string kz { get => MostPlayedList; set => MostPlayedList = value; }
+        public static string hw { get => NoVideosFound; set => NoVideosFound = value; }
         public static string PlayText = "";
-        public static string au = "";
-        public static string av = "";
+        public static string au { get => StatusPlay; set => StatusPlay = value; }
+        public static string av { get => StatusPause; set => StatusPause = value; }
         public static string Loading = "";
         public static string Videos = "";
-        public static string iw = "";
-        public static string fv = "";
-        public static string iv = "";
-        public static string fw = "";
-        public static string gb = "";
-        public static string ig = "";
-        public static string ih = "";
-        public static string at = "";
-        public static string ld = "";
-        public static string aw = "";
-        public static string ax = "";
+        public static string iw { get => StartMame; set => StartMame = value; }
+        public static string fv { get => UpdateList; set => UpdateList = value; }
+        public static string iv { get => RandomGame; set => RandomGame = value; }
+        public static string fw { get => ExitProgram; set => ExitProgram = value; }
+        public static string gb { get => Shutdown; set => Shutdown = value; }
+        public static string ig { get => Pictures; set => Pictures = value; }
+        public static string ih { get => Radio; set => Radio = value; }
+        public static string at { get => ItemRemoved; set => ItemRemoved = value; }
+        public static string ld { get => RemoveGame; set => RemoveGame = value; }
+        public static string aw { get => NetPlayCancelled; set => NetPlayCancelled = value; }
+        public static string ax { get => NetPlayRequested; set => NetPlayRequested = value; }
         public static string e = "";
         public static string du = "";
-        public static string kj = "";
-        public static string bi = "";
-        public static string bl = "";
-        public static string bzv = "";
+        public static string kj { get => News; set => News = value; }
+        public static string bi { get => NetPlayList; set => NetPlayList = value; }
+        public static string bl { get => AllGamesList; set => AllGamesList = value; }
+        public static string bzv { get => HighestRatedList; set => HighestRatedList = value; }
         public static string dr = "";
-        public static string jb = "";
-        public static string jc = "";
-        public static string jr = "";
-        public static string je = "";
-        public static string jd = "";
+        public static string jb { get => ListMame; set => ListMame = value; }
+        public static string jc { get => ListEmu; set => ListEmu = value; }
+        public static string jr { get => ListMedia; set => ListMedia = value; }
+        public static string je { get => ListApps; set => ListApps = value; }
+        public static string jd { get => ListControl; set => ListControl = value; }
         public static string hu = "";
-        public static string kf = "";
-        public static string j = "";
-        public static string g = "";
-        public static string i = "";
-        public static string k = "";
-        public static string h = "";
-        public static string l = "";
-        public static string m = "";
-        public static string lh = "";
-        public static string ay = "";
-        public static string @as = "";
-        public static string hh = "";
-        public static string hi = "";
-        public static string gm = "";
-        public static string hk = "";
-        public static string hm = "";
-        public static string hl = "";
-        public static string ho = "";
-        public static string hn = "";
-        public static string cm = "";
-        public static string f = "";
-        public static string jf = "";
-        public static string jg = "";
+        public static string kf { get => PlayVideo; set => PlayVideo = value; }
+        public static string j { get => Titles; set => Titles = value; }
+        public static string g { get => Actors; set => Actors = value; }
+        public static string i { get => Directors; set => Directors = value; }
+        public static string k { get => Genres; set => Genres = value; }
+        public static string h { get => Year; set => Year = value; }
+        public static string l { get => Collections; set => Collections = value; }
+        public static string m { get => Ratings; set => Ratings = value; }
+        public static string lh { get => NetworkDrive; set => NetworkDrive = value; }
+        public static string ay { get => AddedToQueue; set => AddedToQueue = value; }
+        public static string @as { get => FavoriteAdded; set => FavoriteAdded = value; }
+        public static string hh { get => ResumeGame; set => ResumeGame = value; }
+        public static string hi { get => ExitGame; set => ExitGame = value; }
+        public static string gm { get => RecordVideo; set => RecordVideo = value; }
+        public static string hk { get => Title; set => Title = value; }
+        public static string hm { get => Cabinet; set => Cabinet = value; }
+        public static string hl { get => Flyer; set => Flyer = value; }
+        public static string ho { get => Marquee; set => Marquee = value; }
+        public static string hn { get => Panel; set => Panel = value; }
+        public static string cm { get => GameManual; set => GameManual = value; }
+        public static string f { get => RateThisGame; set => RateThisGame = value; }
+        public static string jf { get => TimesPlayed; set => TimesPlayed = value; }
+        public static string jg { get => LastPlayed; set => LastPlayed = value; }
         public static string MameMode = "";
         public static string ControlsHelpText = "";
         public static string MenuHelpText = "";
         public static string UnknownTitle = "";
         public static string UnknownTitleAlt = "";
-        public static string hg = "";
-        public static string ip = "";
-        public static string iq = "";
-        public static string q = "";
-        public static string r = "";
-        public static string s = "";
-        public static string t = "";
-        public static string x = "";
-        public static string w = "";
+        public static string hg { get => PlayThisGameOtherVersion; set => PlayThisGameOtherVersion = value; }
+        public static string ip { get => Playing; set => Playing = value; }
+        public static string iq { get => Demo; set => Demo = value; }
+        public static string q { get => TouchHelp1; set => TouchHelp1 = value; }
+        public static string r { get => TouchHelp2; set => TouchHelp2 = value; }
+        public static string s { get => TouchHelp3; set => TouchHelp3 = value; }
+        public static string t { get => TouchHelp4; set => TouchHelp4 = value; }
+        public static string x { get => SteamStart; set => SteamStart = value; }
+        public static string w { get => SteamList; set => SteamList = value; }
         public static string AudioOnText = "";
         public static string AudioOffText = "";
         public static string NoGamesText = "";
@@ -432,93 +433,93 @@ internal sealed class Resources
         public static string GameList = "";
         public static string HiScores = "";
         public static string Mame = "";
-        public static string cs = "";
-        public static string ds = "";
-        public static string ir = "";
-        public static string it = "";
-        public static string ev = "";
-        public static string ec = "";
-        public static string ee = "";
-        public static string dx = "";
-        public static string ff = "";
-        public static string fd = "";
-        public static string fb = "";
-        public static string fh = "";
-        public static string ex = "";
-        public static string ez = "";
-        public static string et = "";
-        public static string dz = "";
-        public static string ef = "";
-        public static string eh = "";
-        public static string ej = "";
-        public static string el = "";
-        public static string er = "";
+        public static string cs { get => SearchGames; set => SearchGames = value; }
+        public static string ds { get => MameAllStart; set => MameAllStart = value; }
+        public static string ir { get => MameOriginal; set => MameOriginal = value; }
+        public static string it { get => MameAdult; set => MameAdult = value; }
+        public static string ev { get => MameMultiStart; set => MameMultiStart = value; }
+        public static string ec { get => Mame2SimStart; set => Mame2SimStart = value; }
+        public static string ee { get => Mame4SimStart; set => Mame4SimStart = value; }
+        public static string dx { get => MameVectorStart; set => MameVectorStart = value; }
+        public static string ff { get => MameNotPlayedStart; set => MameNotPlayedStart = value; }
+        public static string fd { get => MameChdStart; set => MameChdStart = value; }
+        public static string fb { get => MameHorizontalStart; set => MameHorizontalStart = value; }
+        public static string fh { get => MameVerticalStart; set => MameVerticalStart = value; }
+        public static string ex { get => MameMawsStart; set => MameMawsStart = value; }
+        public static string ez { get => MameGameExStart; set => MameGameExStart = value; }
+        public static string et { get => MameNeoStart; set => MameNeoStart = value; }
+        public static string dz { get => MameCpsStart; set => MameCpsStart = value; }
+        public static string ef { get => MameAtariStart; set => MameAtariStart = value; }
+        public static string eh { get => MameGunStart; set => MameGunStart = value; }
+        public static string ej { get => MameTrackballStart; set => MameTrackballStart = value; }
+        public static string el { get => MameSpinnerStart; set => MameSpinnerStart = value; }
+        public static string er { get => MameGoldenStart; set => MameGoldenStart = value; }
         public static string fk = "";
-        public static string en = "";
-        public static string ep = "";
-        public static string ix = "";
-        public static string ft = "";
-        public static string b = "";
-        public static string d = "";
-        public static string c = "";
-        public static string bk = "";
-        public static string jh = "";
-        public static string bu = "";
-        public static string ja = "";
-        public static string fp = "";
-        public static string fr = "";
-        public static string fl = "";
-        public static string kn = "";
-        public static string ko = "";
-        public static string cv = "";
-        public static string cc = "";
-        public static string ii = "";
-        public static string ce = "";
-        public static string iz = "";
-        public static string dj = "";
-        public static string cq = "";
-        public static string co = "";
-        public static string dk = "";
-        public static string cu = "";
-        public static string iy = "";
-        public static string fy = "";
-        public static string fx = "";
-        public static string fz = "";
-        public static string ga = "";
-        public static string gc = "";
-        public static string ey = "";
-        public static string fa = "";
-        public static string fn = "";
-        public static string fo = "";
-        public static string ew = "";
-        public static string eb = "";
-        public static string ed = "";
+        public static string en { get => MameModel2Start; set => MameModel2Start = value; }
+        public static string ep { get => MameModel3Start; set => MameModel3Start = value; }
+        public static string ix { get => StartEmu; set => StartEmu = value; }
+        public static string ft { get => LaserdiscStart; set => LaserdiscStart = value; }
+        public static string b { get => HighestRatedStart; set => HighestRatedStart = value; }
+        public static string d { get => OnlineFavorites; set => OnlineFavorites = value; }
+        public static string c { get => OnlineMostPlayed; set => OnlineMostPlayed = value; }
+        public static string bk { get => AllGamesStart; set => AllGamesStart = value; }
+        public static string jh { get => DeleteFavorites; set => DeleteFavorites = value; }
+        public static string bu { get => SearchStart; set => SearchStart = value; }
+        public static string ja { get => StartMedia; set => StartMedia = value; }
+        public static string fp { get => JukeboxStart; set => JukeboxStart = value; }
+        public static string fr { get => KaraokeStart; set => KaraokeStart = value; }
+        public static string fl { get => VideosStart; set => VideosStart = value; }
+        public static string kn { get => Movies; set => Movies = value; }
+        public static string ko { get => TV; set => TV = value; }
+        public static string cv { get => DVDOnDiskStart; set => DVDOnDiskStart = value; }
+        public static string cc { get => MediaPlayerStart; set => MediaPlayerStart = value; }
+        public static string ii { get => PlayDVD; set => PlayDVD = value; }
+        public static string ce { get => EBookViewerStart; set => EBookViewerStart = value; }
+        public static string iz { get => StartApps; set => StartApps = value; }
+        public static string dj { get => ThemePickerStart; set => ThemePickerStart = value; }
+        public static string cq { get => Statistics; set => Statistics = value; }
+        public static string co { get => Weather; set => Weather = value; }
+        public static string dk { get => StartScreenSaver; set => StartScreenSaver = value; }
+        public static string cu { get => MCEExport; set => MCEExport = value; }
+        public static string iy { get => StartControl; set => StartControl = value; }
+        public static string fy { get => LogOffUser; set => LogOffUser = value; }
+        public static string fx { get => LogOff; set => LogOff = value; }
+        public static string fz { get => Standby; set => Standby = value; }
+        public static string ga { get => Hibernate; set => Hibernate = value; }
+        public static string gc { get => Restart; set => Restart = value; }
+        public static string ey { get => MameMawsList; set => MameMawsList = value; }
+        public static string fa { get => MameGameExList; set => MameGameExList = value; }
+        public static string fn { get => AutoUpdate1; set => AutoUpdate1 = value; }
+        public static string fo { get => AutoUpdate2; set => AutoUpdate2 = value; }
+        public static string ew { get => MameMultiList; set => MameMultiList = value; }
+        public static string eb { get => Mame2SimList; set => Mame2SimList = value; }
+        public static string ed { get => Mame4SimList; set => Mame4SimList = value; }
         public static string fj = "";
-        public static string di = "";
-        public static string cf = "";
-        public static string cw = "";
-        public static string dy = "";
-        public static string @is = "";
-        public static string iu = "";
-        public static string eu = "";
-        public static string ea = "";
-        public static string es = "";
-        public static string eg = "";
-        public static string ei = "";
-        public static string ek = "";
-        public static string em = "";
-        public static string eo = "";
-        public static string fc = "";
-        public static string fe = "";
-        public static string fg = "";
-        public static string fi = "";
-        public static string fm = "";
-        public static string kx = "";
+        public static string di { get => ThemePickerList; set => ThemePickerList = value; }
+        public static string cf { get => EBookViewerList; set => EBookViewerList = value; }
+        public static string cw { get => DVDOnDiskList; set => DVDOnDiskList = value; }
+        public static string dy { get => MameVectorList; set => MameVectorList = value; }
+        public static string @is { get => MameOriginalList; set => MameOriginalList = value; }
+        public static string iu { get => MameAdultList; set => MameAdultList = value; }
+        public static string eu { get => MameNeoList; set => MameNeoList = value; }
+        public static string ea { get => MameCpsList; set => MameCpsList = value; }
+        public static string es { get => MameGoldenList; set => MameGoldenList = value; }
+        public static string eg { get => MameAtariList; set => MameAtariList = value; }
+        public static string ei { get => MameGunList; set => MameGunList = value; }
+        public static string ek { get => MameTrackballList; set => MameTrackballList = value; }
+        public static string em { get => MameSpinnerList; set => MameSpinnerList = value; }
+        public static string eo { get => MameModel2List; set => MameModel2List = value; }
+        public static string fc { get => MameHorizontalList; set => MameHorizontalList = value; }
+        public static string fe { get => MameChdList; set => MameChdList = value; }
+        public static string fg { get => MameNotPlayedList; set => MameNotPlayedList = value; }
+        public static string fi { get => MameVerticalList; set => MameVerticalList = value; }
+        public static string fm { get => VideosList; set => VideosList = value; }
+        public static string kx { get => LastPlayedList; set => LastPlayedList = value; }
         public static string li = "";
-        public static string v = "";
-        public static string ca = "";
-        public static string lm = "";
-        public static string ah = "";
+        public static string v { get => Downloading; set => Downloading = value; }
+        public static string ca { get => SearchTitle; set => SearchTitle = value; }
+        public static string lm { get => UpdateGameList; set => UpdateGameList = value; }
+        public static string ah { get => Download; set => Download = value; }
     }
     public static BzuInfo bzu = new BzuInfo();
     public class BzuInfo
@@ -534,26 +535,26 @@ internal sealed class AppConfig2
     /// <summary>The B build's name of Resources.DefaultStrings; only the B build's own letters are declared here.</summary>
     internal sealed class ConfigValues : Resources.DefaultStrings
     {
-        public static string al = "";
+        public static string al { get => ScanningFiles; set => ScanningFiles = value; }
         public static string am = "";
-        public static string kk = "";
-        public static string jm = "";
-        public static string gn = "";
+        public static string kk { get => NoNewsFound; set => NoNewsFound = value; }
+        public static string jm { get => AllMusic; set => AllMusic = value; }
+        public static string gn { get => CreateSnaps; set => CreateSnaps = value; }
         public static string bo = "";
         public static string LocalDrive = "";
         public static string MissingFile = "";
         public static string LocalDiskLabel = "";
         public static string NoPicturesText = "";
-        public static string jn = "";
-        public static string jo = "";
-        public static string db = "";
+        public static string jn { get => ClearCurrentPlaylist; set => ClearCurrentPlaylist = value; }
+        public static string jo { get => ShufflePlaylist; set => ShufflePlaylist = value; }
+        public static string db { get => ViewPlaylist; set => ViewPlaylist = value; }
         public static string cx = "";
-        public static string kq = "";
-        public static string kt = "";
-        public static string jp = "";
-        public static string jq = "";
-        public static string cr = "";
-        public static string ha = "";
+        public static string kq { get => Visualize; set => Visualize = value; }
+        public static string kt { get => NoItems; set => NoItems = value; }
+        public static string jp { get => ClearAndQueueAll; set => ClearAndQueueAll = value; }
+        public static string jq { get => AddAndQueueAll; set => AddAndQueueAll = value; }
+        public static string cr { get => NoMediaFound; set => NoMediaFound = value; }
+        public static string ha { get => LaunchingGame; set => LaunchingGame = value; }
         public static string DvdDrive = "";
         public static string Floppy35Drive = "";
         public static string Floppy525Drive = "";
@@ -566,8 +567,8 @@ internal sealed class AppConfig2
         public static string NetworkDriveLabel = "";
         public static string FloppyDriveLabel = "";
         public static string RemovableDriveLabel = "";
-        public static string kr = "";
+        public static string kr { get => SelectVisualize; set => SelectVisualize = value; }
         public static string cp = "";
-        public static string ak = "";
+        public static string ak { get => RippingCD; set => RippingCD = value; }
     }
 }
