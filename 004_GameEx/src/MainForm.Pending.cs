@@ -125,7 +125,6 @@ public partial class MainForm
     private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
-    private void vc(int arg0, int arg1, string arg2, bool arg3, int arg4, int arg5, int arg6, bool arg7) => throw new NotImplementedException("vc: the screen overlay (DrawOverlay)");
     private int iv(string arg0) => throw new NotImplementedException("iv: the game list of one emulator");
     private void bw(int arg0) => throw new NotImplementedException("bw: the game list of one emulator");
     private bool fm(string arg0) => throw new NotImplementedException("fm: media servers and media items");

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 // MainForm methods of the start path (c, RunLoop, the start page), written from their callers (issue 14).
@@ -61,6 +62,7 @@ public partial class MainForm
         canvasSize.b(AppState.fc);
         AssetCache.a(ref AssetCache.f);
         AssetCache.f = new PageImage(canvasSize, CommandHub.c, true, false);
+        LoadGlyphSheets();
         // The background shown went with the old renderer: lf loads it again (on a restart, from the theme chosen).
         AppState.jj = PathConstants.BakSelected.notselected;
     }
@@ -150,5 +152,44 @@ public partial class MainForm
         double centreY = AppState.fc / 2d;
         return new System.Drawing.RectangleF((float)(centreX + (area.X - centreX) * scale), (float)(centreY + (area.Y - centreY) * scale),
             (float)(area.Width * scale), (float)(area.Height * scale));
+    }
+
+    /// <summary>The bitmap fonts of the text painters (GlyphSheet), made again with each renderer.</summary>
+    private void LoadGlyphSheets()
+    {
+        float height = GlyphSheet.Height(AppState.fc);
+        FontStyle generalStyle = (FontStyle)ConfigReader.a("FontStyle", 1);
+        FontStyle titleStyle = (FontStyle)ConfigReader.a("TitleFontStyle", 0);
+        foreach (PageImage sheet in new[] { DisplayConfig.bv, DisplayConfig.bp, DisplayConfig.bq })
+        {
+            PageImage released = sheet;
+            AssetCache.a(ref released);
+        }
+        using (Bitmap list = GlyphSheet.Build(ControlSettings.w, height, generalStyle, ScrollState.v))
+            DisplayConfig.bv = GlyphSheet.Texture(list);
+        using (Bitmap plain = GlyphSheet.Build(ControlSettings.w, height * 0.75f, generalStyle, ScrollState.u))
+            DisplayConfig.bp = GlyphSheet.Texture(plain);
+        using (Bitmap title = GlyphSheet.Build(ControlSettings.k, height, titleStyle, avc))
+            DisplayConfig.bq = GlyphSheet.Texture(title);
+        aus?.Dispose();
+        aus = GlyphSheet.Build(ControlSettings.k, height, titleStyle, avd);
+        GlyphSheet.Build(ControlSettings.w, height * 0.75f, generalStyle, avb).Dispose();
+        for (int code = 0; code < avc.Length; code++)
+        {
+            LaunchFlags.u[code].Width = avc[code].Width;
+            LaunchFlags.u[code].Height = avc[code].Height;
+            LaunchFlags.v[code].Width = ScrollState.u[code].Width;
+            LaunchFlags.v[code].Height = ScrollState.u[code].Height;
+        }
+    }
+
+    /// <summary>
+    /// A list caption (DrawOverlay's rows and position counter): the text in the list font at the alpha given, its
+    /// letters spread by spacing, as DrawTextWidth draws it. Every caller passes false and -1 for the fourth and
+    /// sixth values and draws (the last false), so they change nothing here.
+    /// </summary>
+    private void vc(int x, int y, string text, bool fourth, int spacing, int sixth, int alpha, bool measureOnly)
+    {
+        DrawTextWidth(x, y, text, spacing, (byte)alpha, measureOnly);
     }
 }

@@ -64,6 +64,12 @@ internal sealed class PageImage : IDisposable
     {
     }
 
+    /// <summary>The texture of an image in a stream (a glyph sheet, GlyphSheet).</summary>
+    public PageImage(System.IO.Stream stream, MediaEngine engine)
+        : this(engine, Texture.FromStream(engine.ae(), stream))
+    {
+    }
+
     PageImage(MediaEngine engine, Texture texture)
     {
         this.engine = engine;
