@@ -37,7 +37,6 @@ public partial class MainForm
     private bool nx() => throw new NotImplementedException("nx: launch a Daphne game");
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
     private bool s() => throw new NotImplementedException("s: the start (c)");
-    private void ld(string arg0) => throw new NotImplementedException("ld: act on selection");
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
     private void hh(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("hh: launch a game");
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
@@ -70,7 +69,6 @@ public partial class MainForm
     private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
     private int nz() => throw new NotImplementedException("nz: the list layout (UpdateLayout)");
     private void tb() => throw new NotImplementedException("tb: launch a Daphne game");
-    private void mu() => throw new NotImplementedException("mu: launch a game via an emulator");
     private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
     private void oc(int arg0) => throw new NotImplementedException("oc: load a view (LoadScreen)");
     private bool bo() => throw new NotImplementedException("bo: media servers and media items");
@@ -112,7 +110,6 @@ public partial class MainForm
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
     private void WriteNotFoundMarker(string arg0) => throw new NotImplementedException("WriteNotFoundMarker: artwork download and scan");
     private void rl() => throw new NotImplementedException("rl: the main loop (RunLoop)");
-    private void lb(bool arg0, bool arg1) => throw new NotImplementedException("lb: the main loop (RunLoop)");
     private void qv(object arg0, string arg1, bool arg2) => throw new NotImplementedException("qv: load a view (LoadScreen)");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
@@ -146,10 +143,7 @@ public partial class MainForm
     private void ge() => throw new NotImplementedException("ge: navigate lists");
     private void hk() => throw new NotImplementedException("hk: the start (c)");
     private string us(string arg0) => throw new NotImplementedException("us: Steam / Uplay / GOG / Epic import");
-    private void kc(bool arg0) => throw new NotImplementedException("kc: the media display");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
-    private RectangleF vu(RectangleF arg0, double arg1) => throw new NotImplementedException("vu: the main loop (RunLoop)");
-    private void kj(bool arg0, bool arg1, bool arg2, int arg3, int arg4) => throw new NotImplementedException("kj: the main loop (RunLoop)");
     private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
     private MediaObject[] SelectRelevantTags(string arg0) => throw new NotImplementedException("SelectRelevantTags: pictures");
     private void Keys24p(object arg0) => throw new NotImplementedException("Keys24p: act on selection");
@@ -204,17 +198,10 @@ public partial class MainForm
     private void mi(bool arg0) => throw new NotImplementedException("mi: the main loop (RunLoop)");
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
     private void lv() => throw new NotImplementedException("lv: the main loop (RunLoop)");
-    private void cp(Exception arg0) => throw new NotImplementedException("cp: the main loop (RunLoop)");
     private void pa(bool arg0) => throw new NotImplementedException("pa: the main loop (RunLoop)");
     private void si(string arg0, Rectangle arg1) => throw new NotImplementedException("si: the main loop (RunLoop)");
-    private void lw() => throw new NotImplementedException("lw: the main loop (RunLoop)");
-    private void kb() => throw new NotImplementedException("kb: the main loop (RunLoop)");
-    private void kf() => throw new NotImplementedException("kf: the main loop (RunLoop)");
     private void kg() => throw new NotImplementedException("kg: the main loop (RunLoop)");
-    private void il() => throw new NotImplementedException("il: the main loop (RunLoop)");
     private void kz() => throw new NotImplementedException("kz: the main loop (RunLoop)");
-    private void kp() => throw new NotImplementedException("kp: the main loop (RunLoop)");
-    private void jt(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("jt: the main loop (RunLoop)");
     private void hz(ref GameList.GameEntry[] entries) => throw new NotImplementedException("hz: UPnP media servers");
     private void ht(ref GameList.GameEntry[] entries) => throw new NotImplementedException("ht: UPnP media servers");
     private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
@@ -382,7 +369,6 @@ public partial class MainForm
     private void qu() => throw new NotImplementedException("qu: the main loop (RunLoop)");
     private void ag() => throw new NotImplementedException("ag: the main loop (RunLoop)");
     private void am(object arg0) => throw new NotImplementedException("am: the main loop (RunLoop)");
-    private void tl(bool arg0) => throw new NotImplementedException("tl: the main loop (RunLoop)");
     private void la(bool arg0) => throw new NotImplementedException("la: the main loop (RunLoop)");
     private void bp(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("bp: the main loop (RunLoop)");
     private void km() => throw new NotImplementedException("km: the main loop (RunLoop)");
@@ -392,7 +378,6 @@ public partial class MainForm
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
     private void kq() => throw new NotImplementedException("kq: the main loop (RunLoop)");
-    private void lx(bool arg0) => throw new NotImplementedException("lx: the main loop (RunLoop)");
     private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");
     private string pf(object arg0) => throw new NotImplementedException("pf: MCE export");
     private void bq() => throw new NotImplementedException("bq: load a view (LoadScreen)");
