@@ -63,7 +63,10 @@ public partial class MainForm
     {
     }
 
-    /// <summary>Drawn each pass of a list view when not in arcade mode or DisplayTitle is on; not known from its callers.</summary>
+    /// <summary>
+    /// The controls drawn with the list (the eBook viewer's DrawControls, MainForm.23.cs, drawn after the list overlay),
+    /// each pass of a list view when not in arcade mode or DisplayTitle is on; what they are is not known from the callers.
+    /// </summary>
     private void kj(bool arg0, bool arg1, bool arg2, int arg3, int arg4)
     {
     }
@@ -109,7 +112,8 @@ public partial class MainForm
     /// <summary>
     /// A short message over the frame: a text (favourite added or removed, game removed, play, pause, mute, unmute)
     /// is shown from now; ld("") each pass of RunLoop draws the one shown, centred at the bottom of the screen, for
-    /// 2 seconds.
+    /// 2 seconds. The eBook viewer's ShowMessage (MainForm.23.cs) is the same: ShowMessage("") each frame, and the
+    /// audio on and off texts.
     /// </summary>
     private void ld(string message)
     {
@@ -132,9 +136,16 @@ public partial class MainForm
         vj(Math.Max(0, (AppState.fd - width) / 2), AppState.fc - AppState.fc / 8, loopMessage);
     }
 
-    /// <summary>Drawn last in each pass that is not minimised, before the frame is shown; not known from its one caller.</summary>
+    /// <summary>
+    /// Ends the frame (the eBook viewer's EndFrame, MainForm.23.cs, at the same place: after ShowMessage, before Present):
+    /// the scene ka began is ended; kv then shows it unless the pass skips showing it.
+    /// </summary>
     private void lx(bool arg0)
     {
+        if (CommandHub.c != null && CommandHub.c.ag())
+        {
+            CommandHub.c.ae().EndScene();
+        }
     }
 
     /// <summary>
