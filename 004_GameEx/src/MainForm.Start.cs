@@ -12,6 +12,8 @@ internal static class Program
         Application.EnableVisualStyles();
         // c() appends "\\CONFIG\\..." to the program folder.
         AppState.car = Application.StartupPath.TrimEnd('\\', '/');
+        // The artwork download folder: the program's MEDIA folder, unless c() finds the ArtworkDownloadPath it names.
+        AppState.cas = AppState.car + "\\MEDIA";
         // The one command-line value c() names: an alternative configuration file ("based upon command line settings").
         foreach (string arg in args)
             if (arg.EndsWith(".ini", StringComparison.OrdinalIgnoreCase))

@@ -241,7 +241,9 @@ internal sealed partial class AppState
     public static string w;
     public static int ny;
     public static string io;
-    public static string MediaPath;
+    /// <summary>The readable name of cas, the media download folder: the default art folders of MAME (c()) and of each
+    /// emulator (MainForm.8.cs's EnsureDefaultFolder) are made under it.</summary>
+    public static ref string MediaPath => ref cas;
     public static bool IsClosing;
     public static string MameManualFolder;
     public static object TagHandle;

@@ -1,12 +1,15 @@
 internal sealed partial class ScrollState
 {
-    public static double w;
+    /// <summary>B name of LaunchFlags.w, the list's fade level (1 when shown): both builds fade it out from 0.89/0.91 by
+    /// 0.06 a pass before a launch, and B's HandleNavigationKeys moves the selection only at 1.</summary>
+    public static double w { get => LaunchFlags.w; set => LaunchFlags.w = value; }
     public static PInfo p = new PInfo();
     public static System.Drawing.Rectangle[] v = new System.Drawing.Rectangle[256]; // per character code
     public static System.Drawing.Rectangle[] u = new System.Drawing.Rectangle[256]; // per character code
     public static GlyphsItem[] Glyphs = new GlyphsItem[256]; // per character code
     public static bool d;
-    public static double z;
+    /// <summary>B name of LaunchFlags.z, the fade step (B's HandleSelection fades w down by it).</summary>
+    public static double z { get => LaunchFlags.z; set => LaunchFlags.z = value; }
     public static bool e;
     public static double aa;
     public static double x;
