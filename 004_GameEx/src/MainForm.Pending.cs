@@ -10,8 +10,6 @@ using System.Windows.Forms;
 public partial class MainForm
 {
     // Thread entry points and event handlers.
-    private void ap() => throw new NotImplementedException("ap: the start (startup message thread)");
-    private void mr() => throw new NotImplementedException("mr: the start (HideOS thread)");
     private void gm() => throw new NotImplementedException("gm: the phone / web remote (listener thread)");
     private void sb() => throw new NotImplementedException("sb: launch an external app (thread)");
     private void xc() => throw new NotImplementedException("xc: the start (startup video thread)");
@@ -48,11 +46,9 @@ public partial class MainForm
     private string dn(string arg0, int arg1) => throw new NotImplementedException("dn: snap and preview video creation");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
     private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
-    private int oa() => throw new NotImplementedException("oa: return from a game");
     private string l(DateTime arg0) => throw new NotImplementedException("l: the game list of one emulator");
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private void oe(string arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("oe: load a view (LoadScreen)");
-    private void ny() => throw new NotImplementedException("ny: return from a game");
     private MediaObject[] bb(string arg0) => throw new NotImplementedException("bb: media servers and media items");
     private void ky(bool arg0) => throw new NotImplementedException("ky: launch a Daphne game");
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
@@ -68,7 +64,6 @@ public partial class MainForm
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
     private void ss(string arg0, bool arg1) => throw new NotImplementedException("ss: snap and preview video creation");
     private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
-    private int nz() => throw new NotImplementedException("nz: the list layout (UpdateLayout)");
     private void tb() => throw new NotImplementedException("tb: launch a Daphne game");
     private void mu() => throw new NotImplementedException("mu: launch a game via an emulator");
     private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
@@ -106,7 +101,6 @@ public partial class MainForm
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void sk(string arg0) => throw new NotImplementedException("sk: themes");
     private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
-    private void mt() => throw new NotImplementedException("mt: launch a Daphne game");
     private bool nr() => throw new NotImplementedException("nr: launch a Daphne game");
     private void hi(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("hi: the start (c)");
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
@@ -186,12 +180,9 @@ public partial class MainForm
     private bool uh() => throw new NotImplementedException("uh: the game list of one emulator");
     private void bx(int arg0) => throw new NotImplementedException("bx: the game list of one emulator");
     private void bf(bool arg0) => throw new NotImplementedException("bf: launch a game via an emulator");
-    private void sy() => throw new NotImplementedException("sy: launch a game via an emulator");
     private void nt() => throw new NotImplementedException("nt: launch a game via an emulator");
     private bool st(int arg0) => throw new NotImplementedException("st: launch a game via an emulator");
     private void nu() => throw new NotImplementedException("nu: launch a game via an emulator");
-    private void dy(int arg0) => throw new NotImplementedException("dy: the start (c)");
-    private void rq() => throw new NotImplementedException("rq: the start (c)");
     private void aq(bool arg0) => throw new NotImplementedException("aq: the start (c)");
     private bool fj(string arg0, bool arg1) => throw new NotImplementedException("fj: the start (c)");
     private bool LoadEpicGames() => throw new NotImplementedException("LoadEpicGames: load and validate emulators");
@@ -336,12 +327,7 @@ public partial class MainForm
     private string GetGameTitle(int arg0, string arg1, bool arg2) => throw new NotImplementedException("GetGameTitle: eBooks and PDF manuals");
     private void EndListLoad() => throw new NotImplementedException("EndListLoad: eBooks and PDF manuals");
     private string qk(int arg0) => throw new NotImplementedException("qk: navigate lists");
-    private void ao() => throw new NotImplementedException("ao: the start (c)");
-    private void wk() => throw new NotImplementedException("wk: the start (c)");
     private bool vt() => throw new NotImplementedException("vt: the start (c)");
-    private void fv() => throw new NotImplementedException("fv: the start (c)");
-    private void mm() => throw new NotImplementedException("mm: the start (c)");
-    private void se() => throw new NotImplementedException("se: the start (c)");
     private void th() => throw new NotImplementedException("th: the start (c)");
     private bool SuspendPlayback() => throw new NotImplementedException("SuspendPlayback: load and validate emulators");
     private void LoadGamebase(int arg0) => throw new NotImplementedException("LoadGamebase: load and validate emulators");
@@ -362,7 +348,6 @@ public partial class MainForm
     private void PrepareUpload(int arg0) => throw new NotImplementedException("PrepareUpload: load and validate emulators");
     private bool UserCancelled() => throw new NotImplementedException("UserCancelled: load and validate emulators");
     private void LoadMapFile(object arg0) => throw new NotImplementedException("LoadMapFile: load and validate emulators");
-    private bool dh() => throw new NotImplementedException("dh: the start page (BuildMenu)");
     private void ShowDriveList() => throw new NotImplementedException("ShowDriveList: artwork download and scan");
     private void ShowFolderList() => throw new NotImplementedException("ShowFolderList: artwork download and scan");
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
