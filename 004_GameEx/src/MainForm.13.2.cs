@@ -599,8 +599,8 @@ public partial class MainForm : Form {
                 // This path returns before the shared tail, so ms keeps whatever value it had.
                 if (global::StringCompare.a(global::GameList.i[global::AppState.oq].d, "ENTIRELISTYOUTUBE", false) == 0) {
                     this.BuildPlaylistUrl(false, true, false);
-                    global::AppState.ng = 16;
-                    global::AppState.tn = false;
+                    global::AppState.nf = 16;
+                    global::AppState.tm = false;
                     global::AppState.to = false;
                     global::AppState.te = 30;
                     global::AppState.tl = false;
@@ -680,9 +680,9 @@ public partial class MainForm : Form {
                     global::HandleHelper.bb(ref global::AppState.dr);
                     if ((global::AppState.te == 110) | (global::AppState.te == 111) | (global::AppState.te == 112) | (global::AppState.te == 113) | (global::AppState.te == 114) | (global::AppState.te == 115) | (global::AppState.te == 116) | (global::AppState.te == 117)) {
                         global::AppState.tl = false;
-                        global::AppState.tn = false;
+                        global::AppState.tm = false;
                         global::AppState.to = false;
-                        global::AppState.ng = 16;
+                        global::AppState.nf = 16;
                         // Screen 110 leads to 405; screens 111 to 117 lead to 404. Returning here
                         // skips the shared tail, so ms is cleared first.
                         if (global::AppState.te != 110) {

@@ -700,7 +700,7 @@ public partial class MainForm : Form
 
                     AppState.la = AppState.pc;
 
-                    AppState.ng = 16;
+                    AppState.nf = 16;
                     AppState.tl = false;
 
                     // An m3u playlist always goes to mode 400, whichever of the later conditions
@@ -800,7 +800,7 @@ public partial class MainForm : Form
                         AppState.te = 399;
                     }
 
-                    AppState.tn = false;
+                    AppState.tm = false;
                     AppState.to = false;
                     AppState.mr = false;
 
@@ -825,8 +825,8 @@ public partial class MainForm : Form
                 AppState.te = 131;
             }
 
-            AppState.ng = 16;
-            AppState.tn = false;
+            AppState.nf = 16;
+            AppState.tm = false;
             AppState.to = false;
             AppState.mr = false;
 

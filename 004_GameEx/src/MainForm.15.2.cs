@@ -18,7 +18,7 @@ public partial class MainForm : Form
 		if (StringCompare.a(ChatState.bf, "", false) != 0 || AppState.mr || AppState.te == 2010)
 		{
 			// canSelect can only be narrowed while no update is running, tf is not 50 and ng is 5.
-			if (!AppState.UpdateInfo.a && AppState.te != 50 && AppState.ng == 5)
+			if (!AppState.UpdateInfo.a && AppState.te != 50 && AppState.nf == 5)
 			{
 				canSelect = (AppState.pz == 1 && AppState.ea) & !(AppState.sn & AppState.sv);
 			}
@@ -1223,12 +1223,12 @@ public partial class MainForm : Form
 				AppState.tl = false;
 				AppState.te = 10;
 				CollectionState.g = true;
-				AppState.ng = 16;
+				AppState.nf = 16;
 				if (StringCompare.a(FallbackCommands.e, "", false) != 0)
 				{
 					HandleHelper.hi(AppState.dr);
 				}
-				AppState.tn = false;
+				AppState.tm = false;
 				AppState.to = false;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
@@ -1245,12 +1245,12 @@ public partial class MainForm : Form
 			{
 				AppState.tl = false;
 				AppState.te = 110;
-				AppState.ng = 16;
+				AppState.nf = 16;
 				if (StringCompare.a(FallbackCommands.e, "", false) != 0)
 				{
 					HandleHelper.hi(AppState.dr);
 				}
-				AppState.tn = false;
+				AppState.tm = false;
 				AppState.to = false;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
@@ -1592,7 +1592,7 @@ public partial class MainForm : Form
 				AppState.lw = true;
 				AppState.mr = false;
 				AppState.to = false;
-				AppState.tn = true;
+				AppState.tm = true;
 				ViewRefresher.a(ref ViewRefresher.l);
 				return;
 			}
@@ -1611,7 +1611,7 @@ public partial class MainForm : Form
 				sv();
 				AppState.lw = true;
 				AppState.to = false;
-				AppState.tn = true;
+				AppState.tm = true;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				// bk chooses the action after shutdown: 1 shuts down, 2 logs off, 3 restarts.
@@ -1633,7 +1633,7 @@ public partial class MainForm : Form
 				sv();
 				AppState.lw = true;
 				AppState.to = false;
-				AppState.tn = true;
+				AppState.tm = true;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				AppState.bj = 3;
@@ -1642,8 +1642,8 @@ public partial class MainForm : Form
 			if (StringCompare.a(itemCommand, "-|-DELETEFAV-|-", false) == 0)
 			{
 				AppState.tl = false;
-				AppState.ng = 16;
-				AppState.tn = false;
+				AppState.nf = 16;
+				AppState.tm = false;
 				AppState.to = false;
 				AppState.mr = false;
 				AppState.pc = "";
@@ -1659,7 +1659,7 @@ public partial class MainForm : Form
 				AppState.lw = true;
 				AppState.pc = "";
 				AppState.to = false;
-				AppState.tn = true;
+				AppState.tm = true;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				Flags.a = AppState.cat + "\\login.exe";
@@ -1679,7 +1679,7 @@ public partial class MainForm : Form
 				sv();
 				AppState.lw = true;
 				AppState.to = false;
-				AppState.tn = true;
+				AppState.tm = true;
 				AppState.mr = false;
 				ViewRefresher.a(ref ViewRefresher.l);
 				AppState.bj = 2;

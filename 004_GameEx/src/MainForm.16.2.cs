@@ -19,7 +19,7 @@ public partial class MainForm : Form
         if (forceRebuild || !bhw)
         {
             bjf = false;
-            if (AppState.ng == 16)
+            if (AppState.nf == 16)
             {
                 AppState.rj = false;
                 // The first entry into this state starts the zoom animation at 0.06, and the flag
@@ -86,12 +86,12 @@ public partial class MainForm : Form
                         }
                     }
 
-                    if (!AppState.tn | AppState.te == 30 | AppState.te == 1170)
+                    if (!AppState.tm | AppState.te == 30 | AppState.te == 1170)
                     {
                         if (AppState.te != 30 && AppState.te != 1170)
                             ki();
 
-                        if (AppState.tn)
+                        if (AppState.tm)
                             ChoiceList.t = true;
 
                         if (!AppState.tl)
@@ -817,7 +817,7 @@ public partial class MainForm : Form
                             AppState.pz = 2;
                         if (GameList.t[AppState.te].b & AppState.pz == 1 && !AppState.ea)
                             AppState.pz = 2;
-                        AppState.ng = 5;
+                        AppState.nf = 5;
 
                         atc = false;
                         if (AppState.fk)

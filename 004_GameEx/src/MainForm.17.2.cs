@@ -150,7 +150,7 @@ public partial class MainForm : Form
 				}
 			}
 		}
-		if (AppState.ng != 10 && AppState.te != 30 && AppState.te != 1170 && AppState.te != 45 && AppState.te != 8 && AppState.te != 7 && AppState.te != 29 && AppState.te != 60)
+		if (AppState.nf != 10 && AppState.te != 30 && AppState.te != 1170 && AppState.te != 45 && AppState.te != 8 && AppState.te != 7 && AppState.te != 29 && AppState.te != 60)
 		{
 			// Alphabetical jumps only run when the list has at least one entry with a name in slot
 			// 1.

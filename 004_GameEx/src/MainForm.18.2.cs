@@ -39,7 +39,7 @@ public partial class MainForm
                     {
                         // Letter jumps are skipped for ng 10, for the listed tf values, and when
                         // the first item's d is empty, which the loaders leave for an empty list.
-                        if (AppState.ng != 10)
+                        if (AppState.nf != 10)
                             if (AppState.te != 30)
                                 if (AppState.te != 1170)
                                     if (AppState.te != 45)

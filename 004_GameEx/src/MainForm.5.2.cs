@@ -58,7 +58,7 @@ public partial class MainForm : Form
             }
             // The confirm path needs pz == 1 and ng == 5. It is skipped while tf is 30 or
             // UpdateInfo.a is set.
-            if (global::AppState.te != 30 && !global::AppState.UpdateInfo.a && global::AppState.pz == 1 && global::AppState.ng == 5)
+            if (global::AppState.te != 30 && !global::AppState.UpdateInfo.a && global::AppState.pz == 1 && global::AppState.nf == 5)
             {
                 if (global::StringCompare.a(global::ChatState.bf, "ENTER", false) == 0)
                 {
@@ -621,8 +621,8 @@ public partial class MainForm : Form
                             global::AppState.pc = "";
                             global::AppState.tl = false;
                             global::AppState.te = 8;
-                            global::AppState.ng = 16;
-                            global::AppState.tn = false;
+                            global::AppState.nf = 16;
+                            global::AppState.tm = false;
                             global::AppState.to = false;
                             global::AppState.mr = false;
                             return;
@@ -692,8 +692,8 @@ public partial class MainForm : Form
                         {
                             if (global::AppState.oz == 1)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 10;
                                 global::AppState.tl = false;
@@ -701,8 +701,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 2)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 11;
                                 global::AppState.tl = false;
@@ -713,8 +713,8 @@ public partial class MainForm : Form
                             if (global::AppState.oz == 3)
                             {
                                 global::AppState.eo = 0;
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 12;
                                 global::AppState.tl = false;
@@ -723,8 +723,8 @@ public partial class MainForm : Form
                             if (global::AppState.oz == 4)
                             {
                                 global::AppState.eo = 1;
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 12;
                                 global::AppState.tl = false;
@@ -732,8 +732,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 5)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 13;
                                 global::AppState.tl = false;
@@ -741,8 +741,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 6)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 17;
                                 global::AppState.tl = false;
@@ -750,8 +750,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 7)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 19;
                                 global::AppState.tl = false;
@@ -761,8 +761,8 @@ public partial class MainForm : Form
                         {
                             if (global::AppState.oz == 1)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 110;
                                 global::AppState.tl = false;
@@ -770,8 +770,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 2)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 111;
                                 global::AppState.tl = false;
@@ -791,8 +791,8 @@ public partial class MainForm : Form
                                 }
 
                                 global::AppState.IniReader.b("KARAOKE", "MODE", global::AppState.fm.ToString());
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 110;
                                 global::AppState.tl = false;
@@ -800,8 +800,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 5)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 403;
                                 global::AppState.tl = false;
@@ -809,8 +809,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 4)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 117;
                                 global::AppState.tl = false;
@@ -820,8 +820,8 @@ public partial class MainForm : Form
                         {
                             if (global::AppState.oz == 1)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 25;
                                 global::AppState.tl = false;
@@ -833,16 +833,16 @@ public partial class MainForm : Form
                             {
                                 if (!global::BrowseState.cp)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 45;
                                     global::AppState.tl = false;
                                 }
                                 else
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 401;
                                     global::AppState.tl = false;
@@ -853,8 +853,8 @@ public partial class MainForm : Form
                             // 402. With cp set, oz 1 opens 401, and both oz 2 and oz 3 open 402.
                             if (global::AppState.oz == 2 & !global::BrowseState.cp)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 401;
                                 global::AppState.tl = false;
@@ -862,8 +862,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 3 | (global::AppState.oz == 2 & global::BrowseState.cp))
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 402;
                                 global::AppState.tl = false;
@@ -873,8 +873,8 @@ public partial class MainForm : Form
                         {
                             if (global::AppState.oz == 1)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 401;
                                 global::AppState.tl = false;
@@ -882,8 +882,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 2)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 401;
                                 global::AppState.tl = false;
@@ -895,16 +895,16 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.te == 120)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 125;
                                     global::AppState.tl = false;
                                 }
                                 else
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 1205;
                                     global::AppState.tl = false;
@@ -915,8 +915,8 @@ public partial class MainForm : Form
                         {
                             if (global::AppState.oz == 1)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 220;
                                 global::AppState.tl = false;
@@ -931,8 +931,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 2)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2222;
                                     global::AppState.tl = false;
@@ -941,8 +941,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 2)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 221;
                                 global::AppState.tl = false;
@@ -952,8 +952,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 3)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2224;
                                     global::AppState.tl = false;
@@ -962,8 +962,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 3)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 223;
                                 global::AppState.tl = false;
@@ -973,8 +973,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 5)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2226;
                                     global::AppState.tl = false;
@@ -983,8 +983,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 5)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 225;
                                 global::AppState.tl = false;
@@ -994,8 +994,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 4)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2228;
                                     global::AppState.tl = false;
@@ -1005,8 +1005,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 4)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 227;
                                 global::AppState.tl = false;
@@ -1017,8 +1017,8 @@ public partial class MainForm : Form
                             // or 229 respectively.
                             if (global::StringCompare.a(global::ScrollState.p.f[global::ScrollState.p.b], "<" + global::AppConfig2.ConfigValues.gn + ">", false) == 0)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 25;
                                 global::AppState.tl = false;
@@ -1026,8 +1026,8 @@ public partial class MainForm : Form
 
                             if (global::StringCompare.a(global::ScrollState.p.f[global::ScrollState.p.b], "<" + global::AppConfig2.ConfigValues.bo + ">", false) == 0)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 229;
                                 global::AppState.tl = false;
@@ -1037,8 +1037,8 @@ public partial class MainForm : Form
                         {
                             if (global::AppState.oz == 1)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 2220;
                                 global::AppState.tl = false;
@@ -1048,8 +1048,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 2)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2222;
                                     global::AppState.tl = false;
@@ -1058,8 +1058,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 2)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 2221;
                                 global::AppState.tl = false;
@@ -1069,8 +1069,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 3)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2224;
                                     global::AppState.tl = false;
@@ -1079,8 +1079,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 3)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 2223;
                                 global::AppState.tl = false;
@@ -1090,8 +1090,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 5)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2226;
                                     global::AppState.tl = false;
@@ -1100,8 +1100,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 5)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 2225;
                                 global::AppState.tl = false;
@@ -1111,8 +1111,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 4)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2228;
                                     global::AppState.tl = false;
@@ -1121,8 +1121,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 4)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 2227;
                                 global::AppState.tl = false;
@@ -1130,8 +1130,8 @@ public partial class MainForm : Form
 
                             if (global::StringCompare.a(global::ScrollState.p.f[global::ScrollState.p.b], "<" + global::AppConfig2.ConfigValues.gn + ">", false) == 0)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 25;
                                 global::AppState.tl = false;
@@ -1139,8 +1139,8 @@ public partial class MainForm : Form
 
                             if (global::StringCompare.a(global::ScrollState.p.f[global::ScrollState.p.b], "<" + global::AppConfig2.ConfigValues.bo + ">", false) == 0)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 229;
                                 global::AppState.tl = false;
@@ -1150,8 +1150,8 @@ public partial class MainForm : Form
                         {
                             if (global::AppState.oz == 1)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 134;
                                 global::AppState.tl = false;
@@ -1159,8 +1159,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 2)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 132;
                                 global::AppState.tl = false;
@@ -1168,8 +1168,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 3)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 130;
                                 global::AppState.tl = false;
@@ -1184,8 +1184,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 2)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2012;
                                     global::AppState.tl = false;
@@ -1193,8 +1193,8 @@ public partial class MainForm : Form
 
                                 if (global::AppState.oz == 3)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2013;
                                     global::AppState.tl = false;
@@ -1202,8 +1202,8 @@ public partial class MainForm : Form
 
                                 if (global::AppState.oz == 1)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2011;
                                     global::AppState.tl = false;
@@ -1211,8 +1211,8 @@ public partial class MainForm : Form
 
                                 if (global::AppState.oz == 4 & global::FlagHolder.a)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2014;
                                     global::AppState.tl = false;
@@ -1220,8 +1220,8 @@ public partial class MainForm : Form
 
                                 if (global::AppState.oz == 4 & !global::FlagHolder.a)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2015;
                                     global::AppState.tl = false;
@@ -1229,8 +1229,8 @@ public partial class MainForm : Form
 
                                 if (global::AppState.oz == 5)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2015;
                                     global::AppState.tl = false;
@@ -1243,8 +1243,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 1)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 30;
                                     global::AppState.tl = false;
@@ -1253,8 +1253,8 @@ public partial class MainForm : Form
 
                                 if (global::AppState.oz == 2)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 30;
                                     global::AppState.tl = false;
@@ -1266,8 +1266,8 @@ public partial class MainForm : Form
                         {
                             if (global::AppState.oz == 1)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 570;
                                 global::AppState.tl = false;
@@ -1275,8 +1275,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 2)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 573;
                                 global::AppState.tl = false;
@@ -1284,8 +1284,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 3)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 574;
                                 global::AppState.tl = false;
@@ -1293,8 +1293,8 @@ public partial class MainForm : Form
 
                             if (global::AppState.oz == 4)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 575;
                                 global::AppState.tl = false;
@@ -1304,8 +1304,8 @@ public partial class MainForm : Form
                         {
                             if (global::AppState.oz == 1)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 671;
                                 global::AppState.tl = false;
@@ -1355,8 +1355,8 @@ public partial class MainForm : Form
                             // GameList.i[@or].d.
                             if (global::AppState.oz == 1)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 0;
                                 global::AppState.tl = false;
@@ -1366,8 +1366,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 2)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 2 + menuOffset;
                                     global::AppState.tl = false;
@@ -1376,8 +1376,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 2)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 1;
                                 global::AppState.tl = false;
@@ -1387,8 +1387,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 3)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 4 + menuOffset;
                                     global::AppState.tl = false;
@@ -1397,8 +1397,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 3)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 3;
                                 global::AppState.tl = false;
@@ -1408,8 +1408,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 4)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     // Here r.h is copied alone, while the 1003 and 1004 branches
                                     // append "||" and r.q for the same oz.
@@ -1420,8 +1420,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 4)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 3;
                                 global::AppState.tl = false;
@@ -1431,8 +1431,8 @@ public partial class MainForm : Form
                             {
                                 if (global::AppState.oz == 5)
                                 {
-                                    global::AppState.ng = 16;
-                                    global::AppState.tn = false;
+                                    global::AppState.nf = 16;
+                                    global::AppState.tm = false;
                                     global::AppState.to = false;
                                     global::AppState.te = 6 + menuOffset;
                                     global::AppState.tl = false;
@@ -1442,8 +1442,8 @@ public partial class MainForm : Form
                             }
                             else if (global::AppState.oz == 5)
                             {
-                                global::AppState.ng = 16;
-                                global::AppState.tn = false;
+                                global::AppState.nf = 16;
+                                global::AppState.tm = false;
                                 global::AppState.to = false;
                                 global::AppState.te = 5;
                                 global::AppState.tl = false;

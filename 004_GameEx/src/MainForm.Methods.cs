@@ -76,7 +76,12 @@ public partial class MainForm
     private void oq() => RunGame();
     private void rr() => ProcessPluginCommands();
     private void qf() => HandleSelection(false, false);
-    private void dd(bool suspendPlayback) => ValidateEmulators(suspendPlayback);
+    /// <summary>The emulators validated once: RunLoop calls dd only while avv is clear, and starts the last list only once it is set.</summary>
+    private void dd(bool suspendPlayback)
+    {
+        ValidateEmulators(suspendPlayback);
+        avv = true;
+    }
     private void w() => LoadPlugins();
     private void rn() => LoadPlaylist();
     private void ro(bool shuffle, string folder) => ScanAudioFolder(shuffle, folder);

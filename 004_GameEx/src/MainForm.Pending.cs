@@ -82,7 +82,6 @@ public partial class MainForm
     private void hm() => throw new NotImplementedException("hm: the start (c)");
     private void ShowStatus(object arg0, bool arg1) => throw new NotImplementedException("ShowStatus: artwork download and scan");
     private bool CachedFileExists(string arg0) => throw new NotImplementedException("CachedFileExists: artwork download and scan");
-    private void kh() => throw new NotImplementedException("kh: the main loop (RunLoop)");
     private void qy(string arg0) => throw new NotImplementedException("qy: load a view (LoadScreen)");
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");

@@ -192,4 +192,19 @@ public partial class MainForm
     {
         DrawTextWidth(x, y, text, spacing, (byte)alpha, measureOnly);
     }
+
+    /// <summary>
+    /// One step of the fade before a view change or the exit: the list's fade level w falls by its step, and once it
+    /// is out the fade is done (tn). RefreshListView calls it while tn is clear and loads the new view after; the
+    /// exit path calls it twice a pass and closes the window once tn is set.
+    /// </summary>
+    private void kh()
+    {
+        LaunchFlags.w -= LaunchFlags.z;
+        if (LaunchFlags.w <= 0d)
+        {
+            LaunchFlags.w = 0d;
+            AppState.tn = true;
+        }
+    }
 }

@@ -23,9 +23,11 @@ internal sealed partial class AppState
     public static Rectangle ow;
     public static double ng;
     public static Rectangle ry;
-    public static bool to;
+    /// <summary>B name of tn (build B's letters here are A's plus one: B tl tn to = A tk tm tn).</summary>
+    public static bool to { get => tn; set => tn = value; }
     public static int ms;
-    public static bool tl;
+    /// <summary>B name of tk, the view loaded.</summary>
+    public static bool tl { get => tk; set => tk = value; }
     public static int pa;
     public static int bj;
     public static bool jr;
@@ -96,7 +98,7 @@ internal sealed partial class AppState
     public static bool qj;
     public static int gm;
     public static int pm;
-    public static string[] hv;
+    public static string[] hv = new string[6]; // the key sequence buffer, slots 1..5 (RunLoop)
     public static string kz;
     public static bool hq;
     public static int ai;

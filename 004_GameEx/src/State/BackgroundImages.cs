@@ -7,7 +7,9 @@ using System.Xml.Linq;
 
 internal sealed partial class BackgroundImages
 {
-    public static BdItem[] bd = new BdItem[51]; // the back history, by depth be (the start clears 1..7)
+    /// <summary>The back history (B: BrowseState.bd): RefreshListView pushes the view left at depth be and pops it
+    /// when bc (BACK) is set.</summary>
+    public static BdItem[] bd = new BdItem[51];
     public static string cu;
     public static int be;
     public static bool bc;
@@ -127,7 +129,9 @@ internal sealed partial class BackgroundImages
         public int l;
         public int c;
         public int d;
-        public object x;
+        public string x;
+        /// <summary>B name of bsq (the selected entry's caption).</summary>
+        public string bsr { get => bsq; set => bsq = value; }
     }
     /// <summary>The hall of fame (DATA\HallOfFame.xml): a score for each game, by rom name; the highest-rated
     /// view (MainForm.7.cs) loads it once and turns a score into a 1..10 rating.</summary>

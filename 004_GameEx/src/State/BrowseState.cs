@@ -3,9 +3,11 @@ using System.Threading;
 
 internal sealed partial class BrowseState
 {
-    public static int be;
-    public static BdItem[] bd;
-    public static bool bc;
+    // B names of the back history (BackgroundImages.bd, its depth be and the BACK flag bc), which A's RunLoop and
+    // LoadScreen use: one history.
+    public static ref int be => ref BackgroundImages.be;
+    public static ref BackgroundImages.BdItem[] bd => ref BackgroundImages.bd;
+    public static ref bool bc => ref BackgroundImages.bc;
     public static Rectangle x;
     public static Rectangle z;
     public static string di;
@@ -28,34 +30,5 @@ internal sealed partial class BrowseState
     public static string cx;
     public static string cy;
     public static bool bx;
-    public struct BdItem
-    {
-        public int b;
-        public int e;
-        public int f;
-        public int g;
-        public int h;
-        public int i;
-        public int j;
-        public int k;
-        public int l;
-        public int c;
-        public int d;
-        public string x;
-        public int z;
-        public string n;
-        public string p;
-        public string m;
-        public string o;
-        public string bsr;
-        public string q;
-        public string t;
-        public string y;
-        public string r;
-        public string s;
-        public string u;
-        public string v;
-        public string w;
-    }
 }
 
