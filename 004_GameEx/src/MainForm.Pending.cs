@@ -39,7 +39,6 @@ public partial class MainForm
     private void hh(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("hh: launch a game");
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
     private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
-    private int uw(int arg0, object arg1, object arg2, bool arg3, bool arg4, object arg5, int arg6) => throw new NotImplementedException("uw: the list layout (UpdateLayout)");
     private string ml(Graphics arg0, Image arg1, Point arg2, string arg3) => throw new NotImplementedException("ml: the phone / web remote");
     private Bitmap mk(string arg0, ref Font arg1, int arg2, int arg3) => throw new NotImplementedException("mk: the phone / web remote");
     private string dn(string arg0, int arg1) => throw new NotImplementedException("dn: snap and preview video creation");
@@ -72,7 +71,6 @@ public partial class MainForm
     private bool NeedsSystemFont(string text) => ut(text);
     private void SetStatus(string arg0) => throw new NotImplementedException("SetStatus: the MAME list");
     private string wb(string arg0) => throw new NotImplementedException("wb: news and video feeds");
-    private void ut() => throw new NotImplementedException("ut: text drawing");
     private void jd() => throw new NotImplementedException("jd: the game list of one emulator");
     private int iw(string arg0) => throw new NotImplementedException("iw: the game list of one emulator");
     private string wf(string arg0) => throw new NotImplementedException("wf: the game list of one emulator");
@@ -91,7 +89,6 @@ public partial class MainForm
     private void ww(bool arg0, bool arg1) => throw new NotImplementedException("ww: snap and preview video creation");
     private bool fl(string arg0) => throw new NotImplementedException("fl: media servers and media items");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
-    private string qj(int arg0) => throw new NotImplementedException("qj: the page list");
     private void mv() => throw new NotImplementedException("mv: launch a game");
     private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
     private void gr(Socket arg0, string arg1, string arg2, int arg3, string arg4) => throw new NotImplementedException("gr: the phone / web remote");
@@ -188,7 +185,6 @@ public partial class MainForm
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
     private void lv() => throw new NotImplementedException("lv: the main loop (RunLoop)");
     private void pa(bool arg0) => throw new NotImplementedException("pa: the main loop (RunLoop)");
-    private void si(string arg0, Rectangle arg1) => throw new NotImplementedException("si: the main loop (RunLoop)");
     private void kg() => throw new NotImplementedException("kg: the main loop (RunLoop)");
     private void kz() => throw new NotImplementedException("kz: the main loop (RunLoop)");
     private void hz(ref GameList.GameEntry[] entries) => throw new NotImplementedException("hz: UPnP media servers");
@@ -350,17 +346,13 @@ public partial class MainForm
     private void jx(bool arg0, bool arg1, bool arg2, bool arg3, int arg4, int arg5, int arg6, bool arg7, bool arg8, bool arg9) => throw new NotImplementedException("jx: the main loop (RunLoop)");
     private void my() => throw new NotImplementedException("my: the main loop (RunLoop)");
     private void qu() => throw new NotImplementedException("qu: the main loop (RunLoop)");
-    private void ag() => throw new NotImplementedException("ag: the main loop (RunLoop)");
     private void am(object arg0) => throw new NotImplementedException("am: the main loop (RunLoop)");
-    private void la(bool arg0) => throw new NotImplementedException("la: the main loop (RunLoop)");
     private void bp(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("bp: the main loop (RunLoop)");
-    private void km() => throw new NotImplementedException("km: the main loop (RunLoop)");
     private void kl() => throw new NotImplementedException("kl: the main loop (RunLoop)");
     private void ko() => throw new NotImplementedException("ko: the main loop (RunLoop)");
     private void lq() => throw new NotImplementedException("lq: the main loop (RunLoop)");
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
-    private void kq() => throw new NotImplementedException("kq: the main loop (RunLoop)");
     private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");
     private string pf(object arg0) => throw new NotImplementedException("pf: MCE export");
     private void bq() => throw new NotImplementedException("bq: load a view (LoadScreen)");
