@@ -31,12 +31,9 @@ public partial class MainForm
     private void du(object sender, System.Net.UploadStringCompletedEventArgs e) => throw new NotImplementedException("du: streaming and upload");
 
     private void px() => throw new NotImplementedException("px: load a view (LoadScreen)");
-    private void na() => throw new NotImplementedException("na: return from a game");
-    private bool nx() => throw new NotImplementedException("nx: launch a Daphne game");
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
-    private void hh(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("hh: launch a game");
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
     private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
     private int uw(int arg0, object arg1, object arg2, bool arg3, bool arg4, object arg5, int arg6) => throw new NotImplementedException("uw: the list layout (UpdateLayout)");
@@ -99,7 +96,6 @@ public partial class MainForm
     private void sk(string arg0) => throw new NotImplementedException("sk: themes");
     private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
     private bool nr() => throw new NotImplementedException("nr: launch a Daphne game");
-    private void hi(string arg0, string arg1, string arg2, bool arg3, bool arg4) => throw new NotImplementedException("hi: the start (c)");
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
     private void WriteNotFoundMarker(string arg0) => throw new NotImplementedException("WriteNotFoundMarker: artwork download and scan");
     private void rl() => throw new NotImplementedException("rl: the main loop (RunLoop)");
@@ -122,7 +118,6 @@ public partial class MainForm
     private string gv(string arg0) => throw new NotImplementedException("gv: the phone / web remote");
     private int ha(string arg0, string arg1, int arg2) => throw new NotImplementedException("ha: the phone / web remote");
     private void sn() => throw new NotImplementedException("sn: act on selection");
-    private bool qa() => throw new NotImplementedException("qa: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
     private void li(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("li: launch a Daphne game");
     private void wx(bool arg0, bool arg1) => throw new NotImplementedException("wx: launch a Daphne game");
@@ -262,10 +257,7 @@ public partial class MainForm
     private bool gk(string arg0) => throw new NotImplementedException("gk: the phone / web remote");
     private void gs(Socket arg0, string arg1) => throw new NotImplementedException("gs: the phone / web remote");
     private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
-    private void ql() => throw new NotImplementedException("ql: act on selection");
     private void qq() => throw new NotImplementedException("qq: act on selection");
-    private bool pz() => throw new NotImplementedException("pz: act on selection");
-    private bool qd() => throw new NotImplementedException("qd: act on selection");
     private void rj(bool arg0) => throw new NotImplementedException("rj: act on selection");
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
@@ -342,7 +334,6 @@ public partial class MainForm
     private string[] ListFiles(string arg0) => throw new NotImplementedException("ListFiles: music and jukebox");
     private void OpenUrl(string arg0) => throw new NotImplementedException("OpenUrl: music and jukebox");
     private void mg() => throw new NotImplementedException("mg: the media display");
-    private void wl() => throw new NotImplementedException("wl: the main loop (RunLoop)");
     private void lu(string arg0, string arg1, string arg2, string arg3, int arg4, object arg5) => throw new NotImplementedException("lu: the main loop (RunLoop)");
     private void pc() => throw new NotImplementedException("pc: the main loop (RunLoop)");
     private void oz() => throw new NotImplementedException("oz: the main loop (RunLoop)");
@@ -390,7 +381,6 @@ public partial class MainForm
     private bool LoadGogGames() => throw new NotImplementedException("LoadGogGames: Steam / Uplay / GOG / Epic import");
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void DoWork(ref object arg0) => throw new NotImplementedException("DoWork: UPnP media servers");
-    private void pw() => throw new NotImplementedException("pw: load a view (LoadScreen)");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void tb(bool flag) => throw new NotImplementedException("tb: launch a Daphne game");
     private string sp(string text) => throw new NotImplementedException("sp: news and video feeds");
