@@ -21,7 +21,6 @@ public partial class MainForm
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
     private void up() => throw new NotImplementedException("up: Steam / Uplay / GOG / Epic import (thread)");
     private void UploadWorker() => throw new NotImplementedException("UploadWorker: streaming and upload");
-    private void DownloadServiceWorker() => throw new NotImplementedException("DownloadServiceWorker: artwork download and scan");
     private void atd(object sender, Microsoft.Win32.PowerModeChangedEventArgs e) => throw new NotImplementedException("atd: exit / shutdown / power");
     private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
     private void aa(object sender, KeyEventArgs e) => throw new NotImplementedException("aa: input remapping for games (keyboard hook)");
@@ -178,7 +177,6 @@ public partial class MainForm
     private void aq(bool arg0) => throw new NotImplementedException("aq: the start (c)");
     private bool fj(string arg0, bool arg1) => throw new NotImplementedException("fj: the start (c)");
     private bool LoadEpicGames() => throw new NotImplementedException("LoadEpicGames: load and validate emulators");
-    private void ResumePlayback() => throw new NotImplementedException("ResumePlayback: load and validate emulators");
     private void StepProgress(int arg0) => throw new NotImplementedException("StepProgress: artwork download and scan");
     private void vl(string arg0, int arg1) => throw new NotImplementedException("vl: launch an external app");
     private void su() => throw new NotImplementedException("su: launch an external app");
@@ -314,18 +312,11 @@ public partial class MainForm
     private string qk(int arg0) => throw new NotImplementedException("qk: navigate lists");
     private bool vt() => throw new NotImplementedException("vt: the start (c)");
     private void th() => throw new NotImplementedException("th: the start (c)");
-    private bool SuspendPlayback() => throw new NotImplementedException("SuspendPlayback: load and validate emulators");
     private void LoadGamebase(int arg0) => throw new NotImplementedException("LoadGamebase: load and validate emulators");
-    private bool IsPcGamesEnabled() => throw new NotImplementedException("IsPcGamesEnabled: load and validate emulators");
     private void LoadPcGames(int arg0) => throw new NotImplementedException("LoadPcGames: load and validate emulators");
-    private bool IsSteamEnabled() => throw new NotImplementedException("IsSteamEnabled: load and validate emulators");
     private void LoadSteamGames(int arg0) => throw new NotImplementedException("LoadSteamGames: load and validate emulators");
-    private bool IsEpicEnabled() => throw new NotImplementedException("IsEpicEnabled: load and validate emulators");
-    private bool IsShortcutsEnabled() => throw new NotImplementedException("IsShortcutsEnabled: load and validate emulators");
     private void LoadShortcuts(int arg0) => throw new NotImplementedException("LoadShortcuts: load and validate emulators");
-    private bool IsArcadePcEnabled() => throw new NotImplementedException("IsArcadePcEnabled: load and validate emulators");
     private void LoadArcadePcGames(int arg0) => throw new NotImplementedException("LoadArcadePcGames: load and validate emulators");
-    private void RefreshEmulatorList(bool arg0) => throw new NotImplementedException("RefreshEmulatorList: load and validate emulators");
     private void CreateHiScoreReader() => throw new NotImplementedException("CreateHiScoreReader: load and validate emulators");
     private void StopPlayback(bool arg0) => throw new NotImplementedException("StopPlayback: load and validate emulators");
     private void ImportHiScore(string arg0, bool arg1, ref bool arg2) => throw new NotImplementedException("ImportHiScore: load and validate emulators");

@@ -211,7 +211,8 @@ internal sealed partial class AppState
     public static bool mb;
     public static bool ih;
     public static bool ga;
-    public static string MediaFolder;
+    /// <summary>The artwork scan's name of cas (MediaPath), the media folder it makes the download folders under.</summary>
+    public static ref string MediaFolder => ref cas;
     public static string ka;
     public static double cg;
     public static float nj;
