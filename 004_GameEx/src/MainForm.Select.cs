@@ -94,7 +94,8 @@ public partial class MainForm
     /// <summary>
     /// Puts the MAME games into the shown list GameList.i (LoadMameList): the MAME views (LoadScreen case 0), the
     /// first-match launch, the video creation. With no MAME games the list takes the program's "no games" row, as
-    /// an emulator's list does (Constants, MainForm.7.cs): the NoGamesFound text in row 1, no rom, a count of 1.
+    /// an emulator's list does (Constants, MainForm.7.cs): the NoGamesFound text in row 1, no rom. The count (oo) is left
+    /// to the view: ValidateEmulators calls this behind the start page and puts GameList.i back after, not the count.
     /// </summary>
     private void hh(string filter, string subFilter, string search, bool rebuild, bool keepSelection)
     {
@@ -107,7 +108,6 @@ public partial class MainForm
             GameList.a();
             GameList.i[1].e = Resources.DefaultStrings.hs;
             GameList.i[1].d = "";
-            AppState.oo = 1;
             return;
         }
         throw new System.NotImplementedException("hh: the MAME list (MAME configured)");
