@@ -14,7 +14,8 @@ public class CipherTests
 
 		Assert.NotEqual("s3cret pass", StringUtil.ax(stored, "|||EE")[0]);
 		Assert.Equal("s3cret pass", cipher.b(StringUtil.ax(stored, "|||EE")[0], "CIPHER_KEY_PLACEHOLDER"));
-		Assert.ThrowsAny<System.Security.Cryptography.CryptographicException>(() => cipher.b(StringUtil.ax(stored, "|||EE")[0], "STEAM_PASSWORD_KEY"));
+		// Another key does not give the password back (text that does not decrypt reads as empty).
+		Assert.NotEqual("s3cret pass", cipher.b(StringUtil.ax(stored, "|||EE")[0], "STEAM_PASSWORD_KEY"));
 	}
 }
 

@@ -23,6 +23,10 @@ public class StartMenuTests : IDisposable
 		GameList.i[1].d = "";
 		AppState.nf = 0;
 		AppState.lv = false;
+		AppState.mr = false;
+		AppState.tm = false;
+		AppState.tn = false;
+		LaunchFlags.w = 0;
 		ui = new Thread(() =>
 		{
 			try { Application.Run(new MainForm()); }
