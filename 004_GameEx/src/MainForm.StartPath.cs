@@ -157,7 +157,7 @@ public partial class MainForm
     /// <summary>The bitmap fonts of the text painters (GlyphSheet), made again with each renderer.</summary>
     private void LoadGlyphSheets()
     {
-        float height = GlyphSheet.Height(AppState.fc);
+        float height = GlyphSheet.Height();
         FontStyle generalStyle = (FontStyle)ConfigReader.a("FontStyle", 1);
         FontStyle titleStyle = (FontStyle)ConfigReader.a("TitleFontStyle", 0);
         foreach (PageImage sheet in new[] { DisplayConfig.bv, DisplayConfig.bp, DisplayConfig.bq })

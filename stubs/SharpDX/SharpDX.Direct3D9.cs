@@ -292,18 +292,16 @@ namespace SharpDX.Direct3D9
             Rectangle source = sourceRectangle.HasValue ? Device.ToRectangle(sourceRectangle.Value) : new Rectangle(Point.Empty, image.Size);
             float x = (position.HasValue ? position.Value.X : 0) - (center.HasValue ? center.Value.X : 0);
             float y = (position.HasValue ? position.Value.Y : 0) - (center.HasValue ? center.Value.Y : 0);
-            PointF[] corners =
-            {
-                new PointF(x * Transform.M11 + Transform.M41, y * Transform.M22 + Transform.M42),
-                new PointF((x + source.Width) * Transform.M11 + Transform.M41, y * Transform.M22 + Transform.M42),
-                new PointF(x * Transform.M11 + Transform.M41, (y + source.Height) * Transform.M22 + Transform.M42)
-            };
+            // The transform only scales and moves, so the part lands in a rectangle (libgdiplus draws the whole image,
+            // not the part, into a parallelogram of points).
+            RectangleF target = new RectangleF(x * Transform.M11 + Transform.M41, y * Transform.M22 + Transform.M42,
+                source.Width * Transform.M11, source.Height * Transform.M22);
             using (Graphics graphics = m_device.TargetGraphics())
             using (ImageAttributes tint = new ImageAttributes())
             {
                 if (color.R == 255 && color.G == 255 && color.B == 255 && color.A == 255)
                 {
-                    graphics.DrawImage(image, corners, source, GraphicsUnit.Pixel);
+                    graphics.DrawImage(image, target, source, GraphicsUnit.Pixel);
                     return;
                 }
                 ColorMatrix matrix = new ColorMatrix();
@@ -312,7 +310,7 @@ namespace SharpDX.Direct3D9
                 matrix.Matrix22 = color.B / 255f;
                 matrix.Matrix33 = color.A / 255f;
                 tint.SetColorMatrix(matrix);
-                graphics.DrawImage(image, corners, source, GraphicsUnit.Pixel, tint);
+                graphics.DrawImage(image, Rectangle.Round(target), source.X, source.Y, source.Width, source.Height, GraphicsUnit.Pixel, tint);
             }
         }
 

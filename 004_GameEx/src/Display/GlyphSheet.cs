@@ -12,8 +12,9 @@ using System.IO;
 /// </summary>
 internal static class GlyphSheet
 {
-    /// <summary>The glyph height: a twentieth of the screen's height, and no less than 12 pixels.</summary>
-    public static float Height(int screenHeight) => System.Math.Max(12f, screenHeight / 20f);
+    /// <summary>The font size: three quarters of the list's row pitch ((22 + ControlSettings.l) × ControlSettings.q, as
+    /// DrawOverlay steps its rows), so a row's glyphs fit its row; no less than 9 pixels.</summary>
+    public static float Height() => System.Math.Max(9f, (float)((22 + ControlSettings.l) * ControlSettings.q * 0.75));
 
     /// <summary>Draws the characters into a sheet of rows 1024 pixels wide and fills the glyph table.</summary>
     public static Bitmap Build(string family, float height, FontStyle style, Rectangle[] glyphs)
