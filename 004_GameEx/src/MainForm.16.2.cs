@@ -56,7 +56,7 @@ public partial class MainForm : Form
                     kh();
 
                     bie = false;
-                    AppState.jc = false;
+                    AppState.jb = false;
                     if (AppState.to && AppState.te == 30 && EmulatorRegistry.bl == 600 && EmulatorRegistry.bl == 600 && ChatState.ao)
                     {
                         var notice = "";
@@ -156,9 +156,9 @@ public partial class MainForm : Form
                             bie = false;
                             ChoiceList.t = true;
 
-                            if (!AppState.jc)
+                            if (!AppState.jb)
                             {
-                                AppState.jc = true;
+                                AppState.jb = true;
                                 if (BackupOptions.h)
                                 {
                                     int themeListType;

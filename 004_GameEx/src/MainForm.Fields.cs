@@ -373,7 +373,7 @@ public partial class MainForm
     private bool bie; // MainForm.20.cs:308
     private bool bmb; // MainForm.21.2.cs:54
     private UPnPService ContentDirectoryService { get => bhl; set => bhl = value; } // MainForm.19.2.cs:293
-    private bool bhw; // MainForm.16.2.cs:19
+    private bool bhw { get => bhv; set => bhv = value; } // MainForm.16.2.cs:19, B name of bhv (the loading state)
     private object[] gogGames; // Banner.Uplay.cs:310
     private object[] epicGames { get => bll; set => bll = value; } // Banner.Uplay.cs:456
     private WMPLib.IWMPPlayer4 bok; // MainForm.CopyVideoCollectionToo.cs:310

@@ -355,15 +355,11 @@ public partial class MainForm
     private string qx() => throw new NotImplementedException("qx: streaming and upload");
     private string uq(string arg0) => throw new NotImplementedException("uq: streaming and upload");
     private void Keys7p() => throw new NotImplementedException("Keys7p: act on selection");
-    private void ki() => throw new NotImplementedException("ki: navigate lists (back history)");
-    private void it(object arg0) => throw new NotImplementedException("it: navigate lists (back history)");
-    private void gd() => throw new NotImplementedException("gd: navigate lists (back history)");
     private void im(int arg0, object arg1, bool arg2, bool arg3) => throw new NotImplementedException("im: navigate lists (back history)");
     private void xq(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("xq: act on selection");
     private bool LoadUplayGames() => throw new NotImplementedException("LoadUplayGames: Steam / Uplay / GOG / Epic import");
     private bool LoadGogGames() => throw new NotImplementedException("LoadGogGames: Steam / Uplay / GOG / Epic import");
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
-    private void DoWork(ref object arg0) => throw new NotImplementedException("DoWork: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void tb(bool flag) => throw new NotImplementedException("tb: launch a Daphne game");
     private string sp(string text) => throw new NotImplementedException("sp: news and video feeds");

@@ -55,12 +55,14 @@ public partial class MainForm
         ResumeLayout(false);
     }
 
-    /// <summary>Timer a drives RunLoop; RunLoop pumps messages (ed), which would let the timer re-enter it.</summary>
+    /// <summary>Timer a drives RunLoop; RunLoop pumps messages (ed), which would let the timer re-enter it. A key pressed
+    /// between passes is the pass's command word from its start (qe), as HOME, BACK and the dialog's keys are read before
+    /// RunLoop's own qe, and the pass clears the word at its end.</summary>
     private void RunLoopPass()
     {
         if (inLoopPass) return;
         inLoopPass = true;
-        try { RunLoop(); }
+        try { qe(); RunLoop(); }
         finally { inLoopPass = false; }
     }
 }

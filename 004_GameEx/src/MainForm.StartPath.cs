@@ -67,11 +67,15 @@ public partial class MainForm
         AppState.jj = PathConstants.BakSelected.notselected;
     }
 
-    /// <summary>Shows a view: AppState.te becomes view and LoadScreen loads it (the start: iq(8, false, false, false)).</summary>
+    /// <summary>Shows a view: AppState.te becomes view and the change begins (state 16, as HOME begins it): RefreshListView
+    /// fades the list out, records the view left in the back history and loads the new one (the start: iq(8, false, false, false)).</summary>
     private void iq(int view, bool first, bool second, bool third)
     {
         AppState.te = view;
-        LoadScreen(ref view);
+        AppState.nf = 16;
+        AppState.tk = false;
+        AppState.tm = false;
+        AppState.tn = false;
     }
 
     /// <summary>The game list of one emulator (the menu's pick, or each emulator checked at start): Constants with no filters.</summary>
@@ -206,5 +210,54 @@ public partial class MainForm
             LaunchFlags.w = 0d;
             AppState.tn = true;
         }
+    }
+
+    /// <summary>
+    /// One step of the fade back in after a view change, kh's other half: the fade level w rises by its step, and once
+    /// it is full the change is done (tm), and RefreshListView hands over to state 5.
+    /// </summary>
+    private void ki()
+    {
+        LaunchFlags.w += LaunchFlags.z;
+        if (LaunchFlags.w >= 1d)
+        {
+            LaunchFlags.w = 1d;
+            AppState.tm = true;
+        }
+    }
+
+    /// <summary>Run once, on the first view other than the start page (RefreshListView, FontFactory.x); not known from its callers.</summary>
+    private void gd()
+    {
+    }
+
+    /// <summary>
+    /// The worker's job (StartWorker, RefreshListView's rebuild that is not forced; previousView is the view left): the
+    /// loading state on (RunLoop waits and shows the loading screen, RefreshListView waits on bhw), the view te loaded,
+    /// the loading state off, after which RunLoop ends going back and redraws.
+    /// </summary>
+    private void DoWork(ref object previousView)
+    {
+        ll();
+        try
+        {
+            pw(ref AppState.te);
+        }
+        finally
+        {
+            lo();
+        }
+    }
+
+    /// <summary>
+    /// The list shown, kept for the next start's "resume last status" (RefreshListView, beside the LastStatus keys; the
+    /// start reads it back with ir): one line an entry, its name, caption, tag and emulator, tab-separated.
+    /// </summary>
+    private void it(object path)
+    {
+        string[] lines = new string[AppState.op];
+        for (int i = 1; i <= AppState.op && i <= StringUtil.bl(GameList.i); i++)
+            lines[i - 1] = GameList.i[i].d + "\t" + GameList.i[i].e + "\t" + GameList.i[i].p + "\t" + GameList.i[i].u;
+        System.IO.File.WriteAllLines(path.ToString(), lines);
     }
 }

@@ -101,6 +101,18 @@ public class StartMenuTests : IDisposable
 	}
 
 	[Fact]
+	public void BackFromAPageReturnsToTheStartMenu()
+	{
+		while (AppState.oq < AppState.op)
+		{
+			int before = AppState.oq;
+			Press(Keys.Down, () => AppState.oq == before + 1);
+		}
+		Press(Keys.Enter, () => GameList.i[1].d == "Exit" && AppState.nf == 5);
+		Press(Keys.Escape, () => GameList.i[1].d == "MAME" && AppState.nf == 5);
+	}
+
+	[Fact]
 	public void ExitEntryClosesTheProgram()
 	{
 		while (AppState.oq < AppState.op)
@@ -108,7 +120,8 @@ public class StartMenuTests : IDisposable
 			int before = AppState.oq;
 			Press(Keys.Down, () => AppState.oq == before + 1);
 		}
-		Press(Keys.Enter, () => GameList.i[1].d == "Exit");
+		// The page is open once the view change is done (state 5).
+		Press(Keys.Enter, () => GameList.i[1].d == "Exit" && AppState.nf == 5);
 		while (AppState.oq > 1)
 		{
 			int before = AppState.oq;

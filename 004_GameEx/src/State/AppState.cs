@@ -53,6 +53,8 @@ internal sealed partial class AppState
     public static int dq;
     public static bool ea;
     public static bool jc;
+    /// <summary>B's jc: the theme is set for the view being loaded (RefreshListView clears it on the fade-out).</summary>
+    public static bool jb;
     public static bool lz;
     public static Rectangle ov;
     public static bool tm;
