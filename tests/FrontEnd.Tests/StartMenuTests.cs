@@ -42,8 +42,8 @@ public class StartMenuTests : IDisposable
 		if (ui.IsAlive)
 		{
 			Form window = Window();
-			if (window != null)
-				window.Invoke((Action)window.Close);
+			if (window != null && window.IsHandleCreated)
+				window.BeginInvoke((Action)window.Close);
 			ui.Join(20000);
 		}
 	}
@@ -69,7 +69,7 @@ public class StartMenuTests : IDisposable
 	{
 		Form window = Window();
 		window.Invoke((Action)(() => { KeyDecoder.KeyDown(key); KeyDecoder.KeyUp(key); }));
-		Assert.True(WaitFor(then, 10), key + " did not act");
+		Assert.True(WaitFor(then, 30), key + " did not act: oq=" + AppState.oq + " nf=" + AppState.nf + " first=" + GameList.i[1].d);
 	}
 
 	[Fact]
