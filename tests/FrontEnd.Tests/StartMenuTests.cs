@@ -22,6 +22,7 @@ public class StartMenuTests : IDisposable
 		// An earlier run in this process left its start menu in the state.
 		GameList.i[1].d = "";
 		AppState.nf = 0;
+		AppState.oh = 0;
 		AppState.lv = false;
 		AppState.mr = false;
 		AppState.tm = false;
