@@ -76,13 +76,14 @@ public partial class MainForm
     /// <summary>
     /// Loads the MAME games into GameList.k (LoadGameList, 5 arguments): c() before it creates videos, the rating
     /// service before it walks GameList.k (MainForm.14.2.cs), view 2000 before the lists are rebuilt. With no MAME the
-    /// list is empty: row 1 blank (slot 0 unused), which every caller reads as no MAME games (GameList.k[1].e empty).
+    /// list is empty: rows 1 to 15 blank (slot 0 unused), which every caller reads as no MAME games (GameList.k[1].e
+    /// empty); BuildMenu's multi-player tests read rows 1 to 15 whenever k has more than one row.
     /// </summary>
     private void hi(string filter, string subFilter, string search, bool rebuild, bool keepSelection)
     {
         if (!MameConfigured())
         {
-            GameList.k = new GameList.GameEntry[2];
+            GameList.k = new GameList.GameEntry[16];
             FileHelper.h("MAME not configured: no MAME games");
             return;
         }
