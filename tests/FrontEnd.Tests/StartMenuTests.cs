@@ -19,15 +19,6 @@ public class StartMenuTests : IDisposable
 		while (!File.Exists(Path.Combine(root, "FrontEnd.slnx"))) root = Path.GetDirectoryName(root);
 		AppState.car = Path.Combine(root, "program");
 		AppState.cas = AppState.car + "\\MEDIA";
-		// An earlier run in this process left its start menu in the state.
-		GameList.i[1].d = "";
-		AppState.nf = 0;
-		AppState.oh = 0;
-		AppState.lv = false;
-		AppState.mr = false;
-		AppState.tm = false;
-		AppState.tn = false;
-		LaunchFlags.w = 0;
 		ui = new Thread(() =>
 		{
 			try { Application.Run(new MainForm()); }
@@ -47,6 +38,7 @@ public class StartMenuTests : IDisposable
 				window.BeginInvoke((Action)window.Close);
 			ui.Join(20000);
 		}
+
 	}
 
 	private bool WaitFor(Func<bool> condition, int seconds)
@@ -73,55 +65,40 @@ public class StartMenuTests : IDisposable
 		Assert.True(WaitFor(then, 30), key + " did not act: oq=" + AppState.oq + " nf=" + AppState.nf + " first=" + GameList.i[1].d);
 	}
 
+	// One session through the jobs in the order a user takes them (the logo intro first): a second start of the
+	// program in the same process would not begin from a fresh program's state, so the program runs once.
 	[Fact]
-	public void StartShowsTheStartMenuWithItsCaptions()
+	public void StartMenuArrowsEnterBackAndExit()
 	{
+		// The start menu, captioned from the text table under the start entries' names.
 		Assert.True(Window().Visible);
 		Assert.Equal(1, AppState.oq);
-		// The captions come from the text table under the start entries' names.
 		Assert.Equal(Resources.DefaultStrings.StartMame, GameList.i[1].e);
-		Assert.Equal("CONTROL", GameList.i[AppState.op].d);
-		Assert.Equal(Resources.DefaultStrings.StartControl, GameList.i[AppState.op].e);
-	}
-
-	[Fact]
-	public void ArrowsMoveTheSelectionAndEnterOpensAnEntry()
-	{
 		int last = AppState.op;
+		Assert.Equal("CONTROL", GameList.i[last].d);
+		Assert.Equal(Resources.DefaultStrings.StartControl, GameList.i[last].e);
+
+		// The arrows move the selection; it stops at the first entry.
 		Press(Keys.Down, () => AppState.oq == 2);
 		Press(Keys.Up, () => AppState.oq == 1);
-		// The selection stops at the first entry.
 		Press(Keys.Up, () => AppState.oq == 1 && InputState2.bf == "");
 		while (AppState.oq < last)
 		{
 			int before = AppState.oq;
 			Press(Keys.Down, () => AppState.oq == before + 1);
 		}
-		Press(Keys.Enter, () => GameList.i[1].d == "Exit");
-		Assert.Equal(Resources.DefaultStrings.ExitProgram, GameList.i[1].e);
-	}
 
-	[Fact]
-	public void BackFromAPageReturnsToTheStartMenu()
-	{
-		while (AppState.oq < AppState.op)
-		{
-			int before = AppState.oq;
-			Press(Keys.Down, () => AppState.oq == before + 1);
-		}
+		// ENTER opens the entry's page once the view change is done (state 5); BACK returns to the start menu.
 		Press(Keys.Enter, () => GameList.i[1].d == "Exit" && AppState.nf == 5);
+		Assert.Equal(Resources.DefaultStrings.ExitProgram, GameList.i[1].e);
 		Press(Keys.Escape, () => GameList.i[1].d == "MAME" && AppState.nf == 5);
-	}
 
-	[Fact]
-	public void ExitEntryClosesTheProgram()
-	{
+		// Exit GameEx: the list fades out, then the window closes and Main returns.
 		while (AppState.oq < AppState.op)
 		{
 			int before = AppState.oq;
 			Press(Keys.Down, () => AppState.oq == before + 1);
 		}
-		// The page is open once the view change is done (state 5).
 		Press(Keys.Enter, () => GameList.i[1].d == "Exit" && AppState.nf == 5);
 		while (AppState.oq > 1)
 		{
@@ -129,7 +106,6 @@ public class StartMenuTests : IDisposable
 			Press(Keys.Up, () => AppState.oq == before - 1);
 		}
 		Window().Invoke((Action)(() => { KeyDecoder.KeyDown(Keys.Enter); KeyDecoder.KeyUp(Keys.Enter); }));
-		// The list fades out, then the window closes and Main returns.
 		Assert.True(ui.Join(20000), "the program did not close");
 		Assert.Null(failure);
 		Assert.Equal(0, Application.OpenForms.Count);
