@@ -76,6 +76,27 @@ public class LcdLedPluginTests : IDisposable
     }
 
     [Fact]
+    public void Favourites_system_lists_the_favourites_the_front_end_saved_in_data_db3()
+    {
+        // DATA\data.db3 with table [DATA] as the front end (004) creates and fills it
+        Directory.CreateDirectory(Path.Combine(PluginHost.ProgramDir, "DATA"));
+        using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(PluginHost.ProgramDir, "DATA", "data.db3")))
+        {
+            db.Open();
+            var command = db.CreateCommand();
+            command.CommandText = "CREATE TABLE IF NOT EXISTS [DATA] (EmuNumber INTEGER NOT NULL, RomFile TEXT NOT NULL, Favorite INTEGER DEFAULT 0, TimesPlayed INTEGER DEFAULT 0, MinutesPlayed REAL DEFAULT 0, LastPlayed DATETIME, Video_Position INTEGER, Video_Aspect INTEGER);"
+                + "DELETE FROM [DATA]; INSERT INTO [DATA] (EmuNumber, RomFile, Favorite, TimesPlayed, LastPlayed) VALUES (0, @favourite, 1, 3, @played), (0, @other, 0, 1, @played)";
+            command.Parameters.AddWithValue("@favourite", "pacman.zip");
+            command.Parameters.AddWithValue("@other", "galaga.zip");
+            command.Parameters.AddWithValue("@played", "2026-01-02 10:00:00");
+            command.ExecuteNonQuery();
+        }
+        Assert.True(host.Initialize());
+        object functions = global.GetField("GameExFunctions").GetValue(null);
+        Assert.Equal(new[] { "pacman" }, (string[])functions.GetType().GetMethod("GetGameList").Invoke(functions, new object[] { 1 }));
+    }
+
+    [Fact]
     public void Game_events_light_the_game_profile_over_the_layout_labels_system_and_default_profiles()
     {
         Assert.True(host.Initialize());

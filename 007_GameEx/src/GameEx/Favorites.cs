@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.Collections.Generic;
 
 
@@ -51,19 +51,20 @@ namespace GameEx
 
 		public void GetFavorites(string databasePath)
 		{
-			OleDbConnection myAccessConnection = null;
-			OleDbDataAdapter myAccessCommand = null;
+			SqliteConnection myAccessConnection = null;
+			SqliteDataAdapter myAccessCommand = null;
 			FavoriteNode node = null;
 			DataSet myDataSet = null;
 			DataTable myDataTable = null;
 
-			string connectionString = @"Provider=Microsoft.Jet.OLEDB.4.0; Data Source=" + databasePath;
+			// The front end's SQLite database (DATA\data.db3, table Data); a missing file is not created.
+			string connectionString = "Data Source=" + databasePath + ";FailIfMissing=True";
 			try
 			{
-				myAccessConnection = new OleDbConnection(connectionString);
+				myAccessConnection = new SqliteConnection(connectionString);
 
 				string strAccessSelect = string.Format("SELECT * FROM Data WHERE Favorite = 1");
-				myAccessCommand = new OleDbDataAdapter(strAccessSelect, connectionString);
+				myAccessCommand = new SqliteDataAdapter(strAccessSelect, connectionString);
 
 				myAccessConnection.Open();
 

@@ -21,7 +21,7 @@ namespace GameEx
                 Settings.GameEx.Folders.Config = Path.Combine(Settings.GameEx.Folders.GameEx, "CONFIG");
                 Settings.GameEx.Folders.Data = Path.Combine(Settings.GameEx.Folders.GameEx, "DATA");
                 Settings.GameEx.Files.Config = Path.Combine(Settings.GameEx.Folders.Config, "GameEx.ini");
-                Settings.GameEx.Files.Database = Path.Combine(Settings.GameEx.Folders.Data, "data.mdb");
+                Settings.GameEx.Files.Database = Path.Combine(Settings.GameEx.Folders.Data, "data.db3");
                 Settings.Files.Ini = Path.Combine(pluginDir, "LcdLedPlugin.ini");
                 Settings.Files.LogFile = Path.Combine(pluginDir, "LcdLedPlugin.log");
                 Settings.Files.LEDInputMap = Path.Combine(pluginDir, "LEDInputMap.ini");
