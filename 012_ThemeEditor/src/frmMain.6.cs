@@ -171,7 +171,7 @@ namespace ThemeEditor
                 btnShow, btnLock, btnText, btnChange, btnReload, btnEdit, btnFont });
 
             grpTemplate = new GroupBox { Text = "Templates", Dock = DockStyle.Top, Height = 220 };
-            trvTemplates = new TreeView { Dock = DockStyle.Fill, HideSelection = false, ImageList = iTemplates };
+            trvTemplates = new TreeView { Name = "trvTemplates", Dock = DockStyle.Fill, HideSelection = false, ImageList = iTemplates };
             foreach (string entry in TemplateNodes)
             {
                 string[] parts = entry.Split('|');
@@ -189,7 +189,7 @@ namespace ThemeEditor
             grpTemplate.Controls.Add(trvTemplates);
 
             grpObjectBrowser = new GroupBox { Text = "Objects", Dock = DockStyle.Fill };
-            trvObjectBrowser = new TreeView { Dock = DockStyle.Fill, HideSelection = false, ImageList = iObjects };
+            trvObjectBrowser = new TreeView { Name = "trvObjectBrowser", Dock = DockStyle.Fill, HideSelection = false, ImageList = iObjects };
             foreach (string entry in ObjectBrowserNodes)
             {
                 string[] parts = entry.Split('|');
@@ -459,9 +459,9 @@ namespace ThemeEditor
             }
         }
 
+        /// <summary>The cursor over the selection; the press (DoSelectionByClick) chooses the tool.</summary>
         private void SetCurrentToolCursor(MouseTools tool)
         {
-            Globals.CurrentTool = tool;
             switch (tool)
             {
                 case MouseTools.MoveObject:

@@ -310,7 +310,7 @@ namespace ThemeEditor {
 
         private void PasteObject() {
             if (Globals.MyObjects.IsValidSelection()) {
-                System.Windows.Forms.IDataObject dataObj = System.Windows.Forms.Clipboard.GetDataObject();
+                System.Windows.Forms.IDataObject dataObj = System.Windows.Forms.Clipboard.GetDataObject() ?? new System.Windows.Forms.DataObject();
                 if (dataObj.GetDataPresent(System.Windows.Forms.DataFormats.Bitmap)) {
                     Globals.MyObjects.GetSelectedObject().PasteImage((System.Drawing.Bitmap)dataObj.GetData(System.Windows.Forms.DataFormats.Bitmap));
                     Globals.MyObjects.GetSelectedObject().SetTransparency();

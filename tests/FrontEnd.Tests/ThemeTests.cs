@@ -36,9 +36,9 @@ public class ThemeTests : IDisposable
 		Assert.NotNull(AssetCache.ah);
 		Assert.NotNull(AssetCache.x);
 		Assert.NotNull(AssetCache.ci);
-		// Without Selected1..15 every frame of the bar is Selected.png.
-		Assert.Same(AssetCache.ct, AssetCache.dx);
-		Assert.Same(AssetCache.ct, AssetCache.cbm);
+		// The bar's 30 frames are Selected1..15.png there and back.
+		Assert.Equal(310, AssetCache.ct.cnj.a());
+		Assert.Equal(310, AssetCache.dx.cnj.a());
 
 		AssetCache.LoadBackground(media, PathConstants.BakSelected.Start);
 		Assert.Equal(800, AssetCache.Background.cnj.a());

@@ -106,11 +106,16 @@ namespace ThemeEditor.Tests
         }
 
         [Fact]
-        public void SelectorBarEditorHandsTheBarAndItsFramesToTheObjects()
+        public void SelectorBarEditorHandsTheBarAndItsFramesToTheObjectsOfTheShippedTheme()
         {
             using (var editor = new Session())
             {
-                editor.Open();
+                // The front end's theme, opened through File > Open, whose filter is Theme.ini.
+                string shipped = Path.Combine(Folders.Themes, "Default - Media Center", "Theme.ini");
+                Assert.Contains("Theme.ini", Directory.GetFiles(Path.GetDirectoryName(shipped)).Select(Path.GetFileName));
+                Session.WhenFileDialog(shipped);
+                editor.Form.mnuOpen.PerformClick();
+                Assert.Equal(shipped, Theme.Files.Ini);
                 When<frmSelectorBarEditor>(bar => bar.btnOk.PerformClick());
                 editor.Form.mnuSelectorBarEditor.PerformClick();
                 for (int i = 0; i <= 15; i++)

@@ -82,6 +82,30 @@ namespace ThemeEditor.Tests
         }
 
         [Fact]
+        public void NewThemeConvertsAVersion1ThemeWithTheToolbarImages()
+        {
+            using (var session = new Session())
+            {
+                string old = Path.Combine(session.Root, "Old");
+                Session.MakeTheme(old);
+                File.WriteAllText(Path.Combine(old, "Theme.ini"), "[General]\nVersion=1\nWidth=320\nHeight=240\n");
+                File.Delete(Path.Combine(old, "MEDIA", "TopBarMiddle.png"));
+                File.Delete(Path.Combine(old, "MEDIA", "MediaControlStop.png"));
+                Folders.Themes = session.Root;
+                Session.WhenDialog(dialog =>
+                {
+                    Session.Find<TextBox>(dialog, "txtThemeName").Text = "New";
+                    Session.Find<TextBox>(dialog, "txtThemeSource").Text = old;
+                    Session.Click(dialog, "OK", "Ok");
+                });
+                session.Form.mnuNew.PerformClick();
+                Assert.Equal(4, Theme.Version);
+                Assert.Equal("Top Bar Middle", Globals.MyObjects.GetObjectByCategoryName("TaskBar", "Top Bar Middle").Name);
+                Assert.True(File.Exists(Path.Combine(session.Root, "New", "MEDIA", "MediaControlStop.png")));
+            }
+        }
+
+        [Fact]
         public void SaveWritesTheIniTheChangedImagesAndTheLayouts()
         {
             using (var session = new Session())
@@ -166,30 +190,37 @@ namespace ThemeEditor.Tests
         }
 
         [Fact]
-        public void MouseMovesAndResizesTheSelection()
+        public void MousePressPicksTheObjectAndItsToolThenMovesOrResizes()
         {
             using (var session = new Session())
             {
                 session.Open();
                 ThemeObject list = session.Select("Layout", "List");
+                ThemeObject image = Globals.MyObjects.GetObjectByCategoryName("Layout", "Image");
+                // Hovering over the selection only shows the tool's cursor; the press picks the object and the tool.
                 session.Mouse("Move", MouseButtons.None, 160, 110);
-                Assert.Equal(MouseTools.MoveObject, Globals.CurrentTool);
-                session.Mouse("Down", MouseButtons.Left, 160, 110);
-                session.Mouse("Move", MouseButtons.Left, 170, 115);
-                session.Mouse("Up", MouseButtons.Left, 170, 115);
-                Assert.Equal(new Point(110, 65), new Point(list.X, list.Y));
-                session.Mouse("Move", MouseButtons.None, 229, 115);
-                session.Mouse("Down", MouseButtons.Left, 229, 115);
-                session.Mouse("Move", MouseButtons.Left, 239, 115);
-                session.Mouse("Up", MouseButtons.Left, 239, 115);
-                Assert.Equal(130, list.Width);
+                Assert.Equal(Cursors.SizeAll, session.Form.picMain.Cursor);
+                Assert.Equal(MouseTools.NoTool, Globals.CurrentTool);
+                Point at = new Point(image.X + image.Width / 2, image.Y + image.Height / 2), from = new Point(image.X, image.Y);
+                session.Mouse("Move", MouseButtons.None, at.X, at.Y);
+                session.Mouse("Down", MouseButtons.Left, at.X, at.Y);
+                session.Mouse("Move", MouseButtons.Left, at.X + 10, at.Y + 5);
+                session.Mouse("Up", MouseButtons.Left, at.X + 10, at.Y + 5);
+                Assert.Equal(new Point(from.X + 10, from.Y + 5), new Point(image.X, image.Y));
+                Assert.Equal(new Point(100, 60), new Point(list.X, list.Y));
+                // A press on the List's right edge picks it again and resizes it.
+                session.Mouse("Move", MouseButtons.None, 219, 115);
+                session.Mouse("Down", MouseButtons.Left, 219, 115);
+                session.Mouse("Move", MouseButtons.Left, 229, 115);
+                session.Mouse("Up", MouseButtons.Left, 229, 115);
+                Assert.Equal(new Rectangle(100, 60, 130, 100), new Rectangle(list.X, list.Y, list.Width, list.Height));
                 Assert.Equal("130", session.Form.txtWidth.Text);
                 Assert.True(Globals.bSaveOnExit);
             }
         }
 
         [Fact]
-        public void ArrowKeysNudgeTheSelection()
+        public void ArrowKeysNudgeTheSelectionButMoveThroughTheTrees()
         {
             using (var session = new Session())
             {
@@ -199,6 +230,25 @@ namespace ThemeEditor.Tests
                 session.Key(Keys.Up);
                 Assert.Equal(new Point(101, 59), new Point(list.X, list.Y));
                 Assert.Equal("101", session.Form.txtLeft.Text);
+                foreach (TreeView tree in new[] { session.Form.trvObjectBrowser, session.Form.trvTemplates })
+                {
+                    session.Key(Keys.Down, tree);
+                    Assert.Equal(59, list.Y);
+                }
+            }
+        }
+
+        [Fact]
+        public void PasteOnAnEmptyClipboardDoesNothing()
+        {
+            using (var session = new Session())
+            {
+                session.Open();
+                session.Select("Dialog", "Dialog");
+                Clipboard.Clear();
+                session.Form.mnuPaste.PerformClick();
+                session.Key(Keys.Control | Keys.V);
+                Assert.False(Globals.MyObjects.GetSelectedObject().bImageChanged);
             }
         }
 

@@ -40,8 +40,9 @@ namespace ThemeEditor.Tests
             File.WriteAllText(Path.Combine(config, "GameEx.ini"), "[Emulator_1]\nTitleText=Arcade\n[Emulator_3]\nTitleText=\n");
             Root = Path.Combine(Path.GetTempPath(), "te012-" + Guid.NewGuid().ToString("N"));
             ThemeIni = MakeTheme(Path.Combine(Root, "Small"));
-            // A fresh process: no emulators, nothing to save.
+            // A fresh process: no emulators, no mouse tool, nothing to save.
             Globals.EmulatorList.Clear();
+            Globals.CurrentTool = MouseTools.NoTool;
             Globals.bSaveOnExit = false;
             Form = My.MyProject.Forms.frmMain;
             Form.Show();
@@ -164,9 +165,9 @@ namespace ThemeEditor.Tests
                 .Invoke(Form.tbButtons, new object[] { new ToolStripItemClickedEventArgs(button) });
         }
 
-        public void Key(Keys key)
+        public void Key(Keys key, Control focused = null)
         {
-            Form.ActiveControl = Form.picMain;
+            Form.ActiveControl = focused ?? Form.picMain;
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(Form, new object[] { new KeyEventArgs(key) });
         }
