@@ -92,7 +92,6 @@ public partial class MainForm
     private void pv(ref int view) => LoadScreen(ref view);
     private void pw(ref int view) => LoadScreen(ref view);
     private void vm() => RefreshThemeList();
-    private string gz(string text, string skipTags, string breakTags) => StripAngleTags(text, skipTags, breakTags);
     private string nh(string text, string skipTags, string breakTags) => StripAngleTags(text, skipTags, breakTags);
     private void hd(string gameName, bool launch, bool skipMenu, bool imageLookup, ref string imagePath, bool skipFirstImage, bool checkSnapshots) =>
         BuildDaphneMenu(gameName, launch, skipMenu, imageLookup, ref imagePath, skipFirstImage, checkSnapshots);

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 public partial class MainForm
 {
     // Thread entry points and event handlers.
-    private void gm() => throw new NotImplementedException("gm: the phone / web remote (listener thread)");
     private void sb() => throw new NotImplementedException("sb: launch an external app (thread)");
     private void xc() => throw new NotImplementedException("xc: the start (startup video thread)");
     private void xe() => throw new NotImplementedException("xe: music and jukebox (music loader thread)");
@@ -35,8 +34,6 @@ public partial class MainForm
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
     private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
-    private string ml(Graphics arg0, Image arg1, Point arg2, string arg3) => throw new NotImplementedException("ml: the phone / web remote");
-    private Bitmap mk(string arg0, ref Font arg1, int arg2, int arg3) => throw new NotImplementedException("mk: the phone / web remote");
     private string dn(string arg0, int arg1) => throw new NotImplementedException("dn: snap and preview video creation");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
     private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
@@ -56,7 +53,6 @@ public partial class MainForm
     private int dg(int arg0) => throw new NotImplementedException("dg: the main loop (RunLoop)");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
-    private void ss(string arg0, bool arg1) => throw new NotImplementedException("ss: snap and preview video creation");
     private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
     private void tb() => throw new NotImplementedException("tb: launch a Daphne game");
     private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
@@ -87,7 +83,6 @@ public partial class MainForm
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void mv() => throw new NotImplementedException("mv: launch a game");
     private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
-    private void gr(Socket arg0, string arg1, string arg2, int arg3, string arg4) => throw new NotImplementedException("gr: the phone / web remote");
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void sk(string arg0) => throw new NotImplementedException("sk: themes");
     private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
@@ -111,8 +106,6 @@ public partial class MainForm
     private void bw(int arg0) => throw new NotImplementedException("bw: the game list of one emulator");
     private bool fm(string arg0) => throw new NotImplementedException("fm: media servers and media items");
     private void hy() => throw new NotImplementedException("hy: media servers and media items");
-    private string gv(string arg0) => throw new NotImplementedException("gv: the phone / web remote");
-    private int ha(string arg0, string arg1, int arg2) => throw new NotImplementedException("ha: the phone / web remote");
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
     private void li(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("li: launch a Daphne game");
@@ -142,11 +135,6 @@ public partial class MainForm
     private string MAMEEnd() => throw new NotImplementedException("MAMEEnd: launch a MAME game");
     private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
     private void dc(bool arg0, int arg1, string arg2, string arg3, string arg4, string arg5, bool arg6, bool arg7, bool arg8, bool arg9, bool arg10, bool arg11) => throw new NotImplementedException("dc: launch a game");
-    private string hb(string arg0) => throw new NotImplementedException("hb: the phone / web remote");
-    private void le(object arg0, bool arg1) => throw new NotImplementedException("le: the phone / web remote");
-    private string gy(string arg0) => throw new NotImplementedException("gy: the phone / web remote");
-    private void gt(Socket arg0, byte[] arg1) => throw new NotImplementedException("gt: the phone / web remote");
-    private Bitmap hc(int arg0, int arg1, string arg2, bool arg3) => throw new NotImplementedException("hc: the phone / web remote");
     private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
     private void to(DateTime arg0, string arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("to: act on selection");
     private object rt(string arg0, object arg1, bool arg2) => throw new NotImplementedException("rt: launch a Daphne game");
@@ -248,8 +236,6 @@ public partial class MainForm
     private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");
     private void mf() => throw new NotImplementedException("mf: the screen overlay (DrawOverlay)");
     private void ak(bool arg0) => throw new NotImplementedException("ak: the page list");
-    private bool gk(string arg0) => throw new NotImplementedException("gk: the phone / web remote");
-    private void gs(Socket arg0, string arg1) => throw new NotImplementedException("gs: the phone / web remote");
     private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
     private void qq() => throw new NotImplementedException("qq: act on selection");
     private void rj(bool arg0) => throw new NotImplementedException("rj: act on selection");
