@@ -52,7 +52,7 @@ public partial class MainForm
         {
             CommandHub.c.Dispose();
         }
-        CommandHub.c = new MediaEngine(this, AppState.fd, AppState.fc, AppState.jc, !Options.c, softwareVertices, multiSample);
+        CommandHub.c = new GraphicsContext(this, AppState.fd, AppState.fc, AppState.jc, !Options.c, softwareVertices, multiSample);
         // The frame rate RunLoop paces its passes to: the display's refresh rate (the renderer stand-in presents at 60 Hz).
         AppState.cg = 60d;
         AssetCache.LoadTheme(AppState.car + PathConstants.c);
@@ -65,6 +65,9 @@ public partial class MainForm
         LoadGlyphSheets();
         // The background shown went with the old renderer: lf loads it again (on a restart, from the theme chosen).
         AppState.jj = PathConstants.BakSelected.notselected;
+        // The weather page's card on this renderer (its icon is a texture): [Weather] Code, Metric, the icons in MEDIA\WEATHER.
+        CommandHub.k?.ReleaseIcon();
+        CommandHub.k = new WeatherOverlay((GraphicsContext)CommandHub.c, AppState.be.a("Weather", "Code", "London"), FontFactory.h, BoolParser.dgx(AppState.be.a("Weather", "Metric", "True")), AppState.car + "\\MEDIA\\WEATHER\\");
     }
 
     /// <summary>Shows a view: AppState.te becomes view and the change begins (state 16, as HOME begins it): RefreshListView

@@ -1,5 +1,7 @@
 using System;
 using UnityEngine;
+using ImageView = PageImage;
+using TextDrawer = TextPainter;
 
 /// <summary>
 /// Holds the conditions for one city and the icon picked from iconFolder. FetchWeather fills the
@@ -66,9 +68,9 @@ internal sealed class WeatherOverlay
             try
             {
                 if (useMetric)
-                    response = GraphicsContext.a("https://api.openweathermap.org/data/2.5/weather?q=" + location + "&units=metric&appid=" + apiKey);
+                    response = GraphicsContext.a(AppState.be.a("Weather", "ServiceURL", "https://api.openweathermap.org/data/2.5/weather") + "?q=" + location + "&units=metric&appid=" + apiKey);
                 else
-                    response = GraphicsContext.a("https://api.openweathermap.org/data/2.5/weather?q=" + location + "&units=imperial&appid=" + apiKey);
+                    response = GraphicsContext.a(AppState.be.a("Weather", "ServiceURL", "https://api.openweathermap.org/data/2.5/weather") + "?q=" + location + "&units=imperial&appid=" + apiKey);
             }
             catch (Exception exc)
             {
@@ -155,6 +157,8 @@ internal sealed class WeatherOverlay
             else hasData = false;
         }
     }
+
+    public void a(int x, int y, int size, string message) => DrawCard(x, y, size, message);
 
     public void DrawCard(int x, int y, int size, string message)
     {

@@ -156,8 +156,8 @@ internal class CommandHub
     public static SharpDX.Direct3D9.Effect g;
     // The list's album view (AppState.sj), made with the class.
     public static AlbumView j = new AlbumView();
-    // The weather page's card (view 1170; the menus list the page while it exists). Nothing in the program makes it.
-    public static WeatherCard k;
+    // The weather page's card (view 1170; the menus list the page while it exists), made with the renderer (js).
+    public static WeatherOverlay k;
 
     public static MediaEngine CommandSender
     {

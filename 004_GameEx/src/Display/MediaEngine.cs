@@ -8,7 +8,7 @@ using SharpDX.Mathematics.Interop;
 /// The renderer: a Direct3D 9 device on the window (CommandHub.c), the sprite that draws the
 /// textures, the render target the frame draws into, the screen angle and the fade level.
 /// </summary>
-internal sealed class MediaEngine : IDisposable
+internal class MediaEngine : IDisposable
 {
     readonly Control window;
     readonly Direct3D direct3D = new Direct3D();
@@ -162,5 +162,28 @@ internal sealed class MediaEngine : IDisposable
         Sprite.Dispose();
         device.Dispose();
         direct3D.Dispose();
+    }
+}
+
+/// <summary>The renderer under the Unity port's name (WeatherOverlay's), with that version's letters and its web fetch.</summary>
+internal sealed class GraphicsContext : MediaEngine
+{
+    public GraphicsContext(Control window, int width, int height, bool windowed, bool vsync, bool softwareVertices, bool multiSample)
+        : base(window, width, height, windowed, vsync, softwareVertices, multiSample)
+    {
+    }
+
+    // Set when the weather card draws; nothing reads it.
+    public new bool n;
+    public bool csx() => ag();
+    public int b() => AppState.fd;
+    public int c() => AppState.fc;
+    /// <summary>The text colour at alpha (times the card's alpha cll).</summary>
+    public Color a(byte alpha) => Color.FromArgb(alpha * cll / 255, Color.White);
+
+    public static string a(string url)
+    {
+        using (var client = new System.Net.WebClient())
+            return client.DownloadString(url);
     }
 }

@@ -162,6 +162,10 @@ internal sealed class PageImage : IDisposable
     }
 
     /// <summary>Releases the texture.</summary>
+    // The Unity port's ImageView calls (WeatherOverlay's icon).
+    public void ReleaseResources() => y();
+    public void DrawRectF(Rectangle destination, byte alpha) => q(destination, alpha);
+
     public void y()
     {
         texture.Dispose();

@@ -66,6 +66,11 @@ internal sealed class TextPainter
         return (int)Math.Ceiling(a(text).Width * fit);
     }
 
+    // The port's TextDrawer calls (WeatherOverlay): the text at a height, in white at alpha or in a colour; its width.
+    public void a(string text, int x, int y, float height, int alpha) => a(text, x, y, height, false, alpha);
+    public int a(string text, int x, int y, float height, bool alignRight, int alpha) => a(text, x, y, height, alignRight, Color.FromArgb(alpha, Color.White));
+    public int a(string text, int x, int y, float height, bool alignRight, Color color) => a(text, x, y, (int)height, alignRight, color, 1f, false);
+
     public void Draw(string text, int x, int y, bool alignRight, Color color, int scale)
     {
         a(text, x, y, alignRight, color, scale);

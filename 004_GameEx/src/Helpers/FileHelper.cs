@@ -52,3 +52,15 @@ internal sealed class Logger : FileLogHelper
 	public static StreamReader OpenReader(string path) => OpenTextReader(path);
 	public static string dhq(string path) => ResolveCasePath(path);
 }
+
+/// <summary>The log under the Unity port's name: a caught exception is logged (and is VB's Err until a() clears it).</summary>
+internal sealed class ErrorLog : FileLogHelper
+{
+	public static void a(System.Exception exception)
+	{
+		Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(exception);
+		WriteLog(exception.Message);
+	}
+
+	public static void a() => Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
+}

@@ -37,6 +37,7 @@ internal class StringUtil
 	public static int bm(Array a, int rank) => Information.UBound(a, rank);
 	public static string @as(string text, string find, string replacement) => Strings.Replace(text, find, replacement);
 	public static int af(string text, string find) => Strings.InStr(text, find);
+	public static int a(string left, string right, bool textCompare) => StringCompare.a(left, right, textCompare);
 	public static int ae(int start, string text, string find) => Strings.InStr(start, text, find);
 	public static int ac(string text, string find) => Strings.InStrRev(text, find);
 	public static int ad(string text, string find, int start) => Strings.InStrRev(text, find, start);
@@ -167,4 +168,19 @@ internal sealed class ArrayUtil : StringUtil
 	/// <summary>How many times find stands in text (the ':' count the path checks refuse above a limit).</summary>
 	public static new int af(string text, string find) => string.IsNullOrEmpty(text) ? 0 : (text.Length - text.Replace(find, "").Length) / find.Length;
 	public static int CountOf(string text, string find) => af(text, find);
+}
+
+/// <summary>StringUtil under the Unity port's name (WeatherOverlay's), with that version's letters.</summary>
+internal sealed class PathUtil : StringUtil
+{
+	public static int b(string text) => ai(text);
+	public static new string c(string text) => ba(text);
+	public static string a(string text, int length) => au(text, length);
+	public static string a(string text, int start, int length) => aq(text, start, length);
+	public static string a(string text, string find, string replacement) => @as(text, find, replacement);
+	public static string a(int code) => v(code);
+	public static int a(string text, string find) => af(text, find);
+	public static int a(int start, string text, string find) => ae(start, text, find);
+	public static long a(int interval, DateTime date1, DateTime date2, int dayOfWeek, int weekOfYear) => bp(interval, date1, date2, dayOfWeek, weekOfYear);
+	public static DateTime cui() => bt();
 }
