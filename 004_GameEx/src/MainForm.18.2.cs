@@ -657,7 +657,7 @@ public partial class MainForm
                     }
 
                     this.WrapTextIntoLines(AppState.td, 10, this.StripNonAscii(this.StripAmpersandTags(feed.Tables["items"].Rows[item]["title"].ToString() + " ", "<a href>", "http:<P></P><BR></TD><BR />")), -1);
-                    foreach (object line in AppState.kp)
+                    foreach (object line in AppState.ko)
                     {
                         GameList.i[row].e = line.ToString() + " ";
                         // Links pass through the same @as call here, on the label row and in the
@@ -678,7 +678,7 @@ public partial class MainForm
                         if (StringCompare.a(StringUtil.ba(StringUtil.@as(StringUtil.@as(StringUtil.@as(lines[AppState.hb], " ", ""), StringUtil.cdu, ""), StringUtil.cdr, "")), "", false) != 0)
                         {
                             this.WrapTextIntoLines(AppState.td, 10, lines[AppState.hb], -1);
-                            foreach (object line in AppState.kp)
+                            foreach (object line in AppState.ko)
                             {
                                 // A row just before whose e is only spaces is overwritten instead
                                 // of kept, so blank rows do not pile up between blocks.

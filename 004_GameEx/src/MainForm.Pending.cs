@@ -62,7 +62,6 @@ public partial class MainForm
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
     private bool NeedsSystemFont(string text) => ut(text);
     private void SetStatus(string arg0) => throw new NotImplementedException("SetStatus: the MAME list");
-    private string wb(string arg0) => throw new NotImplementedException("wb: news and video feeds");
     private void jd() => throw new NotImplementedException("jd: the game list of one emulator");
     private int iw(string arg0) => throw new NotImplementedException("iw: the game list of one emulator");
     private string wf(string arg0) => throw new NotImplementedException("wf: the game list of one emulator");
@@ -77,7 +76,6 @@ public partial class MainForm
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
     private void vz(string arg0, string arg1) => throw new NotImplementedException("vz: artwork download and scan");
     private void sx() => throw new NotImplementedException("sx: return from a game");
-    private void qw() => throw new NotImplementedException("qw: news and video feeds");
     private void ww(bool arg0, bool arg1) => throw new NotImplementedException("ww: snap and preview video creation");
     private bool fl(string arg0) => throw new NotImplementedException("fl: media servers and media items");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
@@ -90,14 +88,12 @@ public partial class MainForm
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
     private void WriteNotFoundMarker(string arg0) => throw new NotImplementedException("WriteNotFoundMarker: artwork download and scan");
     private void rl() => throw new NotImplementedException("rl: the main loop (RunLoop)");
-    private void qv(object arg0, string arg1, bool arg2) => throw new NotImplementedException("qv: load a view (LoadScreen)");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
     private void Keys8p() => throw new NotImplementedException("Keys8p: act on selection");
     private void Keys11p(object arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("Keys11p: act on selection");
     private bool wa(string arg0, string arg1) => throw new NotImplementedException("wa: artwork download and scan");
     private object ob() => throw new NotImplementedException("ob: return from a game");
-    private void lm(bool arg0) => throw new NotImplementedException("lm: news and video feeds");
     private void bk() => throw new NotImplementedException("bk: snap and preview video creation");
     private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
@@ -191,7 +187,6 @@ public partial class MainForm
     private void ig(int arg0) => throw new NotImplementedException("ig: load a view (LoadScreen)");
     private void wu(bool arg0) => throw new NotImplementedException("wu: load a view (LoadScreen)");
     private void sz() => throw new NotImplementedException("sz: load a view (LoadScreen)");
-    private void xm() => throw new NotImplementedException("xm: load a view (LoadScreen)");
     private void cz() => throw new NotImplementedException("cz: load a view (LoadScreen)");
     private void po(bool arg0) => throw new NotImplementedException("po: videos");
     private void RefreshItems(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("RefreshItems: pictures");
@@ -231,7 +226,6 @@ public partial class MainForm
     private void ProcessKeyBoardCommands() => throw new NotImplementedException("ProcessKeyBoardCommands: launch a MAME game");
     private void CheckGameJustPlayedStatus(bool arg0) => throw new NotImplementedException("CheckGameJustPlayedStatus: launch a MAME game");
     private void CloseGame() => throw new NotImplementedException("CloseGame: launch a MAME game");
-    private void qp(ref int arg0, object arg1) => throw new NotImplementedException("qp: navigate lists");
     private void sl() => throw new NotImplementedException("sl: the screen overlay (DrawOverlay)");
     private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");
     private void mf() => throw new NotImplementedException("mf: the screen overlay (DrawOverlay)");
@@ -348,10 +342,8 @@ public partial class MainForm
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void tb(bool flag) => throw new NotImplementedException("tb: launch a Daphne game");
-    private string sp(string text) => throw new NotImplementedException("sp: news and video feeds");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void mt(bool flag, string text) => throw new NotImplementedException("mt: launch a Daphne game");
-    private string qw(string text, string label, bool flag) => throw new NotImplementedException("qw: news and video feeds");
     private void qa(string tag, string location, int index) => throw new NotImplementedException("qa: act on selection");
     private void of(string title, string text1, string text2, string text3) => throw new NotImplementedException("of: act on selection");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");

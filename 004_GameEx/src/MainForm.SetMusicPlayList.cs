@@ -53,14 +53,14 @@ public partial class MainForm : global::System.Windows.Forms.Form
 			if (0 == global::StringCompare.a(query, "", false) || true)
 			{
 				// The first request is always replaced by the 1-result or 3-result request below.
-				text2 = this.wb("https://youtube.googleapis.com/youtube/v3/search?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=30&key=" + this.asj);
+				text2 = this.wb(global::AppState.be.a("YouTube", "SearchURL", "https://youtube.googleapis.com/youtube/v3/search") + "?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=30&key=" + this.asj);
 				if (firstOnly)
 				{
-					text2 = this.wb("https://youtube.googleapis.com/youtube/v3/search?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=1&key=" + this.asj);
+					text2 = this.wb(global::AppState.be.a("YouTube", "SearchURL", "https://youtube.googleapis.com/youtube/v3/search") + "?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=1&key=" + this.asj);
 				}
 				else
 				{
-					text2 = this.wb("https://youtube.googleapis.com/youtube/v3/search?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=3&key=" + this.asj);
+					text2 = this.wb(global::AppState.be.a("YouTube", "SearchURL", "https://youtube.googleapis.com/youtube/v3/search") + "?part=snippet&order=Relevance&q=" + text + "&type=video&maxResults=3&key=" + this.asj);
 				}
 			}
 			if (0 >= global::StringUtil.af(text2, "videoId") && firstOnly)

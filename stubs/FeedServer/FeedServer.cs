@@ -1,8 +1,8 @@
 // Stand-in for the web services 004's front end reads (the weather service, the RSS news and video feeds, the YouTube
 // search and playlists), which can't be had here: an HTTP server on 127.0.0.1 that answers each GET from the files of
 // the folder it is given. Usage: FeedServer.exe <folder> <port>.
-// GET /a/b?q=x answers the file <folder>/a/b/x when there is one (the query's first value names it), else
-// <folder>/a/b; else 404. Each request is written to the console.
+// GET /a/b?q=x answers the file <folder>/a/b/x when there is one (the query's q names it: the city, the search),
+// else <folder>/a/b; else 404. Each request is written to the console.
 using System;
 using System.IO;
 using System.Net;
@@ -21,8 +21,7 @@ internal static class FeedServer
         {
             HttpListenerContext context = listener.GetContext();
             string path = Path.GetFullPath(Path.Combine(folder, Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/')));
-            string[] query = context.Request.Url.Query.TrimStart('?').Split('&');
-            string named = Path.Combine(path, Uri.UnescapeDataString(query[0].Substring(query[0].IndexOf('=') + 1).Replace('+', ' ')));
+            string named = Path.Combine(path, context.Request.QueryString["q"] ?? "");
             string file = File.Exists(named) ? named : File.Exists(path) ? path : null;
             Console.WriteLine(context.Request.Url.PathAndQuery + (file == null ? " 404" : " " + file));
             byte[] body = file != null && file.StartsWith(folder) ? File.ReadAllBytes(file) : Encoding.ASCII.GetBytes("Not found");
