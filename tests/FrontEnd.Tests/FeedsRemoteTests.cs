@@ -1,0 +1,160 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Xunit;
+
+// The web remote, the weather page and the news page, each in a program run (ProgramRun) as its user has it; the web
+// services are the stand-in stubs/FeedServer, answering from the files a run gives it.
+public class FeedsRemoteTests
+{
+	private static int FreePort()
+	{
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+
+	// Started, and the start menu's first list loaded (the loop's first passes validate the emulators first).
+	private static void Start(ProgramRun run)
+	{
+		run.Start();
+		System.Threading.Thread.Sleep(3000);
+	}
+
+	private static string Get(int port, string path)
+	{
+		// An empty answer (getinfo while the list loads) closes the connection without one.
+		try
+		{
+			using (var client = new WebClient())
+				return client.DownloadString("http://127.0.0.1:" + port + "/" + path);
+		}
+		catch (WebException)
+		{
+			return "";
+		}
+	}
+
+	// The stand-in serving the run's folder "feeds"; its record (one line a request) in Requests.
+	private sealed class Feeds : IDisposable
+	{
+		public readonly int Port = FreePort();
+		private readonly Process process;
+		private readonly StringBuilder requests = new StringBuilder();
+
+		public Feeds(ProgramRun run)
+		{
+			var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedServer.exe") + "\" \"" + run.PathOf("feeds") + "\" " + Port) { UseShellExecute = false, RedirectStandardOutput = true };
+			process = Process.Start(info);
+			process.OutputDataReceived += (s, e) => { lock (requests) requests.AppendLine(e.Data); };
+			process.BeginOutputReadLine();
+			run.WaitFor(() => Requests.Contains("listening"), 20, "the feed server did not start");
+		}
+
+		public string Requests { get { lock (requests) return requests.ToString(); } }
+
+		public void Dispose()
+		{
+			if (!process.HasExited) process.Kill();
+		}
+	}
+
+	[Fact]
+	public void WebRemoteAnswersItsPagesRefusesPathsOutsideItsRootAndMovesTheList()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = FreePort();
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
+			Start(run);
+			Assert.Contains("builtin-gxcontrol2", Get(port, ""));
+			// The path as sent (an HTTP client would drop the dots): HandleRequest's IsUnderWebRoot refuses it.
+			using (var socket = new TcpClient("127.0.0.1", port))
+			{
+				byte[] request = Encoding.ASCII.GetBytes("GET /../CONFIG/GameEx.ini HTTP/1.1\r\nHost: x\r\n\r\n");
+				socket.GetStream().Write(request, 0, request.Length);
+				string answer = new StreamReader(socket.GetStream()).ReadToEnd();
+				Assert.StartsWith("HTTP/1.1 404 Not Found", answer);
+				Assert.DoesNotContain("GameExTender", answer);
+			}
+			Assert.Equal("MAME", Get(port, "getinfo"));
+			Get(port, "gameexcmd?control=DOWN");
+			run.WaitFor(() => Get(port, "getinfo") == "Favorites", 10, "the remote's DOWN did not move the list");
+		}
+	}
+
+	[Fact]
+	public void WeatherPageShowsTheConditionsOfTheConfiguredCity()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("feeds/weather/Paris", "{\"weather\":[{\"id\":500,\"main\":\"Rain\",\"icon\":\"10d\"}],\"main\":{\"temp\":11.6,\"feels_like\":10.9,\"humidity\":81},\"wind\":{\"speed\":4.6,\"deg\":240},\"name\":\"Paris\",\"cod\":200}");
+			Directory.CreateDirectory(run.PathOf("MEDIA/WEATHER"));
+			using (var icon = new Bitmap(32, 32))
+			using (Graphics graphics = Graphics.FromImage(icon))
+			{
+				graphics.Clear(Color.Yellow);
+				icon.Save(run.PathOf("MEDIA/WEATHER/10d.png"));
+			}
+			using (var feeds = new Feeds(run))
+			{
+				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[Weather]\nCode=Paris\nServiceURL=http://127.0.0.1:" + feeds.Port + "/weather\n");
+				Start(run);
+				// More Games & Programs, then its third entry (Themes, Statistics, Weather).
+				run.Key("Down", "Down", "Down", "Down", "Return");
+				System.Threading.Thread.Sleep(2000);
+				run.Key("Down", "Down", "Return");
+				run.WaitFor(() => feeds.Requests.Contains("/weather?q=Paris&units=metric"), 20, "the weather was not asked for: " + feeds.Requests);
+				// The icon of the conditions the stand-in gave is on the screen.
+				run.WaitFor(() => YellowPixels(run) > 500, 10, "the conditions' icon is not shown");
+			}
+		}
+	}
+
+	private static int YellowPixels(ProgramRun run)
+	{
+		string shot = run.PathOf("shot.png");
+		Process.Start(new ProcessStartInfo("import", "-window root \"" + shot + "\"") { UseShellExecute = false }).WaitForExit();
+		int count = 0;
+		using (var image = new Bitmap(shot))
+			for (int y = 0; y < image.Height; y += 2)
+				for (int x = 0; x < image.Width; x += 2)
+				{
+					Color pixel = image.GetPixel(x, y);
+					if (pixel.R > 240 && pixel.G > 240 && pixel.B < 20) count++;
+				}
+		return count;
+	}
+
+	[Fact]
+	public void NewsPageListsTheFeedsAndAnItemsText()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("feeds/news/arcade.xml", "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>Arcade News</title><description>d</description>" +
+				"<item><title>High score broken</title><link>http://127.0.0.1/1</link><description>A new record.</description></item></channel></rss>");
+			run.Write("feeds/news/broken.txt", "not a feed");
+			run.Write("CONFIG/CustomMenu.ini", "[General]\nEnabled=True\n[ROOT]\nTitle=Main\nITEM_1=14,News\n");
+			int port = FreePort();
+			using (var feeds = new Feeds(run))
+			{
+				string news = "http://127.0.0.1:" + feeds.Port + "/news/";
+				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n[news]\nURL_1=" + news + "broken.txt\nURL_2=" + news + "arcade.xml\n");
+				Start(run);
+				run.Key("Return");
+				run.WaitFor(() => Get(port, "getinfo") == "Arcade News", 20, "the news feed is not listed");
+				// A feed address that answers no XML: the code's own message, and the other feeds still listed.
+				Assert.Contains("News Reader: Error Downloading Feed: " + news + "broken.txt", run.Log);
+				System.Threading.Thread.Sleep(1500);
+				run.Key("Return");
+				run.WaitFor(() => Get(port, "getinfo").Trim() == "High score broken", 20, "the feed's items are not shown");
+			}
+		}
+	}
+}
