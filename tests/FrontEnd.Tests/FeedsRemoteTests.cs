@@ -112,23 +112,25 @@ public class FeedsRemoteTests
 				run.Key("Down", "Down", "Return");
 				run.WaitFor(() => feeds.Requests.Contains("/weather?q=Paris&units=metric"), 20, "the weather was not asked for: " + feeds.Requests);
 				// The icon of the conditions the stand-in gave is on the screen.
-				run.WaitFor(() => YellowPixels(run) > 500, 10, "the conditions' icon is not shown");
+				run.WaitFor(() => YellowPixels() > 500, 10, "the conditions' icon is not shown");
 			}
 		}
 	}
 
-	private static int YellowPixels(ProgramRun run)
+	private static int YellowPixels()
 	{
-		string shot = run.PathOf("shot.png");
-		Process.Start(new ProcessStartInfo("import", "-window root \"" + shot + "\"") { UseShellExecute = false }).WaitForExit();
 		int count = 0;
-		using (var image = new Bitmap(shot))
+		using (var image = new Bitmap(1280, 1024))
+		{
+			using (Graphics graphics = Graphics.FromImage(image))
+				graphics.CopyFromScreen(0, 0, 0, 0, image.Size);
 			for (int y = 0; y < image.Height; y += 2)
 				for (int x = 0; x < image.Width; x += 2)
 				{
 					Color pixel = image.GetPixel(x, y);
 					if (pixel.R > 240 && pixel.G > 240 && pixel.B < 20) count++;
 				}
+		}
 		return count;
 	}
 
