@@ -10,7 +10,6 @@ using System.Windows.Forms;
 public partial class MainForm
 {
     // Thread entry points and event handlers.
-    private void gm() => throw new NotImplementedException("gm: the phone / web remote (listener thread)");
     private void sb() => throw new NotImplementedException("sb: launch an external app (thread)");
     private void xc() => throw new NotImplementedException("xc: the start (startup video thread)");
     private void xe() => throw new NotImplementedException("xe: music and jukebox (music loader thread)");
@@ -35,8 +34,6 @@ public partial class MainForm
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
     private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
-    private string ml(Graphics arg0, Image arg1, Point arg2, string arg3) => throw new NotImplementedException("ml: the phone / web remote");
-    private Bitmap mk(string arg0, ref Font arg1, int arg2, int arg3) => throw new NotImplementedException("mk: the phone / web remote");
     private string dn(string arg0, int arg1) => throw new NotImplementedException("dn: snap and preview video creation");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
     private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
@@ -56,7 +53,6 @@ public partial class MainForm
     private int dg(int arg0) => throw new NotImplementedException("dg: the main loop (RunLoop)");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
-    private void ss(string arg0, bool arg1) => throw new NotImplementedException("ss: snap and preview video creation");
     private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
     private void tb() => throw new NotImplementedException("tb: launch a Daphne game");
     private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
@@ -66,7 +62,6 @@ public partial class MainForm
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
     private bool NeedsSystemFont(string text) => ut(text);
     private void SetStatus(string arg0) => throw new NotImplementedException("SetStatus: the MAME list");
-    private string wb(string arg0) => throw new NotImplementedException("wb: news and video feeds");
     private void jd() => throw new NotImplementedException("jd: the game list of one emulator");
     private int iw(string arg0) => throw new NotImplementedException("iw: the game list of one emulator");
     private string wf(string arg0) => throw new NotImplementedException("wf: the game list of one emulator");
@@ -81,13 +76,11 @@ public partial class MainForm
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
     private void vz(string arg0, string arg1) => throw new NotImplementedException("vz: artwork download and scan");
     private void sx() => throw new NotImplementedException("sx: return from a game");
-    private void qw() => throw new NotImplementedException("qw: news and video feeds");
     private void ww(bool arg0, bool arg1) => throw new NotImplementedException("ww: snap and preview video creation");
     private bool fl(string arg0) => throw new NotImplementedException("fl: media servers and media items");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void mv() => throw new NotImplementedException("mv: launch a game");
     private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
-    private void gr(Socket arg0, string arg1, string arg2, int arg3, string arg4) => throw new NotImplementedException("gr: the phone / web remote");
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void sk(string arg0) => throw new NotImplementedException("sk: themes");
     private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
@@ -95,14 +88,12 @@ public partial class MainForm
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
     private void WriteNotFoundMarker(string arg0) => throw new NotImplementedException("WriteNotFoundMarker: artwork download and scan");
     private void rl() => throw new NotImplementedException("rl: the main loop (RunLoop)");
-    private void qv(object arg0, string arg1, bool arg2) => throw new NotImplementedException("qv: load a view (LoadScreen)");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
     private void Keys8p() => throw new NotImplementedException("Keys8p: act on selection");
     private void Keys11p(object arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("Keys11p: act on selection");
     private bool wa(string arg0, string arg1) => throw new NotImplementedException("wa: artwork download and scan");
     private object ob() => throw new NotImplementedException("ob: return from a game");
-    private void lm(bool arg0) => throw new NotImplementedException("lm: news and video feeds");
     private void bk() => throw new NotImplementedException("bk: snap and preview video creation");
     private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
@@ -111,8 +102,6 @@ public partial class MainForm
     private void bw(int arg0) => throw new NotImplementedException("bw: the game list of one emulator");
     private bool fm(string arg0) => throw new NotImplementedException("fm: media servers and media items");
     private void hy() => throw new NotImplementedException("hy: media servers and media items");
-    private string gv(string arg0) => throw new NotImplementedException("gv: the phone / web remote");
-    private int ha(string arg0, string arg1, int arg2) => throw new NotImplementedException("ha: the phone / web remote");
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
     private void li(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("li: launch a Daphne game");
@@ -142,11 +131,6 @@ public partial class MainForm
     private string MAMEEnd() => throw new NotImplementedException("MAMEEnd: launch a MAME game");
     private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
     private void dc(bool arg0, int arg1, string arg2, string arg3, string arg4, string arg5, bool arg6, bool arg7, bool arg8, bool arg9, bool arg10, bool arg11) => throw new NotImplementedException("dc: launch a game");
-    private string hb(string arg0) => throw new NotImplementedException("hb: the phone / web remote");
-    private void le(object arg0, bool arg1) => throw new NotImplementedException("le: the phone / web remote");
-    private string gy(string arg0) => throw new NotImplementedException("gy: the phone / web remote");
-    private void gt(Socket arg0, byte[] arg1) => throw new NotImplementedException("gt: the phone / web remote");
-    private Bitmap hc(int arg0, int arg1, string arg2, bool arg3) => throw new NotImplementedException("hc: the phone / web remote");
     private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
     private void to(DateTime arg0, string arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("to: act on selection");
     private object rt(string arg0, object arg1, bool arg2) => throw new NotImplementedException("rt: launch a Daphne game");
@@ -203,7 +187,6 @@ public partial class MainForm
     private void ig(int arg0) => throw new NotImplementedException("ig: load a view (LoadScreen)");
     private void wu(bool arg0) => throw new NotImplementedException("wu: load a view (LoadScreen)");
     private void sz() => throw new NotImplementedException("sz: load a view (LoadScreen)");
-    private void xm() => throw new NotImplementedException("xm: load a view (LoadScreen)");
     private void cz() => throw new NotImplementedException("cz: load a view (LoadScreen)");
     private void po(bool arg0) => throw new NotImplementedException("po: videos");
     private void RefreshItems(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("RefreshItems: pictures");
@@ -243,13 +226,10 @@ public partial class MainForm
     private void ProcessKeyBoardCommands() => throw new NotImplementedException("ProcessKeyBoardCommands: launch a MAME game");
     private void CheckGameJustPlayedStatus(bool arg0) => throw new NotImplementedException("CheckGameJustPlayedStatus: launch a MAME game");
     private void CloseGame() => throw new NotImplementedException("CloseGame: launch a MAME game");
-    private void qp(ref int arg0, object arg1) => throw new NotImplementedException("qp: navigate lists");
     private void sl() => throw new NotImplementedException("sl: the screen overlay (DrawOverlay)");
     private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");
     private void mf() => throw new NotImplementedException("mf: the screen overlay (DrawOverlay)");
     private void ak(bool arg0) => throw new NotImplementedException("ak: the page list");
-    private bool gk(string arg0) => throw new NotImplementedException("gk: the phone / web remote");
-    private void gs(Socket arg0, string arg1) => throw new NotImplementedException("gs: the phone / web remote");
     private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
     private void qq() => throw new NotImplementedException("qq: act on selection");
     private void rj(bool arg0) => throw new NotImplementedException("rj: act on selection");
@@ -362,10 +342,8 @@ public partial class MainForm
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void tb(bool flag) => throw new NotImplementedException("tb: launch a Daphne game");
-    private string sp(string text) => throw new NotImplementedException("sp: news and video feeds");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void mt(bool flag, string text) => throw new NotImplementedException("mt: launch a Daphne game");
-    private string qw(string text, string label, bool flag) => throw new NotImplementedException("qw: news and video feeds");
     private void qa(string tag, string location, int index) => throw new NotImplementedException("qa: act on selection");
     private void of(string title, string text1, string text2, string text3) => throw new NotImplementedException("of: act on selection");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
