@@ -380,12 +380,13 @@ namespace ExtThemes
             {
             }
 
-            if (!Directory.Exists(Application.StartupPath + "\\Themes"))
-                Directory.CreateDirectory(Application.StartupPath + "\\Themes");
+            string themes = inireadernet.ExistingCase(Application.StartupPath + "\\Themes");
+            if (!Directory.Exists(themes))
+                Directory.CreateDirectory(themes);
             try
             {
-                Directory.SetCurrentDirectory(Application.StartupPath + "\\Themes");
-                Extract7ZIP(appSystemInstall + "\\themes.7z", Application.StartupPath + "\\Themes");
+                Directory.SetCurrentDirectory(themes);
+                Extract7ZIP(appSystemInstall + "\\themes.7z", themes);
             }
             catch (Exception ex)
             {

@@ -48,10 +48,10 @@ namespace SetupWizard
             ini.WriteBoolean(Section, "DefaultPathPrompt", MySettings.SetupWizard.DefaultPathPrompt);
             ini.WriteBoolean(Section, "DownloadDatabasePrompt", MySettings.SetupWizard.DownloadDatabasePrompt);
             ini.WriteBoolean(Section, "DownloadEmulatorPrompt", MySettings.SetupWizard.DownloadEmulatorPrompt);
-            ini.WriteBoolean(Section, "ShowPanel", MySettings.SetupWizard.ShowPanel);
-            // Arcade mode's forced size is for that run only.
+            // Arcade mode's hidden panel and forced size are for that run only.
             if (!MySettings.SetupWizard.ArcadeMode)
             {
+                ini.WriteBoolean(Section, "ShowPanel", MySettings.SetupWizard.ShowPanel);
                 ini.WriteString(Section, "FontSize", MySettings.SetupWizard.FontSize.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             ini.WriteString(Section, "EmuPath1", Settings.SetupWizard.EmuPath1);

@@ -83,8 +83,32 @@ namespace inireader
 			}
 			set
 			{
-				m_Filename = value;
+				m_Filename = ExistingCase(value);
 			}
+		}
+
+		/// <summary>
+		/// The path as spelled on disk where a folder or file of it differs only in letter case
+		/// (Windows ignores case, Linux does not); parts that don't exist keep the given spelling.
+		/// </summary>
+		public static string ExistingCase(string path)
+		{
+			if(File.Exists(path) || Directory.Exists(path))
+			{
+				return path;
+			}
+			string[] parts = path.Replace('\\', '/').Split('/');
+			string done = parts[0];
+			for(int i = 1; i < parts.Length; i++)
+			{
+				string folder = done.Length == 0 ? "/" : done, next = done + "/" + parts[i];
+				if(!File.Exists(next) && !Directory.Exists(next) && Directory.Exists(folder))
+				{
+					next = Array.Find(Directory.GetFileSystemEntries(folder), e => string.Equals(Path.GetFileName(e), parts[i], StringComparison.OrdinalIgnoreCase)) ?? next;
+				}
+				done = next;
+			}
+			return done;
 		}
 		
 		#region " ReadInteger"
@@ -202,10 +226,10 @@ namespace inireader
 				//convert Key and append =
 				tKey = key + "=";
 				// SectionsSeek holds 1-based line numbers, so seek is the first line after the
-				// header and the next section's number is that section's own header line. The scan
-				// therefore also checks the next header, which never ends in "=".
+				// header and the next section's number is, 0-based, the line after its header. The
+				// scan stops before it, so it ends at the next header, which never ends in "=".
 				int ubound = Conversions.ToInteger(SectionsSeek[i + 1]);
-				for(int j = seek; j <= ubound; j++)
+				for(int j = seek; j < ubound; j++)
 				{
 					// INI2 keys have all spaces and tabs removed and are lowercased, so "Max Size
 					// = 5" matches key "maxsize" but not "max size".
@@ -254,7 +278,7 @@ namespace inireader
 				//convert Key and append =
 				tKey = key + "=";
 				int ubound = Conversions.ToInteger(SectionsSeek[i + 1]);
-				for(int j = seek; j <= ubound; j++)
+				for(int j = seek; j < ubound; j++)
 				{
 					if((0) == ((INI2[j]).IndexOf((tKey))))
 					{
@@ -325,7 +349,7 @@ namespace inireader
 			
 			//we must write our updated ini file
 			int ubound = Conversions.ToInteger(SectionsSeek[i + 1]);
-			for(int j = seek; j <= ubound; j++)
+			for(int j = seek; j < ubound; j++)
 			{
 				// Matching is against INI2, so a key containing spaces or capitals never matches
 				// and is inserted again as a new line.
@@ -655,11 +679,10 @@ namespace inireader
 				}
 			}
 			
-			// The sentinel's number is the last line's 1-based index minus one, which is the
-			// 0-based index of the last line, so a scan of the final section reaches the end of
-			// the array.
+			// The sentinel's number is the line count, so a scan of the final section, which stops
+			// before it, reaches the last line.
 			Sections.Add("ZZZZZZZZZ"); //Add a dummy section onto the end
-			SectionsSeek.Add(Seek - 1); //of the EOF so that ReadSting can use the next section to find the upper limit of the search
+			SectionsSeek.Add(Seek); //of the EOF so that ReadSting can use the next section to find the upper limit of the search
 			
 			return true;
 		}
@@ -863,7 +886,7 @@ namespace inireader
 				
 				sr.Close();
 				Sections.Add("ZZZZZZZZZ"); //Add a dummy section onto the end
-				SectionsSeek.Add(Seek - 1); //of the EOF so that ReadSting can use the next section to find the upper limit of the search
+				SectionsSeek.Add(Seek); //of the EOF so that ReadSting can use the next section to find the upper limit of the search
 			}
 			return result;
 		}

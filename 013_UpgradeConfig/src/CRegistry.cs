@@ -298,8 +298,8 @@ namespace UpgradeConfig {
 						if (Strings.InStr(Strings.LCase(SubKey), "gameex", CompareMethod.Binary) > 0) {
 							ForceCurrentUser = true;
 						}
-						// When the CurrentUser key does not exist, cReg is null here, and the
-						// write below throws and returns false.
+						// When the CurrentUser key does not exist, cReg is null here: it is
+						// created below if asked, else the write throws and returns false.
 						cReg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SubKey, true);
 					} catch (Exception exc2) {
 						ProjectData.SetProjectError(exc2);
@@ -349,11 +349,15 @@ namespace UpgradeConfig {
 				}
 				ProjectData.ClearProjectError();
 			}
+			// OpenSubKey answers null for a missing key rather than throwing: create it when asked.
+			if (cReg == null && CreateIfNotExist && CreateKey(ForceCurrentUser ? RootKey.HKEY_CURRENT_USER : Key, SubKey)) {
+				return SetValue(Key, SubKey, Item, Value, false);
+			}
 			// Now we know for sure that the key exists, so try to write the value
 			// in the key
 			try {
-				// Any null cReg, whether from a missing key or an unlisted root, throws here and
-				// is reported as false.
+				// Any null cReg, whether from a missing key not asked to be created or an
+				// unlisted root, throws here and is reported as false.
 				cReg.SetValue(Item, RuntimeHelpers.GetObjectValue(Value));
 				cReg.Close();
 				functionReturnValue = true;

@@ -39,11 +39,13 @@ public class CRegistryTests
     }
 
     [Fact]
-    public void SetValueOnMissingKeyFailsEvenWhenAskedToCreate()
+    public void SetValueCreatesAMissingKeyOnlyWhenAsked()
     {
         var reg = new CRegistry();
-        Assert.False(reg.SetValue(HKEY_CURRENT_USER, @"Software\NotCreated", "Name", "x", true));
+        Assert.False(reg.SetValue(HKEY_CURRENT_USER, @"Software\NotCreated", "Name", "x", false));
         Assert.False(reg.KeyExists(HKEY_CURRENT_USER, @"Software\NotCreated"));
+        Assert.True(reg.SetValue(HKEY_CURRENT_USER, @"Software\Created", "Name", "x", true));
+        Assert.Equal("x", reg.GetValueString(HKEY_CURRENT_USER, @"Software\Created", "Name", "none"));
     }
 
     [Fact]

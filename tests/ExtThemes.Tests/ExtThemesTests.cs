@@ -89,8 +89,10 @@ namespace ExtThemes.Tests
             Make(Path.Combine(pf, "themes.7z"), "Default/theme.ini", "[Theme]");
             Directory.CreateDirectory(Path.Combine(prog, "ThemesX", "Old", "Deeper"));
             File.WriteAllText(Path.Combine(prog, "ThemesX", "Old", "Deeper", "old.png"), "old");
+            Directory.CreateDirectory(Path.Combine(prog, "THEMES"));
             Run("");
-            Assert.Equal("[Theme]", File.ReadAllText(Path.Combine(prog, "Themes", "Default", "theme.ini")));
+            Assert.Equal("[Theme]", File.ReadAllText(Path.Combine(prog, "THEMES", "Default", "theme.ini")));
+            Assert.False(Directory.Exists(Path.Combine(prog, "Themes")));
             Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(prog, "ThemesX")));
             Assert.False(File.Exists(Path.Combine(pf, "themes.7z")));
         }
@@ -113,11 +115,11 @@ namespace ExtThemes.Tests
             Make(Path.Combine(pf, "demo.7z"), "gamelist.txt", "Demo Game", "gameex-import.ini",
                 "[EMULATOR_1]\r\nRomPath=[APPPATH]\\roms\r\nCmd=a=b\r\n[Internal]\r\nSecret=1\r\n");
             Directory.CreateDirectory(Path.Combine(prog, "DATA"));
-            Directory.CreateDirectory(Path.Combine(prog, "config"));
-            File.WriteAllText(Path.Combine(prog, "config", "gameex.ini"), "[General]\r\nName=Mine\r\n");
+            Directory.CreateDirectory(Path.Combine(prog, "CONFIG"));
+            File.WriteAllText(Path.Combine(prog, "CONFIG", "GameEx.ini"), "[General]\r\nName=Mine\r\n");
             Run("demo");
             Assert.Equal("Demo Game", File.ReadAllText(Path.Combine(prog, "DATA", "gamelist.txt")));
-            string ini = File.ReadAllText(Path.Combine(prog, "config", "gameex.ini"));
+            string ini = File.ReadAllText(Path.Combine(prog, "CONFIG", "GameEx.ini"));
             Assert.Contains("Name=Mine", ini);
             Assert.Contains("rompath=" + prog + "\\roms", ini);
             Assert.Contains("cmd=a=b", ini);
@@ -129,10 +131,10 @@ namespace ExtThemes.Tests
         public void DemoLeavesSettingsAloneWhenEmulatorsAreAlreadySetUp()
         {
             Make(Path.Combine(pf, "demo.7z"), "gamelist.txt", "Demo Game", "gameex-import.ini", "[EMULATOR_1]\r\nRomPath=x\r\n");
-            Directory.CreateDirectory(Path.Combine(prog, "config"));
-            File.WriteAllText(Path.Combine(prog, "config", "gameex.ini"), "[EMULATOR_260]\r\nENABLED=False\r\n");
+            Directory.CreateDirectory(Path.Combine(prog, "CONFIG"));
+            File.WriteAllText(Path.Combine(prog, "CONFIG", "GameEx.ini"), "[EMULATOR_260]\r\nENABLED=False\r\n");
             Run("demo");
-            Assert.Equal("[EMULATOR_260]\r\nENABLED=False\r\n", File.ReadAllText(Path.Combine(prog, "config", "gameex.ini")));
+            Assert.Equal("[EMULATOR_260]\r\nENABLED=False\r\n", File.ReadAllText(Path.Combine(prog, "CONFIG", "GameEx.ini")));
             Assert.False(Directory.Exists(Path.Combine(prog, "demo")));
             Assert.False(File.Exists(Path.Combine(pf, "demo.7z")));
         }

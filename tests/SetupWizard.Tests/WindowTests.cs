@@ -49,6 +49,7 @@ public class WindowTests
             Assert.Equal("Black", seen["PanelBackColor"]);
             Assert.Equal("False", seen["LeftPanel"]);
             Assert.Null(run.Ini("SetupWizard", "SavePosition"));
+            Assert.Null(run.Ini("SetupWizard", "ShowPanel"));
         }
     }
 

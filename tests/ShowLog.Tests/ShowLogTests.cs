@@ -25,19 +25,19 @@ namespace ShowLog.Tests
         {
             Dispose();
             Directory.CreateDirectory(Path.Combine(SP, "log"));
-            Directory.CreateDirectory(Path.Combine(SP, "config"));
+            Directory.CreateDirectory(Path.Combine(SP, "CONFIG"));
         }
 
         public void Dispose()
         {
-            foreach (var dir in new[] { "log", "config" })
+            foreach (var dir in new[] { "log", "CONFIG" })
                 if (Directory.Exists(Path.Combine(SP, dir))) Directory.Delete(Path.Combine(SP, dir), true);
         }
 
         void Run(string log, string ini, string reportButton = "btnCancel")
         {
             if (log != null) File.WriteAllText(Path.Combine(SP, "log", "log.txt"), log);
-            File.WriteAllText(Path.Combine(SP, "config", "gameex.ini"), ini);
+            File.WriteAllText(Path.Combine(SP, "CONFIG", "GameEx.ini"), ini);
             var started = DateTime.Now;
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -118,12 +118,14 @@ namespace ShowLog.Tests
             Assert.False(offered);
         }
 
+        // The last case has the key only in the next section, which [Internal] must not answer with.
         [Theory]
-        [InlineData("On", true)]
-        [InlineData("0", false)]
-        public void TheOfferFollowsErrorReportingEnabled(string setting, bool expected)
+        [InlineData("[Internal]\r\nErrorReportingEnabled=On\r\n", true)]
+        [InlineData("[Internal]\r\nErrorReportingEnabled=0\r\n", false)]
+        [InlineData("[Internal]\r\nWindowed=False\r\n[PlugIn_1]\r\nErrorReportingEnabled=0\r\n", true)]
+        public void TheOfferFollowsErrorReportingEnabled(string ini, bool expected)
         {
-            Run("an error\r\n", "[Internal]\r\nErrorReportingEnabled=" + setting + "\r\n");
+            Run("an error\r\n", ini);
             Assert.Equal(expected, offered);
             Assert.False(File.Exists(Path.Combine(SP, "log", "log_lastsubmitted.txt")));
         }

@@ -9,7 +9,7 @@ namespace DataManager
     /// </summary>
     public class IniFile : global::IniFile
     {
-        public IniFile(string fileName) : base(fileName)
+        public IniFile(string fileName) : base(inireader.inireadernet.ExistingCase(fileName))
         {
         }
 
