@@ -809,7 +809,7 @@ public partial class MainForm : Form
                     }
                     else
                     {
-                        AppState.oj = AppState.te;
+                        AppState.oi = AppState.te; // build B's oj here is A's oi (MainForm.cs sets it so); A's oj is the music state
                         // Any pz value other than 1 becomes 2. A list flagged in GameList.t[...].b
                         // also forces pz to 2 when ea is off. After that, the app switches to
                         // state 5.

@@ -85,8 +85,11 @@ public partial class MainForm
     private void w() => LoadPlugins();
     private void rn() => LoadPlaylist();
     private void ro(bool shuffle, string folder) => ScanAudioFolder(shuffle, folder);
-    private void ms(bool shuffle, string folder) => ScanAudioFolder(shuffle, folder);
-    private void xh() => LoadPlaylist(false, false, false);
+    /// <summary>Not the music scan (ro): RunLoop calls ms(true, "") on each pass the full-screen window has the
+    /// focus, and after a game or an add-in; no caller shows its job, so it does nothing.</summary>
+    private void ms(bool show, string mode)
+    {
+    }
     private void xh(bool reload, bool namesOnly, bool keepFiltered) => LoadPlaylist(reload, namesOnly, keepFiltered);
     private void qi(bool reuseState, bool skipListSettings, bool forceRebuild) => RefreshListView(reuseState, skipListSettings, forceRebuild);
     private void pv(ref int view) => LoadScreen(ref view);

@@ -13,9 +13,7 @@ public partial class MainForm
     private void gm() => throw new NotImplementedException("gm: the phone / web remote (listener thread)");
     private void sb() => throw new NotImplementedException("sb: launch an external app (thread)");
     private void xc() => throw new NotImplementedException("xc: the start (startup video thread)");
-    private void xe() => throw new NotImplementedException("xe: music and jukebox (music loader thread)");
     private void ad() => throw new NotImplementedException("ad: the media display (thread)");
-    private void ay() => throw new NotImplementedException("ay: the main loop (thread)");
     private void az() => throw new NotImplementedException("az: load a view (thread)");
     private void bd() => throw new NotImplementedException("bd: the main loop (thread)");
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
@@ -42,7 +40,6 @@ public partial class MainForm
     private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
     private string l(DateTime arg0) => throw new NotImplementedException("l: the game list of one emulator");
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
-    private void oe(string arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("oe: load a view (LoadScreen)");
     private MediaObject[] bb(string arg0) => throw new NotImplementedException("bb: media servers and media items");
     private void ky(bool arg0) => throw new NotImplementedException("ky: launch a Daphne game");
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
@@ -60,7 +57,6 @@ public partial class MainForm
     private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
     private void tb() => throw new NotImplementedException("tb: launch a Daphne game");
     private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
-    private void oc(int arg0) => throw new NotImplementedException("oc: load a view (LoadScreen)");
     private bool bo() => throw new NotImplementedException("bo: media servers and media items");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
@@ -153,7 +149,6 @@ public partial class MainForm
     private void tc() => throw new NotImplementedException("tc: launch a Daphne game");
     private void pe() => throw new NotImplementedException("pe: launch a Daphne game");
     private bool oj() => throw new NotImplementedException("oj: launch a Daphne game");
-    private void xg() => throw new NotImplementedException("xg: music and jukebox");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool dl(int arg0, string arg1, string arg2, string arg3, string arg4, bool arg5) => throw new NotImplementedException("dl: the game list of one emulator");
     private void x(int arg0) => throw new NotImplementedException("x: the game list of one emulator");
@@ -258,7 +253,6 @@ public partial class MainForm
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
     private string[] ft(object arg0, string arg1, bool arg2) => throw new NotImplementedException("ft: themes");
     private void rs() => throw new NotImplementedException("rs: launch a Daphne game");
-    private string[] fp(string arg0) => throw new NotImplementedException("fp: music and jukebox");
     private MediaObject[] be(string arg0) => throw new NotImplementedException("be: music and jukebox");
     private void je(bool arg0) => throw new NotImplementedException("je: the game list of one emulator");
     private void gg(int arg0) => throw new NotImplementedException("gg: the game list of one emulator");
@@ -318,8 +312,6 @@ public partial class MainForm
     private void rw(object arg0, object arg1) => throw new NotImplementedException("rw: act on selection");
     private bool IsListInfoLineNeeded(string arg0, string arg1) => throw new NotImplementedException("IsListInfoLineNeeded: the MAME list");
     private string CleanManufacturer(string arg0) => throw new NotImplementedException("CleanManufacturer: the MAME list");
-    private string[] ListFiles(string arg0) => throw new NotImplementedException("ListFiles: music and jukebox");
-    private void OpenUrl(string arg0) => throw new NotImplementedException("OpenUrl: music and jukebox");
     private void mg() => throw new NotImplementedException("mg: the media display");
     private void lu(string arg0, string arg1, string arg2, string arg3, int arg4, object arg5) => throw new NotImplementedException("lu: the main loop (RunLoop)");
     private void pc() => throw new NotImplementedException("pc: the main loop (RunLoop)");
@@ -332,7 +324,6 @@ public partial class MainForm
     private void bp(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("bp: the main loop (RunLoop)");
     private void kl() => throw new NotImplementedException("kl: the main loop (RunLoop)");
     private void ko() => throw new NotImplementedException("ko: the main loop (RunLoop)");
-    private void lq() => throw new NotImplementedException("lq: the main loop (RunLoop)");
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
     private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");

@@ -42,11 +42,12 @@ public partial class MainForm
         b = new Timer { Interval = 1000 };
         d = new Timer { Interval = 1000 };
         e = new Timer { Interval = 1000 };
-        f = new Timer { Interval = 1000 };
+        f = new WindowTimer(this) { Interval = 1000 };
         h = new Control { Visible = false };
         j = new Control { Visible = false };
         k = new Control { Visible = false };
         a.Tick += (sender, args) => RunLoopPass();
+        f.Tick += (sender, args) => MusicTimerTick();
         FormClosing += (sender, args) => { foreach (Timer timer in new[] { a, b, d, e, f }) timer.Enabled = false; };
         Controls.AddRange(new[] { h, j, k, m });
         Text = "GameEx";

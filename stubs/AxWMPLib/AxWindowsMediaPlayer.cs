@@ -67,6 +67,12 @@ namespace WMPLib
         IWMPMediaCollection mediaCollection { get; }
     }
 
+    /// <summary>The player without a window (the jukebox's library, the CD ripper's new tracks).</summary>
+    public class WindowsMediaPlayer : IWMPPlayer4
+    {
+        public IWMPMediaCollection mediaCollection { get; } = new WMPMediaCollection();
+    }
+
     public interface IWMPMediaCollection
     {
         void add(string bstrURL);

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using static BassLibrary;
 
 /// <summary>
 /// Build A's name of HandleHelper (the BASS calls), with the calls only build A and the readable files make.
@@ -21,9 +22,6 @@ internal sealed class AudioHelper : HandleHelper
 		/// <summary>Loops (BASS_SAMPLE_LOOP): a theme's music repeats while the theme shows.</summary>
 		public const int h = 4;
 	}
-
-	[DllImport("bass")] static extern bool BASS_ChannelStop(int handle);
-	[DllImport("bass")] static extern bool BASS_SetVolume(float volume);
 
 	/// <summary>Opens a file as a stream.</summary>
 	public static int gh(AudioDevice source, ref string file, long offset, long length, int flags) => StreamCreateFile(OpenSource.File, ref file, offset, length, flags);

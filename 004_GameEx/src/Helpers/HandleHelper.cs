@@ -1,11 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
+using static BassLibrary;
 
 /// <summary>
 /// The program's calls into the BASS audio library (bass.dll, basscd.dll, basswma.dll): streams and music
 /// files for the menu sounds, jukebox and radio, audio-CD ids and tracks, and the WMA encoder that rips a CD.
-/// Build A calls this class AudioHelper. The libraries are not shipped: where one can't be loaded (always off
-/// Windows) a call answers as BASS does when it fails (handle 0, "stopped", empty id) and nothing is heard.
+/// Build A calls this class AudioHelper. The libraries can't be had: the calls go to their stand-in, BassLibrary
+/// (stubs/GameEx/Bass.cs), which keeps the streams and makes no sound.
 /// </summary>
 internal class HandleHelper
 {
@@ -29,25 +30,6 @@ internal class HandleHelper
 	}
 
 	const int Unicode = unchecked((int)0x80000000);
-
-	[DllImport("bass")] static extern int BASS_ChannelIsActive(int handle);
-	[DllImport("bass")] static extern long BASS_ChannelGetPosition(int handle, int mode);
-	[DllImport("bass")] static extern bool BASS_ChannelSetPosition(int handle, long position, int mode);
-	[DllImport("bass")] static extern bool BASS_ChannelStop(int handle);
-	[DllImport("bass")] static extern bool BASS_ChannelPlay(int handle, bool restart);
-	[DllImport("bass")] static extern bool BASS_ChannelSetAttribute(int handle, int attribute, float value);
-	[DllImport("bass")] static extern int BASS_ChannelGetData(int handle, ref byte buffer, int length);
-	[DllImport("bass")] static extern bool BASS_StreamFree(int handle);
-	[DllImport("bass")] static extern int BASS_StreamCreateFile(bool memory, [MarshalAs(UnmanagedType.LPWStr)] string file, long offset, long length, int flags);
-	[DllImport("bass")] static extern int BASS_StreamCreateURL([MarshalAs(UnmanagedType.LPWStr)] string url, int offset, int flags, IntPtr download, IntPtr user);
-	[DllImport("bass")] protected static extern int BASS_MusicLoad(bool memory, [MarshalAs(UnmanagedType.LPWStr)] string file, long offset, int length, int flags, int frequency);
-	[DllImport("basscd")] static extern IntPtr BASS_CD_GetID(int drive, int id);
-	[DllImport("basscd")] static extern bool BASS_CD_Door(int drive, int action);
-	[DllImport("basscd")] static extern int BASS_CD_StreamCreate(int drive, int track, int flags);
-	[DllImport("basswma")] static extern int BASS_WMA_EncodeOpenFile(int frequency, int channels, int flags, int bitrate, [MarshalAs(UnmanagedType.LPWStr)] string file);
-	[DllImport("basswma")] static extern bool BASS_WMA_EncodeSetTag(int handle, [MarshalAs(UnmanagedType.LPWStr)] string tag, [MarshalAs(UnmanagedType.LPWStr)] string value, int form);
-	[DllImport("basswma")] static extern bool BASS_WMA_EncodeWrite(int handle, ref byte buffer, int length);
-	[DllImport("basswma")] static extern void BASS_WMA_EncodeClose(int handle);
 
 	/// <summary>Runs a library call; a library that can't be loaded gives the failure answer.</summary>
 	protected static T Call<T>(Func<T> call, T failed)

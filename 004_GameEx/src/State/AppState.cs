@@ -63,7 +63,8 @@ internal sealed partial class AppState
     public static bool si;
     public static int hy;
     public static int oc;
-    public static int oj;
+    /// <summary>The music: 1 plays, 0 paused or stopped (PLAY, PAUSE, STOP; the music timer f acts on it).</summary>
+    public static int oj = 1;
     public static bool sl;
     public static int qc;
     public static bool qb; // build B's qc: one key press to swallow

@@ -26,9 +26,9 @@ internal class Playlist
 		public string Track { get => g; set => g = value; }
 	}
 
-	public static string[] k;
-	public static PlaylistEntry[] b;
-	public static PlaylistEntry[] f;
+	public static string[] k = new string[1]; // the list draws read it before any load
+	public static PlaylistEntry[] b = new PlaylistEntry[1];
+	public static PlaylistEntry[] f = new PlaylistEntry[1];
 	public static PlaylistEntry[] g;
 	public static PlaylistEntry[] c;
 	public static string[] l;
@@ -43,7 +43,7 @@ internal class Playlist
 	/// <summary>Shuffle the list after a load.</summary>
 	public static bool r;
 	/// <summary>A CD's third list (build B; nothing in build A uses it).</summary>
-	public static PlaylistEntry[] bzs;
+	public static PlaylistEntry[] bzs = new PlaylistEntry[1];
 
 	public static string[] Files { get => k; set => k = value; }
 	public static PlaylistEntry[] Entries { get => b; set => b = value; }

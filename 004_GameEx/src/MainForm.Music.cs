@@ -1,0 +1,210 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+
+// The jukebox's methods that no file holds (issue 25), written from their callers and the state they touch.
+public partial class MainForm
+{
+    /// <summary>The music loader thread (MainForm.c, "Loading music on thread"): the jukebox load the start makes
+    /// without a thread when AppState.ii is off.</summary>
+    private void xe()
+    {
+        xh(true, false, false);
+        Capabilities.c = true;
+    }
+
+    /// <summary>Opens the media player whose library the jukebox refreshes and the CD ripper adds to (bok).</summary>
+    private void xg()
+    {
+        if (bok == null)
+            bok = new WMPLib.WindowsMediaPlayer();
+    }
+
+    /// <summary>xg's counterpart: lets the media player go once a load or a rip is done with it.</summary>
+    private void xh() => bok = null;
+
+    /// <summary>The modification stamps of a music folder and its folders (a file added or removed changes its
+    /// folder's stamp): LoadPlaylist compares them with JukeboxLastModifiedCache.dat. A missing folder has none.</summary>
+    private string[] fp(string folder)
+    {
+        folder = StringUtil.@as(folder, "/", Logger.cba);
+        if (!Directory.Exists(folder))
+            return new string[0];
+        return new[] { folder }.Concat(Directory.GetDirectories(folder, "*", SearchOption.AllDirectories))
+            .Select(path => path + "|" + Directory.GetLastWriteTimeUtc(path).Ticks).ToArray();
+    }
+
+    /// <summary>The files of a folder and its folders (the karaoke scan).</summary>
+    private string[] ListFiles(string folder) => FileUtil.ba(folder, "", "*.*", true, false);
+
+    /// <summary>Requests a page and lets its answer go (the MAME play publisher).</summary>
+    private void OpenUrl(string url)
+    {
+        using (var client = new WebClient())
+            client.DownloadString(url);
+    }
+
+    /// <summary>Timer f's type: LoadPlaylist turns the timer on and off from the worker thread, where Mono would tie
+    /// it to that thread's message queue, which is not pumped; the change is made on the window's thread.</summary>
+    private sealed class WindowTimer : Timer
+    {
+        private readonly Control owner;
+
+        public WindowTimer(Control owner) => this.owner = owner;
+
+        public override bool Enabled
+        {
+            get => base.Enabled;
+            set
+            {
+                if (owner.IsHandleCreated && owner.InvokeRequired)
+                    owner.BeginInvoke((Action)(() => base.Enabled = value));
+                else
+                    base.Enabled = value;
+            }
+        }
+    }
+
+    /// <summary>The track was stopped by a pause (PAUSE, STOP): PLAY goes on with it.</summary>
+    private bool musicPaused;
+
+    /// <summary>
+    /// Timer f, the music timer (on while a jukebox or CD list is loaded): AppState.oj 1 plays, 0 pauses the
+    /// track (PLAY/PAUSE/STOP set it). When no track plays, the next slot of Playlist.k plays (Playlist.n is the
+    /// slot playing; ENTER on a track sets it one before and frees the stream), from the disc when the list is
+    /// the CD's; a list's end starts it again at slot 1. A radio station (FallbackCommands.e) is left alone.
+    /// </summary>
+    private void MusicTimerTick()
+    {
+        if (StringCompare.a(FallbackCommands.e, "", false) != 0 || Playlist.k == null || StringUtil.bl(Playlist.k) < 1)
+            return;
+        if (AppState.oj == 0 || AppState.oj == 6)
+        {
+            if (HandleHelper.hi(AppState.dr) != 0)
+                musicPaused = AudioHelper.bo(AppState.dr);
+            return;
+        }
+        if (HandleHelper.hi(AppState.dr) != 0)
+            return;
+        if (musicPaused & AppState.dr != 0)
+        {
+            musicPaused = false;
+            HandleHelper.ho(AppState.dr, 0);
+            return;
+        }
+        musicPaused = false;
+        HandleHelper.bb(ref AppState.dr);
+        for (int tries = StringUtil.bl(Playlist.k); tries > 0 && AppState.dr == 0; tries--)
+        {
+            Playlist.n = Playlist.n >= StringUtil.bl(Playlist.k) || Playlist.n < 0 ? 1 : Playlist.n + 1;
+            string path = Playlist.k[Playlist.n] ?? "";
+            if (StringCompare.a(Playlist.i, "CD", false) == 0 && StringCompare.a(path, "", false) != 0)
+                AppState.dr = HandleHelper.bp(ExtraPaths.o, Playlist.n - 1, 0);
+            else
+                AppState.dr = HandleHelper.ce(HandleHelper.OpenSource.File, ref path, 0L, 0L, 0);
+        }
+        if (AppState.dr == 0)
+            return;
+        HandleHelper.ho(AppState.dr, 0);
+        Playlist.PlaylistEntry entry = Playlist.n <= StringUtil.bl(Playlist.b) ? Playlist.b[Playlist.n] : default;
+        AppState.iq.c = entry.bzt;
+        AppState.iq.f = entry.b;
+        AppState.iq.g = entry.c;
+    }
+
+    /// <summary>
+    /// The jukebox's track list (views 10 and 14-16, karaoke's 110 and 114-116): the tracks of AlbumList.f in load
+    /// order, of the genre, artist and album given ("" takes any). Rows 1 and 2 queue the whole list (ENTIRELIST
+    /// clears the queue first, ADDENTIRELIST adds to it); from row 3 a track: e title, d path, i artist, f album,
+    /// g genre. With no track, row 1 says so.
+    /// </summary>
+    private void oe(string genre, string artist, string album, string kind)
+    {
+        GameList.a();
+        int index = 2;
+        for (int track = 1, last = AlbumList.f == null ? 0 : StringUtil.bl(AlbumList.f); track <= last; track++)
+        {
+            AlbumList.PlaylistEntry entry = AlbumList.f[track];
+            if (StringCompare.a(entry.f ?? "", "", false) == 0 || !Matches(entry.e, genre) || !Matches(entry.b, artist) || !Matches(entry.c, album))
+                continue;
+            index += 1;
+            if (index > StringUtil.bl(GameList.i))
+                GameList.i = (GameList.GameEntry[])ArrayResizer.a(GameList.i, new GameList.GameEntry[index + GameList.ClearedLength + 1]);
+            GameList.i[index].e = entry.bzs;
+            GameList.i[index].d = entry.f;
+            GameList.i[index].i = entry.b;
+            GameList.i[index].f = entry.c;
+            GameList.i[index].g = entry.e;
+            GameList.i[index].p = "juke";
+        }
+        if (index == 2)
+        {
+            GameList.i[1].e = AppConfig2.ConfigValues.cr;
+            AppState.op = 1;
+            return;
+        }
+        GameList.i[1].e = "- [" + AppConfig2.ConfigValues.jp + "] -";
+        GameList.i[1].d = "ENTIRELIST";
+        GameList.i[2].e = "- [" + AppConfig2.ConfigValues.jq + "] -";
+        GameList.i[2].d = "ADDENTIRELIST";
+        GameList.i[1].p = GameList.i[2].p = "juke";
+        AppState.op = index;
+    }
+
+    private static bool Matches(string value, string wanted) =>
+        StringCompare.a(wanted ?? "", "", false) == 0 || StringCompare.a(StringUtil.aj(value ?? ""), StringUtil.aj(wanted), false) == 0;
+
+    /// <summary>The jukebox's lists of names (views 11-13, karaoke's 111-113): 0 the albums, 1 the genres, 2 the
+    /// artists of AlbumList.f, each once, sorted. A row's e (and f for a genre) is what the track list takes.</summary>
+    private void oc(int kind)
+    {
+        GameList.a();
+        var names = new SortedSet<string>(StringComparer.OrdinalIgnoreCase);
+        for (int track = 1, last = AlbumList.f == null ? 0 : StringUtil.bl(AlbumList.f); track <= last; track++)
+        {
+            string name = kind == 0 ? AlbumList.f[track].c : kind == 1 ? AlbumList.f[track].e : AlbumList.f[track].b;
+            if (StringCompare.a(StringUtil.ba(name ?? ""), "", false) != 0 && StringCompare.a(AlbumList.f[track].f ?? "", "", false) != 0)
+                names.Add(StringUtil.ba(name));
+        }
+        int index = 0;
+        foreach (string name in names)
+        {
+            index += 1;
+            if (index > StringUtil.bl(GameList.i))
+                GameList.i = (GameList.GameEntry[])ArrayResizer.a(GameList.i, new GameList.GameEntry[index + GameList.ClearedLength + 1]);
+            GameList.i[index].e = name;
+            if (kind == 1)
+                GameList.i[index].f = name;
+            GameList.i[index].p = "juke";
+        }
+        if (index == 0)
+            GameList.i[++index].e = AppConfig2.ConfigValues.cr;
+        AppState.op = index;
+    }
+
+    /// <summary>The list's mark of the track playing: DrawOverlay keeps the rectangle of the row whose path is
+    /// Playlist.k[Playlist.n] in AppState.hr; the selection bar is drawn over it at a third of its strength.</summary>
+    private void lq()
+    {
+        if (AssetCache.ct != null)
+            AssetCache.ct.m(AppState.hr, new RectangleF(0, 0, AssetCache.ct.cnj.a(), AssetCache.ct.cnj.b()), 85);
+    }
+
+    /// <summary>The album-art thread RunLoop starts when a jukebox row has no cover in MEDIA\ALBUMS: the fetch (ba,
+    /// which view 19 also calls for each album) of the cover BackgroundImages names. A failed fetch leaves no cover.</summary>
+    private void ay()
+    {
+        try
+        {
+            ba();
+        }
+        catch (Exception e)
+        {
+            Logger.h(e.Message);
+        }
+    }
+}
