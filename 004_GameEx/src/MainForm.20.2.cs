@@ -860,18 +860,18 @@ public partial class MainForm : Form
         }
         while (slot <= 200);
 
-        // An enabled match gets FAVADD with its slot. Otherwise item 2 gets FAVREMOVE, carrying
+        // An enabled match gets FAVREMOVE with its slot. Otherwise item 2 gets FAVADD, carrying
         // the slot only when a disabled match was found.
         if (stationEnabled)
         {
-            GameList.Items[2].Caption = AppConfig2.ConfigValues.AddFavorite;
-            GameList.Items[2].Command = "FAVADD";
+            GameList.Items[2].Caption = AppConfig2.ConfigValues.RemoveFavorite;
+            GameList.Items[2].Command = "FAVREMOVE";
             GameList.Items[2].Index = slot;
         }
         else
         {
-            GameList.Items[2].Caption = AppConfig2.ConfigValues.RemoveFavorite;
-            GameList.Items[2].Command = "FAVREMOVE";
+            GameList.Items[2].Caption = AppConfig2.ConfigValues.AddFavorite;
+            GameList.Items[2].Command = "FAVADD";
             if (stationFound)
             {
                 GameList.Items[2].Index = slot;

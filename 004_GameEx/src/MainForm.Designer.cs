@@ -660,7 +660,8 @@ public partial class MainForm : Form
 			return;
 		}
 		int start = 1;
-		if (!StringUtil.ca(path, "") && !StringUtil.ca(path, "") && !StringUtil.ca(path, ""))
+		// The three patterns were empty, which let no station through: they are the protocols the scan below looks for.
+		if (!StringUtil.ca(path, "http*") && !StringUtil.ca(path, "mms*") && !StringUtil.ca(path, "ftp*"))
 		{
 			return;
 		}

@@ -207,4 +207,31 @@ public partial class MainForm
             Logger.h(e.Message);
         }
     }
+
+    /// <summary>The radio's station list (view 134): the stations of [Radio] (Name_n and Url_n for slots 1 to 200;
+    /// Enabled_n marks the favourites a station's page adds and removes). A row: e and p the name, d the URL, u the slot.</summary>
+    private void rz()
+    {
+        GameList.a();
+        int index = 0;
+        for (int slot = 1; slot <= 200; slot++)
+        {
+            string name = AppState.be.a("Radio", "Name_" + slot, ""), url = AppState.be.a("Radio", "Url_" + slot, "");
+            if (StringCompare.a(url, "", false) == 0)
+                continue;
+            index += 1;
+            GameList.i[index].e = StringCompare.a(name, "", false) == 0 ? url : name;
+            GameList.i[index].p = GameList.i[index].e;
+            GameList.i[index].d = url;
+            GameList.i[index].u = slot;
+        }
+        if (index == 0)
+            GameList.i[++index].e = AppConfig2.ConfigValues.cr;
+        AppState.op = index;
+    }
+
+    /// <summary>A station's page (view 131, and again after its favourite changes): play it, add or remove it.</summary>
+    private void rv(object name, object url) => UpdateFavorite(Convert.ToString(name), Convert.ToString(url));
+
+    private void rw(object name, object url) => UpdateFavorite(Convert.ToString(name), Convert.ToString(url));
 }

@@ -11,7 +11,6 @@ public partial class MainForm
 {
     // Thread entry points and event handlers.
     private void gm() => throw new NotImplementedException("gm: the phone / web remote (listener thread)");
-    private void sb() => throw new NotImplementedException("sb: launch an external app (thread)");
     private void xc() => throw new NotImplementedException("xc: the start (startup video thread)");
     private void ad() => throw new NotImplementedException("ad: the media display (thread)");
     private void az() => throw new NotImplementedException("az: load a view (thread)");
@@ -56,7 +55,6 @@ public partial class MainForm
     private void ss(string arg0, bool arg1) => throw new NotImplementedException("ss: snap and preview video creation");
     private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
     private void tb() => throw new NotImplementedException("tb: launch a Daphne game");
-    private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
     private bool bo() => throw new NotImplementedException("bo: media servers and media items");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
@@ -182,11 +180,9 @@ public partial class MainForm
     private void rd(object arg0) => throw new NotImplementedException("rd: load a view (LoadScreen)");
     private void pk(object arg0) => throw new NotImplementedException("pk: load a view (LoadScreen)");
     private void cw(object arg0) => throw new NotImplementedException("cw: load a view (LoadScreen)");
-    private void rv(object arg0, object arg1) => throw new NotImplementedException("rv: load a view (LoadScreen)");
     private void hn() => throw new NotImplementedException("hn: load a view (LoadScreen)");
     private void sq() => throw new NotImplementedException("sq: load a view (LoadScreen)");
     private void rx() => throw new NotImplementedException("rx: load a view (LoadScreen)");
-    private void rz() => throw new NotImplementedException("rz: load a view (LoadScreen)");
     private void ry(object arg0) => throw new NotImplementedException("ry: load a view (LoadScreen)");
     private void ij(object arg0, object arg1, object arg2, string arg3) => throw new NotImplementedException("ij: load a view (LoadScreen)");
     private void av(object arg0) => throw new NotImplementedException("av: load a view (LoadScreen)");
@@ -233,7 +229,6 @@ public partial class MainForm
     private bool IsBackRequested() => throw new NotImplementedException("IsBackRequested: launch a MAME game");
     private void CloseAaeWindows() => throw new NotImplementedException("CloseAaeWindows: launch a MAME game");
     private void WriteMameStats(DateTime arg0, object arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("WriteMameStats: launch a MAME game");
-    private void PlayMusic(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("PlayMusic: launch a MAME game");
     private void SetBezelPath(object arg0) => throw new NotImplementedException("SetBezelPath: launch a MAME game");
     private void ProcessKeyBoardCommands() => throw new NotImplementedException("ProcessKeyBoardCommands: launch a MAME game");
     private void CheckGameJustPlayedStatus(bool arg0) => throw new NotImplementedException("CheckGameJustPlayedStatus: launch a MAME game");
@@ -309,7 +304,6 @@ public partial class MainForm
     private void ShowDriveList() => throw new NotImplementedException("ShowDriveList: artwork download and scan");
     private void ShowFolderList() => throw new NotImplementedException("ShowFolderList: artwork download and scan");
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
-    private void rw(object arg0, object arg1) => throw new NotImplementedException("rw: act on selection");
     private bool IsListInfoLineNeeded(string arg0, string arg1) => throw new NotImplementedException("IsListInfoLineNeeded: the MAME list");
     private string CleanManufacturer(string arg0) => throw new NotImplementedException("CleanManufacturer: the MAME list");
     private void mg() => throw new NotImplementedException("mg: the media display");

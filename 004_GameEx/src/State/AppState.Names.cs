@@ -33,7 +33,7 @@ internal sealed partial class AppState
     public static double Volume = 0d;
     public static int PanelOffset = 0;
     public static string StatusText;
-    public static int MenuCount = 0;
+    public static int MenuCount { get => oo; set => oo = value; } // the list's count (LoadCdTracks, UpdateFavorite)
     public static int ListCount = 1;
     public static int CurrentPage = 0;
     public static int ListPosition = 0;

@@ -65,7 +65,7 @@ internal sealed partial class GameList
         public bool Favorite;
         public string Source;
         public string Category { get => p; set => p = value; }
-        public string Genre;
+        public string Genre { get => g; set => g = value; }
         public string FileName;
         public string Rating;
         public string Parent;
@@ -76,21 +76,22 @@ internal sealed partial class GameList
         public string SortKey;
         public string Subtitle { get => f; set => f = value; }
         public string type;
-        public string Caption;
-        public string Command;
+        // The readable files' names of the list fields (LoadCdTracks, UpdateFavorite).
+        public string Caption { get => e; set => e = value; }
+        public string Command { get => d; set => d = value; }
         public string image;
         public string text1;
-        public string Kind;
+        public string Kind { get => p; set => p = value; }
         public int TimesPlayed;
         public string RomFile;
         public int EmuNumber;
         public int EmulatorIndex;
         public object text3;
-        public object Artist;
-        public int Index;
+        public object Artist { get => i; set => i = (string)value; }
+        public int Index { get => u; set => u = value; }
         public string ExtraPath;
         public string Options;
-        public object Album;
+        public object Album { get => f; set => f = (string)value; }
         public object IconUrl;
         public object ParentId;
         public string aa;

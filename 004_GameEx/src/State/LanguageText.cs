@@ -559,8 +559,8 @@ internal sealed class AppConfig2
         public static string Floppy35Drive = "";
         public static string Floppy525Drive = "";
         public static string NoTracks = "";
-        public static string AddFavorite = "";
-        public static string RemoveFavorite = "";
+        public static string AddFavorite { get => FavoritesAdd; set => FavoritesAdd = value; }
+        public static string RemoveFavorite { get => FavoritesRemove; set => FavoritesRemove = value; }
         public static string SystemDriveLabel = "";
         public static string CdDriveLabel = "";
         public static string RamDiskLabel = "";

@@ -1,0 +1,32 @@
+// Methods the radio (issue 25) reaches that MainForm.Pending.cs labelled for other jobs: oo ("launch a game via an
+// emulator") and PlayMusic ("launch a MAME game") play a station after a game as they do from the radio page, and sb
+// ("launch an external app") is the radio's loader thread, its one caller.
+public partial class MainForm
+{
+    /// <summary>Plays a station or a file (view 135, the start's last station, after a game): OpenMediaFile.</summary>
+    private void oo(string url, bool play, bool keepTitle) => OpenMediaFile(url, play, keepTitle);
+
+    private void PlayMusic(string url, bool play, bool keepTitle) => OpenMediaFile(url, play, keepTitle);
+
+    /// <summary>OpenMediaFile's thread ([General] LoadRadioOnThread, on by default): opens FallbackCommands.a as a
+    /// URL stream, else as a file, and plays it when FallbackCommands.b asks; a station that does not open is let go.</summary>
+    private void sb()
+    {
+        string path = FallbackCommands.a;
+        HandleHelper.bb(ref AppState.dr);
+        AppState.dr = HandleHelper.gj(ref path, 0, 0, null, 0);
+        if (AppState.dr == 0)
+            AppState.dr = HandleHelper.ce(HandleHelper.OpenSource.a, ref path, 0L, 0L, HandleHelper.OpenFlags.a);
+        if (AppState.dr == 0)
+        {
+            FallbackCommands.e = "";
+            FallbackCommands.f = "";
+            return;
+        }
+        if (FallbackCommands.b)
+            HandleHelper.ho(AppState.dr, 0);
+        AppState.iq.c = FallbackCommands.e;
+        AppState.iq.f = "";
+        AppState.iq.g = "";
+    }
+}
