@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -11,6 +12,8 @@ public sealed class ProgramRun : IDisposable
 {
 	public readonly string Folder = Path.Combine(Path.GetTempPath(), "gameex-run-" + Guid.NewGuid().ToString("N"));
 	private Process process;
+	// Variables of the program's environment (a stand-in's settings), set before Start.
+	public readonly Dictionary<string, string> Variables = new Dictionary<string, string>();
 	private string window;
 
 	public ProgramRun()
@@ -47,6 +50,7 @@ public sealed class ProgramRun : IDisposable
 	{
 		var info = new ProcessStartInfo("mono", "GameEx.exe " + arguments) { WorkingDirectory = Folder, UseShellExecute = false };
 		info.EnvironmentVariables["MONO_IOMAP"] = "all";
+		foreach (KeyValuePair<string, string> variable in Variables) info.EnvironmentVariables[variable.Key] = variable.Value;
 		process = Process.Start(info);
 		WaitFor(() => Log.Contains("Main Loop ran successfully"), 60, "the main loop did not start");
 		WaitFor(() => (window = Run("xdotool", "search --onlyvisible --name ^GameEx$").Trim().Split('\n')[0]) != "", 30, "no window");
