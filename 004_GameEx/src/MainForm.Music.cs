@@ -75,8 +75,8 @@ public partial class MainForm
     /// <summary>
     /// Timer f, the music timer (on while a jukebox or CD list is loaded): AppState.oj 1 plays, 0 pauses the
     /// track (PLAY/PAUSE/STOP set it). When no track plays, the next slot of Playlist.k plays (Playlist.n is the
-    /// slot playing; ENTER on a track sets it one before and frees the stream), from the disc when the list is
-    /// the CD's; a list's end starts it again at slot 1. A radio station (FallbackCommands.e) is left alone.
+    /// slot playing; ENTER on a track sets it one before and frees the stream), from the disc for a CD track
+    /// ("N.cd", track N + 1); a list's end starts it again at slot 1. A radio station (FallbackCommands.e) is left alone.
     /// </summary>
     private void MusicTimerTick()
     {
@@ -102,8 +102,8 @@ public partial class MainForm
         {
             Playlist.n = Playlist.n >= StringUtil.bl(Playlist.k) || Playlist.n < 0 ? 1 : Playlist.n + 1;
             string path = Playlist.k[Playlist.n] ?? "";
-            if (StringCompare.a(Playlist.i, "CD", false) == 0 && StringCompare.a(path, "", false) != 0)
-                AppState.dr = HandleHelper.bp(ExtraPaths.o, Playlist.n - 1, 0);
+            if (StringUtil.ca(StringUtil.aj(path), "*.cd") && StringUtil.bx(Path.GetFileNameWithoutExtension(path)))
+                AppState.dr = HandleHelper.bp(ExtraPaths.o, Convert.ToInt32(Path.GetFileNameWithoutExtension(path)), 0);
             else
                 AppState.dr = HandleHelper.ce(HandleHelper.OpenSource.File, ref path, 0L, 0L, 0);
         }
@@ -116,17 +116,45 @@ public partial class MainForm
         AppState.iq.g = entry.c;
     }
 
+    private void Keys11p(object source, string artist, string album, string kind) => oe(Convert.ToString(source), artist, album, kind);
+
+    private void of(string source, string artist, string album, string kind) => oe(source, artist, album, kind);
+
     /// <summary>
-    /// The jukebox's track list (views 10 and 14-16, karaoke's 110 and 114-116): the tracks of AlbumList.f in load
-    /// order, of the genre, artist and album given ("" takes any). Rows 1 and 2 queue the whole list (ENTIRELIST
+    /// The jukebox's track list (views 10 and 14-16, karaoke's 110 and 114-116; build B's of, the readable Keys11p):
+    /// the tracks of AlbumList.f in load order, of the genre, artist and album given ("" takes any); "-|-CD-|- ()"
+    /// lists the disc's tracks instead (LoadCdTracks: rows from 1, d "0.cd" for track 1). Rows 1 and 2 queue the whole list (ENTIRELIST
     /// clears the queue first, ADDENTIRELIST adds to it); from row 3 a track: e title, d path, i artist, f album,
     /// g genre. With no track, row 1 says so.
     /// </summary>
     private void oe(string genre, string artist, string album, string kind)
     {
         GameList.a();
+        if (StringUtil.af(genre ?? "", "-|-CD-|- ()") == 1)
+        {
+            LoadCdTracks(true);
+            if (StringCompare.a(GameList.i[1].e ?? "", "", false) == 0)
+                GameList.i[1].e = AppConfig2.ConfigValues.CantRip;
+            return;
+        }
         int index = 2;
-        for (int track = 1, last = AlbumList.f == null ? 0 : StringUtil.bl(AlbumList.f); track <= last; track++)
+        if (StringCompare.a(genre, "-|-PLAYLIST-|- ()", false) == 0)
+        {
+            // The queue: Playlist.k in play order.
+            for (int slot = 1; slot <= StringUtil.bl(Playlist.k); slot++)
+                if (File.Exists(Playlist.k[slot] ?? "") || StringUtil.ca(StringUtil.aj(Playlist.k[slot] ?? ""), "*.cd"))
+                {
+                    index += 1;
+                    Playlist.PlaylistEntry entry = slot <= StringUtil.bl(Playlist.b) ? Playlist.b[slot] : default;
+                    GameList.i[index].e = entry.bzs ?? Path.GetFileNameWithoutExtension(Playlist.k[slot]);
+                    GameList.i[index].d = Playlist.k[slot];
+                    GameList.i[index].i = entry.b;
+                    GameList.i[index].f = entry.c;
+                    GameList.i[index].p = "juke";
+                }
+            genre = null;
+        }
+        for (int track = 1, last = genre == null || AlbumList.f == null ? 0 : StringUtil.bl(AlbumList.f); track <= last; track++)
         {
             AlbumList.PlaylistEntry entry = AlbumList.f[track];
             if (StringCompare.a(entry.f ?? "", "", false) == 0 || !Matches(entry.e, genre) || !Matches(entry.b, artist) || !Matches(entry.c, album))
@@ -234,4 +262,20 @@ public partial class MainForm
     private void rv(object name, object url) => UpdateFavorite(Convert.ToString(name), Convert.ToString(url));
 
     private void rw(object name, object url) => UpdateFavorite(Convert.ToString(name), Convert.ToString(url));
+
+    /// <summary>The jukebox's menu (view 17): clear, shuffle and show the queue, play or rip the CD, then the music
+    /// (jm, all of it) and the player's playlists (AppState.iw) to load.</summary>
+    private void od(string genre, string artist, string album)
+    {
+        GameList.a();
+        int index = 0;
+        foreach (string entry in new[] { "[" + AppConfig2.ConfigValues.jn + "]", "[" + AppConfig2.ConfigValues.jo + "]", "[" + AppConfig2.ConfigValues.db + "]", AppConfig2.ConfigValues.PlayCD, AppConfig2.ConfigValues.RipThisCD, AppConfig2.ConfigValues.jm })
+            GameList.i[++index].e = entry;
+        GameList.i[4].d = "-|-CD-|-";
+        GameList.i[5].d = "-|-CDRIP-|-";
+        for (int slot = 1; AppState.iw != null && slot <= StringUtil.bl(AppState.iw) && index < StringUtil.bl(GameList.i); slot++)
+            if (StringCompare.a(AppState.iw[slot] ?? "", "", false) != 0)
+                GameList.i[++index].e = AppState.iw[slot];
+        AppState.op = index;
+    }
 }

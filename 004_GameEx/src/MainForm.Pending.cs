@@ -93,7 +93,6 @@ public partial class MainForm
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
     private void Keys8p() => throw new NotImplementedException("Keys8p: act on selection");
-    private void Keys11p(object arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("Keys11p: act on selection");
     private bool wa(string arg0, string arg1) => throw new NotImplementedException("wa: artwork download and scan");
     private object ob() => throw new NotImplementedException("ob: return from a game");
     private void lm(bool arg0) => throw new NotImplementedException("lm: news and video feeds");
@@ -189,7 +188,6 @@ public partial class MainForm
     private void rm() => throw new NotImplementedException("rm: load a view (LoadScreen)");
     private void ox(int arg0) => throw new NotImplementedException("ox: load a view (LoadScreen)");
     private void rk() => throw new NotImplementedException("rk: load a view (LoadScreen)");
-    private void od(string arg0, string arg1, string arg2) => throw new NotImplementedException("od: load a view (LoadScreen)");
     private void sc() => throw new NotImplementedException("sc: load a view (LoadScreen)");
     private void ig(int arg0) => throw new NotImplementedException("ig: load a view (LoadScreen)");
     private void wu(bool arg0) => throw new NotImplementedException("wu: load a view (LoadScreen)");
@@ -352,7 +350,6 @@ public partial class MainForm
     private void mt(bool flag, string text) => throw new NotImplementedException("mt: launch a Daphne game");
     private string qw(string text, string label, bool flag) => throw new NotImplementedException("qw: news and video feeds");
     private void qa(string tag, string location, int index) => throw new NotImplementedException("qa: act on selection");
-    private void of(string title, string text1, string text2, string text3) => throw new NotImplementedException("of: act on selection");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
     private bool su(int index) => throw new NotImplementedException("su: launch an external app");
     private void nt(int mode) => throw new NotImplementedException("nt: launch a game via an emulator");

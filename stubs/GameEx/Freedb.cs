@@ -145,7 +145,9 @@ public class FreedbClient
 
 	List<string> Command(string command)
 	{
-		string address = (MainSite.Contains("://") ? MainSite : "http://" + MainSite) + "/~cddb/cddb.cgi?cmd=" + Uri.EscapeDataString(command).Replace("%20", "+").Replace("%2B", "+")
+		// CDDB_SERVER names the server to ask instead (the code names the public freedb mirrors), e.g. stubs/cddb.
+		string site = Environment.GetEnvironmentVariable("CDDB_SERVER") ?? MainSite;
+		string address = (site.Contains("://") ? site : "http://" + site) + "/~cddb/cddb.cgi?cmd=" + Uri.EscapeDataString(command).Replace("%20", "+").Replace("%2B", "+")
 			+ "&hello=" + Uri.EscapeDataString(UserName + " " + Hostname + " " + ClientName + " " + Version).Replace("%20", "+") + "&proto=6";
 		using (WebClient web = new WebClient { Encoding = Encoding.UTF8 })
 		{
