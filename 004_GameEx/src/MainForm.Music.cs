@@ -38,6 +38,9 @@ public partial class MainForm
             .Select(path => path + "|" + Directory.GetLastWriteTimeUtc(path).Ticks).ToArray();
     }
 
+    /// <summary>Karaoke's load (view 110): the songs of [Karaoke] PATH.</summary>
+    private void rm() => ScanMediaFolders();
+
     /// <summary>The files of a folder and its folders (the karaoke scan).</summary>
     private string[] ListFiles(string folder) => FileUtil.ba(folder, "", "*.*", true, false);
 
@@ -125,7 +128,7 @@ public partial class MainForm
     /// the tracks of AlbumList.f in load order, of the genre, artist and album given ("" takes any); "-|-CD-|- ()"
     /// lists the disc's tracks instead (LoadCdTracks: rows from 1, d "0.cd" for track 1). Rows 1 and 2 queue the whole list (ENTIRELIST
     /// clears the queue first, ADDENTIRELIST adds to it); from row 3 a track: e title, d path, i artist, f album,
-    /// g genre. With no track, row 1 says so.
+    /// g genre, m its slot. With no track, row 1 says so.
     /// </summary>
     private void oe(string genre, string artist, string album, string kind)
     {
@@ -168,6 +171,7 @@ public partial class MainForm
             GameList.i[index].f = entry.c;
             GameList.i[index].g = entry.e;
             GameList.i[index].p = "juke";
+            GameList.i[index].m = track;
         }
         if (index == 2)
         {

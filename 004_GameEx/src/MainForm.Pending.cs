@@ -185,7 +185,6 @@ public partial class MainForm
     private void ry(object arg0) => throw new NotImplementedException("ry: load a view (LoadScreen)");
     private void ij(object arg0, object arg1, object arg2, string arg3) => throw new NotImplementedException("ij: load a view (LoadScreen)");
     private void av(object arg0) => throw new NotImplementedException("av: load a view (LoadScreen)");
-    private void rm() => throw new NotImplementedException("rm: load a view (LoadScreen)");
     private void ox(int arg0) => throw new NotImplementedException("ox: load a view (LoadScreen)");
     private void rk() => throw new NotImplementedException("rk: load a view (LoadScreen)");
     private void sc() => throw new NotImplementedException("sc: load a view (LoadScreen)");
