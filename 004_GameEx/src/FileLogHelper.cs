@@ -61,9 +61,12 @@ internal class FileLogHelper
 	{
 		// A new file has no listing match, so ResolveCasePath keeps the caller's spelling. An
 		// existing file is truncated under its on-disk name.
+		// Lines end in CRLF there too: the program's readers split its files on vbCrLf (the jukebox caches).
 		if (FileLogHelper.GetPlatform() != RuntimePlatform.WindowsPlayer)
 		{
-			return File.CreateText(ArrayUtil.ap(FileLogHelper.ResolveCasePath(ArrayUtil.ap(path, "\\", FileLogHelper.DirectorySeparator)), "\\", FileLogHelper.DirectorySeparator));
+			StreamWriter writer = File.CreateText(ArrayUtil.ap(FileLogHelper.ResolveCasePath(ArrayUtil.ap(path, "\\", FileLogHelper.DirectorySeparator)), "\\", FileLogHelper.DirectorySeparator));
+			writer.NewLine = "\r\n";
+			return writer;
 		}
 		return File.CreateText(path);
 	}
