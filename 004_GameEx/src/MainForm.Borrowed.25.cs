@@ -1,6 +1,7 @@
-// Methods the radio (issue 25) reaches that MainForm.Pending.cs labelled for other jobs: oo ("launch a game via an
-// emulator") and PlayMusic ("launch a MAME game") play a station after a game as they do from the radio page, and sb
-// ("launch an external app") is the radio's loader thread, its one caller.
+// Methods the music jobs (issue 25) reach that MainForm.Pending.cs labelled for other jobs: oo ("launch a game via an
+// emulator") and PlayMusic ("launch a MAME game") play a station after a game as they do from the radio page, sb
+// ("launch an external app") is the radio's loader thread, its one caller, and fj ("the start (c)") tells the start
+// whether [General] MusicPlayList is there.
 public partial class MainForm
 {
     /// <summary>Plays a station or a file (view 135, the start's last station, after a game): OpenMediaFile.</summary>
@@ -28,5 +29,12 @@ public partial class MainForm
         AppState.iq.c = FallbackCommands.e;
         AppState.iq.f = "";
         AppState.iq.g = "";
+    }
+
+    /// <summary>Whether the play list the start loads ([General] MusicPlayList) is there: a file (true) or a folder.</summary>
+    private bool fj(string path, bool file)
+    {
+        string name = path;
+        return file ? FileUtil.bc(ref name) : FileUtil.t(ref name);
     }
 }
