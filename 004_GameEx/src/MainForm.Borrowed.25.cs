@@ -1,7 +1,7 @@
 // Methods the music jobs (issue 25) reach that MainForm.Pending.cs labelled for other jobs: oo ("launch a game via an
 // emulator") and PlayMusic ("launch a MAME game") play a station after a game as they do from the radio page, sb
-// ("launch an external app") is the radio's loader thread, its one caller, and fj ("the start (c)") tells the start
-// whether [General] MusicPlayList is there.
+// ("launch an external app") is the radio's loader thread, its one caller, fj ("the start (c)") tells the start
+// whether [General] MusicPlayList is there, and li ("launch a Daphne game") shows the CD rip's progress.
 public partial class MainForm
 {
     /// <summary>Plays a station or a file (view 135, the start's last station, after a game): OpenMediaFile.</summary>
@@ -36,5 +36,15 @@ public partial class MainForm
     {
         string name = path;
         return file ? FileUtil.bc(ref name) : FileUtil.t(ref name);
+    }
+
+    /// <summary>A message on the loading box (a game's launch, the CD rip's progress): its caption, two lines and a
+    /// note (the rip's "unregistered" warning). The last flag is not read.</summary>
+    private void li(string note, string caption, string line1, string line2, bool progress)
+    {
+        AppState.qr = caption;
+        AppState.qs = line1;
+        AppState.qt = line2;
+        AppState.qu = note;
     }
 }

@@ -108,7 +108,6 @@ public partial class MainForm
     private int ha(string arg0, string arg1, int arg2) => throw new NotImplementedException("ha: the phone / web remote");
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
-    private void li(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("li: launch a Daphne game");
     private void wx(bool arg0, bool arg1) => throw new NotImplementedException("wx: launch a Daphne game");
     private void rg(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("rg: launch a game via an emulator");
     private void ta(bool arg0) => throw new NotImplementedException("ta: launch a game via an emulator");
