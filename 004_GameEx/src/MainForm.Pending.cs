@@ -10,11 +10,8 @@ using System.Windows.Forms;
 public partial class MainForm
 {
     // Thread entry points and event handlers.
-    private void sb() => throw new NotImplementedException("sb: launch an external app (thread)");
     private void xc() => throw new NotImplementedException("xc: the start (startup video thread)");
-    private void xe() => throw new NotImplementedException("xe: music and jukebox (music loader thread)");
     private void ad() => throw new NotImplementedException("ad: the media display (thread)");
-    private void ay() => throw new NotImplementedException("ay: the main loop (thread)");
     private void az() => throw new NotImplementedException("az: load a view (thread)");
     private void bd() => throw new NotImplementedException("bd: the main loop (thread)");
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
@@ -39,7 +36,6 @@ public partial class MainForm
     private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
     private string l(DateTime arg0) => throw new NotImplementedException("l: the game list of one emulator");
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
-    private void oe(string arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("oe: load a view (LoadScreen)");
     private MediaObject[] bb(string arg0) => throw new NotImplementedException("bb: media servers and media items");
     private void ky(bool arg0) => throw new NotImplementedException("ky: launch a Daphne game");
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
@@ -55,8 +51,6 @@ public partial class MainForm
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
     private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
     private void tb() => throw new NotImplementedException("tb: launch a Daphne game");
-    private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
-    private void oc(int arg0) => throw new NotImplementedException("oc: load a view (LoadScreen)");
     private bool bo() => throw new NotImplementedException("bo: media servers and media items");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
@@ -91,7 +85,6 @@ public partial class MainForm
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
     private void Keys8p() => throw new NotImplementedException("Keys8p: act on selection");
-    private void Keys11p(object arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("Keys11p: act on selection");
     private bool wa(string arg0, string arg1) => throw new NotImplementedException("wa: artwork download and scan");
     private object ob() => throw new NotImplementedException("ob: return from a game");
     private void bk() => throw new NotImplementedException("bk: snap and preview video creation");
@@ -104,7 +97,6 @@ public partial class MainForm
     private void hy() => throw new NotImplementedException("hy: media servers and media items");
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
-    private void li(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("li: launch a Daphne game");
     private void wx(bool arg0, bool arg1) => throw new NotImplementedException("wx: launch a Daphne game");
     private void rg(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("rg: launch a game via an emulator");
     private void ta(bool arg0) => throw new NotImplementedException("ta: launch a game via an emulator");
@@ -137,7 +129,6 @@ public partial class MainForm
     private void tc() => throw new NotImplementedException("tc: launch a Daphne game");
     private void pe() => throw new NotImplementedException("pe: launch a Daphne game");
     private bool oj() => throw new NotImplementedException("oj: launch a Daphne game");
-    private void xg() => throw new NotImplementedException("xg: music and jukebox");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool dl(int arg0, string arg1, string arg2, string arg3, string arg4, bool arg5) => throw new NotImplementedException("dl: the game list of one emulator");
     private void x(int arg0) => throw new NotImplementedException("x: the game list of one emulator");
@@ -151,7 +142,6 @@ public partial class MainForm
     private bool st(int arg0) => throw new NotImplementedException("st: launch a game via an emulator");
     private void nu() => throw new NotImplementedException("nu: launch a game via an emulator");
     private void aq(bool arg0) => throw new NotImplementedException("aq: the start (c)");
-    private bool fj(string arg0, bool arg1) => throw new NotImplementedException("fj: the start (c)");
     private bool LoadEpicGames() => throw new NotImplementedException("LoadEpicGames: load and validate emulators");
     private void StepProgress(int arg0) => throw new NotImplementedException("StepProgress: artwork download and scan");
     private void vl(string arg0, int arg1) => throw new NotImplementedException("vl: launch an external app");
@@ -171,18 +161,14 @@ public partial class MainForm
     private void rd(object arg0) => throw new NotImplementedException("rd: load a view (LoadScreen)");
     private void pk(object arg0) => throw new NotImplementedException("pk: load a view (LoadScreen)");
     private void cw(object arg0) => throw new NotImplementedException("cw: load a view (LoadScreen)");
-    private void rv(object arg0, object arg1) => throw new NotImplementedException("rv: load a view (LoadScreen)");
     private void hn() => throw new NotImplementedException("hn: load a view (LoadScreen)");
     private void sq() => throw new NotImplementedException("sq: load a view (LoadScreen)");
     private void rx() => throw new NotImplementedException("rx: load a view (LoadScreen)");
-    private void rz() => throw new NotImplementedException("rz: load a view (LoadScreen)");
     private void ry(object arg0) => throw new NotImplementedException("ry: load a view (LoadScreen)");
     private void ij(object arg0, object arg1, object arg2, string arg3) => throw new NotImplementedException("ij: load a view (LoadScreen)");
     private void av(object arg0) => throw new NotImplementedException("av: load a view (LoadScreen)");
-    private void rm() => throw new NotImplementedException("rm: load a view (LoadScreen)");
     private void ox(int arg0) => throw new NotImplementedException("ox: load a view (LoadScreen)");
     private void rk() => throw new NotImplementedException("rk: load a view (LoadScreen)");
-    private void od(string arg0, string arg1, string arg2) => throw new NotImplementedException("od: load a view (LoadScreen)");
     private void sc() => throw new NotImplementedException("sc: load a view (LoadScreen)");
     private void ig(int arg0) => throw new NotImplementedException("ig: load a view (LoadScreen)");
     private void wu(bool arg0) => throw new NotImplementedException("wu: load a view (LoadScreen)");
@@ -221,7 +207,6 @@ public partial class MainForm
     private bool IsBackRequested() => throw new NotImplementedException("IsBackRequested: launch a MAME game");
     private void CloseAaeWindows() => throw new NotImplementedException("CloseAaeWindows: launch a MAME game");
     private void WriteMameStats(DateTime arg0, object arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("WriteMameStats: launch a MAME game");
-    private void PlayMusic(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("PlayMusic: launch a MAME game");
     private void SetBezelPath(object arg0) => throw new NotImplementedException("SetBezelPath: launch a MAME game");
     private void ProcessKeyBoardCommands() => throw new NotImplementedException("ProcessKeyBoardCommands: launch a MAME game");
     private void CheckGameJustPlayedStatus(bool arg0) => throw new NotImplementedException("CheckGameJustPlayedStatus: launch a MAME game");
@@ -238,7 +223,6 @@ public partial class MainForm
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
     private string[] ft(object arg0, string arg1, bool arg2) => throw new NotImplementedException("ft: themes");
     private void rs() => throw new NotImplementedException("rs: launch a Daphne game");
-    private string[] fp(string arg0) => throw new NotImplementedException("fp: music and jukebox");
     private MediaObject[] be(string arg0) => throw new NotImplementedException("be: music and jukebox");
     private void je(bool arg0) => throw new NotImplementedException("je: the game list of one emulator");
     private void gg(int arg0) => throw new NotImplementedException("gg: the game list of one emulator");
@@ -295,11 +279,8 @@ public partial class MainForm
     private void ShowDriveList() => throw new NotImplementedException("ShowDriveList: artwork download and scan");
     private void ShowFolderList() => throw new NotImplementedException("ShowFolderList: artwork download and scan");
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
-    private void rw(object arg0, object arg1) => throw new NotImplementedException("rw: act on selection");
     private bool IsListInfoLineNeeded(string arg0, string arg1) => throw new NotImplementedException("IsListInfoLineNeeded: the MAME list");
     private string CleanManufacturer(string arg0) => throw new NotImplementedException("CleanManufacturer: the MAME list");
-    private string[] ListFiles(string arg0) => throw new NotImplementedException("ListFiles: music and jukebox");
-    private void OpenUrl(string arg0) => throw new NotImplementedException("OpenUrl: music and jukebox");
     private void mg() => throw new NotImplementedException("mg: the media display");
     private void lu(string arg0, string arg1, string arg2, string arg3, int arg4, object arg5) => throw new NotImplementedException("lu: the main loop (RunLoop)");
     private void pc() => throw new NotImplementedException("pc: the main loop (RunLoop)");
@@ -312,7 +293,6 @@ public partial class MainForm
     private void bp(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("bp: the main loop (RunLoop)");
     private void kl() => throw new NotImplementedException("kl: the main loop (RunLoop)");
     private void ko() => throw new NotImplementedException("ko: the main loop (RunLoop)");
-    private void lq() => throw new NotImplementedException("lq: the main loop (RunLoop)");
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
     private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");
@@ -345,7 +325,6 @@ public partial class MainForm
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void mt(bool flag, string text) => throw new NotImplementedException("mt: launch a Daphne game");
     private void qa(string tag, string location, int index) => throw new NotImplementedException("qa: act on selection");
-    private void of(string title, string text1, string text2, string text3) => throw new NotImplementedException("of: act on selection");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
     private bool su(int index) => throw new NotImplementedException("su: launch an external app");
     private void nt(int mode) => throw new NotImplementedException("nt: launch a game via an emulator");
