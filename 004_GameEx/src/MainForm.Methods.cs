@@ -100,7 +100,14 @@ public partial class MainForm
         BuildDaphneMenu(gameName, launch, skipMenu, imageLookup, ref imagePath, skipFirstImage, checkSnapshots);
     private void LoadDaphneList() => hm();
     private void op(string name, bool force) => CloseProcessesByName(name, force);
-    private bool df(int step) => ApplyKeyboardInput(step);
+    /// <summary>BuildMenu and the list's caption: whether the emulator stands alone, not in an enabled game group (EmulatorRegistry.bg, its ag).</summary>
+    private bool df(int emulator) => dg(emulator) == 0;
+    /// <summary>The game group the emulator stands in (0: none, or the group is off).</summary>
+    private int dg(int emulator)
+    {
+        int group = EmulatorRegistry.bf[emulator].ag;
+        return group > 0 && EmulatorRegistry.bg != null && group <= StringUtil.bl(EmulatorRegistry.bg) && EmulatorRegistry.bg[group].a ? group : 0;
+    }
     private void LoadEpicGames(int index) => ImportEpicGames(index);
     /// <summary>The Uplay import's media thread (Banner.Uplay.cs): the trailers of the games in uplaydata.ini.</summary>
     private void FetchUplayMedia() => DownloadUplayTrailers();

@@ -53,7 +53,6 @@ public partial class MainForm
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
     private string[,] ho(string arg0, int arg1, string arg2, string arg3, string arg4, string arg5, int arg6, bool arg7, bool arg8, bool arg9, ref bool arg10, bool arg11, bool arg12, bool arg13, bool arg14, bool arg15) => throw new NotImplementedException("ho: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
-    private int dg(int arg0) => throw new NotImplementedException("dg: the main loop (RunLoop)");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
     private void ss(string arg0, bool arg1) => throw new NotImplementedException("ss: snap and preview video creation");

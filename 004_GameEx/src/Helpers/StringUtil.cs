@@ -81,7 +81,9 @@ internal class StringUtil
 	public static float bd() => VBMath.Rnd();
 	public static float be(float number) => VBMath.Rnd(number);
 	public static void bc() => VBMath.Randomize();
-	public static void h(string path) => FileSystem.MkDir(path);
+	// The callers create a folder that FileUtil's cached check calls missing; that cache keeps a folder missing once
+	// it was (ValidateEmulators' default art folders), so a folder that is there already is left as it is.
+	public static void h(string path) => System.IO.Directory.CreateDirectory(path);
 	public static int bk(string pathName, int style, bool wait, int timeout) => Interaction.Shell(pathName, (AppWinStyle)style, wait, timeout);
 	public static int bf(string prompt, int buttons, object title) => (int)Interaction.MsgBox(prompt, (MsgBoxStyle)buttons, title);
 

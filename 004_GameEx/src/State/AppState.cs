@@ -422,7 +422,8 @@ internal sealed partial class AppState
     public static int s;
     public static bool ml;
     public static bool qo;
-    public static int EmulatorCount;
+    /// <summary>The number of enabled [Emulator_N] sections (EmulatorRegistry.Load).</summary>
+    public static int EmulatorCount { get => hy; set => hy = value; }
     public static int ListEmulator;
     public static int ListPage;
     public static string LogFolder;

@@ -2,10 +2,11 @@ using inireader;
 
 /// <summary>
 /// The emulator slots from CONFIG\GameEx.ini's [Emulator_N] sections (N from 1 to 799; slot 0 is MAME,
-/// 1000-1005 the fixed sources). The keys are the ones the code names for these sections: TitleText
+/// 1000-1006 the fixed sources). The keys are the ones the code names for these sections: TitleText
 /// (the emulator's name, as the theme editor and the favourites reader also take it), Enabled, the
 /// artwork paths (MainForm.7.cs's list of keys that leave the list cache valid), RomPath and Database
-/// (the setup wizard's profile keys), ExcludedFiles and ExcludedFilesWithNames (LoadSteamLibrary).
+/// (the setup wizard's profile keys), StartPageName and StartPageLogo (the start page's caption, TitleText when
+/// empty, and logo), RomFilter, CommandLine, WorkingPath, MapFile, ExcludedFiles and ExcludedFilesWithNames (LoadSteamLibrary).
 /// MainForm's LoadConfiguration hands it AppState.be.
 /// </summary>
 internal sealed partial class EmulatorRegistry
@@ -14,7 +15,9 @@ internal sealed partial class EmulatorRegistry
 
     public static void Load(inireadernet ini)
     {
-        bf = new Emulator[1006];
+        bf = new Emulator[1007];
+        bg = new BgItem[31];
+        AppState.hy = 0;
         for (int slot = 1; slot <= LastSection; slot++)
         {
             string section = "Emulator_" + slot;
@@ -22,8 +25,18 @@ internal sealed partial class EmulatorRegistry
                 continue;
             ref Emulator emulator = ref bf[slot];
             emulator.Enabled = bool.TryParse(ini.ReadString(section, "Enabled", "True").Trim(), out bool enabled) && enabled;
+            if (enabled)
+                AppState.hy++;
             emulator.Title = ini.ReadString(section, "TitleText", "");
-            emulator.DisplayName = emulator.Title;
+            emulator.DisplayName = ini.ReadString(section, "StartPageName", "");
+            if (emulator.DisplayName == "")
+                emulator.DisplayName = emulator.Title;
+            emulator.ShortName = emulator.Title;
+            emulator.an = ini.ReadString(section, "StartPageLogo", "");
+            emulator.ap = ini.ReadString(section, "RomFilter", "*.*");
+            emulator.cf = ini.ReadString(section, "CommandLine", "");
+            emulator.bk = ini.ReadString(section, "WorkingPath", "");
+            emulator.MapFile = ini.ReadString(section, "MapFile", "");
             emulator.RomPath = ini.ReadString(section, "RomPath", "");
             emulator.Database = ini.ReadString(section, "Database", "");
             emulator.SnapPath = ini.ReadString(section, "SnapPath", "");

@@ -2,8 +2,8 @@ using System.Threading;
 
 internal sealed partial class EmulatorRegistry
 {
-    /// <summary>Slot 0 is MAME, 1-799 the [Emulator_N] sections, 1000-1005 the fixed sources (ValidateEmulators walks 1..1005).</summary>
-    public static Emulator[] bf = new Emulator[1006];
+    /// <summary>Slot 0 is MAME, 1-799 the [Emulator_N] sections, 1000-1006 the fixed sources (the start page walks 1..1006, shortcuts are 1006).</summary>
+    public static Emulator[] bf = new Emulator[1007];
     public static int bl;
     public static Emulator[] Emulators { get => bf; set => bf = value; }
     public static string bvv;
@@ -122,6 +122,12 @@ internal sealed partial class EmulatorRegistry
         /// <summary>The rating.</summary>
         public string l;
     }
+    /// <summary>
+    /// One emulator slot. A field that build A names by a letter and the readable files by a name is the readable
+    /// field, its letter a property over it (as MainForm.16.cs's ResetSteamEmulator fills a slot: af Enabled,
+    /// ai the start page's caption, aj the title, ao RomPath, aw SnapPath, ax VideoSnapPath, cy Database; bx the
+    /// map file, cg the error text).
+    /// </summary>
     public struct Emulator
     {
         public string VideoFolder;
@@ -208,13 +214,13 @@ internal sealed partial class EmulatorRegistry
         public bool StripTitleInfo;
         public bool Started;
         public CachedEntry[] j;
-        public string cy;
-        public string ax;
-        public string aj;
-        public bool af;
+        public string cy { get => Database; set => Database = value; }
+        public string ax { get => VideoSnapPath; set => VideoSnapPath = value; }
+        public string aj { get => Title; set => Title = value; }
+        public bool af { get => Enabled; set => Enabled = value; }
         public string bk;
         public string[] z;
-        public string bx;
+        public string bx { get => MapFile; set => MapFile = value; }
         public bool k;
         public string cf;
         public string[] ad;
@@ -224,16 +230,16 @@ internal sealed partial class EmulatorRegistry
         public string[] ab;
         public string[] ac;
         public string[] ae;
-        public string ai;
-        public string ao;
-        public string aw;
+        public string ai { get => DisplayName; set => DisplayName = value; }
+        public string ao { get => RomPath; set => RomPath = value; }
+        public string aw { get => SnapPath; set => SnapPath = value; }
         public IInfo i;
         public string cc;
         public string bz;
         public string ca;
         public string cb;
         public int dh;
-        public string cg;
+        public string cg { get => ErrorText; set => ErrorText = value; }
         public string cz;
         public string ap;
         public bool bw;
