@@ -33,14 +33,12 @@ public partial class MainForm
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
-    private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
     private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
     private string ml(Graphics arg0, Image arg1, Point arg2, string arg3) => throw new NotImplementedException("ml: the phone / web remote");
     private Bitmap mk(string arg0, ref Font arg1, int arg2, int arg3) => throw new NotImplementedException("mk: the phone / web remote");
     private string dn(string arg0, int arg1) => throw new NotImplementedException("dn: snap and preview video creation");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
     private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
-    private string l(DateTime arg0) => throw new NotImplementedException("l: the game list of one emulator");
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private void oe(string arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("oe: load a view (LoadScreen)");
     private MediaObject[] bb(string arg0) => throw new NotImplementedException("bb: media servers and media items");
@@ -49,9 +47,7 @@ public partial class MainForm
     private bool nv() => throw new NotImplementedException("nv: snap and preview video creation");
     private string GetMAMEStart(object arg0, object arg1, bool arg2) => throw new NotImplementedException("GetMAMEStart: launch a MAME game");
     private bool jg(string arg0, DataColumnCollection arg1) => throw new NotImplementedException("jg: the game list of one emulator");
-    private void hw() => throw new NotImplementedException("hw: the game list of one emulator");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
-    private string[,] ho(string arg0, int arg1, string arg2, string arg3, string arg4, string arg5, int arg6, bool arg7, bool arg8, bool arg9, ref bool arg10, bool arg11, bool arg12, bool arg13, bool arg14, bool arg15) => throw new NotImplementedException("ho: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
@@ -155,12 +151,8 @@ public partial class MainForm
     private void xg() => throw new NotImplementedException("xg: music and jukebox");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool dl(int arg0, string arg1, string arg2, string arg3, string arg4, bool arg5) => throw new NotImplementedException("dl: the game list of one emulator");
-    private void x(int arg0) => throw new NotImplementedException("x: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
-    private void jh(ref string arg0) => throw new NotImplementedException("jh: the game list of one emulator");
-    private bool db(int arg0, object arg1) => throw new NotImplementedException("db: the game list of one emulator");
     private bool uh() => throw new NotImplementedException("uh: the game list of one emulator");
-    private void bx(int arg0) => throw new NotImplementedException("bx: the game list of one emulator");
     private void bf(bool arg0) => throw new NotImplementedException("bf: launch a game via an emulator");
     private void nt() => throw new NotImplementedException("nt: launch a game via an emulator");
     private bool st(int arg0) => throw new NotImplementedException("st: launch a game via an emulator");

@@ -1,0 +1,13 @@
+// Methods labelled for another issue that the game list of one emulator reaches (issue 21).
+public partial class MainForm
+{
+    /// <summary>
+    /// The background of an emulator's list (LoadScreen's views 20 and 2220, the return from a game, RunLoop when bhy
+    /// is set), where the other pages load theirs with lf: the theme's emulator background (EmuBak.png).
+    /// </summary>
+    private void vo()
+    {
+        AppState.ji = PathConstants.BakSelected.emu;
+        lf();
+    }
+}

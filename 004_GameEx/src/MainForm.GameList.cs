@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+
+// The game list of one emulator (issue 21): what Constants (MainForm.7.cs) calls while it scans the ROM folder, writes
+// the list cache DATA\EMU_n.map (a line a game: the file, then its title in quotes) and reads it back.
+public partial class MainForm
+{
+    /// <summary>The form a time is stored in beside the list cache (EMU_nLastFolderWrite, the database's _DBCACHEModified).</summary>
+    private string l(DateTime time) => time.ToString("yyyy-MM-dd HH:mm:ss");
+
+    /// <summary>
+    /// Constants' applySettings, before a list is built. Nothing in the code at hand shows a setting it applies that
+    /// EmulatorRegistry.Load and ValidateEmulators have not given the slot already, so it changes nothing.
+    /// </summary>
+    private void x(int emulatorId)
+    {
+    }
+
+    /// <summary>The scanned list in title order before it is written to the list cache.</summary>
+    private void hw() => hs();
+
+    /// <summary>SortEmuThe ([General], AppState.fb): a title that begins with "The " is sorted under its next word ("Addams Family, The").</summary>
+    private void jh(ref string title)
+    {
+        if (title != null && title.StartsWith("The ", StringComparison.OrdinalIgnoreCase) && title.Length > 4)
+        {
+            title = title.Substring(4) + ", " + title.Substring(0, 3);
+        }
+    }
+
+    /// <summary>
+    /// Whether an entry goes into the emulator's list: not when its file or its name is one of the emulator's excluded
+    /// files ([Emulator_N] ExcludedFiles, and the names of ExcludedFilesWithNames, "name|-|..."; ';' between them), a
+    /// name with '*' or '?' matching as a pattern.
+    /// </summary>
+    private bool db(int emulatorId, object item)
+    {
+        GameList.GameEntry entry = (GameList.GameEntry)item;
+        string excluded = EmulatorRegistry.bf[emulatorId].ExcludedFiles + ";";
+        foreach (string named in StringUtil.ax(EmulatorRegistry.bf[emulatorId].ExcludedFilesWithNames, ";"))
+        {
+            excluded += StringUtil.ax(named, "|-|")[0] + ";";
+        }
+        foreach (string name in StringUtil.ax(StringUtil.aj(excluded), ";"))
+        {
+            string pattern = StringUtil.ba(name);
+            if (pattern == "")
+            {
+                continue;
+            }
+            foreach (string key in new[] { StringUtil.aj(entry.p ?? ""), StringUtil.aj(entry.d ?? "") })
+            {
+                if (key == pattern || (pattern.Contains("*") || pattern.Contains("?")) && StringUtil.Like(key, pattern))
+                {
+                    return false;
+                }
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Reads an emulator's list cache (or map file: a line a game, its file, then its title in quotes) into
+    /// GameList.i from slot 1, each entry of the emulator (u, ac), its file (p), its name (d, the file without its
+    /// extension) and title (e); a search text keeps the titles that hold it. AppState.oo is the count. Returns the
+    /// rows (from 1; [row, 0] the name, [row, 1] the title), as the artwork scan reads them.
+    /// </summary>
+    private string[,] ho(string mapFile, int emulatorId, string primaryFilter, string secondaryFilter, string searchFilter, string secondaryOverride, int start, bool arg7, bool arg8, bool keepSelection, ref bool refreshed, bool arg11, bool arg12, bool arg13, bool arg14, bool arg15)
+    {
+        GameList.a();
+        int count = 0;
+        if (FileHelper.dhm(mapFile))
+        {
+            foreach (string line in File.ReadAllLines(StringUtil.@as(mapFile, "\\", FileHelper.caz)))
+            {
+                int quote = line.IndexOf(" \"", StringComparison.Ordinal);
+                if (quote < 0)
+                {
+                    continue;
+                }
+                string title = line.Substring(quote + 2).TrimEnd('"');
+                if (!string.IsNullOrEmpty(searchFilter) && title.IndexOf(searchFilter, StringComparison.OrdinalIgnoreCase) < 0)
+                {
+                    continue;
+                }
+                count++;
+                if (count > StringUtil.bl(GameList.i))
+                {
+                    GameList.i = (GameList.GameEntry[])ArrayHelper.a(GameList.i, new GameList.GameEntry[count + 100 + 1]);
+                }
+                GameList.i[count].p = line.Substring(0, quote);
+                GameList.i[count].d = Path.GetFileNameWithoutExtension(GameList.i[count].p);
+                GameList.i[count].e = title;
+                GameList.i[count].u = emulatorId;
+                GameList.i[count].ac = emulatorId;
+            }
+        }
+        AppState.oo = count;
+        string[,] rows = new string[count + 1, 2];
+        for (int row = 1; row <= count; row++)
+        {
+            rows[row, 0] = GameList.i[row].d;
+            rows[row, 1] = GameList.i[row].e;
+        }
+        refreshed = true;
+        return rows;
+    }
+
+    /// <summary>
+    /// Constants, once the list of an emulator with no database is written: the entries' data it built beside the
+    /// list (EmulatorRegistry.x: title, name) are the emulator's own (its j, as BuildGameMap fills it for a PC source).
+    /// </summary>
+    private void bx(int emulatorId)
+    {
+        EmulatorRegistry.bf[emulatorId].j = EmulatorRegistry.x;
+    }
+}
