@@ -114,4 +114,10 @@ public partial class MainForm
     {
         EmulatorRegistry.bf[emulatorId].j = EmulatorRegistry.x;
     }
+
+    /// <summary>
+    /// A view loaded on BACK (BackgroundImages.bc; pw when it is opened anew): the selection and top row it was left
+    /// with, from its entry of the back history (build B's twin beside RestoreListSelection, MainForm.13.2.cs).
+    /// </summary>
+    private void px() => SyncSelectionFromTrack();
 }

@@ -29,7 +29,6 @@ public partial class MainForm
     private void dt(object sender, System.Net.UploadProgressChangedEventArgs e) => throw new NotImplementedException("dt: streaming and upload");
     private void du(object sender, System.Net.UploadStringCompletedEventArgs e) => throw new NotImplementedException("du: streaming and upload");
 
-    private void px() => throw new NotImplementedException("px: load a view (LoadScreen)");
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");

@@ -13,10 +13,10 @@ public class StateEmulatorRegistryTests : IDisposable
 	[Fact]
 	public void SectionsFillTheirSlots()
 	{
-		File.WriteAllText(file, "[General]\r\nTitle=x\r\n[Emulator_1]\r\nTitleText=NES\r\nRomPath=/roms/nes\r\nExcludedFiles=*.txt\r\n"
-			+ "[Emulator_3]\r\nTitleText=SNES\r\nEnabled=False\r\nBoxPath=/art/box\r\n");
+		File.WriteAllText(file, "[General]\r\nTitle=x\r\n[Emulator_1]\r\nTitleText=NES\r\nRomPath=/roms/nes\r\nExcludedFiles=*.txt\r\nCommandLine=nes [ROM]\r\n"
+			+ "[Emulator_3]\r\nTitleText=SNES\r\nEnabled=False\r\nBoxPath=/art/box\r\nStartPageName=Super\r\n");
 		EmulatorRegistry.Load(new IniFile(file));
-		Assert.Equal(1006, EmulatorRegistry.bf.Length);
+		Assert.Equal(1007, EmulatorRegistry.bf.Length);
 		Assert.True(EmulatorRegistry.bf[1].Enabled);
 		Assert.Equal("NES", EmulatorRegistry.Emulators[1].DisplayName);
 		Assert.Equal("/roms/nes", EmulatorRegistry.bf[1].RomPath);
@@ -25,5 +25,11 @@ public class StateEmulatorRegistryTests : IDisposable
 		Assert.Null(EmulatorRegistry.bf[2].Title);
 		Assert.False(EmulatorRegistry.bf[3].Enabled);
 		Assert.Equal("/art/box", EmulatorRegistry.bf[3].BoxArtPath);
+		// Build A's letters (the start page af/ai, the list's ao, the launch's cf) read the same fields.
+		Assert.True(EmulatorRegistry.bf[1].af);
+		Assert.Equal("/roms/nes", EmulatorRegistry.bf[1].ao);
+		Assert.Equal("nes [ROM]", EmulatorRegistry.bf[1].cf);
+		Assert.Equal("Super", EmulatorRegistry.bf[3].ai);
+		Assert.Equal("SNES", EmulatorRegistry.bf[3].aj);
 	}
 }

@@ -6,7 +6,8 @@ using inireader;
 /// (the emulator's name, as the theme editor and the favourites reader also take it), Enabled, the
 /// artwork paths (MainForm.7.cs's list of keys that leave the list cache valid), RomPath and Database
 /// (the setup wizard's profile keys), StartPageName and StartPageLogo (the start page's caption, TitleText when
-/// empty, and logo), RomFilter, CommandLine, WorkingPath, MapFile, ExcludedFiles and ExcludedFilesWithNames (LoadSteamLibrary).
+/// empty, and logo), RomFilter, RemoveBrackets (the titles' bracketed tags cut, as the LCD plug-in reads it), CommandLine,
+/// WorkingPath, MapFile, ExcludedFiles and ExcludedFilesWithNames (LoadSteamLibrary).
 /// MainForm's LoadConfiguration hands it AppState.be.
 /// </summary>
 internal sealed partial class EmulatorRegistry
@@ -37,6 +38,7 @@ internal sealed partial class EmulatorRegistry
             emulator.cf = ini.ReadString(section, "CommandLine", "");
             emulator.bk = ini.ReadString(section, "WorkingPath", "");
             emulator.MapFile = ini.ReadString(section, "MapFile", "");
+            emulator.bs = bool.TryParse(ini.ReadString(section, "RemoveBrackets", "False").Trim(), out bool removeBrackets) && removeBrackets;
             emulator.RomPath = ini.ReadString(section, "RomPath", "");
             emulator.Database = ini.ReadString(section, "Database", "");
             emulator.SnapPath = ini.ReadString(section, "SnapPath", "");
