@@ -549,7 +549,8 @@ internal partial class BoolParser
 		{
 			if (StringCompare.a(StringUtil.aq(command, 1, 1), "\"", false) == 0 & (StringUtil.ae(2, command, "\"") > 2) & (StringUtil.ae(2, command, "\"") <= StringUtil.ai(command)))
 			{
-				fileName = StringUtil.ba(StringUtil.aq(command, 1, StringUtil.ae(2, command, "\"")));
+				// The quotes only bound the name: Windows' start takes them off, Mono's looks for a file so named.
+				fileName = StringUtil.ba(StringUtil.aq(command, 1, StringUtil.ae(2, command, "\""))).Trim('"');
 				if (StringUtil.ae(2, command, "\"") < StringUtil.ai(command))
 				{
 					arguments = StringUtil.ba(StringUtil.ap(command, StringUtil.ae(2, command, "\"") + 1));

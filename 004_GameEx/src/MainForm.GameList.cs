@@ -120,4 +120,45 @@ public partial class MainForm
     /// with, from its entry of the back history (build B's twin beside RestoreListSelection, MainForm.13.2.cs).
     /// </summary>
     private void px() => SyncSelectionFromTrack();
+
+    /// <summary>
+    /// The media display's loader thread (MainForm.3.cs starts it when the entry's art, BackgroundImages.cu, is not
+    /// the one shown, AppState.dn): the picture is loaded into the art page of the set the list draws (AppState.qc 1:
+    /// ej, else eg; DisplayConfig's locks guard them against the drawing), the old one released. AppState.ba says the
+    /// load is done.
+    /// </summary>
+    private void ad()
+    {
+        try
+        {
+            PageImage art = new PageImage(StringUtil.@as(AppState.dn, "\\", FileHelper.caz), CommandHub.c);
+            lock (AppState.qc == 1 ? DisplayConfig.c : DisplayConfig.cbn)
+            {
+                if (AppState.qc == 1)
+                {
+                    AssetCache.a(ref AssetCache.ej);
+                    AssetCache.ej = art;
+                }
+                else
+                {
+                    AssetCache.a(ref AssetCache.eg);
+                    AssetCache.eg = art;
+                }
+            }
+        }
+        catch (Exception ex)
+        {
+            FileHelper.h(ex.Message);
+        }
+        AppState.ba = true;
+    }
+
+    /// <summary>
+    /// The media display, once per change of view or art (AppState.ba set): the art page the loader filled is the one
+    /// the list draws from now on (AppState.af, the art shown).
+    /// </summary>
+    private void aj(bool reload)
+    {
+        AppState.af = BackgroundImages.cu;
+    }
 }

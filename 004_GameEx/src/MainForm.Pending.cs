@@ -14,7 +14,6 @@ public partial class MainForm
     private void sb() => throw new NotImplementedException("sb: launch an external app (thread)");
     private void xc() => throw new NotImplementedException("xc: the start (startup video thread)");
     private void xe() => throw new NotImplementedException("xe: music and jukebox (music loader thread)");
-    private void ad() => throw new NotImplementedException("ad: the media display (thread)");
     private void ay() => throw new NotImplementedException("ay: the main loop (thread)");
     private void az() => throw new NotImplementedException("az: load a view (thread)");
     private void bd() => throw new NotImplementedException("bd: the main loop (thread)");
@@ -162,7 +161,6 @@ public partial class MainForm
     private void StepProgress(int arg0) => throw new NotImplementedException("StepProgress: artwork download and scan");
     private void vl(string arg0, int arg1) => throw new NotImplementedException("vl: launch an external app");
     private void su() => throw new NotImplementedException("su: launch an external app");
-    private void aj(bool arg0) => throw new NotImplementedException("aj: the media display");
     private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
     private void mi(bool arg0) => throw new NotImplementedException("mi: the main loop (RunLoop)");
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
@@ -362,15 +360,4 @@ public partial class MainForm
     private bool su(int index) => throw new NotImplementedException("su: launch an external app");
     private void nt(int mode) => throw new NotImplementedException("nt: launch a game via an emulator");
     private void nm(bool value, bool flag) => throw new NotImplementedException("nm: input remapping for games");
-}
-
-/// <summary>
-/// MainForm's artwork lookup of a list entry (MainForm.3.cs, in try/catch): the art path for the entry and the
-/// view. Its twin, the left-out port's ArtworkResolver.FormatShareInfo / ResolveArtworkPath, works on the port's
-/// playlist items and state.
-/// </summary>
-internal sealed partial class FileUtil
-{
-    public static string b(GameList.GameEntry entry, ref bool force, ref bool preview, ref bool keepPreview, ref bool videoOnly, ref bool artFlag, bool imagesOnly, bool skipState, int listType, bool useTitle, bool useWheel, bool useMarquee, bool forceThumbnails, bool useCustomArt) =>
-        throw new NotImplementedException("FileUtil.b: the artwork lookup of a list entry");
 }
