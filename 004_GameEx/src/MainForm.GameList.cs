@@ -161,4 +161,30 @@ public partial class MainForm
     {
         AppState.af = BackgroundImages.cu;
     }
+
+    /// <summary>
+    /// The start's video thread (c(), "Playing Startup Video On Thread"): the video set at the start (CategoryState.f:
+    /// a LaunchOnStart video, or the theme's gameexisloading.mp4/.avi), else [General] StartupVideo (under the program
+    /// folder when CategoryState.i says it is relative), opened in the video library on the window and started.
+    /// </summary>
+    private void xc()
+    {
+        string video = CategoryState.f;
+        if (StringCompare.a(video, "", false) == 0)
+        {
+            video = (CategoryState.i ? AppState.car + "\\" : "") + ConfigReader.a("StartupVideo", "");
+        }
+        try
+        {
+            VideoLibrary.f();
+            nint window = InputState.z(AppState.gn);
+            VideoLibrary.a(StringUtil.@as(video, "\\", FileHelper.caz), window, true, false);
+            InputState.ad(AppState.gn, window);
+            VideoLibrary.dio();
+        }
+        catch (Exception ex)
+        {
+            FileHelper.h(ex.Message);
+        }
+    }
 }

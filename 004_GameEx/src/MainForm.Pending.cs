@@ -12,7 +12,6 @@ public partial class MainForm
     // Thread entry points and event handlers.
     private void gm() => throw new NotImplementedException("gm: the phone / web remote (listener thread)");
     private void sb() => throw new NotImplementedException("sb: launch an external app (thread)");
-    private void xc() => throw new NotImplementedException("xc: the start (startup video thread)");
     private void xe() => throw new NotImplementedException("xe: music and jukebox (music loader thread)");
     private void ay() => throw new NotImplementedException("ay: the main loop (thread)");
     private void az() => throw new NotImplementedException("az: load a view (thread)");
