@@ -16,6 +16,40 @@ public partial class MainForm
     {
     }
 
+    /// <summary>
+    /// The list of all games (Constants with useCachedList: the All Games views, and Highest Rated, which rates each
+    /// entry by its emulator u): the list caches of the enabled emulators read back (ho) one after the other, with the
+    /// filters given, in title order. False when no emulator has a cache yet, so Constants builds the emulator's list.
+    /// </summary>
+    private bool dl(int emulatorId, string primaryFilter, string secondaryFilter, string searchFilter, string secondaryOverride, bool useCachedList)
+    {
+        System.Collections.Generic.List<GameList.GameEntry> all = new System.Collections.Generic.List<GameList.GameEntry>();
+        bool refreshed = false;
+        for (int slot = 1; slot <= StringUtil.bl(EmulatorRegistry.bf); slot++)
+        {
+            string cache = AppState.car + @"\DATA\EMU_" + slot.ToString() + ".map";
+            if (!EmulatorRegistry.bf[slot].af || !FileHelper.dhm(cache))
+            {
+                continue;
+            }
+            ho(cache, slot, primaryFilter, secondaryFilter, searchFilter, secondaryOverride, 0, false, false, false, ref refreshed, false, false, false, false, false);
+            for (int index = 1; index <= AppState.oo; index++)
+            {
+                all.Add(GameList.i[index]);
+            }
+        }
+        GameList.a();
+        if (all.Count == 0)
+        {
+            return false;
+        }
+        all.Insert(0, default(GameList.GameEntry));
+        GameList.i = (GameList.GameEntry[])ArrayHelper.a(all.ToArray(), new GameList.GameEntry[Math.Max(all.Count, StringUtil.bl(GameList.i) + 1)]);
+        AppState.oo = all.Count - 1;
+        hs();
+        return true;
+    }
+
     /// <summary>The scanned list in title order before it is written to the list cache.</summary>
     private void hw() => hs();
 

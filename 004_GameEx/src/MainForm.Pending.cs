@@ -147,7 +147,6 @@ public partial class MainForm
     private bool oj() => throw new NotImplementedException("oj: launch a Daphne game");
     private void xg() => throw new NotImplementedException("xg: music and jukebox");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
-    private bool dl(int arg0, string arg1, string arg2, string arg3, string arg4, bool arg5) => throw new NotImplementedException("dl: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
     private bool uh() => throw new NotImplementedException("uh: the game list of one emulator");
     private void bf(bool arg0) => throw new NotImplementedException("bf: launch a game via an emulator");
