@@ -16,7 +16,7 @@ public class StateEmulatorRegistryTests : IDisposable
 		File.WriteAllText(file, "[General]\r\nTitle=x\r\n[Emulator_1]\r\nTitleText=NES\r\nRomPath=/roms/nes\r\nExcludedFiles=*.txt\r\nCommandLine=nes [ROM]\r\n"
 			+ "[Emulator_3]\r\nTitleText=SNES\r\nEnabled=False\r\nBoxPath=/art/box\r\nStartPageName=Super\r\n");
 		EmulatorRegistry.Load(new IniFile(file));
-		Assert.Equal(1007, EmulatorRegistry.bf.Length);
+		Assert.Equal(1281, EmulatorRegistry.bf.Length);
 		Assert.True(EmulatorRegistry.bf[1].Enabled);
 		Assert.Equal("NES", EmulatorRegistry.Emulators[1].DisplayName);
 		Assert.Equal("/roms/nes", EmulatorRegistry.bf[1].RomPath);

@@ -16,7 +16,7 @@ internal sealed partial class EmulatorRegistry
 
     public static void Load(inireadernet ini)
     {
-        bf = new Emulator[1007];
+        bf = new Emulator[SlotCount];
         bg = new BgItem[31];
         AppState.hy = 0;
         for (int slot = 1; slot <= LastSection; slot++)

@@ -2,8 +2,13 @@ using System.Threading;
 
 internal sealed partial class EmulatorRegistry
 {
-    /// <summary>Slot 0 is MAME, 1-799 the [Emulator_N] sections, 1000-1006 the fixed sources (the start page walks 1..1006, shortcuts are 1006).</summary>
-    public static Emulator[] bf = new Emulator[1007];
+    /// <summary>
+    /// Slot 0 is MAME, 1-799 the [Emulator_N] sections, 1000-1006 the fixed sources (the start page walks 1..1006),
+    /// 1201-1203 the lists Constants makes (Highest Rated: the menu keeps an id only up to bf's last slot). The last
+    /// slot is 1280: the update of every list (LoadScreen, view 2000) takes the emulators up to a 1.6th of it, 800.
+    /// </summary>
+    public static Emulator[] bf = new Emulator[SlotCount];
+    public const int SlotCount = 1281;
     public static int bl;
     public static Emulator[] Emulators { get => bf; set => bf = value; }
     public static string bvv;
