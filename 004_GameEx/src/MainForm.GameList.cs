@@ -50,8 +50,78 @@ public partial class MainForm
         return true;
     }
 
-    /// <summary>The scanned list in title order before it is written to the list cache.</summary>
-    private void hw() => hs();
+    /// <summary>
+    /// The list in the order of its ROM names (d, as RomKey gives them), before the list cache is written and before
+    /// each pass of LoadEmulatorData (MainForm.12.cs) that finds a database row's games by name (jd, iv, iw).
+    /// </summary>
+    private void hw()
+    {
+        int last = LastEntry();
+        if (last > 1)
+        {
+            Array.Sort(GameList.i, 1, last, System.Collections.Generic.Comparer<GameList.GameEntry>.Create((x, y) => string.CompareOrdinal(RomKey(x.d), RomKey(y.d))));
+        }
+    }
+
+    /// <summary>The last filled entry of the list (a scan has not counted it in AppState.oo yet).</summary>
+    private static int LastEntry()
+    {
+        int last = StringUtil.bl(GameList.i);
+        while (last > 0 && string.IsNullOrEmpty(GameList.i[last].e) && string.IsNullOrEmpty(GameList.i[last].d))
+            last--;
+        return last;
+    }
+
+    /// <summary>A ROM name as the database rows are matched to it: its "(" or "[" tags cut, trimmed, lower case.</summary>
+    private static string RomKey(string name)
+    {
+        name = name ?? "";
+        foreach (string tag in new[] { "(", "[" })
+        {
+            if (StringUtil.af(name, tag) > 1)
+                name = StringUtil.aq(name, 1, StringUtil.af(name, tag) - 1);
+        }
+        return StringUtil.aj(StringUtil.ba(name));
+    }
+
+    /// <summary>The ROM names of the list in hw's order (jd), which iv and iw search.</summary>
+    private string[] romKeys = new string[0];
+
+    /// <summary>LoadEmulatorData, after hw: the ROM names of the list as they are matched.</summary>
+    private void jd()
+    {
+        int last = LastEntry();
+        romKeys = new string[Math.Max(last, 0)];
+        for (int index = 1; index <= last; index++)
+            romKeys[index - 1] = RomKey(GameList.i[index].d);
+    }
+
+    /// <summary>The first list index whose ROM name is the given one (after the last when none is).</summary>
+    private int iv(string name)
+    {
+        int low = 0, high = romKeys.Length;
+        while (low < high)
+        {
+            int middle = (low + high) / 2;
+            if (string.CompareOrdinal(romKeys[middle], RomKey(name)) < 0) low = middle + 1; else high = middle;
+        }
+        return low + 1;
+    }
+
+    /// <summary>The last list index whose ROM name is the given one (before the first when none is).</summary>
+    private int iw(string name)
+    {
+        int index = iv(name);
+        while (index <= romKeys.Length && romKeys[index - 1] == RomKey(name))
+            index++;
+        return index - 1;
+    }
+
+    /// <summary>Whether an emulator database's game table has the column (LoadEmulatorData's match columns).</summary>
+    private bool jg(string column, System.Data.DataColumnCollection columns) => columns.Contains(column);
+
+    /// <summary>A description on one line of the data cache: its line breaks as [-LF-], as the info lines split it again.</summary>
+    private string wf(string text) => StringUtil.@as(StringUtil.@as(StringUtil.@as(text ?? "", StringUtil.cdt, "[-LF-]"), StringUtil.cds, "[-LF-]"), StringUtil.cdp, "[-LF-]");
 
     /// <summary>SortEmuThe ([General], AppState.fb): a title that begins with "The " is sorted under its next word ("Addams Family, The").</summary>
     private void jh(ref string title)

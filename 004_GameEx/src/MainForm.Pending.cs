@@ -43,7 +43,6 @@ public partial class MainForm
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
     private bool nv() => throw new NotImplementedException("nv: snap and preview video creation");
     private string GetMAMEStart(object arg0, object arg1, bool arg2) => throw new NotImplementedException("GetMAMEStart: launch a MAME game");
-    private bool jg(string arg0, DataColumnCollection arg1) => throw new NotImplementedException("jg: the game list of one emulator");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
@@ -59,9 +58,6 @@ public partial class MainForm
     private bool NeedsSystemFont(string text) => ut(text);
     private void SetStatus(string arg0) => throw new NotImplementedException("SetStatus: the MAME list");
     private string wb(string arg0) => throw new NotImplementedException("wb: news and video feeds");
-    private void jd() => throw new NotImplementedException("jd: the game list of one emulator");
-    private int iw(string arg0) => throw new NotImplementedException("iw: the game list of one emulator");
-    private string wf(string arg0) => throw new NotImplementedException("wf: the game list of one emulator");
     private void ih(bool arg0) => throw new NotImplementedException("ih: act on selection");
     private void sv() => throw new NotImplementedException("sv: act on selection");
     private bool nw() => throw new NotImplementedException("nw: launch a Daphne game");
@@ -99,7 +95,6 @@ public partial class MainForm
     private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
-    private int iv(string arg0) => throw new NotImplementedException("iv: the game list of one emulator");
     private void bw(int arg0) => throw new NotImplementedException("bw: the game list of one emulator");
     private bool fm(string arg0) => throw new NotImplementedException("fm: media servers and media items");
     private void hy() => throw new NotImplementedException("hy: media servers and media items");
