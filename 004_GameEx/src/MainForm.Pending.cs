@@ -10,8 +10,6 @@ using System.Windows.Forms;
 public partial class MainForm
 {
     // Thread entry points and event handlers.
-    private void xc() => throw new NotImplementedException("xc: the start (startup video thread)");
-    private void ad() => throw new NotImplementedException("ad: the media display (thread)");
     private void az() => throw new NotImplementedException("az: load a view (thread)");
     private void bd() => throw new NotImplementedException("bd: the main loop (thread)");
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
@@ -25,28 +23,21 @@ public partial class MainForm
     private void dt(object sender, System.Net.UploadProgressChangedEventArgs e) => throw new NotImplementedException("dt: streaming and upload");
     private void du(object sender, System.Net.UploadStringCompletedEventArgs e) => throw new NotImplementedException("du: streaming and upload");
 
-    private void px() => throw new NotImplementedException("px: load a view (LoadScreen)");
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
-    private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
     private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
     private string dn(string arg0, int arg1) => throw new NotImplementedException("dn: snap and preview video creation");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
     private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
-    private string l(DateTime arg0) => throw new NotImplementedException("l: the game list of one emulator");
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private MediaObject[] bb(string arg0) => throw new NotImplementedException("bb: media servers and media items");
     private void ky(bool arg0) => throw new NotImplementedException("ky: launch a Daphne game");
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
     private bool nv() => throw new NotImplementedException("nv: snap and preview video creation");
     private string GetMAMEStart(object arg0, object arg1, bool arg2) => throw new NotImplementedException("GetMAMEStart: launch a MAME game");
-    private bool jg(string arg0, DataColumnCollection arg1) => throw new NotImplementedException("jg: the game list of one emulator");
-    private void hw() => throw new NotImplementedException("hw: the game list of one emulator");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
-    private string[,] ho(string arg0, int arg1, string arg2, string arg3, string arg4, string arg5, int arg6, bool arg7, bool arg8, bool arg9, ref bool arg10, bool arg11, bool arg12, bool arg13, bool arg14, bool arg15) => throw new NotImplementedException("ho: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
-    private int dg(int arg0) => throw new NotImplementedException("dg: the main loop (RunLoop)");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
     private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
@@ -56,9 +47,6 @@ public partial class MainForm
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
     private bool NeedsSystemFont(string text) => ut(text);
     private void SetStatus(string arg0) => throw new NotImplementedException("SetStatus: the MAME list");
-    private void jd() => throw new NotImplementedException("jd: the game list of one emulator");
-    private int iw(string arg0) => throw new NotImplementedException("iw: the game list of one emulator");
-    private string wf(string arg0) => throw new NotImplementedException("wf: the game list of one emulator");
     private void ih(bool arg0) => throw new NotImplementedException("ih: act on selection");
     private void sv() => throw new NotImplementedException("sv: act on selection");
     private bool nw() => throw new NotImplementedException("nw: launch a Daphne game");
@@ -91,7 +79,6 @@ public partial class MainForm
     private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
-    private int iv(string arg0) => throw new NotImplementedException("iv: the game list of one emulator");
     private void bw(int arg0) => throw new NotImplementedException("bw: the game list of one emulator");
     private bool fm(string arg0) => throw new NotImplementedException("fm: media servers and media items");
     private void hy() => throw new NotImplementedException("hy: media servers and media items");
@@ -130,13 +117,8 @@ public partial class MainForm
     private void pe() => throw new NotImplementedException("pe: launch a Daphne game");
     private bool oj() => throw new NotImplementedException("oj: launch a Daphne game");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
-    private bool dl(int arg0, string arg1, string arg2, string arg3, string arg4, bool arg5) => throw new NotImplementedException("dl: the game list of one emulator");
-    private void x(int arg0) => throw new NotImplementedException("x: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
-    private void jh(ref string arg0) => throw new NotImplementedException("jh: the game list of one emulator");
-    private bool db(int arg0, object arg1) => throw new NotImplementedException("db: the game list of one emulator");
     private bool uh() => throw new NotImplementedException("uh: the game list of one emulator");
-    private void bx(int arg0) => throw new NotImplementedException("bx: the game list of one emulator");
     private void bf(bool arg0) => throw new NotImplementedException("bf: launch a game via an emulator");
     private void nt() => throw new NotImplementedException("nt: launch a game via an emulator");
     private bool st(int arg0) => throw new NotImplementedException("st: launch a game via an emulator");
@@ -146,7 +128,6 @@ public partial class MainForm
     private void StepProgress(int arg0) => throw new NotImplementedException("StepProgress: artwork download and scan");
     private void vl(string arg0, int arg1) => throw new NotImplementedException("vl: launch an external app");
     private void su() => throw new NotImplementedException("su: launch an external app");
-    private void aj(bool arg0) => throw new NotImplementedException("aj: the media display");
     private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
     private void mi(bool arg0) => throw new NotImplementedException("mi: the main loop (RunLoop)");
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
@@ -329,15 +310,4 @@ public partial class MainForm
     private bool su(int index) => throw new NotImplementedException("su: launch an external app");
     private void nt(int mode) => throw new NotImplementedException("nt: launch a game via an emulator");
     private void nm(bool value, bool flag) => throw new NotImplementedException("nm: input remapping for games");
-}
-
-/// <summary>
-/// MainForm's artwork lookup of a list entry (MainForm.3.cs, in try/catch): the art path for the entry and the
-/// view. Its twin, the left-out port's ArtworkResolver.FormatShareInfo / ResolveArtworkPath, works on the port's
-/// playlist items and state.
-/// </summary>
-internal sealed partial class FileUtil
-{
-    public static string b(GameList.GameEntry entry, ref bool force, ref bool preview, ref bool keepPreview, ref bool videoOnly, ref bool artFlag, bool imagesOnly, bool skipState, int listType, bool useTitle, bool useWheel, bool useMarquee, bool forceThumbnails, bool useCustomArt) =>
-        throw new NotImplementedException("FileUtil.b: the artwork lookup of a list entry");
 }
