@@ -221,6 +221,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
             AppState.pm = 0;
         }
 
+        ApplyLanguageText();
         // Clean up Windows start up if needed
         if (!BoolParser.dgx(AppState.be.a("gameexonline", "EnableBackground", "True")))
             AppState.RegistryReader.a(RegistryHives.RegistryHive.a, @"Software\Microsoft\Windows\CurrentVersion\Run", "GameEx_Background", (object)"", true);
