@@ -456,7 +456,7 @@ public partial class MainForm : Form
             repositoryIni.dfw();
         }
 
-        string[] folders = ft(StringUtil.@as(AppState.cat + "\\themes", @"\", Logger.cba), "*.*", true);
+        string[] folders = ft(StringUtil.@as(AppState.cat + "\\THEMES", @"\", Logger.cba), "*.*", true);
         for (int j = 0; j < folders.Length; j = checked(j + 1))
         {
             string folder = folders[j];

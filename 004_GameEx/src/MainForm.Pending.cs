@@ -41,7 +41,6 @@ public partial class MainForm
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private void oe(string arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("oe: load a view (LoadScreen)");
     private MediaObject[] bb(string arg0) => throw new NotImplementedException("bb: media servers and media items");
-    private void ky(bool arg0) => throw new NotImplementedException("ky: launch a Daphne game");
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
     private bool nv() => throw new NotImplementedException("nv: snap and preview video creation");
     private string GetMAMEStart(object arg0, object arg1, bool arg2) => throw new NotImplementedException("GetMAMEStart: launch a MAME game");
@@ -82,7 +81,6 @@ public partial class MainForm
     private void mv() => throw new NotImplementedException("mv: launch a game");
     private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
-    private void sk(string arg0) => throw new NotImplementedException("sk: themes");
     private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
     private bool nr() => throw new NotImplementedException("nr: launch a Daphne game");
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
@@ -236,7 +234,6 @@ public partial class MainForm
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
-    private string[] ft(object arg0, string arg1, bool arg2) => throw new NotImplementedException("ft: themes");
     private void rs() => throw new NotImplementedException("rs: launch a Daphne game");
     private string[] fp(string arg0) => throw new NotImplementedException("fp: music and jukebox");
     private MediaObject[] be(string arg0) => throw new NotImplementedException("be: music and jukebox");

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -50,6 +51,38 @@ public class LanguageReloadTests
 			// A key the file lacks keeps the code's default.
 			run.Key("Down");
 			run.WaitFor(() => Get(port, "getinfo") == "Search", 10, "the third entry lost its default");
+		}
+	}
+
+	// The theme picker (a custom menu's type 4 entry) writes the theme chosen into GameEx.ini and raises the restart
+	// request: the front end re-reads the ini and starts again with that theme, back on the picker.
+	[Fact]
+	public void ThemeChosenInThePickerTakesEffectThroughTheRestartRequest()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = FreePort();
+			// A second theme: a copy of the shipped one.
+			foreach (string file in Directory.GetFiles(run.PathOf("THEMES/Default - Media Center"), "*", SearchOption.AllDirectories))
+			{
+				string copy = file.Replace("Default - Media Center", "Second");
+				Directory.CreateDirectory(Path.GetDirectoryName(copy));
+				File.Copy(file, copy);
+			}
+			run.Write("CONFIG/CustomMenu.ini", "[General]\nEnabled=True\n[ROOT]\nTitle=Main\nITEM_1=4,Themes\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
+			Start(run);
+			run.WaitFor(() => Get(port, "getinfo") == "Themes", 10, "no theme picker entry");
+			run.Key("Return");
+			run.WaitFor(() => Get(port, "getinfo") == "Media Center", 10, "the picker does not list the themes");
+			System.Threading.Thread.Sleep(1500);
+			run.Key("Down");
+			run.WaitFor(() => Get(port, "getinfo") == "Second", 10, "the picker does not list the second theme");
+			run.Key("Return");
+			run.WaitFor(() => Get(port, "getinfo") == "[*] Second", 20, "the chosen theme is not the current one after the restart");
+			Assert.Contains("Reloading Configuration file", run.Log);
+			Assert.Contains("Using Theme: Second", run.Log);
+			Assert.False(run.Exited);
 		}
 	}
 }

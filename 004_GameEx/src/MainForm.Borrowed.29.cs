@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+
+// Methods labelled for other jobs in MainForm.Pending.cs ("themes", "launch a Daphne game") that the configuration
+// reload reaches through the theme picker (issue 29), written from their callers.
+public partial class MainForm
+{
+    /// <summary>
+    /// The folders under a folder whose names match the pattern, with their subfolders when asked: RefreshThemeList
+    /// lists the themes (the THEMES folders holding a theme.ini) the theme picker offers from them.
+    /// </summary>
+    private string[] ft(object folder, string pattern, bool withSubfolders)
+    {
+        return Directory.GetDirectories(folder.ToString(), pattern, withSubfolders ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly);
+    }
+
+    /// <summary>
+    /// The scroller text of the theme (AppState.ScrollingText, which si draws): the lines of the emulator's
+    /// MEDIA\&lt;emulator&gt;_scroller.txt as one line; sk("") or a missing file clears it.
+    /// </summary>
+    private void sk(string path)
+    {
+        AppState.ScrollingText = StringCompare.a(path, "", false) != 0 && Logger.dho(path) ? string.Join(" ", File.ReadAllLines(path)) : "";
+    }
+
+    /// <summary>
+    /// The input devices while another program or the re-initialisation has the screen: off (false) before a game or
+    /// tool, on again (true) when RunLoop's restart request re-initialises. The window's key table (InputState) is what
+    /// the front end reads; nothing is left to switch here.
+    /// </summary>
+    private void ky(bool on)
+    {
+    }
+}
