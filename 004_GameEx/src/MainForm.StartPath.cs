@@ -65,6 +65,8 @@ public partial class MainForm
         LoadGlyphSheets();
         // The background shown went with the old renderer: lf loads it again (on a restart, from the theme chosen).
         AppState.jj = PathConstants.BakSelected.notselected;
+        // So did the back buffer the list's drawing saved (bt) to draw into again: taken anew from this renderer.
+        AssetCache.j = null;
         // The weather page's card on this renderer (its icon is a texture): [Weather] Code, Metric, the icons in MEDIA\WEATHER.
         CommandHub.k?.ReleaseIcon();
         CommandHub.k = new WeatherOverlay((GraphicsContext)CommandHub.c, AppState.be.a("Weather", "Code", "London"), FontFactory.h, BoolParser.dgx(AppState.be.a("Weather", "Metric", "True")), AppState.car + "\\MEDIA\\WEATHER\\");

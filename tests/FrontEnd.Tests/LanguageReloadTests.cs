@@ -80,6 +80,15 @@ public class LanguageReloadTests
 			run.WaitFor(() => Get(port, "getinfo") == "Second", 10, "the picker does not list the second theme");
 			run.Key("Return");
 			run.WaitFor(() => Get(port, "getinfo") == "[*] Second", 20, "the chosen theme is not the current one after the restart");
+			// The list is drawn again on the new renderer: the selection bar (the theme's Selected.png) is on the screen.
+			System.Threading.Thread.Sleep(1500);
+			System.Diagnostics.Process.Start("import", "-window root \"" + run.PathOf("screen.png") + "\"").WaitForExit();
+			bool barShown = false;
+			using (var screen = new System.Drawing.Bitmap(run.PathOf("screen.png")))
+				for (int y = 0; y < screen.Height && !barShown; y += 4)
+					for (int x = 0; x < screen.Width && !barShown; x += 4)
+						barShown = screen.GetPixel(x, y).ToArgb() == System.Drawing.Color.FromArgb(60, 90, 160).ToArgb();
+			Assert.True(barShown, "the list is not drawn after the restart");
 			Assert.Contains("Reloading Configuration file", run.Log);
 			Assert.Contains("Using Theme: Second", run.Log);
 			Assert.False(run.Exited);
