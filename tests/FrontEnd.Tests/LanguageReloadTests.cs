@@ -42,7 +42,7 @@ public class LanguageReloadTests
 		using (var run = new ProgramRun())
 		{
 			int port = FreePort();
-			run.Write("CONFIG/LANGUAGES/German.ini", "[TEXT]\nStartMAME=Spielhalle\nfavstart=Lieblinge\n");
+			run.Write("CONFIG/LANGUAGES/German.ini", "[TEXT]\nStartMAME=Spielhalle\nfavstart=Lieblinge\nExit=Beenden\n");
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\nLanguage=German\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
 			Start(run);
 			run.WaitFor(() => Get(port, "getinfo") == "Spielhalle", 10, "the start menu's first entry is not the language file's");
@@ -51,6 +51,11 @@ public class LanguageReloadTests
 			// A key the file lacks keeps the code's default.
 			run.Key("Down");
 			run.WaitFor(() => Get(port, "getinfo") == "Search", 10, "the third entry lost its default");
+			// A page's captions too: Exit/Shutdown opens the page with Exit GameEx ([TEXT] Exit).
+			run.Key("Down", "Down", "Down");
+			run.WaitFor(() => Get(port, "getinfo") == "Exit/Shutdown", 10, "no Exit/Shutdown entry");
+			run.Key("Return");
+			run.WaitFor(() => Get(port, "getinfo") == "Beenden", 10, "the Exit page's entry is not the language file's");
 		}
 	}
 
