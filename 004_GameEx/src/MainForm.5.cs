@@ -669,7 +669,8 @@ public partial class MainForm : Form
                     CommandLineFlags.d = false;
                     // gz is a small state machine. 1 becomes 2 and 11 becomes 12 one pass later,
                     // which gives one pump of messages. 2 and 12 then suspend or hibernate the machine
-                    // (LaunchTarget e and f), and gz becomes 5, which ends the cycle unless caf is set.
+                    // (LaunchTarget e and f), and gz becomes 5, which ends the cycle unless caf is set, until the
+                    // resume (atd) sets it back to 0, or at once when the system refuses the power call.
                     if (AppState.gz == 5 & !BoolParser.caf)
                     {
                         break;
@@ -687,7 +688,10 @@ public partial class MainForm : Form
                         this.vq(3000);
                         this.ed();
                         new ExternalLauncher();
-                        ExternalLauncher.a(LaunchTarget.e, false);
+                        if (!ExternalLauncher.a(LaunchTarget.e, false))
+                        {
+                            AppState.gz = 0;
+                        }
                         break;
                     }
                     if (AppState.gz == 12)
@@ -697,7 +701,10 @@ public partial class MainForm : Form
                         this.vq(3000);
                         this.ed();
                         new ExternalLauncher();
-                        ExternalLauncher.a(LaunchTarget.f, false);
+                        if (!ExternalLauncher.a(LaunchTarget.f, false))
+                        {
+                            AppState.gz = 0;
+                        }
                         break;
                     }
                     if (AppState.gz == 1)

@@ -85,7 +85,6 @@ public partial class MainForm
     private void w() => LoadPlugins();
     private void rn() => LoadPlaylist();
     private void ro(bool shuffle, string folder) => ScanAudioFolder(shuffle, folder);
-    private void ms(bool shuffle, string folder) => ScanAudioFolder(shuffle, folder);
     private void xh() => LoadPlaylist(false, false, false);
     private void xh(bool reload, bool namesOnly, bool keepFiltered) => LoadPlaylist(reload, namesOnly, keepFiltered);
     private void qi(bool reuseState, bool skipListSettings, bool forceRebuild) => RefreshListView(reuseState, skipListSettings, forceRebuild);

@@ -21,7 +21,6 @@ public partial class MainForm
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
     private void up() => throw new NotImplementedException("up: Steam / Uplay / GOG / Epic import (thread)");
     private void UploadWorker() => throw new NotImplementedException("UploadWorker: streaming and upload");
-    private void atd(object sender, Microsoft.Win32.PowerModeChangedEventArgs e) => throw new NotImplementedException("atd: exit / shutdown / power");
     private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
     private void aa(object sender, KeyEventArgs e) => throw new NotImplementedException("aa: input remapping for games (keyboard hook)");
     private void ab(object sender, KeyPressEventArgs e) => throw new NotImplementedException("ab: input remapping for games (keyboard hook)");
@@ -29,7 +28,6 @@ public partial class MainForm
     private void dt(object sender, System.Net.UploadProgressChangedEventArgs e) => throw new NotImplementedException("dt: streaming and upload");
     private void du(object sender, System.Net.UploadStringCompletedEventArgs e) => throw new NotImplementedException("du: streaming and upload");
 
-    private void px() => throw new NotImplementedException("px: load a view (LoadScreen)");
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
@@ -44,9 +42,7 @@ public partial class MainForm
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private void oe(string arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("oe: load a view (LoadScreen)");
     private MediaObject[] bb(string arg0) => throw new NotImplementedException("bb: media servers and media items");
-    private void ky(bool arg0) => throw new NotImplementedException("ky: launch a Daphne game");
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
-    private bool nv() => throw new NotImplementedException("nv: snap and preview video creation");
     private string GetMAMEStart(object arg0, object arg1, bool arg2) => throw new NotImplementedException("GetMAMEStart: launch a MAME game");
     private bool jg(string arg0, DataColumnCollection arg1) => throw new NotImplementedException("jg: the game list of one emulator");
     private void hw() => throw new NotImplementedException("hw: the game list of one emulator");
@@ -58,12 +54,10 @@ public partial class MainForm
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
     private void ss(string arg0, bool arg1) => throw new NotImplementedException("ss: snap and preview video creation");
     private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
-    private void tb() => throw new NotImplementedException("tb: launch a Daphne game");
     private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
     private void oc(int arg0) => throw new NotImplementedException("oc: load a view (LoadScreen)");
     private bool bo() => throw new NotImplementedException("bo: media servers and media items");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
-    private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
     private bool NeedsSystemFont(string text) => ut(text);
     private void SetStatus(string arg0) => throw new NotImplementedException("SetStatus: the MAME list");
     private string wb(string arg0) => throw new NotImplementedException("wb: news and video feeds");
@@ -71,8 +65,6 @@ public partial class MainForm
     private int iw(string arg0) => throw new NotImplementedException("iw: the game list of one emulator");
     private string wf(string arg0) => throw new NotImplementedException("wf: the game list of one emulator");
     private void ih(bool arg0) => throw new NotImplementedException("ih: act on selection");
-    private void sv() => throw new NotImplementedException("sv: act on selection");
-    private bool nw() => throw new NotImplementedException("nw: launch a Daphne game");
     private void hm() => throw new NotImplementedException("hm: the start (c)");
     private void ShowStatus(object arg0, bool arg1) => throw new NotImplementedException("ShowStatus: artwork download and scan");
     private bool CachedFileExists(string arg0) => throw new NotImplementedException("CachedFileExists: artwork download and scan");
@@ -80,17 +72,13 @@ public partial class MainForm
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
     private void vz(string arg0, string arg1) => throw new NotImplementedException("vz: artwork download and scan");
-    private void sx() => throw new NotImplementedException("sx: return from a game");
     private void qw() => throw new NotImplementedException("qw: news and video feeds");
-    private void ww(bool arg0, bool arg1) => throw new NotImplementedException("ww: snap and preview video creation");
     private bool fl(string arg0) => throw new NotImplementedException("fl: media servers and media items");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
-    private void mv() => throw new NotImplementedException("mv: launch a game");
     private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
     private void gr(Socket arg0, string arg1, string arg2, int arg3, string arg4) => throw new NotImplementedException("gr: the phone / web remote");
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void sk(string arg0) => throw new NotImplementedException("sk: themes");
-    private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
     private bool nr() => throw new NotImplementedException("nr: launch a Daphne game");
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
     private void WriteNotFoundMarker(string arg0) => throw new NotImplementedException("WriteNotFoundMarker: artwork download and scan");
@@ -101,7 +89,6 @@ public partial class MainForm
     private void Keys8p() => throw new NotImplementedException("Keys8p: act on selection");
     private void Keys11p(object arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("Keys11p: act on selection");
     private bool wa(string arg0, string arg1) => throw new NotImplementedException("wa: artwork download and scan");
-    private object ob() => throw new NotImplementedException("ob: return from a game");
     private void lm(bool arg0) => throw new NotImplementedException("lm: news and video feeds");
     private void bk() => throw new NotImplementedException("bk: snap and preview video creation");
     private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
@@ -116,9 +103,7 @@ public partial class MainForm
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
     private void li(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("li: launch a Daphne game");
-    private void wx(bool arg0, bool arg1) => throw new NotImplementedException("wx: launch a Daphne game");
     private void rg(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("rg: launch a game via an emulator");
-    private void ta(bool arg0) => throw new NotImplementedException("ta: launch a game via an emulator");
     private PageImage LoadPageImage(string arg0) => throw new NotImplementedException("LoadPageImage: eBooks and PDF manuals");
     private void ShowMessage(string arg0) => throw new NotImplementedException("ShowMessage: eBooks and PDF manuals");
     private void Redraw() => throw new NotImplementedException("Redraw: eBooks and PDF manuals");
@@ -150,9 +135,6 @@ public partial class MainForm
     private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
     private void to(DateTime arg0, string arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("to: act on selection");
     private object rt(string arg0, object arg1, bool arg2) => throw new NotImplementedException("rt: launch a Daphne game");
-    private void tc() => throw new NotImplementedException("tc: launch a Daphne game");
-    private void pe() => throw new NotImplementedException("pe: launch a Daphne game");
-    private bool oj() => throw new NotImplementedException("oj: launch a Daphne game");
     private void xg() => throw new NotImplementedException("xg: music and jukebox");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool dl(int arg0, string arg1, string arg2, string arg3, string arg4, bool arg5) => throw new NotImplementedException("dl: the game list of one emulator");
@@ -164,13 +146,11 @@ public partial class MainForm
     private void bx(int arg0) => throw new NotImplementedException("bx: the game list of one emulator");
     private void bf(bool arg0) => throw new NotImplementedException("bf: launch a game via an emulator");
     private void nt() => throw new NotImplementedException("nt: launch a game via an emulator");
-    private bool st(int arg0) => throw new NotImplementedException("st: launch a game via an emulator");
     private void nu() => throw new NotImplementedException("nu: launch a game via an emulator");
     private void aq(bool arg0) => throw new NotImplementedException("aq: the start (c)");
     private bool fj(string arg0, bool arg1) => throw new NotImplementedException("fj: the start (c)");
     private bool LoadEpicGames() => throw new NotImplementedException("LoadEpicGames: load and validate emulators");
     private void StepProgress(int arg0) => throw new NotImplementedException("StepProgress: artwork download and scan");
-    private void vl(string arg0, int arg1) => throw new NotImplementedException("vl: launch an external app");
     private void su() => throw new NotImplementedException("su: launch an external app");
     private void aj(bool arg0) => throw new NotImplementedException("aj: the media display");
     private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
@@ -268,10 +248,8 @@ public partial class MainForm
     private GameList.GameEntry[] ji(int arg0) => throw new NotImplementedException("ji: the game list of one emulator");
     private void tg() => throw new NotImplementedException("tg: launch a game via an emulator");
     private void vy(object arg0, string arg1) => throw new NotImplementedException("vy: launch a game via an emulator");
-    private void vk(string arg0, int arg1) => throw new NotImplementedException("vk: launch a game via an emulator");
     private bool nq() => throw new NotImplementedException("nq: launch a game via an emulator");
     private void br(string arg0, bool arg1, bool arg2, bool arg3, string arg4) => throw new NotImplementedException("br: launch a game via an emulator");
-    private void pd() => throw new NotImplementedException("pd: launch a game via an emulator");
     private void tn(DateTime arg0, string arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("tn: launch a game via an emulator");
     private void np() => throw new NotImplementedException("np: launch a game via an emulator");
     private void gj() => throw new NotImplementedException("gj: launch a game via an emulator");
@@ -361,16 +339,12 @@ public partial class MainForm
     private bool LoadGogGames() => throw new NotImplementedException("LoadGogGames: Steam / Uplay / GOG / Epic import");
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
-    private void tb(bool flag) => throw new NotImplementedException("tb: launch a Daphne game");
     private string sp(string text) => throw new NotImplementedException("sp: news and video feeds");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
-    private void mt(bool flag, string text) => throw new NotImplementedException("mt: launch a Daphne game");
     private string qw(string text, string label, bool flag) => throw new NotImplementedException("qw: news and video feeds");
     private void qa(string tag, string location, int index) => throw new NotImplementedException("qa: act on selection");
     private void of(string title, string text1, string text2, string text3) => throw new NotImplementedException("of: act on selection");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
-    private bool su(int index) => throw new NotImplementedException("su: launch an external app");
-    private void nt(int mode) => throw new NotImplementedException("nt: launch a game via an emulator");
     private void nm(bool value, bool flag) => throw new NotImplementedException("nm: input remapping for games");
 }
 

@@ -47,7 +47,7 @@ public partial class MainForm
         j = new Control { Visible = false };
         k = new Control { Visible = false };
         a.Tick += (sender, args) => RunLoopPass();
-        FormClosing += (sender, args) => { foreach (Timer timer in new[] { a, b, d, e, f }) timer.Enabled = false; };
+        FormClosing += (sender, args) => { foreach (Timer timer in new[] { a, b, d, e, f }) timer.Enabled = false; CloseProgram(); };
         Controls.AddRange(new[] { h, j, k, m });
         Text = "GameEx";
         ClientSize = new System.Drawing.Size(800, 600);

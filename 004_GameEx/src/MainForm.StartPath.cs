@@ -53,6 +53,8 @@ public partial class MainForm
             CommandHub.c.Dispose();
         }
         CommandHub.c = new MediaEngine(this, AppState.fd, AppState.fc, AppState.jc, !Options.c, softwareVertices, multiSample);
+        // The screen's render target (AssetCache.j) went with the old renderer: the next frame takes the new one's.
+        AssetCache.j = null;
         // The frame rate RunLoop paces its passes to: the display's refresh rate (the renderer stand-in presents at 60 Hz).
         AppState.cg = 60d;
         AssetCache.LoadTheme(AppState.car + PathConstants.c);

@@ -229,6 +229,24 @@ internal sealed partial class Launcher
 
     public static void d() => c();
 
+    /// <summary>Event_Timer on each plug-in that has it, with the game last handed on: each pass of the main loop and of
+    /// the wait for a game.</summary>
+    public static void Timer()
+    {
+        for (int index = 0; index < Plugins.Length; index++)
+            if (Plugins[index].GetType().GetMethod("Event_Timer") != null)
+                ForEachGame(running, (plugin, block) => { if (plugin == Plugins[index]) Call(plugin, "Event_Timer", block); });
+    }
+
+    /// <summary>Event_App_Exit, then Dispose, on each plug-in that has them, as the program closes.</summary>
+    public static void Exit()
+    {
+        foreach (object plugin in Plugins)
+            foreach (string method in new[] { "Event_App_Exit", "Dispose" })
+                plugin.GetType().GetMethod(method, Type.EmptyTypes)?.Invoke(plugin, null);
+        Plugins = new object[0];
+    }
+
     public static void NotifyGameExit(LaunchInfo info, string command, bool alternateEmulator) => a(info, command, alternateEmulator);
 
     /// <summary>Takes what the plug-ins have queued (each read of App_GetEvent takes one, "" when empty).</summary>

@@ -26,7 +26,8 @@ internal class Playlist
 		public string Track { get => g; set => g = value; }
 	}
 
-	public static string[] k;
+	/// <summary>The track paths; empty (no track) until a playlist is loaded, as DrawOverlay reads it each frame.</summary>
+	public static string[] k = new string[1];
 	public static PlaylistEntry[] b;
 	public static PlaylistEntry[] f;
 	public static PlaylistEntry[] g;

@@ -1,0 +1,46 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+// Stand-in for Windows' cmd.exe, which can't be had off Windows. The front end runs its launch batch files as
+// "cmd.exe /c "<program>\DATA\runitgame.bat"" (or "cmd.exe /c <command>"); this runs each line of the batch file as
+// cmd would: an empty line, "chcp", "@echo off" and a drive letter ("C:", or the first two letters of a
+// Unix path, which the front end writes as the drive) do nothing here, "CD <folder>" changes the
+// folder, any other line is a command line handed to /bin/sh with its Windows separators turned to '/', and cmd waits
+// for it. The exit code is the last command's.
+internal static class Cmd
+{
+	private static int Main(string[] args)
+	{
+		string command = string.Join(" ", args.SkipWhile(arg => !arg.Equals("/c", StringComparison.OrdinalIgnoreCase) && !arg.Equals("/k", StringComparison.OrdinalIgnoreCase)).Skip(1));
+		string batch = command.Trim().Trim('"').Replace('\\', '/');
+		if (batch.EndsWith(".bat", StringComparison.OrdinalIgnoreCase) && File.Exists(batch))
+		{
+			int code = 0;
+			foreach (string line in File.ReadAllLines(batch)) code = Run(line) ?? code;
+			return code;
+		}
+		return Run(command) ?? 0;
+	}
+
+	private static int? Run(string line)
+	{
+		line = line.Trim();
+		string word = line.Split(' ')[0].ToLowerInvariant();
+		if (line == "" || word == "chcp" || word == "@echo" || word == "rem" || (line.Length == 2 && (line[1] == ':' || line[0] == '/'))) return null;
+		line = line.Replace('\\', '/');
+		if (word == "cd" || word == "cd/d")
+		{
+			string folder = line.Substring(word.Length).Trim().Replace("/d ", "").Trim('"');
+			if (Directory.Exists(folder)) Directory.SetCurrentDirectory(folder);
+			return null;
+		}
+		var info = new ProcessStartInfo("/bin/sh", "-c '" + line.Replace("'", "'\\''") + "'") { UseShellExecute = false };
+		using (Process process = Process.Start(info))
+		{
+			process.WaitForExit();
+			return process.ExitCode;
+		}
+	}
+}
