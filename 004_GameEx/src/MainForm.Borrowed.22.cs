@@ -1,3 +1,6 @@
+using System;
+using System.Windows.Forms;
+
 // Methods labelled for the Daphne launch and the video creation (MainForm.Pending.cs) that the launch of an external
 // application and of an emulator's game reach (issue 22), written from their callers. B's letters are A's plus one.
 public partial class MainForm
@@ -38,23 +41,61 @@ public partial class MainForm
 
     private bool nw() => nv();
 
-    /// <summary>The in-game keyboard combo (custominput.ini INGAMEKEYBOARDCOMBO, InputState2.aj): every key of it held
-    /// ends the game or the application.</summary>
-    private bool oi()
-    {
-        if (InputState2.aj == null || InputState2.aj.Length == 0)
-        {
-            return false;
-        }
-        foreach (int key in InputState2.aj)
-        {
-            if (InputState.ax(key) == 0)
-            {
-                return false;
-            }
-        }
-        return true;
-    }
+    /// <summary>Media Center started while a game runs ("MCE Launched, exiting emulator"): ends the game (build B's
+    /// IsMediaCenterActive, which also holds when the remote asks the game to end).</summary>
+    private bool oi() => IsMediaCenterActive();
 
     private bool oj() => oi();
+
+    /// <summary>Keys sent to the running game (the emulator's SendKeys, the advanced settings' exit keys, the stores'
+    /// sendkeys): Windows' SendKeys, waiting for them to be taken when asked. Off Windows no key reaches another
+    /// program: the keys are recorded in the log.</summary>
+    private void ss(string keys, bool wait)
+    {
+        if (!HasText(keys))
+        {
+            return;
+        }
+        if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+        {
+            FileHelper.h("SendKeys (recorded, not sent): " + keys);
+        }
+        else if (wait)
+        {
+            SendKeys.SendWait(keys);
+        }
+        else
+        {
+            SendKeys.Send(keys);
+        }
+    }
+
+    /// <summary>The keys read while the launch was being prepared (and after keys were sent to the game) dropped, so that
+    /// none of them counts as the user's in the wait.</summary>
+    private bool nr() => nx();
+
+    /// <summary>The folder of the emulator's rom paths (RomPath, several split by ';' or '|') that holds the rom file: the
+    /// first one when none does.</summary>
+    private string dn(string romFile, int emulator)
+    {
+        string[] folders = (EmulatorRegistry.bf[emulator].RomPath ?? "").Split(new[] { ';', '|' }, StringSplitOptions.RemoveEmptyEntries);
+        foreach (string folder in folders)
+        {
+            if (FileHelper.dhm(folder.TrimEnd('\\', '/') + "\\" + romFile))
+            {
+                return folder.TrimEnd('\\', '/');
+            }
+        }
+        return folders.Length > 0 ? folders[0].TrimEnd('\\', '/') : "";
+    }
+
+    /// <summary>After the game (before "Writing Stats"): the snap and video capture of the game ends. Nothing is captured
+    /// off Windows, so nothing is left to end.</summary>
+    private void bk()
+    {
+    }
+
+    /// <summary>Before the launch: the game's details looked up for the info screens (he's 7-argument twin hd is the MAME
+    /// game's). The info is looked up again when the list is shown, so nothing is kept here.</summary>
+    private int he(string romFile, string title, bool first, bool second, bool third, ref string path, bool fourth, bool fifth) => 0;
 }

@@ -17,7 +17,8 @@ public partial class MainForm
 
     private void vl(string text, int seconds) => vk(text, seconds);
 
-    /// <summary>Each pass of the wait for a game or an application: the plug-ins' timer event and the commands they queue.</summary>
+    /// <summary>Each pass of the main loop (after RunLoop) and of the wait for a game or an application: the plug-ins' timer
+    /// event, and the commands they queue carried out.</summary>
     private void pd()
     {
         Launcher.Timer();
@@ -100,20 +101,104 @@ public partial class MainForm
             ExternalLauncher.b(AppState.bj);
         }
     }
-}
 
-public partial class MainForm
-{
     /// <summary>"Initialising Audio" after a game (true: the music played on through it; false: it was stopped): the
     /// BASS libraries are not shipped, so no stream is opened again.</summary>
     private void ta(bool musicKept)
     {
     }
-}
 
-public partial class MainForm
-{
     /// <summary>LoadScreen's selection of a list that is gone back to (BACK, or the return from a game to the list it was
     /// started from): the row and top row kept in the back history (A's px; pw is the selection of a new list).</summary>
     private void px() => SyncSelectionFromTrack();
+
+    /// <summary>The wait for an emulator's game, each pass: its in-game keyboard combo (custominput.ini
+    /// INGAMEKEYBOARDCOMBO, InputState2.aj) held, which opens the in-game menu or ends the game (the emulator's choice),
+    /// as the letter i and the pad's info button do.</summary>
+    private bool nq()
+    {
+        if (InputState2.aj == null || InputState2.aj.Length == 0)
+        {
+            return false;
+        }
+        foreach (int key in InputState2.aj)
+        {
+            if (InputState.ax(key) == 0)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>Whether the game's process is still running (the close of an emulator started with advanced settings).</summary>
+    private bool os(string processName) => HasText(processName) && IsProcessRunning(processName);
+
+    /// <summary>"Writing Stats": the minutes the game was played since its start added to its row of DATA\data.db3 (the
+    /// launch has already counted the play and set LastPlayed).</summary>
+    private void tn(DateTime started, string romName, string text, int emulator, bool first, bool second)
+    {
+        DatabaseQuery.AddMinutesPlayed(emulator, romName, (DateTime.Now - started).TotalMinutes);
+    }
+
+    /// <summary>After "Reinitializing Graphics System": the background of the emulator's list loaded again (AppState.ji).</summary>
+    private void vo() => lf();
+
+    /// <summary>The end of the return from a game (B's na): before "Returning to GameEx".</summary>
+    private void mz() => na();
+
+    /// <summary>The keys the advanced settings sent to the game released after it (the keyboard hook stopped first).</summary>
+    private void np() => ReleaseHeldInputs();
+
+    /// <summary>The pads' mouse and key emulation of the advanced settings: each pass of the wait (nt), ended with the game (nu).</summary>
+    private void nt() => ApplyControllerInput();
+
+    private void nu() => GamepadMouse.b();
+
+    /// <summary>The game viewer hidden after a game (HideGameViewer): the viewer is a window of Windows' Media Center,
+    /// which has no counterpart here.</summary>
+    private void gj()
+    {
+    }
+
+    /// <summary>A web game run through the local player (Wine): the loading screen before it. The renderer's loading
+    /// screen is the fade LaunchGame runs, so nothing more is drawn.</summary>
+    private void tg()
+    {
+    }
+
+    /// <summary>A web game's file fetched into the temporary folder before the player opens it.</summary>
+    private void vy(string url, string path)
+    {
+        using (var client = new System.Net.WebClient())
+        {
+            client.DownloadFile(url, path);
+        }
+    }
+
+    /// <summary>The emulator's artwork (its loading image) shown while the game starts, from UpdateMediaDisplay's frame.
+    /// The renderer's loading screen draws the theme's, so nothing more is drawn.</summary>
+    private void rg(bool first, bool second, string artwork)
+    {
+    }
+
+    /// <summary>Before a game starts (unless its preview keeps playing, ButtonState.b) and before a file given on the command
+    /// line plays: the list's video preview stops. The previews are drawn from the snaps by the renderer's frame, which
+    /// the launch stops, so nothing is left playing here.</summary>
+    private void bf(bool keep)
+    {
+    }
+
+    /// <summary>The in-game menu (the emulator's InGameMenu choice 0, on the in-game combo, i or the pad's info button):
+    /// drawn over the game's window on Windows; off Windows there is no overlay over another program's window.</summary>
+    private void br(string processName, bool first, bool second, bool third, string text)
+    {
+        FileHelper.h("In-game menu asked: " + processName);
+    }
+
+    /// <summary>The radio station played again after a game that stopped the music: the BASS libraries are not shipped, so
+    /// no stream is opened.</summary>
+    private void oo(string url, bool first, bool second)
+    {
+    }
 }

@@ -31,11 +31,8 @@ public partial class MainForm
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
-    private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
-    private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
     private string ml(Graphics arg0, Image arg1, Point arg2, string arg3) => throw new NotImplementedException("ml: the phone / web remote");
     private Bitmap mk(string arg0, ref Font arg1, int arg2, int arg3) => throw new NotImplementedException("mk: the phone / web remote");
-    private string dn(string arg0, int arg1) => throw new NotImplementedException("dn: snap and preview video creation");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
     private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
     private string l(DateTime arg0) => throw new NotImplementedException("l: the game list of one emulator");
@@ -52,9 +49,7 @@ public partial class MainForm
     private int dg(int arg0) => throw new NotImplementedException("dg: the main loop (RunLoop)");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
-    private void ss(string arg0, bool arg1) => throw new NotImplementedException("ss: snap and preview video creation");
     private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
-    private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
     private void oc(int arg0) => throw new NotImplementedException("oc: load a view (LoadScreen)");
     private bool bo() => throw new NotImplementedException("bo: media servers and media items");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
@@ -75,11 +70,9 @@ public partial class MainForm
     private void qw() => throw new NotImplementedException("qw: news and video feeds");
     private bool fl(string arg0) => throw new NotImplementedException("fl: media servers and media items");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
-    private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
     private void gr(Socket arg0, string arg1, string arg2, int arg3, string arg4) => throw new NotImplementedException("gr: the phone / web remote");
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void sk(string arg0) => throw new NotImplementedException("sk: themes");
-    private bool nr() => throw new NotImplementedException("nr: launch a Daphne game");
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
     private void WriteNotFoundMarker(string arg0) => throw new NotImplementedException("WriteNotFoundMarker: artwork download and scan");
     private void rl() => throw new NotImplementedException("rl: the main loop (RunLoop)");
@@ -90,7 +83,6 @@ public partial class MainForm
     private void Keys11p(object arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("Keys11p: act on selection");
     private bool wa(string arg0, string arg1) => throw new NotImplementedException("wa: artwork download and scan");
     private void lm(bool arg0) => throw new NotImplementedException("lm: news and video feeds");
-    private void bk() => throw new NotImplementedException("bk: snap and preview video creation");
     private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
@@ -103,7 +95,6 @@ public partial class MainForm
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
     private void li(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("li: launch a Daphne game");
-    private void rg(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("rg: launch a game via an emulator");
     private PageImage LoadPageImage(string arg0) => throw new NotImplementedException("LoadPageImage: eBooks and PDF manuals");
     private void ShowMessage(string arg0) => throw new NotImplementedException("ShowMessage: eBooks and PDF manuals");
     private void Redraw() => throw new NotImplementedException("Redraw: eBooks and PDF manuals");
@@ -144,9 +135,6 @@ public partial class MainForm
     private bool db(int arg0, object arg1) => throw new NotImplementedException("db: the game list of one emulator");
     private bool uh() => throw new NotImplementedException("uh: the game list of one emulator");
     private void bx(int arg0) => throw new NotImplementedException("bx: the game list of one emulator");
-    private void bf(bool arg0) => throw new NotImplementedException("bf: launch a game via an emulator");
-    private void nt() => throw new NotImplementedException("nt: launch a game via an emulator");
-    private void nu() => throw new NotImplementedException("nu: launch a game via an emulator");
     private void aq(bool arg0) => throw new NotImplementedException("aq: the start (c)");
     private bool fj(string arg0, bool arg1) => throw new NotImplementedException("fj: the start (c)");
     private bool LoadEpicGames() => throw new NotImplementedException("LoadEpicGames: load and validate emulators");
@@ -246,14 +234,6 @@ public partial class MainForm
     private void ul(int arg0) => throw new NotImplementedException("ul: the game list of one emulator");
     private void uk(int arg0) => throw new NotImplementedException("uk: the game list of one emulator");
     private GameList.GameEntry[] ji(int arg0) => throw new NotImplementedException("ji: the game list of one emulator");
-    private void tg() => throw new NotImplementedException("tg: launch a game via an emulator");
-    private void vy(object arg0, string arg1) => throw new NotImplementedException("vy: launch a game via an emulator");
-    private bool nq() => throw new NotImplementedException("nq: launch a game via an emulator");
-    private void br(string arg0, bool arg1, bool arg2, bool arg3, string arg4) => throw new NotImplementedException("br: launch a game via an emulator");
-    private void tn(DateTime arg0, string arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("tn: launch a game via an emulator");
-    private void np() => throw new NotImplementedException("np: launch a game via an emulator");
-    private void gj() => throw new NotImplementedException("gj: launch a game via an emulator");
-    private void mz() => throw new NotImplementedException("mz: launch a game via an emulator");
     private void PrepareScreen(bool arg0, bool arg1) => throw new NotImplementedException("PrepareScreen: eBooks and PDF manuals");
     private bool ShouldExitViewer() => throw new NotImplementedException("ShouldExitViewer: eBooks and PDF manuals");
     private void BeginFrame() => throw new NotImplementedException("BeginFrame: eBooks and PDF manuals");

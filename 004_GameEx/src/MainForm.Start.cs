@@ -62,7 +62,7 @@ public partial class MainForm
     {
         if (inLoopPass) return;
         inLoopPass = true;
-        try { qe(); RunLoop(); }
+        try { qe(); RunLoop(); pd(); }
         finally { inLoopPass = false; }
     }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 
 // Stand-in for Windows' cmd.exe, which can't be had off Windows. The front end runs its launch batch files as
 // "cmd.exe /c "<program>\DATA\runitgame.bat"" (or "cmd.exe /c <command>"); this runs each line of the batch file as
-// cmd would: an empty line, "chcp", "@echo off" and a drive letter ("C:", or the first two letters of a
+// cmd would: "@echo" prints its text; an empty line, "chcp", "rem", "pause" and a drive letter ("C:", or the first two letters of a
 // Unix path, which the front end writes as the drive) do nothing here, "CD <folder>" changes the
 // folder, any other line is a command line handed to /bin/sh with its Windows separators turned to '/', and cmd waits
 // for it. The exit code is the last command's.
@@ -28,7 +28,12 @@ internal static class Cmd
 	{
 		line = line.Trim();
 		string word = line.Split(' ')[0].ToLowerInvariant();
-		if (line == "" || word == "chcp" || word == "@echo" || word == "rem" || (line.Length == 2 && (line[1] == ':' || line[0] == '/'))) return null;
+		if (line == "" || word == "chcp" || word == "rem" || word == "pause" || (line.Length == 2 && (line[1] == ':' || line[0] == '/'))) return null;
+		if (word.StartsWith("@echo"))
+		{
+			Console.WriteLine(line.Substring(line.IndexOf("echo", StringComparison.OrdinalIgnoreCase) + 4).TrimStart('.', ' '));
+			return null;
+		}
 		line = line.Replace('\\', '/');
 		if (word == "cd" || word == "cd/d")
 		{
