@@ -46,6 +46,8 @@ public partial class MainForm : Form
             launchInfo.f.c = GameList.q.h;
             launchInfo.f.d = GameList.q.g;
             launchInfo.f.b = GameList.q.f;
+            launchInfo.Group.Players = GameList.q.Players;
+            launchInfo.Group.Control = GameList.q.Controls;
             Launcher.a(launchInfo);
             AppState.dl = false;
         }

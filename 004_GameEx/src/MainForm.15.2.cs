@@ -2037,6 +2037,8 @@ public partial class MainForm : Form
 		launchInfo.f.c = GameList.i[AppState.oq].h;
 		launchInfo.f.d = GameList.i[AppState.oq].g;
 		launchInfo.f.b = GameList.i[AppState.oq].f;
+		launchInfo.Group.Players = GameList.i[AppState.oq].Players;
+		launchInfo.Group.Control = GameList.i[AppState.oq].Controls;
 		Launcher.cbs = 0;
 		// As with the emulators, Launcher.a is checked only when ScrollState.w is exactly 1.0. A
 		// failed check lowers ms and nothing starts.

@@ -5,7 +5,8 @@ using System.Linq;
 using Xunit;
 
 // Plug-ins: the host loads a PlugIns DLL as MainForm.LoadPlugins does and hands it the game being run in the
-// Game_Info layout of its PluginVersion; here 009 (PluginVersion 1.30) maps the sticks by the parent rom.
+// Game_Info layout of its PluginVersion; here 009 (PluginVersion 1.30) maps the sticks by the parent rom, else by the
+// game's control type.
 public class StateLauncherTests : IDisposable
 {
 	private readonly string folder = Path.Combine(Path.GetTempPath(), "gameex-plugins-" + Guid.NewGuid().ToString("N"));
@@ -32,7 +33,7 @@ public class StateLauncherTests : IDisposable
 		File.WriteAllText(Path.Combine(folder, "CONFIG", "GameEx.ini"), "");
 		foreach (string dll in Directory.GetFiles(Path.Combine(built, "program", "PlugIns"), "*.dll"))
 			File.Copy(dll, Path.Combine(plugIns, Path.GetFileName(dll)));
-		File.WriteAllText(Path.Combine(plugIns, "PlugInUltraStik.ini"), "[gameex]\nstart=joy8way\n\n[mame]\nbosco=rotated\n");
+		File.WriteAllText(Path.Combine(plugIns, "PlugInUltraStik.ini"), "[gameex]\nstart=joy8way\n\n[mame]\nbosco=rotated\n\n[mamemaps]\njoy4way=fourway\n");
 		Environment.SetEnvironmentVariable("ULTRASTIK_DEVICES", "1");
 		Environment.CurrentDirectory = folder;
 
@@ -52,5 +53,10 @@ public class StateLauncherTests : IDisposable
 		var sticks = (Dictionary<int, string>)AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "UltraStik")
 			.GetType("UltraStik").GetField("LoadedMaps").GetValue(null);
 		Assert.Equal("rotated", sticks[0]);
+		// A game with no map of its own is mapped by its control type, which the block hands on.
+		var other = new Launcher.LaunchInfo { Emulator = "MAME", Title = "Pac-Man", RomName = "pacman" };
+		other.Group.Control = "joy4way;joy4way";
+		Assert.True(Launcher.a(other, ""));
+		Assert.Equal("fourway", sticks[0]);
 	}
 }

@@ -62,6 +62,9 @@ internal sealed partial class Launcher
         /// <summary>The parent (clone-of) rom.</summary>
         public string c;
         public string ParentName;
+        /// <summary>The game's players and control types (a MAME game's Players and Controls), as Players and Control.</summary>
+        public string Players;
+        public string Control;
         public object Category;
         public object Rating;
     }
@@ -295,9 +298,9 @@ internal sealed partial class Launcher
         string parent = Text(info.Group.ParentName, info.g.c);
         if (layout == typeof(GameInfo130))
             return new GameInfo130 { EmulatorName = Text(info.Emulator, info.b), GameName = Text(info.Title, info.c), ROMPath = Text(info.RomPath, info.d),
-                ROMName = Text(info.RomName, info.e), GameData = data, Players = "", Control = "", ParentRom = parent };
+                ROMName = Text(info.RomName, info.e), GameData = data, Players = info.Group.Players ?? "", Control = info.Group.Control ?? "", ParentRom = parent };
         return new GameInfo140 { EmulatorNumber = cbs, EmulatorName = Text(info.Emulator, info.b), GameName = Text(info.Title, info.c), ROMPath = Text(info.RomPath, info.d),
-            ROMName = Text(info.RomName, info.e), GameData = data, Players = "", Control = "", CloneOf = parent, Orientation = "",
+            ROMName = Text(info.RomName, info.e), GameData = data, Players = info.Group.Players ?? "", Control = info.Group.Control ?? "", CloneOf = parent, Orientation = "",
             RomFilter = "", SnapPath = "", TitlePath = "", CmdLine = "" };
     }
 
