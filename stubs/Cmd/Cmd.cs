@@ -41,6 +41,23 @@ internal static class Cmd
 			if (Directory.Exists(folder)) Directory.SetCurrentDirectory(folder);
 			return null;
 		}
+		// The program is looked for in the current folder first, its name in any case, as cmd does; a .exe (a .NET
+		// program here) runs inside this process, so that the front end, which waits while a process of cmd's name runs
+		// on, waits for it as for cmd.
+		bool quoted = line.StartsWith("\"") && line.IndexOf('"', 1) > 0;
+		string program = quoted ? line.Substring(1, line.IndexOf('"', 1) - 1) : line.Split(' ')[0];
+		string arguments = line.Substring(quoted ? program.Length + 2 : program.Length);
+		if (!program.Contains("/"))
+			program = Directory.GetFiles(".").Select(Path.GetFileName).FirstOrDefault(name => name.Equals(program, StringComparison.OrdinalIgnoreCase)) is string local ? "./" + local : program;
+		if (program.EndsWith(".exe", StringComparison.OrdinalIgnoreCase) && File.Exists(program))
+		{
+			string path = Path.GetFullPath(program);
+			var setup = new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(path), ConfigurationFile = path + ".config" };
+			string[] words = arguments.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(word => word.Trim('"')).ToArray();
+			return AppDomain.CreateDomain(Path.GetFileName(path), null, setup).ExecuteAssembly(path, words);
+		}
+		if (program.StartsWith("./"))
+			line = "\"" + program + "\"" + arguments;
 		var info = new ProcessStartInfo("/bin/sh", "-c '" + line.Replace("'", "'\\''") + "'") { UseShellExecute = false };
 		using (Process process = Process.Start(info))
 		{

@@ -7,6 +7,7 @@ public partial class MainForm : Form
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
         KeyDecoder.KeyDown(keyData & Keys.KeyCode);
+        Launcher.Key((int)(keyData & Keys.KeyCode));
         return base.ProcessCmdKey(ref msg, keyData);
     }
 

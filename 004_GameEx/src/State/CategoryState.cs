@@ -5,7 +5,8 @@ internal partial class CategoryState
     public static string j;
     public static string f;
     public static bool h;
-    public static QItem[] q;
+    /// <summary>The cached media slots the re-initialisation marks stale; none until one is cached.</summary>
+    public static QItem[] q = new QItem[0];
     public static bool c;
     public static bool i;
     public static bool d;

@@ -176,10 +176,12 @@ internal sealed partial class Launcher
         a(info);
     }
 
-    /// <summary>Event_GameRun before a launch: false when one of the plug-ins vetoes it.</summary>
+    /// <summary>Event_GameSelect (the game chosen), then Event_GameRun before a launch: false when one of the plug-ins
+    /// vetoes it.</summary>
     public static bool a(LaunchInfo info, string command)
     {
         running = info;
+        ForEachGame(info, (plugin, block) => Call(plugin, "Event_GameSelect", block));
         bool result = true;
         ForEachGame(info, (plugin, block) => result &= (bool)Call(plugin, "Event_GameRun", block));
         return result;
@@ -232,13 +234,18 @@ internal sealed partial class Launcher
 
     public static void d() => c();
 
-    /// <summary>Event_Timer on each plug-in that has it, with the game last handed on: each pass of the main loop and of
+    /// <summary>Event_Timer on each plug-in, with the game last handed on: each pass of the main loop and of
     /// the wait for a game.</summary>
     public static void Timer()
     {
-        for (int index = 0; index < Plugins.Length; index++)
-            if (Plugins[index].GetType().GetMethod("Event_Timer") != null)
-                ForEachGame(running, (plugin, block) => { if (plugin == Plugins[index]) Call(plugin, "Event_Timer", block); });
+        ForEachGame(running, (plugin, block) => Call(plugin, "Event_Timer", block));
+    }
+
+    /// <summary>Input_Keyboard on each plug-in with each key pressed in the window (a Windows key code; no DirectInput).</summary>
+    public static void Key(int code)
+    {
+        foreach (object plugin in Plugins)
+            plugin.GetType().GetMethod("Input_Keyboard", new[] { typeof(int), typeof(bool) })?.Invoke(plugin, new object[] { code, false });
     }
 
     /// <summary>Event_App_Exit, then Dispose, on each plug-in that has them, as the program closes.</summary>
