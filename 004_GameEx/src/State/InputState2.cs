@@ -56,7 +56,7 @@ internal sealed partial class InputState2
     public static bool FineScroll;
     public static string cc;
     public static string cd;
-    public static object af;
+    public static string af;
     public static string v;
     public static bool ae;
     public static bool bu;
