@@ -40,11 +40,9 @@ public partial class MainForm
 
     private void mt(bool onTop, string mode) => ms(onTop, mode);
 
-    /// <summary>HandleSelection's RECORDVIDEO entry and the application's wait 7.5 s after a ShowDesktop launch. Nothing
-    /// in the code at hand shows what mv does: it has no readable twin, and nothing reads state after it.</summary>
-    private void mv()
-    {
-    }
+    /// <summary>B's name of mu (other windows may come in front): the application's wait, 7.5 s after a ShowDesktop launch
+    /// (as A's wait calls mu 6 s after the game starts), and HandleSelection's RECORDVIDEO entry.</summary>
+    private void mv() => mu();
 
     /// <summary>The application's wait, each pass while its gamepad mouse emulation (EmulateMouse_n) is on: the pads move
     /// the mouse (GamepadMouse reads InputState's key table; off Windows no pointer is moved).</summary>
