@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-// Methods labelled for the Daphne launch and the video creation (MainForm.Pending.cs) that the launch of an external
+// Methods labelled for the Daphne launch, the video creation and the game list (MainForm.Pending.cs) that the launch of an external
 // application and of an emulator's game reach (issue 22), written from their callers. B's letters are A's plus one.
 public partial class MainForm
 {
@@ -98,4 +98,12 @@ public partial class MainForm
     /// <summary>Before the launch: the game's details looked up for the info screens (he's 7-argument twin hd is the MAME
     /// game's). The info is looked up again when the list is shown, so nothing is kept here.</summary>
     private int he(string romFile, string title, bool first, bool second, bool third, ref string path, bool fourth, bool fifth) => 0;
+
+    /// <summary>LaunchGame, before the advanced settings are read (the stores, 1002 to 1006, turn them on after): the
+    /// emulator's advanced settings start empty. Their loader (the wait processes, keys and exit options of BsjInfo) is
+    /// not in the code at hand, so an emulator has none.</summary>
+    private void x(int emulator)
+    {
+        AdvancedConfigState.bsj = new AdvancedConfigState.BsjInfo();
+    }
 }

@@ -129,7 +129,6 @@ public partial class MainForm
     private void xg() => throw new NotImplementedException("xg: music and jukebox");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool dl(int arg0, string arg1, string arg2, string arg3, string arg4, bool arg5) => throw new NotImplementedException("dl: the game list of one emulator");
-    private void x(int arg0) => throw new NotImplementedException("x: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
     private void jh(ref string arg0) => throw new NotImplementedException("jh: the game list of one emulator");
     private bool db(int arg0, object arg1) => throw new NotImplementedException("db: the game list of one emulator");
