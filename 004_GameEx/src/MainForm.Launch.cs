@@ -199,4 +199,9 @@ public partial class MainForm
     private void oo(string url, bool first, bool second)
     {
     }
+
+    /// <summary>The random game's list of one system (LaunchFirstMatch): Constants with all its arguments.</summary>
+    private void dc(bool fromMenu, int emulator, string primaryFilter, string secondaryFilter, string searchFilter, string secondaryOverride,
+        bool refresh, bool forceRebuild, bool skipMostPlayed, bool keepSelection, bool applySettings, bool useCachedList) =>
+        Constants(fromMenu, emulator, primaryFilter, secondaryFilter, searchFilter, secondaryOverride, refresh, forceRebuild, skipMostPlayed, keepSelection, applySettings, useCachedList);
 }

@@ -117,7 +117,6 @@ public partial class MainForm
     private bool PrepareBezelArtwork(object arg0, bool arg1) => throw new NotImplementedException("PrepareBezelArtwork: launch a MAME game");
     private string MAMEEnd() => throw new NotImplementedException("MAMEEnd: launch a MAME game");
     private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
-    private void dc(bool arg0, int arg1, string arg2, string arg3, string arg4, string arg5, bool arg6, bool arg7, bool arg8, bool arg9, bool arg10, bool arg11) => throw new NotImplementedException("dc: launch a game");
     private string hb(string arg0) => throw new NotImplementedException("hb: the phone / web remote");
     private void le(object arg0, bool arg1) => throw new NotImplementedException("le: the phone / web remote");
     private string gy(string arg0) => throw new NotImplementedException("gy: the phone / web remote");
