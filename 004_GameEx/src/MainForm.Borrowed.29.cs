@@ -22,13 +22,4 @@ public partial class MainForm
     {
         AppState.ScrollingText = StringCompare.a(path, "", false) != 0 && Logger.dho(path) ? string.Join(" ", File.ReadAllLines(path)) : "";
     }
-
-    /// <summary>
-    /// The input devices while another program or the re-initialisation has the screen: off (false) before a game or
-    /// tool, on again (true) when RunLoop's restart request re-initialises. The window's key table (InputState) is what
-    /// the front end reads; nothing is left to switch here.
-    /// </summary>
-    private void ky(bool on)
-    {
-    }
 }

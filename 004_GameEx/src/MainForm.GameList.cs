@@ -9,14 +9,6 @@ public partial class MainForm
     private string l(DateTime time) => time.ToString("yyyy-MM-dd HH:mm:ss");
 
     /// <summary>
-    /// Constants' applySettings, before a list is built. Nothing in the code at hand shows a setting it applies that
-    /// EmulatorRegistry.Load and ValidateEmulators have not given the slot already, so it changes nothing.
-    /// </summary>
-    private void x(int emulatorId)
-    {
-    }
-
-    /// <summary>
     /// The list of all games (Constants with useCachedList: the All Games views, and Highest Rated, which rates each
     /// entry by its emulator u): the list caches of the enabled emulators read back (ho) one after the other, with the
     /// filters given, in title order. False when no emulator has a cache yet, so Constants builds the emulator's list.

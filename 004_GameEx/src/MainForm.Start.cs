@@ -48,7 +48,7 @@ public partial class MainForm
         k = new Control { Visible = false };
         a.Tick += (sender, args) => RunLoopPass();
         f.Tick += (sender, args) => MusicTimerTick();
-        FormClosing += (sender, args) => { foreach (Timer timer in new[] { a, b, d, e, f }) timer.Enabled = false; };
+        FormClosing += (sender, args) => { foreach (Timer timer in new[] { a, b, d, e, f }) timer.Enabled = false; CloseProgram(); };
         Controls.AddRange(new[] { h, j, k, m });
         Text = "GameEx";
         ClientSize = new System.Drawing.Size(800, 600);
@@ -63,7 +63,7 @@ public partial class MainForm
     {
         if (inLoopPass) return;
         inLoopPass = true;
-        try { qe(); RunLoop(); }
+        try { qe(); RunLoop(); pd(); }
         finally { inLoopPass = false; }
     }
 }

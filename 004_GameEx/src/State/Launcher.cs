@@ -62,6 +62,9 @@ internal sealed partial class Launcher
         /// <summary>The parent (clone-of) rom.</summary>
         public string c;
         public string ParentName;
+        /// <summary>The game's players and control types (a MAME game's Players and Controls), as Players and Control.</summary>
+        public string Players;
+        public string Control;
         public object Category;
         public object Rating;
     }
@@ -173,10 +176,12 @@ internal sealed partial class Launcher
         a(info);
     }
 
-    /// <summary>Event_GameRun before a launch: false when one of the plug-ins vetoes it.</summary>
+    /// <summary>Event_GameSelect (the game chosen), then Event_GameRun before a launch: false when one of the plug-ins
+    /// vetoes it.</summary>
     public static bool a(LaunchInfo info, string command)
     {
         running = info;
+        ForEachGame(info, (plugin, block) => Call(plugin, "Event_GameSelect", block));
         bool result = true;
         ForEachGame(info, (plugin, block) => result &= (bool)Call(plugin, "Event_GameRun", block));
         return result;
@@ -229,6 +234,29 @@ internal sealed partial class Launcher
 
     public static void d() => c();
 
+    /// <summary>Event_Timer on each plug-in, with the game last handed on: each pass of the main loop and of
+    /// the wait for a game.</summary>
+    public static void Timer()
+    {
+        ForEachGame(running, (plugin, block) => Call(plugin, "Event_Timer", block));
+    }
+
+    /// <summary>Input_Keyboard on each plug-in with each key pressed in the window (a Windows key code; no DirectInput).</summary>
+    public static void Key(int code)
+    {
+        foreach (object plugin in Plugins)
+            plugin.GetType().GetMethod("Input_Keyboard", new[] { typeof(int), typeof(bool) })?.Invoke(plugin, new object[] { code, false });
+    }
+
+    /// <summary>Event_App_Exit, then Dispose, on each plug-in that has them, as the program closes.</summary>
+    public static void Exit()
+    {
+        foreach (object plugin in Plugins)
+            foreach (string method in new[] { "Event_App_Exit", "Dispose" })
+                plugin.GetType().GetMethod(method, Type.EmptyTypes)?.Invoke(plugin, null);
+        Plugins = new object[0];
+    }
+
     public static void NotifyGameExit(LaunchInfo info, string command, bool alternateEmulator) => a(info, command, alternateEmulator);
 
     /// <summary>Takes what the plug-ins have queued (each read of App_GetEvent takes one, "" when empty).</summary>
@@ -277,9 +305,9 @@ internal sealed partial class Launcher
         string parent = Text(info.Group.ParentName, info.g.c);
         if (layout == typeof(GameInfo130))
             return new GameInfo130 { EmulatorName = Text(info.Emulator, info.b), GameName = Text(info.Title, info.c), ROMPath = Text(info.RomPath, info.d),
-                ROMName = Text(info.RomName, info.e), GameData = data, Players = "", Control = "", ParentRom = parent };
+                ROMName = Text(info.RomName, info.e), GameData = data, Players = info.Group.Players ?? "", Control = info.Group.Control ?? "", ParentRom = parent };
         return new GameInfo140 { EmulatorNumber = cbs, EmulatorName = Text(info.Emulator, info.b), GameName = Text(info.Title, info.c), ROMPath = Text(info.RomPath, info.d),
-            ROMName = Text(info.RomName, info.e), GameData = data, Players = "", Control = "", CloneOf = parent, Orientation = "",
+            ROMName = Text(info.RomName, info.e), GameData = data, Players = info.Group.Players ?? "", Control = info.Group.Control ?? "", CloneOf = parent, Orientation = "",
             RomFilter = "", SnapPath = "", TitlePath = "", CmdLine = "" };
     }
 
