@@ -65,7 +65,6 @@ public partial class MainForm
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
     private bool NeedsSystemFont(string text) => ut(text);
-    private void SetStatus(string arg0) => throw new NotImplementedException("SetStatus: the MAME list");
     private string wb(string arg0) => throw new NotImplementedException("wb: news and video feeds");
     private void jd() => throw new NotImplementedException("jd: the game list of one emulator");
     private int iw(string arg0) => throw new NotImplementedException("iw: the game list of one emulator");
@@ -122,7 +121,6 @@ public partial class MainForm
     private PageImage LoadPageImage(string arg0) => throw new NotImplementedException("LoadPageImage: eBooks and PDF manuals");
     private void ShowMessage(string arg0) => throw new NotImplementedException("ShowMessage: eBooks and PDF manuals");
     private void Redraw() => throw new NotImplementedException("Redraw: eBooks and PDF manuals");
-    private void CleanTitle(ref string arg0) => throw new NotImplementedException("CleanTitle: MAME titles cleaned (CleanMameNames)");
     private void ge() => throw new NotImplementedException("ge: navigate lists");
     private void hk() => throw new NotImplementedException("hk: the start (c)");
     private string us(string arg0) => throw new NotImplementedException("us: Steam / Uplay / GOG / Epic import");
@@ -179,7 +177,6 @@ public partial class MainForm
     private void lv() => throw new NotImplementedException("lv: the main loop (RunLoop)");
     private void pa(bool arg0) => throw new NotImplementedException("pa: the main loop (RunLoop)");
     private void kg() => throw new NotImplementedException("kg: the main loop (RunLoop)");
-    private void kz() => throw new NotImplementedException("kz: the main loop (RunLoop)");
     private void hz(ref GameList.GameEntry[] entries) => throw new NotImplementedException("hz: UPnP media servers");
     private void ht(ref GameList.GameEntry[] entries) => throw new NotImplementedException("ht: UPnP media servers");
     private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
@@ -308,7 +305,6 @@ public partial class MainForm
     private void CreateHiScoreReader() => throw new NotImplementedException("CreateHiScoreReader: load and validate emulators");
     private void StopPlayback(bool arg0) => throw new NotImplementedException("StopPlayback: load and validate emulators");
     private void ImportHiScore(string arg0, bool arg1, ref bool arg2) => throw new NotImplementedException("ImportHiScore: load and validate emulators");
-    private DateTime ToDateTime(object arg0) => throw new NotImplementedException("ToDateTime: load and validate emulators");
     private void PrepareUpload(int arg0) => throw new NotImplementedException("PrepareUpload: load and validate emulators");
     private bool UserCancelled() => throw new NotImplementedException("UserCancelled: load and validate emulators");
     private void LoadMapFile(object arg0) => throw new NotImplementedException("LoadMapFile: load and validate emulators");
@@ -316,8 +312,6 @@ public partial class MainForm
     private void ShowFolderList() => throw new NotImplementedException("ShowFolderList: artwork download and scan");
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
     private void rw(object arg0, object arg1) => throw new NotImplementedException("rw: act on selection");
-    private bool IsListInfoLineNeeded(string arg0, string arg1) => throw new NotImplementedException("IsListInfoLineNeeded: the MAME list");
-    private string CleanManufacturer(string arg0) => throw new NotImplementedException("CleanManufacturer: the MAME list");
     private string[] ListFiles(string arg0) => throw new NotImplementedException("ListFiles: music and jukebox");
     private void OpenUrl(string arg0) => throw new NotImplementedException("OpenUrl: music and jukebox");
     private void mg() => throw new NotImplementedException("mg: the media display");

@@ -87,9 +87,7 @@ public partial class MainForm
             FileHelper.h("MAME not configured: no MAME games");
             return;
         }
-        // The MAME list itself (mame -listxml, BuildGameList in MainForm.4.cs, fills GameList.Games under readable
-        // names that nothing hands on to GameList.k yet) is the MAME list's job.
-        throw new System.NotImplementedException("hi: the MAME list (MAME configured)");
+        LoadMameGames(rebuild);
     }
 
     /// <summary>
@@ -111,6 +109,6 @@ public partial class MainForm
             GameList.i[1].d = "";
             return;
         }
-        throw new System.NotImplementedException("hh: the MAME list (MAME configured)");
+        ShowMameGames(filter, subFilter, search);
     }
 }

@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+
+// The MAME list (issue 23): MAME's machines read from its -listxml (BuildGameList, MainForm.4.cs) into GameList.k,
+// kept in DATA\gamelist.txt until the list is updated, with catver.ini's categories and nplayers.ini's players; the
+// MAME views show them filtered (AppState.pc, the MAME page's entries) in GameList.i.
+public partial class MainForm
+{
+    /// <summary>
+    /// The MAME games into GameList.k: from DATA\gamelist.txt, or (rebuild, or no such file) from MAME's -listxml,
+    /// which is then written there (one game a line, its fields tab-separated).
+    /// </summary>
+    private void LoadMameGames(bool rebuild)
+    {
+        string cache = AppState.car + "\\DATA\\gamelist.txt";
+        if (rebuild || !FileHelper.dhm(cache))
+        {
+            GameList.Games = new GameList.GameEntry[50001];
+            GameList.SourceFiles = new string[50001];
+            listInfoLines = new string[6001];
+            if (!BuildGameList())
+            {
+                GameList.k = new GameList.GameEntry[16];
+                return;
+            }
+            using (StreamWriter writer = FileHelper.CreateWriter(cache))
+            {
+                foreach (GameList.GameEntry game in GameList.Games)
+                {
+                    if (!string.IsNullOrEmpty(game.Name) && game.Working)
+                    {
+                        writer.WriteLine(string.Join("\t", game.Name, game.Description, game.Year, game.Manufacturer, game.CloneOf, game.Orientation, game.SystemType.ToString(), game.Controls));
+                    }
+                }
+            }
+            GameList.Games = null;
+            listInfoLines = null;
+        }
+        string[] lines = File.ReadAllLines(StringUtil.@as(cache, "\\", FileHelper.caz));
+        GameList.k = new GameList.GameEntry[Math.Max(16, lines.Length + 1)];
+        IniFile2 catver = new IniFile2(CoreInfo.t ?? "");
+        IniFile2 nplayers = new IniFile2(CoreInfo.u ?? "");
+        for (int row = 1; row <= lines.Length; row++)
+        {
+            string[] fields = lines[row - 1].Split('\t');
+            GameList.k[row].d = GameList.k[row].Name = GameList.k[row].RomName = fields[0];
+            GameList.k[row].e = GameList.k[row].Description = fields[1];
+            if (AppState.CleanMameNames)
+            {
+                CleanTitle(ref GameList.k[row].e);
+            }
+            GameList.k[row].Year = fields[2];
+            GameList.k[row].Manufacturer = fields[3];
+            GameList.k[row].CloneOf = fields[4];
+            GameList.k[row].Orientation = fields[5];
+            GameList.k[row].SystemType = int.Parse(fields[6]);
+            GameList.k[row].Controls = fields[7];
+            GameList.k[row].p = catver.a("Category", fields[0], "");
+            GameList.k[row].Players = nplayers.a("NPlayers", fields[0], "");
+        }
+        FileHelper.h("MAME games loaded: " + lines.Length);
+    }
+
+    /// <summary>
+    /// The MAME games of the view into GameList.i: those of the MAME page's entry (AppState.pc: all, originals
+    /// without clones, favourites, CHD, Neo Geo, CPS, horizontal, vertical), of a category (search, view 2), of a
+    /// players count (subFilter, view 4) or of a manufacturer (filter, view 6); sorted by title. GameList.Games
+    /// (the MAME launch's name of the list, RunGame in MainForm.17.cs) is this list.
+    /// </summary>
+    private void ShowMameGames(string filter, string subFilter, string search)
+    {
+        string kind = StringUtil.aj(AppState.pc ?? "");
+        var rows = new System.Collections.Generic.List<GameList.GameEntry>();
+        for (int row = 1; row <= StringUtil.bl(GameList.k); row++)
+        {
+            GameList.GameEntry game = GameList.k[row];
+            if (StringCompare.a(game.d, "", false) == 0
+                || (kind == "original" && StringCompare.a(game.CloneOf, "", false) != 0)
+                || (kind == "fav" && !DatabaseQuery.a(0, game.d))
+                || (kind == "chd" && game.SystemType != 2002 && game.SystemType != 2005)
+                || (kind == "neogeo" && game.SystemType != 1000)
+                || (kind == "cps" && game.SystemType != 2000 && game.SystemType != 2005)
+                || (kind == "horizontal" && StringCompare.a(game.Orientation, "V", false) == 0)
+                || (kind == "vertical" && StringCompare.a(game.Orientation, "V", false) != 0)
+                || (search != "" && StringCompare.a(game.p, search, false) != 0)
+                || (subFilter != "" && StringCompare.a(game.Players, subFilter, false) != 0)
+                || (filter != "" && StringCompare.a(game.Manufacturer, filter, false) != 0))
+            {
+                continue;
+            }
+            game.Source = "[MAME]";
+            rows.Add(game);
+        }
+        rows.Sort((x, y) => string.Compare(x.e, y.e, StringComparison.OrdinalIgnoreCase));
+        GameList.i = new GameList.GameEntry[Math.Max(GameList.ClearedLength, rows.Count) + 1];
+        rows.CopyTo(GameList.i, 1);
+        if (rows.Count == 0)
+        {
+            GameList.i[1].e = Resources.DefaultStrings.hs;
+        }
+        AppState.oo = Math.Max(1, rows.Count);
+        GameList.Games = GameList.i;
+    }
+
+    /// <summary>The loading box's line while the MAME list is read (BuildGameList), also written to the log.</summary>
+    private void SetStatus(string text)
+    {
+        AppState.StatusText = text;
+        FileHelper.h(text);
+    }
+
+    /// <summary>
+    /// Whether BuildGameList keeps a -listxml line: the machine headers and the lines it reads (description, year,
+    /// manufacturer, rom, disk, chip, video/display, input, control, dipvalue, driver, device_ref).
+    /// </summary>
+    private bool IsListInfoLineNeeded(string upperLine, string lowerLine)
+    {
+        foreach (string tag in new[] { "<machine ", "<game ", "<description", "<year", "<manufacturer", "<rom ", "<disk ", "<chip ", "<video ", "<display ", "<input ", "<control ", "<dipvalue ", "<driver ", "<device_ref " })
+        {
+            if (lowerLine.Contains(tag))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>A manufacturer as the lists show it: a licence note in brackets dropped ("Namco (Midway license)" is Namco).</summary>
+    private string CleanManufacturer(string manufacturer)
+    {
+        int bracket = manufacturer.IndexOf(" (", StringComparison.Ordinal);
+        return (bracket > 0 ? manufacturer.Substring(0, bracket) : manufacturer).Trim();
+    }
+
+    /// <summary>
+    /// A title cleaned (CleanMameNames, CleanEmuNames): the set's notes in brackets dropped, "Pac-Man (Midway)" is
+    /// "Pac-Man", "Galaga [bootleg]" is "Galaga".
+    /// </summary>
+    private void CleanTitle(ref string title)
+    {
+        if (title == null)
+        {
+            return;
+        }
+        foreach (string open in new[] { " (", " [" })
+        {
+            int at = title.IndexOf(open, StringComparison.Ordinal);
+            if (at > 0)
+            {
+                title = title.Substring(0, at);
+            }
+        }
+        title = title.Trim();
+    }
+
+    /// <summary>
+    /// RunLoop's step for state 15, which the confirmed "Update List?" question of the MAME list (kind 4) sets: the
+    /// MAME list is read anew from MAME's -listxml, and the view is loaded again (state 16).
+    /// </summary>
+    private void kz()
+    {
+        FileHelper.h("Updating the MAME list");
+        GameList.k = null;
+        hi("", "", "", true, false);
+        AppState.nf = 16;
+    }
+}
