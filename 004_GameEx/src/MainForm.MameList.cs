@@ -163,5 +163,8 @@ public partial class MainForm
         GameList.k = null;
         hi("", "", "", true, false);
         AppState.nf = 16;
+        AppState.tk = false;
+        AppState.tm = false;
+        AppState.tn = false;
     }
 }
