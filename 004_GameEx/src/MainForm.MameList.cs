@@ -88,7 +88,7 @@ public partial class MainForm
             {
                 continue;
             }
-            game.Source = "[MAME]";
+            game.s = "[MAME]";
             rows.Add(game);
         }
         rows.Sort((x, y) => string.Compare(x.e, y.e, StringComparison.OrdinalIgnoreCase));
@@ -167,4 +167,97 @@ public partial class MainForm
         AppState.tm = false;
         AppState.tn = false;
     }
+
+    /// <summary>
+    /// A MAME game's page (views 7 and 60; LASTGAME opens it on the last game played): the row that plays it, the
+    /// favourite row, the game's year, manufacturer, players and category, its times and last played, and its
+    /// history from history.dat ($info=names, $bio, the text, $end). With launch the plug-ins are told the game.
+    /// skipMenu and imageLookup only look its art up: imagePath, the snap (with skipFirstImage the database snap) found.
+    /// </summary>
+    private void hd(string gameName, bool launch, bool skipMenu, bool imageLookup, ref string imagePath, bool skipFirstImage, bool checkSnapshots)
+    {
+        GameList.GameEntry game = default(GameList.GameEntry);
+        for (int row = 1; GameList.k != null && row <= StringUtil.bl(GameList.k); row++)
+        {
+            if (StringCompare.a(GameList.k[row].d, gameName, true) == 0)
+            {
+                game = GameList.k[row];
+            }
+        }
+        game.d = gameName;
+        game.s = "[MAME]";
+        if (skipMenu || imageLookup)
+        {
+            string folder = skipFirstImage ? BackgroundImages.dj : BackgroundImages.di;
+            foreach (string extension in new[] { ".png", ".jpg" })
+            {
+                if (FileHelper.dhm(folder + "\\" + gameName + extension))
+                {
+                    imagePath = folder + "\\" + gameName + extension;
+                    return;
+                }
+            }
+            return;
+        }
+        GameList.a();
+        EmulatorRegistry.bl = 0;
+        AppState.io = gameName;
+        int rows = 0;
+        void Add(string caption, string command)
+        {
+            rows++;
+            GameList.i[rows] = game;
+            GameList.i[rows].e = caption;
+            GameList.i[rows].p = command;
+            if (command != gameName)
+            {
+                GameList.i[rows].d = command == "Fav" ? "Fav" : "||TEXT||";
+            }
+        }
+        Add(Resources.DefaultStrings.hf, gameName);
+        GameList.q = GameList.i[1];
+        Add(DatabaseQuery.a(0, gameName) ? Resources.DefaultStrings.hr : Resources.DefaultStrings.hq, "Fav");
+        Add(" ", "");
+        foreach (string info in new[] { game.e, game.Year + " " + game.Manufacturer, game.Players, game.p,
+            Resources.DefaultStrings.jf + ": " + DatabaseQuery.dhu(0, gameName), Resources.DefaultStrings.jg + ": " + DatabaseQuery.dhw(0, gameName) })
+        {
+            if (StringCompare.a(StringUtil.ba(info), "", false) != 0)
+            {
+                Add(info, "");
+            }
+        }
+        if (FileHelper.dhm(AppState.kp ?? ""))
+        {
+            bool inGame = false, inText = false;
+            foreach (string line in File.ReadAllLines(StringUtil.@as(AppState.kp, "\\", FileHelper.caz)))
+            {
+                if (line.StartsWith("$info="))
+                {
+                    inGame = Array.IndexOf(line.Substring(6).TrimEnd(',').Split(','), gameName) >= 0;
+                }
+                inText = inGame && (inText || line.StartsWith("$bio")) && !line.StartsWith("$end");
+                if (inText && !line.StartsWith("$"))
+                {
+                    WrapTextIntoLines(AppState.td, 10, line + " ");
+                    foreach (object wrapped in AppState.ko)
+                    {
+                        Add(wrapped.ToString(), "");
+                    }
+                }
+            }
+        }
+        AppState.oo = rows;
+        if (launch)
+        {
+            Launcher.LaunchInfo launchInfo = default(Launcher.LaunchInfo);
+            launchInfo.b = "MAME";
+            launchInfo.c = game.e;
+            launchInfo.d = CoreInfo.p;
+            launchInfo.e = gameName;
+            Launcher.a(launchInfo);
+        }
+    }
+
+    /// <summary>The Daphne page's text wrapping (uu): WrapTextIntoLines into AppState.ko.</summary>
+    private void uu(object x, int y, string text, int lineLimit) => WrapTextIntoLines(Convert.ToInt32(x), y, text, lineLimit);
 }

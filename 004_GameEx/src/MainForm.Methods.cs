@@ -94,8 +94,6 @@ public partial class MainForm
     private void vm() => RefreshThemeList();
     private string gz(string text, string skipTags, string breakTags) => StripAngleTags(text, skipTags, breakTags);
     private string nh(string text, string skipTags, string breakTags) => StripAngleTags(text, skipTags, breakTags);
-    private void hd(string gameName, bool launch, bool skipMenu, bool imageLookup, ref string imagePath, bool skipFirstImage, bool checkSnapshots) =>
-        BuildDaphneMenu(gameName, launch, skipMenu, imageLookup, ref imagePath, skipFirstImage, checkSnapshots);
     private void hf(string gameName, bool launch, bool skipMenu, bool imageLookup, ref string imagePath, bool skipFirstImage, bool checkSnapshots) =>
         BuildDaphneMenu(gameName, launch, skipMenu, imageLookup, ref imagePath, skipFirstImage, checkSnapshots);
     private void LoadDaphneList() => hm();

@@ -130,7 +130,6 @@ public partial class MainForm
     private void Keys24p(object arg0) => throw new NotImplementedException("Keys24p: act on selection");
     private void re() => throw new NotImplementedException("re: act on selection");
     private string[] GetSteamGameEntries() => throw new NotImplementedException("GetSteamGameEntries: artwork download and scan");
-    private void uu(object arg0, int arg1, string arg2, int arg3) => throw new NotImplementedException("uu: the Daphne list");
     private bool bl(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("bl: snap and preview video creation");
     private void vx(object arg0, ImageFormat arg1) => throw new NotImplementedException("vx: snap and preview video creation");
     private void nm() => throw new NotImplementedException("nm: input remapping for games");
