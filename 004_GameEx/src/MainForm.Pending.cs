@@ -85,7 +85,6 @@ public partial class MainForm
     private bool fl(string arg0) => throw new NotImplementedException("fl: media servers and media items");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void mv() => throw new NotImplementedException("mv: launch a game");
-    private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
     private void gr(Socket arg0, string arg1, string arg2, int arg3, string arg4) => throw new NotImplementedException("gr: the phone / web remote");
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void sk(string arg0) => throw new NotImplementedException("sk: themes");
