@@ -18,7 +18,10 @@ public partial class MainForm
             GameList.Games = new GameList.GameEntry[50001];
             GameList.SourceFiles = new string[50001];
             listInfoLines = new string[6001];
-            if (!BuildGameList())
+            GameList.GameEntry[] shown = GameList.i; // BuildGameList's GameList.Clear() starts a new shown list
+            bool built = BuildGameList();
+            GameList.i = shown;
+            if (!built)
             {
                 GameList.k = new GameList.GameEntry[16];
                 return;
@@ -56,7 +59,7 @@ public partial class MainForm
             GameList.k[row].SystemType = int.Parse(fields[6]);
             GameList.k[row].Controls = fields[7];
             GameList.k[row].p = catver.a("Category", fields[0], "");
-            GameList.k[row].Players = nplayers.a("NPlayers", fields[0], "");
+            GameList.k[row].t = GameList.k[row].Players = nplayers.a("NPlayers", fields[0], "");
         }
         FileHelper.h("MAME games loaded: " + lines.Length);
     }
@@ -83,7 +86,7 @@ public partial class MainForm
                 || (kind == "horizontal" && StringCompare.a(game.Orientation, "V", false) == 0)
                 || (kind == "vertical" && StringCompare.a(game.Orientation, "V", false) != 0)
                 || (search != "" && StringCompare.a(game.p, search, false) != 0)
-                || (subFilter != "" && StringCompare.a(game.Players, subFilter, false) != 0)
+                || (subFilter != "" && StringCompare.a(game.t, subFilter, false) != 0)
                 || (filter != "" && StringCompare.a(game.Manufacturer, filter, false) != 0))
             {
                 continue;
@@ -98,8 +101,11 @@ public partial class MainForm
         {
             GameList.i[1].e = Resources.DefaultStrings.hs;
         }
-        AppState.oo = Math.Max(1, rows.Count);
         GameList.Games = GameList.i;
+        if (AppState.te <= 6)
+        {
+            AppState.oo = Math.Max(1, rows.Count); // the MAME views' count (ValidateEmulators keeps the start page's)
+        }
     }
 
     /// <summary>The loading box's line while the MAME list is read (BuildGameList), also written to the log.</summary>

@@ -1,0 +1,74 @@
+using System.IO;
+using System.IO.Compression;
+using Xunit;
+
+// The MAME page as its user runs it: the MAME list read from MAME's stand-in (program/stubs/mame) and shown, and
+// the MAME page with a MAME path that holds no MAME.
+public class MameTests
+{
+	private static void Rom(ProgramRun run, string name, string machine)
+	{
+		Directory.CreateDirectory(run.PathOf("ROMS"));
+		using (ZipArchive zip = ZipFile.Open(run.PathOf("ROMS/" + name + ".zip"), ZipArchiveMode.Create))
+		using (var writer = new StreamWriter(zip.CreateEntry("machine.ini").Open()))
+			writer.Write(machine);
+	}
+
+	// Each key once the page it opens has faded in.
+	private static void Keys(ProgramRun run, params string[] keys)
+	{
+		foreach (string key in keys)
+		{
+			run.Key(key);
+			System.Threading.Thread.Sleep(3000);
+		}
+	}
+
+	[Fact]
+	public void MameListComesFromMameAndShowsItsGames()
+	{
+		using (var run = new ProgramRun())
+		{
+			Rom(run, "pacman", "description=Pac-Man (Midway)\nyear=1980\nmanufacturer=Namco (Midway license)\nplayers=2\n");
+			Rom(run, "mspacman", "description=Ms. Pac-Man\nyear=1981\nmanufacturer=Midway\ncloneof=pacman\n");
+			Rom(run, "galaga", "description=Galaga (Namco rev. B)\nyear=1981\nmanufacturer=Namco\n");
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+			run.Write("DATA/catver.ini", "[Category]\npacman=Maze\ngalaga=Shooter\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS")
+				+ "\nCATVERLOCATION=" + run.PathOf("DATA/catver.ini") + "\n");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("MAME games loaded: 3"), 30, "the MAME list was not read");
+			Assert.Contains("Detected MAME Version as: 0.250", run.Log);
+			Assert.Equal("galaga\tGalaga (Namco rev. B)\t1981\tNamco\t\tH\t0\tjoy8way", File.ReadAllLines(run.PathOf("DATA/gamelist.txt"))[0]);
+			Assert.Contains("mspacman\tMs. Pac-Man\t1981\tMidway\tpacman", File.ReadAllText(run.PathOf("DATA/gamelist.txt")));
+			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+			System.Threading.Thread.Sleep(6000);
+			// MAME, All MAME Games, then ENTER on the question: the list is read from MAME again, the page stays.
+			Keys(run, "Return", "Return", "Return");
+			run.WaitFor(() => run.Log.Contains("Updating the MAME list"), 20, "the update of the MAME list did not run");
+			run.WaitFor(() => run.Log.Split(new[] { "MAME games loaded: 3" }, System.StringSplitOptions.None).Length == 4, 20, "the MAME list was not read again");
+			Assert.False(run.Exited);
+		}
+	}
+
+	[Fact]
+	public void MamePathWithoutMameLeavesTheMamePageWithoutGames()
+	{
+		using (var run = new ProgramRun())
+		{
+			Directory.CreateDirectory(run.PathOf("MAME"));
+			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("MAME") + "\n");
+			run.Start();
+			Assert.Contains("Cannot find MAME executable.", run.Log);
+			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+			System.Threading.Thread.Sleep(6000);
+			// MAME, All MAME Games ("- No Games Found -"), ENTER on the question to update the list.
+			Keys(run, "Return", "Return", "Return");
+			run.WaitFor(() => run.Log.Contains("Updating the MAME list"), 20, "the question was not answered");
+			System.Threading.Thread.Sleep(2000);
+			Assert.False(run.Exited);
+			Assert.DoesNotContain("Consecutive Exceptions", run.Log);
+			Assert.False(File.Exists(run.PathOf("DATA/gamelist.txt")));
+		}
+	}
+}
