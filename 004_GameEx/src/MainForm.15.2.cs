@@ -2048,12 +2048,12 @@ public partial class MainForm : Form
 				{
 					AppState.bx.a();
 				}
-				os("");
+				RunGame("");
 				return;
 			}
 			AppState.mr = false;
 			return;
 		}
-		os("");
+		RunGame("");
 	}
 }

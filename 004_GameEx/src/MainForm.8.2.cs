@@ -1233,7 +1233,7 @@ public partial class MainForm : Form
 				if (Launcher.a(dxRun, ""))
 				{
 					ReturnValue = true;
-					os("");
+					RunGame("");
 				}
 			}
 			catch (Exception)

@@ -30,7 +30,6 @@ public partial class MainForm
     private void du(object sender, System.Net.UploadStringCompletedEventArgs e) => throw new NotImplementedException("du: streaming and upload");
 
     private void px() => throw new NotImplementedException("px: load a view (LoadScreen)");
-    private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
@@ -47,7 +46,6 @@ public partial class MainForm
     private void ky(bool arg0) => throw new NotImplementedException("ky: launch a Daphne game");
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
     private bool nv() => throw new NotImplementedException("nv: snap and preview video creation");
-    private string GetMAMEStart(object arg0, object arg1, bool arg2) => throw new NotImplementedException("GetMAMEStart: launch a MAME game");
     private bool jg(string arg0, DataColumnCollection arg1) => throw new NotImplementedException("jg: the game list of one emulator");
     private void hw() => throw new NotImplementedException("hw: the game list of one emulator");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
@@ -57,7 +55,6 @@ public partial class MainForm
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
     private void ss(string arg0, bool arg1) => throw new NotImplementedException("ss: snap and preview video creation");
-    private bool ProcessRunning(int arg0) => throw new NotImplementedException("ProcessRunning: launch a MAME game");
     private void tb() => throw new NotImplementedException("tb: launch a Daphne game");
     private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
     private void oc(int arg0) => throw new NotImplementedException("oc: load a view (LoadScreen)");
@@ -85,6 +82,7 @@ public partial class MainForm
     private bool fl(string arg0) => throw new NotImplementedException("fl: media servers and media items");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void mv() => throw new NotImplementedException("mv: launch a game");
+    private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
     private void gr(Socket arg0, string arg1, string arg2, int arg3, string arg4) => throw new NotImplementedException("gr: the phone / web remote");
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void sk(string arg0) => throw new NotImplementedException("sk: themes");
@@ -135,7 +133,6 @@ public partial class MainForm
     private void DrawWidgetPanel(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("DrawWidgetPanel: launch a MAME game");
     private IntPtr MameGetTitleHandle() => throw new NotImplementedException("MameGetTitleHandle: launch a MAME game");
     private bool PrepareBezelArtwork(object arg0, bool arg1) => throw new NotImplementedException("PrepareBezelArtwork: launch a MAME game");
-    private string MAMEEnd() => throw new NotImplementedException("MAMEEnd: launch a MAME game");
     private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
     private void dc(bool arg0, int arg1, string arg2, string arg3, string arg4, string arg5, bool arg6, bool arg7, bool arg8, bool arg9, bool arg10, bool arg11) => throw new NotImplementedException("dc: launch a game");
     private string hb(string arg0) => throw new NotImplementedException("hb: the phone / web remote");
@@ -211,17 +208,10 @@ public partial class MainForm
     private void nd() => throw new NotImplementedException("nd: input remapping for games");
     private void DisplayHelpText(string arg0, int arg1) => throw new NotImplementedException("DisplayHelpText: launch a MAME game");
     private void GameExecutableLaunch(string arg0, bool arg1, bool arg2, bool arg3, ref string arg4, bool arg5, bool arg6) => throw new NotImplementedException("GameExecutableLaunch: launch a MAME game");
-    private void DisplayHelpScreen(bool arg0, bool arg1) => throw new NotImplementedException("DisplayHelpScreen: launch a MAME game");
     private void TurboBoost(bool arg0) => throw new NotImplementedException("TurboBoost: launch a MAME game");
     private void DecideInstructionStructureToUse(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("DecideInstructionStructureToUse: launch a MAME game");
     private void HideCursorandTaskbar(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("HideCursorandTaskbar: launch a MAME game");
     private void DisplayIncludeFiles(bool arg0) => throw new NotImplementedException("DisplayIncludeFiles: launch a MAME game");
-    private int GetAlternateCount(int arg0) => throw new NotImplementedException("GetAlternateCount: launch a MAME game");
-    private string GetMetaMergeExe(int arg0) => throw new NotImplementedException("GetMetaMergeExe: launch a MAME game");
-    private object GetBatchPrefix(string arg0, string arg1, bool arg2) => throw new NotImplementedException("GetBatchPrefix: launch a MAME game");
-    private void PrepareLaunch(object arg0) => throw new NotImplementedException("PrepareLaunch: launch a MAME game");
-    private void SetDLLAction(bool arg0, string arg1) => throw new NotImplementedException("SetDLLAction: launch a MAME game");
-    private void Kill_VPX_Processes(bool arg0) => throw new NotImplementedException("Kill_VPX_Processes: launch a MAME game");
     private void LaunchDaphneGame() => throw new NotImplementedException("LaunchDaphneGame: launch a MAME game");
     private void SendMsgToMAME(string arg0, int arg1, object arg2, bool arg3) => throw new NotImplementedException("SendMsgToMAME: launch a MAME game");
     private void HookAaeWindow() => throw new NotImplementedException("HookAaeWindow: launch a MAME game");
@@ -232,12 +222,8 @@ public partial class MainForm
     private bool CheckExitMessage() => throw new NotImplementedException("CheckExitMessage: launch a MAME game");
     private bool IsBackRequested() => throw new NotImplementedException("IsBackRequested: launch a MAME game");
     private void CloseAaeWindows() => throw new NotImplementedException("CloseAaeWindows: launch a MAME game");
-    private void WriteMameStats(DateTime arg0, object arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("WriteMameStats: launch a MAME game");
     private void PlayMusic(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("PlayMusic: launch a MAME game");
     private void SetBezelPath(object arg0) => throw new NotImplementedException("SetBezelPath: launch a MAME game");
-    private void ProcessKeyBoardCommands() => throw new NotImplementedException("ProcessKeyBoardCommands: launch a MAME game");
-    private void CheckGameJustPlayedStatus(bool arg0) => throw new NotImplementedException("CheckGameJustPlayedStatus: launch a MAME game");
-    private void CloseGame() => throw new NotImplementedException("CloseGame: launch a MAME game");
     private void qp(ref int arg0, object arg1) => throw new NotImplementedException("qp: navigate lists");
     private void sl() => throw new NotImplementedException("sl: the screen overlay (DrawOverlay)");
     private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");

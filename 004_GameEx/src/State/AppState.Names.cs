@@ -29,7 +29,7 @@ internal sealed partial class AppState
     public static bool IsTaskbarHidden;
     // Readable names MainForm uses that data.cs (the other version's AppState, not built) declares; its types and defaults.
     public static int ItemCount { get => oo; set => oo = value; }
-    public static int SelectedIndex = 0;
+    public static int SelectedIndex { get => oq; set => oq = value; }
     public static double Volume = 0d;
     public static int PanelOffset = 0;
     public static string StatusText;
