@@ -69,7 +69,6 @@ public partial class MainForm
     private void ih(bool arg0) => throw new NotImplementedException("ih: act on selection");
     private void sv() => throw new NotImplementedException("sv: act on selection");
     private bool nw() => throw new NotImplementedException("nw: launch a Daphne game");
-    private void hm() => throw new NotImplementedException("hm: the start (c)");
     private void ShowStatus(object arg0, bool arg1) => throw new NotImplementedException("ShowStatus: artwork download and scan");
     private bool CachedFileExists(string arg0) => throw new NotImplementedException("CachedFileExists: artwork download and scan");
     private void qy(string arg0) => throw new NotImplementedException("qy: load a view (LoadScreen)");
