@@ -142,7 +142,7 @@ public partial class MainForm
     /// The dialog box (AppState.gt: a question with its two lines c and d and, but for kind 999, the two answer
     /// captions): its image AssetCache.x in the bottom right-hand corner, 20 pixels from both edges, fading in with gt.e
     /// (from 0.05 by 0.082 a pass). RunLoop writes the lines over it once gt.e is 1, from the same corner
-    /// (fd - width - 20 + 10, fc - height - 20 + 10). Without the image there is no box to draw.
+    /// (fd - width - 20 + 10, fc - height - 20 + 10), at the box's fade. Without the image there is no box to draw.
     /// </summary>
     private void kq()
     {
@@ -153,6 +153,7 @@ public partial class MainForm
         int width = AssetCache.x.cnj.a();
         int height = AssetCache.x.cnj.b();
         int alpha = Convert.ToInt32(Math.Max(0d, Math.Min(1d, AppState.gt.e)) * 255d);
+        bmp = Math.Max(0d, Math.Min(1d, AppState.gt.e)); // the fade level its lines are drawn at (DrawAnimatedText)
         AssetCache.x.m(new RectangleF(AppState.fd - width - 20, AppState.fc - height - 20, width, height), new RectangleF(0, 0, width, height), alpha);
     }
 
