@@ -61,6 +61,11 @@ public partial class MainForm
             GameList.k[row].p = catver.a("Category", fields[0], "");
             GameList.k[row].t = GameList.k[row].Players = nplayers.a("NPlayers", fields[0], "");
         }
+        GameList.MameList = new GameList.MameListItem[GameList.k.Length];
+        for (int row = 1; row < GameList.k.Length; row++)
+        {
+            GameList.MameList[row].RomName = GameList.k[row].d;
+        }
         FileHelper.h("MAME games loaded: " + lines.Length);
     }
 
@@ -176,7 +181,8 @@ public partial class MainForm
 
     /// <summary>
     /// A MAME game's page (views 7 and 60; LASTGAME opens it on the last game played): the row that plays it, the
-    /// favourite row, the game's year, manufacturer, players and category, its times and last played, and its
+    /// favourite row, the game's year, manufacturer, players and category, its times and last played, its three best
+    /// scores (Hi2Txt's, kept in DATA\\MAMEHiScores.ini), and its
     /// history from history.dat ($info=names, $bio, the text, $end). With launch the plug-ins are told the game.
     /// skipMenu and imageLookup only look its art up: imagePath, the snap (with skipFirstImage the database snap) found.
     /// </summary>
@@ -231,6 +237,20 @@ public partial class MainForm
             {
                 Add(info, "");
             }
+        }
+        bool scoresUpdated = false;
+        LoadHighScoreText(gameName, true, ref scoresUpdated);
+        for (int rank = 1; HiScoreState.Scores != null && rank <= 3; rank++)
+        {
+            string score = HiScoreState.Scores.a(gameName, "HI_" + rank, "");
+            if (score != "")
+            {
+                Add(score.Replace("|", "  "), "");
+            }
+        }
+        if (scoresUpdated)
+        {
+            HiScoreState.Scores.dft();
         }
         if (FileHelper.dhm(AppState.kp ?? ""))
         {

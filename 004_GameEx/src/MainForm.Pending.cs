@@ -204,7 +204,6 @@ public partial class MainForm
     private void rf(bool arg0) => throw new NotImplementedException("rf: act on selection");
     private void pn() => throw new NotImplementedException("pn: videos");
     private bool xb() => throw new NotImplementedException("xb: the Daphne list");
-    private void nd() => throw new NotImplementedException("nd: input remapping for games");
     private void DisplayHelpText(string arg0, int arg1) => throw new NotImplementedException("DisplayHelpText: launch a MAME game");
     private void GameExecutableLaunch(string arg0, bool arg1, bool arg2, bool arg3, ref string arg4, bool arg5, bool arg6) => throw new NotImplementedException("GameExecutableLaunch: launch a MAME game");
     private void TurboBoost(bool arg0) => throw new NotImplementedException("TurboBoost: launch a MAME game");
@@ -285,9 +284,7 @@ public partial class MainForm
     private void LoadSteamGames(int arg0) => throw new NotImplementedException("LoadSteamGames: load and validate emulators");
     private void LoadShortcuts(int arg0) => throw new NotImplementedException("LoadShortcuts: load and validate emulators");
     private void LoadArcadePcGames(int arg0) => throw new NotImplementedException("LoadArcadePcGames: load and validate emulators");
-    private void CreateHiScoreReader() => throw new NotImplementedException("CreateHiScoreReader: load and validate emulators");
     private void StopPlayback(bool arg0) => throw new NotImplementedException("StopPlayback: load and validate emulators");
-    private void ImportHiScore(string arg0, bool arg1, ref bool arg2) => throw new NotImplementedException("ImportHiScore: load and validate emulators");
     private void PrepareUpload(int arg0) => throw new NotImplementedException("PrepareUpload: load and validate emulators");
     private bool UserCancelled() => throw new NotImplementedException("UserCancelled: load and validate emulators");
     private void LoadMapFile(object arg0) => throw new NotImplementedException("LoadMapFile: load and validate emulators");

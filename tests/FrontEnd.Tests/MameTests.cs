@@ -2,7 +2,8 @@ using System.IO;
 using System.IO.Compression;
 using Xunit;
 
-// The MAME page as its user runs it: the MAME list read from MAME's stand-in (program/stubs/mame) and shown, and
+// The MAME page as its user runs it: the MAME list read from MAME's stand-in (program/stubs/mame) and shown, its
+// high scores imported,
 // the MAME page with a MAME path that holds no MAME.
 public class MameTests
 {
@@ -33,6 +34,8 @@ public class MameTests
 			Rom(run, "mspacman", "description=Ms. Pac-Man\nyear=1981\nmanufacturer=Midway\ncloneof=pacman\n");
 			Rom(run, "galaga", "description=Galaga (Namco rev. B)\nyear=1981\nmanufacturer=Namco\n");
 			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+			run.Write("stubs/mame/hiscore.dat", "pacman,mspacman:\n00\n\ngalaga,galagao:\n00\n\ndkong:\n00\n");
+			run.Write("stubs/mame/hi/pacman.hi", "1200000|JMP\n50000|AAA\n");
 			run.Write("DATA/catver.ini", "[Category]\npacman=Maze\ngalaga=Shooter\n");
 			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS")
 				+ "\nCATVERLOCATION=" + run.PathOf("DATA/catver.ini") + "\n");
@@ -41,6 +44,8 @@ public class MameTests
 			Assert.Contains("Detected MAME Version as: 0.250", run.Log);
 			Assert.Equal("galaga\tGalaga (Namco rev. B)\t1981\tNamco\t\tH\t0\tjoy8way", File.ReadAllLines(run.PathOf("DATA/gamelist.txt"))[0]);
 			Assert.Contains("mspacman\tMs. Pac-Man\t1981\tMidway\tpacman", File.ReadAllText(run.PathOf("DATA/gamelist.txt")));
+			// The scores of MAME's hi\pacman.hi, read through the Hi2Txt stand-in at the start.
+			run.WaitFor(() => File.Exists(run.PathOf("DATA/MAMEHiScores.ini")) && File.ReadAllText(run.PathOf("DATA/MAMEHiScores.ini")).Contains("hi_1=1|1200000|JMP"), 20, "the high scores were not imported");
 			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
 			System.Threading.Thread.Sleep(6000);
 			// MAME, All MAME Games, then ENTER on the question: the list is read from MAME again, the page stays.
