@@ -39,4 +39,7 @@ public partial class MainForm
             AppState.oo = System.Math.Max(1, rows); // the Daphne view's count (ValidateEmulators keeps the start page's)
         }
     }
+
+    /// <summary>Whether videos can be recorded (the Daphne page's record row): ffmpeg.exe in the program folder, as c() asks.</summary>
+    private bool xb() => FileHelper.dhm(AppState.car + "\\ffmpeg.exe");
 }

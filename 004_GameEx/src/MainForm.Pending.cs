@@ -203,7 +203,6 @@ public partial class MainForm
     private void rb(object arg0) => throw new NotImplementedException("rb: act on selection");
     private void rf(bool arg0) => throw new NotImplementedException("rf: act on selection");
     private void pn() => throw new NotImplementedException("pn: videos");
-    private bool xb() => throw new NotImplementedException("xb: the Daphne list");
     private void DisplayHelpText(string arg0, int arg1) => throw new NotImplementedException("DisplayHelpText: launch a MAME game");
     private void GameExecutableLaunch(string arg0, bool arg1, bool arg2, bool arg3, ref string arg4, bool arg5, bool arg6) => throw new NotImplementedException("GameExecutableLaunch: launch a MAME game");
     private void TurboBoost(bool arg0) => throw new NotImplementedException("TurboBoost: launch a MAME game");
