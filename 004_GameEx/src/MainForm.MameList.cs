@@ -286,4 +286,42 @@ public partial class MainForm
 
     /// <summary>The Daphne page's text wrapping (uu): WrapTextIntoLines into AppState.ko.</summary>
     private void uu(object x, int y, string text, int lineLimit) => WrapTextIntoLines(Convert.ToInt32(x), y, text, lineLimit);
+
+    /// <summary>The MAME categories (view 1; catver.ini's), each row opening its games (view 2).</summary>
+    private void hk() => ShowMameGroups(game => game.p);
+
+    /// <summary>The MAME players counts (view 3; nplayers.ini's), each row opening its games (view 4).</summary>
+    private void hl() => ShowMameGroups(game => game.t);
+
+    /// <summary>The MAME manufacturers (view 5), each row opening their games (view 6).</summary>
+    private void hr() => ShowMameGroups(game => game.Manufacturer);
+
+    /// <summary>The values one field of the MAME games takes, sorted, one row each (d and e the value).</summary>
+    private void ShowMameGroups(Func<GameList.GameEntry, string> field)
+    {
+        if (GameList.k == null)
+        {
+            hi("", "", "", false, false);
+        }
+        var values = new System.Collections.Generic.SortedSet<string>(StringComparer.OrdinalIgnoreCase);
+        for (int row = 1; row <= StringUtil.bl(GameList.k); row++)
+        {
+            if (StringCompare.a(GameList.k[row].d, "", false) != 0 && !string.IsNullOrEmpty(field(GameList.k[row])))
+            {
+                values.Add(field(GameList.k[row]));
+            }
+        }
+        GameList.a();
+        int count = 0;
+        foreach (string value in values)
+        {
+            count++;
+            GameList.i[count].d = GameList.i[count].e = value;
+        }
+        if (count == 0)
+        {
+            GameList.i[1].e = Resources.DefaultStrings.hs;
+        }
+        AppState.oo = Math.Max(1, count);
+    }
 }

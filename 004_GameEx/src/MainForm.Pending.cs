@@ -118,7 +118,6 @@ public partial class MainForm
     private void ShowMessage(string arg0) => throw new NotImplementedException("ShowMessage: eBooks and PDF manuals");
     private void Redraw() => throw new NotImplementedException("Redraw: eBooks and PDF manuals");
     private void ge() => throw new NotImplementedException("ge: navigate lists");
-    private void hk() => throw new NotImplementedException("hk: the start (c)");
     private string us(string arg0) => throw new NotImplementedException("us: Steam / Uplay / GOG / Epic import");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
     private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
@@ -314,8 +313,6 @@ public partial class MainForm
     private void an(bool arg0) => throw new NotImplementedException("an: load a view (LoadScreen)");
     private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
     private void pi() => throw new NotImplementedException("pi: load a view (LoadScreen)");
-    private void hl() => throw new NotImplementedException("hl: load a view (LoadScreen)");
-    private void hr() => throw new NotImplementedException("hr: load a view (LoadScreen)");
     private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
     private bool ug() => throw new NotImplementedException("ug: Steam / Uplay / GOG / Epic import");
     private bool CheckExceptions(string arg0) => throw new NotImplementedException("CheckExceptions: pictures");
