@@ -78,7 +78,7 @@ public partial class MainForm : System.Windows.Forms.Form
 				try
 				{
 					this.ll();
-					request = System.Net.WebRequest.Create(global::GameList.i[global::AppState.oq].p);
+					request = System.Net.WebRequest.Create(OnlineAddress(global::GameList.i[global::AppState.oq].p));
 					if (request is System.Net.HttpWebRequest)
 					{
 						((System.Net.HttpWebRequest)request).UserAgent = "GameEx";
@@ -280,7 +280,7 @@ public partial class MainForm : System.Windows.Forms.Form
 				global::AppState.be.b("GENERAL", "THEME", global::PathConstants.bzx);
 				global::AppState.be.b("INTERNAL", "SelectedGame", global::ObjectText.dnk(global::AppState.oq));
 				global::AppState.be.b("INTERNAL", "GameListTop", global::ObjectText.dnk(global::AppState.np));
-				global::IniFile2 repositoryList = new global::IniFile2(global::AppState.car + "\\config\\RepositoryList.ini");
+				global::IniFile2 repositoryList = new global::IniFile2(global::AppState.car + "\\CONFIG\\RepositoryList.ini");
 				repositoryList.b(global::GameList.i[global::AppState.oq].n.ToString(), "Name", global::PathConstants.bzx);
 				repositoryList.b(global::GameList.i[global::AppState.oq].n.ToString(), "Folder", global::PathConstants.bzx);
 				repositoryList.b(global::GameList.i[global::AppState.oq].n.ToString(), "Version", global::GameList.i[global::AppState.oq].s);

@@ -162,7 +162,7 @@ public partial class MainForm : Form
 
         if (StringUtil.af(StringUtil.aj(repositoryXml), "<repository") > 0 && StringUtil.af(StringUtil.aj(repositoryXml), "download") > 0)
         {
-            IniFile repositoryIni = new IniFile(AppState.cat + "\\config\\RepositoryList.ini");
+            IniFile repositoryIni = new IniFile(AppState.cat + "\\CONFIG\\RepositoryList.ini");
             string userName = "";
             try
             {

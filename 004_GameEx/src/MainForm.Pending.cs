@@ -44,7 +44,6 @@ public partial class MainForm
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private void oe(string arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("oe: load a view (LoadScreen)");
     private MediaObject[] bb(string arg0) => throw new NotImplementedException("bb: media servers and media items");
-    private void ky(bool arg0) => throw new NotImplementedException("ky: launch a Daphne game");
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
     private bool nv() => throw new NotImplementedException("nv: snap and preview video creation");
     private string GetMAMEStart(object arg0, object arg1, bool arg2) => throw new NotImplementedException("GetMAMEStart: launch a MAME game");
@@ -66,7 +65,6 @@ public partial class MainForm
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
     private bool NeedsSystemFont(string text) => ut(text);
     private void SetStatus(string arg0) => throw new NotImplementedException("SetStatus: the MAME list");
-    private string wb(string arg0) => throw new NotImplementedException("wb: news and video feeds");
     private void jd() => throw new NotImplementedException("jd: the game list of one emulator");
     private int iw(string arg0) => throw new NotImplementedException("iw: the game list of one emulator");
     private string wf(string arg0) => throw new NotImplementedException("wf: the game list of one emulator");
@@ -79,7 +77,6 @@ public partial class MainForm
     private void qy(string arg0) => throw new NotImplementedException("qy: load a view (LoadScreen)");
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
-    private void vz(string arg0, string arg1) => throw new NotImplementedException("vz: artwork download and scan");
     private void sx() => throw new NotImplementedException("sx: return from a game");
     private void qw() => throw new NotImplementedException("qw: news and video feeds");
     private void ww(bool arg0, bool arg1) => throw new NotImplementedException("ww: snap and preview video creation");
@@ -89,7 +86,6 @@ public partial class MainForm
     private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
     private void gr(Socket arg0, string arg1, string arg2, int arg3, string arg4) => throw new NotImplementedException("gr: the phone / web remote");
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
-    private void sk(string arg0) => throw new NotImplementedException("sk: themes");
     private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
     private bool nr() => throw new NotImplementedException("nr: launch a Daphne game");
     private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
@@ -166,7 +162,6 @@ public partial class MainForm
     private void nt() => throw new NotImplementedException("nt: launch a game via an emulator");
     private bool st(int arg0) => throw new NotImplementedException("st: launch a game via an emulator");
     private void nu() => throw new NotImplementedException("nu: launch a game via an emulator");
-    private void aq(bool arg0) => throw new NotImplementedException("aq: the start (c)");
     private bool fj(string arg0, bool arg1) => throw new NotImplementedException("fj: the start (c)");
     private bool LoadEpicGames() => throw new NotImplementedException("LoadEpicGames: load and validate emulators");
     private void StepProgress(int arg0) => throw new NotImplementedException("StepProgress: artwork download and scan");
@@ -256,7 +251,6 @@ public partial class MainForm
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
-    private string[] ft(object arg0, string arg1, bool arg2) => throw new NotImplementedException("ft: themes");
     private void rs() => throw new NotImplementedException("rs: launch a Daphne game");
     private string[] fp(string arg0) => throw new NotImplementedException("fp: music and jukebox");
     private MediaObject[] be(string arg0) => throw new NotImplementedException("be: music and jukebox");
@@ -324,7 +318,6 @@ public partial class MainForm
     private void lu(string arg0, string arg1, string arg2, string arg3, int arg4, object arg5) => throw new NotImplementedException("lu: the main loop (RunLoop)");
     private void pc() => throw new NotImplementedException("pc: the main loop (RunLoop)");
     private void oz() => throw new NotImplementedException("oz: the main loop (RunLoop)");
-    private void pt(ref int arg0) => throw new NotImplementedException("pt: the main loop (RunLoop)");
     private void jx(bool arg0, bool arg1, bool arg2, bool arg3, int arg4, int arg5, int arg6, bool arg7, bool arg8, bool arg9) => throw new NotImplementedException("jx: the main loop (RunLoop)");
     private void my() => throw new NotImplementedException("my: the main loop (RunLoop)");
     private void qu() => throw new NotImplementedException("qu: the main loop (RunLoop)");

@@ -30,7 +30,7 @@ public partial class MainForm
     }
 
     /// <summary>
-    /// The startup message thread (ato, started by c() with AppState.hl): the message goes to the log. RunLoop's update
+    /// The startup thread (ato, started by c() with AppState.hl): the message goes to the log, then the update check. RunLoop's update
     /// check waits for the thread to end.
     /// </summary>
     private void ap()
@@ -40,6 +40,7 @@ public partial class MainForm
         {
             FileHelper.h(message);
         }
+        FetchUpdateConfig();
     }
 
     /// <summary>c(), first start, not in the background mode, before the applications to launch on start: nothing is left to it.</summary>

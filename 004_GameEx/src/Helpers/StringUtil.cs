@@ -81,7 +81,8 @@ internal class StringUtil
 	public static float bd() => VBMath.Rnd();
 	public static float be(float number) => VBMath.Rnd(number);
 	public static void bc() => VBMath.Randomize();
-	public static void h(string path) => FileSystem.MkDir(path);
+	// A folder that is there already is left as it is (FileUtil.t may still answer an earlier "missing" for it).
+	public static void h(string path) { if (!System.IO.Directory.Exists(path.Replace('\\', '/'))) FileSystem.MkDir(path); }
 	public static int bk(string pathName, int style, bool wait, int timeout) => Interaction.Shell(pathName, (AppWinStyle)style, wait, timeout);
 	public static int bf(string prompt, int buttons, object title) => (int)Interaction.MsgBox(prompt, (MsgBoxStyle)buttons, title);
 

@@ -5,7 +5,7 @@ internal partial class CategoryState
     public static string j;
     public static string f;
     public static bool h;
-    public static QItem[] q;
+    public static QItem[] q = new QItem[0];
     public static bool c;
     public static bool i;
     public static bool d;

@@ -1,0 +1,97 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+
+// The online jobs' common parts, the theme picker (views 550, 551, 8788) and the auto update.
+public partial class MainForm
+{
+    /// <summary>
+    /// The address a download or upload goes to: the code's own, or, where GameEx.ini's [Online] section names the
+    /// address's host (e.g. <c>www.ralverix.example=http://127.0.0.1:8123</c>), that address with the path and query.
+    /// </summary>
+    internal static string OnlineAddress(string url)
+    {
+        Uri uri;
+        if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
+        {
+            return url;
+        }
+        string address = ConfigReader.a("Online", uri.Host, "");
+        return StringCompare.a(address, "", false) == 0 ? url : address.TrimEnd('/') + uri.PathAndQuery;
+    }
+
+    /// <summary>Downloads url into the file path (a theme's snap, a news image, a store's box art).</summary>
+    private void vz(string url, string path)
+    {
+        using (var client = new WebClient())
+        {
+            client.DownloadFile(OnlineAddress(url), StringUtil.@as(path, @"\", Logger.cba));
+        }
+    }
+
+    /// <summary>The folders under folder whose names match pattern, the whole tree when recursive (the picker's themes).</summary>
+    private string[] ft(object folder, string pattern, bool recursive)
+    {
+        string path = FileHelper.NormalizePath(ObjectText.a(folder));
+        return Directory.Exists(path) ? Directory.GetDirectories(path, pattern, recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly) : new string[0];
+    }
+
+    /// <summary>The scroller's text from the theme's text file (AppState.ScrollingText); "" or no file: none.</summary>
+    private void sk(string path)
+    {
+        AppState.ScrollingText = StringCompare.a(path, "", false) != 0 && Logger.dho(path) ? File.ReadAllText(FileHelper.NormalizePath(path)).Trim() : "";
+    }
+
+    /// <summary>
+    /// The start's update check (ato): with AutoUpdate on, the update's DATA\AutoUpdate\Config.ini is fetched from
+    /// [Online] UpdateURL (the code names no address: none set, nothing is asked); the start and RunLoop read it.
+    /// </summary>
+    private void FetchUpdateConfig()
+    {
+        string address = ConfigReader.a("Online", "UpdateURL", "");
+        if (!UpdateState.a || StringCompare.a(address, "", false) == 0)
+        {
+            return;
+        }
+        try
+        {
+            fn(AppState.car + @"\DATA\AutoUpdate");
+            vz(address.TrimEnd('/') + "/Config.ini", AppState.car + @"\DATA\AutoUpdate\Config.ini");
+        }
+        catch (Exception ex)
+        {
+            FileHelper.h("Update check failed: " + ex.Message);
+        }
+    }
+
+    /// <summary>
+    /// The auto update (the start with an update waiting, or its dialog confirmed): the archive Config.ini's
+    /// [SETTINGS] URL names is downloaded, unpacked with 7za into DATA\AutoUpdate\Files and handed over: its
+    /// [SETTINGS] Run program is started and the front end closes. A failed update is logged and not asked again.
+    /// </summary>
+    private void aq(bool atStart)
+    {
+        string folder = AppState.car + @"\DATA\AutoUpdate";
+        var config = new IniFile2(folder + @"\Config.ini");
+        try
+        {
+            ll();
+            AppState.qr = Resources.DefaultStrings.fn;
+            vz(config.a("SETTINGS", "URL", ""), folder + @"\Update.7z");
+            string sevenZip = Logger.dho(AppState.car + @"\7za.exe") ? AppState.car + @"\7za.exe" : "7za";
+            BoolParser.StartProcess("\"" + sevenZip + "\" x -y \"-o" + folder + "\\Files\" \"" + folder + "\\Update.7z\"", 0, true);
+            string run = folder + @"\Files\" + config.a("SETTINGS", "Run", "");
+            FileHelper.h("Update unpacked, starting " + run);
+            Process.Start(new ProcessStartInfo(StringUtil.@as(run, @"\", Logger.cba)) { WorkingDirectory = AppState.car, UseShellExecute = true });
+            base.Close();
+        }
+        catch (Exception ex)
+        {
+            FileHelper.h("Auto Update failed: " + ex.Message);
+            config.b("SETTINGS", "Update", "False");
+            config.dft();
+        }
+        lo();
+    }
+}
