@@ -17,7 +17,7 @@ public partial class MainForm
         {
             return url;
         }
-        string address = ConfigReader.a("Online", uri.Host, "");
+        string address = AppState.be.a("Online", uri.Host, "");
         return StringCompare.a(address, "", false) == 0 ? url : address.TrimEnd('/') + uri.PathAndQuery;
     }
 
@@ -49,15 +49,21 @@ public partial class MainForm
     /// </summary>
     private void FetchUpdateConfig()
     {
-        string address = ConfigReader.a("Online", "UpdateURL", "");
-        if (!UpdateState.a || StringCompare.a(address, "", false) == 0)
+        string address = AppState.be.a("Online", "UpdateURL", "");
+        if (!BoolParser.dgx(AppState.be.dfz("AutoUpdate", "True")) || StringCompare.a(address, "", false) == 0)
         {
             return;
         }
         try
         {
             fn(AppState.car + @"\DATA\AutoUpdate");
-            vz(address.TrimEnd('/') + "/Config.ini", AppState.car + @"\DATA\AutoUpdate\Config.ini");
+            // Fetched beside it and put in its place at once: the start may be reading the one there.
+            string config = StringUtil.@as(AppState.car + @"\DATA\AutoUpdate\Config.ini", @"\", Logger.cba);
+            vz(address.TrimEnd('/') + "/Config.ini", config + ".new");
+            if (File.Exists(config))
+                File.Replace(config + ".new", config, null);
+            else
+                File.Move(config + ".new", config);
         }
         catch (Exception ex)
         {
@@ -72,18 +78,19 @@ public partial class MainForm
     /// </summary>
     private void aq(bool atStart)
     {
-        string folder = AppState.car + @"\DATA\AutoUpdate";
-        var config = new IniFile2(folder + @"\Config.ini");
+        string folder = StringUtil.@as(AppState.car + @"\DATA\AutoUpdate\", @"\", Logger.cba);
+        var config = new IniFile2(folder + "Config.ini");
         try
         {
             ll();
             AppState.qr = Resources.DefaultStrings.fn;
-            vz(config.a("SETTINGS", "URL", ""), folder + @"\Update.7z");
+            vz(config.a("SETTINGS", "URL", ""), folder + "Update.7z");
             string sevenZip = Logger.dho(AppState.car + @"\7za.exe") ? AppState.car + @"\7za.exe" : "7za";
-            BoolParser.StartProcess("\"" + sevenZip + "\" x -y \"-o" + folder + "\\Files\" \"" + folder + "\\Update.7z\"", 0, true);
-            string run = folder + @"\Files\" + config.a("SETTINGS", "Run", "");
+            using (Process unpack = Process.Start(new ProcessStartInfo(sevenZip, "x -y \"-o" + folder + "Files\" \"" + folder + "Update.7z\"") { UseShellExecute = false, CreateNoWindow = true }))
+                unpack.WaitForExit();
+            string run = folder + "Files" + Logger.cba + config.a("SETTINGS", "Run", "");
             FileHelper.h("Update unpacked, starting " + run);
-            Process.Start(new ProcessStartInfo(StringUtil.@as(run, @"\", Logger.cba)) { WorkingDirectory = AppState.car, UseShellExecute = true });
+            Process.Start(new ProcessStartInfo(run) { WorkingDirectory = AppState.car, UseShellExecute = true });
             base.Close();
         }
         catch (Exception ex)
@@ -91,6 +98,8 @@ public partial class MainForm
             FileHelper.h("Auto Update failed: " + ex.Message);
             config.b("SETTINGS", "Update", "False");
             config.dft();
+            if (atStart)
+                base.Close(); // the start stopped for the update: the next start runs without it
         }
         lo();
     }
