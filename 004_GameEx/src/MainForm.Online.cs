@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Text.RegularExpressions;
 
 // The online jobs' common parts, the theme picker (views 550, 551, 8788) and the auto update.
 public partial class MainForm
@@ -21,13 +22,29 @@ public partial class MainForm
         return StringCompare.a(address, "", false) == 0 ? url : address.TrimEnd('/') + uri.PathAndQuery;
     }
 
-    /// <summary>Downloads url into the file path (a theme's snap, a news image, a store's box art).</summary>
+    /// <summary>Downloads url into the file path, its folder made where missing (a theme's snap, a news image, a store's box art).</summary>
     private void vz(string url, string path)
     {
+        path = StringUtil.@as(path, @"\", Logger.cba);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (var client = new WebClient())
         {
-            client.DownloadFile(OnlineAddress(url), StringUtil.@as(path, @"\", Logger.cba));
+            client.DownloadFile(OnlineAddress(url), path);
         }
+    }
+
+    /// <summary>
+    /// The videos of a web page (a store page, a trailer's page) downloaded into folder: the page's .mp4/.webm/.flv
+    /// links, each a file there; true when one landed.
+    /// </summary>
+    private bool wa(string url, string folder)
+    {
+        int saved = 0;
+        foreach (Match link in Regex.Matches(wb(url), "https?://[^\"'\\s<>]+?\\.(?:mp4|webm|flv)", RegexOptions.IgnoreCase))
+        {
+            vz(link.Value, folder + Logger.cba + saved++ + Path.GetExtension(link.Value));
+        }
+        return saved > 0;
     }
 
     /// <summary>The folders under folder whose names match pattern, the whole tree when recursive (the picker's themes).</summary>

@@ -19,7 +19,6 @@ public partial class MainForm
     private void az() => throw new NotImplementedException("az: load a view (thread)");
     private void bd() => throw new NotImplementedException("bd: the main loop (thread)");
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
-    private void up() => throw new NotImplementedException("up: Steam / Uplay / GOG / Epic import (thread)");
     private void UploadWorker() => throw new NotImplementedException("UploadWorker: streaming and upload");
     private void atd(object sender, Microsoft.Win32.PowerModeChangedEventArgs e) => throw new NotImplementedException("atd: exit / shutdown / power");
     private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
@@ -96,7 +95,6 @@ public partial class MainForm
     private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
     private void Keys8p() => throw new NotImplementedException("Keys8p: act on selection");
     private void Keys11p(object arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("Keys11p: act on selection");
-    private bool wa(string arg0, string arg1) => throw new NotImplementedException("wa: artwork download and scan");
     private object ob() => throw new NotImplementedException("ob: return from a game");
     private void lm(bool arg0) => throw new NotImplementedException("lm: news and video feeds");
     private void bk() => throw new NotImplementedException("bk: snap and preview video creation");
@@ -104,7 +102,6 @@ public partial class MainForm
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
     private int iv(string arg0) => throw new NotImplementedException("iv: the game list of one emulator");
-    private void bw(int arg0) => throw new NotImplementedException("bw: the game list of one emulator");
     private bool fm(string arg0) => throw new NotImplementedException("fm: media servers and media items");
     private void hy() => throw new NotImplementedException("hy: media servers and media items");
     private string gv(string arg0) => throw new NotImplementedException("gv: the phone / web remote");
@@ -121,13 +118,11 @@ public partial class MainForm
     private void CleanTitle(ref string arg0) => throw new NotImplementedException("CleanTitle: MAME titles cleaned (CleanMameNames)");
     private void ge() => throw new NotImplementedException("ge: navigate lists");
     private void hk() => throw new NotImplementedException("hk: the start (c)");
-    private string us(string arg0) => throw new NotImplementedException("us: Steam / Uplay / GOG / Epic import");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
     private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
     private MediaObject[] SelectRelevantTags(string arg0) => throw new NotImplementedException("SelectRelevantTags: pictures");
     private void Keys24p(object arg0) => throw new NotImplementedException("Keys24p: act on selection");
     private void re() => throw new NotImplementedException("re: act on selection");
-    private string[] GetSteamGameEntries() => throw new NotImplementedException("GetSteamGameEntries: artwork download and scan");
     private void uu(object arg0, int arg1, string arg2, int arg3) => throw new NotImplementedException("uu: the Daphne list");
     private bool bl(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("bl: snap and preview video creation");
     private void vx(object arg0, ImageFormat arg1) => throw new NotImplementedException("vx: snap and preview video creation");
@@ -156,7 +151,6 @@ public partial class MainForm
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
     private void jh(ref string arg0) => throw new NotImplementedException("jh: the game list of one emulator");
     private bool db(int arg0, object arg1) => throw new NotImplementedException("db: the game list of one emulator");
-    private bool uh() => throw new NotImplementedException("uh: the game list of one emulator");
     private void bx(int arg0) => throw new NotImplementedException("bx: the game list of one emulator");
     private void bf(bool arg0) => throw new NotImplementedException("bf: launch a game via an emulator");
     private void nt() => throw new NotImplementedException("nt: launch a game via an emulator");
@@ -296,7 +290,6 @@ public partial class MainForm
     private void th() => throw new NotImplementedException("th: the start (c)");
     private void LoadGamebase(int arg0) => throw new NotImplementedException("LoadGamebase: load and validate emulators");
     private void LoadPcGames(int arg0) => throw new NotImplementedException("LoadPcGames: load and validate emulators");
-    private void LoadSteamGames(int arg0) => throw new NotImplementedException("LoadSteamGames: load and validate emulators");
     private void LoadShortcuts(int arg0) => throw new NotImplementedException("LoadShortcuts: load and validate emulators");
     private void LoadArcadePcGames(int arg0) => throw new NotImplementedException("LoadArcadePcGames: load and validate emulators");
     private void CreateHiScoreReader() => throw new NotImplementedException("CreateHiScoreReader: load and validate emulators");
@@ -355,7 +348,6 @@ public partial class MainForm
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void tb(bool flag) => throw new NotImplementedException("tb: launch a Daphne game");
-    private string sp(string text) => throw new NotImplementedException("sp: news and video feeds");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void mt(bool flag, string text) => throw new NotImplementedException("mt: launch a Daphne game");
     private string qw(string text, string label, bool flag) => throw new NotImplementedException("qw: news and video feeds");

@@ -1,7 +1,8 @@
 // Stand-in for the online services 004's front end downloads from and uploads to (the theme repository, the update
 // files, the store's pages and images, the upload and publish services), which can't be had here: an HTTP server on
 // 127.0.0.1 answering from the files of the folder it is given. Usage: OnlineServer.exe <folder> <port>.
-// GET /a/b?x=1&y=2 answers the file <folder>/a/b/x=1 when there is one, else <folder>/a/b; else 404.
+// GET /a/b?x=1&y=2 answers the file <folder>/a/b/x=1 when there is one, else <folder>/a/b (a folder: its index.html);
+// else 404.
 // A POST (or PUT) is answered "OK" and appended to <folder>/posts.log: its path and query, then its body.
 using System;
 using System.IO;
@@ -32,6 +33,7 @@ internal static class OnlineServer
             else
             {
                 string path = Path.GetFullPath(Path.Combine(folder, Uri.UnescapeDataString(request.Url.AbsolutePath).TrimStart('/')));
+                if (Directory.Exists(path)) path = Path.Combine(path, "index.html");
                 string named = Path.Combine(path, Uri.UnescapeDataString(request.Url.Query.TrimStart('?').Split('&')[0]));
                 string file = File.Exists(named) ? named : File.Exists(path) ? path : null;
                 if (file != null && !file.StartsWith(folder)) file = null;

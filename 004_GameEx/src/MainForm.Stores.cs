@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+
+// The store imports (Steam, slot 1003): the games of the client's own data files, their store data and media.
+public partial class MainForm
+{
+    /// <summary>Steam's folder: the client's SteamPath (HKCU\Software\Valve\Steam).</summary>
+    private static string SteamFolder() =>
+        StringUtil.@as(AppState.RegistryReader.a(RegistryHives.RegistryHive.a, @"Software\Valve\Steam", "SteamPath", "").ToString(), "/", FileHelper.caz);
+
+    /// <summary>
+    /// The installed Steam games, "appid|||installdir|||name|||" each: the appmanifest_*.acf files of steamapps in Steam's
+    /// folder and in each library its steamapps\libraryfolders.vdf names ("path" entries, or the older numbered ones).
+    /// </summary>
+    private string[] GetSteamGameEntries()
+    {
+        var entries = new System.Collections.Generic.List<string>();
+        string steam = SteamFolder();
+        if (StringCompare.a(steam, "", false) == 0 || !Directory.Exists(steam))
+        {
+            return entries.ToArray();
+        }
+        var libraries = new System.Collections.Generic.List<string> { Path.Combine(steam, "steamapps") };
+        string folders = Path.Combine(steam, "steamapps", "libraryfolders.vdf");
+        if (File.Exists(folders))
+        {
+            foreach (Match library in Regex.Matches(File.ReadAllText(folders), "^\\s*\"(?:path|\\d+)\"\\s+\"([^\"]+)\"", RegexOptions.Multiline))
+            {
+                string folder = Path.Combine(StringUtil.@as(library.Groups[1].Value.Replace(@"\\", @"\"), @"\", FileHelper.caz), "steamapps");
+                if (!libraries.Contains(folder) && Directory.Exists(folder))
+                {
+                    libraries.Add(folder);
+                }
+            }
+        }
+        foreach (string library in libraries)
+        {
+            foreach (string manifest in Directory.GetFiles(library, "appmanifest_*.acf"))
+            {
+                string text = File.ReadAllText(manifest);
+                Func<string, string> value = key => Regex.Match(text, "\"" + key + "\"\\s+\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value;
+                entries.Add(value("appid") + "|||" + Path.Combine(library, "common", value("installdir")) + "|||" + value("name") + "|||");
+            }
+        }
+        return entries.ToArray();
+    }
+
+    /// <summary>A store page's text as shown: its HTML entities decoded.</summary>
+    private string us(string text) => WebUtility.HtmlDecode(text);
+
+    /// <summary>The Steam games' media thread (LoadSteamLibrary): snaps, box art and trailers from the store.</summary>
+    private void up() => DownloadMedia();
+}
