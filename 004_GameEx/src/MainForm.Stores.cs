@@ -50,6 +50,14 @@ public partial class MainForm
     /// <summary>A store page's text as shown: its HTML entities decoded.</summary>
     private string us(string text) => WebUtility.HtmlDecode(text);
 
-    /// <summary>The Steam games' media thread (LoadSteamLibrary): snaps, box art and trailers from the store.</summary>
-    private void up() => DownloadMedia();
+    /// <summary>The Steam games' media thread (LoadSteamLibrary): snaps, box art and trailers from the store, into
+    /// MEDIA\steam's folders (made where missing: DownloadMedia writes into them).</summary>
+    private void up()
+    {
+        foreach (string folder in new[] { "snap", "box", "video" })
+        {
+            fn(AppState.cat + @"\MEDIA\steam\" + folder);
+        }
+        DownloadMedia();
+    }
 }

@@ -33,8 +33,8 @@ internal static class OnlineServer
             else
             {
                 string path = Path.GetFullPath(Path.Combine(folder, Uri.UnescapeDataString(request.Url.AbsolutePath).TrimStart('/')));
-                if (Directory.Exists(path)) path = Path.Combine(path, "index.html");
                 string named = Path.Combine(path, Uri.UnescapeDataString(request.Url.Query.TrimStart('?').Split('&')[0]));
+                if (Directory.Exists(path)) path = Path.Combine(path, "index.html");
                 string file = File.Exists(named) ? named : File.Exists(path) ? path : null;
                 if (file != null && !file.StartsWith(folder)) file = null;
                 Console.WriteLine(request.Url.PathAndQuery + (file == null ? " 404" : " " + file));

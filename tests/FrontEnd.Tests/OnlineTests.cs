@@ -82,6 +82,34 @@ public sealed class OnlineTests : IDisposable
 		Assert.False(File.Exists(run.PathOf(@"DATA\AutoUpdate\Update.7z")));
 	}
 
+	[Fact]
+	public void SteamImportListsTheManifestsGamesWithTheStoresData()
+	{
+		// Steam's own files: SteamPath in the registry, a second library in libraryfolders.vdf, an appmanifest in each.
+		string steam = run.PathOf("steam"), library = run.PathOf("library");
+		run.Home = run.PathOf("home");
+		run.Write(@"home\.mono\registry\CurrentUser\software\valve\steam\values.xml", "<values>\n<value name=\"SteamPath\" type=\"string\">" + steam + "</value>\n</values>\n");
+		run.Write(@"steam\steamapps\libraryfolders.vdf", "\"libraryfolders\"\n{\n\t\"0\"\n\t{\n\t\t\"path\"\t\t\"" + steam + "\"\n\t}\n\t\"1\"\n\t{\n\t\t\"path\"\t\t\"" + library + "\"\n\t}\n}\n");
+		run.Write(@"steam\steamapps\appmanifest_220.acf", "\"AppState\"\n{\n\t\"appid\"\t\t\"220\"\n\t\"name\"\t\t\"Half-Life 2\"\n\t\"installdir\"\t\t\"HL2\"\n}\n");
+		run.Write(@"library\steamapps\appmanifest_400.acf", "\"AppState\"\n{\n\t\"appid\"\t\t\"400\"\n\t\"name\"\t\t\"Portal\"\n\t\"installdir\"\t\t\"Portal\"\n}\n");
+		// The store: 220's page (title, description, screenshot), its header image; 400 has a page without a title block.
+		Serve(@"app/220/someting/index.html", "<html><head><title>Half-Life 2 on Steam</title></head><body><div class=\"page_title_area game_title_area\">\n" +
+			"<div class=\"apphub_AppName\" id=\"x\">Half-Life 2 &amp; More</a></div>\n<div class=\"game_area_description\">\n<h2>About This Game</h2>\nGordon is back.</div>\n" +
+			"<div class=\"screenshot_holder\"><a href=\"https://cdn.akamai.steamstatic.com/steam/apps/220/ss.jpg\">x</a></div></body></html>\n");
+		File.Copy(Path.Combine(served, @"app/220/someting/index.html"), Path.Combine(served, @"app/220/index.html"));
+		Serve(@"app/400/someting/index.html", "<html><head><title>Portal on Steam</title></head><body></body></html>\n");
+		Serve(@"steam/apps/220/header.jpg", "box");
+		Serve(@"steam/apps/220/ss.jpg", "snap");
+		string address = Serve();
+		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nstore.steampowered.com=" + address + "\ncdn.akamai.steamstatic.com=" + address + "\nyoutube.googleapis.com=" + address + "\n[Emulator_1003]\nEnabled=True\n");
+		run.Start();
+
+		run.WaitFor(() => File.Exists(run.PathOf(@"MEDIA\steam\box\220.jpg")), 30, "the store's images were not downloaded");
+		Assert.Equal(new[] { "220 \"Half-Life 2 & More\"", "400 \"Portal\"" }, File.ReadAllLines(run.PathOf(@"DATA\gameex_[PC] Valve Steam.map")));
+		Assert.Contains("Description=Gordon is back.", File.ReadAllText(run.PathOf(@"DATA\EMU_1003.dbcacheini")));
+		Assert.Equal("snap", File.ReadAllText(run.PathOf(@"MEDIA\steam\snap\220.jpg")));
+	}
+
 	public void Dispose()
 	{
 		if (server != null && !server.HasExited) server.Kill();

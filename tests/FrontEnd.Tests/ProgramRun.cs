@@ -42,11 +42,15 @@ public sealed class ProgramRun : IDisposable
 
 	public bool Exited => process.HasExited;
 
+	// The home folder the program is started with (Mono keeps the registry there, .mono/registry); null: the user's.
+	public string Home;
+
 	// GameEx.exe started as the README says; returns once its window is up and its main loop has run.
 	public void Start(string arguments = "")
 	{
 		var info = new ProcessStartInfo("mono", "GameEx.exe " + arguments) { WorkingDirectory = Folder, UseShellExecute = false };
 		info.EnvironmentVariables["MONO_IOMAP"] = "all";
+		if (Home != null) info.EnvironmentVariables["HOME"] = Home;
 		process = Process.Start(info);
 		WaitFor(() => Log.Contains("Main Loop ran successfully"), 60, "the main loop did not start");
 		WaitFor(() => (window = Run("xdotool", "search --onlyvisible --name ^GameEx$").Trim().Split('\n')[0]) != "", 30, "no window");

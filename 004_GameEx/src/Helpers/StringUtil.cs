@@ -60,7 +60,7 @@ internal class StringUtil
 	public static bool bx(string text) => Information.IsNumeric(text);
 	public static bool o(string text) => Information.IsDate(text);
 	public static int c(string text) => Conversions.ToInteger(text);
-	public static string x(string text) => Uri.EscapeDataString(text);
+	public static string x(string text) => Uri.EscapeDataString(text ?? ""); // VB's Replace gives Nothing for an empty text
 	public static string aa(string text) => System.Net.WebUtility.HtmlDecode(text);
 	public static string z(string text) => aa(text);
 	/// <summary>A URL-encoded value decoded (x's reverse): the web remote's folder and extension arguments.</summary>
