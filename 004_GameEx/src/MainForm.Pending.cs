@@ -71,8 +71,6 @@ public partial class MainForm
     private void sv() => throw new NotImplementedException("sv: act on selection");
     private bool nw() => throw new NotImplementedException("nw: launch a Daphne game");
     private void hm() => throw new NotImplementedException("hm: the start (c)");
-    private void ShowStatus(object arg0, bool arg1) => throw new NotImplementedException("ShowStatus: artwork download and scan");
-    private bool CachedFileExists(string arg0) => throw new NotImplementedException("CachedFileExists: artwork download and scan");
     private void qy(string arg0) => throw new NotImplementedException("qy: load a view (LoadScreen)");
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
@@ -87,8 +85,6 @@ public partial class MainForm
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
     private bool nr() => throw new NotImplementedException("nr: launch a Daphne game");
-    private void QueueDownload(string arg0) => throw new NotImplementedException("QueueDownload: artwork download and scan");
-    private void WriteNotFoundMarker(string arg0) => throw new NotImplementedException("WriteNotFoundMarker: artwork download and scan");
     private void rl() => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void qv(object arg0, string arg1, bool arg2) => throw new NotImplementedException("qv: load a view (LoadScreen)");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
@@ -158,7 +154,6 @@ public partial class MainForm
     private void nu() => throw new NotImplementedException("nu: launch a game via an emulator");
     private bool fj(string arg0, bool arg1) => throw new NotImplementedException("fj: the start (c)");
     private bool LoadEpicGames() => throw new NotImplementedException("LoadEpicGames: load and validate emulators");
-    private void StepProgress(int arg0) => throw new NotImplementedException("StepProgress: artwork download and scan");
     private void vl(string arg0, int arg1) => throw new NotImplementedException("vl: launch an external app");
     private void su() => throw new NotImplementedException("su: launch an external app");
     private void aj(bool arg0) => throw new NotImplementedException("aj: the media display");
