@@ -121,3 +121,23 @@ public partial class MainForm
         lo();
     }
 }
+
+// The upload's handlers (UploadFormData's TimedWebClient).
+public partial class MainForm
+{
+    /// <summary>The upload's progress, shown as the download's is: "sent MB / total MB".</summary>
+    private void dt(object sender, UploadProgressChangedEventArgs e)
+    {
+        AppState.qs = Math.Round(e.BytesSent / 1048576d, 1) + "MB / " + Math.Round(e.TotalBytesToSend / 1048576d, 1) + "MB";
+    }
+
+    /// <summary>The upload ended: its reply (bbl), or the failure (bbn) UploadFormData throws; bbm lets it return.</summary>
+    private void du(object sender, UploadStringCompletedEventArgs e)
+    {
+        if (e.Error != null || e.Cancelled)
+            bbn = true;
+        else
+            bbl = e.Result;
+        bbm = true;
+    }
+}

@@ -25,8 +25,6 @@ public partial class MainForm
     private void aa(object sender, KeyEventArgs e) => throw new NotImplementedException("aa: input remapping for games (keyboard hook)");
     private void ab(object sender, KeyPressEventArgs e) => throw new NotImplementedException("ab: input remapping for games (keyboard hook)");
     private void ac(object sender, KeyEventArgs e) => throw new NotImplementedException("ac: input remapping for games (keyboard hook)");
-    private void dt(object sender, System.Net.UploadProgressChangedEventArgs e) => throw new NotImplementedException("dt: streaming and upload");
-    private void du(object sender, System.Net.UploadStringCompletedEventArgs e) => throw new NotImplementedException("du: streaming and upload");
 
     private void px() => throw new NotImplementedException("px: load a view (LoadScreen)");
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
