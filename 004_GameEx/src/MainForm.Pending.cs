@@ -151,7 +151,6 @@ public partial class MainForm
     private bool st(int arg0) => throw new NotImplementedException("st: launch a game via an emulator");
     private void nu() => throw new NotImplementedException("nu: launch a game via an emulator");
     private bool fj(string arg0, bool arg1) => throw new NotImplementedException("fj: the start (c)");
-    private bool LoadEpicGames() => throw new NotImplementedException("LoadEpicGames: load and validate emulators");
     private void vl(string arg0, int arg1) => throw new NotImplementedException("vl: launch an external app");
     private void su() => throw new NotImplementedException("su: launch an external app");
     private void aj(bool arg0) => throw new NotImplementedException("aj: the media display");

@@ -60,4 +60,29 @@ public partial class MainForm
         }
         DownloadMedia();
     }
+
+    /// <summary>
+    /// The installed Epic games (ImportEpicGames' epicGames): the launcher's manifests, ProgramData\Epic\EpicGamesLauncher\
+    /// Data\Manifests\*.item (DisplayName, CatalogNamespace, CatalogItemId, AppName); false when there are none.
+    /// </summary>
+    private bool LoadEpicGames()
+    {
+        string manifests = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Epic", "EpicGamesLauncher", "Data", "Manifests");
+        var games = new System.Collections.ArrayList();
+        if (Directory.Exists(manifests))
+        {
+            foreach (string manifest in Directory.GetFiles(manifests, "*.item"))
+            {
+                string text = File.ReadAllText(manifest);
+                Func<string, string> value = key => Regex.Match(text, "\"" + key + "\"\\s*:\\s*\"([^\"]*)\"").Groups[1].Value;
+                games.Add(new EpicLaunchInfo { Name = value("DisplayName"), c = value("CatalogNamespace"), d = value("CatalogItemId"), e = value("AppName") });
+            }
+        }
+        else
+        {
+            FileHelper.h("Epic Games not found: " + manifests);
+        }
+        epicGames = games.ToArray();
+        return games.Count > 0;
+    }
 }
