@@ -141,3 +141,10 @@ public partial class MainForm
         bbm = true;
     }
 }
+
+// MCE export (view 2000, -|-MCEEXPORT-|-).
+public partial class MainForm
+{
+    /// <summary>View 2000's export of the lists to Media Center: RebuildAppList, build B's readable name.</summary>
+    private void pi() => RebuildAppList();
+}

@@ -318,7 +318,6 @@ public partial class MainForm
     private void bq() => throw new NotImplementedException("bq: load a view (LoadScreen)");
     private void an(bool arg0) => throw new NotImplementedException("an: load a view (LoadScreen)");
     private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
-    private void pi() => throw new NotImplementedException("pi: load a view (LoadScreen)");
     private void hl() => throw new NotImplementedException("hl: load a view (LoadScreen)");
     private void hr() => throw new NotImplementedException("hr: load a view (LoadScreen)");
     private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
