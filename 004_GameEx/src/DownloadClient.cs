@@ -137,7 +137,7 @@ public class DownloadClient
 		string body = "user=" + StringUtil.x(user) + "&api=" + StringUtil.x(apiKey) + "&product=" + product;
 		try
 		{
-			response = client.UploadString("https://api2.media-catalog.example/login.aspx", body);
+			response = client.UploadString(MainForm.OnlineAddress("https://api2.media-catalog.example/login.aspx"), body);
 			int position = StringUtil.af(response, "Session=\"");
 			if (position > 0)
 			{
@@ -1208,7 +1208,7 @@ public class DownloadClient
 		}
 		try
 		{
-			return this.webClient.DownloadString(url);
+			return this.webClient.DownloadString(MainForm.OnlineAddress(url));
 		}
 		catch (Exception ex)
 		{
