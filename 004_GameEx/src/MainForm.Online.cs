@@ -50,7 +50,11 @@ public partial class MainForm
     /// <summary>The folders under folder whose names match pattern, the whole tree when recursive (the picker's themes).</summary>
     private string[] ft(object folder, string pattern, bool recursive)
     {
-        string path = FileHelper.NormalizePath(ObjectText.a(folder));
+        string path = StringUtil.@as(ObjectText.a(folder), @"\", Logger.cba), parent = Path.GetDirectoryName(path);
+        if (!Directory.Exists(path) && Directory.Exists(parent)) // the folder's name in another case (THEMES)
+        {
+            path = System.Array.Find(Directory.GetDirectories(parent), d => string.Equals(Path.GetFileName(d), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase)) ?? path;
+        }
         return Directory.Exists(path) ? Directory.GetDirectories(path, pattern, recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly) : new string[0];
     }
 
