@@ -1,0 +1,119 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+// The online jobs run as the user runs them, against stubs/OnlineServer on this machine ([Online] <host>=<address>).
+public sealed class OnlineTests : IDisposable
+{
+	private readonly ProgramRun run = new ProgramRun();
+	private readonly string served = Path.Combine(Path.GetTempPath(), "online-" + Guid.NewGuid().ToString("N"));
+	private Process server;
+
+	private static int FreePort()
+	{
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+
+	// The stand-in serving the folder served; returns its address.
+	private string Serve()
+	{
+		int port = FreePort();
+		var info = new ProcessStartInfo("mono", "OnlineServer.exe \"" + served + "\" " + port) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true };
+		server = Process.Start(info);
+		Assert.Equal("listening", server.StandardOutput.ReadLine());
+		return "http://127.0.0.1:" + port;
+	}
+
+	private void Serve(string relative, string text)
+	{
+		Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(served, relative)));
+		File.WriteAllText(Path.Combine(served, relative), text);
+	}
+
+	[Fact]
+	public void ThemePickerListsDownloadsAndAppliesARepositoryTheme()
+	{
+		// The repository's theme: an archive of a theme folder (theme.ini, MEDIA, MEDIA\LOGOS), its snap, the list.
+		string theme = Path.Combine(served, "build"), shipped = run.PathOf(@"THEMES\Default - Media Center");
+		Directory.CreateDirectory(Path.Combine(theme, "MEDIA", "LOGOS"));
+		foreach (string file in Directory.GetFiles(Path.Combine(shipped, "MEDIA")))
+			File.Copy(file, Path.Combine(theme, "MEDIA", Path.GetFileName(file)));
+		File.Copy(Path.Combine(shipped, "Theme.ini"), Path.Combine(theme, "theme.ini"));
+		File.Copy(run.PathOf(@"THEMES\Default - Media Center\MEDIA\Selected.png"), Path.Combine(theme, "MEDIA", "LOGOS", "Blue.png"));
+		Directory.CreateDirectory(Path.Combine(served, "repo.php"));
+		ZipFile.CreateFromDirectory(theme, Path.Combine(served, "repo.php", "download=12"));
+		File.Copy(run.PathOf(@"THEMES\Default - Media Center\MEDIA\Selected.png"), Path.Combine(served, "repo.php", "download=13"));
+		Serve(@"repo.php/list=1", "<repository>\n<download name=\"Blue\" author=\"Ann\" id=\"7\">\n<version>1.0</version>\n" +
+			"<description>A blue theme</description>\n<file id=\"12\" size=\"2097152\"/>\n<image id=\"13\"/>\n</download>\n</repository>\n");
+		string address = Serve();
+		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nralverix.example=" + address + "\nwww.ralverix.example=" + address + "\n");
+		run.Start();
+		System.Threading.Thread.Sleep(2000);
+		run.Key("Down", "Down", "Down", "Down", "Return"); // More Games & Programs
+		System.Threading.Thread.Sleep(3000);
+		run.Key("Return"); // Themes: the repository's list, with the theme's snap
+		run.WaitFor(() => File.Exists(run.PathOf(@"MEDIA\THEMESNAPS\Blue.png")), 20, "the snap was not downloaded");
+		System.Threading.Thread.Sleep(2000);
+		run.Key("Return"); // Blue: the download dialog
+		System.Threading.Thread.Sleep(2000);
+		run.Key("Return"); // confirmed: downloaded, unpacked into THEMES\Blue and applied
+
+		run.WaitFor(() => run.Log.Contains("Using Theme: Blue"), 30, "the theme was not applied");
+		Assert.True(File.Exists(run.PathOf(@"THEMES\Blue\MEDIA\LOGOS\Blue.png")));
+		Assert.Contains("version=1.0", File.ReadAllText(run.PathOf(@"CONFIG\RepositoryList.ini")).Replace("\0", "").ToLower());
+		run.WaitFor(() => run.Log.LastIndexOf("Main Loop ran successfully") > run.Log.IndexOf("Using Theme: Blue"), 30, "the front end did not run on");
+	}
+
+	[Fact]
+	public void AnUpdateAddressThatDoesNotAnswerLeavesTheFrontEndRunning()
+	{
+		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nUpdateURL=http://127.0.0.1:" + FreePort() + "/update\n");
+		run.Start();
+		run.WaitFor(() => run.Log.Contains("Update check failed"), 20, "the update check was not made");
+		Assert.False(run.Exited);
+		Assert.False(File.Exists(run.PathOf(@"DATA\AutoUpdate\Update.7z")));
+	}
+
+	[Fact]
+	public void SteamImportListsTheManifestsGamesWithTheStoresData()
+	{
+		// Steam's own files: SteamPath in the registry, a second library in libraryfolders.vdf, an appmanifest in each.
+		string steam = run.PathOf("steam"), library = run.PathOf("library");
+		run.Variables["HOME"] = run.PathOf("home");
+		run.Write(@"home\.mono\registry\CurrentUser\software\valve\steam\values.xml", "<values>\n<value name=\"SteamPath\" type=\"string\">" + steam + "</value>\n</values>\n");
+		run.Write(@"steam\steamapps\libraryfolders.vdf", "\"libraryfolders\"\n{\n\t\"0\"\n\t{\n\t\t\"path\"\t\t\"" + steam + "\"\n\t}\n\t\"1\"\n\t{\n\t\t\"path\"\t\t\"" + library + "\"\n\t}\n}\n");
+		run.Write(@"steam\steamapps\appmanifest_220.acf", "\"AppState\"\n{\n\t\"appid\"\t\t\"220\"\n\t\"name\"\t\t\"Half-Life 2\"\n\t\"installdir\"\t\t\"HL2\"\n}\n");
+		run.Write(@"library\steamapps\appmanifest_400.acf", "\"AppState\"\n{\n\t\"appid\"\t\t\"400\"\n\t\"name\"\t\t\"Portal\"\n\t\"installdir\"\t\t\"Portal\"\n}\n");
+		// The store: 220's page (title, description, screenshot), its header image; 400 has a page without a title block.
+		Serve(@"app/220/someting/index.html", "<html><head><title>Half-Life 2 on Steam</title></head><body><div class=\"page_title_area game_title_area\">\n" +
+			"<div class=\"apphub_AppName\" id=\"x\">Half-Life 2 &amp; More</a></div>\n<div class=\"game_area_description\">\n<h2>About This Game</h2>\nGordon is back.</div>\n" +
+			"<div class=\"screenshot_holder\"><a href=\"https://cdn.akamai.steamstatic.com/steam/apps/220/ss.jpg\">x</a></div></body></html>\n");
+		File.Copy(Path.Combine(served, @"app/220/someting/index.html"), Path.Combine(served, @"app/220/index.html"));
+		Serve(@"app/400/someting/index.html", "<html><head><title>Portal on Steam</title></head><body></body></html>\n");
+		Serve(@"steam/apps/220/header.jpg", "box");
+		Serve(@"steam/apps/220/ss.jpg", "snap");
+		string address = Serve();
+		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nstore.steampowered.com=" + address + "\ncdn.akamai.steamstatic.com=" + address + "\nyoutube.googleapis.com=" + address + "\n[Emulator_1003]\nEnabled=True\n");
+		run.Start();
+
+		run.WaitFor(() => File.Exists(run.PathOf(@"MEDIA\steam\box\220.jpg")), 30, "the store's images were not downloaded");
+		Assert.Equal(new[] { "220 \"Half-Life 2 & More\"", "400 \"Portal\"" }, File.ReadAllLines(run.PathOf(@"DATA\gameex_[PC] Valve Steam.map")));
+		Assert.Contains("Description=Gordon is back.", File.ReadAllText(run.PathOf(@"DATA\EMU_1003.dbcacheini")));
+		Assert.Equal("snap", File.ReadAllText(run.PathOf(@"MEDIA\steam\snap\220.jpg")));
+	}
+
+	public void Dispose()
+	{
+		if (server != null && !server.HasExited) server.Kill();
+		run.Dispose();
+		try { Directory.Delete(served, true); } catch (IOException) { }
+	}
+}
