@@ -17,7 +17,6 @@ public partial class MainForm
     private void ad() => throw new NotImplementedException("ad: the media display (thread)");
     private void ay() => throw new NotImplementedException("ay: the main loop (thread)");
     private void az() => throw new NotImplementedException("az: load a view (thread)");
-    private void bd() => throw new NotImplementedException("bd: the main loop (thread)");
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
     private void up() => throw new NotImplementedException("up: Steam / Uplay / GOG / Epic import (thread)");
     private void UploadWorker() => throw new NotImplementedException("UploadWorker: streaming and upload");
@@ -29,10 +28,8 @@ public partial class MainForm
     private void dt(object sender, System.Net.UploadProgressChangedEventArgs e) => throw new NotImplementedException("dt: streaming and upload");
     private void du(object sender, System.Net.UploadStringCompletedEventArgs e) => throw new NotImplementedException("du: streaming and upload");
 
-    private void px() => throw new NotImplementedException("px: load a view (LoadScreen)");
     private void PlayMetaMergeText() => throw new NotImplementedException("PlayMetaMergeText: launch a MAME game");
     private bool s() => throw new NotImplementedException("s: the start (c)");
-    private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
     private void vo() => throw new NotImplementedException("vo: launch a game via an emulator");
     private int he(string arg0, string arg1, bool arg2, bool arg3, bool arg4, ref string arg5, bool arg6, bool arg7) => throw new NotImplementedException("he: snap and preview video creation");
     private string ml(Graphics arg0, Image arg1, Point arg2, string arg3) => throw new NotImplementedException("ml: the phone / web remote");
@@ -61,7 +58,6 @@ public partial class MainForm
     private void tb() => throw new NotImplementedException("tb: launch a Daphne game");
     private void oo(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("oo: launch a game via an emulator");
     private void oc(int arg0) => throw new NotImplementedException("oc: load a view (LoadScreen)");
-    private bool bo() => throw new NotImplementedException("bo: media servers and media items");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool oi() => throw new NotImplementedException("oi: launch a Daphne game");
     private bool NeedsSystemFont(string text) => ut(text);
@@ -83,7 +79,6 @@ public partial class MainForm
     private void sx() => throw new NotImplementedException("sx: return from a game");
     private void qw() => throw new NotImplementedException("qw: news and video feeds");
     private void ww(bool arg0, bool arg1) => throw new NotImplementedException("ww: snap and preview video creation");
-    private bool fl(string arg0) => throw new NotImplementedException("fl: media servers and media items");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void mv() => throw new NotImplementedException("mv: launch a game");
     private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
@@ -109,8 +104,6 @@ public partial class MainForm
     private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
     private int iv(string arg0) => throw new NotImplementedException("iv: the game list of one emulator");
     private void bw(int arg0) => throw new NotImplementedException("bw: the game list of one emulator");
-    private bool fm(string arg0) => throw new NotImplementedException("fm: media servers and media items");
-    private void hy() => throw new NotImplementedException("hy: media servers and media items");
     private string gv(string arg0) => throw new NotImplementedException("gv: the phone / web remote");
     private int ha(string arg0, string arg1, int arg2) => throw new NotImplementedException("ha: the phone / web remote");
     private void sn() => throw new NotImplementedException("sn: act on selection");
@@ -193,7 +186,6 @@ public partial class MainForm
     private void rx() => throw new NotImplementedException("rx: load a view (LoadScreen)");
     private void rz() => throw new NotImplementedException("rz: load a view (LoadScreen)");
     private void ry(object arg0) => throw new NotImplementedException("ry: load a view (LoadScreen)");
-    private void ij(object arg0, object arg1, object arg2, string arg3) => throw new NotImplementedException("ij: load a view (LoadScreen)");
     private void av(object arg0) => throw new NotImplementedException("av: load a view (LoadScreen)");
     private void rm() => throw new NotImplementedException("rm: load a view (LoadScreen)");
     private void ox(int arg0) => throw new NotImplementedException("ox: load a view (LoadScreen)");
@@ -205,7 +197,6 @@ public partial class MainForm
     private void sz() => throw new NotImplementedException("sz: load a view (LoadScreen)");
     private void xm() => throw new NotImplementedException("xm: load a view (LoadScreen)");
     private void cz() => throw new NotImplementedException("cz: load a view (LoadScreen)");
-    private void po(bool arg0) => throw new NotImplementedException("po: videos");
     private void RefreshItems(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("RefreshItems: pictures");
     private void fx() => throw new NotImplementedException("fx: navigate lists (back history)");
     private void kd(bool arg0, bool arg1) => throw new NotImplementedException("kd: navigate lists (back history)");

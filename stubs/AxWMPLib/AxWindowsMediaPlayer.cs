@@ -1,8 +1,9 @@
 // Stand-in for the Windows Media Player ActiveX control (AxWMPLib.AxWindowsMediaPlayer) and its
 // WMPLib settings. The real player is a Windows-only COM component and can't be had here. This is
 // a device stand-in: a plain Control (Mono's AxHost hangs when created) with the members the
-// callers use. It plays nothing; it records the media it was asked to play in URL, and the files
-// added to its library in mediaCollection.
+// callers use. It plays nothing; it records the media it was asked to play in URL, the files
+// added to its library in mediaCollection, and each media and control it gets (URL, play, pause,
+// stop, fastForward, fastReverse) as a line of the file the WMPLIB_RECORD environment variable names.
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -15,8 +16,32 @@ namespace AxWMPLib
 
         public AxHost.State OcxState { get; set; }
 
+        private string url = "";
+
+        public AxWindowsMediaPlayer()
+        {
+            Ctlcontrols = new WMPLib.WMPControls(this);
+        }
+
         /// <summary>The media asked for; "" stops playback.</summary>
-        public string URL { get; set; } = "";
+        public string URL
+        {
+            get { return url; }
+            set { url = value; playState = value == "" ? WMPLib.WMPPlayState.wmppsStopped : WMPLib.WMPPlayState.wmppsTransitioning; Record("URL " + value); }
+        }
+
+        /// <summary>Play, pause, stop, fast forward and rewind of the media.</summary>
+        public WMPLib.IWMPControls Ctlcontrols { get; }
+
+        public WMPLib.WMPPlayState playState { get; internal set; } = WMPLib.WMPPlayState.wmppsUndefined;
+
+        internal static void Record(string line)
+        {
+            string file = System.Environment.GetEnvironmentVariable("WMPLIB_RECORD");
+            if (!string.IsNullOrEmpty(file))
+                lock (typeof(AxWindowsMediaPlayer))
+                    System.IO.File.AppendAllText(file, line + "\n");
+        }
 
         public WMPLib.IWMPSettings settings
         {
@@ -50,6 +75,45 @@ namespace AxWMPLib
 
 namespace WMPLib
 {
+    public enum WMPPlayState
+    {
+        wmppsUndefined = 0, wmppsStopped = 1, wmppsPaused = 2, wmppsPlaying = 3, wmppsScanForward = 4, wmppsScanReverse = 5,
+        wmppsTransitioning = 9, wmppsMediaEnded = 8
+    }
+
+    public interface IWMPControls
+    {
+        void play();
+        void pause();
+        void stop();
+        void fastForward();
+        void fastReverse();
+    }
+
+    /// <summary>The controls: each is recorded and sets the player's state.</summary>
+    internal class WMPControls : IWMPControls
+    {
+        private readonly AxWMPLib.AxWindowsMediaPlayer player;
+
+        public WMPControls(AxWMPLib.AxWindowsMediaPlayer player)
+        {
+            this.player = player;
+        }
+
+        private void Set(string name, WMPPlayState state)
+        {
+            AxWMPLib.AxWindowsMediaPlayer.Record(name);
+            if (player.URL != "")
+                player.playState = state;
+        }
+
+        public void play() => Set("play", WMPPlayState.wmppsPlaying);
+        public void pause() => Set("pause", WMPPlayState.wmppsPaused);
+        public void stop() => Set("stop", WMPPlayState.wmppsStopped);
+        public void fastForward() => Set("fastForward", WMPPlayState.wmppsScanForward);
+        public void fastReverse() => Set("fastReverse", WMPPlayState.wmppsScanReverse);
+    }
+
     public interface IWMPSettings
     {
         int volume { get; set; }

@@ -65,6 +65,7 @@ internal static class ConnectionStrings
     {
         string s = connectionString ?? "";
         string file = FileOf(connectionString);
+        s = Regex.Replace(s, @"Pooling=true;?", "", RegexOptions.IgnoreCase);
         return file == "" ? s : Regex.Replace(s, @"Data Source=[^;]*", "Data Source=" + file.Replace("$", "$$"), RegexOptions.IgnoreCase);
     }
 
