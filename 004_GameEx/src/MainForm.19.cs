@@ -59,9 +59,9 @@ public partial class MainForm : Form
 		// below. A later "LAST" call therefore returns to the containing folder and loses the
 		// playlist or group view.
 		bhm = location;
-		// Any location that is not a path with a backslash, a movies location or the browse-all
+		// Any location that is not a path with a backslash or slash, a movies location or the browse-all
 		// marker is reset to the root view.
-		if (!StringUtil.ca(location, "*\\*") & StringCompare.a(StringUtil.aj(location), "movies", false) != 0 & !(StringUtil.af(StringUtil.aj(location), "movies:") == 1) & !(StringUtil.af(StringUtil.aj(location), "movies|") == 1) & StringCompare.a(StringUtil.aj(location), StringUtil.aj(" - browse all - "), false) != 0)
+		if (!StringUtil.ca(location, "*\\*") & !StringUtil.ca(location, "*/*") & StringCompare.a(StringUtil.aj(location), "movies", false) != 0 & !(StringUtil.af(StringUtil.aj(location), "movies:") == 1) & !(StringUtil.af(StringUtil.aj(location), "movies|") == 1) & StringCompare.a(StringUtil.aj(location), StringUtil.aj(" - browse all - "), false) != 0)
 		{
 			location = "";
 		}

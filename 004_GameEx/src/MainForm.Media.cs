@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 
 // Issue 26: the video, picture, eBook and media-server pages (BuildMediaList, BrowsePath, LoadBrowseList and their
 // views), written from their callers and readable twins.
@@ -62,4 +63,78 @@ public partial class MainForm
 
     /// <summary>A view loaded again on the way back (BACK, or the return from a video): the selection it had, from the back history (pw's twin; B: SyncSelectionFromTrack).</summary>
     private void px() => SyncSelectionFromTrack();
+
+    /// <summary>The pictures page (view 120): the picture list of a location (B: BrowsePath).</summary>
+    private void rd(object location) => BrowsePath(ObjectText.a(location));
+
+    // BrowsePath's readable names of the video list's steps (BuildMediaList): the unusable and the wrapping folders,
+    // the sort by the entries' sort keys, the loading animation on and off, the sort by title.
+    private bool CheckExceptions(string folder) => fl(folder);
+    private bool CheckForAchievementFolder(string folder) => fm(folder);
+    private void ShowLoadedItems() => hy();
+    private void BrowseOtherMedia() => ll();
+    private void ShowCurrentItems() => lo();
+    private void ShowTransferFolders() => hs();
+
+    /// <summary>
+    /// The picture viewer (ENTER on a picture of the pictures page; the video pages' BOX option shows the entry's art):
+    /// the selected picture fitted to the full screen; RIGHT or DOWN shows the list's next picture, LEFT or UP the one
+    /// before, the slide show moves on every [Pictures] SlideDuration seconds (AppState.ig), BACK or ENTER closes it.
+    /// </summary>
+    private void RefreshItems(bool showArt, bool arg1, string arg2)
+    {
+        int index = AppState.oq;
+        int shownAt = cm();
+        nx();
+        KeyEventHandler keyDown = (sender, e) => KeyDecoder.KeyDown(e.KeyCode);
+        KeyDown += keyDown;
+        PageImage picture = null;
+        string shown = "";
+        try
+        {
+            while (true)
+            {
+                string file = showArt && StringCompare.a(GameList.i[index].aa, "", false) != 0 ? GameList.i[index].aa : GameList.i[index].d;
+                if (file != shown)
+                {
+                    AssetCache.Release(ref picture);
+                    picture = AssetCache.Load(file.Replace('\\', Path.DirectorySeparatorChar));
+                    shown = file;
+                    FileHelper.h("Showing Picture: " + file);
+                }
+                ka(false, false, false);
+                float fit = Math.Min(AppState.fd / (float)picture.cnj.a(), AppState.fc / (float)picture.cnj.b());
+                float width = picture.cnj.a() * fit, height = picture.cnj.b() * fit;
+                picture.q(new System.Drawing.RectangleF((AppState.fd - width) / 2f, (AppState.fc - height) / 2f, width, height), 255);
+                ld("");
+                tf(false, false, false, false);
+                vr(20);
+                qe();
+                string key = InputState2.bf ?? "";
+                InputState2.bf = "";
+                if (key == "BACK" || key == "ENTER" || key == "HOME")
+                    break;
+                int step = key == "RIGHT" || key == "DOWN" || cm() - shownAt > AppState.ig * 1000 ? 1 : key == "LEFT" || key == "UP" ? -1 : 0;
+                if (step != 0)
+                {
+                    int next = index;
+                    do
+                    {
+                        next += step;
+                        if (next < 1 || next > AppState.oo)
+                            next = step > 0 ? 1 : AppState.oo;
+                    }
+                    while (next != index && (StringCompare.a(GameList.i[next].s, "1000", false) == 0 || StringCompare.a(GameList.i[next].d, "", false) == 0));
+                    index = next;
+                    shownAt = cm();
+                }
+            }
+        }
+        finally
+        {
+            KeyDown -= keyDown;
+            AssetCache.Release(ref picture);
+        }
+        AppState.oq = index;
+    }
 }

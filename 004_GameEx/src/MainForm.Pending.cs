@@ -177,7 +177,6 @@ public partial class MainForm
     private void ht(ref GameList.GameEntry[] entries) => throw new NotImplementedException("ht: UPnP media servers");
     private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
     private void aw() => throw new NotImplementedException("aw: load a view (LoadScreen)");
-    private void rd(object arg0) => throw new NotImplementedException("rd: load a view (LoadScreen)");
     private void pk(object arg0) => throw new NotImplementedException("pk: load a view (LoadScreen)");
     private void cw(object arg0) => throw new NotImplementedException("cw: load a view (LoadScreen)");
     private void rv(object arg0, object arg1) => throw new NotImplementedException("rv: load a view (LoadScreen)");
@@ -197,7 +196,6 @@ public partial class MainForm
     private void sz() => throw new NotImplementedException("sz: load a view (LoadScreen)");
     private void xm() => throw new NotImplementedException("xm: load a view (LoadScreen)");
     private void cz() => throw new NotImplementedException("cz: load a view (LoadScreen)");
-    private void RefreshItems(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("RefreshItems: pictures");
     private void fx() => throw new NotImplementedException("fx: navigate lists (back history)");
     private void kd(bool arg0, bool arg1) => throw new NotImplementedException("kd: navigate lists (back history)");
     private void rb(object arg0) => throw new NotImplementedException("rb: act on selection");
@@ -336,12 +334,6 @@ public partial class MainForm
     private void hr() => throw new NotImplementedException("hr: load a view (LoadScreen)");
     private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
     private bool ug() => throw new NotImplementedException("ug: Steam / Uplay / GOG / Epic import");
-    private bool CheckExceptions(string arg0) => throw new NotImplementedException("CheckExceptions: pictures");
-    private bool CheckForAchievementFolder(string arg0) => throw new NotImplementedException("CheckForAchievementFolder: pictures");
-    private void ShowLoadedItems() => throw new NotImplementedException("ShowLoadedItems: pictures");
-    private void BrowseOtherMedia() => throw new NotImplementedException("BrowseOtherMedia: pictures");
-    private void ShowCurrentItems() => throw new NotImplementedException("ShowCurrentItems: pictures");
-    private void ShowTransferFolders() => throw new NotImplementedException("ShowTransferFolders: pictures");
     private int ea(string arg0) => throw new NotImplementedException("ea: streaming and upload");
     private string qx() => throw new NotImplementedException("qx: streaming and upload");
     private string uq(string arg0) => throw new NotImplementedException("uq: streaming and upload");
