@@ -46,10 +46,6 @@ public partial class MainForm
                 g.Ctlcontrols.play();
             }
         }));
-        // The wait pumps the window's messages without the message loop's key preprocessing, so its keys come
-        // through the window's KeyDown (KeyPreview) while the video plays.
-        KeyEventHandler keyDown = (sender, e) => KeyDecoder.KeyDown(e.KeyCode);
-        KeyDown += keyDown;
         while (created)
         {
             vr(10);
@@ -75,7 +71,6 @@ public partial class MainForm
             if (g.playState == WMPLib.WMPPlayState.wmppsMediaEnded || g.playState == WMPLib.WMPPlayState.wmppsStopped)
                 break;
         }
-        KeyDown -= keyDown;
         if (created)
         {
             Invoke(new Action(() =>
@@ -87,4 +82,12 @@ public partial class MainForm
         }
         FileHelper.h("Video Stopped: " + title);
     }
+}
+
+public partial class MainForm
+{
+    // LoadBrowseList's (the eBooks page) readable names of the video list's steps (BuildMediaList): the sort of the
+    // top level by the entries' sort keys, the sort of a folder by title.
+    private void ShowDriveList() => hy();
+    private void ShowFolderList() => hs();
 }

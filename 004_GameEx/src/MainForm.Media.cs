@@ -64,8 +64,14 @@ public partial class MainForm
     /// <summary>A view loaded again on the way back (BACK, or the return from a video): the selection it had, from the back history (pw's twin; B: SyncSelectionFromTrack).</summary>
     private void px() => SyncSelectionFromTrack();
 
-    /// <summary>The pictures page (view 120): the picture list of a location (B: BrowsePath).</summary>
-    private void rd(object location) => BrowsePath(ObjectText.a(location));
+    /// <summary>The pictures page (view 120): the picture list of a location (B: BrowsePath, which names the shown
+    /// title Title; the list shows e).</summary>
+    private void rd(object location)
+    {
+        BrowsePath(ObjectText.a(location));
+        for (int index = 1; index <= StringUtil.bl(GameList.i) && GameList.i[index].Title != null; index++)
+            GameList.i[index].e = GameList.i[index].Title;
+    }
 
     // BrowsePath's readable names of the video list's steps (BuildMediaList): the unusable and the wrapping folders,
     // the sort by the entries' sort keys, the loading animation on and off, the sort by title.
@@ -86,8 +92,6 @@ public partial class MainForm
         int index = AppState.oq;
         int shownAt = cm();
         nx();
-        KeyEventHandler keyDown = (sender, e) => KeyDecoder.KeyDown(e.KeyCode);
-        KeyDown += keyDown;
         PageImage picture = null;
         string shown = "";
         try
@@ -132,9 +136,107 @@ public partial class MainForm
         }
         finally
         {
-            KeyDown -= keyDown;
             AssetCache.Release(ref picture);
         }
         AppState.oq = index;
+    }
+
+    /// <summary>The eBooks page (view 2020): the books of [eBook] Paths and their folders (B: LoadBrowseList).</summary>
+    private void cw(object location) => LoadBrowseList(ObjectText.a(location));
+
+    /// <summary>A book of the eBooks page (ENTER on a .pdf, .txt or .nfo): PDF books open in the page viewer (qz).</summary>
+    private void qy(string book) => qz(book);
+
+    /// <summary>
+    /// The PDF viewer (a book, a game's manual): the PDF's pages are made into DATA\tmppdf-N.png (N from 1) by the
+    /// outside converter, Debian's pdftoppm (poppler-utils), the first five at once and the rest on the extraction
+    /// thread (PageCounter counts them, its Cancel stops it), and bji has RunLoop show them (RenderPdfPages) until
+    /// BACK. A file with no page to show (a damaged PDF, not a PDF) logs the viewer's error and opens nothing.
+    /// </summary>
+    private void qz(object document)
+    {
+        string book = ObjectText.a(document).Replace('\\', Path.DirectorySeparatorChar);
+        string folder = (AppState.car + "\\DATA").Replace('\\', Path.DirectorySeparatorChar);
+        nx();
+        PageCounter.Cancel = false;
+        PageCounter.Count = 0;
+        int pages = 0;
+        System.Text.RegularExpressions.Match count = System.Text.RegularExpressions.Regex.Match(RunConverter("pdfinfo", "\"" + book + "\""), @"Pages:\s+(\d+)");
+        if (count.Success)
+            pages = int.Parse(count.Groups[1].Value);
+        FileHelper.h("Opening eBook: " + book + " (" + pages + " pages)");
+        Action<int, int> extract = (first, last) =>
+        {
+            for (int page = first; page <= last && !PageCounter.Cancel; page++)
+            {
+                RunConverter("pdftoppm", "-png -r 100 -f " + page + " -l " + page + " -singlefile \"" + book + "\" \"" + Path.Combine(folder, "tmppdf-" + page) + "\"");
+                if (File.Exists(Path.Combine(folder, "tmppdf-" + page + ".png")))
+                    PageCounter.Count = page;
+            }
+        };
+        extract(1, Math.Min(pages, 5));
+        if (PageCounter.Count == 0)
+        {
+            FileHelper.h("Error viewing ebooks/comics");
+            AppState.mr = false;
+            return;
+        }
+        if (pages > 5)
+        {
+            extractThread = new System.Threading.Thread(() => extract(6, pages)) { IsBackground = true };
+            extractThread.Start();
+        }
+        bji = true;
+    }
+
+    /// <summary>The output of an outside program ("" when it can't be run).</summary>
+    private static string RunConverter(string program, string arguments)
+    {
+        try
+        {
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, CreateNoWindow = true }))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
+        }
+        catch (Exception)
+        {
+            return "";
+        }
+    }
+
+    // The PDF viewer's frame (RenderPdfPages, readable names): RunLoop's steps of a pass.
+    private void PrepareScreen(bool arg0, bool arg1) => lo();
+    private bool ShouldExitViewer() => !AppState.IsRunning();
+    private void BeginFrame() => ka(false, false, false);
+    private void DrawControls(bool arg0, bool arg1, bool arg2, int arg3, int arg4) => kj(arg0, arg1, arg2, arg3, arg4);
+    private void EndFrame(bool arg0) => lx(arg0);
+    private void Present(bool arg0, bool arg1, bool arg2) => kv(arg0, arg1, arg2);
+    private void ShowMessage(string message) => ld(message);
+    private PageImage LoadPageImage(string file) => AssetCache.Load(file.Replace('\\', Path.DirectorySeparatorChar));
+
+    /// <summary>The viewer's status line over the page: none is known from the code, nothing is drawn.</summary>
+    private void DrawStatus(bool arg0, bool arg1, bool arg2, bool arg3)
+    {
+    }
+
+    /// <summary>Whether music plays (the viewer then makes no idle exit).</summary>
+    private bool IsPlayingMedia() => AppState.oj == 1;
+
+    /// <summary>The viewer's input of a pass: the word left from the last pass is dropped, the next one read.</summary>
+    private void PollInput(bool arg0)
+    {
+        InputState2.bf = "";
+        qe();
+    }
+
+    /// <summary>The list is drawn anew (its art too); once the viewer has closed, RunLoop shows the list again.</summary>
+    private void Redraw()
+    {
+        AppState.mo = -20;
+        if (!pdfViewerActive)
+            bji = false;
     }
 }

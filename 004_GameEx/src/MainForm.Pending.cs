@@ -72,7 +72,6 @@ public partial class MainForm
     private void hm() => throw new NotImplementedException("hm: the start (c)");
     private void ShowStatus(object arg0, bool arg1) => throw new NotImplementedException("ShowStatus: artwork download and scan");
     private bool CachedFileExists(string arg0) => throw new NotImplementedException("CachedFileExists: artwork download and scan");
-    private void qy(string arg0) => throw new NotImplementedException("qy: load a view (LoadScreen)");
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
     private void vz(string arg0, string arg1) => throw new NotImplementedException("vz: artwork download and scan");
@@ -83,7 +82,6 @@ public partial class MainForm
     private void mv() => throw new NotImplementedException("mv: launch a game");
     private bool os(string arg0) => throw new NotImplementedException("os: launch a game");
     private void gr(Socket arg0, string arg1, string arg2, int arg3, string arg4) => throw new NotImplementedException("gr: the phone / web remote");
-    private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void sk(string arg0) => throw new NotImplementedException("sk: themes");
     private void ah(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("ah: launch a Daphne game");
     private bool nr() => throw new NotImplementedException("nr: launch a Daphne game");
@@ -112,9 +110,6 @@ public partial class MainForm
     private void wx(bool arg0, bool arg1) => throw new NotImplementedException("wx: launch a Daphne game");
     private void rg(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("rg: launch a game via an emulator");
     private void ta(bool arg0) => throw new NotImplementedException("ta: launch a game via an emulator");
-    private PageImage LoadPageImage(string arg0) => throw new NotImplementedException("LoadPageImage: eBooks and PDF manuals");
-    private void ShowMessage(string arg0) => throw new NotImplementedException("ShowMessage: eBooks and PDF manuals");
-    private void Redraw() => throw new NotImplementedException("Redraw: eBooks and PDF manuals");
     private void CleanTitle(ref string arg0) => throw new NotImplementedException("CleanTitle: MAME titles cleaned (CleanMameNames)");
     private void ge() => throw new NotImplementedException("ge: navigate lists");
     private void hk() => throw new NotImplementedException("hk: the start (c)");
@@ -178,7 +173,6 @@ public partial class MainForm
     private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
     private void aw() => throw new NotImplementedException("aw: load a view (LoadScreen)");
     private void pk(object arg0) => throw new NotImplementedException("pk: load a view (LoadScreen)");
-    private void cw(object arg0) => throw new NotImplementedException("cw: load a view (LoadScreen)");
     private void rv(object arg0, object arg1) => throw new NotImplementedException("rv: load a view (LoadScreen)");
     private void hn() => throw new NotImplementedException("hn: load a view (LoadScreen)");
     private void sq() => throw new NotImplementedException("sq: load a view (LoadScreen)");
@@ -265,15 +259,6 @@ public partial class MainForm
     private void np() => throw new NotImplementedException("np: launch a game via an emulator");
     private void gj() => throw new NotImplementedException("gj: launch a game via an emulator");
     private void mz() => throw new NotImplementedException("mz: launch a game via an emulator");
-    private void PrepareScreen(bool arg0, bool arg1) => throw new NotImplementedException("PrepareScreen: eBooks and PDF manuals");
-    private bool ShouldExitViewer() => throw new NotImplementedException("ShouldExitViewer: eBooks and PDF manuals");
-    private void BeginFrame() => throw new NotImplementedException("BeginFrame: eBooks and PDF manuals");
-    private void DrawControls(bool arg0, bool arg1, bool arg2, int arg3, int arg4) => throw new NotImplementedException("DrawControls: eBooks and PDF manuals");
-    private void DrawStatus(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("DrawStatus: eBooks and PDF manuals");
-    private void EndFrame(bool arg0) => throw new NotImplementedException("EndFrame: eBooks and PDF manuals");
-    private void Present(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("Present: eBooks and PDF manuals");
-    private bool IsPlayingMedia() => throw new NotImplementedException("IsPlayingMedia: eBooks and PDF manuals");
-    private void PollInput(bool arg0) => throw new NotImplementedException("PollInput: eBooks and PDF manuals");
     private void ShowLoading(bool arg0) => throw new NotImplementedException("ShowLoading: eBooks and PDF manuals");
     private void ResetSelection(bool arg0) => throw new NotImplementedException("ResetSelection: eBooks and PDF manuals");
     private void BeginListLoad() => throw new NotImplementedException("BeginListLoad: eBooks and PDF manuals");
@@ -301,8 +286,6 @@ public partial class MainForm
     private void PrepareUpload(int arg0) => throw new NotImplementedException("PrepareUpload: load and validate emulators");
     private bool UserCancelled() => throw new NotImplementedException("UserCancelled: load and validate emulators");
     private void LoadMapFile(object arg0) => throw new NotImplementedException("LoadMapFile: load and validate emulators");
-    private void ShowDriveList() => throw new NotImplementedException("ShowDriveList: artwork download and scan");
-    private void ShowFolderList() => throw new NotImplementedException("ShowFolderList: artwork download and scan");
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
     private void rw(object arg0, object arg1) => throw new NotImplementedException("rw: act on selection");
     private bool IsListInfoLineNeeded(string arg0, string arg1) => throw new NotImplementedException("IsListInfoLineNeeded: the MAME list");

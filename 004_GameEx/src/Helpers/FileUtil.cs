@@ -117,7 +117,7 @@ internal sealed partial class FileUtil : ArtworkResolver
 	public static bool bb(ref string path) => FileExists(ref path);
 	public static bool bc(ref string path) => IsValidFilePath(ref path);
 	public static bool Exists(ref string path) => IsValidFilePath(ref path);
-	public static bool ValidateFolder(ref string path) => IsValidFilePath(ref path);
+	public static bool ValidateFolder(ref string path) => CheckUnreachablePath(ref path);
 	public static bool bd(ref string path) => IsValidDirectoryPath(ref path);
 	public static string be(string path) => ExtensionHasher(path);
 	public static void bf(string path, string destination) => ExtractArchive(path, destination);

@@ -7,7 +7,21 @@ public partial class MainForm : Form
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
         KeyDecoder.KeyDown(keyData & Keys.KeyCode);
+        preprocessedKey = keyData & Keys.KeyCode;
         return base.ProcessCmdKey(ref msg, keyData);
+    }
+
+    private Keys preprocessedKey;
+
+    /// <summary>A key that Application.DoEvents dispatches (RunLoop's waits, the players' and viewers' loops) skips
+    /// ProcessCmdKey and reaches the window here (KeyPreview); one that ProcessCmdKey has taken is not taken twice.</summary>
+    protected override void OnKeyDown(KeyEventArgs e)
+    {
+        if (e.KeyCode == preprocessedKey)
+            preprocessedKey = Keys.None;
+        else
+            KeyDecoder.KeyDown(e.KeyCode);
+        base.OnKeyDown(e);
     }
 
     /// <summary>Releases reach the window while a child control has the focus only with KeyPreview on.</summary>

@@ -48,7 +48,7 @@ internal sealed partial class AppState
     public static bool su;
     public static double ni;
     public static bool tk;
-    public static int ScreenWidth;
+    public static int ScreenWidth { get => fd; set => fd = value; }
     public static int ao;
     public static int dq;
     public static bool ea;
@@ -75,7 +75,7 @@ internal sealed partial class AppState
     public static double nr;
     public static bool ns;
     public static Machine bx;
-    public static int ScreenHeight;
+    public static int ScreenHeight { get => fc; set => fc = value; }
     public static bool rj;
     public static string qt;
     public static int mo;

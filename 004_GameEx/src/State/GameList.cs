@@ -70,16 +70,16 @@ internal sealed partial class GameList
         public string Rating;
         public string Parent;
         public string Location { get => d; set => d = value; }
-        public string text2;
-        public string title;
+        public string text2 { get => e; set => e = value; }
+        public string title { get => d; set => d = value; }
         public string Resolution { get => s; set => s = value; }
-        public string SortKey;
+        public string SortKey { get => t; set => t = value; }
         public string Subtitle { get => f; set => f = value; }
-        public string type;
+        public string type { get => p; set => p = value; }
         public string Caption;
         public string Command;
-        public string image;
-        public string text1;
+        public string image { get => s; set => s = value; }
+        public string text1 { get => t; set => t = value; }
         public string Kind;
         public int TimesPlayed;
         public string RomFile;
