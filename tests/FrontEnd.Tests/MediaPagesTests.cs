@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+// The media pages under Multimedia on the start menu, run as the user runs them (issue 26).
+public class MediaPagesTests
+{
+	// The keys typed, a page loading after each ENTER.
+	private static void Keys(ProgramRun run, params string[] keys)
+	{
+		foreach (string key in keys)
+		{
+			run.Key(key);
+			if (key == "Return")
+				Thread.Sleep(1500);
+		}
+	}
+
+	private static ProgramRun Start(string ini)
+	{
+		var run = new ProgramRun();
+		run.Write("CONFIG/GameEx.ini", ini.Replace("{run}", run.Folder));
+		return run;
+	}
+
+	// Multimedia's entries follow the start menu's MAME, Favorites, Search.
+	private static void OpenMultimedia(ProgramRun run)
+	{
+		run.Start();
+		Thread.Sleep(5000);
+		Keys(run, "Down", "Down", "Down", "Return");
+	}
+
+	[Fact]
+	public void MoviesAreListedFromTheMovieDatabaseAndOnePlaysInThePlayer()
+	{
+		using (ProgramRun run = Start("[General]\nVideoPath={run}/VIDEOS\n"))
+		{
+			Directory.CreateDirectory(run.PathOf("VIDEOS"));
+			File.WriteAllText(run.PathOf("VIDEOS/Alien.avi"), "");
+			File.WriteAllText(run.PathOf("VIDEOS/Brazil.mkv"), "");
+			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/moviesv3.db3")))
+			{
+				db.Open();
+				var command = db.CreateCommand();
+				command.CommandText = "CREATE TABLE MOVIES (NAME TEXT, filepath TEXT, yr TEXT, genre TEXT, Description TEXT);"
+					+ "INSERT INTO MOVIES VALUES ('Alien', @a, '1979', 'Horror', 'In space.'), ('Brazil', @b, '1985', 'Comedy', 'A clerk.');"
+					+ "INSERT INTO MOVIES VALUES ('Elsewhere', '/nowhere/Elsewhere.avi', '1990', 'Drama', 'Not in a video folder.')";
+				var a = command.CreateParameter(); a.ParameterName = "@a"; a.Value = run.PathOf("VIDEOS/Alien.avi"); command.Parameters.Add(a);
+				var b = command.CreateParameter(); b.ParameterName = "@b"; b.Value = run.PathOf("VIDEOS/Brazil.mkv"); command.Parameters.Add(b);
+				command.ExecuteNonQuery();
+			}
+			string record = run.PathOf("player.txt");
+			Environment.SetEnvironmentVariable("WMPLIB_RECORD", record);
+			try
+			{
+				OpenMultimedia(run);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("WMPLIB_RECORD", null);
+			}
+			// JukeBox, Karaoke, Movies: its categories, Titles, the second title (Brazil), its page, Play Video.
+			Keys(run, "Down", "Down", "Return", "Return", "Down", "Return", "Return");
+			run.WaitFor(() => File.Exists(record) && File.ReadAllText(record).Contains("play"), 20, "nothing played");
+			Assert.Contains("Playing Video: ", run.Log);
+			Assert.StartsWith("URL " + run.PathOf("VIDEOS/Brazil.mkv") + "\nplay\n", File.ReadAllText(record));
+			Keys(run, "Escape");
+			run.WaitFor(() => run.Log.Contains("Video Stopped"), 10, "the video did not stop");
+			Assert.EndsWith("stop\nURL \n", File.ReadAllText(record));
+		}
+	}
+
+	[Fact]
+	public void PicturesAreBrowsedAndShownFullScreen()
+	{
+		using (ProgramRun run = Start("[Pictures]\nPicturesEnabled=True\nPaths={run}/PICS\n"))
+		{
+			Directory.CreateDirectory(run.PathOf("PICS"));
+			foreach (string name in new[] { "a", "b" })
+				using (var picture = new System.Drawing.Bitmap(40, 30))
+					picture.Save(run.PathOf("PICS/" + name + ".png"));
+			OpenMultimedia(run);
+			// JukeBox, Karaoke, Movies, Pictures: the folder (after Browse all), its first picture, the next one.
+			Keys(run, "Down", "Down", "Down", "Return", "Down", "Return", "Return");
+			run.WaitFor(() => run.Log.Contains("Showing Picture: " + run.PathOf("PICS/a.png")), 10, "no picture shown");
+			Keys(run, "Right");
+			run.WaitFor(() => run.Log.Contains("Showing Picture: " + run.PathOf("PICS/b.png")), 10, "RIGHT did not show the next picture");
+		}
+	}
+
+	// A PDF of two pages, each a filled square.
+	private static string Pdf()
+	{
+		string[] objects =
+		{
+			"<< /Type /Catalog /Pages 2 0 R >>", "<< /Type /Pages /Kids [3 0 R 4 0 R] /Count 2 >>",
+			"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 200 300] /Contents 5 0 R >>",
+			"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 200 300] /Contents 5 0 R >>",
+			"<< /Length 26 >>\nstream\n20 20 160 260 re f\nendstream"
+		};
+		var pdf = new System.Text.StringBuilder("%PDF-1.4\n");
+		var offsets = new System.Collections.Generic.List<int>();
+		for (int i = 0; i < objects.Length; i++)
+		{
+			offsets.Add(pdf.Length);
+			pdf.Append(i + 1).Append(" 0 obj\n").Append(objects[i]).Append("\nendobj\n");
+		}
+		int xref = pdf.Length;
+		pdf.Append("xref\n0 6\n0000000000 65535 f \n");
+		foreach (int offset in offsets)
+			pdf.Append(offset.ToString("D10")).Append(" 00000 n \n");
+		return pdf.Append("trailer\n<< /Size 6 /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n").ToString();
+	}
+
+	[Fact]
+	public void APdfBooksPagesAreMadeAndADamagedOneOpensNothing()
+	{
+		using (ProgramRun run = Start("[ebook]\nEnabled=True\nPaths={run}/BOOKS\n"))
+		{
+			Directory.CreateDirectory(run.PathOf("BOOKS"));
+			File.WriteAllText(run.PathOf("BOOKS/Broken.pdf"), "not a pdf");
+			File.WriteAllText(run.PathOf("BOOKS/Manual.pdf"), Pdf());
+			OpenMultimedia(run);
+			// JukeBox, Karaoke, Movies, eBooks: the folder (after Browse all), Broken.pdf.
+			Keys(run, "Down", "Down", "Down", "Return", "Down", "Return", "Return");
+			run.WaitFor(() => run.Log.Contains("Error viewing ebooks/comics"), 10, "the damaged PDF was not refused");
+			Keys(run, "Down", "Return");
+			run.WaitFor(() => run.Log.Contains("Opening eBook: " + run.PathOf("BOOKS/Manual.pdf") + " (2 pages)"), 10, "the PDF was not opened");
+			Assert.True(File.Exists(run.PathOf("DATA/tmppdf-1.png")) && File.Exists(run.PathOf("DATA/tmppdf-2.png")));
+		}
+	}
+}
