@@ -239,4 +239,27 @@ public partial class MainForm
         if (!pdfViewerActive)
             bji = false;
     }
+
+    /// <summary>
+    /// The children of a container of the media server's ContentDirectory (bhl, chosen by the page): its Browse action
+    /// (BrowseDirectChildren, all of them), the DIDL-Lite result read into containers and items; null when the server
+    /// does not answer.
+    /// </summary>
+    private MediaObject[] bb(string containerId)
+    {
+        try
+        {
+            object answer = null;
+            ((UPNPLib.IUPnPService)bhl).InvokeAction("Browse", new object[] { containerId, "BrowseDirectChildren", "*", 0, 0, "" }, ref answer);
+            return System.Xml.Linq.XElement.Parse(ObjectText.a(((object[])answer)[0])).Elements()
+                .Select(entry => entry.Name.LocalName == "container" ? new MediaContainer(entry) : (MediaObject)new MediaResource(entry)).ToArray();
+        }
+        catch (Exception)
+        {
+            return null;
+        }
+    }
+
+    /// <summary>The pictures page's name of bb.</summary>
+    private MediaObject[] SelectRelevantTags(string containerId) => bb(containerId);
 }

@@ -40,7 +40,6 @@ public partial class MainForm
     private string l(DateTime arg0) => throw new NotImplementedException("l: the game list of one emulator");
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private void oe(string arg0, string arg1, string arg2, string arg3) => throw new NotImplementedException("oe: load a view (LoadScreen)");
-    private MediaObject[] bb(string arg0) => throw new NotImplementedException("bb: media servers and media items");
     private void ky(bool arg0) => throw new NotImplementedException("ky: launch a Daphne game");
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
     private bool nv() => throw new NotImplementedException("nv: snap and preview video creation");
@@ -116,7 +115,6 @@ public partial class MainForm
     private string us(string arg0) => throw new NotImplementedException("us: Steam / Uplay / GOG / Epic import");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
     private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
-    private MediaObject[] SelectRelevantTags(string arg0) => throw new NotImplementedException("SelectRelevantTags: pictures");
     private void Keys24p(object arg0) => throw new NotImplementedException("Keys24p: act on selection");
     private void re() => throw new NotImplementedException("re: act on selection");
     private string[] GetSteamGameEntries() => throw new NotImplementedException("GetSteamGameEntries: artwork download and scan");
