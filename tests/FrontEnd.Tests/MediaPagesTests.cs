@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Xunit;
 
@@ -129,6 +130,69 @@ public class MediaPagesTests
 			Keys(run, "Down", "Return");
 			run.WaitFor(() => run.Log.Contains("Opening eBook: " + run.PathOf("BOOKS/Manual.pdf") + " (2 pages)"), 10, "the PDF was not opened");
 			Assert.True(File.Exists(run.PathOf("DATA/tmppdf-1.png")) && File.Exists(run.PathOf("DATA/tmppdf-2.png")));
+		}
+	}
+
+	// A small media server on this machine: its description and a ContentDirectory whose root holds the folder Films
+	// (id 1) with one video. It answers each Browse from the ObjectID asked for.
+	private static System.Net.HttpListener MediaServer(int port, System.Collections.Generic.List<string> browsed)
+	{
+		var listener = new System.Net.HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		listener.Start();
+		new Thread(() =>
+		{
+			while (listener.IsListening)
+			{
+				System.Net.HttpListenerContext context;
+				try { context = listener.GetContext(); } catch (Exception) { return; }
+				string answer = "<root xmlns=\"urn:schemas-upnp-org:device-1-0\"><device><deviceType>urn:schemas-upnp-org:device:MediaServer:1</deviceType>"
+					+ "<friendlyName>Den</friendlyName><serviceList><service><serviceType>urn:schemas-upnp-org:service:ContentDirectory:1</serviceType>"
+					+ "<controlURL>/control</controlURL></service></serviceList></device></root>";
+				if (context.Request.HttpMethod == "POST")
+				{
+					string id = System.Xml.Linq.XElement.Parse(new StreamReader(context.Request.InputStream).ReadToEnd()).Descendants("ObjectID").First().Value;
+					browsed.Add(id);
+					string children = id == "0" ? "<container id=\"1\" parentID=\"0\"><dc:title>Films</dc:title><upnp:class>object.container</upnp:class></container>"
+						: id == "1" ? "<item id=\"11\" parentID=\"1\"><dc:title>Clip.mp4</dc:title><upnp:class>object.item.videoItem</upnp:class><res>http://127.0.0.1:" + port + "/clip.mp4</res></item>" : "";
+					string didl = "<DIDL-Lite xmlns=\"urn:schemas-upnp-org:metadata-1-0/DIDL-Lite/\" xmlns:dc=\"http://purl.org/dc/elements/1.1/\" xmlns:upnp=\"urn:schemas-upnp-org:metadata-1-0/upnp/\">" + children + "</DIDL-Lite>";
+					answer = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><u:BrowseResponse xmlns:u=\"urn:schemas-upnp-org:service:ContentDirectory:1\"><Result>"
+						+ System.Security.SecurityElement.Escape(didl) + "</Result><NumberReturned>1</NumberReturned><TotalMatches>1</TotalMatches><UpdateID>1</UpdateID></u:BrowseResponse></s:Body></s:Envelope>";
+				}
+				byte[] body = System.Text.Encoding.UTF8.GetBytes(answer);
+				context.Response.ContentType = "text/xml";
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+		}) { IsBackground = true }.Start();
+		return listener;
+	}
+
+	[Fact]
+	public void AMediaServerOnThisMachineIsFoundBrowsedAndItsVideoPlayed()
+	{
+		var browsed = new System.Collections.Generic.List<string>();
+		int port = new Random().Next(20000, 40000);
+		using (System.Net.HttpListener server = MediaServer(port, browsed))
+		using (ProgramRun run = Start("[General]\nShowVideos=True\n"))
+		{
+			string record = run.PathOf("player.txt");
+			Environment.SetEnvironmentVariable("WMPLIB_RECORD", record);
+			Environment.SetEnvironmentVariable("UPNPLIB_DEVICES", "http://127.0.0.1:" + port + "/description.xml");
+			try
+			{
+				OpenMultimedia(run);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("WMPLIB_RECORD", null);
+				Environment.SetEnvironmentVariable("UPNPLIB_DEVICES", null);
+			}
+			// JukeBox, Karaoke, Videos: the server (after Browse all), its folder Films, the video, its page, Play Video.
+			Keys(run, "Down", "Down", "Return", "Down", "Return", "Return", "Return", "Return");
+			run.WaitFor(() => File.Exists(record), 20, "nothing played");
+			Assert.Equal(new[] { "2", "0", "1" }, browsed);
+			Assert.StartsWith("URL http://127.0.0.1:" + port + "/clip.mp4\nplay\n", File.ReadAllText(record));
 		}
 	}
 }
