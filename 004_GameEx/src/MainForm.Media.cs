@@ -225,19 +225,28 @@ public partial class MainForm
     /// <summary>Whether music plays (the viewer then makes no idle exit).</summary>
     private bool IsPlayingMedia() => AppState.oj == 1;
 
-    /// <summary>The viewer's input of a pass: the word left from the last pass is dropped, the next one read.</summary>
+    /// <summary>The viewer's input of a pass: the word it read last pass and did not act on is dropped, the next one
+    /// read (a word RunLoopPass read at the pass's start is kept).</summary>
     private void PollInput(bool arg0)
     {
-        InputState2.bf = "";
+        if (InputState2.bf == viewerWord)
+            InputState2.bf = "";
         qe();
+        viewerWord = InputState2.bf;
     }
 
-    /// <summary>The list is drawn anew (its art too); once the viewer has closed, RunLoop shows the list again.</summary>
+    private string viewerWord = "";
+
+    /// <summary>The list is drawn anew (its art too); once the viewer has closed, RunLoop shows the list again and the
+    /// selection that opened it (AppState.mr, kept while the book was shown) is done.</summary>
     private void Redraw()
     {
         AppState.mo = -20;
         if (!pdfViewerActive)
+        {
             bji = false;
+            AppState.mr = false;
+        }
     }
 
     /// <summary>

@@ -45,7 +45,7 @@ public class MediaPagesTests
 			{
 				db.Open();
 				var command = db.CreateCommand();
-				command.CommandText = "CREATE TABLE MOVIES (NAME TEXT, filepath TEXT, yr TEXT, genre TEXT, Description TEXT);"
+				command.CommandText = "CREATE TABLE IF NOT EXISTS MOVIES (NAME TEXT, filepath TEXT, yr TEXT, genre TEXT, Description TEXT);"
 					+ "INSERT INTO MOVIES VALUES ('Alien', @a, '1979', 'Horror', 'In space.'), ('Brazil', @b, '1985', 'Comedy', 'A clerk.');"
 					+ "INSERT INTO MOVIES VALUES ('Elsewhere', '/nowhere/Elsewhere.avi', '1990', 'Drama', 'Not in a video folder.')";
 				var a = command.CreateParameter(); a.ParameterName = "@a"; a.Value = run.PathOf("VIDEOS/Alien.avi"); command.Parameters.Add(a);
@@ -116,7 +116,7 @@ public class MediaPagesTests
 	}
 
 	[Fact]
-	public void APdfBooksPagesAreMadeAndADamagedOneOpensNothing()
+	public void APdfBooksPagesAreShownUntilBackAndADamagedOneOpensNothing()
 	{
 		using (ProgramRun run = Start("[ebook]\nEnabled=True\nPaths={run}/BOOKS\n"))
 		{
@@ -130,6 +130,10 @@ public class MediaPagesTests
 			Keys(run, "Down", "Return");
 			run.WaitFor(() => run.Log.Contains("Opening eBook: " + run.PathOf("BOOKS/Manual.pdf") + " (2 pages)"), 10, "the PDF was not opened");
 			Assert.True(File.Exists(run.PathOf("DATA/tmppdf-1.png")) && File.Exists(run.PathOf("DATA/tmppdf-2.png")));
+			Keys(run, "Next", "Escape");
+			run.WaitFor(() => !File.Exists(run.PathOf("DATA/tmppdf-1.png")), 10, "BACK did not close the viewer");
+			Thread.Sleep(1500);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Log, "Opening eBook: .*Manual"));
 		}
 	}
 
