@@ -33,6 +33,10 @@ public partial class MainForm
         {
             path = StringUtil.aq(path, 1, StringUtil.ac(path, "\\") - 1);
         }
+        if (StringUtil.af(StringUtil.aj(path), "http") != 1)
+        {
+            path = path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        }
         FileHelper.h("Playing Video: " + title + " (" + path + ")");
         bool created = false;
         Invoke(new Action(() =>
