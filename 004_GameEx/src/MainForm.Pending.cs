@@ -11,7 +11,6 @@ public partial class MainForm
 {
     // Thread entry points and event handlers.
     private void az() => throw new NotImplementedException("az: load a view (thread)");
-    private void bd() => throw new NotImplementedException("bd: the main loop (thread)");
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
     private void UploadWorker() => throw new NotImplementedException("UploadWorker: streaming and upload");
     private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
@@ -20,26 +19,20 @@ public partial class MainForm
     private void ac(object sender, KeyEventArgs e) => throw new NotImplementedException("ac: input remapping for games (keyboard hook)");
 
     private bool s() => throw new NotImplementedException("s: the start (c)");
-    private void wt(bool arg0, bool arg1, string arg2, string arg3, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9) => throw new NotImplementedException("wt: the start (c)");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
     private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
-    private MediaObject[] bb(string arg0) => throw new NotImplementedException("bb: media servers and media items");
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
-    private bool bo() => throw new NotImplementedException("bo: media servers and media items");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool NeedsSystemFont(string text) => ut(text);
     private void ih(bool arg0) => throw new NotImplementedException("ih: act on selection");
-    private void qy(string arg0) => throw new NotImplementedException("qy: load a view (LoadScreen)");
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
-    private bool fl(string arg0) => throw new NotImplementedException("fl: media servers and media items");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
-    private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void rl() => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
@@ -47,17 +40,11 @@ public partial class MainForm
     private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
-    private bool fm(string arg0) => throw new NotImplementedException("fm: media servers and media items");
-    private void hy() => throw new NotImplementedException("hy: media servers and media items");
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
-    private PageImage LoadPageImage(string arg0) => throw new NotImplementedException("LoadPageImage: eBooks and PDF manuals");
-    private void ShowMessage(string arg0) => throw new NotImplementedException("ShowMessage: eBooks and PDF manuals");
-    private void Redraw() => throw new NotImplementedException("Redraw: eBooks and PDF manuals");
     private void ge() => throw new NotImplementedException("ge: navigate lists");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
     private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
-    private MediaObject[] SelectRelevantTags(string arg0) => throw new NotImplementedException("SelectRelevantTags: pictures");
     private void Keys24p(object arg0) => throw new NotImplementedException("Keys24p: act on selection");
     private void re() => throw new NotImplementedException("re: act on selection");
     private bool bl(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("bl: snap and preview video creation");
@@ -83,14 +70,11 @@ public partial class MainForm
     private void ht(ref GameList.GameEntry[] entries) => throw new NotImplementedException("ht: UPnP media servers");
     private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
     private void aw() => throw new NotImplementedException("aw: load a view (LoadScreen)");
-    private void rd(object arg0) => throw new NotImplementedException("rd: load a view (LoadScreen)");
     private void pk(object arg0) => throw new NotImplementedException("pk: load a view (LoadScreen)");
-    private void cw(object arg0) => throw new NotImplementedException("cw: load a view (LoadScreen)");
     private void hn() => throw new NotImplementedException("hn: load a view (LoadScreen)");
     private void sq() => throw new NotImplementedException("sq: load a view (LoadScreen)");
     private void rx() => throw new NotImplementedException("rx: load a view (LoadScreen)");
     private void ry(object arg0) => throw new NotImplementedException("ry: load a view (LoadScreen)");
-    private void ij(object arg0, object arg1, object arg2, string arg3) => throw new NotImplementedException("ij: load a view (LoadScreen)");
     private void av(object arg0) => throw new NotImplementedException("av: load a view (LoadScreen)");
     private void ox(int arg0) => throw new NotImplementedException("ox: load a view (LoadScreen)");
     private void rk() => throw new NotImplementedException("rk: load a view (LoadScreen)");
@@ -99,8 +83,6 @@ public partial class MainForm
     private void wu(bool arg0) => throw new NotImplementedException("wu: load a view (LoadScreen)");
     private void sz() => throw new NotImplementedException("sz: load a view (LoadScreen)");
     private void cz() => throw new NotImplementedException("cz: load a view (LoadScreen)");
-    private void po(bool arg0) => throw new NotImplementedException("po: videos");
-    private void RefreshItems(bool arg0, bool arg1, string arg2) => throw new NotImplementedException("RefreshItems: pictures");
     private void fx() => throw new NotImplementedException("fx: navigate lists (back history)");
     private void kd(bool arg0, bool arg1) => throw new NotImplementedException("kd: navigate lists (back history)");
     private void rb(object arg0) => throw new NotImplementedException("rb: act on selection");
@@ -141,15 +123,6 @@ public partial class MainForm
     private void ul(int arg0) => throw new NotImplementedException("ul: the game list of one emulator");
     private void uk(int arg0) => throw new NotImplementedException("uk: the game list of one emulator");
     private GameList.GameEntry[] ji(int arg0) => throw new NotImplementedException("ji: the game list of one emulator");
-    private void PrepareScreen(bool arg0, bool arg1) => throw new NotImplementedException("PrepareScreen: eBooks and PDF manuals");
-    private bool ShouldExitViewer() => throw new NotImplementedException("ShouldExitViewer: eBooks and PDF manuals");
-    private void BeginFrame() => throw new NotImplementedException("BeginFrame: eBooks and PDF manuals");
-    private void DrawControls(bool arg0, bool arg1, bool arg2, int arg3, int arg4) => throw new NotImplementedException("DrawControls: eBooks and PDF manuals");
-    private void DrawStatus(bool arg0, bool arg1, bool arg2, bool arg3) => throw new NotImplementedException("DrawStatus: eBooks and PDF manuals");
-    private void EndFrame(bool arg0) => throw new NotImplementedException("EndFrame: eBooks and PDF manuals");
-    private void Present(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("Present: eBooks and PDF manuals");
-    private bool IsPlayingMedia() => throw new NotImplementedException("IsPlayingMedia: eBooks and PDF manuals");
-    private void PollInput(bool arg0) => throw new NotImplementedException("PollInput: eBooks and PDF manuals");
     private void ShowLoading(bool arg0) => throw new NotImplementedException("ShowLoading: eBooks and PDF manuals");
     private void ResetSelection(bool arg0) => throw new NotImplementedException("ResetSelection: eBooks and PDF manuals");
     private void BeginListLoad() => throw new NotImplementedException("BeginListLoad: eBooks and PDF manuals");
@@ -173,8 +146,6 @@ public partial class MainForm
     private void PrepareUpload(int arg0) => throw new NotImplementedException("PrepareUpload: load and validate emulators");
     private bool UserCancelled() => throw new NotImplementedException("UserCancelled: load and validate emulators");
     private void LoadMapFile(object arg0) => throw new NotImplementedException("LoadMapFile: load and validate emulators");
-    private void ShowDriveList() => throw new NotImplementedException("ShowDriveList: artwork download and scan");
-    private void ShowFolderList() => throw new NotImplementedException("ShowFolderList: artwork download and scan");
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
     private void mg() => throw new NotImplementedException("mg: the media display");
     private void lu(string arg0, string arg1, string arg2, string arg3, int arg4, object arg5) => throw new NotImplementedException("lu: the main loop (RunLoop)");
@@ -196,12 +167,6 @@ public partial class MainForm
     private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
     private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
     private bool ug() => throw new NotImplementedException("ug: Steam / Uplay / GOG / Epic import");
-    private bool CheckExceptions(string arg0) => throw new NotImplementedException("CheckExceptions: pictures");
-    private bool CheckForAchievementFolder(string arg0) => throw new NotImplementedException("CheckForAchievementFolder: pictures");
-    private void ShowLoadedItems() => throw new NotImplementedException("ShowLoadedItems: pictures");
-    private void BrowseOtherMedia() => throw new NotImplementedException("BrowseOtherMedia: pictures");
-    private void ShowCurrentItems() => throw new NotImplementedException("ShowCurrentItems: pictures");
-    private void ShowTransferFolders() => throw new NotImplementedException("ShowTransferFolders: pictures");
     private int ea(string arg0) => throw new NotImplementedException("ea: streaming and upload");
     private string qx() => throw new NotImplementedException("qx: streaming and upload");
     private string uq(string arg0) => throw new NotImplementedException("uq: streaming and upload");
