@@ -16,11 +16,11 @@ public partial class MainForm
     /// <summary>View 503: the YouTube search of the search text (AppState.rr).</summary>
     private void xm() => SearchDefault();
 
-    /// <summary>The text at url (a web page, the search service's reply).</summary>
+    /// <summary>The text at url (a web page, the search service's reply, the theme repository's list).</summary>
     private string wb(string url)
     {
         using (var client = new WebClient())
-            return client.DownloadString(url);
+            return client.DownloadString(OnlineAddress(url));
     }
 
     /// <summary>The loading state on while a list is fetched (lo ends it).</summary>
