@@ -66,6 +66,7 @@ public partial class MainForm
         {
             GameList.MameList[row].RomName = GameList.k[row].d;
         }
+        GameList.Games = GameList.k;
         FileHelper.h("MAME games loaded: " + lines.Length);
     }
 
