@@ -3,8 +3,8 @@ internal sealed partial class GameList
     public static GameEntry[] i = new GameEntry[ClearedLength + 1]; // the start reads i[1] before any list loads
     public static TItem[] t = new TItem[10051]; // per view number (AppState.te), up to 10050 (BoolParser.ConfigureItemTable)
     /// <summary>The MAME games: BuildGameList (MainForm.4.cs) fills them, the MAME views point them at the list shown
-    /// (RunGame, MainForm.17.cs, reads the selected one), the artwork scan copies them; none before MAME's list is read.</summary>
-    public static GameEntry[] Games = new GameEntry[1];
+    /// (RunGame, MainForm.17.cs, reads the selected one), the artwork scan copies them; empty rows before MAME's list is read.</summary>
+    public static GameEntry[] Games = new GameEntry[ClearedLength + 1];
     public static GameEntry[] Items { get => i; set => i = value; }
     /// <summary>The selected entry of the current list (GameList.q = GameList.i[AppState.oq]).</summary>
     public static GameEntry q;
