@@ -443,20 +443,19 @@ internal partial class ArtworkResolver
 		}
 		if (Strings.Len(path) < 2)
 		{
-			// The cache key is the lowercased text after the last '/'. So 'C:/Games/Roms' and
-			// 'D:/Old/Roms' share the key 'roms' and its cached answer. With no '/', InStrRev
-			// gives 0 and the key is the whole path.
-			LastPath = Strings.LCase(Strings.Mid(path, checked((int)Math.Round(Conversion.Val(Strings.InStrRev(path, "/", -1, CompareMethod.Binary)))) + 1));
+			// The cache key is the whole lowercased path (as on Windows, where the text after the last
+			// '/' of a '\' path is all of it): 'C:/Games/Roms' and 'D:/Old/Roms' keep answers of their own.
+			LastPath = Strings.LCase(path);
 			IsLoaded = false;
 			result = false;
 		}
-		else if (Operators.CompareString(LastPath, Strings.LCase(Strings.Mid(path, checked((int)Math.Round(Conversion.Val(Strings.InStrRev(path, "/", -1, CompareMethod.Binary)))) + 1)), false) == 0)
+		else if (Operators.CompareString(LastPath, Strings.LCase(path), false) == 0)
 		{
 			result = IsLoaded;
 		}
 		else
 		{
-			LastPath = Strings.LCase(Strings.Mid(path, checked((int)Math.Round(Conversion.Val(Strings.InStrRev(path, "/", -1, CompareMethod.Binary)))) + 1));
+			LastPath = Strings.LCase(path);
 			// A path that is not UNC, not a drive path and not a rooted form accepted while
 			// Converter.e() is true is resolved first. If it is still none of these afterwards, it
 			// fails without being remembered as a failure.

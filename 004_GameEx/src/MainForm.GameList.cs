@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 
 // The game list of one emulator (issue 21): what Constants (MainForm.7.cs) calls while it scans the ROM folder, writes
@@ -228,14 +229,19 @@ public partial class MainForm
     /// <summary>
     /// The media display's loader thread (MainForm.3.cs starts it when the entry's art, BackgroundImages.cu, is not
     /// the one shown, AppState.dn): the picture is loaded into the art page of the set the list draws (AppState.qc 1:
-    /// ej, else eg; DisplayConfig's locks guard them against the drawing), the old one released. AppState.ba says the
-    /// load is done.
+    /// ej, else eg; DisplayConfig's locks guard them against the drawing), the old one released, its size fitted to the
+    /// art box (the theme's art rectangle, else the display's base art size) as AppState.mh/mi, the size the media
+    /// display draws it at. AppState.ba says the load is done.
     /// </summary>
     private void ad()
     {
         try
         {
             PageImage art = new PageImage(StringUtil.@as(AppState.dn, "\\", FileHelper.caz), CommandHub.c);
+            Size box = PathConstants.h ? PathConstants.bzw.ab.Size : new Size(226 + Convert.ToInt32(AppState.pm * 0.92), 226 + Convert.ToInt32(AppState.pm * 0.92));
+            double scale = Math.Min(box.Width / (double)art.cnj.a(), box.Height / (double)art.cnj.b());
+            AppState.mh = Convert.ToInt32(art.cnj.a() * scale);
+            AppState.mi = Convert.ToInt32(art.cnj.b() * scale);
             lock (AppState.qc == 1 ? DisplayConfig.c : DisplayConfig.cbn)
             {
                 if (AppState.qc == 1)
@@ -264,6 +270,15 @@ public partial class MainForm
     private void aj(bool reload)
     {
         AppState.af = BackgroundImages.cu;
+    }
+
+    /// <summary>
+    /// RunLoop, once the media display has painted the art (AppState.qe set) at full fade, with the art's width
+    /// (BackgroundImages.t). What it changes besides (the loop's comment: "Background change") is not seen from the code
+    /// at hand, nor read by anything written yet: it changes nothing.
+    /// </summary>
+    private void am(object artWidth)
+    {
     }
 
     /// <summary>

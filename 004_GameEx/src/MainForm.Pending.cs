@@ -270,7 +270,6 @@ public partial class MainForm
     private void jx(bool arg0, bool arg1, bool arg2, bool arg3, int arg4, int arg5, int arg6, bool arg7, bool arg8, bool arg9) => throw new NotImplementedException("jx: the main loop (RunLoop)");
     private void my() => throw new NotImplementedException("my: the main loop (RunLoop)");
     private void qu() => throw new NotImplementedException("qu: the main loop (RunLoop)");
-    private void am(object arg0) => throw new NotImplementedException("am: the main loop (RunLoop)");
     private void bp(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("bp: the main loop (RunLoop)");
     private void kl() => throw new NotImplementedException("kl: the main loop (RunLoop)");
     private void ko() => throw new NotImplementedException("ko: the main loop (RunLoop)");
