@@ -1,4 +1,7 @@
+using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Xunit;
 
@@ -27,20 +30,17 @@ public class GameListTests
 				File.ReadAllLines(run.PathOf("DATA/EMU_1.map")));
 
 			// The list moves; BACK returns to the systems page, where the system with no ROM folder opens its list.
-			run.Key("Down", "End", "Prior", "Escape");
-			Thread.Sleep(3000);
+			PageKeys(run, "Down", "End", "Prior", "Escape");
 			run.Key("Down", "Return");
 			run.WaitFor(() => run.Log.Contains("Emulator from Cache: 2"), 30, "the second system did not open");
 			Assert.False(run.Exited);
 			Assert.DoesNotContain("Exception", run.Log);
 
 			// A second start reads the first system's list back from its cache.
-			run.Key("Escape");
-			Thread.Sleep(3000);
-			run.Key("Escape");
-			Thread.Sleep(3000);
-			run.Key("End", "Return");
-			Thread.Sleep(3000);
+			Settle(run, null);
+			PageKeys(run, "Escape");
+			PageKeys(run, "Escape");
+			PageKeys(run, "End", "Return");
 			run.Key("Return");
 			run.WaitFor(() => run.Exited, 30, "the program did not exit");
 			File.Delete(run.PathOf("log/log.txt"));
@@ -50,12 +50,49 @@ public class GameListTests
 		}
 	}
 
-	// A page change fades the list out and loads the page: the keys wait for it.
 	private static void OpenFirstSystem(ProgramRun run)
 	{
-		Thread.Sleep(2000);
-		run.Key("Down", "Return");
-		Thread.Sleep(3000);
-		run.Key("Down", "Down", "Return");
+		Settle(run, null);
+		PageKeys(run, "Down", "Return");
+		PageKeys(run, "Down", "Down", "Return");
+	}
+
+	// A page change fades the list out, loads the page and fades it in: the keys wait until the screen has changed
+	// and then stays the same, not blank, for a second.
+	private static void PageKeys(ProgramRun run, params string[] keys)
+	{
+		string before = Screen();
+		run.Key(keys);
+		Settle(run, before);
+	}
+
+	private static void Settle(ProgramRun run, string before)
+	{
+		string last = null;
+		int still = 0;
+		run.WaitFor(() =>
+		{
+			Thread.Sleep(300);
+			string now = Screen();
+			still = now != null && now == last && now != before ? still + 1 : 0;
+			last = now;
+			return still >= 3;
+		}, 60, "the page did not settle");
+	}
+
+	// The screen, scaled down, as a hash; null while it is one colour (a fade's blank screen).
+	private static string Screen()
+	{
+		using (var import = Process.Start(new ProcessStartInfo("import", "-window root -resize 10% -depth 8 rgb:-") { UseShellExecute = false, RedirectStandardOutput = true }))
+		using (var bytes = new MemoryStream())
+		{
+			import.StandardOutput.BaseStream.CopyTo(bytes);
+			import.WaitForExit();
+			byte[] pixels = bytes.ToArray();
+			if (pixels.Length < 3 || Enumerable.Range(0, pixels.Length / 3).All(pixel => pixels[pixel * 3] == pixels[0] && pixels[pixel * 3 + 1] == pixels[1] && pixels[pixel * 3 + 2] == pixels[2]))
+				return null;
+			using (var md5 = System.Security.Cryptography.MD5.Create())
+				return Convert.ToBase64String(md5.ComputeHash(pixels));
+		}
 	}
 }
