@@ -251,7 +251,6 @@ public partial class MainForm
     private void LoadShortcuts(int arg0) => throw new NotImplementedException("LoadShortcuts: load and validate emulators");
     private void LoadArcadePcGames(int arg0) => throw new NotImplementedException("LoadArcadePcGames: load and validate emulators");
     private void CreateHiScoreReader() => throw new NotImplementedException("CreateHiScoreReader: load and validate emulators");
-    private void StopPlayback(bool arg0) => throw new NotImplementedException("StopPlayback: load and validate emulators");
     private void ImportHiScore(string arg0, bool arg1, ref bool arg2) => throw new NotImplementedException("ImportHiScore: load and validate emulators");
     private DateTime ToDateTime(object arg0) => throw new NotImplementedException("ToDateTime: load and validate emulators");
     private void PrepareUpload(int arg0) => throw new NotImplementedException("PrepareUpload: load and validate emulators");

@@ -31,6 +31,21 @@ public partial class MainForm : Form
     }
 
     /// <summary>
+    /// What plays is stopped while the lists load (SuspendPlayback, the high score import): the video the media display
+    /// plays, stopped as it stops it for an entry with no art. The flag is the video player's restart
+    /// (LibVlcVideoPlayer.StopPlayback); nothing here restarts it.
+    /// </summary>
+    private void StopPlayback(bool restart)
+    {
+        if (StringUtil.f(VideoLibrary.c()))
+        {
+            VideoLibrary.d();
+            VideoLibrary.g();
+            VideoLibrary.f();
+        }
+    }
+
+    /// <summary>
     /// The end of a validation that suspended playback: the renderer's command 6, turned off by SuspendPlayback, is
     /// turned on again. Nothing in the code at hand shows a call that restarts what StopPlayback(true) stopped.
     /// </summary>
