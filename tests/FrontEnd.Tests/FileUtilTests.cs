@@ -114,6 +114,10 @@ public class FileUtilTests : System.IDisposable
 		string missing = Path.Combine(folder, "none");
 		Assert.True(FileUtil.t(ref present));
 		Assert.False(FileUtil.t(ref missing));
+		// Each folder has its own answer: a missing ".../none/snap" does not refuse an existing ".../snap".
+		string missingSnap = Path.Combine(folder, "none", "snap"), snap = Directory.CreateDirectory(Path.Combine(folder, "snap")).FullName;
+		Assert.False(FileUtil.t(ref missingSnap));
+		Assert.True(FileUtil.t(ref snap));
 		Assert.True(FileUtil.bc(ref file));
 		string missingFile = Path.Combine(folder, "none.exe");
 		Assert.False(FileUtil.bc(ref missingFile));
