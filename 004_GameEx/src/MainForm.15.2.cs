@@ -38,10 +38,10 @@ public partial class MainForm : Form
 		// neither, and the neither case goes to the command dispatch after the loop.
 		while (true)
 		{
-			// View 2010 is handed entirely to sn() on every pass.
+			// View 2010 is handed entirely to sm() (build B wrote sn, A's letters less one) on every pass.
 			if (AppState.te == 2010)
 			{
-				sn();
+				sm();
 				return;
 			}
 			// Both values are captured before any handler runs. Later branches that still read

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+// Favourites, most and last played, rating, statistics, search and removing a game (issue 24): the search page (view
+// 2010, its results 2011 and the cached searches DATA\Search_*_Cache_*), written from their callers.
+public partial class MainForm
+{
+    /// <summary>The search page's kinds, AppState.oz 1 to 4, as the menu view opens them (ProcessNavigation).</summary>
+    private static string[] SearchKinds() => new[] { Resources.DefaultStrings.cs, Resources.DefaultStrings.SearchMedia, Resources.DefaultStrings.SearchMusic, Resources.DefaultStrings.SearchYouTube };
+
+    /// <summary>
+    /// The search page's pass (HandleSelection hands view 2010 to it on every pass; build B's sn, A's sm as B's to is
+    /// A's tn): a letter or digit is added to the criteria (AppState.rr), DELETE takes the last one off, UP and DOWN
+    /// choose the kind of search (AppState.oz) and ENTER opens its results as the menu view does (oz 1 games 2011, 2
+    /// media 2012, 3 music 2013, 4 YouTube 2014, or 2015 without FlagHolder.a).
+    /// </summary>
+    private void sm()
+    {
+        string key = InputState2.bf ?? "";
+        string text = StringUtil.ba(AppState.rr ?? "");
+        if (AppState.oz < 1 || AppState.oz > 4)
+        {
+            AppState.oz = 1;
+        }
+        if (key.Length == 1 && char.IsLetterOrDigit(key[0]))
+        {
+            AppState.rr = text + key;
+        }
+        else if (key == "DELETE" && text.Length > 0)
+        {
+            AppState.rr = text.Substring(0, text.Length - 1);
+        }
+        else if (key == "UP" && AppState.oz > 1)
+        {
+            AppState.oz--;
+        }
+        else if (key == "DOWN" && AppState.oz < 4)
+        {
+            AppState.oz++;
+        }
+        else if (key == "ENTER" && text != "")
+        {
+            iq(AppState.oz == 4 && !FlagHolder.a ? 2015 : 2010 + AppState.oz, true, false, true);
+            AppState.pc = "SEARCH";
+            AppState.la = AppState.pc;
+        }
+        InputState2.bf = "";
+    }
+
+    /// <summary>UpdateLayout's view 2010 (no list drawn): in the title glyphs, the criteria typed, then the kinds of search, the chosen one marked.</summary>
+    private void sl()
+    {
+        int rowHeight = Math.Max(atp.Height, 20);
+        uw(atp.X, atp.Y, Resources.DefaultStrings.bv + ": " + StringUtil.ba(AppState.rr ?? "") + "_", false, false, 0, 0);
+        string[] kinds = SearchKinds();
+        for (int kind = 1; kind <= kinds.Length; kind++)
+        {
+            uw(atp.X, atp.Y + (kind + 1) * rowHeight, (kind == AppState.oz ? "> " : "   ") + kinds[kind - 1], false, false, 0, 0);
+        }
+    }
+
+    /// <summary>
+    /// The games search (view 2011): every enabled emulator's list (Constants with the criteria as its search text)
+    /// and the MAME games whose titles hold the criteria, in one list; with none, the no-games row.
+    /// </summary>
+    private void sp()
+    {
+        string text = StringUtil.ba(AppState.rr ?? "");
+        List<GameList.GameEntry> found = new List<GameList.GameEntry>();
+        for (int row = 1; GameList.k != null && row <= StringUtil.bl(GameList.k) && HasText(GameList.k[row].e); row++)
+        {
+            if (GameList.k[row].e.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                found.Add(GameList.k[row]);
+            }
+        }
+        for (int emulator = 1; emulator <= EmulatorRegistry.LastSection; emulator++)
+        {
+            if (!EmulatorRegistry.bf[emulator].Enabled || !HasText(EmulatorRegistry.bf[emulator].Title))
+            {
+                continue;
+            }
+            Constants(false, emulator, "", "", text, "");
+            for (int row = 1; row <= AppState.oo && HasText(GameList.i[row].d); row++)
+            {
+                GameList.i[row].s = "[EMU]";
+                found.Add(GameList.i[row]);
+            }
+        }
+        GameList.a();
+        if (found.Count == 0)
+        {
+            GameList.i[1].e = Resources.DefaultStrings.hs;
+            GameList.i[1].d = "";
+            AppState.oo = 1;
+            return;
+        }
+        if (found.Count >= StringUtil.bl(GameList.i))
+        {
+            GameList.i = new GameList.GameEntry[found.Count + 2];
+        }
+        found.CopyTo(GameList.i, 1);
+        AppState.oo = found.Count;
+    }
+
+    /// <summary>A list written as a file (a cached search, DATA\Search_*_Cache_*): a line an entry, its name, caption, tag,
+    /// emulator, source and list emulator, tab-separated (LastList.txt's first four).</summary>
+    private void iu(object path)
+    {
+        string[] lines = new string[AppState.oo];
+        for (int i = 1; i <= AppState.oo && i <= StringUtil.bl(GameList.i); i++)
+        {
+            GameList.GameEntry entry = GameList.i[i];
+            lines[i - 1] = entry.d + "\t" + entry.e + "\t" + entry.p + "\t" + entry.u + "\t" + entry.s + "\t" + entry.ac;
+        }
+        File.WriteAllLines(StringUtil.@as(path.ToString(), "\\", FileHelper.caz), lines);
+    }
+
+    /// <summary>A list read back from a file iu or it wrote (a cached search; the start's DATA\LastList.txt) into GameList.i.</summary>
+    private void ir(object path)
+    {
+        string[] lines = File.ReadAllLines(StringUtil.@as(path.ToString(), "\\", FileHelper.caz));
+        GameList.a();
+        if (lines.Length >= StringUtil.bl(GameList.i))
+        {
+            GameList.i = new GameList.GameEntry[lines.Length + 2];
+        }
+        for (int i = 1; i <= lines.Length; i++)
+        {
+            string[] fields = (lines[i - 1] + "\t\t\t\t\t").Split('\t');
+            GameList.i[i].d = fields[0];
+            GameList.i[i].e = fields[1];
+            GameList.i[i].p = fields[2];
+            int.TryParse(fields[3], out GameList.i[i].u);
+            GameList.i[i].s = fields[4];
+            int.TryParse(fields[5], out GameList.i[i].ac);
+        }
+        AppState.oo = lines.Length;
+    }
+
+    /// <summary>A view loaded again on BACK: the selection it had (build B's py, SyncSelectionFromTrack).</summary>
+    private void px() => SyncSelectionFromTrack();
+}
