@@ -88,6 +88,58 @@ public partial class MainForm
                 found.Add(GameList.i[row]);
             }
         }
+        ShowFound(found);
+    }
+
+    /// <summary>
+    /// The Favorites page (view 0 with AppState.pc "FAV", which hh loads): the MAME games marked favourite (GameList.k's v)
+    /// and the favourites of DATA\data.db3 (Favorite=1) of each enabled emulator, system after system, each its
+    /// source, emulator and file as the page's DELETE removes them (RunLoop: "[EMU]" rows by u and p); with none, the
+    /// no-games row. False when the page shown is not the Favorites page.
+    /// </summary>
+    private bool FavouritesList()
+    {
+        if (StringCompare.a(StringUtil.aj(AppState.pc ?? ""), "fav", false) != 0)
+        {
+            return false;
+        }
+        List<GameList.GameEntry> found = new List<GameList.GameEntry>();
+        for (int row = 1; GameList.k != null && row <= StringUtil.bl(GameList.k) && HasText(GameList.k[row].e); row++)
+        {
+            if (GameList.k[row].v)
+            {
+                found.Add(GameList.k[row]);
+            }
+        }
+        System.Data.DataTable favourites = DatabaseQuery.GetFavoriteEmuRoms();
+        for (int emulator = 1; emulator <= EmulatorRegistry.LastSection; emulator++)
+        {
+            if (!EmulatorRegistry.bf[emulator].Enabled)
+            {
+                continue;
+            }
+            List<GameList.GameEntry> games = new List<GameList.GameEntry>();
+            foreach (System.Data.DataRow row in favourites.Select("EmuNumber=" + emulator))
+            {
+                GameList.GameEntry entry = default(GameList.GameEntry);
+                entry.p = row["RomFile"].ToString();
+                entry.d = Path.GetFileNameWithoutExtension(entry.p);
+                entry.e = GetGameTitle(emulator, entry.p, false);
+                entry.s = "[EMU]";
+                entry.u = emulator;
+                entry.ac = emulator;
+                games.Add(entry);
+            }
+            games.Sort((x, y) => string.Compare(x.e, y.e, StringComparison.OrdinalIgnoreCase));
+            found.AddRange(games);
+        }
+        ShowFound(found);
+        return true;
+    }
+
+    /// <summary>A list found (the games search, the Favorites page) into GameList.i from slot 1; with none, the no-games row.</summary>
+    private static void ShowFound(List<GameList.GameEntry> found)
+    {
         GameList.a();
         if (found.Count == 0)
         {
@@ -102,6 +154,24 @@ public partial class MainForm
         }
         found.CopyTo(GameList.i, 1);
         AppState.oo = found.Count;
+    }
+
+    /// <summary>A game's title in its emulator's list cache (DATA\EMU_n.map: its file, then its title in quotes), else its
+    /// file's name without the extension.</summary>
+    private string GetGameTitle(int emulator, string romFile, bool unused)
+    {
+        string map = StringUtil.@as(AppState.car + "\\DATA\\EMU_" + emulator + ".map", "\\", FileHelper.caz);
+        if (File.Exists(map))
+        {
+            foreach (string line in File.ReadAllLines(map))
+            {
+                if (line.StartsWith(romFile + " \"", StringComparison.OrdinalIgnoreCase))
+                {
+                    return line.Substring(romFile.Length + 2).TrimEnd('"');
+                }
+            }
+        }
+        return Path.GetFileNameWithoutExtension(romFile);
     }
 
     /// <summary>A list written as a file (a cached search, DATA\Search_*_Cache_*): a line an entry, its name, caption, tag,

@@ -281,7 +281,6 @@ public partial class MainForm
     private bool IsAlternateSourceAvailable() => throw new NotImplementedException("IsAlternateSourceAvailable: eBooks and PDF manuals");
     private string GetRomFolder(string arg0, int arg1) => throw new NotImplementedException("GetRomFolder: eBooks and PDF manuals");
     private string FindRomFile(string arg0, int arg1) => throw new NotImplementedException("FindRomFile: eBooks and PDF manuals");
-    private string GetGameTitle(int arg0, string arg1, bool arg2) => throw new NotImplementedException("GetGameTitle: eBooks and PDF manuals");
     private void EndListLoad() => throw new NotImplementedException("EndListLoad: eBooks and PDF manuals");
     private string qk(int arg0) => throw new NotImplementedException("qk: navigate lists");
     private bool vt() => throw new NotImplementedException("vt: the start (c)");

@@ -104,6 +104,10 @@ public partial class MainForm
         {
             hi(filter, subFilter, search, rebuild, keepSelection);
         }
+        if (FavouritesList())
+        {
+            return;
+        }
         if (!MameConfigured() || StringUtil.bl(GameList.k) < 1 || StringCompare.a(GameList.k[1].e, "", false) == 0)
         {
             GameList.a();
