@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 
 // Favourites, most and last played, rating, statistics, search and removing a game (issue 24): the search page (view
 // 2010, its results 2011 and the cached searches DATA\Search_*_Cache_*), written from their callers.
@@ -111,7 +114,7 @@ public partial class MainForm
                 found.Add(GameList.k[row]);
             }
         }
-        System.Data.DataTable favourites = DatabaseQuery.GetFavoriteEmuRoms();
+        DataTable favourites = DatabaseQuery.GetFavoriteEmuRoms();
         for (int emulator = 1; emulator <= EmulatorRegistry.LastSection; emulator++)
         {
             if (!EmulatorRegistry.bf[emulator].Enabled)
@@ -119,7 +122,7 @@ public partial class MainForm
                 continue;
             }
             List<GameList.GameEntry> games = new List<GameList.GameEntry>();
-            foreach (System.Data.DataRow row in favourites.Select("EmuNumber=" + emulator))
+            foreach (DataRow row in favourites.Select("EmuNumber=" + emulator))
             {
                 GameList.GameEntry entry = default(GameList.GameEntry);
                 entry.p = row["RomFile"].ToString();
@@ -211,4 +214,130 @@ public partial class MainForm
 
     /// <summary>A view loaded again on BACK: the selection it had (build B's py, SyncSelectionFromTrack).</summary>
     private void px() => SyncSelectionFromTrack();
+
+    /// <summary>
+    /// Statistics (B's ih, before the list is replaced by the statistics pages) and the genre lists before they load.
+    /// Nothing in the code at hand shows what it does: no state is read after it that nothing else sets.
+    /// </summary>
+    private void ih(bool value)
+    {
+    }
+
+    /// <summary>
+    /// "Writing Stats" under build B's name (A's tn, after a Daphne game); with makePages (the Statistics entry, no game)
+    /// the statistics pages DATA\Stats_1.png to Stats_3.png are drawn from DATA\data.db3 instead: the totals and each
+    /// system's, the most played and the last played games.
+    /// </summary>
+    private void to(DateTime started, string romName, string text, int emulator, bool first, bool makePages)
+    {
+        if (!makePages)
+        {
+            tn(started, romName, text, emulator, first, makePages);
+            return;
+        }
+        DataTable totals = Database.QueryTable(ref DbSettings.Connection, "Select EmuNumber, Count(*), Sum(TimesPlayed), Sum(MinutesPlayed), Sum(Favorite=1) from [DATA] Where TimesPlayed>0 Or Favorite=1 Group by EmuNumber");
+        List<string> lines = new List<string>();
+        long games = 0, plays = 0, favourites = 0;
+        double minutes = 0;
+        foreach (DataRow row in totals.Rows)
+        {
+            games += Convert.ToInt64(row[1]);
+            plays += Convert.ToInt64(row[2]);
+            minutes += Convert.ToDouble(row[3]);
+            favourites += Convert.ToInt64(row[4]);
+            lines.Add(SystemName(Convert.ToInt32(row[0])) + ": " + row[1] + " games, " + row[2] + " plays, " + row[4] + " favourites");
+        }
+        lines.InsertRange(0, new[] { "Games: " + games, "Times played: " + plays, "Hours played: " + (minutes / 60).ToString("0.0"), "Favourites: " + favourites, "" });
+        WriteStatisticsPage(1, Resources.DefaultStrings.cq, lines);
+        WriteStatisticsPage(2, Resources.DefaultStrings.kw, StatisticsRows("Select EmuNumber, RomFile, TimesPlayed from [DATA] Where TimesPlayed>0 Order by TimesPlayed Desc Limit 15"));
+        WriteStatisticsPage(3, Resources.DefaultStrings.ky, StatisticsRows("Select EmuNumber, RomFile, LastPlayed from [DATA] Where Not LastPlayed is Null Order by LastPlayed Desc Limit 15"));
+    }
+
+    /// <summary>A statistics page's lines: the third column of each game, then its title and system.</summary>
+    private List<string> StatisticsRows(string sql)
+    {
+        List<string> lines = new List<string>();
+        foreach (DataRow row in Database.QueryTable(ref DbSettings.Connection, sql).Rows)
+        {
+            int emulator = Convert.ToInt32(row[0]);
+            string value = row[2] is DateTime played ? played.ToString("yyyy-MM-dd HH:mm") : row[2].ToString();
+            lines.Add(value + "   " + (emulator == 0 || emulator == 1000 ? row[1].ToString() : GetGameTitle(emulator, row[1].ToString(), false)) + " (" + SystemName(emulator) + ")");
+        }
+        return lines;
+    }
+
+    private static string SystemName(int emulator) => emulator == 0 ? "MAME" : emulator == 1000 ? "Daphne" : emulator < StringUtil.bl(EmulatorRegistry.bf) && HasText(EmulatorRegistry.bf[emulator].Title) ? EmulatorRegistry.bf[emulator].Title : "Emulator " + emulator;
+
+    /// <summary>One statistics page, the screen's size: its caption, then its lines.</summary>
+    private static void WriteStatisticsPage(int page, string caption, List<string> lines)
+    {
+        int width = Math.Max(AppState.fd, 640), height = Math.Max(AppState.fc, 480);
+        using (Bitmap image = new Bitmap(width, height))
+        using (Graphics graphics = Graphics.FromImage(image))
+        using (Font captionFont = new Font(FontFamily.GenericSansSerif, height / 20f, FontStyle.Bold, GraphicsUnit.Pixel))
+        using (Font font = new Font(FontFamily.GenericSansSerif, height / 32f, GraphicsUnit.Pixel))
+        {
+            graphics.Clear(Color.Black);
+            graphics.DrawString(caption, captionFont, Brushes.White, width / 16f, height / 16f);
+            for (int line = 0; line < lines.Count; line++)
+            {
+                graphics.DrawString(lines[line], font, Brushes.White, width / 16f, height / 6f + line * height / 24f);
+            }
+            image.Save(StringUtil.@as(AppState.car + "\\DATA\\Stats_" + page + ".png", "\\", FileHelper.caz), System.Drawing.Imaging.ImageFormat.Png);
+        }
+    }
+
+    /// <summary>
+    /// The pages of the list (GameList.i's d, an image each, from AppState.oq to AppState.oo) shown full screen until
+    /// BACK or HOME (B's rj; the Statistics entry, which restores the list after it): RIGHT, DOWN or ENTER shows the next,
+    /// LEFT or UP the one before.
+    /// </summary>
+    private void rj(bool modal)
+    {
+        nx();
+        PageImage image = null;
+        int shown = -1;
+        // Mono's DoEvents hands a key to the window's KeyDown, not to ProcessCmdKey as the main loop's message loop does: a
+        // key not yet held (ProcessCmdKey holds it first where it runs) goes to the key decoder here.
+        KeyEventHandler keyDown = (sender, e) => { if (InputState.ax((int)e.KeyCode & 255) == 0) KeyDecoder.KeyDown(e.KeyCode); };
+        KeyDown += keyDown;
+        try
+        {
+            while (true)
+            {
+                ed();
+                qe();
+                string key = InputState2.bf ?? "";
+                nx();
+                if (key == "BACK" || key == "HOME" || !Visible)
+                {
+                    break;
+                }
+                if ((key == "RIGHT" || key == "DOWN" || key == "ENTER") && AppState.oq < AppState.oo)
+                {
+                    AppState.oq++;
+                }
+                if ((key == "LEFT" || key == "UP") && AppState.oq > 1)
+                {
+                    AppState.oq--;
+                }
+                if (shown != AppState.oq)
+                {
+                    image?.Dispose();
+                    image = new PageImage(StringUtil.@as(GameList.i[AppState.oq].d, "\\", FileHelper.caz), CommandHub.c);
+                    shown = AppState.oq;
+                    FileHelper.h("Showing " + GameList.i[AppState.oq].e);
+                }
+                ka(false, false, false);
+                image.q(new RectangleF(0, 0, AppState.fd, AppState.fc), 255);
+                tf(false, false, false, false);
+                vq(30);
+            }
+        }
+        finally
+        {
+            KeyDown -= keyDown;
+            image?.Dispose();
+        }
+    }
 }

@@ -61,7 +61,6 @@ public partial class MainForm
     private void jd() => throw new NotImplementedException("jd: the game list of one emulator");
     private int iw(string arg0) => throw new NotImplementedException("iw: the game list of one emulator");
     private string wf(string arg0) => throw new NotImplementedException("wf: the game list of one emulator");
-    private void ih(bool arg0) => throw new NotImplementedException("ih: act on selection");
     private void sv() => throw new NotImplementedException("sv: act on selection");
     private bool nw() => throw new NotImplementedException("nw: launch a Daphne game");
     private void hm() => throw new NotImplementedException("hm: the start (c)");
@@ -139,7 +138,6 @@ public partial class MainForm
     private void gt(Socket arg0, byte[] arg1) => throw new NotImplementedException("gt: the phone / web remote");
     private Bitmap hc(int arg0, int arg1, string arg2, bool arg3) => throw new NotImplementedException("hc: the phone / web remote");
     private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
-    private void to(DateTime arg0, string arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("to: act on selection");
     private object rt(string arg0, object arg1, bool arg2) => throw new NotImplementedException("rt: launch a Daphne game");
     private void tc() => throw new NotImplementedException("tc: launch a Daphne game");
     private void pe() => throw new NotImplementedException("pe: launch a Daphne game");
@@ -238,7 +236,6 @@ public partial class MainForm
     private void gs(Socket arg0, string arg1) => throw new NotImplementedException("gs: the phone / web remote");
     private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
     private void qq() => throw new NotImplementedException("qq: act on selection");
-    private void rj(bool arg0) => throw new NotImplementedException("rj: act on selection");
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
