@@ -779,7 +779,7 @@ public partial class MainForm : Form
                 int emuNumber = Conversions.ToInteger(dataRow["EmuNumber"]);
                 string text = dataRow["RomFile"].ToString();
                 GameList.GameEntry olist = default(GameList.GameEntry);
-                olist.RomName = "";
+                olist.d = "";
                 bool flag = false;
                 // Emulator number 1000 always passes the availability check. Whether the entry
                 // actually gets filled depends on the Daphne settings below.
@@ -792,7 +792,7 @@ public partial class MainForm : Form
                     // Number 0 marks a MAME game, which counts as available only if a match is
                     // found in the loaded MAME list.
                     olist = this.FindMameGame(text);
-                    if (StringCompare.Compare(olist.RomName, "", false) != 0)
+                    if (StringCompare.Compare(olist.d, "", false) != 0)
                     {
                         flag = true;
                     }
@@ -852,71 +852,71 @@ public partial class MainForm : Form
                     // last-played list.
                     if (!LaunchFlags.FromShortcut & !LaunchFlags.FromCommandLine)
                     {
-                        GameList.Items[num].Tag = "-|-Last-|-";
+                        GameList.Items[num].r = "-|-Last-|-";
                     }
                     if (emuNumber == 0)
                     {
-                        GameList.Items[num].Kind = "ISLIST";
+                        GameList.Items[num].z = "ISLIST";
                         // The whole found MAME entry replaces the slot, so fields set before this
                         // line are overwritten.
                         GameList.Items[num] = olist;
-                        GameList.Items[num].Source = "[MAME]";
+                        GameList.Items[num].s = "[MAME]";
                         GameList.Items[num].TimesPlayed = Conversions.ToInteger(dataRow["TimesPlayed"]);
                         if (AppState.CleanMameNames)
                         {
-                            this.CleanTitle(ref GameList.Items[num].Title);
+                            this.CleanTitle(ref GameList.Items[num].e);
                         }
                     }
                     else if (emuNumber == 1000)
                     {
                         if (EmulatorRegistry.DaphneEnabled && !EmulatorRegistry.DaphneHidden)
                         {
-                            GameList.Items[num].Source = "[DAPHNE]";
-                            GameList.Items[num].RomName = ConfigReader.Read("daphne", "RomName_" + text, "");
-                            GameList.Items[num].Title = ConfigReader.Read("daphne", "GameName_" + text, "");
-                            GameList.Items[num].Options = ConfigReader.Read("daphne", "GameOptions_" + text, "");
-                            GameList.Items[num].RomFile = text;
+                            GameList.Items[num].s = "[DAPHNE]";
+                            GameList.Items[num].d = ConfigReader.Read("daphne", "RomName_" + text, "");
+                            GameList.Items[num].e = ConfigReader.Read("daphne", "GameName_" + text, "");
+                            GameList.Items[num].i = ConfigReader.Read("daphne", "GameOptions_" + text, "");
+                            GameList.Items[num].p = text;
                             GameList.Items[num].TimesPlayed = Conversions.ToInteger(dataRow["TimesPlayed"]);
-                            GameList.Items[num].EmuNumber = emuNumber;
-                            GameList.Items[num].EmulatorIndex = emuNumber;
+                            GameList.Items[num].u = emuNumber;
+                            GameList.Items[num].ac = emuNumber;
                             if (AppState.CleanEmuNames)
                             {
-                                this.CleanTitle(ref GameList.Items[num].Title);
+                                this.CleanTitle(ref GameList.Items[num].e);
                             }
                         }
                     }
                     else
                     {
-                        GameList.Items[num].Title = "";
-                        GameList.Items[num].Title = this.GetGameTitle(emuNumber, text, false);
-                        GameList.Items[num].Source = "[EMU]";
-                        GameList.Items[num].RomFile = text;
+                        GameList.Items[num].e = "";
+                        GameList.Items[num].e = this.GetGameTitle(emuNumber, text, false);
+                        GameList.Items[num].s = "[EMU]";
+                        GameList.Items[num].p = text;
                         if (StringUtil.InStrRev(text, ".") > 1)
                         {
                             // RomName is the file name without its last extension, so "pacman.zip"
                             // becomes "pacman". A name whose only dot is the first character is
                             // kept as it is.
-                            GameList.Items[num].RomName = StringUtil.Mid(text, 1, StringUtil.InStrRev(text, ".") - 1);
+                            GameList.Items[num].d = StringUtil.Mid(text, 1, StringUtil.InStrRev(text, ".") - 1);
                         }
                         else
                         {
-                            GameList.Items[num].RomName = text;
+                            GameList.Items[num].d = text;
                         }
                         GameList.Items[num].TimesPlayed = Conversions.ToInteger(dataRow["TimesPlayed"]);
-                        GameList.Items[num].EmuNumber = emuNumber;
-                        GameList.Items[num].EmulatorIndex = emuNumber;
+                        GameList.Items[num].u = emuNumber;
+                        GameList.Items[num].ac = emuNumber;
                         if (!EmulatorRegistry.Emulators[emuNumber].UseCustomNames || StringCompare.Compare(EmulatorRegistry.Emulators[emuNumber].NameFile, "", false) == 0)
                         {
                             if (AppState.CleanEmuNames)
                             {
-                                this.CleanTitle(ref GameList.Items[num].Title);
+                                this.CleanTitle(ref GameList.Items[num].e);
                             }
                         }
                     }
-                    AppState.ListCount = num;
+                    AppState.oo = num;
                     // The slot advances only when a title was found, so a row without a title gets
                     // overwritten by the next one.
-                    if (StringCompare.Compare(GameList.Items[num].Title, "", false) != 0)
+                    if (StringCompare.Compare(GameList.Items[num].e, "", false) != 0)
                     {
                         num++;
                     }
@@ -934,12 +934,12 @@ public partial class MainForm : Form
         this.EndListLoad();
         // An empty first title means no row survived, so a single placeholder entry with an empty
         // RomName is shown instead.
-        if (StringCompare.Compare(GameList.Items[1].Title, "", false) == 0)
+        if (StringCompare.Compare(GameList.Items[1].e, "", false) == 0)
         {
             GameList.Clear();
-            GameList.Items[1].Title = Resources.DefaultStrings.NoGamesText;
-            GameList.Items[1].RomName = "";
-            AppState.ListCount = 1;
+            GameList.Items[1].e = Resources.DefaultStrings.hs;
+            GameList.Items[1].d = "";
+            AppState.oo = 1;
         }
         else
         {
@@ -954,32 +954,32 @@ public partial class MainForm : Form
                 // Stops at 199 entries, or at six when a is true.
                 if (num3 <= 199 && (!a || num3 <= 6))
                 {
-                    if (StringCompare.Compare(GameList.Items[num].Title, "", false) != 0)
+                    if (StringCompare.Compare(GameList.Items[num].e, "", false) != 0)
                     {
-                        if (StringCompare.Compare(GameList.Items[num].Source, "[MAME]", false) == 0)
+                        if (StringCompare.Compare(GameList.Items[num].s, "[MAME]", false) == 0)
                         {
-                            int cp2 = StringUtil.UBound(GameList.MameGames);
+                            int cp2 = StringUtil.UBound(GameList.k);
                             num2 = 1;
                             // The MAME list ends at its first empty title. The match on RomName
                             // ignores case and picks up the full MAME entry rather than the copy
                             // built above.
                             while (num2 <= cp2)
                             {
-                                if (StringCompare.Compare(GameList.MameGames[num2].Title, "", false) == 0)
+                                if (StringCompare.Compare(GameList.k[num2].e, "", false) == 0)
                                 {
                                     break;
                                 }
-                                if (StringCompare.Compare(StringUtil.Lower(GameList.MameGames[num2].RomName), StringUtil.Lower(GameList.Items[num].RomName), false) == 0)
+                                if (StringCompare.Compare(StringUtil.Lower(GameList.k[num2].d), StringUtil.Lower(GameList.Items[num].d), false) == 0)
                                 {
-                                    array2[num3] = GameList.MameGames[num2];
+                                    array2[num3] = GameList.k[num2];
                                     // Titles get their position number, such as "3. Title", in the
                                     // order the database returned the rows.
-                                    array2[num3].Title = num3.ToString() + ". " + array2[num3].Title;
+                                    array2[num3].e = num3.ToString() + ". " + array2[num3].e;
                                     if (a)
                                     {
-                                        array2[num3].Tag = "-|-LastConsole-|-";
+                                        array2[num3].r = "-|-LastConsole-|-";
                                     }
-                                    array2[num3].Source = "[MAME]";
+                                    array2[num3].s = "[MAME]";
                                     num3++;
                                     break;
                                 }
@@ -989,10 +989,10 @@ public partial class MainForm : Form
                         else
                         {
                             array2[num3] = GameList.Items[num];
-                            array2[num3].Title = num3.ToString() + ". " + array2[num3].Title;
+                            array2[num3].e = num3.ToString() + ". " + array2[num3].e;
                             if (a)
                             {
-                                array2[num3].Tag = "-|-LastConsole-|-";
+                                array2[num3].r = "-|-LastConsole-|-";
                             }
                             num3++;
                         }
@@ -1011,7 +1011,7 @@ public partial class MainForm : Form
             num = 1;
             while (num <= num4)
             {
-                AppState.ListCount = num;
+                AppState.oo = num;
                 GameList.Items[num] = array2[num];
                 num++;
             }

@@ -340,4 +340,92 @@ public partial class MainForm
             image?.Dispose();
         }
     }
+
+    /// <summary>
+    /// The Most Played page (view 800): the games DATA\data.db3 counts more than three plays of (the port's
+    /// GetMostPlayed), most played first, of MAME's list and the enabled emulators, each numbered as the Last Played
+    /// page numbers its games; with none, the no-games row.
+    /// </summary>
+    private void rk()
+    {
+        DataTable played = DatabaseQuery.GetMostPlayed();
+        List<GameList.GameEntry> found = new List<GameList.GameEntry>();
+        foreach (DataRow row in played.Select("", "TimesPlayed Desc"))
+        {
+            int emulator = Convert.ToInt32(row["EmuNumber"]);
+            string romFile = row["RomFile"].ToString();
+            GameList.GameEntry entry = emulator == 0 ? FindMameGame(romFile) : default(GameList.GameEntry);
+            if (emulator > 0 && emulator <= EmulatorRegistry.LastSection && EmulatorRegistry.bf[emulator].Enabled)
+            {
+                entry.p = romFile;
+                entry.d = Path.GetFileNameWithoutExtension(romFile);
+                entry.e = GetGameTitle(emulator, romFile, false);
+                entry.s = "[EMU]";
+                entry.u = emulator;
+                entry.ac = emulator;
+            }
+            if (HasText(entry.e))
+            {
+                entry.e = (found.Count + 1) + ". " + entry.e;
+                found.Add(entry);
+            }
+        }
+        ShowFound(found);
+    }
+
+    /// <summary>A MAME game of the loaded MAME list (GameList.k) by its name, else an empty entry.</summary>
+    private GameList.GameEntry FindMameGame(string name)
+    {
+        for (int row = 1; GameList.k != null && row <= StringUtil.bl(GameList.k) && HasText(GameList.k[row].e); row++)
+        {
+            if (StringCompare.a(StringUtil.aj(GameList.k[row].d), StringUtil.aj(name), false) == 0)
+            {
+                GameList.GameEntry entry = GameList.k[row];
+                entry.s = "[MAME]";
+                return entry;
+            }
+        }
+        return default(GameList.GameEntry);
+    }
+
+    // The Last Played page's list (LoadGameList, MainForm.23.cs, view 801) under its readable names: the loading state
+    // (ll/lo), the selection from the top, and where an emulator's game is looked for when its emulator checks its files
+    // ([Emulator_N] CheckFileExists): its ROM folder, a folder of the game's name in it, then anywhere below it.
+    private void ShowLoading(bool show) => ll();
+
+    private void BeginListLoad() => ll();
+
+    private void EndListLoad() => lo();
+
+    private void ResetSelection(bool keep)
+    {
+        AppState.oq = 1;
+        AppState.np = 1;
+    }
+
+    private string GetRomFolder(string romFile, int emulator) => EmulatorRegistry.bf[emulator].RomPath + "\\" + Path.GetFileNameWithoutExtension(romFile);
+
+    private string FindRomFile(string romFile, int emulator)
+    {
+        string folder = StringUtil.@as(EmulatorRegistry.bf[emulator].RomPath ?? "", "\\", FileHelper.caz);
+        if (!Directory.Exists(folder))
+        {
+            return "";
+        }
+        foreach (string file in Directory.EnumerateFiles(folder, romFile, SearchOption.AllDirectories))
+        {
+            return file;
+        }
+        return "";
+    }
+
+    /// <summary>A launcher's game (Steam, Uplay...) is there as long as its launcher lists it: the list loaded it.</summary>
+    private bool IsLauncherGameAvailable(int emulator, string romFile) => true;
+
+    private bool IsSpecialGameAvailable(int emulator, string romFile) => true;
+
+    /// <summary>The arcade PC service (1005) and a second source of the PC games (1002): neither is in this program.</summary>
+    private bool IsServiceAvailable() => false;
+
+    private bool IsAlternateSourceAvailable() => false;
 }

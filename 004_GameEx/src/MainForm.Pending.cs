@@ -182,7 +182,6 @@ public partial class MainForm
     private void av(object arg0) => throw new NotImplementedException("av: load a view (LoadScreen)");
     private void rm() => throw new NotImplementedException("rm: load a view (LoadScreen)");
     private void ox(int arg0) => throw new NotImplementedException("ox: load a view (LoadScreen)");
-    private void rk() => throw new NotImplementedException("rk: load a view (LoadScreen)");
     private void od(string arg0, string arg1, string arg2) => throw new NotImplementedException("od: load a view (LoadScreen)");
     private void sc() => throw new NotImplementedException("sc: load a view (LoadScreen)");
     private void ig(int arg0) => throw new NotImplementedException("ig: load a view (LoadScreen)");
@@ -268,17 +267,6 @@ public partial class MainForm
     private void Present(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("Present: eBooks and PDF manuals");
     private bool IsPlayingMedia() => throw new NotImplementedException("IsPlayingMedia: eBooks and PDF manuals");
     private void PollInput(bool arg0) => throw new NotImplementedException("PollInput: eBooks and PDF manuals");
-    private void ShowLoading(bool arg0) => throw new NotImplementedException("ShowLoading: eBooks and PDF manuals");
-    private void ResetSelection(bool arg0) => throw new NotImplementedException("ResetSelection: eBooks and PDF manuals");
-    private void BeginListLoad() => throw new NotImplementedException("BeginListLoad: eBooks and PDF manuals");
-    private GameList.GameEntry FindMameGame(string arg0) => throw new NotImplementedException("FindMameGame: eBooks and PDF manuals");
-    private bool IsLauncherGameAvailable(int arg0, string arg1) => throw new NotImplementedException("IsLauncherGameAvailable: eBooks and PDF manuals");
-    private bool IsSpecialGameAvailable(int arg0, string arg1) => throw new NotImplementedException("IsSpecialGameAvailable: eBooks and PDF manuals");
-    private bool IsServiceAvailable() => throw new NotImplementedException("IsServiceAvailable: eBooks and PDF manuals");
-    private bool IsAlternateSourceAvailable() => throw new NotImplementedException("IsAlternateSourceAvailable: eBooks and PDF manuals");
-    private string GetRomFolder(string arg0, int arg1) => throw new NotImplementedException("GetRomFolder: eBooks and PDF manuals");
-    private string FindRomFile(string arg0, int arg1) => throw new NotImplementedException("FindRomFile: eBooks and PDF manuals");
-    private void EndListLoad() => throw new NotImplementedException("EndListLoad: eBooks and PDF manuals");
     private string qk(int arg0) => throw new NotImplementedException("qk: navigate lists");
     private bool vt() => throw new NotImplementedException("vt: the start (c)");
     private void th() => throw new NotImplementedException("th: the start (c)");

@@ -38,6 +38,7 @@ internal sealed partial class EmulatorRegistry
             emulator.bk = ini.ReadString(section, "WorkingPath", "");
             emulator.MapFile = ini.ReadString(section, "MapFile", "");
             emulator.RomPath = ini.ReadString(section, "RomPath", "");
+            emulator.CheckFiles = !bool.TryParse(ini.ReadString(section, "CheckFileExists", "True").Trim(), out bool check) || check;
             emulator.Database = ini.ReadString(section, "Database", "");
             emulator.SnapPath = ini.ReadString(section, "SnapPath", "");
             emulator.VideoSnapPath = ini.ReadString(section, "VideoSnapPath", "");
