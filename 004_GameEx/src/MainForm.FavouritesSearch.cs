@@ -14,7 +14,8 @@ public partial class MainForm
 
     /// <summary>
     /// The search page's pass (HandleSelection hands view 2010 to it on every pass; build B's sn, A's sm as B's to is
-    /// A's tn): a letter or digit is added to the criteria (AppState.rr), DELETE takes the last one off, UP and DOWN
+    /// A's tn): a letter or digit is added to the criteria (AppState.rr), LEFT takes the last one off (RunLoop takes
+    /// DELETE on every list), UP and DOWN
     /// choose the kind of search (AppState.oz) and ENTER opens its results as the menu view does (oz 1 games 2011, 2
     /// media 2012, 3 music 2013, 4 YouTube 2014, or 2015 without FlagHolder.a).
     /// </summary>
@@ -30,7 +31,7 @@ public partial class MainForm
         {
             AppState.rr = text + key;
         }
-        else if (key == "DELETE" && text.Length > 0)
+        else if (key == "LEFT" && text.Length > 0)
         {
             AppState.rr = text.Substring(0, text.Length - 1);
         }

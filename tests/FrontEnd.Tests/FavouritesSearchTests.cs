@@ -1,0 +1,126 @@
+using System.IO;
+using System.Threading;
+using Xunit;
+
+// Favourites, most and last played, statistics and search (issue 24), each as its user runs it: the program with two
+// emulators set up, the plays laid into DATA\data.db3 as the front end writes them, keys from the start menu. The
+// list a page showed is read back from DATA\LastList.txt, which the front end writes as it leaves a page.
+public class FavouritesSearchTests
+{
+	private static ProgramRun Run(bool plays, string settings = "")
+	{
+		var run = new ProgramRun();
+		string roms = run.PathOf("ROMS");
+		foreach (string game in new[] { "1/Pac Land.nes", "1/Zelda.nes", "2/Sonic.md", "2/Streets of Rage.md" })
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(roms, game)));
+			File.WriteAllText(Path.Combine(roms, game), "");
+		}
+		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + settings + "[Emulator_1]\nTitleText=Nintendo\nEnabled=True\nRomPath=" + roms + "/1\nRomFilter=*.nes\n[Emulator_2]\nTitleText=Genesis\nEnabled=True\nRomPath=" + roms + "/2\nRomFilter=*.md\n");
+		if (plays)
+		{
+			Sql(run, "CREATE TABLE [DATA] (EmuNumber INTEGER NOT NULL, RomFile TEXT NOT NULL, Favorite INTEGER DEFAULT 0, TimesPlayed INTEGER DEFAULT 0, MinutesPlayed REAL DEFAULT 0, LastPlayed DATETIME, Video_Position INTEGER, Video_Aspect INTEGER);" +
+				"INSERT INTO [DATA] VALUES (1,'Zelda.nes',1,5,12,'2026-12-01 10:00:00',NULL,NULL),(2,'Sonic.md',1,9,30,'2026-12-10 18:30:00',NULL,NULL),(1,'Pac Land.nes',0,4,3,'2026-12-14 09:15:00',NULL,NULL),(2,'Streets of Rage.md',0,1,1,'2026-11-02 20:00:00',NULL,NULL)");
+		}
+		run.Start();
+		run.WaitFor(() => run.Log.Contains("Scan Complete"), 30, "the start did not end");
+		Thread.Sleep(2000);
+		return run;
+	}
+
+	private static object Sql(ProgramRun run, string sql)
+	{
+		using (var connection = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/data.db3")))
+		{
+			connection.Open();
+			using (var command = connection.CreateCommand())
+			{
+				command.CommandText = sql;
+				return command.ExecuteScalar();
+			}
+		}
+	}
+
+	// Keys with time for the page each one opens to come up (a page change fades the list out and in).
+	private static void Press(ProgramRun run, params string[] keys)
+	{
+		foreach (string key in keys)
+		{
+			run.Key(key);
+			Thread.Sleep(800);
+		}
+	}
+
+	private static string LastList(ProgramRun run) => File.Exists(run.PathOf("DATA/LastList.txt")) ? File.ReadAllText(run.PathOf("DATA/LastList.txt")) : "";
+
+	[Fact]
+	public void SearchListsEverySystemsGamesKeepsTheSearchAndShowsTheNoGamesRow()
+	{
+		using (ProgramRun run = Run(false))
+		{
+			string cached = run.PathOf("DATA/Search_Games_Cache_ZE _.searchcache");
+			File.WriteAllText(cached, "Cached\tCached Game\tCached.nes\t1\t[EMU]\t1\n");
+			Press(run, "Down", "Down", "Down", "Return", "l", "a", "Return");
+			string found = run.PathOf("DATA/Search_Games_Cache_LA _.searchcache");
+			run.WaitFor(() => File.Exists(found), 30, "no games search");
+			Thread.Sleep(500);
+			Assert.Contains("Pac Land\tPac Land.nes\t1\t[EMU]\t1", File.ReadAllText(found));
+			Assert.DoesNotContain("Zelda", File.ReadAllText(found));
+			// HOME and the Search entry again: the page keeps the criteria typed (AppState.rr).
+			Press(run, "Home", "Down", "Down", "Down", "Return", "Left", "Left", "q", "q", "Return");
+			string none = run.PathOf("DATA/Search_Games_Cache_QQ _.searchcache");
+			run.WaitFor(() => File.Exists(none) && File.ReadAllText(none).Contains("- No Games Found -"), 30, "no empty search");
+			Press(run, "Home", "Down", "Down", "Down", "Return", "Left", "Left", "z", "e", "Return");
+			Thread.Sleep(3000);
+			Assert.False(run.Exited, run.Log);
+			Assert.Equal("Cached\tCached Game\tCached.nes\t1\t[EMU]\t1\n", File.ReadAllText(cached));
+		}
+	}
+
+	[Fact]
+	public void TheFavoritesPageListsEachSystemsFavouritesAndDeleteRemovesOne()
+	{
+		using (ProgramRun run = Run(true))
+		{
+			Press(run, "Down", "Down", "Down", "Return", "Delete", "Return");
+			run.WaitFor(() => Sql(run, "Select Favorite from [DATA] Where RomFile='Zelda.nes'").ToString() == "0", 30, "the favourite was not removed");
+			Press(run, "Escape");
+			run.WaitFor(() => LastList(run).Contains("Sonic.md"), 30, "the Favorites page was not left");
+			Assert.DoesNotContain("Zelda", LastList(run));
+			Assert.Equal("1", Sql(run, "Select Favorite from [DATA] Where RomFile='Sonic.md'").ToString());
+		}
+	}
+
+	[Fact]
+	public void MostAndLastPlayedListTheGamesByTheirPlaysAndDates()
+	{
+		using (ProgramRun run = Run(true, "ShowMostPlayed=True\n"))
+		{
+			Press(run, "Down", "Return", "Escape");
+			run.WaitFor(() => LastList(run).Contains("1. Sonic"), 30, "no Most Played page");
+			Assert.Contains("2. Zelda", LastList(run));
+			Assert.Contains("3. Pac Land", LastList(run));
+			Assert.DoesNotContain("Streets", LastList(run));
+			Press(run, "Down", "Return", "Escape");
+			run.WaitFor(() => LastList(run).Contains("1. Pac Land"), 30, "no Last Played page");
+			Assert.Contains("2. Sonic", LastList(run));
+			Assert.Contains("4. Streets of Rage\tStreets of Rage.md\t2", LastList(run));
+		}
+	}
+
+	[Fact]
+	public void StatisticsShowsItsPagesUntilBack()
+	{
+		using (ProgramRun run = Run(true))
+		{
+			Press(run, "Down", "Down", "Down", "Down", "Down", "Down", "Return", "Down", "Return");
+			run.WaitFor(() => run.Log.Contains("Showing Statistics page 1"), 30, "no statistics");
+			Press(run, "Right");
+			run.WaitFor(() => run.Log.Contains("Showing Statistics page 2"), 30, "no second page");
+			Press(run, "Escape", "Up");
+			Assert.True(File.Exists(run.PathOf("DATA/Stats_3.png")));
+			Assert.False(run.Exited, run.Log);
+			Assert.DoesNotContain("Exception", run.Log);
+		}
+	}
+}
