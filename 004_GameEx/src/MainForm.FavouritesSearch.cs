@@ -429,4 +429,8 @@ public partial class MainForm
     private bool IsServiceAvailable() => false;
 
     private bool IsAlternateSourceAvailable() => false;
+
+    /// <summary>The rating page (view 29, opened from a game page's "||Rate||" row): A's qa is SelectSystemAndRate
+    /// (MainForm.14.2.cs): the game's system, its page, and a rating from 1 to 10 posted to the online service.</summary>
+    private void qa(string system, string gameName, int rating) => SelectSystemAndRate(system, gameName, rating);
 }

@@ -336,7 +336,6 @@ public partial class MainForm
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void mt(bool flag, string text) => throw new NotImplementedException("mt: launch a Daphne game");
     private string qw(string text, string label, bool flag) => throw new NotImplementedException("qw: news and video feeds");
-    private void qa(string tag, string location, int index) => throw new NotImplementedException("qa: act on selection");
     private void of(string title, string text1, string text2, string text3) => throw new NotImplementedException("of: act on selection");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
     private bool su(int index) => throw new NotImplementedException("su: launch an external app");

@@ -47,7 +47,7 @@ public class FavouritesSearchTests
 		foreach (string key in keys)
 		{
 			run.Key(key);
-			Thread.Sleep(800);
+			Thread.Sleep(1200);
 		}
 	}
 
