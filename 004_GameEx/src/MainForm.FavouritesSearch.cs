@@ -5,8 +5,9 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-// Favourites, most and last played, rating, statistics, search and removing a game (issue 24): the search page (view
-// 2010, its results 2011 and the cached searches DATA\Search_*_Cache_*), written from their callers.
+// Favourites, most and last played, rating, statistics, search and removing a game (issue 24): the Favorites page (view
+// 0), Most and Last Played (800, 801), the statistics pages, the search page (view 2010, its results 2011 and the cached
+// searches DATA\Search_*_Cache_*), written from their callers.
 public partial class MainForm
 {
     /// <summary>The search page's kinds, AppState.oz 1 to 4, as the menu view opens them (ProcessNavigation).</summary>
@@ -14,10 +15,10 @@ public partial class MainForm
 
     /// <summary>
     /// The search page's pass (HandleSelection hands view 2010 to it on every pass; build B's sn, A's sm as B's to is
-    /// A's tn): a letter or digit is added to the criteria (AppState.rr), LEFT takes the last one off (RunLoop takes
-    /// DELETE on every list), UP and DOWN
-    /// choose the kind of search (AppState.oz) and ENTER opens its results as the menu view does (oz 1 games 2011, 2
-    /// media 2012, 3 music 2013, 4 YouTube 2014, or 2015 without FlagHolder.a).
+    /// A's tn; A's sn is the media search of view 2012): a letter or digit is added to the criteria (AppState.rr), LEFT
+    /// takes the last one off (RunLoop takes DELETE on every list), UP and DOWN choose the kind of search (AppState.oz)
+    /// and ENTER opens its results as the menu view does (oz 1 games 2011, 2 media 2012, 3 music 2013, 4 YouTube 2014,
+    /// or 2015 without FlagHolder.a).
     /// </summary>
     private void sm()
     {

@@ -17,11 +17,8 @@ public class FavouritesSearchTests
 			File.WriteAllText(Path.Combine(roms, game), "");
 		}
 		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + settings + "[Emulator_1]\nTitleText=Nintendo\nEnabled=True\nRomPath=" + roms + "/1\nRomFilter=*.nes\n[Emulator_2]\nTitleText=Genesis\nEnabled=True\nRomPath=" + roms + "/2\nRomFilter=*.md\n");
-		if (plays)
-		{
-			Sql(run, "CREATE TABLE [DATA] (EmuNumber INTEGER NOT NULL, RomFile TEXT NOT NULL, Favorite INTEGER DEFAULT 0, TimesPlayed INTEGER DEFAULT 0, MinutesPlayed REAL DEFAULT 0, LastPlayed DATETIME, Video_Position INTEGER, Video_Aspect INTEGER);" +
-				"INSERT INTO [DATA] VALUES (1,'Zelda.nes',1,5,12,'2026-12-01 10:00:00',NULL,NULL),(2,'Sonic.md',1,9,30,'2026-12-10 18:30:00',NULL,NULL),(1,'Pac Land.nes',0,4,3,'2026-12-14 09:15:00',NULL,NULL),(2,'Streets of Rage.md',0,1,1,'2026-11-02 20:00:00',NULL,NULL)");
-		}
+		// The program folder's data.db3 may hold another run's rows: the table is made anew.
+		Sql(run, "DROP TABLE IF EXISTS [DATA]; CREATE TABLE [DATA] (EmuNumber INTEGER NOT NULL, RomFile TEXT NOT NULL, Favorite INTEGER DEFAULT 0, TimesPlayed INTEGER DEFAULT 0, MinutesPlayed REAL DEFAULT 0, LastPlayed DATETIME, Video_Position INTEGER, Video_Aspect INTEGER);" + (plays ? "INSERT INTO [DATA] VALUES (1,'Zelda.nes',1,5,12,'2026-12-01 10:00:00',NULL,NULL),(2,'Sonic.md',1,9,30,'2026-12-10 18:30:00',NULL,NULL),(1,'Pac Land.nes',0,4,3,'2026-12-14 09:15:00',NULL,NULL),(2,'Streets of Rage.md',0,1,1,'2026-11-02 20:00:00',NULL,NULL)" : ""));
 		run.Start();
 		run.WaitFor(() => run.Log.Contains("Scan Complete"), 30, "the start did not end");
 		Thread.Sleep(2000);
