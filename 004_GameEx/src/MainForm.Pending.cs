@@ -20,16 +20,12 @@ public partial class MainForm
 
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
-    private void iu(object arg0) => throw new NotImplementedException("iu: load a view (LoadScreen)");
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
-    private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
     private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
-    private void sp() => throw new NotImplementedException("sp: news and video feeds");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool NeedsSystemFont(string text) => ut(text);
-    private void ih(bool arg0) => throw new NotImplementedException("ih: act on selection");
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
@@ -55,7 +51,6 @@ public partial class MainForm
     private bool PrepareBezelArtwork(object arg0, bool arg1) => throw new NotImplementedException("PrepareBezelArtwork: launch a MAME game");
     private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
     private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
-    private void to(DateTime arg0, string arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("to: act on selection");
     private object rt(string arg0, object arg1, bool arg2) => throw new NotImplementedException("rt: launch a Daphne game");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
@@ -77,7 +72,6 @@ public partial class MainForm
     private void ry(object arg0) => throw new NotImplementedException("ry: load a view (LoadScreen)");
     private void av(object arg0) => throw new NotImplementedException("av: load a view (LoadScreen)");
     private void ox(int arg0) => throw new NotImplementedException("ox: load a view (LoadScreen)");
-    private void rk() => throw new NotImplementedException("rk: load a view (LoadScreen)");
     private void sc() => throw new NotImplementedException("sc: load a view (LoadScreen)");
     private void ig(int arg0) => throw new NotImplementedException("ig: load a view (LoadScreen)");
     private void wu(bool arg0) => throw new NotImplementedException("wu: load a view (LoadScreen)");
@@ -105,13 +99,11 @@ public partial class MainForm
     private bool IsBackRequested() => throw new NotImplementedException("IsBackRequested: launch a MAME game");
     private void CloseAaeWindows() => throw new NotImplementedException("CloseAaeWindows: launch a MAME game");
     private void SetBezelPath(object arg0) => throw new NotImplementedException("SetBezelPath: launch a MAME game");
-    private void sl() => throw new NotImplementedException("sl: the screen overlay (DrawOverlay)");
     private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");
     private void mf() => throw new NotImplementedException("mf: the screen overlay (DrawOverlay)");
     private void ak(bool arg0) => throw new NotImplementedException("ak: the page list");
     private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
     private void qq() => throw new NotImplementedException("qq: act on selection");
-    private void rj(bool arg0) => throw new NotImplementedException("rj: act on selection");
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
@@ -123,18 +115,6 @@ public partial class MainForm
     private void ul(int arg0) => throw new NotImplementedException("ul: the game list of one emulator");
     private void uk(int arg0) => throw new NotImplementedException("uk: the game list of one emulator");
     private GameList.GameEntry[] ji(int arg0) => throw new NotImplementedException("ji: the game list of one emulator");
-    private void ShowLoading(bool arg0) => throw new NotImplementedException("ShowLoading: eBooks and PDF manuals");
-    private void ResetSelection(bool arg0) => throw new NotImplementedException("ResetSelection: eBooks and PDF manuals");
-    private void BeginListLoad() => throw new NotImplementedException("BeginListLoad: eBooks and PDF manuals");
-    private GameList.GameEntry FindMameGame(string arg0) => throw new NotImplementedException("FindMameGame: eBooks and PDF manuals");
-    private bool IsLauncherGameAvailable(int arg0, string arg1) => throw new NotImplementedException("IsLauncherGameAvailable: eBooks and PDF manuals");
-    private bool IsSpecialGameAvailable(int arg0, string arg1) => throw new NotImplementedException("IsSpecialGameAvailable: eBooks and PDF manuals");
-    private bool IsServiceAvailable() => throw new NotImplementedException("IsServiceAvailable: eBooks and PDF manuals");
-    private bool IsAlternateSourceAvailable() => throw new NotImplementedException("IsAlternateSourceAvailable: eBooks and PDF manuals");
-    private string GetRomFolder(string arg0, int arg1) => throw new NotImplementedException("GetRomFolder: eBooks and PDF manuals");
-    private string FindRomFile(string arg0, int arg1) => throw new NotImplementedException("FindRomFile: eBooks and PDF manuals");
-    private string GetGameTitle(int arg0, string arg1, bool arg2) => throw new NotImplementedException("GetGameTitle: eBooks and PDF manuals");
-    private void EndListLoad() => throw new NotImplementedException("EndListLoad: eBooks and PDF manuals");
     private string qk(int arg0) => throw new NotImplementedException("qk: navigate lists");
     private bool vt() => throw new NotImplementedException("vt: the start (c)");
     private void th() => throw new NotImplementedException("th: the start (c)");
@@ -176,7 +156,6 @@ public partial class MainForm
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
-    private void qa(string tag, string location, int index) => throw new NotImplementedException("qa: act on selection");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
     private void nm(bool value, bool flag) => throw new NotImplementedException("nm: input remapping for games");
 }

@@ -40,6 +40,7 @@ internal sealed partial class EmulatorRegistry
             emulator.MapFile = ini.ReadString(section, "MapFile", "");
             emulator.bs = bool.TryParse(ini.ReadString(section, "RemoveBrackets", "False").Trim(), out bool removeBrackets) && removeBrackets;
             emulator.RomPath = ini.ReadString(section, "RomPath", "");
+            emulator.CheckFiles = !bool.TryParse(ini.ReadString(section, "CheckFileExists", "True").Trim(), out bool check) || check;
             emulator.Database = ini.ReadString(section, "Database", "");
             emulator.SnapPath = ini.ReadString(section, "SnapPath", "");
             emulator.VideoSnapPath = ini.ReadString(section, "VideoSnapPath", "");
