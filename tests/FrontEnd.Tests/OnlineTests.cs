@@ -110,6 +110,31 @@ public sealed class OnlineTests : IDisposable
 		Assert.Equal("snap", File.ReadAllText(run.PathOf(@"MEDIA\steam\snap\220.jpg")));
 	}
 
+	[Fact]
+	public void ArtworkScanFindsMarksAndDownloadsASystemsArtAfterTheRefusedSignIn()
+	{
+		// A system of three games (its map file): Alpha's snap is there, the service has Alpha's and Beta's, none of Gamma's.
+		run.Write(@"CONFIG\nes.map", "Alpha.zip \"Alpha\"\nBeta.zip \"Beta\"\nGamma.zip \"Gamma\"\n");
+		run.Write("snaps/Alpha.png", "mine");
+		run.Variables["MONO_REGISTRY_PATH"] = run.PathOf("registry");
+		run.Write(@"registry\LocalMachine\software\download service utility\values.xml", "<values>\n<value name=\"userid\" type=\"string\">ann</value>\n<value name=\"pass\" type=\"string\">secret</value>\n</values>\n");
+		string address = Serve();
+		Serve("platforms", "Atari 2600\nNES\n");
+		Serve("mediatypes/NES", "snap\n");
+		Serve("files/NES/snap", address + "/art/Alpha.png\n" + address + "/art/Beta.png\n");
+		Serve("art/Alpha.png", "theirs");
+		Serve("art/Beta.png", "beta");
+		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nDownloadServiceURL=" + address + "\napi2.media-catalog.example=" + address
+			+ "\n[Emulator_1]\nTitleText=NES\nEnabled=True\nMapFile=nes\nSnapPath=" + run.PathOf("snaps") + "\nCommandLine=echo [ROM]\n");
+		run.Start();
+
+		run.WaitFor(() => run.Log.Contains("Scan Complete"), 60, "the scan did not end");
+		Assert.Contains("user=ann", File.ReadAllText(Path.Combine(served, "posts.log"))); // asked, refused: no session
+		Assert.Equal("mine", File.ReadAllText(run.PathOf("snaps/Alpha.png")));
+		Assert.Equal("beta", File.ReadAllText(run.PathOf("snaps/Beta.png")));
+		Assert.True(File.Exists(run.PathOf("snaps/NOT FOUND/Gamma.notf")));
+	}
+
 	public void Dispose()
 	{
 		if (server != null && !server.HasExited) server.Kill();

@@ -138,18 +138,18 @@ internal sealed partial class EmulatorRegistry
         public string VideoFolder;
         public string PlatformName;
         public bool Enabled;
-        public string Name;
+        public string Name { get => Title; set => Title = value; }
         public bool IsPcCollection;
-        public string SnapFolder;
-        public string ManualFolder;
+        public string SnapFolder { get => SnapPath; set => SnapPath = value; }
+        public string ManualFolder { get => ManualPath; set => ManualPath = value; }
         public string MapFile;
         public bool SkipAlternateNames;
-        public string TitleFolder;
-        public string BoxFolder;
-        public string CartFolder;
-        public string LogoFolder;
+        public string TitleFolder { get => TitleSnapPath; set => TitleSnapPath = value; }
+        public string BoxFolder { get => BoxArtPath; set => BoxArtPath = value; }
+        public string CartFolder { get => CartArtPath; set => CartArtPath = value; }
+        public string LogoFolder { get => LogoSnapPath; set => LogoSnapPath = value; }
         public string LinkedEmulator;
-        public string MarqueeFolder;
+        public string MarqueeFolder { get => MarqueeArtPath; set => MarqueeArtPath = value; }
         public bool Hidden;
         public object Background;
         public object BackgroundAlt;
