@@ -150,28 +150,28 @@ partial class MainForm : Form
         }
         // Each level of the Start Menu path is created in turn, so the final link folder exists
         // before the link is saved.
-        folder = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu);
+        folder = StartMenuFolder();
         if (!FileUtil.t(ref folder))
         {
             StringUtil.h(folder);
         }
 
-        folder = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + "\\Programs";
+        folder = StartMenuFolder() + "\\Programs";
         if (!FileUtil.t(ref folder))
         {
             StringUtil.h(folder);
         }
-        folder = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + "\\Programs\\Accessories";
+        folder = StartMenuFolder() + "\\Programs\\Accessories";
         if (!FileUtil.t(ref folder))
         {
             StringUtil.h(folder);
         }
-        folder = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + "\\Programs\\Accessories\\MEDIA Center";
+        folder = StartMenuFolder() + "\\Programs\\Accessories\\MEDIA Center";
         if (!FileUtil.t(ref folder))
         {
             StringUtil.h(folder);
         }
-        folder = Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + "\\Programs\\Accessories\\MEDIA Center\\MEDIA Center Programs";
+        folder = StartMenuFolder() + "\\Programs\\Accessories\\MEDIA Center\\MEDIA Center Programs";
         if (!FileUtil.t(ref folder))
         {
             StringUtil.h(folder);
@@ -417,12 +417,12 @@ partial class MainForm : Form
             // result.
             if (!ConfigParser.d())
             {
-                shortcut = new ShortcutBuilder(Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + "\\Programs\\Accessories\\MEDIA Center\\MEDIA Center Programs\\" + baseName + ".mcl" + ".lnk");
+                shortcut = new ShortcutBuilder(StartMenuFolder() + "\\Programs\\Accessories\\MEDIA Center\\MEDIA Center Programs\\" + baseName + ".mcl" + ".lnk");
             }
             else
             {
 
-                shortcut = new ShortcutBuilder(Environment.GetFolderPath(Environment.SpecialFolder.StartMenu) + "\\Programs\\Accessories\\MEDIA Center\\MEDIA Center Programs\\" + baseName + ".mcl" + ".lnk");
+                shortcut = new ShortcutBuilder(StartMenuFolder() + "\\Programs\\Accessories\\MEDIA Center\\MEDIA Center Programs\\" + baseName + ".mcl" + ".lnk");
             }
 
 

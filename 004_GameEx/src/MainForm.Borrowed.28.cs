@@ -27,3 +27,10 @@ public partial class MainForm
     {
     }
 }
+
+// Written for issue 28 (the MCE export), labelled "the main loop"; RebuildAppList is rl's only caller.
+public partial class MainForm
+{
+    /// <summary>RebuildAppList, after the favourites: the shown list (GameList.i, AppState.op) reloaded with the MAME games.</summary>
+    private void rl() => hh("", "", "", false, false);
+}

@@ -40,7 +40,6 @@ public partial class MainForm
     private bool fl(string arg0) => throw new NotImplementedException("fl: media servers and media items");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
-    private void rl() => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
     private void Keys8p() => throw new NotImplementedException("Keys8p: act on selection");
@@ -72,7 +71,6 @@ public partial class MainForm
     private object rt(string arg0, object arg1, bool arg2) => throw new NotImplementedException("rt: launch a Daphne game");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
-    private void su() => throw new NotImplementedException("su: launch an external app");
     private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
     private void mi(bool arg0) => throw new NotImplementedException("mi: the main loop (RunLoop)");
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
@@ -190,7 +188,6 @@ public partial class MainForm
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
     private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");
-    private string pf(object arg0) => throw new NotImplementedException("pf: MCE export");
     private void bq() => throw new NotImplementedException("bq: load a view (LoadScreen)");
     private void an(bool arg0) => throw new NotImplementedException("an: load a view (LoadScreen)");
     private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
