@@ -20,7 +20,7 @@ public partial class MainForm
     private string wb(string url)
     {
         using (var client = new WebClient())
-            return client.DownloadString(url);
+            return client.DownloadString(OnlineAddress(url));
     }
 
     /// <summary>The loading state on while a list is fetched (lo ends it).</summary>
