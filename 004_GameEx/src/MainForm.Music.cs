@@ -119,6 +119,12 @@ public partial class MainForm
         AppState.iq.g = entry.c;
     }
 
+    /// <summary>B's names of ll and lo around the jukebox menu's list load and CD rip (as 15.2.cs brackets them):
+    /// the loading state on, then off.</summary>
+    private void CreateInnerPlayList() => ll();
+
+    private void Keys8p() => lo();
+
     private void Keys11p(object source, string artist, string album, string kind) => oe(Convert.ToString(source), artist, album, kind);
 
     private void of(string source, string artist, string album, string kind) => oe(source, artist, album, kind);

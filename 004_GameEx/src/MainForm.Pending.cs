@@ -42,8 +42,6 @@ public partial class MainForm
     private void qz(object arg0) => throw new NotImplementedException("qz: act on selection");
     private void rl() => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
-    private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
-    private void Keys8p() => throw new NotImplementedException("Keys8p: act on selection");
     private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
