@@ -25,10 +25,14 @@ public partial class MainForm
     {
     }
 
-    /// <summary>The music stops before a game that doesn't keep it (and before a power call): the BASS libraries are not
-    /// shipped, so no stream plays.</summary>
+    /// <summary>The music stops before a game that doesn't keep it (and before a power call, an add-in's launch): the
+    /// stream that plays (AppState.dr, the jukebox's track or the radio station) is stopped where it is, as PAUSE stops it.
+    /// After the game the music timer f, on again, goes on with the track while AppState.oj is 1, and a station is
+    /// opened anew (oo).</summary>
     private void tb()
     {
+        if (HandleHelper.hi(AppState.dr) != 0)
+            musicPaused = AudioHelper.bo(AppState.dr);
     }
 
     private void tc() => tb();

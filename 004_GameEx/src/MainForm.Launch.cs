@@ -100,8 +100,9 @@ public partial class MainForm
         }
     }
 
-    /// <summary>"Initialising Audio" after a game (true: the music played on through it; false: it was stopped): the
-    /// BASS libraries are not shipped, so no stream is opened again.</summary>
+    /// <summary>"Initialising Audio" after a game (true: the music played on through it; false: tb stopped it). The BASS
+    /// stand-in keeps its streams through the game, so there is no device to start again: the music timer f resumes
+    /// the track tb stopped, and the callers open a station anew.</summary>
     private void ta(bool musicKept)
     {
     }

@@ -4,7 +4,7 @@
 // with the clock while it plays. A WAV file's length comes from its header (other files and URL streams have none),
 // so a track ends; a URL stream opens only when its server answers. The CD drive (drive 0) holds the WAV files of
 // the folder the environment variable BASS_CD_FOLDER names (unset: no disc). The WMA encoder writes the PCM it is
-// given as a WAV file under the name asked for. With BASS_RECORD set, each stream opened and played is written there.
+// given as a WAV file under the name asked for. With BASS_RECORD set, each stream opened, played and stopped is written there.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -148,6 +148,7 @@ internal static class BassLibrary
 		Channel channel = Get(handle);
 		if (channel == null) return false;
 		channel.Playing = false;
+		Record("stop " + channel.Source);
 		return true;
 	}
 

@@ -12,12 +12,12 @@ using Xunit;
 public class MusicTests
 {
 	// A one-second WAV file (8 kHz mono) with an ID3v1 tag.
-	static void WriteTrack(string path, string title, string artist, string album)
+	static void WriteTrack(string path, string title, string artist, string album, int seconds = 1)
 	{
 		var data = new MemoryStream();
 		var writer = new BinaryWriter(data);
 		writer.Write(Encoding.ASCII.GetBytes("RIFF"));
-		writer.Write(36 + 16000);
+		writer.Write(36 + 16000 * seconds);
 		writer.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
 		writer.Write(16);
 		writer.Write((short)1);
@@ -27,8 +27,8 @@ public class MusicTests
 		writer.Write((short)2);
 		writer.Write((short)16);
 		writer.Write(Encoding.ASCII.GetBytes("data"));
-		writer.Write(16000);
-		writer.Write(new byte[16000]);
+		writer.Write(16000 * seconds);
+		writer.Write(new byte[16000 * seconds]);
 		writer.Write(Encoding.ASCII.GetBytes("TAG"));
 		foreach (string field in new[] { title, artist, album })
 			writer.Write(Encoding.ASCII.GetBytes(field.PadRight(30, '\0')));
@@ -76,6 +76,49 @@ public class MusicTests
 				string[] played = Record(run).Substring(before).Split('\n').Where(line => line.StartsWith("play ")).Take(3).Select(line => Path.GetFileName(line.Trim())).ToArray();
 				Assert.Equal(3, played.Distinct().Count());
 				Assert.False(run.Exited);
+			}
+		}
+		finally
+		{
+			Directory.Delete(music, true);
+		}
+	}
+
+	[Fact]
+	public void TheMusicStopsWhileAnApplicationRuns()
+	{
+		string music = Path.Combine(Path.GetTempPath(), "gameex-music-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(music);
+		try
+		{
+			WriteTrack(Path.Combine(music, "long.wav"), "Long Song", "Ann", "First", 60);
+			var run = new ProgramRun();
+			using (run)
+			{
+				File.WriteAllText(run.PathOf("app.sh"), "sleep 2\necho ran > \"" + run.PathOf("app-ran.txt") + "\"\n");
+				run.Variables["BASS_RECORD"] = run.PathOf("bass.txt");
+				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nJukeBoxMode=1\nMusicPlayList=" + music + "\n[ExternalApplications]\nEnabled_1=True\n" +
+					"Name_1=Tool\nPath_1=" + run.Folder + "\nCMD_1=sh " + run.PathOf("app.sh") + "\n");
+				run.Start();
+				Thread.Sleep(1500);
+				run.Key("Down", "Down", "Down", "Return");
+				Thread.Sleep(2000);
+				run.Key("Return");
+				run.WaitFor(() => File.Exists(run.PathOf("DATA/Playlist.txt")), 30, "no playlist");
+				Thread.Sleep(2000);
+				run.Key("Return");
+				run.WaitFor(() => Record(run).Contains("play " + Path.Combine(music, "long.wav")), 30, "the track did not play");
+				// Back to the start menu (on Multimedia), More Games & Programs, the application.
+				run.Key("Escape");
+				Thread.Sleep(2000);
+				run.Key("Escape");
+				Thread.Sleep(2000);
+				run.Key("Down", "Return");
+				Thread.Sleep(2500);
+				int before = Record(run).Length;
+				run.Key("Return");
+				run.WaitFor(() => File.Exists(run.PathOf("app-ran.txt")), 30, "the application did not run");
+				Assert.Contains("stop " + Path.Combine(music, "long.wav"), Record(run).Substring(before));
 			}
 		}
 		finally
