@@ -125,6 +125,9 @@ public partial class MainForm
 
     private void Keys8p() => lo();
 
+    /// <summary>B's name of ld: the short message a track's ENTER shows (Added to Queue, Playing).</summary>
+    private void Keys24p(object message) => ld(Convert.ToString(message));
+
     private void Keys11p(object source, string artist, string album, string kind) => oe(Convert.ToString(source), artist, album, kind);
 
     private void of(string source, string artist, string album, string kind) => oe(source, artist, album, kind);

@@ -56,7 +56,6 @@ public partial class MainForm
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
     private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
     private MediaObject[] SelectRelevantTags(string arg0) => throw new NotImplementedException("SelectRelevantTags: pictures");
-    private void Keys24p(object arg0) => throw new NotImplementedException("Keys24p: act on selection");
     private void re() => throw new NotImplementedException("re: act on selection");
     private bool bl(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("bl: snap and preview video creation");
     private void vx(object arg0, ImageFormat arg1) => throw new NotImplementedException("vx: snap and preview video creation");
