@@ -418,14 +418,6 @@ internal partial class ArtworkResolver
 		}
 	}
 
-	/// <summary>A folder was made (StringUtil.h): the remembered failures and last answer are dropped, so the next
-	/// check of it (the CD rip's album folder, track after track) finds it.</summary>
-	public static void FolderMade()
-	{
-		PathList.Clear();
-		LastPath = "";
-	}
-
 	/// <summary>
 	/// Reports whether a folder can be reached. It remembers the last key with its result, plus up
 	/// to 40 failed keys, so repeated lookups skip disk and network access. Successes are

@@ -83,13 +83,8 @@ internal class StringUtil
 	public static float be(float number) => VBMath.Rnd(number);
 	public static void bc() => VBMath.Randomize();
 	// The callers create a folder that FileUtil's cached check calls missing; that cache keeps a folder missing once
-	// it was (ValidateEmulators' default art folders), so a folder that is there already is left as it is, and the
-	// cache forgets its failures once a folder is made (the CD rip checks its album folder for each track).
-	public static void h(string path)
-	{
-		System.IO.Directory.CreateDirectory(path);
-		ArtworkResolver.FolderMade();
-	}
+	// it was (ValidateEmulators' default art folders), so a folder that is there already is left as it is.
+	public static void h(string path) => System.IO.Directory.CreateDirectory(path);
 	public static int bk(string pathName, int style, bool wait, int timeout) => Interaction.Shell(pathName, (AppWinStyle)style, wait, timeout);
 	public static int bf(string prompt, int buttons, object title) => (int)Interaction.MsgBox(prompt, (MsgBoxStyle)buttons, title);
 
