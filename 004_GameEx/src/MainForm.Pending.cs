@@ -30,8 +30,6 @@ public partial class MainForm
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
-    private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
-    private void Keys8p() => throw new NotImplementedException("Keys8p: act on selection");
     private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
@@ -40,7 +38,6 @@ public partial class MainForm
     private void ge() => throw new NotImplementedException("ge: navigate lists");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
     private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
-    private void Keys24p(object arg0) => throw new NotImplementedException("Keys24p: act on selection");
     private void re() => throw new NotImplementedException("re: act on selection");
     private bool bl(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("bl: snap and preview video creation");
     private void vx(object arg0, ImageFormat arg1) => throw new NotImplementedException("vx: snap and preview video creation");
