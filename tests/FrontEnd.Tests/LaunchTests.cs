@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 // The launches and the leaving of the front end as its user runs them: an external application started from More
@@ -30,6 +31,47 @@ public class LaunchTests
 			System.Threading.Thread.Sleep(2500);
 			run.Key("Return");
 			run.WaitFor(() => run.Exited, 30, "the front end did not come back from the application");
+		}
+	}
+
+	[Fact]
+	public void EmulatorsGameRunsWithItsCommandLineAndThePlayIsRecorded()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("roms/Alpha Quest.zip", "");
+			run.Write("roms/Beta Run.zip", "");
+			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\nsleep 1\n");
+			run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\nShowGameInfoPage=False\n[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath="
+				+ run.PathOf("roms") + "\nRomFilter=*.zip\nCommandLine=sh " + run.PathOf("emu.sh") + " \"[ROMPATH]\\[ROMFILE]\"\n");
+			run.Start();
+			Thread.Sleep(2000);
+			run.Key("Down", "Return");
+			Thread.Sleep(3000);
+			run.Key("Down", "Down", "Return");
+			Thread.Sleep(4000);
+			// ENTER on the second game runs the emulator through DATA\runitgame.bat; the front end comes back to the list
+			// with the game still selected, so a second ENTER runs it again.
+			run.Key("Down", "Return");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from the game");
+			Thread.Sleep(2000);
+			run.Key("Return");
+			run.WaitFor(() => File.Exists(run.PathOf("emu-ran.txt")) && File.ReadAllLines(run.PathOf("emu-ran.txt")).Length == 2, 30, "the game was not run twice");
+			Assert.All(File.ReadAllLines(run.PathOf("emu-ran.txt")), line => Assert.Equal(run.PathOf("roms") + "/Beta Run.zip", line));
+			Assert.Contains("sh " + run.PathOf("emu.sh") + " \"" + run.PathOf("roms") + "\\Beta Run.zip\"", File.ReadAllText(run.PathOf("DATA/runitgame.bat")));
+			// The play is counted in DATA\data.db3 (times played, last played) as each launch begins.
+			using (var connection = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/data.db3")))
+			{
+				connection.Open();
+				var query = connection.CreateCommand();
+				query.CommandText = "SELECT TimesPlayed, LastPlayed FROM [DATA] WHERE EmuNumber=1 AND RomFile='Beta Run.zip'";
+				using (var reader = query.ExecuteReader())
+				{
+					Assert.True(reader.Read());
+					Assert.Equal(2L, reader.GetInt64(0));
+					Assert.Equal(System.DateTime.Today, System.Convert.ToDateTime(reader.GetValue(1)).Date);
+				}
+			}
 		}
 	}
 
