@@ -191,4 +191,31 @@ public partial class MainForm
     private void dc(bool fromMenu, int emulator, string primaryFilter, string secondaryFilter, string searchFilter, string secondaryOverride,
         bool refresh, bool forceRebuild, bool skipMostPlayed, bool keepSelection, bool applySettings, bool useCachedList) =>
         Constants(fromMenu, emulator, primaryFilter, secondaryFilter, searchFilter, secondaryOverride, refresh, forceRebuild, skipMostPlayed, keepSelection, applySettings, useCachedList);
+
+    /// <summary>Timer e, each second (c() enables it when [General] AttractModeTimer, AttractState.b in seconds, is above 0):
+    /// the idle time AppState.oa counted (a key and a launch set it to 0). Once it reaches AttractModeTimer on an
+    /// emulator's game list (view 20) with EmusAttractMode on (AttractState.c; MAME's attract games are MAME's launch), a
+    /// random game of the list is launched in attract mode, which LaunchGame ends after AtractModeNewGameTimer minutes or
+    /// at a key; the selection is kept. A tick inside a pass of the main loop (which pumps messages) only counts.</summary>
+    private void AttractModeTick()
+    {
+        if (++AppState.oa < AttractState.b || inLoopPass || !AttractState.c || AppState.te != 20 || AppState.op < 1)
+        {
+            return;
+        }
+        int selection = AppState.oq;
+        AppState.oq = Math.Min(AppState.op, 1 + (int)(StringUtil.bd() * AppState.op));
+        FileHelper.h("Attract Mode: " + GameList.i[AppState.oq].p);
+        inLoopPass = true;
+        try
+        {
+            LaunchGame(true);
+        }
+        finally
+        {
+            inLoopPass = false;
+            AppState.oq = selection;
+            AppState.oa = 0;
+        }
+    }
 }

@@ -48,6 +48,7 @@ public partial class MainForm
         k = new Control { Visible = false };
         a.Tick += (sender, args) => RunLoopPass();
         f.Tick += (sender, args) => MusicTimerTick();
+        e.Tick += (sender, args) => AttractModeTick();
         FormClosing += (sender, args) => { foreach (Timer timer in new[] { a, b, d, e, f }) timer.Enabled = false; CloseProgram(); };
         Controls.AddRange(new[] { h, j, k, m });
         Text = "GameEx";

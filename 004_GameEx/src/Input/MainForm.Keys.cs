@@ -3,9 +3,11 @@ using System.Windows.Forms;
 /// <summary>The window's keys and wheel go to the key decoder; the main loop reads them through qe().</summary>
 public partial class MainForm : Form
 {
-    /// <summary>Every key pressed in the window, before a focused child control can take it as a dialog key.</summary>
+    /// <summary>Every key pressed in the window, before a focused child control can take it as a dialog key; the idle time
+    /// of attract mode (AppState.oa) starts again.</summary>
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
+        AppState.oa = 0;
         KeyDecoder.KeyDown(keyData & Keys.KeyCode);
         Launcher.Key((int)(keyData & Keys.KeyCode));
         return base.ProcessCmdKey(ref msg, keyData);
