@@ -204,12 +204,14 @@ public partial class MainForm
             return;
         }
         int selection = AppState.oq;
-        AppState.oq = Math.Min(AppState.op, 1 + (int)(StringUtil.bd() * AppState.op));
-        FileHelper.h("Attract Mode: " + GameList.i[AppState.oq].p);
         inLoopPass = true;
         try
         {
-            LaunchGame(true);
+            do
+            {
+                AppState.oq = Math.Min(AppState.op, 1 + (int)(StringUtil.bd() * AppState.op));
+                FileHelper.h("Attract Mode: " + GameList.i[AppState.oq].p);
+            } while (LaunchGame(true));
         }
         finally
         {

@@ -13,6 +13,15 @@ public partial class MainForm : Form
         return base.ProcessCmdKey(ref msg, keyData);
     }
 
+    /// <summary>A key pressed while a game or application runs: the wait pumps messages with DoEvents, which under Mono
+    /// skips ProcessCmdKey, so the key is held in InputState's table here (the wait polls it) and the idle time restarts.</summary>
+    protected override void OnKeyDown(KeyEventArgs e)
+    {
+        AppState.oa = 0;
+        InputState.SetKey((int)e.KeyCode & 255, true);
+        base.OnKeyDown(e);
+    }
+
     /// <summary>Releases reach the window while a child control has the focus only with KeyPreview on.</summary>
     protected override void OnKeyUp(KeyEventArgs e)
     {
