@@ -3,9 +3,11 @@ using System.Windows.Forms;
 /// <summary>The window's keys and wheel go to the key decoder; the main loop reads them through qe().</summary>
 public partial class MainForm : Form
 {
-    /// <summary>Every key pressed in the window, before a focused child control can take it as a dialog key.</summary>
+    /// <summary>Every key pressed in the window, before a focused child control can take it as a dialog key; the idle time
+    /// of attract mode (AppState.oa) starts again.</summary>
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
+        AppState.oa = 0;
         KeyDecoder.KeyDown(keyData & Keys.KeyCode);
         Launcher.Key((int)(keyData & Keys.KeyCode));
         preprocessedKey = keyData & Keys.KeyCode;
@@ -14,10 +16,12 @@ public partial class MainForm : Form
 
     private Keys preprocessedKey;
 
-    /// <summary>A key that Application.DoEvents dispatches (RunLoop's waits, the players' and viewers' loops) skips
-    /// ProcessCmdKey and reaches the window here (KeyPreview); one that ProcessCmdKey has taken is not taken twice.</summary>
+    /// <summary>A key that Application.DoEvents dispatches (RunLoop's waits, a game's or application's wait, the players'
+    /// and viewers' loops) skips ProcessCmdKey under Mono and reaches the window here (KeyPreview): held in InputState's
+    /// table (the waits poll it) and the idle time restarts; one that ProcessCmdKey has taken is not taken twice.</summary>
     protected override void OnKeyDown(KeyEventArgs e)
     {
+        AppState.oa = 0;
         if (e.KeyCode == preprocessedKey)
             preprocessedKey = Keys.None;
         else
