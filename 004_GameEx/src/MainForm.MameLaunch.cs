@@ -86,12 +86,9 @@ public partial class MainForm
         }
     }
 
-    /// <summary>The play of a MAME game recorded in DATA\data.db3: one more time played, played now.</summary>
-    private void WriteMameStats(DateTime started, object gameName, string description, int emulator, bool attract, bool record)
-    {
-        DatabaseQuery.a(emulator, Convert.ToString(gameName), true, true);
-        FileHelper.h("Played " + gameName + " for " + (int)(DateTime.Now - started).TotalSeconds + " s");
-    }
+    /// <summary>"Writing MAME stats": as the emulators' tn, the minutes played added (RunGame counted the play before MAME ran).</summary>
+    private void WriteMameStats(DateTime started, object gameName, string description, int emulator, bool attract, bool record) =>
+        tn(started, Convert.ToString(gameName), description, emulator, attract, record);
 
     /// <summary>The keys the game left held, released (KeyDecoder's queue and the command words).</summary>
     private void ProcessKeyBoardCommands() => nx();

@@ -15,11 +15,13 @@ public partial class MainForm
         string cache = AppState.car + "\\DATA\\gamelist.txt";
         if (rebuild || !FileHelper.dhm(cache))
         {
-            GameList.Games = new GameList.GameEntry[50001];
+            // GameList.Games is the shown list (GameList.i): BuildGameList's GameList.Clear() starts it anew and fills it,
+            // the page's list is put back after.
+            GameList.GameEntry[] shown = GameList.i;
             GameList.SourceFiles = new string[50001];
             listInfoLines = new string[6001];
-            GameList.GameEntry[] shown = GameList.i; // BuildGameList's GameList.Clear() starts a new shown list
             bool built = BuildGameList();
+            GameList.GameEntry[] games = GameList.Games;
             GameList.i = shown;
             if (!built)
             {
@@ -28,7 +30,7 @@ public partial class MainForm
             }
             using (StreamWriter writer = FileHelper.CreateWriter(cache))
             {
-                foreach (GameList.GameEntry game in GameList.Games)
+                foreach (GameList.GameEntry game in games)
                 {
                     if (!string.IsNullOrEmpty(game.Name) && game.Working)
                     {
@@ -36,7 +38,6 @@ public partial class MainForm
                     }
                 }
             }
-            GameList.Games = null;
             listInfoLines = null;
         }
         string[] lines = File.ReadAllLines(StringUtil.@as(cache, "\\", FileHelper.caz));

@@ -3,7 +3,7 @@ using System.IO.Compression;
 using Xunit;
 
 // The MAME page as its user runs it: the MAME list read from MAME's stand-in (program/stubs/mame) and shown, its
-// high scores imported,
+// high scores imported, a game run through MAME's stand-in,
 // the MAME page with a MAME path that holds no MAME.
 public class MameTests
 {
@@ -52,6 +52,17 @@ public class MameTests
 			Keys(run, "Return", "Return", "Return");
 			run.WaitFor(() => run.Log.Contains("Updating the MAME list"), 20, "the update of the MAME list did not run");
 			run.WaitFor(() => run.Log.Split(new[] { "MAME games loaded: 3" }, System.StringSplitOptions.None).Length == 4, 20, "the MAME list was not read again");
+			// Galaga's page, ENTER on Play This Game: MAME runs through DATA\runitgame.bat and cmd, the front end comes back.
+			Keys(run, "Return", "Return");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from MAME");
+			Assert.Equal("galaga -rompath " + run.PathOf("ROMS"), File.ReadAllText(run.PathOf("stubs/mame/mame.log")).Trim());
+			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/data.db3")))
+			using (System.Data.Common.DbCommand command = db.CreateCommand())
+			{
+				db.Open();
+				command.CommandText = "SELECT TimesPlayed FROM DATA WHERE EmuNumber = 0 AND RomFile = 'galaga'";
+				Assert.Equal(1L, System.Convert.ToInt64(command.ExecuteScalar()));
+			}
 			Assert.False(run.Exited);
 		}
 	}
