@@ -456,7 +456,9 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 				}
 				else {
 					// Any other art type in this mode starts the game with fixed emulator settings
-					// and launcher slot 1000.
+					// and launcher slot 1000. The launch runs on while the page fades (mr), as the
+					// Daphne list's launch below sets it.
+					global::AppState.mr = true;
 					global::Launcher.LaunchInfo daphneInfo;
 					daphneInfo = default;
 					daphneInfo.b = "DAPHNE";

@@ -42,4 +42,15 @@ public partial class MainForm
 
     /// <summary>Whether videos can be recorded (the Daphne page's record row): ffmpeg.exe in the program folder, as c() asks.</summary>
     private bool xb() => FileHelper.dhm(AppState.car + "\\ffmpeg.exe");
+
+    /// <summary>The emulator's database entries (EmulatorRegistry.bf[emulator].j) made the ones a game's page reads its
+    /// details from (EmulatorRegistry.x: BuildDaphneMenu's description, category, rating, players of the rom).</summary>
+    private void bv(int emulator) => EmulatorRegistry.x = EmulatorRegistry.bf[emulator].j;
+
+    /// <summary>Daphne's line in DATA\runitgame.bat (RunGame, MainForm.7.2.cs): as the emulators' launch does, the
+    /// command line handed to the plug-ins' Event_CommandLine, which may give another.</summary>
+    private object rt(string commandLine, object romName, bool alternateEmulator) => Launcher.a(commandLine, alternateEmulator);
+
+    /// <summary>After Daphne's game exit was handed to the plug-ins: the commands they queued (LaunchGame's rr).</summary>
+    private void rs() => rr();
 }

@@ -28,7 +28,6 @@ public partial class MainForm
     private void ir(object arg0) => throw new NotImplementedException("ir: the start (c)");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
-    private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
     private void sp() => throw new NotImplementedException("sp: news and video feeds");
     private bool bo() => throw new NotImplementedException("bo: media servers and media items");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
@@ -69,7 +68,6 @@ public partial class MainForm
     private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
     private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
     private void to(DateTime arg0, string arg1, string arg2, int arg3, bool arg4, bool arg5) => throw new NotImplementedException("to: act on selection");
-    private object rt(string arg0, object arg1, bool arg2) => throw new NotImplementedException("rt: launch a Daphne game");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
     private void su() => throw new NotImplementedException("su: launch an external app");
@@ -133,7 +131,6 @@ public partial class MainForm
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
-    private void rs() => throw new NotImplementedException("rs: launch a Daphne game");
     private MediaObject[] be(string arg0) => throw new NotImplementedException("be: music and jukebox");
     private void je(bool arg0) => throw new NotImplementedException("je: the game list of one emulator");
     private void gg(int arg0) => throw new NotImplementedException("gg: the game list of one emulator");

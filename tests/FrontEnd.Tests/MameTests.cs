@@ -4,7 +4,7 @@ using Xunit;
 
 // The MAME page as its user runs it: the MAME list read from MAME's stand-in (program/stubs/mame) and shown, its
 // high scores imported, a game run through MAME's stand-in,
-// the MAME page with a MAME path that holds no MAME.
+// the MAME page with a MAME path that holds no MAME; the Daphne page's games, one run through Daphne's stand-in.
 public class MameTests
 {
 	private static void Rom(ProgramRun run, string name, string machine)
@@ -85,6 +85,25 @@ public class MameTests
 			Assert.False(run.Exited);
 			Assert.DoesNotContain("Consecutive Exceptions", run.Log);
 			Assert.False(File.Exists(run.PathOf("DATA/gamelist.txt")));
+		}
+	}
+
+	[Fact]
+	public void DaphnePageListsItsGamesAndRunsOne()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("CONFIG/GameEx.ini", "[daphne]\nUsedaphne=True\ndaphnePATH=" + run.PathOf("stubs/daphne") + "\ndaphneEXE=daphne.exe\n"
+				+ "Enabled_1=True\nRomName_1=lair\nGameName_1=Dragon's Lair\nGameOptions_1=vldp -framefile lair.txt\n"
+				+ "Enabled_2=True\nRomName_2=ace\nGameName_2=Space Ace\nEnabled_3=False\nRomName_3=tq\nGameName_3=Thayer's Quest\n");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+			System.Threading.Thread.Sleep(6000);
+			// Emulated Games, Laserdisc Games, Dragon's Lair's page, Play This Game.
+			Keys(run, "Down", "Return", "Return", "Return", "Return");
+			run.WaitFor(() => File.Exists(run.PathOf("stubs/daphne/daphne.log")), 30, "Daphne did not run");
+			Assert.Equal("lair vldp -framefile lair.txt", File.ReadAllText(run.PathOf("stubs/daphne/daphne.log")).Trim());
+			Assert.False(run.Exited);
 		}
 	}
 }
