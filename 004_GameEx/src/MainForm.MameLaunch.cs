@@ -107,4 +107,37 @@ public partial class MainForm
         LaunchFlags.w = 0d;
         Activate();
     }
+
+    /// <summary>The MAME start helper RunGame ends before and after its control-panel display and once MAME runs
+    /// (Windows' window hooks); off Windows there is none to end.</summary>
+    private void KillMAMEStart()
+    {
+    }
+
+    /// <summary>RunGame's wait, each pass: MAME's activity is what MAMEProcessRunning reports (the idle limit).</summary>
+    private void CheckMAMEOpenProcessForActivity()
+    {
+    }
+
+    /// <summary>Whether MAME's process (CoreInfo.MameExecutable) runs: the idle limit's activity.</summary>
+    private bool MAMEProcessRunning() =>
+        Process.GetProcessesByName(System.IO.Path.GetFileNameWithoutExtension(CoreInfo.MameExecutable ?? "")).Length > 0;
+
+    /// <summary>The controls screen asked for through the keyboard hook while MAME runs; off Windows no key is hooked
+    /// (the "i" command and the pad's info button still ask).</summary>
+    private bool IsControlsRequested() => false;
+
+    /// <summary>The remote's "exitgame" (EmulatorRegistry.m.b, as RunLoop reads it) ends the game, once.</summary>
+    private bool CheckExitMessage()
+    {
+        if (StringCompare.a(StringUtil.aj(EmulatorRegistry.m.b ?? ""), "exitgame", false) != 0)
+        {
+            return false;
+        }
+        EmulatorRegistry.m.b = "ignore";
+        return true;
+    }
+
+    /// <summary>RunGame's wait ends on BACK: the global escape combo held (nv), as the video creation's wait reads it.</summary>
+    private bool IsBackRequested() => nv();
 }

@@ -43,9 +43,7 @@ public partial class MainForm
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CreateInnerPlayList() => throw new NotImplementedException("CreateInnerPlayList: act on selection");
     private void Keys8p() => throw new NotImplementedException("Keys8p: act on selection");
-    private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
-    private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
     private bool fm(string arg0) => throw new NotImplementedException("fm: media servers and media items");
     private void hy() => throw new NotImplementedException("hy: media servers and media items");
     private void sn() => throw new NotImplementedException("sn: act on selection");
@@ -113,12 +111,8 @@ public partial class MainForm
     private void LaunchDaphneGame() => throw new NotImplementedException("LaunchDaphneGame: launch a MAME game");
     private void SendMsgToMAME(string arg0, int arg1, object arg2, bool arg3) => throw new NotImplementedException("SendMsgToMAME: launch a MAME game");
     private void HookAaeWindow() => throw new NotImplementedException("HookAaeWindow: launch a MAME game");
-    private void CheckMAMEOpenProcessForActivity() => throw new NotImplementedException("CheckMAMEOpenProcessForActivity: launch a MAME game");
-    private bool IsControlsRequested() => throw new NotImplementedException("IsControlsRequested: launch a MAME game");
     private void Check_Controls(string arg0, bool arg1, bool arg2, bool arg3, object arg4) => throw new NotImplementedException("Check_Controls: launch a MAME game");
     private bool CheckControlHelp(int arg0) => throw new NotImplementedException("CheckControlHelp: launch a MAME game");
-    private bool CheckExitMessage() => throw new NotImplementedException("CheckExitMessage: launch a MAME game");
-    private bool IsBackRequested() => throw new NotImplementedException("IsBackRequested: launch a MAME game");
     private void CloseAaeWindows() => throw new NotImplementedException("CloseAaeWindows: launch a MAME game");
     private void SetBezelPath(object arg0) => throw new NotImplementedException("SetBezelPath: launch a MAME game");
     private void sl() => throw new NotImplementedException("sl: the screen overlay (DrawOverlay)");
