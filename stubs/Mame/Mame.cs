@@ -2,7 +2,7 @@
 // -help prints its version; -listxml lists one machine per ROM zip of its rompath (-rompath, else the rompath line of
 // mame.ini beside it, else its roms folder), its description, year, manufacturer, players, control, clone and status read from the zip's
 // machine.ini (key=value lines; the zip's name stands for a missing description); a game run (mame <name> ...) appends
-// its command line to mame.log beside it and exits.
+// its command line to mame.log beside it and exits (after the playseconds of mame.ini, if it has the line).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,6 +28,8 @@ public static class Mame
 			return 0;
 		}
 		File.AppendAllText(Path.Combine(folder, "mame.log"), string.Join(" ", args) + Environment.NewLine);
+		string ini = Path.Combine(folder, "mame.ini"), seconds = File.Exists(ini) ? File.ReadAllLines(ini).Where(l => l.StartsWith("playseconds")).Select(l => l.Substring(11).Trim()).FirstOrDefault() : null;
+		System.Threading.Thread.Sleep(1000 * int.Parse(seconds ?? "0"));
 		return 0;
 	}
 

@@ -33,7 +33,7 @@ public class MameTests
 			Rom(run, "pacman", "description=Pac-Man (Midway)\nyear=1980\nmanufacturer=Namco (Midway license)\nplayers=2\n");
 			Rom(run, "mspacman", "description=Ms. Pac-Man\nyear=1981\nmanufacturer=Midway\ncloneof=pacman\n");
 			Rom(run, "galaga", "description=Galaga (Namco rev. B)\nyear=1981\nmanufacturer=Namco\n");
-			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\nplayseconds 3\n");
 			run.Write("stubs/mame/hiscore.dat", "pacman,mspacman:\n00\n\ngalaga,galagao:\n00\n\ndkong:\n00\n");
 			run.Write("stubs/mame/hi/pacman.hi", "1200000|JMP\n50000|AAA\n");
 			run.Write("DATA/catver.ini", "[Category]\npacman=Maze\ngalaga=Shooter\n");
