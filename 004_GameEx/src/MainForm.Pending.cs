@@ -23,16 +23,13 @@ public partial class MainForm
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
-    private void bv(int arg0) => throw new NotImplementedException("bv: the Daphne list");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool NeedsSystemFont(string text) => ut(text);
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
-    private void KillMAMEStart() => throw new NotImplementedException("KillMAMEStart: launch a MAME game");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
-    private bool MAMEProcessRunning() => throw new NotImplementedException("MAMEProcessRunning: launch a MAME game");
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
     private void ge() => throw new NotImplementedException("ge: navigate lists");
@@ -47,7 +44,6 @@ public partial class MainForm
     private bool PrepareBezelArtwork(object arg0, bool arg1) => throw new NotImplementedException("PrepareBezelArtwork: launch a MAME game");
     private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
     private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
-    private object rt(string arg0, object arg1, bool arg2) => throw new NotImplementedException("rt: launch a Daphne game");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
     private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
@@ -86,12 +82,8 @@ public partial class MainForm
     private void LaunchDaphneGame() => throw new NotImplementedException("LaunchDaphneGame: launch a MAME game");
     private void SendMsgToMAME(string arg0, int arg1, object arg2, bool arg3) => throw new NotImplementedException("SendMsgToMAME: launch a MAME game");
     private void HookAaeWindow() => throw new NotImplementedException("HookAaeWindow: launch a MAME game");
-    private void CheckMAMEOpenProcessForActivity() => throw new NotImplementedException("CheckMAMEOpenProcessForActivity: launch a MAME game");
-    private bool IsControlsRequested() => throw new NotImplementedException("IsControlsRequested: launch a MAME game");
     private void Check_Controls(string arg0, bool arg1, bool arg2, bool arg3, object arg4) => throw new NotImplementedException("Check_Controls: launch a MAME game");
     private bool CheckControlHelp(int arg0) => throw new NotImplementedException("CheckControlHelp: launch a MAME game");
-    private bool CheckExitMessage() => throw new NotImplementedException("CheckExitMessage: launch a MAME game");
-    private bool IsBackRequested() => throw new NotImplementedException("IsBackRequested: launch a MAME game");
     private void CloseAaeWindows() => throw new NotImplementedException("CloseAaeWindows: launch a MAME game");
     private void SetBezelPath(object arg0) => throw new NotImplementedException("SetBezelPath: launch a MAME game");
     private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");
@@ -102,7 +94,6 @@ public partial class MainForm
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
-    private void rs() => throw new NotImplementedException("rs: launch a Daphne game");
     private MediaObject[] be(string arg0) => throw new NotImplementedException("be: music and jukebox");
     private void je(bool arg0) => throw new NotImplementedException("je: the game list of one emulator");
     private void gg(int arg0) => throw new NotImplementedException("gg: the game list of one emulator");

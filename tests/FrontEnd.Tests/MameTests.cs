@@ -3,8 +3,8 @@ using System.IO.Compression;
 using Xunit;
 
 // The MAME page as its user runs it: the MAME list read from MAME's stand-in (program/stubs/mame) and shown, its
-// high scores imported,
-// the MAME page with a MAME path that holds no MAME.
+// high scores imported, a game run through MAME's stand-in,
+// the MAME page with a MAME path that holds no MAME; the Daphne page's games, one run through Daphne's stand-in.
 public class MameTests
 {
 	private static void Rom(ProgramRun run, string name, string machine)
@@ -33,7 +33,7 @@ public class MameTests
 			Rom(run, "pacman", "description=Pac-Man (Midway)\nyear=1980\nmanufacturer=Namco (Midway license)\nplayers=2\n");
 			Rom(run, "mspacman", "description=Ms. Pac-Man\nyear=1981\nmanufacturer=Midway\ncloneof=pacman\n");
 			Rom(run, "galaga", "description=Galaga (Namco rev. B)\nyear=1981\nmanufacturer=Namco\n");
-			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\nplayseconds 3\n");
 			run.Write("stubs/mame/hiscore.dat", "pacman,mspacman:\n00\n\ngalaga,galagao:\n00\n\ndkong:\n00\n");
 			run.Write("stubs/mame/hi/pacman.hi", "1200000|JMP\n50000|AAA\n");
 			run.Write("DATA/catver.ini", "[Category]\npacman=Maze\ngalaga=Shooter\n");
@@ -52,6 +52,17 @@ public class MameTests
 			Keys(run, "Return", "Return", "Return");
 			run.WaitFor(() => run.Log.Contains("Updating the MAME list"), 20, "the update of the MAME list did not run");
 			run.WaitFor(() => run.Log.Split(new[] { "MAME games loaded: 3" }, System.StringSplitOptions.None).Length == 4, 20, "the MAME list was not read again");
+			// Galaga's page, ENTER on Play This Game: MAME runs through DATA\runitgame.bat and cmd, the front end comes back.
+			Keys(run, "Return", "Return");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from MAME");
+			Assert.Equal("galaga -rompath " + run.PathOf("ROMS"), File.ReadAllText(run.PathOf("stubs/mame/mame.log")).Trim());
+			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/data.db3")))
+			using (System.Data.Common.DbCommand command = db.CreateCommand())
+			{
+				db.Open();
+				command.CommandText = "SELECT TimesPlayed FROM DATA WHERE EmuNumber = 0 AND RomFile = 'galaga'";
+				Assert.Equal(1L, System.Convert.ToInt64(command.ExecuteScalar()));
+			}
 			Assert.False(run.Exited);
 		}
 	}
@@ -74,6 +85,25 @@ public class MameTests
 			Assert.False(run.Exited);
 			Assert.DoesNotContain("Consecutive Exceptions", run.Log);
 			Assert.False(File.Exists(run.PathOf("DATA/gamelist.txt")));
+		}
+	}
+
+	[Fact]
+	public void DaphnePageListsItsGamesAndRunsOne()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("CONFIG/GameEx.ini", "[daphne]\nUsedaphne=True\ndaphnePATH=" + run.PathOf("stubs/daphne") + "\ndaphneEXE=daphne.exe\n"
+				+ "Enabled_1=True\nRomName_1=lair\nGameName_1=Dragon's Lair\nGameOptions_1=vldp -framefile lair.txt\n"
+				+ "Enabled_2=True\nRomName_2=ace\nGameName_2=Space Ace\nEnabled_3=False\nRomName_3=tq\nGameName_3=Thayer's Quest\n");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+			System.Threading.Thread.Sleep(6000);
+			// Emulated Games, Laserdisc Games, Dragon's Lair's page, Play This Game.
+			Keys(run, "Down", "Return", "Return", "Return", "Return");
+			run.WaitFor(() => File.Exists(run.PathOf("stubs/daphne/daphne.log")), 30, "Daphne did not run");
+			Assert.Equal("lair vldp -framefile lair.txt", File.ReadAllText(run.PathOf("stubs/daphne/daphne.log")).Trim());
+			Assert.False(run.Exited);
 		}
 	}
 }
