@@ -178,7 +178,6 @@ public partial class MainForm
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
     private void mg() => throw new NotImplementedException("mg: the media display");
     private void lu(string arg0, string arg1, string arg2, string arg3, int arg4, object arg5) => throw new NotImplementedException("lu: the main loop (RunLoop)");
-    private void pc() => throw new NotImplementedException("pc: the main loop (RunLoop)");
     private void oz() => throw new NotImplementedException("oz: the main loop (RunLoop)");
     private void jx(bool arg0, bool arg1, bool arg2, bool arg3, int arg4, int arg5, int arg6, bool arg7, bool arg8, bool arg9) => throw new NotImplementedException("jx: the main loop (RunLoop)");
     private void my() => throw new NotImplementedException("my: the main loop (RunLoop)");

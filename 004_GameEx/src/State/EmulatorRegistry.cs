@@ -342,9 +342,10 @@ internal sealed partial class EmulatorRegistry
         public bool j;
         public string e;
     }
+    /// <summary>The remote's command word (gameexcmd's control): HandleRequest sets it as ArtworkSlots.s.</summary>
     public class MInfo
     {
-        public string b;
+        public string b { get => ArtworkSlots.s; set => ArtworkSlots.s = value; }
     }
 }
 
