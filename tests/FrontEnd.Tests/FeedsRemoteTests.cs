@@ -41,6 +41,18 @@ public class FeedsRemoteTests
 		}
 	}
 
+	// A key typed, and again while the list does not show the row it leads to (a page still loading drops it).
+	private static void Press(ProgramRun run, int port, string key, string shows)
+	{
+		run.WaitFor(() =>
+		{
+			run.Key(key);
+			for (int wait = 0; wait < 20 && Get(port, "getinfo") != shows; wait++)
+				System.Threading.Thread.Sleep(100);
+			return Get(port, "getinfo") == shows;
+		}, 30, key + " did not lead to " + shows + ": " + Get(port, "getinfo"));
+	}
+
 	// The stand-in serving the run's folder "feeds"; its record (one line a request) in Requests.
 	private sealed class Feeds : IDisposable
 	{
@@ -104,12 +116,16 @@ public class FeedsRemoteTests
 			}
 			using (var feeds = new Feeds(run))
 			{
-				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[Weather]\nCode=Paris\nServiceURL=http://127.0.0.1:" + feeds.Port + "/weather\n");
+				int port = FreePort();
+				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n[Weather]\nCode=Paris\nServiceURL=http://127.0.0.1:" + feeds.Port + "/weather\n");
 				Start(run);
-				// More Games & Programs, then its third entry (Themes, Statistics, Weather).
-				run.Key("Down", "Down", "Down", "Down", "Return");
-				System.Threading.Thread.Sleep(2000);
-				run.Key("Down", "Down", "Return");
+				// More Games & Programs, then its third entry (Themes, Statistics, Weather), each key waited for on the list (the remote's getinfo).
+				foreach (string entry in new[] { "Favorites", "Search", "Multimedia", "More Games & Programs" })
+					Press(run, port, "Down", entry);
+				Press(run, port, "Return", "Themes");
+				Press(run, port, "Down", "Statistics");
+				Press(run, port, "Down", "Weather");
+				run.Key("Return");
 				run.WaitFor(() => feeds.Requests.Contains("/weather?q=Paris&units=metric"), 20, "the weather was not asked for: " + feeds.Requests);
 				// The icon of the conditions the stand-in gave is on the screen.
 				run.WaitFor(() => YellowPixels() > 500, 10, "the conditions' icon is not shown");
