@@ -102,6 +102,31 @@ public class FeedsRemoteTests
 	}
 
 	[Fact]
+	public void RemotePlaysTheSelectedGameOfAnEmulatorsList()
+	{
+		using (var run = new ProgramRun())
+		{
+			// The emulator records its command line.
+			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" > \"" + run.PathOf("played.txt") + "\"\n");
+			run.Write("roms/Alpha Quest.zip", "");
+			int port = FreePort();
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[GameExTender]\nEnabled=True\nport=" + port + "\n[Emulator_1]\nTitleText=Console One\nEnabled=True\n"
+				+ "RomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommandLine=sh " + run.PathOf("emu.sh") + " [ROM]\n");
+			Start(run);
+			// The emulators entry, then the first system (after All Games and Highest Rated).
+			Press(run, port, "Down", "Emulated Games");
+			Press(run, port, "Return", "All Games");
+			Press(run, port, "Down", "Highest Rated");
+			Press(run, port, "Down", "Console One");
+			Press(run, port, "Return", "Alpha Quest");
+			// The remote's playgame (RunLoop's remote command) launches the selected game through runitgame.bat.
+			Get(port, "gameexcmd?control=playgame");
+			run.WaitFor(() => File.Exists(run.PathOf("played.txt")), 30, "playgame launched no game");
+			Assert.Equal("Alpha Quest", File.ReadAllText(run.PathOf("played.txt")).Trim());
+		}
+	}
+
+	[Fact]
 	public void WeatherPageShowsTheConditionsOfTheConfiguredCity()
 	{
 		using (var run = new ProgramRun())
