@@ -111,7 +111,7 @@ public class FeedsRemoteTests
 			run.Write("roms/Alpha Quest.zip", "");
 			int port = FreePort();
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[GameExTender]\nEnabled=True\nport=" + port + "\n[Emulator_1]\nTitleText=Console One\nEnabled=True\n"
-				+ "RomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommandLine=sh " + run.PathOf("emu.sh") + " [ROM]\n");
+				+ "RomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " [ROM]\n");
 			Start(run);
 			// The emulators entry, then the first system (after All Games and Highest Rated).
 			Press(run, port, "Down", "Emulated Games");

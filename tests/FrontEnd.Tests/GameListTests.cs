@@ -17,8 +17,8 @@ public class GameListTests
 			foreach (string rom in new[] { "Alpha Quest (USA).zip", "Beta Run (Europe) [!].zip", "The Gamma Story.zip", "Delta.zip", "readme.txt" })
 				run.Write("roms/" + rom, "");
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms")
-				+ "\nRomFilter=*.zip\nRemoveBrackets=True\nExcludedFiles=Delta.zip\nCommandLine=echo [ROM]\n"
-				+ "[Emulator_2]\nTitleText=Console Two\nEnabled=True\nRomPath=" + run.PathOf("missing") + "\nCommandLine=echo [ROM]\n");
+				+ "\nRomFilter=*.zip\nRemoveBrackets=True\nExcludedFiles=Delta.zip\nCommand=echo [ROM]\n"
+				+ "[Emulator_2]\nTitleText=Console Two\nEnabled=True\nRomPath=" + run.PathOf("missing") + "\nCommand=echo [ROM]\n");
 			run.Start();
 
 			// The start menu's emulators entry opens the systems page (All Games, Highest Rated, then the systems);

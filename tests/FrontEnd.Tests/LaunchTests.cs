@@ -43,7 +43,7 @@ public class LaunchTests
 			run.Write("roms/Beta Run.zip", "");
 			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\nsleep 1\n");
 			run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\nShowGameInfoPage=False\n[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath="
-				+ run.PathOf("roms") + "\nRomFilter=*.zip\nCommandLine=sh " + run.PathOf("emu.sh") + " \"[ROMPATH]\\[ROMFILE]\"\n");
+				+ run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " \"[ROMPATH]\\[ROMFILE]\"\n");
 			run.Start();
 			Thread.Sleep(2000);
 			run.Key("Down", "Return");

@@ -125,7 +125,7 @@ public sealed class OnlineTests : IDisposable
 		Serve("art/Alpha.png", "theirs");
 		Serve("art/Beta.png", "beta");
 		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nDownloadServiceURL=" + address + "\napi2.media-catalog.example=" + address
-			+ "\n[Emulator_1]\nTitleText=NES\nEnabled=True\nMapFile=nes\nSnapPath=" + run.PathOf("snaps") + "\nCommandLine=echo [ROM]\n");
+			+ "\n[Emulator_1]\nTitleText=NES\nEnabled=True\nMapFile=nes\nSnapPath=" + run.PathOf("snaps") + "\nCommand=echo [ROM]\n");
 		run.Start();
 
 		run.WaitFor(() => run.Log.Contains("Scan Complete"), 60, "the scan did not end");

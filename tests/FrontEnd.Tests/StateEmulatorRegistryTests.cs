@@ -13,7 +13,7 @@ public class StateEmulatorRegistryTests : IDisposable
 	[Fact]
 	public void SectionsFillTheirSlots()
 	{
-		File.WriteAllText(file, "[General]\r\nTitle=x\r\n[Emulator_1]\r\nTitleText=NES\r\nRomPath=/roms/nes\r\nExcludedFiles=*.txt\r\nCommandLine=nes [ROM]\r\n"
+		File.WriteAllText(file, "[General]\r\nTitle=x\r\n[Emulator_1]\r\nTitleText=NES\r\nRomPath=/roms/nes\r\nExcludedFiles=*.txt\r\nCommand=nes [ROM]\r\n"
 			+ "[Emulator_3]\r\nTitleText=SNES\r\nEnabled=False\r\nBoxPath=/art/box\r\nStartPageName=Super\r\n");
 		EmulatorRegistry.Load(new IniFile(file));
 		Assert.Equal(1281, EmulatorRegistry.bf.Length);

@@ -6,7 +6,7 @@ using inireader;
 /// (the emulator's name, as the theme editor and the favourites reader also take it), Enabled, the
 /// artwork paths (MainForm.7.cs's list of keys that leave the list cache valid), RomPath and Database
 /// (the setup wizard's profile keys), StartPageName and StartPageLogo (the start page's caption, TitleText when
-/// empty, and logo), RomFilter, RemoveBrackets (the titles' bracketed tags cut, as the LCD plug-in reads it), CommandLine,
+/// empty, and logo), RomFilter, RemoveBrackets (the titles' bracketed tags cut, as the LCD plug-in reads it), Command (the command line, as the setup wizard writes it and the start reads it),
 /// WorkingPath, MapFile, ExcludedFiles and ExcludedFilesWithNames (LoadSteamLibrary).
 /// MainForm's LoadConfiguration hands it AppState.be.
 /// </summary>
@@ -35,7 +35,7 @@ internal sealed partial class EmulatorRegistry
             emulator.ShortName = emulator.Title;
             emulator.an = ini.ReadString(section, "StartPageLogo", "");
             emulator.ap = ini.ReadString(section, "RomFilter", "*.*");
-            emulator.cf = ini.ReadString(section, "CommandLine", "");
+            emulator.cf = ini.ReadString(section, "Command", "");
             emulator.bk = ini.ReadString(section, "WorkingPath", "");
             emulator.MapFile = ini.ReadString(section, "MapFile", "");
             emulator.bs = bool.TryParse(ini.ReadString(section, "RemoveBrackets", "False").Trim(), out bool removeBrackets) && removeBrackets;
