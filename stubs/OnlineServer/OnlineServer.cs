@@ -1,8 +1,10 @@
 // Stand-in for the online services 004's front end downloads from and uploads to (the theme repository, the update
-// files, the store's pages and images, the upload and publish services), which can't be had here: an HTTP server on
-// 127.0.0.1 answering from the files of the folder it is given. Usage: OnlineServer.exe <folder> <port>.
-// GET /a/b?x=1&y=2 answers the file <folder>/a/b/x=1 when there is one, else <folder>/a/b (a folder: its index.html);
-// else 404.
+// files, the store's pages and images, the upload and publish services, the weather service, the RSS news and video
+// feeds, the YouTube search), which can't be had here: an HTTP server on 127.0.0.1 answering from the files of the
+// folder it is given. Usage: OnlineServer.exe <folder> <port>.
+// GET /a/b?x=1&y=2 answers the file <folder>/a/b/x=1 when there is one, else <folder>/a/b/<q's value> for a query
+// q=... (the city, the search), else <folder>/a/b (a folder: its index.html); else 404. Each request is written to
+// the console.
 // A POST (or PUT) is answered "OK" and appended to <folder>/posts.log: its path and query, then its body.
 using System;
 using System.IO;
@@ -34,8 +36,9 @@ internal static class OnlineServer
             {
                 string path = Path.GetFullPath(Path.Combine(folder, Uri.UnescapeDataString(request.Url.AbsolutePath).TrimStart('/')));
                 string named = Path.Combine(path, Uri.UnescapeDataString(request.Url.Query.TrimStart('?').Split('&')[0]));
+                string searched = Path.Combine(path, request.QueryString["q"] ?? "");
                 if (Directory.Exists(path)) path = Path.Combine(path, "index.html");
-                string file = File.Exists(named) ? named : File.Exists(path) ? path : null;
+                string file = File.Exists(named) ? named : File.Exists(searched) ? searched : File.Exists(path) ? path : null;
                 if (file != null && !file.StartsWith(folder)) file = null;
                 Console.WriteLine(request.Url.PathAndQuery + (file == null ? " 404" : " " + file));
                 context.Response.StatusCode = file != null ? 200 : 404;

@@ -8,37 +8,14 @@ using System.Text;
 using Xunit;
 
 // The web remote, the weather page and the news page, each in a program run (ProgramRun) as its user has it; the web
-// services are the stand-in stubs/FeedServer, answering from the files a run gives it.
+// services are the stand-in stubs/OnlineServer, answering from the files a run gives it.
 public class FeedsRemoteTests
 {
-	private static int FreePort()
-	{
-		var listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
-	}
-
 	// Started, and the start menu's first list loaded (the loop's first passes validate the emulators first).
 	private static void Start(ProgramRun run)
 	{
 		run.Start();
 		System.Threading.Thread.Sleep(3000);
-	}
-
-	private static string Get(int port, string path)
-	{
-		// An empty answer (getinfo while the list loads) closes the connection without one.
-		try
-		{
-			using (var client = new WebClient())
-				return client.DownloadString("http://127.0.0.1:" + port + "/" + path);
-		}
-		catch (WebException)
-		{
-			return "";
-		}
 	}
 
 	// A key typed, and again while the list does not show the row it leads to (a page still loading drops it).
@@ -47,22 +24,22 @@ public class FeedsRemoteTests
 		run.WaitFor(() =>
 		{
 			run.Key(key);
-			for (int wait = 0; wait < 20 && Get(port, "getinfo") != shows; wait++)
+			for (int wait = 0; wait < 20 && ProgramRun.Get(port, "getinfo") != shows; wait++)
 				System.Threading.Thread.Sleep(100);
-			return Get(port, "getinfo") == shows;
-		}, 30, key + " did not lead to " + shows + ": " + Get(port, "getinfo"));
+			return ProgramRun.Get(port, "getinfo") == shows;
+		}, 30, key + " did not lead to " + shows + ": " + ProgramRun.Get(port, "getinfo"));
 	}
 
 	// The stand-in serving the run's folder "feeds"; its record (one line a request) in Requests.
 	private sealed class Feeds : IDisposable
 	{
-		public readonly int Port = FreePort();
+		public readonly int Port = ProgramRun.FreePort();
 		private readonly Process process;
 		private readonly StringBuilder requests = new StringBuilder();
 
 		public Feeds(ProgramRun run)
 		{
-			var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FeedServer.exe") + "\" \"" + run.PathOf("feeds") + "\" " + Port) { UseShellExecute = false, RedirectStandardOutput = true };
+			var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OnlineServer.exe") + "\" \"" + run.PathOf("feeds") + "\" " + Port) { UseShellExecute = false, RedirectStandardOutput = true };
 			process = Process.Start(info);
 			process.OutputDataReceived += (s, e) => { lock (requests) requests.AppendLine(e.Data); };
 			process.BeginOutputReadLine();
@@ -82,10 +59,10 @@ public class FeedsRemoteTests
 	{
 		using (var run = new ProgramRun())
 		{
-			int port = FreePort();
+			int port = ProgramRun.FreePort();
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
 			Start(run);
-			Assert.Contains("builtin-gxcontrol2", Get(port, ""));
+			Assert.Contains("builtin-gxcontrol2", ProgramRun.Get(port, ""));
 			// The path as sent (an HTTP client would drop the dots): HandleRequest's IsUnderWebRoot refuses it.
 			using (var socket = new TcpClient("127.0.0.1", port))
 			{
@@ -95,9 +72,9 @@ public class FeedsRemoteTests
 				Assert.StartsWith("HTTP/1.1 404 Not Found", answer);
 				Assert.DoesNotContain("GameExTender", answer);
 			}
-			Assert.Equal("MAME", Get(port, "getinfo"));
-			Get(port, "gameexcmd?control=DOWN");
-			run.WaitFor(() => Get(port, "getinfo") == "Favorites", 10, "the remote's DOWN did not move the list");
+			Assert.Equal("MAME", ProgramRun.Get(port, "getinfo"));
+			ProgramRun.Get(port, "gameexcmd?control=DOWN");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Favorites", 10, "the remote's DOWN did not move the list");
 		}
 	}
 
@@ -109,7 +86,7 @@ public class FeedsRemoteTests
 			// The emulator records its command line.
 			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" > \"" + run.PathOf("played.txt") + "\"\n");
 			run.Write("roms/Alpha Quest.zip", "");
-			int port = FreePort();
+			int port = ProgramRun.FreePort();
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[GameExTender]\nEnabled=True\nport=" + port + "\n[Emulator_1]\nTitleText=Console One\nEnabled=True\n"
 				+ "RomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " [ROM]\n");
 			Start(run);
@@ -120,7 +97,7 @@ public class FeedsRemoteTests
 			Press(run, port, "Down", "Console One");
 			Press(run, port, "Return", "Alpha Quest");
 			// The remote's playgame (RunLoop's remote command) launches the selected game through runitgame.bat.
-			Get(port, "gameexcmd?control=playgame");
+			ProgramRun.Get(port, "gameexcmd?control=playgame");
 			run.WaitFor(() => File.Exists(run.PathOf("played.txt")), 30, "playgame launched no game");
 			Assert.Equal("Alpha Quest", File.ReadAllText(run.PathOf("played.txt")).Trim());
 		}
@@ -141,7 +118,7 @@ public class FeedsRemoteTests
 			}
 			using (var feeds = new Feeds(run))
 			{
-				int port = FreePort();
+				int port = ProgramRun.FreePort();
 				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n[Weather]\nCode=Paris\nServiceURL=http://127.0.0.1:" + feeds.Port + "/weather\n");
 				Start(run);
 				// More Games & Programs, then its third entry (Themes, Statistics, Weather), each key waited for on the list (the remote's getinfo).
@@ -184,19 +161,19 @@ public class FeedsRemoteTests
 				"<item><title>High score broken</title><link>http://127.0.0.1/1</link><description>A new record.</description></item></channel></rss>");
 			run.Write("feeds/news/broken.txt", "not a feed");
 			run.Write("CONFIG/CustomMenu.ini", "[General]\nEnabled=True\n[ROOT]\nTitle=Main\nITEM_1=14,News\n");
-			int port = FreePort();
+			int port = ProgramRun.FreePort();
 			using (var feeds = new Feeds(run))
 			{
 				string news = "http://127.0.0.1:" + feeds.Port + "/news/";
 				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n[news]\nURL_1=" + news + "broken.txt\nURL_2=" + news + "arcade.xml\n");
 				Start(run);
 				run.Key("Return");
-				run.WaitFor(() => Get(port, "getinfo") == "Arcade News", 20, "the news feed is not listed");
+				run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Arcade News", 20, "the news feed is not listed");
 				// A feed address that answers no XML: the code's own message, and the other feeds still listed.
 				Assert.Contains("News Reader: Error Downloading Feed: " + news + "broken.txt", run.Log);
 				System.Threading.Thread.Sleep(1500);
 				run.Key("Return");
-				run.WaitFor(() => Get(port, "getinfo").Trim() == "High score broken", 20, "the feed's items are not shown");
+				run.WaitFor(() => ProgramRun.Get(port, "getinfo").Trim() == "High score broken", 20, "the feed's items are not shown");
 			}
 		}
 	}

@@ -7,15 +7,6 @@ using Xunit;
 // each in a program run (ProgramRun); the selected entry is read through the web remote's getinfo.
 public class LanguageReloadTests
 {
-	private static int FreePort()
-	{
-		var listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
-	}
-
 	// Started, and the start menu's first list loaded (the loop's first passes validate the emulators first).
 	private static void Start(ProgramRun run)
 	{
@@ -23,39 +14,26 @@ public class LanguageReloadTests
 		System.Threading.Thread.Sleep(3000);
 	}
 
-	private static string Get(int port, string path)
-	{
-		try
-		{
-			using (var client = new WebClient())
-				return client.DownloadString("http://127.0.0.1:" + port + "/" + path);
-		}
-		catch (WebException)
-		{
-			return "";
-		}
-	}
-
 	[Fact]
 	public void LanguageFileCaptionsTheStartMenu()
 	{
 		using (var run = new ProgramRun())
 		{
-			int port = FreePort();
+			int port = ProgramRun.FreePort();
 			run.Write("CONFIG/LANGUAGES/German.ini", "[TEXT]\nStartMAME=Spielhalle\nfavstart=Lieblinge\nExit=Beenden\n");
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\nLanguage=German\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
 			Start(run);
-			run.WaitFor(() => Get(port, "getinfo") == "Spielhalle", 10, "the start menu's first entry is not the language file's");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Spielhalle", 10, "the start menu's first entry is not the language file's");
 			run.Key("Down");
-			run.WaitFor(() => Get(port, "getinfo") == "Lieblinge", 10, "the second entry is not the language file's");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Lieblinge", 10, "the second entry is not the language file's");
 			// A key the file lacks keeps the code's default.
 			run.Key("Down");
-			run.WaitFor(() => Get(port, "getinfo") == "Search", 10, "the third entry lost its default");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Search", 10, "the third entry lost its default");
 			// A page's captions too: Exit/Shutdown opens the page with Exit GameEx ([TEXT] Exit).
 			run.Key("Down", "Down", "Down");
-			run.WaitFor(() => Get(port, "getinfo") == "Exit/Shutdown", 10, "no Exit/Shutdown entry");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Exit/Shutdown", 10, "no Exit/Shutdown entry");
 			run.Key("Return");
-			run.WaitFor(() => Get(port, "getinfo") == "Beenden", 10, "the Exit page's entry is not the language file's");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Beenden", 10, "the Exit page's entry is not the language file's");
 		}
 	}
 
@@ -66,7 +44,7 @@ public class LanguageReloadTests
 	{
 		using (var run = new ProgramRun())
 		{
-			int port = FreePort();
+			int port = ProgramRun.FreePort();
 			// A second theme: a copy of the shipped one.
 			foreach (string file in Directory.GetFiles(run.PathOf("THEMES/Default - Media Center"), "*", SearchOption.AllDirectories))
 			{
@@ -77,14 +55,14 @@ public class LanguageReloadTests
 			run.Write("CONFIG/CustomMenu.ini", "[General]\nEnabled=True\n[ROOT]\nTitle=Main\nITEM_1=4,Themes\n");
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
 			Start(run);
-			run.WaitFor(() => Get(port, "getinfo") == "Themes", 10, "no theme picker entry");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Themes", 10, "no theme picker entry");
 			run.Key("Return");
-			run.WaitFor(() => Get(port, "getinfo") == "Media Center", 10, "the picker does not list the themes");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Media Center", 10, "the picker does not list the themes");
 			System.Threading.Thread.Sleep(1500);
 			run.Key("Down");
-			run.WaitFor(() => Get(port, "getinfo") == "Second", 10, "the picker does not list the second theme");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Second", 10, "the picker does not list the second theme");
 			run.Key("Return");
-			run.WaitFor(() => Get(port, "getinfo") == "[*] Second", 20, "the chosen theme is not the current one after the restart");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "[*] Second", 20, "the chosen theme is not the current one after the restart");
 			// The list is drawn again on the new renderer: the selection bar (the theme's Selected.png) is on the screen.
 			System.Threading.Thread.Sleep(1500);
 			System.Diagnostics.Process.Start("import", "-window root \"" + run.PathOf("screen.png") + "\"").WaitForExit();

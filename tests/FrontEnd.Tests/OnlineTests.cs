@@ -13,19 +13,10 @@ public sealed class OnlineTests : IDisposable
 	private readonly string served = Path.Combine(Path.GetTempPath(), "online-" + Guid.NewGuid().ToString("N"));
 	private Process server;
 
-	private static int FreePort()
-	{
-		var listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
-	}
-
 	// The stand-in serving the folder served; returns its address.
 	private string Serve()
 	{
-		int port = FreePort();
+		int port = ProgramRun.FreePort();
 		var info = new ProcessStartInfo("mono", "OnlineServer.exe \"" + served + "\" " + port) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true };
 		server = Process.Start(info);
 		Assert.Equal("listening", server.StandardOutput.ReadLine());
@@ -75,7 +66,7 @@ public sealed class OnlineTests : IDisposable
 	[Fact]
 	public void AnUpdateAddressThatDoesNotAnswerLeavesTheFrontEndRunning()
 	{
-		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nUpdateURL=http://127.0.0.1:" + FreePort() + "/update\n");
+		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nUpdateURL=http://127.0.0.1:" + ProgramRun.FreePort() + "/update\n");
 		run.Start();
 		run.WaitFor(() => run.Log.Contains("Update check failed"), 20, "the update check was not made");
 		Assert.False(run.Exited);

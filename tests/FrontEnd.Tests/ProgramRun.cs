@@ -87,6 +87,31 @@ public sealed class ProgramRun : IDisposable
 		}
 	}
 
+	// A free port on this machine, for a stand-in server or the web remote ([GameExTender] port).
+	public static int FreePort()
+	{
+		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
+	}
+
+	// The answer at 127.0.0.1:port/path (the web remote's getinfo...); "" when the connection closes without one
+	// (getinfo while the list loads).
+	public static string Get(int port, string path)
+	{
+		try
+		{
+			using (var client = new System.Net.WebClient())
+				return client.DownloadString("http://127.0.0.1:" + port + "/" + path);
+		}
+		catch (System.Net.WebException)
+		{
+			return "";
+		}
+	}
+
 	public void Dispose()
 	{
 		if (process != null && !process.HasExited) process.Kill();
