@@ -99,20 +99,6 @@ public partial class MainForm
     {
     }
 
-    /// <summary>The row of the shown list (GameList.i) that holds the rom file: the random game turns its pick into the row
-    /// to launch with it; LaunchGame calls it before a launch and keeps the row it has. The current row when none holds it.</summary>
-    private int he(string romFile, string title, bool first, bool second, bool third, ref string path, bool fourth, bool fifth)
-    {
-        for (int row = 1; row <= StringUtil.bl(GameList.i); row++)
-        {
-            if (StringCompare.a(GameList.i[row].p, romFile, false) == 0 && HasText(romFile))
-            {
-                return row;
-            }
-        }
-        return AppState.oq;
-    }
-
     /// <summary>LaunchGame, before the advanced settings are read (the stores, 1002 to 1006, turn them on after): the
     /// emulator's advanced settings start empty. Their loader (the wait processes, keys and exit options of BsjInfo) is
     /// not in the code at hand, so an emulator has none.</summary>

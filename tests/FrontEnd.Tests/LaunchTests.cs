@@ -76,6 +76,41 @@ public class LaunchTests
 	}
 
 	[Fact]
+	public void GamesPagePlaysTheGameAndAddsItToTheFavourites()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("roms/Alpha Quest.zip", "");
+			run.Write("roms/Beta Run.zip", "");
+			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\nsleep 1\n");
+			run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\n[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath="
+				+ run.PathOf("roms") + "\nRomFilter=*.zip\nCommandLine=sh " + run.PathOf("emu.sh") + " \"[ROMPATH]\\[ROMFILE]\"\n");
+			run.Start();
+			Thread.Sleep(2000);
+			run.Key("Down", "Return");
+			Thread.Sleep(3000);
+			run.Key("Down", "Down", "Return");
+			Thread.Sleep(4000);
+			// ENTER on the second game opens its page (ShowGameInfoPage is on by default); its play row runs the game.
+			run.Key("Down", "Return");
+			Thread.Sleep(3000);
+			run.Key("Return");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the game's page did not run the game");
+			Assert.Equal(run.PathOf("roms") + "/Beta Run.zip", File.ReadAllText(run.PathOf("emu-ran.txt")).Trim());
+			// Back on the page, its favourite row marks the game in DATA\data.db3.
+			Thread.Sleep(3000);
+			run.Key("Down", "Return");
+			using (var connection = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/data.db3")))
+			{
+				connection.Open();
+				var query = connection.CreateCommand();
+				query.CommandText = "SELECT Favorite FROM [DATA] WHERE EmuNumber=1 AND RomFile='Beta Run.zip'";
+				run.WaitFor(() => System.Convert.ToString(query.ExecuteScalar()) == "1", 30, "the game was not added to the favourites");
+			}
+		}
+	}
+
+	[Fact]
 	public void StandByKeepsTheProgramRunningAndTurnOffIsCarriedOutAtTheClose()
 	{
 		using (var run = new ProgramRun())
