@@ -26,7 +26,8 @@ public partial class MainForm
         {
             return found;
         }
-        GameList.GameEntry game = GameList.i[found];
+        // The page rebuilt (after the game, "Reloading Game Info Page"): its play row holds the game, GameList.q its title.
+        GameList.GameEntry game = StringCompare.a(GameList.i[found].e, Resources.DefaultStrings.hf, false) == 0 ? GameList.q : GameList.i[found];
         if (StringCompare.a(game.p, romFile, false) != 0)
         {
             game = default(GameList.GameEntry);
