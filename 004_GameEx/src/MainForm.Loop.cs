@@ -76,9 +76,11 @@ public partial class MainForm
     {
     }
 
-    /// <summary>Drawn each pass after the input is acted on, outside arcade mode and the full screen views; not known from its callers.</summary>
+    /// <summary>A's name of ProcessNavigation (build B): each pass after the input is acted on and pz takes py, outside
+    /// arcade mode and the full screen views, the caption row's confirm (pz 1: the row has the focus).</summary>
     private void il()
     {
+        ProcessNavigation();
     }
 
     /// <summary>

@@ -3,7 +3,8 @@ internal sealed partial class ScrollState
     /// <summary>B name of LaunchFlags.w, the list's fade level (1 when shown): both builds fade it out from 0.89/0.91 by
     /// 0.06 a pass before a launch, and B's HandleNavigationKeys moves the selection only at 1.</summary>
     public static double w { get => LaunchFlags.w; set => LaunchFlags.w = value; }
-    public static PInfo p = new PInfo();
+    /// <summary>B name of LaunchFlags.p, the row of captions/pages the code builds (qg, MainForm.15.cs).</summary>
+    public static LaunchFlags.PInfo p { get => LaunchFlags.p; set => LaunchFlags.p = value; }
     public static System.Drawing.Rectangle[] v = new System.Drawing.Rectangle[256]; // per character code
     public static System.Drawing.Rectangle[] u = new System.Drawing.Rectangle[256]; // per character code
     public static GlyphsItem[] Glyphs = new GlyphsItem[256]; // per character code
@@ -29,16 +30,6 @@ internal sealed partial class ScrollState
     {
         public double Width;
         public object Height;
-    }
-    public class PInfo
-    {
-        public int b;
-        public PageHandler[] r;
-        public string[] f;
-        public GameList.GameEntry[] n;
-        public int[] k;
-        public int[] o;
-        public bool[] m;
     }
 }
 
