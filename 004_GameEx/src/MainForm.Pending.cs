@@ -32,7 +32,6 @@ public partial class MainForm
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
-    private void ge() => throw new NotImplementedException("ge: navigate lists");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
     private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
     private void re() => throw new NotImplementedException("re: act on selection");
@@ -101,7 +100,6 @@ public partial class MainForm
     private void ul(int arg0) => throw new NotImplementedException("ul: the game list of one emulator");
     private void uk(int arg0) => throw new NotImplementedException("uk: the game list of one emulator");
     private GameList.GameEntry[] ji(int arg0) => throw new NotImplementedException("ji: the game list of one emulator");
-    private string qk(int arg0) => throw new NotImplementedException("qk: navigate lists");
     private bool vt() => throw new NotImplementedException("vt: the start (c)");
     private void th() => throw new NotImplementedException("th: the start (c)");
     private void LoadGamebase(int arg0) => throw new NotImplementedException("LoadGamebase: load and validate emulators");

@@ -37,6 +37,12 @@ internal partial class AssetCache
         dh = frames[14]; di = frames[15]; dj = frames[16]; dk = frames[17]; dl = frames[18]; dm = frames[19]; dn = frames[20];
         dp = frames[21]; dq = frames[22]; dr = frames[23]; ds = frames[24]; dt = frames[25]; du = frames[26]; cbm = frames[27];
         dw = frames[28]; dx = frames[29];
+        // The glow over the caption the caption row confirms (UpdateLayout while AppState.ts): no theme file holds it,
+        // so it is a blank placeholder.
+        DisplayMode glowSize = new DisplayMode();
+        glowSize.a(1);
+        glowSize.b(1);
+        ch = new PageImage(glowSize, CommandHub.c, true, false);
     }
 
     /// <summary>Loads the background of the selection and its foreground (none where the theme has no such file).</summary>
@@ -87,7 +93,7 @@ internal partial class AssetCache
     /// <summary>Releases the theme's textures and empties their slots (the frames share one texture where the theme has one).</summary>
     static void ReleaseTheme()
     {
-        a(ref ag); a(ref ah); a(ref x); a(ref ep); a(ref ci); a(ref cd); a(ref Background); a(ref Foreground);
+        a(ref ag); a(ref ah); a(ref x); a(ref ep); a(ref ci); a(ref cd); a(ref ch); a(ref Background); a(ref Foreground);
         bm = null;
         PageImage[] frames = { ct, cu, cv, cw, cx, cy, cz, da, db, dc, dd, de, df, dg, dh, di, dj, dk, dl, dm, dn, dp, dq, dr, ds, dt, du, cbm, dw, dx };
         foreach (PageImage frame in new System.Collections.Generic.HashSet<PageImage>(frames))
