@@ -34,22 +34,29 @@ public class LaunchTests
 		}
 	}
 
+	// Console One (an emulator whose command line is a script recording its arguments in emu-ran.txt, two games)
+	// set up with the given [General] lines, the program started and the system's list opened.
+	private static void OpenConsoleOne(ProgramRun run, string general)
+	{
+		run.Write("roms/Alpha Quest.zip", "");
+		run.Write("roms/Beta Run.zip", "");
+		File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\nsleep 1\n");
+		run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\n" + general + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath="
+			+ run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " \"[ROMPATH]\\[ROMFILE]\"\n");
+		run.Start();
+		Thread.Sleep(2000);
+		run.Key("Down", "Return");
+		Thread.Sleep(3000);
+		run.Key("Down", "Down", "Return");
+		Thread.Sleep(4000);
+	}
+
 	[Fact]
 	public void EmulatorsGameRunsWithItsCommandLineAndThePlayIsRecorded()
 	{
 		using (var run = new ProgramRun())
 		{
-			run.Write("roms/Alpha Quest.zip", "");
-			run.Write("roms/Beta Run.zip", "");
-			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\nsleep 1\n");
-			run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\nShowGameInfoPage=False\n[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath="
-				+ run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " \"[ROMPATH]\\[ROMFILE]\"\n");
-			run.Start();
-			Thread.Sleep(2000);
-			run.Key("Down", "Return");
-			Thread.Sleep(3000);
-			run.Key("Down", "Down", "Return");
-			Thread.Sleep(4000);
+			OpenConsoleOne(run, "ShowGameInfoPage=False\n");
 			// ENTER on the second game runs the emulator through DATA\runitgame.bat; the front end comes back to the list
 			// with the game still selected, so a second ENTER runs it again.
 			run.Key("Down", "Return");
@@ -80,17 +87,7 @@ public class LaunchTests
 	{
 		using (var run = new ProgramRun())
 		{
-			run.Write("roms/Alpha Quest.zip", "");
-			run.Write("roms/Beta Run.zip", "");
-			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\nsleep 1\n");
-			run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\n[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath="
-				+ run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " \"[ROMPATH]\\[ROMFILE]\"\n");
-			run.Start();
-			Thread.Sleep(2000);
-			run.Key("Down", "Return");
-			Thread.Sleep(3000);
-			run.Key("Down", "Down", "Return");
-			Thread.Sleep(4000);
+			OpenConsoleOne(run, "");
 			// ENTER on the second game opens its page (ShowGameInfoPage is on by default); its play row runs the game.
 			run.Key("Down", "Return");
 			Thread.Sleep(3000);
