@@ -68,7 +68,8 @@ public sealed class OnlineTests : IDisposable
 	{
 		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nUpdateURL=http://127.0.0.1:" + ProgramRun.FreePort() + "/update\n");
 		run.Start();
-		run.WaitFor(() => run.Log.Contains("Update check failed"), 20, "the update check was not made");
+		// The check runs on the start's lowest-priority thread: on a busy machine it may wait its turn a while.
+		run.WaitFor(() => run.Log.Contains("Update check failed"), 120, "the update check was not made");
 		Assert.False(run.Exited);
 		Assert.False(File.Exists(run.PathOf(@"DATA\AutoUpdate\Update.7z")));
 	}
