@@ -67,6 +67,36 @@ public class MameTests
 		}
 	}
 
+	// A vertical game with a bezel picture: RunGame puts it with a layout in MAME's artworkgameex (taken out again after
+	// the game), MAME is asked for that artwork, and the help text is shown before MAME starts.
+	[Fact]
+	public void BezelOfAVerticalGameReachesMame()
+	{
+		using (var run = new ProgramRun())
+		{
+			Rom(run, "galaga", "description=Galaga\nyear=1981\nmanufacturer=Namco\nrotate=90\n");
+			Directory.CreateDirectory(run.PathOf("MEDIA/BEZEL PROJECT/MAME"));
+			using (var bezel = new System.Drawing.Bitmap(160, 90))
+				bezel.Save(run.PathOf("MEDIA/BEZEL PROJECT/MAME/galaga.png"), System.Drawing.Imaging.ImageFormat.Png);
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\nplayseconds 6\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\nHelpText=Two coins a game\n");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+			System.Threading.Thread.Sleep(6000);
+			// MAME, All MAME Games, the update question, Galaga's page, Play This Game.
+			Keys(run, "Return", "Return", "Return");
+			run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 1"), 20, "the MAME list was not read again");
+			Keys(run, "Return", "Return");
+			string layout = run.PathOf("stubs/mame/artworkgameex/galaga/default.lay");
+			run.WaitFor(() => File.Exists(layout), 30, "no bezel artwork was prepared");
+			Assert.Contains("<screen index=\"0\"><bounds x=\"46\" y=\"0\" width=\"67\" height=\"90\"/></screen>", File.ReadAllText(layout));
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from MAME");
+			Assert.Equal("galaga -rompath " + run.PathOf("ROMS") + " -artpath artworkgameex -keepaspect -aspect auto", File.ReadAllText(run.PathOf("stubs/mame/mame.log")).Trim());
+			Assert.Contains("Help: Two coins a game", run.Log);
+			Assert.False(Directory.Exists(run.PathOf("stubs/mame/artworkgameex/galaga")));
+		}
+	}
+
 	[Fact]
 	public void MamePathWithoutMameLeavesTheMamePageWithoutGames()
 	{

@@ -57,7 +57,8 @@ internal sealed partial class BackgroundImages
     public static bool dg;
     public static int ai;
     public static string h;
-    public static bool BezelEnabled;
+    /// <summary>Readable name of cd ([General] EnableBezel), as RunGame reads it.</summary>
+    public static bool BezelEnabled { get => cd; set => cd = value; }
     public static bool cc;
     public static int cs;
     public static string dk;
@@ -72,7 +73,8 @@ internal sealed partial class BackgroundImages
     public static bool br;
     public static bool bs;
     public static int cr;
-    public static bool WideBezelEnabled;
+    /// <summary>Readable name of ce (EnableBezel as a number above 0, and cd), RunGame's wide-screen bezels.</summary>
+    public static bool WideBezelEnabled { get => ce; set => ce = value; }
     public static bool bso;
     public static CiInfo ci = new CiInfo();
     public static bool cd;
