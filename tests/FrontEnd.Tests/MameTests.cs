@@ -97,6 +97,32 @@ public class MameTests
 		}
 	}
 
+	// A MAME game that CONFIG\mameemumap.ini hands to Daphne (1000) runs through Daphne's stand-in with its Daphne entry.
+	[Fact]
+	public void MameGameMappedToDaphneRunsInDaphne()
+	{
+		using (var run = new ProgramRun())
+		{
+			Rom(run, "lair", "description=Dragon's Lair\nyear=1983\nmanufacturer=Cinematronics\n");
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+			run.Write("CONFIG/mameemumap.ini", "[MAP]\nlair=1000\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS")
+				+ "\n[daphne]\nUsedaphne=True\ndaphnePATH=" + run.PathOf("stubs/daphne") + "\ndaphneEXE=daphne.exe\nEnabled_1=True\nRomName_1=lair\nGameName_1=Dragon's Lair\nGameOptions_1=vldp -framefile lair.txt\n");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+			System.Threading.Thread.Sleep(6000);
+			// MAME, All MAME Games, the update question, the game's page, Play This Game.
+			Keys(run, "Return", "Return", "Return");
+			run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 1"), 20, "the MAME list was not read again");
+			Keys(run, "Return", "Return");
+			run.WaitFor(() => File.Exists(run.PathOf("stubs/daphne/daphne.log")), 30, "Daphne did not run");
+			Assert.Equal("lair vldp -framefile lair.txt", File.ReadAllText(run.PathOf("stubs/daphne/daphne.log")).Trim());
+			Assert.False(File.Exists(run.PathOf("stubs/mame/mame.log")));
+			run.WaitFor(() => run.Log.Contains("Plugin: Process Commands"), 30, "the MAME launch did not end");
+			Assert.False(run.Exited);
+		}
+	}
+
 	[Fact]
 	public void MamePathWithoutMameLeavesTheMamePageWithoutGames()
 	{
