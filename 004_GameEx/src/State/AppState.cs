@@ -387,8 +387,9 @@ internal sealed partial class AppState
     public static bool ShowWidget;
     public static int NewGamePlayed;
     public static bool AttractMode;
-    public static double DisplayWidth;
-    public static double DisplayHeight;
+    /// <summary>Readable names of md and me (the desktop's size), RunGame's test for a wide screen's bezels.</summary>
+    public static int DisplayWidth { get => md; set => md = value; }
+    public static int DisplayHeight { get => me; set => me = value; }
     public static DateTime GameStartTime;
     public static int MaxPlayMinutes;
     public static System.Windows.Forms.Timer AlternateMonitor;
