@@ -2,9 +2,8 @@ using System;
 using System.Diagnostics;
 
 // The MAME launch (issue 23): the helpers RunGame (MainForm.17.cs) calls on its way from the selected game to MAME's
-// command line in DATA\runitgame.bat, the wait for MAME and the return to the list. Those of the other emulators it
-// can hand a game to (AAE, Model 2/3, Zinc, Daphne), the control panel, the bezels and the help screens stay in
-// MainForm.Pending.cs.
+// command line in DATA\runitgame.bat, the wait for MAME and the return to the list. The bezels, the help, the hand-over
+// to Daphne and MAME's and AAE's windows are in MainForm.MameGame.cs.
 public partial class MainForm
 {
     /// <summary>RunGame's wait loops, each pass: the window's messages handled, so the front end stays drawn.</summary>
