@@ -3,7 +3,7 @@ using System.IO.Compression;
 using Xunit;
 
 // The MAME page as its user runs it: the MAME list read from MAME's stand-in (program/stubs/mame) and shown, its
-// high scores imported, a game run through MAME's stand-in,
+// high scores imported, a game run through MAME's stand-in (with a bezel; handed to Daphne by mameemumap.ini),
 // the MAME page with a MAME path that holds no MAME; the Daphne page's games, one run through Daphne's stand-in.
 public class MameTests
 {
