@@ -5,11 +5,27 @@ public partial class MainForm
     private void pt(ref int view) => LoadScreen(ref view);
 }
 
-// Written for issue 28 (the Steam import), labelled "load and validate emulators" and "the game list of one emulator".
+// Written for issue 28 (the store imports and the upload), labelled "load and validate emulators" and "the game list of one emulator".
 public partial class MainForm
 {
-    /// <summary>ValidateEmulators' Steam slot (1003): LoadSteamLibrary, build B's readable name.</summary>
-    private void LoadSteamGames(int emulatorIndex) => LoadSteamLibrary(emulatorIndex);
+    // ValidateEmulators' readable names stand for the one-list loader's um/ul/uh/uj/uk (MainForm.7.cs, same slots, same
+    // order); the launch (MainForm.16.cs) runs 1002 as Steam, 1003 as the shortcuts, 1004 as Uplay, 1006 as Epic.
+    /// <summary>Slot 1002, Steam in the launch: set up as the launch sets it (ResetSteamEmulator: caption, art folders,
+    /// client's folder), then LoadSteamLibrary.</summary>
+    private void LoadPcGames(int emulatorIndex)
+    {
+        ResetSteamEmulator();
+        LoadSteamLibrary(emulatorIndex);
+    }
+
+    /// <summary>Slot 1003, the shortcuts in the launch: ul.</summary>
+    private void LoadSteamGames(int emulatorIndex) => ul(emulatorIndex);
+
+    /// <summary>Slot 1006, Epic in the launch (its bll is the import's epicGames): uj.</summary>
+    private void LoadShortcuts(int emulatorIndex) => uj(emulatorIndex);
+
+    /// <summary>RunLoop's upload preparation before UploadWorker: dy, build B's name for it.</summary>
+    private void PrepareUpload(int kind) => dy(kind);
 
     /// <summary>Whether Steam is there to import from (its folder, SteamPath); a missing folder is logged.</summary>
     private bool uh()

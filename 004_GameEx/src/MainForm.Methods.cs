@@ -103,7 +103,8 @@ public partial class MainForm
         int group = EmulatorRegistry.bf[emulator].ag;
         return group > 0 && EmulatorRegistry.bg != null && group <= StringUtil.bl(EmulatorRegistry.bg) && EmulatorRegistry.bg[group].a ? group : 0;
     }
-    private void LoadEpicGames(int index) => ImportEpicGames(index);
+    /// <summary>ValidateEmulators' slot 1004, which the launch runs as Uplay (uplaydata.ini's exe and path): the Uplay import.</summary>
+    private void LoadEpicGames(int index) => ImportUplayGames(index);
     /// <summary>The Uplay import's media thread (Banner.Uplay.cs): the trailers of the games in uplaydata.ini.</summary>
     private void FetchUplayMedia() => DownloadUplayTrailers();
     private void Keys10p(int view, bool first, bool second, bool third) => iq(view, first, second, third);

@@ -12,7 +12,6 @@ public partial class MainForm
     // Thread entry points and event handlers.
     private void az() => throw new NotImplementedException("az: load a view (thread)");
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
-    private void UploadWorker() => throw new NotImplementedException("UploadWorker: streaming and upload");
     private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
     private void aa(object sender, KeyEventArgs e) => throw new NotImplementedException("aa: input remapping for games (keyboard hook)");
     private void ab(object sender, KeyPressEventArgs e) => throw new NotImplementedException("ab: input remapping for games (keyboard hook)");
@@ -42,7 +41,6 @@ public partial class MainForm
     private IntPtr MameGetTitleHandle() => throw new NotImplementedException("MameGetTitleHandle: launch a MAME game");
     private bool PrepareBezelArtwork(object arg0, bool arg1) => throw new NotImplementedException("PrepareBezelArtwork: launch a MAME game");
     private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
-    private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
     private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
@@ -88,7 +86,6 @@ public partial class MainForm
     private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");
     private void mf() => throw new NotImplementedException("mf: the screen overlay (DrawOverlay)");
     private void ak(bool arg0) => throw new NotImplementedException("ak: the page list");
-    private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
     private void qq() => throw new NotImplementedException("qq: act on selection");
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
@@ -103,10 +100,7 @@ public partial class MainForm
     private bool vt() => throw new NotImplementedException("vt: the start (c)");
     private void th() => throw new NotImplementedException("th: the start (c)");
     private void LoadGamebase(int arg0) => throw new NotImplementedException("LoadGamebase: load and validate emulators");
-    private void LoadPcGames(int arg0) => throw new NotImplementedException("LoadPcGames: load and validate emulators");
-    private void LoadShortcuts(int arg0) => throw new NotImplementedException("LoadShortcuts: load and validate emulators");
     private void LoadArcadePcGames(int arg0) => throw new NotImplementedException("LoadArcadePcGames: load and validate emulators");
-    private void PrepareUpload(int arg0) => throw new NotImplementedException("PrepareUpload: load and validate emulators");
     private bool UserCancelled() => throw new NotImplementedException("UserCancelled: load and validate emulators");
     private void LoadMapFile(object arg0) => throw new NotImplementedException("LoadMapFile: load and validate emulators");
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
@@ -126,15 +120,9 @@ public partial class MainForm
     private void an(bool arg0) => throw new NotImplementedException("an: load a view (LoadScreen)");
     private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
     private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
-    private bool ug() => throw new NotImplementedException("ug: Steam / Uplay / GOG / Epic import");
-    private int ea(string arg0) => throw new NotImplementedException("ea: streaming and upload");
-    private string qx() => throw new NotImplementedException("qx: streaming and upload");
-    private string uq(string arg0) => throw new NotImplementedException("uq: streaming and upload");
     private void Keys7p() => throw new NotImplementedException("Keys7p: act on selection");
     private void im(int arg0, object arg1, bool arg2, bool arg3) => throw new NotImplementedException("im: navigate lists (back history)");
     private void xq(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("xq: act on selection");
-    private bool LoadUplayGames() => throw new NotImplementedException("LoadUplayGames: Steam / Uplay / GOG / Epic import");
-    private bool LoadGogGames() => throw new NotImplementedException("LoadGogGames: Steam / Uplay / GOG / Epic import");
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");

@@ -3,7 +3,8 @@ using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 
-// The store imports (Steam, slot 1003): the games of the client's own data files, their store data and media.
+// The store imports (slots as the launch runs them: Steam 1002, Uplay 1004, Epic 1006; GOG has no slot): the games of
+// the clients' own data files, their store data and media.
 public partial class MainForm
 {
     /// <summary>Steam's folder: the client's SteamPath (HKCU\Software\Valve\Steam).</summary>
@@ -83,6 +84,58 @@ public partial class MainForm
             FileHelper.h("Epic Games not found: " + manifests);
         }
         epicGames = games.ToArray();
+        return games.Count > 0;
+    }
+
+    /// <summary>The one-list loader's and ValidateEmulators' slot 1006, Epic in the launch: the Epic import.</summary>
+    private void uj(int emulatorIndex) => ImportEpicGames(emulatorIndex);
+
+    /// <summary>RefreshGameMap's check before uj: whether the Epic launcher's manifests are there; a missing folder is logged.</summary>
+    private bool uf() => FolderThere(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Epic", "EpicGamesLauncher", "Data", "Manifests"), "Epic Games");
+
+    /// <summary>BuildGameMap's check (the TeknoParrot games, slot 1005): whether [TeknoParrot] Folder is there.</summary>
+    private bool ug() => FolderThere(AppState.IniReader.a("teknoparrot", "folder", "C:\\TeknoParrot"), "TeknoParrot");
+
+    private static bool FolderThere(string folder, string store)
+    {
+        if (Directory.Exists(folder))
+            return true;
+        FileHelper.h(store + " not found: " + folder);
+        return false;
+    }
+
+    /// <summary>The subkeys of an HKLM key (a store client's records of its installed games), none when it is missing.</summary>
+    private static Microsoft.Win32.RegistryKey[] StoreRecords(string key)
+    {
+        using (Microsoft.Win32.RegistryKey parent = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key))
+            return parent == null ? new Microsoft.Win32.RegistryKey[0] : Array.ConvertAll(parent.GetSubKeyNames(), parent.OpenSubKey);
+    }
+
+    /// <summary>
+    /// The installed Uplay games (ImportUplayGames' uplayGames): the launcher's Installs records (HKLM\SOFTWARE\Ubisoft\
+    /// Launcher\Installs\&lt;id&gt;, InstallDir), named after their folders and launched through the client's uplay://
+    /// address as the launch starts Steam's and Epic's; false when there are none.
+    /// </summary>
+    private bool LoadUplayGames()
+    {
+        var games = new System.Collections.ArrayList();
+        foreach (Microsoft.Win32.RegistryKey record in StoreRecords(@"SOFTWARE\Ubisoft\Launcher\Installs"))
+        {
+            string folder = Convert.ToString(record.GetValue("InstallDir", "")).TrimEnd('\\', '/');
+            if (folder != "")
+                games.Add(new UplayEntry { Name = Path.GetFileName(folder.Replace('\\', '/')), InstallPath = folder, Exe = "start \"\" uplay://launch/" + record.Name.Substring(record.Name.LastIndexOf('\\') + 1) + "/0", SnapImage = "", BoxImage = "" });
+        }
+        uplayGames = games.ToArray();
+        return games.Count > 0;
+    }
+
+    /// <summary>The installed GOG games (ImportGogGames' gogGames): GOG Galaxy's records, HKLM\SOFTWARE\GOG.com\Games\&lt;id&gt; (gameID, gameName).</summary>
+    private bool LoadGogGames()
+    {
+        var games = new System.Collections.ArrayList();
+        foreach (Microsoft.Win32.RegistryKey record in StoreRecords(@"SOFTWARE\GOG.com\Games"))
+            games.Add(new GogGameRecord { GameId = Convert.ToString(record.GetValue("gameID", "")), Title = Convert.ToString(record.GetValue("gameName", "")) });
+        gogGames = games.ToArray();
         return games.Count > 0;
     }
 }

@@ -77,19 +77,19 @@ public partial class MainForm : Form
         return enabled;
     }
 
-    /// <summary>The PC games (slot 1002, LoadPcGames).</summary>
+    /// <summary>Slot 1002 (LoadPcGames), Steam in the launch.</summary>
     private bool IsPcGamesEnabled() => IsFixedSourceEnabled(1002);
 
-    /// <summary>The Steam library (slot 1003, LoadSteamGames).</summary>
+    /// <summary>Slot 1003 (LoadSteamGames), the shortcuts in the launch.</summary>
     private bool IsSteamEnabled() => IsFixedSourceEnabled(1003);
 
-    /// <summary>The Epic games (slot 1004, LoadEpicGames, whose import reads [Emulator_1004]).</summary>
+    /// <summary>Slot 1004 (LoadEpicGames), Uplay in the launch.</summary>
     private bool IsEpicEnabled() => IsFixedSourceEnabled(1004);
 
     /// <summary>The ArcadePC games (slot 1005, LoadArcadePcGames).</summary>
     private bool IsArcadePcEnabled() => IsFixedSourceEnabled(1005);
 
-    /// <summary>The shortcuts (slot 1006, LoadShortcuts).</summary>
+    /// <summary>Slot 1006 (LoadShortcuts), Epic in the launch.</summary>
     private bool IsShortcutsEnabled() => IsFixedSourceEnabled(1006);
 
     /// <summary>

@@ -75,14 +75,15 @@ public sealed class OnlineTests : IDisposable
 	}
 
 	[Fact]
-	public void SteamImportListsTheManifestsGamesWithTheStoresData()
+	public void SteamImportListsTheManifestsGamesWithTheStoresDataAndOneLaunchesThroughTheClient()
 	{
-		// Steam's own files: SteamPath in the registry, a second library in libraryfolders.vdf, an appmanifest in each.
-		string steam = run.PathOf("steam"), library = run.PathOf("library");
+		// Steam's own files: SteamPath (the client's stand-in's folder) in the registry, a second library in
+		// libraryfolders.vdf, an appmanifest in each.
+		string steam = run.PathOf("stubs/steam"), library = run.PathOf("library");
 		run.Variables["HOME"] = run.PathOf("home");
 		run.Write(@"home\.mono\registry\CurrentUser\software\valve\steam\values.xml", "<values>\n<value name=\"SteamPath\" type=\"string\">" + steam + "</value>\n</values>\n");
-		run.Write(@"steam\steamapps\libraryfolders.vdf", "\"libraryfolders\"\n{\n\t\"0\"\n\t{\n\t\t\"path\"\t\t\"" + steam + "\"\n\t}\n\t\"1\"\n\t{\n\t\t\"path\"\t\t\"" + library + "\"\n\t}\n}\n");
-		run.Write(@"steam\steamapps\appmanifest_220.acf", "\"AppState\"\n{\n\t\"appid\"\t\t\"220\"\n\t\"name\"\t\t\"Half-Life 2\"\n\t\"installdir\"\t\t\"HL2\"\n}\n");
+		run.Write(@"stubs\steam\steamapps\libraryfolders.vdf", "\"libraryfolders\"\n{\n\t\"0\"\n\t{\n\t\t\"path\"\t\t\"" + steam + "\"\n\t}\n\t\"1\"\n\t{\n\t\t\"path\"\t\t\"" + library + "\"\n\t}\n}\n");
+		run.Write(@"stubs\steam\steamapps\appmanifest_220.acf", "\"AppState\"\n{\n\t\"appid\"\t\t\"220\"\n\t\"name\"\t\t\"Half-Life 2\"\n\t\"installdir\"\t\t\"HL2\"\n}\n");
 		run.Write(@"library\steamapps\appmanifest_400.acf", "\"AppState\"\n{\n\t\"appid\"\t\t\"400\"\n\t\"name\"\t\t\"Portal\"\n\t\"installdir\"\t\t\"Portal\"\n}\n");
 		// The store: 220's page (title, description, screenshot), its header image; 400 has a page without a title block.
 		Serve(@"app/220/someting/index.html", "<html><head><title>Half-Life 2 on Steam</title></head><body><div class=\"page_title_area game_title_area\">\n" +
@@ -93,13 +94,23 @@ public sealed class OnlineTests : IDisposable
 		Serve(@"steam/apps/220/header.jpg", "box");
 		Serve(@"steam/apps/220/ss.jpg", "snap");
 		string address = Serve();
-		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nstore.steampowered.com=" + address + "\ncdn.akamai.steamstatic.com=" + address + "\nyoutube.googleapis.com=" + address + "\n[Emulator_1003]\nEnabled=True\n");
+		// Slot 1002: Steam, as the launch runs it (the start page's Emulated Games entry shows with an emulator).
+		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\nShowGameInfoPage=False\n[Online]\nstore.steampowered.com=" + address + "\ncdn.akamai.steamstatic.com=" + address + "\nyoutube.googleapis.com=" + address + "\n[Emulator_1002]\nEnabled=True\n" +
+			"[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\n");
 		run.Start();
 
 		run.WaitFor(() => File.Exists(run.PathOf(@"MEDIA\steam\box\220.jpg")), 30, "the store's images were not downloaded");
 		Assert.Equal(new[] { "220 \"Half-Life 2 & More\"", "400 \"Portal\"" }, File.ReadAllLines(run.PathOf(@"DATA\gameex_[PC] Valve Steam.map")));
-		Assert.Contains("Description=Gordon is back.", File.ReadAllText(run.PathOf(@"DATA\EMU_1003.dbcacheini")));
+		Assert.Contains("Description=Gordon is back.", File.ReadAllText(run.PathOf(@"DATA\EMU_1002.dbcacheini")));
 		Assert.Equal("snap", File.ReadAllText(run.PathOf(@"MEDIA\steam\snap\220.jpg")));
+		// Emulated Games, Steam Games (after All Games, Highest Rated, Console One), its first game: the client launches it.
+		run.Key("Down", "Return");
+		System.Threading.Thread.Sleep(3000);
+		run.Key("Down", "Down", "Down", "Return");
+		System.Threading.Thread.Sleep(4000);
+		run.Key("Return");
+		run.WaitFor(() => File.Exists(run.PathOf("stubs/steam/steam.log")), 30, "Steam was not asked to launch the game");
+		Assert.Equal("-applaunch 220", File.ReadAllText(run.PathOf("stubs/steam/steam.log")).Trim());
 	}
 
 	[Fact]
