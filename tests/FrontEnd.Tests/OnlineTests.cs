@@ -114,6 +114,23 @@ public sealed class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void UploadThreadSendsTheHardwareReportToTheOnlineService()
+	{
+		// A GameExOnline user: the start's validation gathers the hardware and the upload thread posts it.
+		run.Variables["HOME"] = run.PathOf("home");
+		run.Write(@"home\.mono\registry\CurrentUser\software\gameexonline\values.xml", "<values>\n<value name=\"U\" type=\"string\">ann</value>\n<value name=\"pass\" type=\"string\">secret</value>\n</values>\n");
+		Directory.CreateDirectory(served);
+		string address = Serve();
+		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nonline.example=" + address + "\n[GameExOnline]\nStreamQuality=5\n");
+		run.Start();
+
+		run.WaitFor(() => run.Log.Contains("Online upload: OK"), 60, "the upload was not made");
+		string post = File.ReadAllText(Path.Combine(served, "posts.log"));
+		Assert.Contains("hardware=1&memory=", post);
+		Assert.Contains("&quality=5&privacy=0", post);
+	}
+
+	[Fact]
 	public void ArtworkScanFindsMarksAndDownloadsASystemsArtAfterTheRefusedSignIn()
 	{
 		// A system of three games (its map file): Alpha's snap is there, the service has Alpha's and Beta's, none of Gamma's.
