@@ -114,6 +114,22 @@ public sealed class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void UplayImportListsTheLaunchersInstalledGamesInItsSlot()
+	{
+		// The launcher's record of an installed game (HKLM\SOFTWARE\Ubisoft\Launcher\Installs\<id>); slot 1004, as the launch runs Uplay.
+		run.Variables["MONO_REGISTRY_PATH"] = run.PathOf("registry");
+		run.Write(@"registry\LocalMachine\software\ubisoft\launcher\installs\635\values.xml", "<values>\n<value name=\"InstallDir\" type=\"string\">C:/Games/Far Cry 3/</value>\n</values>\n");
+		Directory.CreateDirectory(served);
+		string address = Serve();
+		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nyoutube.googleapis.com=" + address + "\nwww.youtube.com=" + address + "\n[Emulator_1004]\nEnabled=True\n");
+		run.Start();
+
+		run.WaitFor(() => File.Exists(run.PathOf(@"DATA\gameex_[PC] Uplay.map")), 30, "the Uplay games were not listed");
+		Assert.EndsWith(" \"Far Cry 3\"", File.ReadAllText(run.PathOf(@"DATA\gameex_[PC] Uplay.map")).Trim());
+		Assert.Contains("exe=start \"\" uplay://launch/635/0", File.ReadAllText(run.PathOf(@"DATA\Uplaydata.ini")));
+	}
+
+	[Fact]
 	public void UploadThreadSendsTheHardwareReportToTheOnlineService()
 	{
 		// A GameExOnline user: the start's validation gathers the hardware and the upload thread posts it.
