@@ -24,18 +24,11 @@ public partial class MainForm
     /// <summary>Slot 1006, Epic in the launch (its bll is the import's epicGames): uj.</summary>
     private void LoadShortcuts(int emulatorIndex) => uj(emulatorIndex);
 
-    /// <summary>RunLoop's upload preparation before UploadWorker: dy, build B's name for it.</summary>
+    /// <summary>ValidateEmulators' upload preparation before UploadWorker: dy, build B's name for it.</summary>
     private void PrepareUpload(int kind) => dy(kind);
 
     /// <summary>Whether Steam is there to import from (its folder, SteamPath); a missing folder is logged.</summary>
-    private bool uh()
-    {
-        string steam = SteamFolder();
-        if (StringCompare.a(steam, "", false) != 0 && System.IO.Directory.Exists(steam))
-            return true;
-        FileHelper.h("Steam not found: " + steam);
-        return false;
-    }
+    private bool uh() => FolderThere(SteamFolder(), "Steam");
 
     /// <summary>An emulator's list is built (the imports' last step). Nothing in the code at hand shows more of it: no twin,
     /// no state it is seen to leave, so it changes nothing.</summary>
