@@ -777,20 +777,20 @@ public partial class MainForm : Form
                                 global::AppState.tl = false;
                             }
 
-                            // fm toggles and is saved under KARAOKE / MODE before tf is set to
-                            // 110, the same target as oz 1.
+                            // The karaoke mode (build B's fm, A's fl: one click plays a song) toggles
+                            // and is saved under KARAOKE / MODE before tf is set to 110, as oz 1.
                             if (global::AppState.oz == 3)
                             {
-                                if (global::AppState.fm)
+                                if (global::AppState.fl)
                                 {
-                                    global::AppState.fm = false;
+                                    global::AppState.fl = false;
                                 }
                                 else
                                 {
-                                    global::AppState.fm = true;
+                                    global::AppState.fl = true;
                                 }
 
-                                global::AppState.IniReader.b("KARAOKE", "MODE", global::AppState.fm.ToString());
+                                global::AppState.IniReader.b("KARAOKE", "MODE", global::AppState.fl.ToString());
                                 global::AppState.nf = 16;
                                 global::AppState.tm = false;
                                 global::AppState.to = false;

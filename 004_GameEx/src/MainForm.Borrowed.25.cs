@@ -47,4 +47,9 @@ public partial class MainForm
         AppState.qt = line2;
         AppState.qu = note;
     }
+
+    /// <summary>HandleSelection's key step in the grid view ("act on selection"; called where the grid, AppState.si,
+    /// takes the keys instead of HandleNavigationKeys): HandleNavigationKeys2, beside CommitSelectionState (qr) in
+    /// MainForm.18.2.cs as qq is beside qr in the sequence.</summary>
+    private void qq() => HandleNavigationKeys2();
 }

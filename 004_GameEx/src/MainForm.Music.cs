@@ -181,6 +181,9 @@ public partial class MainForm
             GameList.i[index].g = entry.e;
             GameList.i[index].p = "juke";
             GameList.i[index].m = track;
+            // Karaoke in its one-click mode ([KARAOKE] MODE, the row's caption toggles it): ENTER plays the song.
+            if (AppState.fl & AppState.te >= 110 & AppState.te <= 117)
+                GameList.i[index].t = "1CLICK";
         }
         if (index == 2)
         {

@@ -27,7 +27,6 @@ public partial class MainForm
     private bool NeedsSystemFont(string text) => ut(text);
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
-    private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private void sn() => throw new NotImplementedException("sn: act on selection");
@@ -67,8 +66,6 @@ public partial class MainForm
     private void wu(bool arg0) => throw new NotImplementedException("wu: load a view (LoadScreen)");
     private void sz() => throw new NotImplementedException("sz: load a view (LoadScreen)");
     private void cz() => throw new NotImplementedException("cz: load a view (LoadScreen)");
-    private void fx() => throw new NotImplementedException("fx: navigate lists (back history)");
-    private void kd(bool arg0, bool arg1) => throw new NotImplementedException("kd: navigate lists (back history)");
     private void rb(object arg0) => throw new NotImplementedException("rb: act on selection");
     private void rf(bool arg0) => throw new NotImplementedException("rf: act on selection");
     private void pn() => throw new NotImplementedException("pn: videos");
@@ -87,13 +84,10 @@ public partial class MainForm
     private void SetBezelPath(object arg0) => throw new NotImplementedException("SetBezelPath: launch a MAME game");
     private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");
     private void mf() => throw new NotImplementedException("mf: the screen overlay (DrawOverlay)");
-    private void ak(bool arg0) => throw new NotImplementedException("ak: the page list");
     private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
-    private void qq() => throw new NotImplementedException("qq: act on selection");
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
-    private MediaObject[] be(string arg0) => throw new NotImplementedException("be: music and jukebox");
     private void je(bool arg0) => throw new NotImplementedException("je: the game list of one emulator");
     private void gg(int arg0) => throw new NotImplementedException("gg: the game list of one emulator");
     private void um(int arg0) => throw new NotImplementedException("um: the game list of one emulator");
@@ -131,7 +125,6 @@ public partial class MainForm
     private string qx() => throw new NotImplementedException("qx: streaming and upload");
     private string uq(string arg0) => throw new NotImplementedException("uq: streaming and upload");
     private void Keys7p() => throw new NotImplementedException("Keys7p: act on selection");
-    private void im(int arg0, object arg1, bool arg2, bool arg3) => throw new NotImplementedException("im: navigate lists (back history)");
     private void xq(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("xq: act on selection");
     private bool LoadUplayGames() => throw new NotImplementedException("LoadUplayGames: Steam / Uplay / GOG / Epic import");
     private bool LoadGogGames() => throw new NotImplementedException("LoadGogGames: Steam / Uplay / GOG / Epic import");

@@ -551,7 +551,7 @@ internal sealed partial class AppState
     public static bool EmulatorErrorPending;
     public static bool AllowImperfect;
     public static bool HideNotWorking;
-    public static bool KaraokeMode;
+    public static bool KaraokeMode { get => fm; set => fm = value; } // the karaoke's lists are loaded (LoadScreen 110 reads fm)
     public static bool ic;
     public static object q;
     public static bool cj;
