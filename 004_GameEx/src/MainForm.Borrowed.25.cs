@@ -2,6 +2,8 @@
 // emulator") and PlayMusic ("launch a MAME game") play a station after a game as they do from the radio page, sb
 // ("launch an external app") is the radio's loader thread, its one caller, fj ("the start (c)") tells the start
 // whether [General] MusicPlayList is there, and li ("launch a Daphne game") shows the CD rip's progress.
+// Issue 21's navigation reaches qq ("act on selection", the grid's keys) and the launch list's panels kl and kg ("the
+// main loop").
 public partial class MainForm
 {
     /// <summary>Plays a station or a file (view 135, the start's last station, after a game): OpenMediaFile.</summary>
@@ -52,4 +54,17 @@ public partial class MainForm
     /// takes the keys instead of HandleNavigationKeys): HandleNavigationKeys2, beside CommitSelectionState (qr) in
     /// MainForm.18.2.cs as qq is beside qr in the sequence.</summary>
     private void qq() => HandleNavigationKeys2();
+
+    /// <summary>The panel of the menu levels for the themes km does not draw ("the main loop"; the launch list reaches
+    /// it): km's sibling, with the same place computed by its caller and nothing shown of what it holds, so nothing is
+    /// drawn, as km.</summary>
+    private void kl()
+    {
+    }
+
+    /// <summary>Drawn each pass for the themes of VERSION 2 ("the main loop"; kf for the others, which draws nothing
+    /// known from its callers): nothing in the code at hand shows what it draws either.</summary>
+    private void kg()
+    {
+    }
 }

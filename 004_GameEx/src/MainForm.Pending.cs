@@ -49,7 +49,6 @@ public partial class MainForm
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
     private void lv() => throw new NotImplementedException("lv: the main loop (RunLoop)");
     private void pa(bool arg0) => throw new NotImplementedException("pa: the main loop (RunLoop)");
-    private void kg() => throw new NotImplementedException("kg: the main loop (RunLoop)");
     private void hz(ref GameList.GameEntry[] entries) => throw new NotImplementedException("hz: UPnP media servers");
     private void ht(ref GameList.GameEntry[] entries) => throw new NotImplementedException("ht: UPnP media servers");
     private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
@@ -111,7 +110,6 @@ public partial class MainForm
     private void my() => throw new NotImplementedException("my: the main loop (RunLoop)");
     private void qu() => throw new NotImplementedException("qu: the main loop (RunLoop)");
     private void bp(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("bp: the main loop (RunLoop)");
-    private void kl() => throw new NotImplementedException("kl: the main loop (RunLoop)");
     private void ko() => throw new NotImplementedException("ko: the main loop (RunLoop)");
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");

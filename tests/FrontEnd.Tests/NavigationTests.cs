@@ -2,7 +2,8 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
-// Moving in an emulator's game list as the user does (start menu, Emulated Games, the system): the letter jump.
+// Moving in an emulator's game list as the user does (start menu, Emulated Games, the system): the letter jump; the
+// launch list ([General] GlaunchEnabled), which opens on the system's games.
 public class NavigationTests
 {
 	[Fact]
@@ -27,6 +28,25 @@ public class NavigationTests
 			run.Key("shift+Right");
 			Thread.Sleep(1000);
 			run.Key("Return");
+			run.WaitFor(() => File.Exists(run.PathOf("emu-ran.txt")), 30, "no game was run");
+			Assert.Equal(run.PathOf("roms") + "/Beta Run.zip", File.ReadAllText(run.PathOf("emu-ran.txt")).Trim());
+		}
+	}
+
+	[Fact]
+	public void LaunchListOpensTheSystemsGamesAtTheStart()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("roms/Alpha Quest.zip", "");
+			run.Write("roms/Beta Run.zip", "");
+			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nShowGameInfoPage=False\nGlaunchEnabled=True\n[Emulator_1]\nTitleText=Console One\n"
+				+ "Enabled=True\nRomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " \"[ROMPATH]\\[ROMFILE]\"\n");
+			run.Start();
+			Thread.Sleep(4000);
+			// The launch list (its panels, kl and kg, drawn each pass) opens on the system's games: DOWN, ENTER runs the second.
+			run.Key("Down", "Return");
 			run.WaitFor(() => File.Exists(run.PathOf("emu-ran.txt")), 30, "no game was run");
 			Assert.Equal(run.PathOf("roms") + "/Beta Run.zip", File.ReadAllText(run.PathOf("emu-ran.txt")).Trim());
 		}
