@@ -26,7 +26,6 @@ public partial class MainForm
     private bool NeedsSystemFont(string text) => ut(text);
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
-    private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
@@ -42,7 +41,6 @@ public partial class MainForm
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
     private void lv() => throw new NotImplementedException("lv: the main loop (RunLoop)");
     private void pa(bool arg0) => throw new NotImplementedException("pa: the main loop (RunLoop)");
-    private void kg() => throw new NotImplementedException("kg: the main loop (RunLoop)");
     private void hz(ref GameList.GameEntry[] entries) => throw new NotImplementedException("hz: UPnP media servers");
     private void ht(ref GameList.GameEntry[] entries) => throw new NotImplementedException("ht: UPnP media servers");
     private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
@@ -59,19 +57,14 @@ public partial class MainForm
     private void wu(bool arg0) => throw new NotImplementedException("wu: load a view (LoadScreen)");
     private void sz() => throw new NotImplementedException("sz: load a view (LoadScreen)");
     private void cz() => throw new NotImplementedException("cz: load a view (LoadScreen)");
-    private void fx() => throw new NotImplementedException("fx: navigate lists (back history)");
-    private void kd(bool arg0, bool arg1) => throw new NotImplementedException("kd: navigate lists (back history)");
     private void rb(object arg0) => throw new NotImplementedException("rb: act on selection");
     private void rf(bool arg0) => throw new NotImplementedException("rf: act on selection");
     private void pn() => throw new NotImplementedException("pn: videos");
     private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");
     private void mf() => throw new NotImplementedException("mf: the screen overlay (DrawOverlay)");
-    private void ak(bool arg0) => throw new NotImplementedException("ak: the page list");
-    private void qq() => throw new NotImplementedException("qq: act on selection");
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
-    private MediaObject[] be(string arg0) => throw new NotImplementedException("be: music and jukebox");
     private void je(bool arg0) => throw new NotImplementedException("je: the game list of one emulator");
     private void gg(int arg0) => throw new NotImplementedException("gg: the game list of one emulator");
     private void um(int arg0) => throw new NotImplementedException("um: the game list of one emulator");
@@ -92,7 +85,6 @@ public partial class MainForm
     private void my() => throw new NotImplementedException("my: the main loop (RunLoop)");
     private void qu() => throw new NotImplementedException("qu: the main loop (RunLoop)");
     private void bp(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("bp: the main loop (RunLoop)");
-    private void kl() => throw new NotImplementedException("kl: the main loop (RunLoop)");
     private void ko() => throw new NotImplementedException("ko: the main loop (RunLoop)");
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
@@ -102,7 +94,6 @@ public partial class MainForm
     private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
     private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
     private void Keys7p() => throw new NotImplementedException("Keys7p: act on selection");
-    private void im(int arg0, object arg1, bool arg2, bool arg3) => throw new NotImplementedException("im: navigate lists (back history)");
     private void xq(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("xq: act on selection");
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
