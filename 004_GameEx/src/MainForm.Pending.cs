@@ -10,7 +10,6 @@ using System.Windows.Forms;
 public partial class MainForm
 {
     // Thread entry points and event handlers.
-    private void az() => throw new NotImplementedException("az: load a view (thread)");
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
     private void UploadWorker() => throw new NotImplementedException("UploadWorker: streaming and upload");
     private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
@@ -25,15 +24,11 @@ public partial class MainForm
     private void vp() => throw new NotImplementedException("vp: act on selection");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool NeedsSystemFont(string text) => ut(text);
-    private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
-    private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
-    private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
-    private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
     private void re() => throw new NotImplementedException("re: act on selection");
     private bool bl(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("bl: snap and preview video creation");
     private void vx(object arg0, ImageFormat arg1) => throw new NotImplementedException("vx: snap and preview video creation");
@@ -41,7 +36,6 @@ public partial class MainForm
     private void DrawWidgetPanel(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("DrawWidgetPanel: launch a MAME game");
     private IntPtr MameGetTitleHandle() => throw new NotImplementedException("MameGetTitleHandle: launch a MAME game");
     private bool PrepareBezelArtwork(object arg0, bool arg1) => throw new NotImplementedException("PrepareBezelArtwork: launch a MAME game");
-    private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
     private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
@@ -53,20 +47,6 @@ public partial class MainForm
     private void kg() => throw new NotImplementedException("kg: the main loop (RunLoop)");
     private void hz(ref GameList.GameEntry[] entries) => throw new NotImplementedException("hz: UPnP media servers");
     private void ht(ref GameList.GameEntry[] entries) => throw new NotImplementedException("ht: UPnP media servers");
-    private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
-    private void aw() => throw new NotImplementedException("aw: load a view (LoadScreen)");
-    private void pk(object arg0) => throw new NotImplementedException("pk: load a view (LoadScreen)");
-    private void hn() => throw new NotImplementedException("hn: load a view (LoadScreen)");
-    private void sq() => throw new NotImplementedException("sq: load a view (LoadScreen)");
-    private void rx() => throw new NotImplementedException("rx: load a view (LoadScreen)");
-    private void ry(object arg0) => throw new NotImplementedException("ry: load a view (LoadScreen)");
-    private void av(object arg0) => throw new NotImplementedException("av: load a view (LoadScreen)");
-    private void ox(int arg0) => throw new NotImplementedException("ox: load a view (LoadScreen)");
-    private void sc() => throw new NotImplementedException("sc: load a view (LoadScreen)");
-    private void ig(int arg0) => throw new NotImplementedException("ig: load a view (LoadScreen)");
-    private void wu(bool arg0) => throw new NotImplementedException("wu: load a view (LoadScreen)");
-    private void sz() => throw new NotImplementedException("sz: load a view (LoadScreen)");
-    private void cz() => throw new NotImplementedException("cz: load a view (LoadScreen)");
     private void fx() => throw new NotImplementedException("fx: navigate lists (back history)");
     private void kd(bool arg0, bool arg1) => throw new NotImplementedException("kd: navigate lists (back history)");
     private void rb(object arg0) => throw new NotImplementedException("rb: act on selection");
@@ -85,8 +65,6 @@ public partial class MainForm
     private bool CheckControlHelp(int arg0) => throw new NotImplementedException("CheckControlHelp: launch a MAME game");
     private void CloseAaeWindows() => throw new NotImplementedException("CloseAaeWindows: launch a MAME game");
     private void SetBezelPath(object arg0) => throw new NotImplementedException("SetBezelPath: launch a MAME game");
-    private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");
-    private void mf() => throw new NotImplementedException("mf: the screen overlay (DrawOverlay)");
     private void ak(bool arg0) => throw new NotImplementedException("ak: the page list");
     private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
     private void qq() => throw new NotImplementedException("qq: act on selection");
@@ -122,9 +100,6 @@ public partial class MainForm
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
     private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");
-    private void bq() => throw new NotImplementedException("bq: load a view (LoadScreen)");
-    private void an(bool arg0) => throw new NotImplementedException("an: load a view (LoadScreen)");
-    private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
     private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
     private bool ug() => throw new NotImplementedException("ug: Steam / Uplay / GOG / Epic import");
     private int ea(string arg0) => throw new NotImplementedException("ea: streaming and upload");

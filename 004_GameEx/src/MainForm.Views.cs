@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+// The pages LoadScreen loads (issue 29, "load a view"), the album-art thread of view 19 and the list's icons that
+// DrawOverlay loads, written from their callers. Several views are opened only from the caption row (ProcessNavigation's
+// AppState.oz), which no key moves the focus onto: their loaders say so and do nothing.
+public partial class MainForm
+{
+    /// <summary>
+    /// The music search (view 2013, the search page's third kind; LoadScreen caches its rows as
+    /// DATA\Search_Jukebox_Cache_*): the jukebox's tracks (AlbumList.f) whose title, artist or album hold the criteria
+    /// (AppState.rr), each row as the jukebox's track lists give it (e title, d file, i artist, f album, g genre), which
+    /// ENTER queues or, with [MediaPlayer] AudioMode=2, plays on view 600; with none, the no-games row.
+    /// </summary>
+    private void sq()
+    {
+        string text = StringUtil.ba(AppState.rr ?? "");
+        List<GameList.GameEntry> found = new List<GameList.GameEntry>();
+        for (int track = 1; AlbumList.f != null && track <= StringUtil.bl(AlbumList.f); track++)
+        {
+            AlbumList.PlaylistEntry entry = AlbumList.f[track];
+            if (HasText(entry.f) && Array.Exists(new[] { entry.bzs, entry.b, entry.c }, field => (field ?? "").IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0))
+            {
+                found.Add(new GameList.GameEntry { e = entry.bzs, d = entry.f, i = entry.b, f = entry.c, g = entry.e, m = track });
+            }
+        }
+        ShowFound(found);
+    }
+
+    /// <summary>
+    /// Visualize (view 600: a music file chosen with [MediaPlayer] AudioMode=2, the queue's track, or the file given):
+    /// the track plays in the embedded media player over the screen, which shows its visualisation, until STOP, BACK or
+    /// its end (wt); the music timer, which would play the same queue through the audio library, is stopped first.
+    /// </summary>
+    private void xl(string path)
+    {
+        f.Enabled = false;
+        int slot = Math.Max(AlbumList.n, 1);
+        if (StringCompare.a(path, "", false) == 0 && slot <= StringUtil.bl(AlbumList.k))
+        {
+            path = AlbumList.k[slot] ?? "";
+        }
+        if (StringCompare.a(path, "", false) != 0)
+        {
+            string title = slot <= StringUtil.bl(AlbumList.b) && AlbumList.b[slot].f == path && HasText(AlbumList.b[slot].bzs) ? AlbumList.b[slot].bzs : Path.GetFileNameWithoutExtension(path);
+            wt(false, false, path, title, false, false, false, false, 0d, 0d);
+        }
+    }
+
+    /// <summary>The media player's page (view 121, the menu's Mediaplayer entry with [MediaPlayer] Enabled): the top level
+    /// (Browse all, media servers, the configured media folders) or the folder of the row chosen, build B's LoadMediaItems.</summary>
+    private void pk(object path)
+    {
+        LoadMediaItems(Convert.ToString(path));
+    }
+
+    /// <summary>
+    /// DVDs on hard disk (view 410, the menu's DVDDISK entry with [dvd] EnableDVDDisk): the DVD folders (those holding a
+    /// video_ts folder) among [General] VideoPath's folders and the folders in them, a row each as the video list makes
+    /// them (d a .dummyvob path in video_ts, which the player opens as the folder; e the folder's name); with none, the
+    /// no-games row. ENTER plays one; MENU on one with a bookmark (DATA\DVDBOOKMARKS\&lt;name&gt;.bmk) opens its page (1005).
+    /// </summary>
+    private void aw()
+    {
+        List<GameList.GameEntry> found = new List<GameList.GameEntry>();
+        foreach (string setting in StringUtil.ax(ConfigReader.a("VideoPath", ""), ";"))
+        {
+            string root = StringUtil.@as(setting.Trim(), "\\", FileHelper.caz);
+            if (root == "" || !Directory.Exists(root))
+            {
+                continue;
+            }
+            List<string> folders = new List<string> { root };
+            folders.AddRange(Directory.GetDirectories(root));
+            foreach (string folder in folders)
+            {
+                if (Array.Exists(Directory.GetDirectories(folder), sub => StringCompare.a(Path.GetFileName(sub), "video_ts", true) == 0))
+                {
+                    string name = Path.GetFileName(folder.TrimEnd(Path.DirectorySeparatorChar));
+                    found.Add(new GameList.GameEntry { e = name, d = folder + "\\video_ts\\" + name + ".dummyvob", p = "videos", w = 90001 });
+                }
+            }
+        }
+        ShowFound(found);
+    }
+
+    /// <summary>A DVD's page (view 1005, its bookmark found): Resume DVD and Play DVD, each the DVD given, which ENTER plays (view 400).</summary>
+    private void av(object path)
+    {
+        GameList.a();
+        GameList.i[1].e = AppConfig2.ConfigValues.ResumeDVD;
+        GameList.i[2].e = AppConfig2.ConfigValues.ii;
+        GameList.i[1].d = GameList.i[2].d = Convert.ToString(path);
+        GameList.i[1].p = GameList.i[2].p = "videos";
+        AppState.oo = 2;
+    }
+
+    /// <summary>The YouTube search (view 2014): the feed of the criteria typed (AppState.rr), as the YouTube page's search (xm).</summary>
+    private void xn() => SearchDefault();
+
+    // The album art of view 19 (the jukebox menu's last caption): view 19 is opened from the caption row only.
+    private void az()
+    {
+    }
+
+    // An album's cover fetched into MEDIA\ALBUMS (view 19, RunLoop's thread ay): the code names no source for covers
+    // (no service address or answer), so none is fetched and the row keeps none.
+    private void ba()
+    {
+    }
+
+    // Rip DVD (view 1007): opened by a "-RIPDVD-" row, which no page of this code makes (no DVD ripper is named).
+    private void bn(object path)
+    {
+    }
+
+    // The control panel page (view 50): opened by a game page's "cp" row, which neither game page makes.
+    private void bq()
+    {
+    }
+
+    // Start Screen Saver (view 341, the menu's ScreenSaver entry): the screen saver it starts is not in this code (no
+    // screen, timer or program of it is shown; attract mode is timer e's), so the page returns to the list.
+    private void an(bool start)
+    {
+    }
+
+    // The radio's menu (view 130), its genres (132) and a genre's stations (133): c() always clears AppState.tx, so the
+    // Radio entry opens the station list (134), and these are reached from the caption row only.
+    private void hn()
+    {
+    }
+
+    private void rx()
+    {
+    }
+
+    private void ry(object genre)
+    {
+    }
+
+    // The slide show (views 125 and 1205, the pictures pages' first caption; an add-in's image playlist, 4002): reached
+    // from the caption row only, and no add-in is ever loaded.
+    private void ri(bool random)
+    {
+    }
+
+    // An emulator's configuration error (view 304, the EmuErr entry): nothing sets an emulator's ErrorText
+    // (ShowEmulatorError has no caller), so no EmuErr entry is made.
+    private void ox(int emulator)
+    {
+    }
+
+    // The jukebox menu's third caption (view 18) and Select Visualization (601): rows of view 17, which is reached
+    // from the caption row only and whose list (od) holds neither.
+    private void sc()
+    {
+    }
+
+    private void sz()
+    {
+    }
+
+    // The emulator lists' captions: the view of caption "<>" (229), Create Snaps (25; also RECORDX, which no key
+    // gives) and the genre, year, manufacturer and players lists (221-227, 2221-2227) after their sort (jf): reached
+    // from the caption row only.
+    private void ig(int emulator)
+    {
+    }
+
+    private void cz()
+    {
+    }
+
+    private void jf()
+    {
+    }
+
+    // Record (view 45, the video list's first caption or RECORD, which no key gives): reached from the caption row only.
+    private void wu(bool start)
+    {
+    }
+
+    // The list's icon banks (az..bl, their cells avf) for rows whose w is 1 to 12998, and the folder icon cc of "[\]"
+    // rows: no list of this code numbers its rows' icons and no file is named for the banks or the folder icon, so
+    // none is loaded and DrawOverlay draws no icon.
+    private void nk()
+    {
+    }
+
+    // DrawOverlay's reload when AppState.av is set, which nothing sets.
+    private void nl(bool first, bool second)
+    {
+    }
+
+    // The wide icons l..s of rows whose w is 100000 to 100007, which no list makes.
+    private void mf()
+    {
+    }
+}
