@@ -75,10 +75,11 @@ public partial class MainForm
             folders.AddRange(Directory.GetDirectories(root));
             foreach (string folder in folders)
             {
-                if (Array.Exists(Directory.GetDirectories(folder), sub => StringCompare.a(Path.GetFileName(sub), "video_ts", true) == 0))
+                string videoTs = Array.Find(Directory.GetDirectories(folder), sub => StringCompare.a(Path.GetFileName(sub), "video_ts", true) == 0);
+                if (videoTs != null)
                 {
                     string name = Path.GetFileName(folder.TrimEnd(Path.DirectorySeparatorChar));
-                    found.Add(new GameList.GameEntry { e = name, d = folder + "\\video_ts\\" + name + ".dummyvob", p = "videos", w = 90001 });
+                    found.Add(new GameList.GameEntry { e = name, d = videoTs + "\\" + name + ".dummyvob", p = "videos", w = 90001 });
                 }
             }
         }
