@@ -10,7 +10,6 @@ using System.Windows.Forms;
 public partial class MainForm
 {
     // Thread entry points and event handlers.
-    private void az() => throw new NotImplementedException("az: load a view (thread)");
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
     private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
     private void aa(object sender, KeyEventArgs e) => throw new NotImplementedException("aa: input remapping for games (keyboard hook)");
@@ -24,16 +23,11 @@ public partial class MainForm
     private void vp() => throw new NotImplementedException("vp: act on selection");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool NeedsSystemFont(string text) => ut(text);
-    private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
-    private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
-    private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
-    private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
     private void re() => throw new NotImplementedException("re: act on selection");
     private void nm() => throw new NotImplementedException("nm: input remapping for games");
-    private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
     private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
@@ -43,25 +37,9 @@ public partial class MainForm
     private void pa(bool arg0) => throw new NotImplementedException("pa: the main loop (RunLoop)");
     private void hz(ref GameList.GameEntry[] entries) => throw new NotImplementedException("hz: UPnP media servers");
     private void ht(ref GameList.GameEntry[] entries) => throw new NotImplementedException("ht: UPnP media servers");
-    private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
-    private void aw() => throw new NotImplementedException("aw: load a view (LoadScreen)");
-    private void pk(object arg0) => throw new NotImplementedException("pk: load a view (LoadScreen)");
-    private void hn() => throw new NotImplementedException("hn: load a view (LoadScreen)");
-    private void sq() => throw new NotImplementedException("sq: load a view (LoadScreen)");
-    private void rx() => throw new NotImplementedException("rx: load a view (LoadScreen)");
-    private void ry(object arg0) => throw new NotImplementedException("ry: load a view (LoadScreen)");
-    private void av(object arg0) => throw new NotImplementedException("av: load a view (LoadScreen)");
-    private void ox(int arg0) => throw new NotImplementedException("ox: load a view (LoadScreen)");
-    private void sc() => throw new NotImplementedException("sc: load a view (LoadScreen)");
-    private void ig(int arg0) => throw new NotImplementedException("ig: load a view (LoadScreen)");
-    private void wu(bool arg0) => throw new NotImplementedException("wu: load a view (LoadScreen)");
-    private void sz() => throw new NotImplementedException("sz: load a view (LoadScreen)");
-    private void cz() => throw new NotImplementedException("cz: load a view (LoadScreen)");
     private void rb(object arg0) => throw new NotImplementedException("rb: act on selection");
     private void rf(bool arg0) => throw new NotImplementedException("rf: act on selection");
     private void pn() => throw new NotImplementedException("pn: videos");
-    private void nl(bool arg0, bool arg1) => throw new NotImplementedException("nl: the screen overlay (DrawOverlay)");
-    private void mf() => throw new NotImplementedException("mf: the screen overlay (DrawOverlay)");
     private string bi() => throw new NotImplementedException("bi: act on selection");
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
@@ -89,9 +67,6 @@ public partial class MainForm
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
     private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");
-    private void bq() => throw new NotImplementedException("bq: load a view (LoadScreen)");
-    private void an(bool arg0) => throw new NotImplementedException("an: load a view (LoadScreen)");
-    private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
     private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
     private void Keys7p() => throw new NotImplementedException("Keys7p: act on selection");
     private void xq(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("xq: act on selection");
