@@ -50,6 +50,7 @@ public sealed class ProgramRun : IDisposable
 	{
 		var info = new ProcessStartInfo("mono", "GameEx.exe " + arguments) { WorkingDirectory = Folder, UseShellExecute = false };
 		info.EnvironmentVariables["MONO_IOMAP"] = "all";
+		info.EnvironmentVariables["MONO_WINFORMS_XIM_STYLE"] = "disabled";
 		foreach (KeyValuePair<string, string> variable in Variables) info.EnvironmentVariables[variable.Key] = variable.Value;
 		process = Process.Start(info);
 		WaitFor(() => Log.Contains("Main Loop ran successfully"), 60, "the main loop did not start");
