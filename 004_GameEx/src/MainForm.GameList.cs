@@ -159,7 +159,7 @@ public partial class MainForm
     /// <summary>
     /// Reads an emulator's list cache (or map file: a line a game, its file, then its title in quotes) into
     /// GameList.i from slot 1, each entry of the emulator (u, ac), its file (p), its name (d, the file without its
-    /// extension) and title (e); a search text keeps the titles that hold it. AppState.oo is the count. Returns the
+    /// extension; r too, the name LaunchGame looks for as an archive and records the play under) and title (e); a search text keeps the titles that hold it. AppState.oo is the count. Returns the
     /// rows (from 1; [row, 0] the name, [row, 1] the title), as the artwork scan reads them.
     /// </summary>
     private string[,] ho(string mapFile, int emulatorId, string primaryFilter, string secondaryFilter, string searchFilter, string secondaryOverride, int start, bool arg7, bool arg8, bool keepSelection, ref bool refreshed, bool arg11, bool arg12, bool arg13, bool arg14, bool arg15)
@@ -187,6 +187,7 @@ public partial class MainForm
                 }
                 GameList.i[count].p = line.Substring(0, quote);
                 GameList.i[count].d = Path.GetFileNameWithoutExtension(GameList.i[count].p);
+                GameList.i[count].r = GameList.i[count].d;
                 GameList.i[count].e = title;
                 GameList.i[count].u = emulatorId;
                 GameList.i[count].ac = emulatorId;

@@ -13,17 +13,11 @@ public partial class MainForm
     private void az() => throw new NotImplementedException("az: load a view (thread)");
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
     private void UploadWorker() => throw new NotImplementedException("UploadWorker: streaming and upload");
-    private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
-    private void aa(object sender, KeyEventArgs e) => throw new NotImplementedException("aa: input remapping for games (keyboard hook)");
-    private void ab(object sender, KeyPressEventArgs e) => throw new NotImplementedException("ab: input remapping for games (keyboard hook)");
-    private void ac(object sender, KeyEventArgs e) => throw new NotImplementedException("ac: input remapping for games (keyboard hook)");
 
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
-    private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
-    private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool NeedsSystemFont(string text) => ut(text);
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
     private void ri(bool arg0) => throw new NotImplementedException("ri: load a view (LoadScreen)");
@@ -37,7 +31,6 @@ public partial class MainForm
     private void re() => throw new NotImplementedException("re: act on selection");
     private bool bl(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("bl: snap and preview video creation");
     private void vx(object arg0, ImageFormat arg1) => throw new NotImplementedException("vx: snap and preview video creation");
-    private void nm() => throw new NotImplementedException("nm: input remapping for games");
     private void DrawWidgetPanel(string arg0, string arg1, string arg2, string arg3, bool arg4) => throw new NotImplementedException("DrawWidgetPanel: launch a MAME game");
     private IntPtr MameGetTitleHandle() => throw new NotImplementedException("MameGetTitleHandle: launch a MAME game");
     private bool PrepareBezelArtwork(object arg0, bool arg1) => throw new NotImplementedException("PrepareBezelArtwork: launch a MAME game");
@@ -125,7 +118,6 @@ public partial class MainForm
     private void bq() => throw new NotImplementedException("bq: load a view (LoadScreen)");
     private void an(bool arg0) => throw new NotImplementedException("an: load a view (LoadScreen)");
     private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
-    private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
     private bool ug() => throw new NotImplementedException("ug: Steam / Uplay / GOG / Epic import");
     private int ea(string arg0) => throw new NotImplementedException("ea: streaming and upload");
     private string qx() => throw new NotImplementedException("qx: streaming and upload");
@@ -139,5 +131,4 @@ public partial class MainForm
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
-    private void nm(bool value, bool flag) => throw new NotImplementedException("nm: input remapping for games");
 }

@@ -7,7 +7,9 @@ using inireader;
 /// artwork paths (MainForm.7.cs's list of keys that leave the list cache valid), RomPath and Database
 /// (the setup wizard's profile keys), StartPageName and StartPageLogo (the start page's caption, TitleText when
 /// empty, and logo), RomFilter, RemoveBrackets (the titles' bracketed tags cut, as the LCD plug-in reads it), Command (the command line, as the setup wizard writes it and the start reads it),
-/// WorkingPath, MapFile, ExcludedFiles and ExcludedFilesWithNames (LoadSteamLibrary).
+/// WorkingPath, MapFile, ExcludedFiles and ExcludedFilesWithNames (LoadSteamLibrary); GamesIn7Zips (da: the games are
+/// archives, unpacked with 7za before the launch) and MapKeys (bl: BACK and the exit keys end the game, as MapKeys_n
+/// does for an external application), as the LCD plug-in's reader of these sections names them.
 /// MainForm's LoadConfiguration hands it AppState.be.
 /// </summary>
 internal sealed partial class EmulatorRegistry
@@ -39,6 +41,8 @@ internal sealed partial class EmulatorRegistry
             emulator.bk = ini.ReadString(section, "WorkingPath", "");
             emulator.MapFile = ini.ReadString(section, "MapFile", "");
             emulator.bs = bool.TryParse(ini.ReadString(section, "RemoveBrackets", "False").Trim(), out bool removeBrackets) && removeBrackets;
+            emulator.da = bool.TryParse(ini.ReadString(section, "GamesIn7Zips", "False").Trim(), out bool in7Zips) && in7Zips;
+            emulator.bl = bool.TryParse(ini.ReadString(section, "MapKeys", "False").Trim(), out bool mapKeys) && mapKeys;
             emulator.RomPath = ini.ReadString(section, "RomPath", "");
             emulator.CheckFiles = !bool.TryParse(ini.ReadString(section, "CheckFileExists", "True").Trim(), out bool check) || check;
             emulator.Database = ini.ReadString(section, "Database", "");
