@@ -1888,7 +1888,7 @@ public partial class MainForm : Form
                 foreach (Process running in Process.GetProcesses())
                 {
                     KillCrashReporter(running);
-                    if (StringCompare.a(StringUtil.ak(running.ProcessName), StringUtil.ak(processName), false) == 0)
+                    if (StringCompare.a(StringUtil.ak(ProcessNameOf(running)), StringUtil.ak(processName), false) == 0)
                     {
                         try
                         {
@@ -1935,7 +1935,7 @@ public partial class MainForm : Form
                         foreach (Process running in Process.GetProcesses())
                         {
                             KillCrashReporter(running);
-                            if (StringCompare.a(StringUtil.ak(running.ProcessName), StringUtil.ak(processName), false) == 0)
+                            if (StringCompare.a(StringUtil.ak(ProcessNameOf(running)), StringUtil.ak(processName), false) == 0)
                             {
                                 FileHelper.h("Closing Process");
                                 try
@@ -2527,7 +2527,7 @@ public partial class MainForm : Form
         foreach (Process running in Process.GetProcesses())
         {
             KillCrashReporter(running);
-            if (StringCompare.a(StringUtil.ak(running.ProcessName), StringUtil.ak(processName), false) == 0)
+            if (StringCompare.a(StringUtil.ak(ProcessNameOf(running)), StringUtil.ak(processName), false) == 0)
             {
                 FileHelper.h(message);
                 try

@@ -38,6 +38,21 @@ public partial class MainForm
     /// <summary>B's name of nl (ApplyInitialState).</summary>
     private void nm(bool value, bool flag) => nl(value, flag);
 
+    /// <summary>The name of a process of the list LaunchGame walks to close the game: "" once it has ended (Mono, unlike
+    /// Windows, reads the name anew and throws for a process that has ended since the list was taken, as the game's own
+    /// launcher processes do when the game is closed).</summary>
+    private static string ProcessNameOf(System.Diagnostics.Process process)
+    {
+        try
+        {
+            return process.ProcessName;
+        }
+        catch (InvalidOperationException)
+        {
+            return "";
+        }
+    }
+
     /// <summary>The random game's page (view 700, the start menu's Random): build B's LaunchFirstMatch picks a game of
     /// every enabled system and MAME and launches it.</summary>
     private void oy() => LaunchFirstMatch();
