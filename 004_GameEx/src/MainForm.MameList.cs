@@ -229,6 +229,7 @@ public partial class MainForm
         }
         Add(Resources.DefaultStrings.hf, gameName);
         GameList.q = GameList.i[1];
+        GameList.Games = GameList.i; // RunGame's list: its play row (1) is the game, for the page's Play and the random game
         Add(DatabaseQuery.a(0, gameName) ? Resources.DefaultStrings.hr : Resources.DefaultStrings.hq, "Fav");
         Add(" ", "");
         foreach (string info in new[] { game.e, game.Year + " " + game.Manufacturer, game.Players, game.p,

@@ -9,8 +9,9 @@ internal sealed partial class GameList
     /// <summary>The selected entry of the current list (GameList.q = GameList.i[AppState.oq]).</summary>
     public static GameEntry q;
     public static GameEntry[] k;
-    /// <summary>The selected MAME game (GameList.Current = GameList.Games[AppState.SelectedIndex]).</summary>
-    public static GameEntry Current;
+    /// <summary>The selected MAME game (GameList.Current = GameList.Games[AppState.SelectedIndex]): RunGame's name of q, which
+    /// a game's page (hd) and the random game (view 700) set before RunGame reads it.</summary>
+    public static GameEntry Current { get => q; set => q = value; }
     public static GameEntry r;
     /// <summary>The saved lists of the pages (GameList.i = GameList.j[page]).</summary>
     public static GameEntry[][] j;
