@@ -4,7 +4,8 @@ using System.Threading;
 using Xunit;
 
 // The launches and the leaving of the front end as its user runs them: an external application started from More
-// Games & Programs and returned from, the power entries of Exit/Shutdown, and a plug-in's events.
+// Games & Programs and returned from, an emulator's game (archived, ended with BACK), the random game, the power
+// entries of Exit/Shutdown, and a plug-in's events.
 public class LaunchTests
 {
 	[Fact]
@@ -34,21 +35,83 @@ public class LaunchTests
 		}
 	}
 
-	// Console One (an emulator whose command line is a script recording its arguments in emu-ran.txt, two games)
-	// set up with the given [General] lines, the program started and the system's list opened.
-	private static void OpenConsoleOne(ProgramRun run, string general)
+	// Console One (an emulator whose command line is by default a script recording in emu-ran.txt its arguments and what
+	// the file they name holds, two games) set up with the given [General] and [Emulator_1] lines, the program started
+	// and the system's list opened.
+	private static void OpenConsoleOne(ProgramRun run, string general, string emulator = "Command=sh emu.sh \"[ROMPATH]\\[ROMFILE]\"\n")
 	{
 		run.Write("roms/Alpha Quest.zip", "");
 		run.Write("roms/Beta Run.zip", "");
-		File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\nsleep 1\n");
+		File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\ncat \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\nsleep 1\n");
 		run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\n" + general + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath="
-			+ run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " \"[ROMPATH]\\[ROMFILE]\"\n");
+			+ run.PathOf("roms") + "\nRomFilter=*.zip\n" + emulator.Replace("emu.sh", run.PathOf("emu.sh")));
 		run.Start();
 		Thread.Sleep(2000);
 		run.Key("Down", "Return");
 		Thread.Sleep(3000);
 		run.Key("Down", "Down", "Return");
 		Thread.Sleep(4000);
+	}
+
+	[Fact]
+	public void ArchivedGameIsUnpackedWith7zaBeforeItsEmulatorRuns()
+	{
+		using (var run = new ProgramRun())
+		{
+			Directory.CreateDirectory(run.PathOf("roms"));
+			File.WriteAllText(run.PathOf("Gamma.bin"), "GAMMA\n");
+			Process.Start(new ProcessStartInfo("7za", "a -bd roms/Gamma.7z Gamma.bin") { WorkingDirectory = run.Folder, UseShellExecute = false }).WaitForExit();
+			// GamesIn7Zips lists the archive beside the zips; ENTER on it unpacks it with 7za into the temporary folder's
+			// Unzipped7-Zip, which is the ROM path of the emulator's command line.
+			OpenConsoleOne(run, "ShowGameInfoPage=False\n", "GamesIn7Zips=True\nCommand=sh emu.sh \"[ROMPATH]\\[ROM].bin\"\n");
+			run.Key("Down", "Down", "Return");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from the game");
+			string[] ran = File.ReadAllLines(run.PathOf("emu-ran.txt"));
+			Assert.EndsWith("/Unzipped7-Zip/Gamma.bin", ran[0]);
+			Assert.Equal("GAMMA", ran[1]);
+		}
+	}
+
+	[Fact]
+	public void BackEndsTheGameOfAnEmulatorThatMapsTheKeys()
+	{
+		using (var run = new ProgramRun())
+		{
+			File.WriteAllText(run.PathOf("consoleone"), "#!/bin/sh\nsleep 30\n");
+			Process.Start("chmod", "+x " + run.PathOf("consoleone")).WaitForExit();
+			OpenConsoleOne(run, "ShowGameInfoPage=False\n", "MapKeys=True\nCommand=" + run.PathOf("consoleone") + " \"[ROMFILE]\"\n");
+			run.Key("Return");
+			run.WaitFor(() => run.Log.Contains("Running: cmd.exe"), 30, "the game did not start");
+			Thread.Sleep(3000);
+			// ESCAPE (BACK) held while the game runs ends it: the front end is back long before the game's 30 s.
+			run.Key("--delay 600 Escape");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 15, "BACK did not end the game");
+			Assert.Contains("Escape Pressed, exiting emulator", run.Log);
+		}
+	}
+
+	[Fact]
+	public void RandomGameOfTheStartMenuRunsAMameGame()
+	{
+		using (var run = new ProgramRun())
+		{
+			Directory.CreateDirectory(run.PathOf("ROMS"));
+			foreach (string game in new[] { "galaga", "pacman" })
+				using (var zip = System.IO.Compression.ZipFile.Open(run.PathOf("ROMS/" + game + ".zip"), System.IO.Compression.ZipArchiveMode.Create))
+				using (var writer = new StreamWriter(zip.CreateEntry("machine.ini").Open()))
+					writer.Write("description=" + game + "\nyear=1981\nmanufacturer=Namco\n");
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nShowRandomGame=True\nMAMEPATH=" + run.PathOf("stubs/mame")
+				+ "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+			Thread.Sleep(5000);
+			// Play Random Game, below MAME: view 700 picks a game, shows its page and runs it through MAME.
+			run.Key("Down", "Return");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "no random game was run");
+			string played = File.ReadAllText(run.PathOf("stubs/mame/mame.log")).Split(' ')[0];
+			Assert.Contains(played, new[] { "galaga", "pacman" });
+		}
 	}
 
 	[Fact]
