@@ -108,9 +108,9 @@ public partial class MainForm
             GameList.i[1].e = Resources.DefaultStrings.hs;
         }
         GameList.Games = GameList.i;
-        if (AppState.te <= 6)
+        if (AppState.te <= 6 || AppState.te == 700)
         {
-            AppState.oo = Math.Max(1, rows.Count); // the MAME views' count (ValidateEmulators keeps the start page's)
+            AppState.oo = Math.Max(1, rows.Count); // the MAME views' and the random game's count (ValidateEmulators keeps the start page's)
         }
     }
 
