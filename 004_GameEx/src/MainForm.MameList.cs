@@ -108,9 +108,9 @@ public partial class MainForm
             GameList.i[1].e = Resources.DefaultStrings.hs;
         }
         GameList.Games = GameList.i;
-        if (AppState.te <= 6)
+        if (AppState.te <= 6 || AppState.te == 700)
         {
-            AppState.oo = Math.Max(1, rows.Count); // the MAME views' count (ValidateEmulators keeps the start page's)
+            AppState.oo = Math.Max(1, rows.Count); // the MAME views' and the random game's count (ValidateEmulators keeps the start page's)
         }
     }
 
@@ -229,6 +229,7 @@ public partial class MainForm
         }
         Add(Resources.DefaultStrings.hf, gameName);
         GameList.q = GameList.i[1];
+        GameList.Games = GameList.i; // RunGame's list: its play row (1) is the game, for the page's Play and the random game
         Add(DatabaseQuery.a(0, gameName) ? Resources.DefaultStrings.hr : Resources.DefaultStrings.hq, "Fav");
         Add(" ", "");
         foreach (string info in new[] { game.e, game.Year + " " + game.Manufacturer, game.Players, game.p,

@@ -11,23 +11,16 @@ public partial class MainForm
 {
     // Thread entry points and event handlers.
     private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
-    private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
-    private void aa(object sender, KeyEventArgs e) => throw new NotImplementedException("aa: input remapping for games (keyboard hook)");
-    private void ab(object sender, KeyPressEventArgs e) => throw new NotImplementedException("ab: input remapping for games (keyboard hook)");
-    private void ac(object sender, KeyEventArgs e) => throw new NotImplementedException("ac: input remapping for games (keyboard hook)");
 
     private bool s() => throw new NotImplementedException("s: the start (c)");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
-    private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
-    private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool NeedsSystemFont(string text) => ut(text);
     private void sn() => throw new NotImplementedException("sn: act on selection");
     private void of() => throw new NotImplementedException("of: act on selection");
     private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
     private void re() => throw new NotImplementedException("re: act on selection");
-    private void nm() => throw new NotImplementedException("nm: input remapping for games");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
     private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
@@ -67,12 +60,10 @@ public partial class MainForm
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
     private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");
-    private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
     private void Keys7p() => throw new NotImplementedException("Keys7p: act on selection");
     private void xq(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("xq: act on selection");
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
-    private void nm(bool value, bool flag) => throw new NotImplementedException("nm: input remapping for games");
 }
