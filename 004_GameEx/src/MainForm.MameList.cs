@@ -140,6 +140,8 @@ public partial class MainForm
     /// <summary>A manufacturer as the lists show it: a licence note in brackets dropped ("Namco (Midway license)" is Namco).</summary>
     private string CleanManufacturer(string manufacturer)
     {
+        // An empty <manufacturer/> arrives as VB's Nothing (Strings.Replace of ""), which the lists show as "".
+        manufacturer = manufacturer ?? "";
         int bracket = manufacturer.IndexOf(" (", StringComparison.Ordinal);
         return (bracket > 0 ? manufacturer.Substring(0, bracket) : manufacturer).Trim();
     }
