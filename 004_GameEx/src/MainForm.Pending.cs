@@ -45,14 +45,11 @@ public partial class MainForm
     private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
-    private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
     private void mi(bool arg0) => throw new NotImplementedException("mi: the main loop (RunLoop)");
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
     private void lv() => throw new NotImplementedException("lv: the main loop (RunLoop)");
     private void pa(bool arg0) => throw new NotImplementedException("pa: the main loop (RunLoop)");
     private void kg() => throw new NotImplementedException("kg: the main loop (RunLoop)");
-    private void hz(ref GameList.GameEntry[] entries) => throw new NotImplementedException("hz: UPnP media servers");
-    private void ht(ref GameList.GameEntry[] entries) => throw new NotImplementedException("ht: UPnP media servers");
     private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
     private void aw() => throw new NotImplementedException("aw: load a view (LoadScreen)");
     private void pk(object arg0) => throw new NotImplementedException("pk: load a view (LoadScreen)");
@@ -71,7 +68,6 @@ public partial class MainForm
     private void kd(bool arg0, bool arg1) => throw new NotImplementedException("kd: navigate lists (back history)");
     private void rb(object arg0) => throw new NotImplementedException("rb: act on selection");
     private void rf(bool arg0) => throw new NotImplementedException("rf: act on selection");
-    private void pn() => throw new NotImplementedException("pn: videos");
     private void DisplayHelpText(string arg0, int arg1) => throw new NotImplementedException("DisplayHelpText: launch a MAME game");
     private void GameExecutableLaunch(string arg0, bool arg1, bool arg2, bool arg3, ref string arg4, bool arg5, bool arg6) => throw new NotImplementedException("GameExecutableLaunch: launch a MAME game");
     private void TurboBoost(bool arg0) => throw new NotImplementedException("TurboBoost: launch a MAME game");
@@ -110,8 +106,6 @@ public partial class MainForm
     private bool UserCancelled() => throw new NotImplementedException("UserCancelled: load and validate emulators");
     private void LoadMapFile(object arg0) => throw new NotImplementedException("LoadMapFile: load and validate emulators");
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
-    private void mg() => throw new NotImplementedException("mg: the media display");
-    private void lu(string arg0, string arg1, string arg2, string arg3, int arg4, object arg5) => throw new NotImplementedException("lu: the main loop (RunLoop)");
     private void oz() => throw new NotImplementedException("oz: the main loop (RunLoop)");
     private void jx(bool arg0, bool arg1, bool arg2, bool arg3, int arg4, int arg5, int arg6, bool arg7, bool arg8, bool arg9) => throw new NotImplementedException("jx: the main loop (RunLoop)");
     private void my() => throw new NotImplementedException("my: the main loop (RunLoop)");
@@ -135,7 +129,6 @@ public partial class MainForm
     private void xq(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("xq: act on selection");
     private bool LoadUplayGames() => throw new NotImplementedException("LoadUplayGames: Steam / Uplay / GOG / Epic import");
     private bool LoadGogGames() => throw new NotImplementedException("LoadGogGames: Steam / Uplay / GOG / Epic import");
-    private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
