@@ -1890,7 +1890,7 @@ public partial class MainForm : Form
 
                                                     if (iconRect.Width > 1 && iconRect.X >= 0 && iconRect.X + 2 < AppState.fd - iconRect.Width && iconRect.Y + 2 < AppState.fc - iconRect.Height)
                                                     {
-                                                        if (StringUtil.af(GameList.i[index].e, "[\\]") == 1 && AssetCache.cc is not null)
+                                                        if (StringUtil.af(GameList.i[index].e, "[\\]") == 1)
                                                         {
                                                             AssetCache.es.aj(iconRect, AssetCache.cc, new Rectangle(0, 0, AssetCache.cc.cnj.a(), AssetCache.cc.cnj.b()), AssetCache.ev);
                                                         }

@@ -38,7 +38,7 @@ public partial class MainForm : Form
                 // shrunken rectangle inset by w of half the screen on each side. Example: with
                 // fe=1920 and w=0.06, x is 1+960*0.06=58.6 and the width is 1+2*(960-57.6)=1805.8.
                 // Below that threshold, the full screen is drawn instead.
-                if ((AppState.te == 400 | AppState.te == 402 | AppState.te == 403 | AppState.te == 401 | AppState.te == 400 | AppState.te == 404 | AppState.te == 405) && DisplayConfig.al is not null)
+                if (AppState.te == 400 | AppState.te == 402 | AppState.te == 403 | AppState.te == 401 | AppState.te == 400 | AppState.te == 404 | AppState.te == 405)
                 {
                     if (ScrollState.w > 0.01)
                         DisplayConfig.al.m(new RectangleF(Convert.ToSingle(1 + AppState.fd / 2.0 * ScrollState.w), Convert.ToSingle(1 + AppState.fc / 2.0 * ScrollState.w), Convert.ToSingle(1 + 2 * (AppState.fd / 2.0 - AppState.fd / 2.0 * ScrollState.w)), Convert.ToSingle(1 + 2 * (AppState.fc / 2.0 - AppState.fc / 2.0 * ScrollState.w))), new Rectangle(0, 0, DisplayConfig.al.cnl.a(), DisplayConfig.al.cnl.b()), 255);

@@ -135,7 +135,7 @@ public partial class MainForm : Form
                             AppState.PanelOffset = 0;
                         }
                     }
-                    else if (AssetCache.PanelImage != null && AppState.PanelOffset < AssetCache.PanelImage.Surface.Height() - 1)
+                    else if (AppState.PanelOffset < AssetCache.PanelImage.Surface.Height() - 1)
                     {
                         AppState.PanelOffset += 3;
                     }

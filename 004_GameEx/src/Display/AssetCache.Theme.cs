@@ -12,7 +12,8 @@ internal partial class AssetCache
 
     /// <summary>
     /// Loads the theme's images into the slots, releasing those of an earlier renderer: the loading box ag and its
-    /// strip ah, the dialog x, the intro logo ep, the row background ci, the cd icon cd and the 30 frames of the selection bar ct..dx
+    /// strip ah, the dialog x, the intro logo ep, the row background ci, the cd icon cd, the folder icon cc, the playback
+    /// backdrop DisplayConfig.al, the side panel ao and the 30 frames of the selection bar ct..dx
     /// (the frames Selected1..15.png there and back where the theme has them, else Selected.png).
     /// </summary>
     public static void LoadTheme(string mediaFolder)
@@ -26,7 +27,13 @@ internal partial class AssetCache
         bm = ep;
         ci = ThemeImage(mediaFolder, "Unselected");
         // The cd icon of a row to download (the theme picker's repository themes): the theme's, else the shipped theme's.
-        cd = ThemeImage(mediaFolder, "CD") ?? ThemeImage(AppState.car + @"\THEMES\Default - Media Center\MEDIA\", "CD");
+        string shipped = AppState.car + @"\THEMES\Default - Media Center\MEDIA\";
+        cd = ThemeImage(mediaFolder, "CD") ?? ThemeImage(shipped, "CD");
+        // A folder row's icon (the list), the backdrop behind a video as it opens and behind a caption's letters (also
+        // the shipped theme's where the theme lacks them), the side panel that slides open over a viewer (its height).
+        cc = ThemeImage(mediaFolder, "Folder") ?? ThemeImage(shipped, "Folder");
+        DisplayConfig.al = ThemeImage(mediaFolder, "PlaybackBak") ?? ThemeImage(shipped, "PlaybackBak");
+        ao = ThemeImage(mediaFolder, "Panel") ?? ThemeImage(shipped, "Panel");
         PageImage[] frames = new PageImage[30];
         for (int i = 0; i < 30; i++)
         {
@@ -93,7 +100,7 @@ internal partial class AssetCache
     /// <summary>Releases the theme's textures and empties their slots (the frames share one texture where the theme has one).</summary>
     static void ReleaseTheme()
     {
-        a(ref ag); a(ref ah); a(ref x); a(ref ep); a(ref ci); a(ref cd); a(ref ch); a(ref Background); a(ref Foreground);
+        a(ref ag); a(ref ah); a(ref x); a(ref ep); a(ref ci); a(ref cd); a(ref cc); a(ref DisplayConfig.al); a(ref ao); a(ref ch); a(ref Background); a(ref Foreground);
         bm = null;
         PageImage[] frames = { ct, cu, cv, cw, cx, cy, cz, da, db, dc, dd, de, df, dg, dh, di, dj, dk, dl, dm, dn, dp, dq, dr, ds, dt, du, cbm, dw, dx };
         foreach (PageImage frame in new System.Collections.Generic.HashSet<PageImage>(frames))

@@ -33,7 +33,8 @@ internal partial class AssetCache
     // The header image above the list (its height, x(), is where the list and its caption begin while AppState.ea
     // is set), the side panel that slides open (PanelImage), and the theme's extra images (aq, emptied when no theme
     // is chosen).
-    public static PageImage bm, PanelImage;
+    public static PageImage bm;
+    public static PageImage PanelImage { get => ao; set => ao = value; }
     public static PageImage[] aq = new PageImage[0];
     // The effects handed to the painter's blits (c() clears its colour a at start).
     public static BlitEffects v = new BlitEffects();
