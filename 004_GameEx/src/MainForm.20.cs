@@ -2274,6 +2274,12 @@ public partial class MainForm : System.Windows.Forms.Form
 						global::BackgroundImages.bc = true;
 						global::AppState.rj = true;
 					}
+					else
+					{
+						// The page's video plays in the embedded player (the YouTube list's address for 503), then back.
+						this.wt(false, false, global::EmulatorRegistry.bl == 503 ? global::AppState.lr[503].a : global::ObjectText.a(global::AppState.lq[global::EmulatorRegistry.bl].a), global::GameList.i[global::AppState.oq].s, false, false, false, false, 0d, 0d);
+						global::AppState.rj = true;
+					}
 				}
 				else
 				{

@@ -177,4 +177,34 @@ public class FeedsRemoteTests
 			}
 		}
 	}
+
+	[Fact]
+	public void AFeedsVideoPlaysInTheEmbeddedPlayerAndTheItemsComeBack()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("feeds/news/videos.xml", "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>Arcade Videos</title><description>d</description>" +
+				"<item><title>Longplay</title><link>http://127.0.0.1/longplay.mp4</link><description>All levels.</description></item></channel></rss>");
+			run.Write("CONFIG/CustomMenu.ini", "[General]\nEnabled=True\n[ROOT]\nTitle=Main\nITEM_1=14,News\n");
+			int port = ProgramRun.FreePort();
+			run.Variables["WMPLIB_RECORD"] = run.PathOf("player.txt");
+			using (var feeds = new Feeds(run))
+			{
+				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n[news]\nURL_1=http://127.0.0.1:" + feeds.Port + "/news/videos.xml\n");
+				Start(run);
+				run.Key("Return");
+				run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Arcade Videos", 20, "the video feed is not listed");
+				System.Threading.Thread.Sleep(1500);
+				run.Key("Return");
+				run.WaitFor(() => ProgramRun.Get(port, "getinfo").Trim() == "Longplay", 20, "the feed's items are not shown");
+				System.Threading.Thread.Sleep(1500);
+				run.Key("Return");
+				run.WaitFor(() => File.Exists(run.PathOf("player.txt")) && File.ReadAllText(run.PathOf("player.txt")).Contains("play"), 20, "the video was not played");
+				Assert.StartsWith("URL http://127.0.0.1/longplay.mp4\nplay\n", File.ReadAllText(run.PathOf("player.txt")));
+				run.Key("Escape");
+				run.WaitFor(() => run.Log.Contains("Video Stopped"), 10, "the video did not stop");
+				run.WaitFor(() => ProgramRun.Get(port, "getinfo").Trim() == "Longplay", 20, "the feed's items did not come back");
+			}
+		}
+	}
 }
