@@ -1391,6 +1391,8 @@ public partial class MainForm : Form
                     mu();
                 }
 
+                // The remote's exitgame ends the game (s), as MAME's wait takes it.
+                EmulatorRegistry.s |= CheckExitMessage();
                 if (HasText(ArtworkSlots.s))
                 {
                     InputState2.bf = ArtworkSlots.s;

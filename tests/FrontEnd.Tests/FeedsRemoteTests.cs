@@ -79,16 +79,16 @@ public class FeedsRemoteTests
 	}
 
 	[Fact]
-	public void RemotePlaysTheSelectedGameOfAnEmulatorsList()
+	public void RemotePlaysTheSelectedGameOfAnEmulatorsListAndExitsIt()
 	{
 		using (var run = new ProgramRun())
 		{
 			// The emulator records its command line.
-			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" > \"" + run.PathOf("played.txt") + "\"\n");
+			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" > \"" + run.PathOf("played.txt") + "\"\nsleep 20\n");
 			run.Write("roms/Alpha Quest.zip", "");
 			int port = ProgramRun.FreePort();
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[GameExTender]\nEnabled=True\nport=" + port + "\n[Emulator_1]\nTitleText=Console One\nEnabled=True\n"
-				+ "RomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " [ROM]\n");
+				+ "RomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=/bin/sh " + run.PathOf("emu.sh") + " [ROM]\n");
 			Start(run);
 			// The emulators entry, then the first system (after All Games and Highest Rated).
 			Press(run, port, "Down", "Emulated Games");
@@ -100,6 +100,11 @@ public class FeedsRemoteTests
 			ProgramRun.Get(port, "gameexcmd?control=playgame");
 			run.WaitFor(() => File.Exists(run.PathOf("played.txt")), 30, "playgame launched no game");
 			Assert.Equal("Alpha Quest", File.ReadAllText(run.PathOf("played.txt")).Trim());
+			// The remote's exitgame ends the game the front end waits on (the emulator runs 20 seconds; its process name,
+			// /bin/sh's first word without its slashes, is no process's, so the close kills none).
+			System.Threading.Thread.Sleep(3000);
+			ProgramRun.Get(port, "gameexcmd?control=exitgame");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 10, "exitgame did not end the game");
 		}
 	}
 
