@@ -16,7 +16,7 @@ public class FavouritesSearchTests
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(roms, game)));
 			File.WriteAllText(Path.Combine(roms, game), "");
 		}
-		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + settings + "[Emulator_1]\nTitleText=Nintendo\nEnabled=True\nRomPath=" + roms + "/1\nRomFilter=*.nes\n[Emulator_2]\nTitleText=Genesis\nEnabled=True\nRomPath=" + roms + "/2\nRomFilter=*.md\n");
+		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + settings + "[Emulator_1]\nTitleText=Nintendo\nEnabled=True\nRomPath=" + roms + "/1\nRomFilter=*.nes\nCommand=echo [ROM]\n[Emulator_2]\nTitleText=Genesis\nEnabled=True\nRomPath=" + roms + "/2\nRomFilter=*.md\n");
 		// The program folder's data.db3 may hold another run's rows: the table is made anew.
 		Sql(run, "DROP TABLE IF EXISTS [DATA]; CREATE TABLE [DATA] (EmuNumber INTEGER NOT NULL, RomFile TEXT NOT NULL, Favorite INTEGER DEFAULT 0, TimesPlayed INTEGER DEFAULT 0, MinutesPlayed REAL DEFAULT 0, LastPlayed DATETIME, Video_Position INTEGER, Video_Aspect INTEGER);" + (plays ? "INSERT INTO [DATA] VALUES (1,'Zelda.nes',1,5,12,'2026-12-01 10:00:00',NULL,NULL),(2,'Sonic.md',1,9,30,'2026-12-10 18:30:00',NULL,NULL),(1,'Pac Land.nes',0,4,3,'2026-12-14 09:15:00',NULL,NULL),(2,'Streets of Rage.md',0,1,1,'2026-11-02 20:00:00',NULL,NULL)" : ""));
 		run.Start();
@@ -119,5 +119,39 @@ public class FavouritesSearchTests
 			Assert.False(run.Exited, run.Log);
 			Assert.DoesNotContain("Exception", run.Log);
 		}
+	}
+
+	[Fact]
+	public void DeleteInAnEmulatorsListKeepsTheGameOutOfTheNextScan()
+	{
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Run(false, "[GameExTender]\nEnabled=True\nport=" + port + "\n"))
+		{
+			// The systems page, Nintendo (after All Games, Highest Rated), DELETE on its first game, ENTER confirms: the
+			// list comes back without it, its ROM folder scanned again (the setting it wrote changed the list's cache).
+			OpenNintendo(run, port);
+			Press(run, "Delete", "Return");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Zelda", 30, "the game was not removed");
+			Assert.Contains("excludedfileswithnames=;Pac Land.nes|-|Pac Land;", File.ReadAllText(run.PathOf("CONFIG/GameEx.ini")));
+			// The next start's scan (no list cache) leaves it out too.
+			Press(run, "Home", "End", "Return", "Return");
+			run.WaitFor(() => run.Exited, 30, "the program did not exit");
+			File.Delete(run.PathOf("DATA/EMU_1.map"));
+			run.Start();
+			OpenNintendo(run, port);
+			Assert.Equal(new[] { "Zelda.nes \"Zelda\"" }, File.ReadAllLines(run.PathOf("DATA/EMU_1.map")));
+		}
+	}
+
+	private static void OpenNintendo(ProgramRun run, int port)
+	{
+		foreach (var step in new[] { ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Nintendo"), ("Return", "") })
+			run.WaitFor(() =>
+			{
+				run.Key(step.Item1);
+				for (int wait = 0; wait < 40 && ProgramRun.Get(port, "getinfo") != step.Item2; wait++) Thread.Sleep(100);
+				return step.Item2 == "" ? File.Exists(run.PathOf("DATA/EMU_1.map")) : ProgramRun.Get(port, "getinfo") == step.Item2;
+			}, 40, step.Item1 + " did not lead to " + step.Item2);
+		Thread.Sleep(2000);
 	}
 }

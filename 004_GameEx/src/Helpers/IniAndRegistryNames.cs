@@ -10,7 +10,8 @@ internal static class IniFileNames
 {
 	extension(inireadernet ini)
 	{
-		public string[] brk => ini.INI;
+		/// <summary>The file's lines (the reader's line array without the empty slots it keeps at its end).</summary>
+		public string[] brk => Array.FindAll(ini.INI, line => line != null);
 
 		public string a() => ini.Filename;
 		public string a(string section, string key, string defVal) => ini.ReadString(section, key, defVal);
@@ -26,15 +27,17 @@ internal static class IniFileNames
 		public void dft() => ini.Flush();
 		public void dfu() => ini.Dispose();
 
-		/// <summary>The index in brk of the section's header line, -1 when it has none.</summary>
+		/// <summary>The index in brk of the section's first line (after its header, as the emulator list's cache check reads
+		/// the section's lines up to the next header), -1 when it has none.</summary>
 		public int dfw(string section)
 		{
 			string header = "[" + section.Trim().ToLower() + "]";
-			for (int i = 0; i < ini.INI.Length; i++)
+			string[] lines = ini.brk;
+			for (int i = 0; i < lines.Length; i++)
 			{
-				if (ini.INI[i] != null && ini.INI[i].Trim().ToLower() == header)
+				if (lines[i].Trim().ToLower() == header)
 				{
-					return i;
+					return i + 1;
 				}
 			}
 			return -1;
