@@ -79,16 +79,16 @@ public class FeedsRemoteTests
 	}
 
 	[Fact]
-	public void RemotePlaysTheSelectedGameOfAnEmulatorsList()
+	public void RemotePlaysTheSelectedGameOfAnEmulatorsListAndExitsIt()
 	{
 		using (var run = new ProgramRun())
 		{
 			// The emulator records its command line.
-			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" > \"" + run.PathOf("played.txt") + "\"\n");
+			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" > \"" + run.PathOf("played.txt") + "\"\nsleep 20\n");
 			run.Write("roms/Alpha Quest.zip", "");
 			int port = ProgramRun.FreePort();
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[GameExTender]\nEnabled=True\nport=" + port + "\n[Emulator_1]\nTitleText=Console One\nEnabled=True\n"
-				+ "RomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " [ROM]\n");
+				+ "RomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=/bin/sh " + run.PathOf("emu.sh") + " [ROM]\n");
 			Start(run);
 			// The emulators entry, then the first system (after All Games and Highest Rated).
 			Press(run, port, "Down", "Emulated Games");
@@ -100,6 +100,11 @@ public class FeedsRemoteTests
 			ProgramRun.Get(port, "gameexcmd?control=playgame");
 			run.WaitFor(() => File.Exists(run.PathOf("played.txt")), 30, "playgame launched no game");
 			Assert.Equal("Alpha Quest", File.ReadAllText(run.PathOf("played.txt")).Trim());
+			// The remote's exitgame ends the game the front end waits on (the emulator runs 20 seconds; its process name,
+			// /bin/sh's first word without its slashes, is no process's, so the close kills none).
+			System.Threading.Thread.Sleep(3000);
+			ProgramRun.Get(port, "gameexcmd?control=exitgame");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 10, "exitgame did not end the game");
 		}
 	}
 
@@ -174,6 +179,36 @@ public class FeedsRemoteTests
 				System.Threading.Thread.Sleep(1500);
 				run.Key("Return");
 				run.WaitFor(() => ProgramRun.Get(port, "getinfo").Trim() == "High score broken", 20, "the feed's items are not shown");
+			}
+		}
+	}
+
+	[Fact]
+	public void AFeedsVideoPlaysInTheEmbeddedPlayerAndTheItemsComeBack()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("feeds/news/videos.xml", "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>Arcade Videos</title><description>d</description>" +
+				"<item><title>Longplay</title><link>http://127.0.0.1/longplay.mp4</link><description>All levels.</description></item></channel></rss>");
+			run.Write("CONFIG/CustomMenu.ini", "[General]\nEnabled=True\n[ROOT]\nTitle=Main\nITEM_1=14,News\n");
+			int port = ProgramRun.FreePort();
+			run.Variables["WMPLIB_RECORD"] = run.PathOf("player.txt");
+			using (var feeds = new Feeds(run))
+			{
+				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n[news]\nURL_1=http://127.0.0.1:" + feeds.Port + "/news/videos.xml\n");
+				Start(run);
+				run.Key("Return");
+				run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Arcade Videos", 20, "the video feed is not listed");
+				System.Threading.Thread.Sleep(1500);
+				run.Key("Return");
+				run.WaitFor(() => ProgramRun.Get(port, "getinfo").Trim() == "Longplay", 20, "the feed's items are not shown");
+				System.Threading.Thread.Sleep(1500);
+				run.Key("Return");
+				run.WaitFor(() => File.Exists(run.PathOf("player.txt")) && File.ReadAllText(run.PathOf("player.txt")).Contains("play"), 20, "the video was not played");
+				Assert.StartsWith("URL http://127.0.0.1/longplay.mp4\nplay\n", File.ReadAllText(run.PathOf("player.txt")));
+				run.Key("Escape");
+				run.WaitFor(() => run.Log.Contains("Video Stopped"), 10, "the video did not stop");
+				run.WaitFor(() => ProgramRun.Get(port, "getinfo").Trim() == "Longplay", 20, "the feed's items did not come back");
 			}
 		}
 	}
