@@ -11,18 +11,15 @@ public partial class MainForm
 {
     // Thread entry points and event handlers.
     private void az() => throw new NotImplementedException("az: load a view (thread)");
-    private void dx() => throw new NotImplementedException("dx: the main loop (thread)");
     private void UploadWorker() => throw new NotImplementedException("UploadWorker: streaming and upload");
     private void z(object sender, MouseEventArgs e) => throw new NotImplementedException("z: input remapping for games (keyboard hook)");
     private void aa(object sender, KeyEventArgs e) => throw new NotImplementedException("aa: input remapping for games (keyboard hook)");
     private void ab(object sender, KeyPressEventArgs e) => throw new NotImplementedException("ab: input remapping for games (keyboard hook)");
     private void ac(object sender, KeyEventArgs e) => throw new NotImplementedException("ac: input remapping for games (keyboard hook)");
 
-    private bool s() => throw new NotImplementedException("s: the start (c)");
     private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
     private void og() => throw new NotImplementedException("og: the game list of one emulator");
-    private void vp() => throw new NotImplementedException("vp: act on selection");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool NeedsSystemFont(string text) => ut(text);
     private void xl(string arg0) => throw new NotImplementedException("xl: load a view (LoadScreen)");
@@ -30,11 +27,7 @@ public partial class MainForm
     private void qg(bool arg0) => throw new NotImplementedException("qg: the page list");
     private void jf() => throw new NotImplementedException("jf: load a view (LoadScreen)");
     private void CheckProcessCPUImage(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("CheckProcessCPUImage: launch a MAME game");
-    private void sn() => throw new NotImplementedException("sn: act on selection");
-    private void of() => throw new NotImplementedException("of: act on selection");
-    private void lk(bool arg0) => throw new NotImplementedException("lk: the main loop (RunLoop)");
     private void xn() => throw new NotImplementedException("xn: load a view (LoadScreen)");
-    private void re() => throw new NotImplementedException("re: act on selection");
     private bool bl(string arg0, bool arg1, bool arg2) => throw new NotImplementedException("bl: snap and preview video creation");
     private void vx(object arg0, ImageFormat arg1) => throw new NotImplementedException("vx: snap and preview video creation");
     private void nm() => throw new NotImplementedException("nm: input remapping for games");
@@ -46,11 +39,6 @@ public partial class MainForm
     private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
     private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
     private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
-    private void mi(bool arg0) => throw new NotImplementedException("mi: the main loop (RunLoop)");
-    private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
-    private void lv() => throw new NotImplementedException("lv: the main loop (RunLoop)");
-    private void pa(bool arg0) => throw new NotImplementedException("pa: the main loop (RunLoop)");
-    private void kg() => throw new NotImplementedException("kg: the main loop (RunLoop)");
     private void hz(ref GameList.GameEntry[] entries) => throw new NotImplementedException("hz: UPnP media servers");
     private void ht(ref GameList.GameEntry[] entries) => throw new NotImplementedException("ht: UPnP media servers");
     private void ba() => throw new NotImplementedException("ba: load a view (LoadScreen)");
@@ -69,8 +57,6 @@ public partial class MainForm
     private void cz() => throw new NotImplementedException("cz: load a view (LoadScreen)");
     private void fx() => throw new NotImplementedException("fx: navigate lists (back history)");
     private void kd(bool arg0, bool arg1) => throw new NotImplementedException("kd: navigate lists (back history)");
-    private void rb(object arg0) => throw new NotImplementedException("rb: act on selection");
-    private void rf(bool arg0) => throw new NotImplementedException("rf: act on selection");
     private void pn() => throw new NotImplementedException("pn: videos");
     private void DisplayHelpText(string arg0, int arg1) => throw new NotImplementedException("DisplayHelpText: launch a MAME game");
     private void GameExecutableLaunch(string arg0, bool arg1, bool arg2, bool arg3, ref string arg4, bool arg5, bool arg6) => throw new NotImplementedException("GameExecutableLaunch: launch a MAME game");
@@ -89,10 +75,6 @@ public partial class MainForm
     private void mf() => throw new NotImplementedException("mf: the screen overlay (DrawOverlay)");
     private void ak(bool arg0) => throw new NotImplementedException("ak: the page list");
     private bool uf() => throw new NotImplementedException("uf: Steam / Uplay / GOG / Epic import");
-    private void qq() => throw new NotImplementedException("qq: act on selection");
-    private string bi() => throw new NotImplementedException("bi: act on selection");
-    private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
-    private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
     private MediaObject[] be(string arg0) => throw new NotImplementedException("be: music and jukebox");
     private void je(bool arg0) => throw new NotImplementedException("je: the game list of one emulator");
     private void gg(int arg0) => throw new NotImplementedException("gg: the game list of one emulator");
@@ -100,8 +82,6 @@ public partial class MainForm
     private void ul(int arg0) => throw new NotImplementedException("ul: the game list of one emulator");
     private void uk(int arg0) => throw new NotImplementedException("uk: the game list of one emulator");
     private GameList.GameEntry[] ji(int arg0) => throw new NotImplementedException("ji: the game list of one emulator");
-    private bool vt() => throw new NotImplementedException("vt: the start (c)");
-    private void th() => throw new NotImplementedException("th: the start (c)");
     private void LoadGamebase(int arg0) => throw new NotImplementedException("LoadGamebase: load and validate emulators");
     private void LoadPcGames(int arg0) => throw new NotImplementedException("LoadPcGames: load and validate emulators");
     private void LoadShortcuts(int arg0) => throw new NotImplementedException("LoadShortcuts: load and validate emulators");
@@ -109,19 +89,7 @@ public partial class MainForm
     private void PrepareUpload(int arg0) => throw new NotImplementedException("PrepareUpload: load and validate emulators");
     private bool UserCancelled() => throw new NotImplementedException("UserCancelled: load and validate emulators");
     private void LoadMapFile(object arg0) => throw new NotImplementedException("LoadMapFile: load and validate emulators");
-    private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
     private void mg() => throw new NotImplementedException("mg: the media display");
-    private void lu(string arg0, string arg1, string arg2, string arg3, int arg4, object arg5) => throw new NotImplementedException("lu: the main loop (RunLoop)");
-    private void oz() => throw new NotImplementedException("oz: the main loop (RunLoop)");
-    private void jx(bool arg0, bool arg1, bool arg2, bool arg3, int arg4, int arg5, int arg6, bool arg7, bool arg8, bool arg9) => throw new NotImplementedException("jx: the main loop (RunLoop)");
-    private void my() => throw new NotImplementedException("my: the main loop (RunLoop)");
-    private void qu() => throw new NotImplementedException("qu: the main loop (RunLoop)");
-    private void bp(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("bp: the main loop (RunLoop)");
-    private void kl() => throw new NotImplementedException("kl: the main loop (RunLoop)");
-    private void ko() => throw new NotImplementedException("ko: the main loop (RunLoop)");
-    private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
-    private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
-    private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");
     private void bq() => throw new NotImplementedException("bq: load a view (LoadScreen)");
     private void an(bool arg0) => throw new NotImplementedException("an: load a view (LoadScreen)");
     private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
@@ -130,14 +98,10 @@ public partial class MainForm
     private int ea(string arg0) => throw new NotImplementedException("ea: streaming and upload");
     private string qx() => throw new NotImplementedException("qx: streaming and upload");
     private string uq(string arg0) => throw new NotImplementedException("uq: streaming and upload");
-    private void Keys7p() => throw new NotImplementedException("Keys7p: act on selection");
     private void im(int arg0, object arg1, bool arg2, bool arg3) => throw new NotImplementedException("im: navigate lists (back history)");
-    private void xq(bool arg0, bool arg1, bool arg2) => throw new NotImplementedException("xq: act on selection");
     private bool LoadUplayGames() => throw new NotImplementedException("LoadUplayGames: Steam / Uplay / GOG / Epic import");
     private bool LoadGogGames() => throw new NotImplementedException("LoadGogGames: Steam / Uplay / GOG / Epic import");
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
-    private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
-    private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
     private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
     private void nm(bool value, bool flag) => throw new NotImplementedException("nm: input remapping for games");
 }
