@@ -12,14 +12,14 @@ using Xunit;
 public class FeedsRemoteTests
 {
 	// Started, and the start menu's first list loaded (the loop's first passes validate the emulators first).
-	private static void Start(ProgramRun run)
+	internal static void Start(ProgramRun run)
 	{
 		run.Start();
 		System.Threading.Thread.Sleep(3000);
 	}
 
 	// A key typed, and again while the list does not show the row it leads to (a page still loading drops it).
-	private static void Press(ProgramRun run, int port, string key, string shows)
+	internal static void Press(ProgramRun run, int port, string key, string shows)
 	{
 		run.WaitFor(() =>
 		{
