@@ -90,7 +90,16 @@ public partial class MainForm
             {
                 continue;
             }
-            foreach (string file in Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories))
+            string[] files;
+            try
+            {
+                files = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
+            }
+            catch (Exception)
+            {
+                continue;
+            }
+            foreach (string file in files)
             {
                 string name = Path.GetFileNameWithoutExtension(file);
                 if (seen.Add(file) && extensions.Contains("*" + Path.GetExtension(file).ToLower() + ";") && name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
