@@ -42,7 +42,7 @@ public class IniNamesTests : System.IDisposable
 		Assert.Equal(800, reread.a("General", "Width", 0));
 		Assert.Equal("False", reread.dfz("HIDEDESKTOP", "TRUE"));
 		Assert.Equal("0.250", reread.b("MAMEVersion", ""));
-		Assert.Equal("[Emulator_3]", reread.brk[reread.dfw("emulator_3")].Trim());
+		Assert.Equal("RomPath=/roms", reread.brk[reread.dfw("emulator_3")].Trim()); // the section's first line
 		Assert.Equal(-1, reread.dfw("emulator_4"));
 	}
 }
