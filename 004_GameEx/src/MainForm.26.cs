@@ -18,7 +18,7 @@ public partial class MainForm : Form
         double scaleX = screenWidth / (double)bmx;
         AppState.gv = scaleX;
         double scaleY = screenHeight / (double)bmy;
-        AppState.gw = scaleX;
+        // Build B's gw here is A's gv, set above: A's gw is the transition type (DrawOverlay), not a scale.
 
         if (verbose)
         {

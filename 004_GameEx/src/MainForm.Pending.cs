@@ -19,9 +19,7 @@ public partial class MainForm
     private void ac(object sender, KeyEventArgs e) => throw new NotImplementedException("ac: input remapping for games (keyboard hook)");
 
     private bool s() => throw new NotImplementedException("s: the start (c)");
-    private string hp(object arg0) => throw new NotImplementedException("hp: the game list of one emulator");
     private string dp(object arg0) => throw new NotImplementedException("dp: launch a game");
-    private void og() => throw new NotImplementedException("og: the game list of one emulator");
     private void vp() => throw new NotImplementedException("vp: act on selection");
     private bool dq(string arg0) => throw new NotImplementedException("dq: launch a game");
     private bool NeedsSystemFont(string text) => ut(text);
@@ -43,8 +41,6 @@ public partial class MainForm
     private bool PrepareBezelArtwork(object arg0, bool arg1) => throw new NotImplementedException("PrepareBezelArtwork: launch a MAME game");
     private void nk() => throw new NotImplementedException("nk: the screen overlay (DrawOverlay)");
     private void uj(int arg0) => throw new NotImplementedException("uj: Steam / Uplay / GOG / Epic import");
-    private void pb(bool arg0) => throw new NotImplementedException("pb: the game list of one emulator");
-    private bool au(object arg0, object arg1) => throw new NotImplementedException("au: the game list of one emulator");
     private RectangleF vv(RectangleF arg0, float arg1) => throw new NotImplementedException("vv: the media display");
     private void mi(bool arg0) => throw new NotImplementedException("mi: the main loop (RunLoop)");
     private void sw() => throw new NotImplementedException("sw: the main loop (RunLoop)");
@@ -94,21 +90,8 @@ public partial class MainForm
     private void tp(string arg0, string arg1) => throw new NotImplementedException("tp: act on selection");
     private void cj(object arg0) => throw new NotImplementedException("cj: act on selection");
     private MediaObject[] be(string arg0) => throw new NotImplementedException("be: music and jukebox");
-    private void je(bool arg0) => throw new NotImplementedException("je: the game list of one emulator");
-    private void gg(int arg0) => throw new NotImplementedException("gg: the game list of one emulator");
-    private void um(int arg0) => throw new NotImplementedException("um: the game list of one emulator");
-    private void ul(int arg0) => throw new NotImplementedException("ul: the game list of one emulator");
-    private void uk(int arg0) => throw new NotImplementedException("uk: the game list of one emulator");
-    private GameList.GameEntry[] ji(int arg0) => throw new NotImplementedException("ji: the game list of one emulator");
     private bool vt() => throw new NotImplementedException("vt: the start (c)");
     private void th() => throw new NotImplementedException("th: the start (c)");
-    private void LoadGamebase(int arg0) => throw new NotImplementedException("LoadGamebase: load and validate emulators");
-    private void LoadPcGames(int arg0) => throw new NotImplementedException("LoadPcGames: load and validate emulators");
-    private void LoadShortcuts(int arg0) => throw new NotImplementedException("LoadShortcuts: load and validate emulators");
-    private void LoadArcadePcGames(int arg0) => throw new NotImplementedException("LoadArcadePcGames: load and validate emulators");
-    private void PrepareUpload(int arg0) => throw new NotImplementedException("PrepareUpload: load and validate emulators");
-    private bool UserCancelled() => throw new NotImplementedException("UserCancelled: load and validate emulators");
-    private void LoadMapFile(object arg0) => throw new NotImplementedException("LoadMapFile: load and validate emulators");
     private string bs(string arg0, string arg1, ref System.Data.SQLite4.SQLiteConnection arg2, bool arg3, bool arg4, ref string arg5, string arg6, string arg7, ref string arg8, ref string arg9, ref string arg10, ref string arg11, ref string arg12, ref string arg13) => throw new NotImplementedException("bs: act on selection");
     private void mg() => throw new NotImplementedException("mg: the media display");
     private void lu(string arg0, string arg1, string arg2, string arg3, int arg4, object arg5) => throw new NotImplementedException("lu: the main loop (RunLoop)");
@@ -118,7 +101,6 @@ public partial class MainForm
     private void qu() => throw new NotImplementedException("qu: the main loop (RunLoop)");
     private void bp(bool arg0, ref Bitmap arg1, int arg2) => throw new NotImplementedException("bp: the main loop (RunLoop)");
     private void kl() => throw new NotImplementedException("kl: the main loop (RunLoop)");
-    private void ko() => throw new NotImplementedException("ko: the main loop (RunLoop)");
     private void kt() => throw new NotImplementedException("kt: the main loop (RunLoop)");
     private void ks() => throw new NotImplementedException("ks: the main loop (RunLoop)");
     private void wp() => throw new NotImplementedException("wp: the main loop (RunLoop)");
@@ -126,7 +108,6 @@ public partial class MainForm
     private void an(bool arg0) => throw new NotImplementedException("an: load a view (LoadScreen)");
     private void bn(object arg0) => throw new NotImplementedException("bn: load a view (LoadScreen)");
     private void oy() => throw new NotImplementedException("oy: load a view (LoadScreen)");
-    private bool ug() => throw new NotImplementedException("ug: Steam / Uplay / GOG / Epic import");
     private int ea(string arg0) => throw new NotImplementedException("ea: streaming and upload");
     private string qx() => throw new NotImplementedException("qx: streaming and upload");
     private string uq(string arg0) => throw new NotImplementedException("uq: streaming and upload");
@@ -138,6 +119,5 @@ public partial class MainForm
     private void WaitForWorker(int arg0) => throw new NotImplementedException("WaitForWorker: UPnP media servers");
     private void vp(string tag, bool flag) => throw new NotImplementedException("vp: act on selection");
     private void rl(bool flag) => throw new NotImplementedException("rl: the main loop (RunLoop)");
-    private void uh(int emulatorId) => throw new NotImplementedException("uh: the game list of one emulator");
     private void nm(bool value, bool flag) => throw new NotImplementedException("nm: input remapping for games");
 }

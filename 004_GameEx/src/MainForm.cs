@@ -2668,6 +2668,8 @@ public partial class MainForm : global::System.Windows.Forms.Form
                     AppState.fc = 600;
                 }
             }
+            if (PathConstants.h)
+                ApplyThemeLayout(AppState.fd, AppState.fc, true, false);
             AppState.ly = false;
             path = StringUtil.aj(ConfigReader.a("DisplayBackgroundImage", ""));
             if (StringCompare.a(path, "yes", false) == 0 || StringCompare.a(path, "on", false) == 0 || StringCompare.a(path, "true", false) == 0)

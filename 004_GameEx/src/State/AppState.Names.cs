@@ -26,7 +26,8 @@ internal sealed partial class AppState
     public static string LogDirectory = "";
     public static string ArtworkDirectory = "";
     public static string PanelSubtitle = "";
-    public static bool IsTaskbarHidden;
+    /// <summary>The theme's ini is open (jh): ConfigReader reads a key there first, then in GameEx.ini.</summary>
+    public static bool IsTaskbarHidden { get => jh; set => jh = value; }
     // Readable names MainForm uses that data.cs (the other version's AppState, not built) declares; its types and defaults.
     public static int ItemCount { get => oo; set => oo = value; }
     public static int SelectedIndex { get => oq; set => oq = value; }

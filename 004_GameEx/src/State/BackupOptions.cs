@@ -4,7 +4,7 @@ internal sealed partial class BackupOptions
 {
     public static BzxInfo bzx = new BzxInfo();
     public static bool h;
-    public static IniFile d;
+    public static IniFile d { get => (IniFile)PathConstants.d; set => PathConstants.d = value; } // A's theme ini
     public static CustomLayoutInfo CustomLayout = new CustomLayoutInfo();
     // The readable files' names of h (the theme's custom layout is on) and bzx.y (its text area).
     public static bool CustomLayoutEnabled { get => h; set => h = value; }

@@ -1,8 +1,8 @@
 using inireader;
 
 /// <summary>
-/// The emulator slots from CONFIG\GameEx.ini's [Emulator_N] sections (N from 1 to 799; slot 0 is MAME,
-/// 1000-1006 the fixed sources). The keys are the ones the code names for these sections: TitleText
+/// The emulator slots from CONFIG\GameEx.ini's [Emulator_N] sections (N from 1 to 799, and the fixed sources'
+/// 1000-1006 that the file has; slot 0 is MAME). The keys are the ones the code names for these sections: TitleText
 /// (the emulator's name, as the theme editor and the favourites reader also take it), Enabled, the
 /// artwork paths (MainForm.7.cs's list of keys that leave the list cache valid), RomPath and Database
 /// (the setup wizard's profile keys), StartPageName and StartPageLogo (the start page's caption, TitleText when
@@ -19,7 +19,7 @@ internal sealed partial class EmulatorRegistry
         bf = new Emulator[SlotCount];
         bg = new BgItem[31];
         AppState.hy = 0;
-        for (int slot = 1; slot <= LastSection; slot++)
+        for (int slot = 1; slot <= 1006; slot++)
         {
             string section = "Emulator_" + slot;
             if (ini.dfw(section) < 0)

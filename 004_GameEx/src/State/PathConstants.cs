@@ -15,15 +15,7 @@ internal sealed class PathConstants : ScreenLayout
     public static bool h { get => IsSelected; set => IsSelected = value; }
     public static string g;
     public static string BackgroundsFolder;
-    public static BzwInfo bzw = new BzwInfo();
-    public class BzwInfo
-    {
-        public Rectangle y;
-        public Rectangle ab;
-        public Rectangle ad;
-        public Rectangle ah;
-        public Rectangle ae;
-        public Rectangle ai;
-    }
+    /// <summary>The theme layout's rectangles (y the list, ab the art, ad the menu...): build B's BackupOptions.bzx.</summary>
+    public static BackupOptions.BzxInfo bzw => BackupOptions.bzx;
 }
 
