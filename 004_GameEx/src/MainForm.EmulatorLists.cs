@@ -129,8 +129,8 @@ public partial class MainForm
     }
 
     /// <summary>
-    /// A PC source listed from its folder (its section's RomPath, the files its RomFilter takes): one line a file,
-    /// the file and its name, in DATA\EMU_n.map, the list the source shows (bx); the source is loaded then (br), as
+    /// A PC source listed from its folder (its section's RomPath, the files its RomFilter takes): one line a file
+    /// in name order, the file and its name, in DATA\EMU_n.map, the list the source shows (bx); the source is loaded then (br), as
     /// the imports leave theirs. A folder that is not there is logged, and the source shows no games.
     /// </summary>
     private void ListSourceFolder(int emulatorId)
@@ -143,7 +143,9 @@ public partial class MainForm
         }
         string map = AppState.car + @"\DATA\EMU_" + emulatorId + ".map";
         StreamWriter writer = FileHelper.a(map);
-        foreach (string file in FileUtil.ba(folder, "", EmulatorRegistry.bf[emulatorId].ap, EmulatorRegistry.bf[emulatorId].aq, false))
+        string[] files = FileUtil.ba(folder, "", EmulatorRegistry.bf[emulatorId].ap, EmulatorRegistry.bf[emulatorId].aq, false);
+        Array.Sort(files);
+        foreach (string file in files)
             writer.WriteLine(Path.GetFileName(file) + " \"" + Path.GetFileNameWithoutExtension(file) + "\"");
         writer.Close();
         EmulatorRegistry.bf[emulatorId].bx = map;

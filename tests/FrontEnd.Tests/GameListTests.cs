@@ -50,7 +50,7 @@ public class GameListTests
 		}
 	}
 
-	private static void OpenFirstSystem(ProgramRun run)
+	internal static void OpenFirstSystem(ProgramRun run)
 	{
 		Settle(run, null);
 		PageKeys(run, "Down", "Return");
@@ -59,14 +59,14 @@ public class GameListTests
 
 	// A page change fades the list out, loads the page and fades it in: the keys wait until the screen has changed
 	// and then stays the same, not blank, for a second.
-	private static void PageKeys(ProgramRun run, params string[] keys)
+	internal static void PageKeys(ProgramRun run, params string[] keys)
 	{
 		string before = Screen();
 		run.Key(keys);
 		Settle(run, before);
 	}
 
-	private static void Settle(ProgramRun run, string before)
+	internal static void Settle(ProgramRun run, string before)
 	{
 		string last = null;
 		int still = 0;
@@ -81,7 +81,7 @@ public class GameListTests
 	}
 
 	// The screen, scaled down, as a hash; null while it is one colour (a fade's blank screen).
-	private static string Screen()
+	internal static string Screen()
 	{
 		using (var import = Process.Start(new ProcessStartInfo("import", "-window root -resize 10% -depth 8 rgb:-") { UseShellExecute = false, RedirectStandardOutput = true }))
 		using (var bytes = new MemoryStream())

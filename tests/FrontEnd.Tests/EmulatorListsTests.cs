@@ -1,0 +1,76 @@
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+// The PC sources' lists and the art beside a list, as a user opens them from the start menu.
+public class EmulatorListsTests
+{
+	// [Emulator_1002] lists the PC games of its folder (its RomFilter's files) and [Emulator_1005] the ArcadePC games
+	// of the TeknoParrot folder (a profile with its metadata) at start; ENTER on PC Games shows its list.
+	[Fact]
+	public void PcGamesAreListedFromTheirFolder()
+	{
+		using (var run = new ProgramRun())
+		{
+			foreach (string file in new[] { "pc/Doom.exe", "pc/Quake.exe", "pc/readme.txt", "tp/userprofiles/outrun.xml" })
+				run.Write(file, "");
+			run.Write("tp/metadata/outrun.json", "{\"game_name\": \"OutRun 2\", \"game_genre\": \"Racing\"}");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nPerfectCab=False\n[teknoparrot]\nfolder=" + run.PathOf("tp")
+				+ "\n[Emulator_1005]\nEnabled=True\n[Emulator_1002]\nTitleText=PC Games\nEnabled=True\nRomPath=" + run.PathOf("pc") + "\nRomFilter=*.exe\n");
+			run.Start();
+
+			GameListTests.Settle(run, null);
+			GameListTests.PageKeys(run, "Down", "Return");
+			run.WaitFor(() => File.Exists(run.PathOf("DATA/EMU_1002.map")) && File.Exists(run.PathOf("DATA/gameex_[Arcade] ArcadePC.map")), 30, "the PC games were not listed");
+			Assert.Equal(new[] { "Doom.exe \"Doom\"", "Quake.exe \"Quake\"" }, File.ReadAllLines(run.PathOf("DATA/EMU_1002.map")));
+			Assert.Equal(new[] { "outrun \"OutRun 2\"" }, File.ReadAllLines(run.PathOf("DATA/gameex_[Arcade] ArcadePC.map")));
+			// The systems page: All Games, Highest Rated, ArcadePC Games, PC Games; the list opened writes its games.
+			GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
+			run.WaitFor(() => File.Exists(run.PathOf("DATA/GameExOnlineList.txt")) && File.ReadAllText(run.PathOf("DATA/GameExOnlineList.txt")).Contains("|[S]|1002|[S]|Quake|[S]|"), 30, "PC Games did not open");
+			Assert.DoesNotContain("readme", File.ReadAllText(run.PathOf("DATA/GameExOnlineList.txt")));
+		}
+	}
+
+	// The shipped theme (Version 4, its [Layout] Image beside the List): a game's snap is drawn in the art rectangle,
+	// left of the list.
+	[Fact]
+	public void SnapIsDrawnBesideTheList()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("roms/Alpha.zip", "");
+			run.Write("roms/Beta.zip", "");
+			using (var snap = new System.Drawing.Bitmap(320, 240))
+			{
+				using (var paint = System.Drawing.Graphics.FromImage(snap))
+					paint.Clear(System.Drawing.Color.Red);
+				Directory.CreateDirectory(run.PathOf("snaps"));
+				snap.Save(run.PathOf("snaps/Alpha.png"));
+			}
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms")
+				+ "\nRomFilter=*.zip\nSnapPath=" + run.PathOf("snaps") + "\nCommand=echo [ROM]\n");
+			run.Start();
+
+			GameListTests.OpenFirstSystem(run);
+			run.WaitFor(() => RedLeftOfTheList(), 60, "no snap beside the list");
+		}
+	}
+
+	// The screen at a tenth of its size: a red pixel in its left fifth, where the layout puts the art (the list starts
+	// at a quarter of the width).
+	private static bool RedLeftOfTheList()
+	{
+		using (var import = Process.Start(new ProcessStartInfo("import", "-window root -resize 10% -depth 8 rgb:-") { UseShellExecute = false, RedirectStandardOutput = true }))
+		using (var bytes = new MemoryStream())
+		{
+			import.StandardOutput.BaseStream.CopyTo(bytes);
+			import.WaitForExit();
+			byte[] pixels = bytes.ToArray();
+			int width = 128;
+			for (int pixel = 0; pixel < pixels.Length / 3; pixel++)
+				if (pixel % width < width / 5 && pixels[pixel * 3] > 200 && pixels[pixel * 3 + 1] < 60 && pixels[pixel * 3 + 2] < 60)
+					return true;
+			return false;
+		}
+	}
+}
