@@ -12,9 +12,23 @@ public partial class MainForm
     }
 }
 
-// Labelled "Steam / Uplay / GOG / Epic import" in MainForm.Pending.cs; the ArcadePC list (BuildGameMap) needs it.
+// Written by issue 28 on main since this branch began (its MainForm.Borrowed.28.cs and MainForm.Stores.cs, the same
+// bodies but ug's): this branch's copies, for ValidateEmulators and the ArcadePC list; drop this block on the merge.
 public partial class MainForm
 {
+    /// <summary>Slot 1002, Steam in the launch: set up as the launch sets it, then LoadSteamLibrary.</summary>
+    private void LoadPcGames(int emulatorIndex)
+    {
+        ResetSteamEmulator();
+        LoadSteamLibrary(emulatorIndex);
+    }
+
+    /// <summary>Slot 1006, Epic in the launch: uj.</summary>
+    private void LoadShortcuts(int emulatorIndex) => uj(emulatorIndex);
+
+    /// <summary>ValidateEmulators' upload preparation before UploadWorker: dy.</summary>
+    private void PrepareUpload(int kind) => dy(kind);
+
     /// <summary>BuildGameMap: whether TeknoParrot is there to list from ([teknoparrot] folder, its userprofiles).</summary>
     private bool ug() => System.IO.Directory.Exists(StringUtil.@as(AppState.IniReader.a("teknoparrot", "folder", "C:\\TeknoParrot") + "\\userprofiles", "\\", FileHelper.caz));
 }

@@ -66,11 +66,52 @@ public partial class MainForm
     /// <summary>Constants' loader of a Gamebase emulator (k) not loaded yet: ValidateEmulators' Gamebase import.</summary>
     private void gg(int emulatorId) => LoadGamebase(emulatorId);
 
-    /// <summary>Constants' loader of the PC games (1002).</summary>
+    /// <summary>Constants' loader of slot 1002 (Steam in the launch), as ValidateEmulators loads it.</summary>
     private void um(int emulatorId) => LoadPcGames(emulatorId);
 
-    /// <summary>Constants' loader of the Steam games (1003), as ValidateEmulators loads them.</summary>
-    private void ul(int emulatorId) => LoadSteamGames(emulatorId);
+    /// <summary>
+    /// Constants' loader of the shortcuts (1003, as the launch runs them), which ValidateEmulators' LoadSteamGames
+    /// stands for: the files of the slot's folder (RomPath) that its RomFilter takes, one line each in name order (the
+    /// file and its name) in DATA\EMU_n.map, the list the slot shows (bx), the slot loaded then (br) as the imports
+    /// leave theirs; each shortcut (.lnk) read into blk, whose target and working folder the launch runs. A folder
+    /// that is not there is logged, and the slot shows no games.
+    /// </summary>
+    private void ul(int emulatorId)
+    {
+        string folder = StringUtil.@as(EmulatorRegistry.bf[emulatorId].ao, "/", FileHelper.caz);
+        if (!FileUtil.t(ref folder))
+        {
+            FileHelper.h("Warning: Emulator_" + emulatorId + ": Rom Path Does not exist");
+            return;
+        }
+        string map = AppState.car + @"\DATA\EMU_" + emulatorId + ".map";
+        string[] files = FileUtil.ba(folder, "", EmulatorRegistry.bf[emulatorId].ap, EmulatorRegistry.bf[emulatorId].aq, false);
+        Array.Sort(files);
+        blk = new object[0];
+        StreamWriter writer = FileHelper.a(map);
+        foreach (string file in files)
+        {
+            writer.WriteLine(Path.GetFileName(file) + " \"" + Path.GetFileNameWithoutExtension(file) + "\"");
+            if (!file.EndsWith(".lnk", StringComparison.OrdinalIgnoreCase))
+                continue;
+            try
+            {
+                using (ShortcutFile link = new ShortcutFile(file))
+                {
+                    Array.Resize(ref blk, blk.Length + 1);
+                    blk[blk.Length - 1] = new ShortcutEntry { b = Path.GetFileName(file), e = link.d(), c = link.c() };
+                }
+            }
+            catch (Exception ex)
+            {
+                FileHelper.h("Shortcut not read: " + file + ": " + ex.Message);
+            }
+        }
+        writer.Close();
+        EmulatorRegistry.bf[emulatorId].bx = map;
+        EmulatorRegistry.bf[emulatorId].br = true;
+        bw(emulatorId);
+    }
 
     /// <summary>Constants' loader of the ArcadePC games (1005).</summary>
     private void uk(int emulatorId) => LoadArcadePcGames(emulatorId);
@@ -109,12 +150,6 @@ public partial class MainForm
     {
     }
 
-    /// <summary>ValidateEmulators: the PC games ([Emulator_1002]) from their folder.</summary>
-    private void LoadPcGames(int emulatorId) => ListSourceFolder(emulatorId);
-
-    /// <summary>ValidateEmulators: the shortcuts ([Emulator_1006]) from their folder.</summary>
-    private void LoadShortcuts(int emulatorId) => ListSourceFolder(emulatorId);
-
     /// <summary>
     /// ValidateEmulators: the ArcadePC games (1005) from the TeknoParrot folder (BuildGameMap), shown under the
     /// text table's ArcadePC captions when [Emulator_1005] names none.
@@ -127,34 +162,6 @@ public partial class MainForm
             EmulatorRegistry.bf[emulatorId].aj = Resources.DefaultStrings.ArcadePCList;
         BuildGameMap(emulatorId);
     }
-
-    /// <summary>
-    /// A PC source listed from its folder (its section's RomPath, the files its RomFilter takes): one line a file
-    /// in name order, the file and its name, in DATA\EMU_n.map, the list the source shows (bx); the source is loaded then (br), as
-    /// the imports leave theirs. A folder that is not there is logged, and the source shows no games.
-    /// </summary>
-    private void ListSourceFolder(int emulatorId)
-    {
-        string folder = StringUtil.@as(EmulatorRegistry.bf[emulatorId].ao, "/", FileHelper.caz);
-        if (!FileUtil.t(ref folder))
-        {
-            FileHelper.h("Warning: Emulator_" + emulatorId + ": Rom Path Does not exist");
-            return;
-        }
-        string map = AppState.car + @"\DATA\EMU_" + emulatorId + ".map";
-        StreamWriter writer = FileHelper.a(map);
-        string[] files = FileUtil.ba(folder, "", EmulatorRegistry.bf[emulatorId].ap, EmulatorRegistry.bf[emulatorId].aq, false);
-        Array.Sort(files);
-        foreach (string file in files)
-            writer.WriteLine(Path.GetFileName(file) + " \"" + Path.GetFileNameWithoutExtension(file) + "\"");
-        writer.Close();
-        EmulatorRegistry.bf[emulatorId].bx = map;
-        EmulatorRegistry.bf[emulatorId].br = true;
-        bw(emulatorId);
-    }
-
-    /// <summary>ValidateEmulators, RunLoop before the upload thread: the upload's preparation, A's dy.</summary>
-    private void PrepareUpload(int kind) => dy(kind);
 
     /// <summary>The loading's abort check (BoolParser.AbortCheckEnabled): ESC is held.</summary>
     private bool UserCancelled() => InputState.ax(27) != 0;

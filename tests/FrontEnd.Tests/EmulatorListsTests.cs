@@ -5,28 +5,29 @@ using Xunit;
 // The PC sources' lists and the art beside a list, as a user opens them from the start menu.
 public class EmulatorListsTests
 {
-	// [Emulator_1002] lists the PC games of its folder (its RomFilter's files) and [Emulator_1005] the ArcadePC games
-	// of the TeknoParrot folder (a profile with its metadata) at start; ENTER on PC Games shows its list.
+	// [Emulator_1003] (the shortcuts, as the launch runs the slot) lists the files of its folder that its RomFilter takes,
+	// [Emulator_1005] the ArcadePC games of the TeknoParrot folder (a profile with its metadata) at start; ENTER on the
+	// shortcuts' system shows their list.
 	[Fact]
-	public void PcGamesAreListedFromTheirFolder()
+	public void PcSourcesAreListedFromTheirFolders()
 	{
 		using (var run = new ProgramRun())
 		{
-			foreach (string file in new[] { "pc/Doom.exe", "pc/Quake.exe", "pc/readme.txt", "tp/userprofiles/outrun.xml" })
+			foreach (string file in new[] { "pc/Quake.lnk", "pc/Doom.lnk", "pc/readme.txt", "tp/userprofiles/outrun.xml" })
 				run.Write(file, "");
 			run.Write("tp/metadata/outrun.json", "{\"game_name\": \"OutRun 2\", \"game_genre\": \"Racing\"}");
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nPerfectCab=False\n[teknoparrot]\nfolder=" + run.PathOf("tp")
-				+ "\n[Emulator_1005]\nEnabled=True\n[Emulator_1002]\nTitleText=PC Games\nEnabled=True\nRomPath=" + run.PathOf("pc") + "\nRomFilter=*.exe\n");
+				+ "\n[Emulator_1005]\nEnabled=True\n[Emulator_1003]\nTitleText=PC Games\nEnabled=True\nRomPath=" + run.PathOf("pc") + "\nRomFilter=*.lnk\n");
 			run.Start();
 
 			GameListTests.Settle(run, null);
 			GameListTests.PageKeys(run, "Down", "Return");
-			run.WaitFor(() => File.Exists(run.PathOf("DATA/EMU_1002.map")) && File.Exists(run.PathOf("DATA/gameex_[Arcade] ArcadePC.map")), 30, "the PC games were not listed");
-			Assert.Equal(new[] { "Doom.exe \"Doom\"", "Quake.exe \"Quake\"" }, File.ReadAllLines(run.PathOf("DATA/EMU_1002.map")));
+			run.WaitFor(() => File.Exists(run.PathOf("DATA/gameex_[Arcade] ArcadePC.map")), 30, "the ArcadePC games were not listed");
 			Assert.Equal(new[] { "outrun \"OutRun 2\"" }, File.ReadAllLines(run.PathOf("DATA/gameex_[Arcade] ArcadePC.map")));
 			// The systems page: All Games, Highest Rated, ArcadePC Games, PC Games; the list opened writes its games.
 			GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
-			run.WaitFor(() => File.Exists(run.PathOf("DATA/GameExOnlineList.txt")) && File.ReadAllText(run.PathOf("DATA/GameExOnlineList.txt")).Contains("|[S]|1002|[S]|Quake|[S]|"), 30, "PC Games did not open");
+			run.WaitFor(() => File.Exists(run.PathOf("DATA/GameExOnlineList.txt")) && File.ReadAllText(run.PathOf("DATA/GameExOnlineList.txt")).Contains("|[S]|1003|[S]|Quake|[S]|"), 30, "PC Games did not open");
+			Assert.Equal(new[] { "Doom.lnk \"Doom\"", "Quake.lnk \"Quake\"" }, File.ReadAllLines(run.PathOf("DATA/EMU_1003.map")));
 			Assert.DoesNotContain("readme", File.ReadAllText(run.PathOf("DATA/GameExOnlineList.txt")));
 		}
 	}
