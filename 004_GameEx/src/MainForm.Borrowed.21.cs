@@ -33,7 +33,8 @@ public partial class MainForm
     private bool ug() => System.IO.Directory.Exists(StringUtil.@as(AppState.IniReader.a("teknoparrot", "folder", "C:\\TeknoParrot") + "\\userprofiles", "\\", FileHelper.caz));
 }
 
-// Labelled "the main loop" in MainForm.Pending.cs; a theme with a layout (VERSION 2 or 4) reaches it each pass.
+// Labelled "the main loop" in MainForm.Pending.cs; a theme with a layout (VERSION 2 or 4) reaches it each pass. Main
+// holds it since (MainForm.RunLoopParts.cs, the same empty body): drop this block on the merge.
 public partial class MainForm
 {
     /// <summary>
