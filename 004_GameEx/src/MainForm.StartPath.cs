@@ -151,6 +151,8 @@ public partial class MainForm
     /// <summary>The text painters: whether the text holds characters the theme's bitmap font lacks, so the system font draws it.</summary>
     private bool ut(string text) => HasNonAsciiChars(text);
 
+    private bool NeedsSystemFont(string text) => ut(text);
+
     /// <summary>
     /// The loading screen's box and strip at the given scale (2 above 2400 pixels): the rectangle scaled about the
     /// screen's centre, so the strip stays inside its box.
