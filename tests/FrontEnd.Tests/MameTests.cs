@@ -80,13 +80,7 @@ public class MameTests
 				bezel.Save(run.PathOf("MEDIA/BEZEL PROJECT/MAME/galaga.png"), System.Drawing.Imaging.ImageFormat.Png);
 			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\nplayseconds 6\n");
 			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\nHelpText=Two coins a game\n");
-			run.Start();
-			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
-			System.Threading.Thread.Sleep(6000);
-			// MAME, All MAME Games, the update question, Galaga's page, Play This Game.
-			Keys(run, "Return", "Return", "Return");
-			run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 1"), 20, "the MAME list was not read again");
-			Keys(run, "Return", "Return");
+			PlayTheOneGame(run);
 			string layout = run.PathOf("stubs/mame/artworkgameex/galaga/default.lay");
 			run.WaitFor(() => File.Exists(layout), 30, "no bezel artwork was prepared");
 			Assert.Contains("<screen index=\"0\"><bounds x=\"46\" y=\"0\" width=\"67\" height=\"90\"/></screen>", File.ReadAllText(layout));
@@ -108,13 +102,7 @@ public class MameTests
 			run.Write("CONFIG/mameemumap.ini", "[MAP]\nlair=1000\n");
 			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS")
 				+ "\n[daphne]\nUsedaphne=True\ndaphnePATH=" + run.PathOf("stubs/daphne") + "\ndaphneEXE=daphne.exe\nEnabled_1=True\nRomName_1=lair\nGameName_1=Dragon's Lair\nGameOptions_1=vldp -framefile lair.txt\n");
-			run.Start();
-			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
-			System.Threading.Thread.Sleep(6000);
-			// MAME, All MAME Games, the update question, the game's page, Play This Game.
-			Keys(run, "Return", "Return", "Return");
-			run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 1"), 20, "the MAME list was not read again");
-			Keys(run, "Return", "Return");
+			PlayTheOneGame(run);
 			run.WaitFor(() => File.Exists(run.PathOf("stubs/daphne/daphne.log")), 30, "Daphne did not run");
 			Assert.Equal("lair vldp -framefile lair.txt", File.ReadAllText(run.PathOf("stubs/daphne/daphne.log")).Trim());
 			Assert.False(File.Exists(run.PathOf("stubs/mame/mame.log")));
@@ -161,5 +149,16 @@ public class MameTests
 			Assert.Equal("lair vldp -framefile lair.txt", File.ReadAllText(run.PathOf("stubs/daphne/daphne.log")).Trim());
 			Assert.False(run.Exited);
 		}
+	}
+
+	// From the start: MAME, All MAME Games, the update question (the list read again), the game's page, Play This Game.
+	private static void PlayTheOneGame(ProgramRun run)
+	{
+		run.Start();
+		run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+		System.Threading.Thread.Sleep(6000);
+		Keys(run, "Return", "Return", "Return");
+		run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 1"), 20, "the MAME list was not read again");
+		Keys(run, "Return", "Return");
 	}
 }
