@@ -66,10 +66,17 @@ public sealed class OnlineTests : IDisposable
 	[Fact]
 	public void AnUpdateAddressThatDoesNotAnswerLeavesTheFrontEndRunning()
 	{
-		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nUpdateURL=http://127.0.0.1:" + ProgramRun.FreePort() + "/update\n");
+		// The address takes the connection and closes it unanswered. The check runs on the start's lowest-priority
+		// thread, and the log drops a line written while another thread writes one, so the connection is the sign.
+		var address = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		address.Start();
+		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nUpdateURL=http://127.0.0.1:" + ((System.Net.IPEndPoint)address.LocalEndpoint).Port + "/update\n");
 		run.Start();
-		// The check runs on the start's lowest-priority thread: on a busy machine it may wait its turn a while.
-		run.WaitFor(() => run.Log.Contains("Update check failed"), 120, "the update check was not made");
+		var asked = address.AcceptTcpClientAsync();
+		Assert.True(asked.Wait(120000), "the update check was not made");
+		asked.Result.Close();
+		address.Stop();
+		System.Threading.Thread.Sleep(3000);
 		Assert.False(run.Exited);
 		Assert.False(File.Exists(run.PathOf(@"DATA\AutoUpdate\Update.7z")));
 	}
