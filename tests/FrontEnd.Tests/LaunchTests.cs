@@ -38,7 +38,7 @@ public class LaunchTests
 	// Console One (an emulator whose command line is by default a script recording in emu-ran.txt its arguments and what
 	// the file they name holds, two games) set up with the given [General] and [Emulator_1] lines, the program started
 	// and the system's list opened.
-	private static void OpenConsoleOne(ProgramRun run, string general, string emulator = "Command=sh emu.sh \"[ROMPATH]\\[ROMFILE]\"\n")
+	internal static void OpenConsoleOne(ProgramRun run, string general, string emulator = "Command=sh emu.sh \"[ROMPATH]\\[ROMFILE]\"\n")
 	{
 		run.Write("roms/Alpha Quest.zip", "");
 		run.Write("roms/Beta Run.zip", "");

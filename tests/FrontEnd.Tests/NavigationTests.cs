@@ -11,19 +11,11 @@ public class NavigationTests
 	{
 		using (var run = new ProgramRun())
 		{
-			foreach (string game in new[] { "Alpha Quest", "Apple Pie", "Beta Run", "Charlie" })
-				run.Write("roms/" + game + ".zip", "");
-			File.WriteAllText(run.PathOf("emu.sh"), "echo \"$@\" >> \"" + run.PathOf("emu-ran.txt") + "\"\n");
+			run.Write("roms/Apple Pie.zip", "");
+			run.Write("roms/Charlie.zip", "");
 			// Custom input: the left Shift held turns LEFT/RIGHT into the letter jump (Shift1_Paging).
 			run.Write("CONFIG/custominput.ini", "[KEYBOARD]\nUP=200\nDOWN=208\nLEFT=203\nRIGHT=205\nSelect=28\nBACK=14|1\nShift1_Paging=42\n");
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nShowGameInfoPage=False\nEnableCustomInput=True\n[Emulator_1]\nTitleText=Console One\n"
-				+ "Enabled=True\nRomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sh " + run.PathOf("emu.sh") + " \"[ROMPATH]\\[ROMFILE]\"\n");
-			run.Start();
-			Thread.Sleep(2000);
-			run.Key("Down", "Return");
-			Thread.Sleep(3000);
-			run.Key("Down", "Down", "Return");
-			Thread.Sleep(4000);
+			LaunchTests.OpenConsoleOne(run, "ShowGameInfoPage=False\nEnableCustomInput=True\n");
 			// From Alpha Quest, the jump passes Apple Pie and lands on Beta Run, which ENTER runs.
 			run.Key("shift+Right");
 			Thread.Sleep(1000);
