@@ -10,12 +10,38 @@ public partial class MainForm
     /// <summary>B's name of vo (the rating's system chosen, SelectSystemAndRate): the emulator's background.</summary>
     private void vp() => vo();
 
-    // The TV pages (views 670-672, [IPTV] enabled_n): the code shows no source of a channel list, so the page shows its empty row.
+    /// <summary>
+    /// The TV pages (views 670-672, the menu's TV entry): the tuner's channels, DATA\TV\TVChannels.xml's Channel elements
+    /// (attributes Name and Url, a URL the player opens such as hdhomerun://...), then the enabled IPTV channels ([IPTV]
+    /// enabled_n, name_n and url_n, as [Radio] names its stations, n 1 to 20). One level: tag and flag choose no other.
+    /// A row: e and p the name, d the URL, s "play", which ENTER plays in the player (view 400); with none, the empty row.
+    /// </summary>
     private void vp(string tag, bool flag)
     {
         GameList.a();
-        GameList.i[1].e = Resources.DefaultStrings.hw;
-        AppState.oo = 1;
+        List<string[]> channels = new List<string[]>();
+        try
+        {
+            foreach (System.Xml.Linq.XElement channel in System.Xml.Linq.XElement.Load((AppState.car + "\\DATA\\TV\\TVChannels.xml").Replace('\\', Path.DirectorySeparatorChar)).Elements("Channel"))
+                channels.Add(new[] { (string)channel.Attribute("Name"), (string)channel.Attribute("Url") });
+        }
+        catch (Exception)
+        {
+        }
+        for (int channel = 1; channel <= 20; channel++)
+            if (BoolParser.dgx(AppState.be.a("IPTV", "enabled_" + channel, "false")))
+                channels.Add(new[] { AppState.be.a("IPTV", "name_" + channel, ""), AppState.be.a("IPTV", "url_" + channel, "") });
+        int index = 0;
+        foreach (string[] channel in channels.FindAll(c => HasText(c[1])))
+        {
+            index += 1;
+            GameList.i[index].e = GameList.i[index].p = HasText(channel[0]) ? channel[0] : channel[1];
+            GameList.i[index].d = channel[1];
+            GameList.i[index].s = "play";
+        }
+        if (index == 0)
+            GameList.i[++index].e = Resources.DefaultStrings.hw;
+        AppState.oo = index;
     }
 
     /// <summary>In the grid (AppState.si), HandleSelection's key handling is the grid's: HandleNavigationKeys2.</summary>

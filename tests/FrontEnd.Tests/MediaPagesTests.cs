@@ -199,4 +199,19 @@ public class MediaPagesTests
 			Assert.StartsWith("URL http://127.0.0.1:" + port + "/clip.mp4\nplay\n", File.ReadAllText(record));
 		}
 	}
+
+	[Fact]
+	public void TheTunersAndTheEnabledIptvChannelsAreListedAndOnePlaysInThePlayer()
+	{
+		using (ProgramRun run = Start("[IPTV]\nenabled_1=False\nname_1=Off\nurl_1=http://127.0.0.1/off.ts\nenabled_2=True\nname_2=News\nurl_2=http://127.0.0.1/news.m3u8\n"))
+		{
+			run.Write("DATA/TV/TVChannels.xml", "<TVChannels><Channel Name=\"One\" Url=\"hdhomerun://tuner/ch1\"/></TVChannels>");
+			run.Variables["WMPLIB_RECORD"] = run.PathOf("player.txt");
+			OpenMultimedia(run);
+			// JukeBox, Karaoke, Movies, TV: the tuner's channel One, the IPTV channel News.
+			Keys(run, "Down", "Down", "Down", "Return", "Down", "Return");
+			run.WaitFor(() => File.Exists(run.PathOf("player.txt")), 20, "nothing played");
+			Assert.StartsWith("URL http://127.0.0.1/news.m3u8\nplay\n", File.ReadAllText(run.PathOf("player.txt")));
+		}
+	}
 }
