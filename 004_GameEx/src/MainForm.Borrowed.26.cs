@@ -17,10 +17,10 @@ public partial class MainForm
 {
     /// <summary>
     /// The video player (the playback view 400, c's file to play, a music video): plays path (else the selected
-    /// entry's file; a DVD folder's .dummyvob entry plays its video_ts folder) in the embedded player g over the screen
-    /// and waits on the worker thread while it plays: PLAY and PAUSE play and pause it, FORWARD and REWIND scan, STOP
-    /// or BACK or the media's end stop it, and the view returns to the list. The other arguments (queue, resume
-    /// position) choose nothing the stand-in player can show.
+    /// entry's file; a DVD folder's .dummyvob entry plays its video_ts folder, the Play DVD entry the disc's) in the
+    /// embedded player g over the screen and waits on the worker thread while it plays: PLAY and PAUSE play and pause
+    /// it, FORWARD and REWIND scan, STOP or BACK or the media's end stop it, and the view returns to the list. The other
+    /// arguments (queue, resume position) choose nothing the stand-in player can show.
     /// </summary>
     private void wt(bool arg0, bool arg1, string path, string title, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9)
     {
@@ -28,6 +28,12 @@ public partial class MainForm
         {
             path = GameList.i[AppState.oq].d;
             title = GameList.i[AppState.oq].e;
+        }
+        if (StringCompare.a(path, "DVD", false) == 0)
+        {
+            // The menu's Play DVD entry ([DVD] EnableDVD): the VIDEO_TS folder of the disc in the drive bi() finds.
+            System.IO.DriveInfo drive = Array.Find(System.IO.DriveInfo.GetDrives(), d => d.DriveType == System.IO.DriveType.CDRom && d.IsReady);
+            path = drive == null ? "" : System.IO.Path.Combine(drive.RootDirectory.FullName, "VIDEO_TS");
         }
         if (StringUtil.af(StringUtil.aj(path), ".dummyvob") > 1)
         {

@@ -214,4 +214,22 @@ public class MediaPagesTests
 			Assert.StartsWith("URL http://127.0.0.1/news.m3u8\nplay\n", File.ReadAllText(run.PathOf("player.txt")));
 		}
 	}
+
+	// Mono gives the Menu key no key code and custominput.ini maps no key to MENU: the web remote's control=MENU sends it.
+	[Fact]
+	public void MenuOnABookmarkedDvdOpensItsResumePage()
+	{
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Start("[General]\nVideoPath={run}/VIDEOS\nShowAllGames=False\n[dvd]\nEnableDVDDisk=True\n[GameExTender]\nEnabled=True\nport=" + port + "\n"))
+		{
+			Directory.CreateDirectory(run.PathOf("VIDEOS/Film/VIDEO_TS"));
+			run.Write("DATA/DVDBOOKMARKS/Film.bmk", "");
+			OpenMultimedia(run);
+			// JukeBox, Karaoke, Movies, DVD's on Hard Disk: the DVD Film, then MENU on it.
+			Keys(run, "Down", "Down", "Down", "Return");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Film", 20, "the DVD is not listed");
+			ProgramRun.Get(port, "gameexcmd?control=MENU");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Resume DVD", 20, "MENU did not open the resume page");
+		}
+	}
 }
