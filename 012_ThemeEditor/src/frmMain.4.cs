@@ -175,7 +175,7 @@ namespace ThemeEditor
 			{
 				if (Globals.MyObjects.IsValidSelection())
 				{
-					//set tools
+					// only the cursor: the press (DoSelectionByClick) picks the tool
 					temp = Globals.MyObjects.GetSelectedObject().IsHit(x, y);
 					SetCurrentToolCursor(temp);
 				}
