@@ -4,7 +4,7 @@ using Xunit;
 
 // The MAME page as its user runs it: the MAME list read from MAME's stand-in (program/stubs/mame) and shown, its
 // high scores imported, a game run through MAME's stand-in (with a bezel; handed to Daphne by mameemumap.ini),
-// the MAME page with a MAME path that holds no MAME; the Daphne page's games, one run through Daphne's stand-in.
+// the MAME page with a MAME path that holds no MAME (a MAME game played last); the Daphne page's games, one run through Daphne's stand-in.
 public class MameTests
 {
 	private static void Rom(ProgramRun run, string name, string machine)
@@ -118,6 +118,14 @@ public class MameTests
 		{
 			Directory.CreateDirectory(run.PathOf("MAME"));
 			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("MAME") + "\n");
+			// The last game played was a MAME game: the start page's Last Played looks it up in the MAME list not read yet.
+			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/data.db3")))
+			using (System.Data.Common.DbCommand command = db.CreateCommand())
+			{
+				db.Open();
+				command.CommandText = "INSERT INTO DATA (EmuNumber, RomFile, TimesPlayed, LastPlayed) VALUES (0, 'pacman', 1, '2026-12-01 10:00:00')";
+				command.ExecuteNonQuery();
+			}
 			run.Start();
 			Assert.Contains("Cannot find MAME executable.", run.Log);
 			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");

@@ -8,7 +8,7 @@ internal sealed partial class GameList
     public static GameEntry[] Items { get => i; set => i = value; }
     /// <summary>The selected entry of the current list (GameList.q = GameList.i[AppState.oq]).</summary>
     public static GameEntry q;
-    public static GameEntry[] k;
+    public static GameEntry[] k = new GameEntry[16]; // the MAME games (hi); the start page's Last Played reads it before MAME's list loads
     /// <summary>The selected MAME game (GameList.Current = GameList.Games[AppState.SelectedIndex]): RunGame's name of q, which
     /// a game's page (hd) and the random game (view 700) set before RunGame reads it.</summary>
     public static GameEntry Current { get => q; set => q = value; }
