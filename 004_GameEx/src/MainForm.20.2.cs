@@ -741,10 +741,10 @@ public partial class MainForm : Form
                 if (Convert.ToInt32(parts[0]) == 7)
                 {
                     string soundPath;
-                    // A path with a drive letter is used as is. A "..\" path drops the two dots
+                    // A path with a drive letter (or rooted, as off Windows) is used as is. A "..\" path drops the two dots
                     // and is joined to AppPath, so "..\Sounds\a.wav" becomes AppPath +
                     // "\Sounds\a.wav". Anything else is looked up under PlugIns.
-                    if (StringCompare.Compare(StringUtil.Mid(parts[2], 2, 1), ":", false) == 0)
+                    if (StringCompare.Compare(StringUtil.Mid(parts[2], 2, 1), ":", false) == 0 || Path.IsPathRooted(parts[2]))
                     {
                         soundPath = parts[2];
                     }
