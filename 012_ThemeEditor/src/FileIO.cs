@@ -16,17 +16,8 @@ namespace ThemeEditor
         {
             try
             {
-                Directory.CreateDirectory(destination);
-                foreach (string file in Directory.GetFiles(source))
-                {
-                    string target = Path.Combine(destination, Path.GetFileName(file));
-                    File.Copy(file, target, overwrite);
-                }
-                foreach (string folder in Directory.GetDirectories(source))
-                {
-                    if (!CopyDirectory(folder, Path.Combine(destination, Path.GetFileName(folder)), overwrite))
-                        return false;
-                }
+                // The runtime's copy refuses a destination inside the source (the THEMES folder picked as a source).
+                Microsoft.VisualBasic.FileIO.FileSystem.CopyDirectory(source, destination, overwrite);
                 return true;
             }
             catch (Exception ex)

@@ -88,11 +88,16 @@ namespace ThemeEditor.Tests
                 {
                     Session.Find<TextBox>(dialog, "txtThemeName").Text = "Small";
                     Session.Click(dialog, "OK", "Ok");
+                    // The themes folder itself as the source: nothing is copied into its own subfolder.
+                    Session.Find<TextBox>(dialog, "txtThemeName").Text = "Mine";
+                    Session.Find<TextBox>(dialog, "txtThemeSource").Text = session.Root;
+                    Session.Click(dialog, "OK", "Ok");
                     Session.Click(dialog, "Cancel");
                 });
                 // The copy fails (the theme is there already), so the dialog stays open until cancelled.
                 Assert.False(session.Form.NewTheme());
                 Assert.Equal(session.ThemeIni, Theme.Files.Ini);
+                Assert.False(Directory.Exists(Path.Combine(session.Root, "Mine")));
             }
         }
     }
