@@ -44,7 +44,9 @@ namespace SetupWizard
             }
             else if (m_type == "keys")
             {
-                KeyCodeNode node = KeyTable.Find((uint)e.KeyCode);
+                // Windows Forms names only the generic Control, Shift and Alt keys: they count as the left ones.
+                Keys key = e.KeyCode == Keys.ControlKey ? Keys.LControlKey : e.KeyCode == Keys.ShiftKey ? Keys.LShiftKey : e.KeyCode == Keys.Menu ? Keys.LMenu : e.KeyCode;
+                KeyCodeNode node = KeyTable.Find((uint)key);
 
                 if (node != null)
                 {

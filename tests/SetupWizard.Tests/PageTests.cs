@@ -91,9 +91,9 @@ public class PageTests
             // The program ships the file in lower case, and the front end reads that name.
             File.WriteAllText(run.Config("custominput.ini"), "[KEYBOARD]\r\nUP=200\r\n");
             run.Window(new[] { "key:Exit Key Combination:Back", "key:Exit Key Combination:Escape", "key:Exit Key Combination:F1",
-                "joy:Joystick Select:2", "mce:Remote Select:Return" }, "-sections=Controls");
+                "key:Exit Key Combination:Menu", "joy:Joystick Select:2", "mce:Remote Select:Return" }, "-sections=Controls");
 
-            Assert.Equal("1|59", run.Ini("GLOBALESCAPEKEYCOMBO", "GLOBALESCAPEKEYCOMBO", "custominput.ini"));
+            Assert.Equal("1|59|56", run.Ini("GLOBALESCAPEKEYCOMBO", "GLOBALESCAPEKEYCOMBO", "custominput.ini"));
             Assert.Equal("[JOYCODE_1_BUTTON1]|[JOYCODE_1_BUTTON3]", run.Ini("JOYSTICK", "Select", "custominput.ini"));
             Assert.Equal("[MCE_OK]|[MCE_OK]", run.Ini("REMOTE", "Select", "custominput.ini"));
             Assert.False(File.Exists(run.Config("CustomInput.ini")));
