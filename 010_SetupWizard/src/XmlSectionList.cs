@@ -531,7 +531,7 @@ namespace SetupWizard
                 }
 
                 List<ProfileItem> items = new List<ProfileItem>();
-                string key = sortForm.SystemProfileSortType.ToString();
+                string key = sortForm.SystemProfileSortType == SystemProfileSortType.Name ? SystemProfileManager.NameKey : sortForm.SystemProfileSortType.ToString();
 
                 using (frmProcessing processing = new frmProcessing(profiles.Items.Count, 0, false))
                 {

@@ -32,7 +32,7 @@ public class DownloadTests
 
             string profiles = Path.Combine(run.Folder, "CONFIG", "EMULATORS", "IMPORT-EXPORT");
             Directory.CreateDirectory(profiles);
-            File.WriteAllLines(Path.Combine(profiles, "NES.ini"), new[] { "[NES]", "Name=NES", "DownloadId=42", "WorkingPath=[EMUPATH]/fceux" });
+            File.WriteAllLines(Path.Combine(profiles, "NES.ini"), new[] { "[NES]", "TitleText=NES", "DownloadId=42", "WorkingPath=[EMUPATH]/fceux" });
             string emus = Path.Combine(run.Folder, "emus");
             run.WriteIni("SetupWizard", "EmuPath1", emus);
             run.WriteIni("SetupWizard", "DefaultPathPrompt", "False");

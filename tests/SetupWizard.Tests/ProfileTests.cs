@@ -9,8 +9,8 @@ public class ProfileTests
         WizardRun run = new WizardRun();
         string profiles = Path.Combine(run.Folder, "CONFIG", "EMULATORS", "IMPORT-EXPORT");
         Directory.CreateDirectory(profiles);
-        File.WriteAllLines(Path.Combine(profiles, "Atari.ini"), new[] { "[A2600]", "Name=Atari 2600", "Category=Console B" });
-        File.WriteAllLines(Path.Combine(profiles, "NES.ini"), new[] { "[NES]", "Name=NES", "Category=Console A",
+        File.WriteAllLines(Path.Combine(profiles, "Atari.ini"), new[] { "[A2600]", "TitleText=Atari 2600", "Category=Console B" });
+        File.WriteAllLines(Path.Combine(profiles, "NES.ini"), new[] { "[NES]", "TitleText=NES", "Category=Console A",
             "RomPath=[ROMPATH]/NES", "WorkingPath=[EMUPATH]/fceux", "Command=fceux" });
         run.WriteIni("SetupWizard", "RomPath1", Path.Combine(run.Folder, "roms"));
         run.WriteIni("SetupWizard", "DownloadEmulatorPrompt", "False");
@@ -27,11 +27,11 @@ public class ProfileTests
             var seen = run.Window(new[] { "slot#1", "sort:rdoCategory", "System Profile#0", "button:Add" }, "-sections=Emulators");
 
             Assert.Equal("NES|Atari", seen["Profiles"]);
-            Assert.Equal("NES", run.Ini("Emulator_2", "Name"));
+            Assert.Equal("NES", run.Ini("Emulator_2", "TitleText"));
             Assert.Equal(Path.Combine(run.Folder, "roms") + "/NES", run.Ini("Emulator_2", "RomPath"));
             Assert.True(Directory.Exists(Path.Combine(run.Folder, "roms", "NES")));
             Assert.Equal("fceux", run.Ini("Emulator_2", "Command"));
-            Assert.Null(run.Ini("Emulator_1", "Name"));
+            Assert.Null(run.Ini("Emulator_1", "TitleText"));
         }
     }
 

@@ -43,6 +43,9 @@ namespace DataManager
     /// </summary>
     public class SystemProfileManager
     {
+        /// <summary>The key of a profile's name: GameEx's [Emulator_N] TitleText (as 007 reads it), PinballX's [System_N] Name.</summary>
+        public static string NameKey => SetupWizard.MySettings.Options.WizardType == SetupWizard.WizardType.PinballX ? "Name" : "TitleText";
+
         public static string GetSystemProfileSection(int profileIndex)
         {
             string prefix = SetupWizard.MySettings.Options.WizardType == SetupWizard.WizardType.PinballX ? "System_" : "Emulator_";
@@ -62,13 +65,13 @@ namespace DataManager
         {
             using (IniFile iniFile = new IniFile(fileName))
             {
-                return iniFile.Read(GetSystemProfileSection(fileName), "Name");
+                return iniFile.Read(GetSystemProfileSection(fileName), NameKey);
             }
         }
 
         public static string GetSystemProfileName(global::IniFile iniFile, int profileIndex)
         {
-            return iniFile.Read(GetSystemProfileSection(profileIndex), "Name");
+            return iniFile.Read(GetSystemProfileSection(profileIndex), NameKey);
         }
 
         /// <summary>One key of a profile file (Name, System, Category, Emulator...).</summary>
