@@ -29,6 +29,11 @@ public partial class MainForm
             path = GameList.i[AppState.oq].d;
             title = GameList.i[AppState.oq].e;
         }
+        if (path.EndsWith(":m3u"))
+        {
+            // A play list's channel: its address with the list's mark (BuildMediaList).
+            path = path.Substring(0, path.Length - 4);
+        }
         if (StringCompare.a(path, "DVD", false) == 0)
         {
             // The menu's Play DVD entry ([DVD] EnableDVD): the VIDEO_TS folder of the disc in the drive bi() finds.

@@ -235,7 +235,8 @@ public partial class MainForm
     private string viewerWord = "";
 
     /// <summary>The list is drawn anew (its art too); once the viewer has closed, RunLoop shows the list again and the
-    /// selection that opened it (AppState.mr, kept while the book was shown) is done.</summary>
+    /// selection that opened it (AppState.mr, kept while the book was shown) is done, and the word that closed it is
+    /// not left for the list.</summary>
     private void Redraw()
     {
         AppState.mo = -20;
@@ -243,6 +244,7 @@ public partial class MainForm
         {
             bji = false;
             AppState.mr = false;
+            InputState2.bf = "";
         }
     }
 

@@ -11,7 +11,8 @@ internal partial class CategoryState
     public static bool i;
     public static bool d;
     public static bool r;
-    public static string cap;
+    /// <summary>The video file patterns (build B's MediaExtensions.VideoExtensionsLong; the start adds *.iso).</summary>
+    public static string cap = "*.3gp;*.m4v;*.avi;*.mpg;*.mpeg;*.mod;*.mp4;*.mkv;*.asf;*.wmv;*.dvr-ms;*.mov;*.ogm;*.divx;*.rmvb;*.vob;*.flv;*.avs;*.m2ts";
     public static bool DownloadsDisabled;
     /// <summary>
     /// Copies the playing video's current frame into a page at the page's size: the composite view's video page
@@ -22,7 +23,8 @@ internal partial class CategoryState
         public static void h(ref PageImage page, bool release) =>
             VideoLibrary.a(ref page, page.cnj.a(), page.cnj.b(), (byte)0, false, release);
     }
-    public static string b;
+    /// <summary>The files a video folder lists: the video patterns, play lists, shortcuts and disc images (B: ExtensionsFull).</summary>
+    public static string b = cap + ";*.m3u;*.url;*.iso;*.m3u;*.lnk";
     public struct QItem
     {
         public bool caq;
