@@ -43,9 +43,9 @@ using UPNPLib;
             int rangeCounter;
             try
             {
-                // Input that contains neither Logger.Separator nor "browse all" falls back to the
+                // Input that contains neither Logger.Separator, a backslash (a server's "C:\" key) nor "browse all" falls back to the
                 // top level, so an unrecognised value never reaches the folder or server branches.
-                if (!StringUtil.Like(inputStr, "*" + Logger.Separator + "*") & !StringUtil.Like(StringUtil.ToLower(inputStr), "*browse all*"))
+                if (!StringUtil.Like(inputStr, "*" + Logger.Separator + "*") & !StringUtil.Like(inputStr, "*\\*") & !StringUtil.Like(StringUtil.ToLower(inputStr), "*browse all*"))
                 {
                     inputStr = "";
                 }

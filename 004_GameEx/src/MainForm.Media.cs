@@ -80,7 +80,7 @@ public partial class MainForm
     private void ShowTransferFolders() => hs();
 
     /// <summary>
-    /// The picture viewer (ENTER on a picture of the pictures page; the video pages' BOX option shows the entry's art):
+    /// The picture viewer (ENTER on a picture of the pictures page or of a media server's; the video pages' BOX option shows the entry's art):
     /// the selected picture fitted to the full screen; RIGHT or DOWN shows the list's next picture, LEFT or UP the one
     /// before, the slide show moves on every [Pictures] SlideDuration seconds (AppState.ig), BACK or ENTER closes it.
     /// </summary>
@@ -99,7 +99,8 @@ public partial class MainForm
                 if (file != shown)
                 {
                     AssetCache.Release(ref picture);
-                    picture = AssetCache.Load(file.Replace('\\', Path.DirectorySeparatorChar));
+                    // A media server's picture (upnppicture) is its address.
+                    picture = StringUtil.af(file, "http") == 1 ? new PageImage(new MemoryStream(new System.Net.WebClient().DownloadData(file)), CommandHub.c) : AssetCache.Load(file.Replace('\\', Path.DirectorySeparatorChar));
                     shown = file;
                     FileHelper.h("Showing Picture: " + file);
                 }

@@ -8,7 +8,7 @@ using Xunit;
 public class MediaPagesTests
 {
 	// The keys typed, a page loading after each ENTER.
-	private static void Keys(ProgramRun run, params string[] keys)
+	internal static void Keys(ProgramRun run, params string[] keys)
 	{
 		foreach (string key in keys)
 		{
@@ -92,7 +92,7 @@ public class MediaPagesTests
 	}
 
 	// A PDF of two pages, each a filled square.
-	private static string Pdf()
+	internal static string Pdf()
 	{
 		string[] objects =
 		{
@@ -137,9 +137,10 @@ public class MediaPagesTests
 		}
 	}
 
-	// A small media server on this machine: its description and a ContentDirectory whose root holds the folder Films
-	// (id 1) with one video. It answers each Browse from the ObjectID asked for.
-	private static System.Net.HttpListener MediaServer(int port, System.Collections.Generic.List<string> browsed)
+	// A small media server on this machine: its description (with an icon) and a ContentDirectory whose root holds the
+	// folder Films (id 1) with one video, and whose pictures folder (id 3) holds two pictures it serves (a.png, b.png).
+	// It answers each Browse from the ObjectID asked for.
+	internal static System.Net.HttpListener MediaServer(int port, System.Collections.Generic.List<string> browsed)
 	{
 		var listener = new System.Net.HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -151,19 +152,27 @@ public class MediaPagesTests
 				System.Net.HttpListenerContext context;
 				try { context = listener.GetContext(); } catch (Exception) { return; }
 				string answer = "<root xmlns=\"urn:schemas-upnp-org:device-1-0\"><device><deviceType>urn:schemas-upnp-org:device:MediaServer:1</deviceType>"
-					+ "<friendlyName>Den</friendlyName><serviceList><service><serviceType>urn:schemas-upnp-org:service:ContentDirectory:1</serviceType>"
+					+ "<friendlyName>Den</friendlyName><iconList><icon><mimetype>image/jpeg</mimetype><url>/icon.jpg</url></icon></iconList><serviceList><service><serviceType>urn:schemas-upnp-org:service:ContentDirectory:1</serviceType>"
 					+ "<controlURL>/control</controlURL></service></serviceList></device></root>";
 				if (context.Request.HttpMethod == "POST")
 				{
 					string id = System.Xml.Linq.XElement.Parse(new StreamReader(context.Request.InputStream).ReadToEnd()).Descendants("ObjectID").First().Value;
 					browsed.Add(id);
 					string children = id == "0" ? "<container id=\"1\" parentID=\"0\"><dc:title>Films</dc:title><upnp:class>object.container</upnp:class></container>"
-						: id == "1" ? "<item id=\"11\" parentID=\"1\"><dc:title>Clip.mp4</dc:title><upnp:class>object.item.videoItem</upnp:class><res>http://127.0.0.1:" + port + "/clip.mp4</res></item>" : "";
+						: id == "1" ? "<item id=\"11\" parentID=\"1\"><dc:title>Clip.mp4</dc:title><upnp:class>object.item.videoItem</upnp:class><res>http://127.0.0.1:" + port + "/clip.mp4</res></item>"
+						: id == "3" ? string.Concat(new[] { "a", "b" }.Select(name => "<item id=\"3" + name + "\" parentID=\"3\"><dc:title>" + name + ".png</dc:title><upnp:class>object.item.imageItem.photo</upnp:class><res>http://127.0.0.1:" + port + "/" + name + ".png</res></item>")) : "";
 					string didl = "<DIDL-Lite xmlns=\"urn:schemas-upnp-org:metadata-1-0/DIDL-Lite/\" xmlns:dc=\"http://purl.org/dc/elements/1.1/\" xmlns:upnp=\"urn:schemas-upnp-org:metadata-1-0/upnp/\">" + children + "</DIDL-Lite>";
 					answer = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><u:BrowseResponse xmlns:u=\"urn:schemas-upnp-org:service:ContentDirectory:1\"><Result>"
 						+ System.Security.SecurityElement.Escape(didl) + "</Result><NumberReturned>1</NumberReturned><TotalMatches>1</TotalMatches><UpdateID>1</UpdateID></u:BrowseResponse></s:Body></s:Envelope>";
 				}
 				byte[] body = System.Text.Encoding.UTF8.GetBytes(answer);
+				if (context.Request.Url.AbsolutePath.EndsWith(".png"))
+					using (var picture = new System.Drawing.Bitmap(40, 30))
+					using (var png = new MemoryStream())
+					{
+						picture.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+						body = png.ToArray();
+					}
 				context.Response.ContentType = "text/xml";
 				context.Response.OutputStream.Write(body, 0, body.Length);
 				context.Response.Close();

@@ -544,7 +544,7 @@ internal sealed class AppConfig2
         public static string LocalDrive = "";
         public static string MissingFile = "";
         public static string LocalDiskLabel = "";
-        public static string NoPicturesText = "";
+        public static string NoPicturesText { get => NoPicturesFound; set => NoPicturesFound = value; }
         public static string jn { get => ClearCurrentPlaylist; set => ClearCurrentPlaylist = value; }
         public static string jo { get => ShufflePlaylist; set => ShufflePlaylist = value; }
         public static string db { get => ViewPlaylist; set => ViewPlaylist = value; }
