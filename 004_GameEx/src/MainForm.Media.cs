@@ -80,7 +80,7 @@ public partial class MainForm
     private void ShowTransferFolders() => hs();
 
     /// <summary>
-    /// The picture viewer (ENTER on a picture of the pictures page; the video pages' BOX option shows the entry's art):
+    /// The picture viewer (ENTER on a picture of the pictures page or of a media server's; the video pages' BOX option shows the entry's art):
     /// the selected picture fitted to the full screen; RIGHT or DOWN shows the list's next picture, LEFT or UP the one
     /// before, the slide show moves on every [Pictures] SlideDuration seconds (AppState.ig), BACK or ENTER closes it.
     /// </summary>
@@ -99,7 +99,8 @@ public partial class MainForm
                 if (file != shown)
                 {
                     AssetCache.Release(ref picture);
-                    picture = AssetCache.Load(file.Replace('\\', Path.DirectorySeparatorChar));
+                    // A media server's picture (upnppicture) is its address.
+                    picture = StringUtil.af(file, "http") == 1 ? new PageImage(new MemoryStream(new System.Net.WebClient().DownloadData(file)), CommandHub.c) : AssetCache.Load(file.Replace('\\', Path.DirectorySeparatorChar));
                     shown = file;
                     FileHelper.h("Showing Picture: " + file);
                 }
@@ -235,7 +236,8 @@ public partial class MainForm
     private string viewerWord = "";
 
     /// <summary>The list is drawn anew (its art too); once the viewer has closed, RunLoop shows the list again and the
-    /// selection that opened it (AppState.mr, kept while the book was shown) is done.</summary>
+    /// selection that opened it (AppState.mr, kept while the book was shown) is done, and the word that closed it is
+    /// not left for the list.</summary>
     private void Redraw()
     {
         AppState.mo = -20;
@@ -243,6 +245,7 @@ public partial class MainForm
         {
             bji = false;
             AppState.mr = false;
+            InputState2.bf = "";
         }
     }
 
