@@ -11,8 +11,9 @@ public partial class MainForm
 
     /// <summary>
     /// The list of all games (Constants with useCachedList: the All Games views, and Highest Rated, which rates each
-    /// entry by its emulator u): the list caches of the enabled emulators read back (ho) one after the other, with the
-    /// filters given, in title order. False when no emulator has a cache yet, so Constants builds the emulator's list.
+    /// entry by its emulator u): the list caches of the enabled emulators (made first for a system not opened yet) read
+    /// back (ho) one after the other, with the filters given, in title order. False when no emulator has a cache, so
+    /// Constants builds the emulator's list.
     /// </summary>
     private bool dl(int emulatorId, string primaryFilter, string secondaryFilter, string searchFilter, string secondaryOverride, bool useCachedList)
     {
@@ -21,6 +22,10 @@ public partial class MainForm
         for (int slot = 1; slot <= StringUtil.bl(EmulatorRegistry.bf); slot++)
         {
             string cache = AppState.car + @"\DATA\EMU_" + slot.ToString() + ".map";
+            if (slot < 800 && EmulatorRegistry.bf[slot].af && !FileHelper.dhm(cache))
+            {
+                Constants(false, slot, "", "", "", "", false, true, false, false, true, false); // as view 2000 makes each list
+            }
             if (!EmulatorRegistry.bf[slot].af || !FileHelper.dhm(cache))
             {
                 continue;

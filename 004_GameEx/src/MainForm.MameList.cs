@@ -197,6 +197,8 @@ public partial class MainForm
             if (StringCompare.a(GameList.k[row].d, gameName, true) == 0)
             {
                 game = GameList.k[row];
+                AppState.qn = row; // the page's game in the MAME list: its favourite row toggles GameList.k[qn].v
+                GameList.k[row].v = DatabaseQuery.a(0, gameName);
             }
         }
         game.d = gameName;
