@@ -7,7 +7,7 @@ using Xunit;
 // the MAME page with a MAME path that holds no MAME (a MAME game played last); the Daphne page's games, one run through Daphne's stand-in.
 public class MameTests
 {
-	private static void Rom(ProgramRun run, string name, string machine)
+	internal static void Rom(ProgramRun run, string name, string machine)
 	{
 		Directory.CreateDirectory(run.PathOf("ROMS"));
 		using (ZipArchive zip = ZipFile.Open(run.PathOf("ROMS/" + name + ".zip"), ZipArchiveMode.Create))
@@ -16,7 +16,7 @@ public class MameTests
 	}
 
 	// Each key once the page it opens has faded in.
-	private static void Keys(ProgramRun run, params string[] keys)
+	internal static void Keys(ProgramRun run, params string[] keys)
 	{
 		foreach (string key in keys)
 		{

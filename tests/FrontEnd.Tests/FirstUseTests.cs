@@ -1,0 +1,62 @@
+using System.IO;
+using Xunit;
+
+// Jobs as a new user first runs them, following the README: All Games on the systems page before any system was
+// opened, and a MAME game's page adding it to the favourites and taking it off.
+public class FirstUseTests
+{
+	[Fact]
+	public void AllGamesListsEverySystemsGamesBeforeAnySystemWasOpened()
+	{
+		using (var run = new ProgramRun())
+		{
+			foreach (string game in new[] { "nes/Metroid.nes", "nes/Zelda.nes", "md/Sonic.md", "md/Streets of Rage.md" })
+				run.Write("roms/" + game, "");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[Emulator_1]\nTitleText=Nintendo\nEnabled=True\nRomPath=" + run.PathOf("roms/nes")
+				+ "\nRomFilter=*.nes\n[Emulator_2]\nTitleText=Genesis\nEnabled=True\nRomPath=" + run.PathOf("roms/md") + "\nRomFilter=*.md\n");
+			run.Start();
+			GameListTests.Settle(run, null);
+			// Emulated Games, All Games, then BACK: the page left is written to DATA\LastList.txt.
+			GameListTests.PageKeys(run, "Down", "Return");
+			GameListTests.PageKeys(run, "Return");
+			GameListTests.PageKeys(run, "Escape");
+			string shown = File.ReadAllText(run.PathOf("DATA/LastList.txt"));
+			foreach (string title in new[] { "Metroid", "Zelda", "Sonic", "Streets of Rage" })
+				Assert.Contains("\t" + title + "\t", shown);
+		}
+	}
+
+	[Fact]
+	public void MameGamesPageAddsItToTheFavouritesAndTakesItOff()
+	{
+		using (var run = new ProgramRun())
+		{
+			MameTests.Rom(run, "galaga", "description=Galaga\nyear=1981\nmanufacturer=Namco\n");
+			MameTests.Rom(run, "pacman", "description=Pac-Man\nyear=1980\nmanufacturer=Namco\n");
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+			System.Threading.Thread.Sleep(6000);
+			// MAME, All MAME Games, ENTER on "Update List?"; Pac-Man's page, its favourite row.
+			MameTests.Keys(run, "Return", "Return", "Return");
+			run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 2"), 20, "the MAME list was not read again");
+			MameTests.Keys(run, "Down", "Return", "Down", "Return");
+			run.WaitFor(() => Favourite(run) == "1", 20, "Pac-Man was not added to the favourites");
+			MameTests.Keys(run, "Return");
+			run.WaitFor(() => Favourite(run) == "0", 20, "Pac-Man was not taken off the favourites");
+			Assert.False(run.Exited);
+		}
+	}
+
+	private static string Favourite(ProgramRun run)
+	{
+		using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/data.db3")))
+		using (System.Data.Common.DbCommand command = db.CreateCommand())
+		{
+			db.Open();
+			command.CommandText = "SELECT Favorite FROM DATA WHERE EmuNumber = 0 AND RomFile = 'pacman'";
+			return System.Convert.ToString(command.ExecuteScalar());
+		}
+	}
+}
