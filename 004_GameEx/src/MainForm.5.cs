@@ -1453,6 +1453,7 @@ public partial class MainForm : Form
                                                 if (StringCompare.a(StringUtil.aj(GameList.k[gameIndex].d), StringUtil.aj(GameList.i[AppState.oq].d), false) == 0)
                                                 {
                                                     GameList.k[gameIndex].v = false;
+                                                    DatabaseQuery.a(0, GameList.k[gameIndex].d, false);
                                                     break;
                                                 }
                                             }

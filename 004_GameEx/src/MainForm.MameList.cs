@@ -43,6 +43,7 @@ public partial class MainForm
         GameList.k = new GameList.GameEntry[Math.Max(16, lines.Length + 1)];
         IniFile2 catver = new IniFile2(CoreInfo.t ?? "");
         IniFile2 nplayers = new IniFile2(CoreInfo.u ?? "");
+        System.Data.DataTable favourites = DatabaseQuery.GetFavoriteRomNames(0); // the favourite flag v (data.db3's Favorite of emulator 0)
         for (int row = 1; row <= lines.Length; row++)
         {
             string[] fields = lines[row - 1].Split('\t');
@@ -60,6 +61,7 @@ public partial class MainForm
             GameList.k[row].Controls = fields[7];
             GameList.k[row].p = catver.a("Category", fields[0], "");
             GameList.k[row].t = GameList.k[row].Players = nplayers.a("NPlayers", fields[0], "");
+            GameList.k[row].v = favourites.Select("RomFile='" + fields[0].Replace("'", "''") + "'").Length > 0;
         }
         GameList.MameList = new GameList.MameListItem[GameList.k.Length];
         for (int row = 1; row < GameList.k.Length; row++)
@@ -198,7 +200,6 @@ public partial class MainForm
             {
                 game = GameList.k[row];
                 AppState.qn = row; // the page's game in the MAME list: its favourite row toggles GameList.k[qn].v
-                GameList.k[row].v = DatabaseQuery.a(0, gameName);
             }
         }
         game.d = gameName;

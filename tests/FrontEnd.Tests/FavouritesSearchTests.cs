@@ -25,7 +25,7 @@ public class FavouritesSearchTests
 		return run;
 	}
 
-	private static object Sql(ProgramRun run, string sql)
+	internal static object Sql(ProgramRun run, string sql)
 	{
 		using (var connection = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/data.db3")))
 		{

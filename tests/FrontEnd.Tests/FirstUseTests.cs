@@ -2,7 +2,8 @@ using System.IO;
 using Xunit;
 
 // Jobs as a new user first runs them, following the README: All Games on the systems page before any system was
-// opened, and a MAME game's page adding it to the favourites and taking it off.
+// opened, a MAME game's page adding it to the favourites and taking it off, and a MAME favourite of an earlier run on
+// the Favorites page, taken off with DELETE.
 public class FirstUseTests
 {
 	[Fact]
@@ -46,6 +47,24 @@ public class FirstUseTests
 			MameTests.Keys(run, "Return");
 			run.WaitFor(() => Favourite(run) == "0", 20, "Pac-Man was not taken off the favourites");
 			Assert.False(run.Exited);
+		}
+	}
+
+	[Fact]
+	public void MameFavouriteOfAnEarlierRunIsOnTheFavoritesPageAndDeleteTakesItOff()
+	{
+		using (var run = new ProgramRun())
+		{
+			MameTests.Rom(run, "pacman", "description=Pac-Man\nyear=1980\nmanufacturer=Namco\n");
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
+			FavouritesSearchTests.Sql(run, "CREATE TABLE IF NOT EXISTS [DATA] (EmuNumber INTEGER NOT NULL, RomFile TEXT NOT NULL, Favorite INTEGER DEFAULT 0, TimesPlayed INTEGER DEFAULT 0, MinutesPlayed REAL DEFAULT 0, LastPlayed DATETIME, Video_Position INTEGER, Video_Aspect INTEGER); DELETE FROM [DATA]; INSERT INTO [DATA] (EmuNumber, RomFile, Favorite) VALUES (0, 'pacman', 1)");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+			System.Threading.Thread.Sleep(6000);
+			// Favorites (below MAME), its one game, DELETE then ENTER.
+			MameTests.Keys(run, "Down", "Return", "Delete", "Return");
+			run.WaitFor(() => Favourite(run) == "0", 20, "Pac-Man was not taken off the favourites");
 		}
 	}
 
