@@ -86,6 +86,7 @@ public partial class MainForm
         {
             GameList.GameEntry game = GameList.k[row];
             if (StringCompare.a(game.d, "", false) == 0
+                || (CoreInfo.ad ?? "").Contains(";" + StringUtil.aj(game.d) + ";") // removed with DELETE ([General] ExcludedMAMERoms)
                 || (kind == "original" && StringCompare.a(game.CloneOf, "", false) != 0)
                 || (kind == "fav" && !DatabaseQuery.a(0, game.d))
                 || (kind == "chd" && game.SystemType != 2002 && game.SystemType != 2005)

@@ -3,7 +3,7 @@ using Xunit;
 
 // Jobs as a new user first runs them, following the README: All Games on the systems page before any system was
 // opened, a MAME game's page adding it to the favourites and taking it off, and a MAME favourite of an earlier run on
-// the Favorites page, taken off with DELETE.
+// the Favorites page, taken off with DELETE, and a MAME game removed from MAME's list with DELETE.
 public class FirstUseTests
 {
 	[Fact]
@@ -65,6 +65,27 @@ public class FirstUseTests
 			// Favorites (below MAME), its one game, DELETE then ENTER.
 			MameTests.Keys(run, "Down", "Return", "Delete", "Return");
 			run.WaitFor(() => Favourite(run) == "0", 20, "Pac-Man was not taken off the favourites");
+		}
+	}
+
+	[Fact]
+	public void DeleteTakesAMameGameOutOfTheMameList()
+	{
+		using (var run = new ProgramRun())
+		{
+			MameTests.Rom(run, "galaga", "description=Galaga\nyear=1981\nmanufacturer=Namco\n");
+			MameTests.Rom(run, "pacman", "description=Pac-Man\nyear=1980\nmanufacturer=Namco\n");
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+			System.Threading.Thread.Sleep(6000);
+			// MAME, All MAME Games, BACK on "Update List?"; DELETE on Galaga, ENTER on "Remove Game?", then BACK: the list
+			// left is written to DATA\LastList.txt.
+			MameTests.Keys(run, "Return", "Return", "Escape", "Delete", "Return", "Escape");
+			string shown = File.ReadAllText(run.PathOf("DATA/LastList.txt"));
+			Assert.Contains("\tPac-Man\t", shown);
+			Assert.DoesNotContain("\tGalaga\t", shown);
 		}
 	}
 
