@@ -36,7 +36,7 @@ public partial class MainForm
                 }
             }
         }
-        foreach (string library in libraries)
+        foreach (string library in libraries.FindAll(Directory.Exists))
         {
             foreach (string manifest in Directory.GetFiles(library, "appmanifest_*.acf"))
             {

@@ -3,7 +3,8 @@ using Xunit;
 
 // Jobs as a new user first runs them, following the README: All Games on the systems page before any system was
 // opened, a MAME game's page adding it to the favourites and taking it off, and a MAME favourite of an earlier run on
-// the Favorites page, taken off with DELETE, and a MAME game removed from MAME's list with DELETE.
+// the Favorites page, taken off with DELETE, a MAME game removed from MAME's list with DELETE, and Steam set up with
+// a Steam folder that holds no library yet.
 public class FirstUseTests
 {
 	[Fact]
@@ -86,6 +87,21 @@ public class FirstUseTests
 			string shown = File.ReadAllText(run.PathOf("DATA/LastList.txt"));
 			Assert.Contains("\tPac-Man\t", shown);
 			Assert.DoesNotContain("\tGalaga\t", shown);
+		}
+	}
+
+	[Fact]
+	public void SteamFolderWithoutALibraryLeavesTheStartRunning()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Variables["HOME"] = run.PathOf("home");
+			run.Write(@"home\.mono\registry\CurrentUser\software\valve\steam\values.xml", "<values>\n<value name=\"SteamPath\" type=\"string\">" + run.PathOf("steam") + "</value>\n</values>\n");
+			Directory.CreateDirectory(run.PathOf("steam"));
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[Emulator_1002]\nEnabled=True\n");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("Scan Complete"), 60, "the start did not end");
+			Assert.False(run.Exited);
 		}
 	}
 
