@@ -59,7 +59,7 @@ public class FirstUseTests
 			MameTests.Rom(run, "pacman", "description=Pac-Man\nyear=1980\nmanufacturer=Namco\n");
 			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
-			FavouritesSearchTests.Sql(run, "CREATE TABLE IF NOT EXISTS [DATA] (EmuNumber INTEGER NOT NULL, RomFile TEXT NOT NULL, Favorite INTEGER DEFAULT 0, TimesPlayed INTEGER DEFAULT 0, MinutesPlayed REAL DEFAULT 0, LastPlayed DATETIME, Video_Position INTEGER, Video_Aspect INTEGER); DELETE FROM [DATA]; INSERT INTO [DATA] (EmuNumber, RomFile, Favorite) VALUES (0, 'pacman', 1)");
+			Rows(run, "INSERT INTO [DATA] (EmuNumber, RomFile, Favorite) VALUES (0, 'pacman', 1)");
 			run.Start();
 			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
 			System.Threading.Thread.Sleep(6000);
@@ -104,6 +104,10 @@ public class FirstUseTests
 			Assert.False(run.Exited);
 		}
 	}
+
+	// DATA\data.db3 as the front end keeps it (the built program folder's may be missing or hold another run's rows),
+	// with the rows given.
+	internal static void Rows(ProgramRun run, string insert) => FavouritesSearchTests.Sql(run, "CREATE TABLE IF NOT EXISTS [DATA] (EmuNumber INTEGER NOT NULL, RomFile TEXT NOT NULL, Favorite INTEGER DEFAULT 0, TimesPlayed INTEGER DEFAULT 0, MinutesPlayed REAL DEFAULT 0, LastPlayed DATETIME, Video_Position INTEGER, Video_Aspect INTEGER); DELETE FROM [DATA]; " + insert);
 
 	private static string Favourite(ProgramRun run)
 	{

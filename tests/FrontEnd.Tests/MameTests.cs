@@ -119,13 +119,7 @@ public class MameTests
 			Directory.CreateDirectory(run.PathOf("MAME"));
 			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("MAME") + "\n");
 			// The last game played was a MAME game: the start page's Last Played looks it up in the MAME list not read yet.
-			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/data.db3")))
-			using (System.Data.Common.DbCommand command = db.CreateCommand())
-			{
-				db.Open();
-				command.CommandText = "INSERT INTO DATA (EmuNumber, RomFile, TimesPlayed, LastPlayed) VALUES (0, 'pacman', 1, '2026-12-01 10:00:00')";
-				command.ExecuteNonQuery();
-			}
+			FirstUseTests.Rows(run, "INSERT INTO DATA (EmuNumber, RomFile, TimesPlayed, LastPlayed) VALUES (0, 'pacman', 1, '2026-12-01 10:00:00')");
 			run.Start();
 			Assert.Contains("Cannot find MAME executable.", run.Log);
 			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
