@@ -33,13 +33,7 @@ public class FirstUseTests
 	{
 		using (var run = new ProgramRun())
 		{
-			MameTests.Rom(run, "galaga", "description=Galaga\nyear=1981\nmanufacturer=Namco\n");
-			MameTests.Rom(run, "pacman", "description=Pac-Man\nyear=1980\nmanufacturer=Namco\n");
-			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
-			run.Start();
-			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
-			System.Threading.Thread.Sleep(6000);
+			StartWithMame(run, "");
 			// MAME, All MAME Games, ENTER on "Update List?"; Pac-Man's page, its favourite row.
 			MameTests.Keys(run, "Return", "Return", "Return");
 			run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 2"), 20, "the MAME list was not read again");
@@ -56,13 +50,7 @@ public class FirstUseTests
 	{
 		using (var run = new ProgramRun())
 		{
-			MameTests.Rom(run, "pacman", "description=Pac-Man\nyear=1980\nmanufacturer=Namco\n");
-			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
-			Rows(run, "INSERT INTO [DATA] (EmuNumber, RomFile, Favorite) VALUES (0, 'pacman', 1)");
-			run.Start();
-			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
-			System.Threading.Thread.Sleep(6000);
+			StartWithMame(run, "INSERT INTO [DATA] (EmuNumber, RomFile, Favorite) VALUES (0, 'pacman', 1)");
 			// Favorites (below MAME), its one game, DELETE then ENTER.
 			MameTests.Keys(run, "Down", "Return", "Delete", "Return");
 			run.WaitFor(() => Favourite(run) == "0", 20, "Pac-Man was not taken off the favourites");
@@ -74,13 +62,7 @@ public class FirstUseTests
 	{
 		using (var run = new ProgramRun())
 		{
-			MameTests.Rom(run, "galaga", "description=Galaga\nyear=1981\nmanufacturer=Namco\n");
-			MameTests.Rom(run, "pacman", "description=Pac-Man\nyear=1980\nmanufacturer=Namco\n");
-			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
-			run.Start();
-			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
-			System.Threading.Thread.Sleep(6000);
+			StartWithMame(run, "");
 			// MAME, All MAME Games, BACK on "Update List?"; DELETE on Galaga, ENTER on "Remove Game?", then BACK: the list
 			// left is written to DATA\LastList.txt.
 			MameTests.Keys(run, "Return", "Return", "Escape", "Delete", "Return", "Escape");
@@ -103,6 +85,19 @@ public class FirstUseTests
 			run.WaitFor(() => run.Log.Contains("Scan Complete"), 60, "the start did not end");
 			Assert.False(run.Exited);
 		}
+	}
+
+	// MAME's stand-in with Galaga and Pac-Man, data.db3 with the rows given, the front end started and settled.
+	private static void StartWithMame(ProgramRun run, string rows)
+	{
+		MameTests.Rom(run, "galaga", "description=Galaga\nyear=1981\nmanufacturer=Namco\n");
+		MameTests.Rom(run, "pacman", "description=Pac-Man\nyear=1980\nmanufacturer=Namco\n");
+		run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
+		Rows(run, rows);
+		run.Start();
+		run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+		System.Threading.Thread.Sleep(6000);
 	}
 
 	// DATA\data.db3 as the front end keeps it (the built program folder's may be missing or hold another run's rows),
