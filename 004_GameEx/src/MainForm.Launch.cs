@@ -89,10 +89,12 @@ public partial class MainForm
         }
     }
 
-    /// <summary>The program closes (FormClosing): the plug-ins get App_Exit and are disposed, and the power entry
-    /// chosen (B's AppState.bj: 1 Turn Off, 2 Log Off, 3 Restart) is carried out.</summary>
+    /// <summary>The program closes (FormClosing): the settings written since the last save are saved (the lists' cache
+    /// checks, the last list), the plug-ins get App_Exit and are disposed, and the power entry chosen (B's AppState.bj:
+    /// 1 Turn Off, 2 Log Off, 3 Restart) is carried out.</summary>
     private void CloseProgram()
     {
+        AppState.be.dft();
         Launcher.Exit();
         if (AppState.bj > 0)
         {

@@ -36,18 +36,31 @@ public class GameListTests
 			Assert.False(run.Exited);
 			Assert.DoesNotContain("Exception", run.Log);
 
-			// A second start reads the first system's list back from its cache.
-			Settle(run, null);
-			PageKeys(run, "Escape");
-			PageKeys(run, "Escape");
-			PageKeys(run, "End", "Return");
-			run.Key("Return");
-			run.WaitFor(() => run.Exited, 30, "the program did not exit");
-			File.Delete(run.PathOf("log/log.txt"));
+			// The code keeps the copies of the list's settings that it checks the cache against from the second scan on
+			// (the first only makes the cache), so a third start reads the list back from the cache: a game added to it
+			// is listed.
+			Exit(run);
 			run.Start();
 			OpenFirstSystem(run);
-			run.WaitFor(() => run.Log.Contains("Restoring Emulator from Cache: 1"), 30, "the cache was not read back");
+			Exit(run);
+			string map = File.ReadAllText(run.PathOf("DATA/EMU_1.map"));
+			File.WriteAllText(run.PathOf("DATA/EMU_1.map"), map + "Omega.zip \"Omega Zone\"" + (map.Contains("\r\n") ? "\r\n" : "\n"));
+			run.Start();
+			OpenFirstSystem(run);
+			PageKeys(run, "Escape"); // the page left is written to DATA\LastList.txt
+			run.WaitFor(() => File.ReadAllText(run.PathOf("DATA/LastList.txt")).Contains("\tOmega Zone\t"), 30, "the cache was not read back");
 		}
+	}
+
+	// From a system's list: BACK to the systems page, BACK to the start menu, Exit and its question.
+	private static void Exit(ProgramRun run)
+	{
+		Settle(run, null);
+		PageKeys(run, "Escape");
+		PageKeys(run, "Escape");
+		PageKeys(run, "End", "Return");
+		run.Key("Return");
+		run.WaitFor(() => run.Exited, 30, "the program did not exit");
 	}
 
 	internal static void OpenFirstSystem(ProgramRun run)
