@@ -43,7 +43,10 @@ public partial class MainForm
         GameList.k = new GameList.GameEntry[Math.Max(16, lines.Length + 1)];
         IniFile2 catver = new IniFile2(CoreInfo.t ?? "");
         IniFile2 nplayers = new IniFile2(CoreInfo.u ?? "");
-        System.Data.DataTable favourites = DatabaseQuery.GetFavoriteRomNames(0); // the favourite flag v (data.db3's Favorite of emulator 0)
+        // The favourite flag v: data.db3's favourites of emulator 0, read once for the whole list.
+        System.Collections.Generic.HashSet<string> favourites = new System.Collections.Generic.HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        foreach (System.Data.DataRow favourite in DatabaseQuery.GetFavoriteRomNames(0).Rows)
+            favourites.Add(favourite["RomFile"].ToString());
         for (int row = 1; row <= lines.Length; row++)
         {
             string[] fields = lines[row - 1].Split('\t');
@@ -61,7 +64,7 @@ public partial class MainForm
             GameList.k[row].Controls = fields[7];
             GameList.k[row].p = catver.a("Category", fields[0], "");
             GameList.k[row].t = GameList.k[row].Players = nplayers.a("NPlayers", fields[0], "");
-            GameList.k[row].v = favourites.Select("RomFile='" + fields[0].Replace("'", "''") + "'").Length > 0;
+            GameList.k[row].v = favourites.Contains(fields[0]);
         }
         GameList.MameList = new GameList.MameListItem[GameList.k.Length];
         for (int row = 1; row < GameList.k.Length; row++)
