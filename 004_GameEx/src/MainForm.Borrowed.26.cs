@@ -36,8 +36,8 @@ public partial class MainForm
         }
         if (StringCompare.a(path, "DVD", false) == 0)
         {
-            // The menu's Play DVD entry ([DVD] EnableDVD): the VIDEO_TS folder of the disc in the drive bi() finds.
-            System.IO.DriveInfo drive = Array.Find(System.IO.DriveInfo.GetDrives(), d => d.DriveType == System.IO.DriveType.CDRom && d.IsReady);
+            // The menu's Play DVD entry ([DVD] EnableDVD): the VIDEO_TS folder of the disc in the drive (DiscDrive, as bi() finds its bookmark).
+            System.IO.DriveInfo drive = DiscDrive();
             path = drive == null ? "" : System.IO.Path.Combine(drive.RootDirectory.FullName, "VIDEO_TS");
         }
         if (StringUtil.af(StringUtil.aj(path), ".dummyvob") > 1)

@@ -174,15 +174,12 @@ public partial class MainForm
     /// </summary>
     private string bi()
     {
-        foreach (DriveInfo drive in DriveInfo.GetDrives())
-        {
-            if (drive.DriveType == DriveType.CDRom && drive.IsReady)
-            {
-                return drive.VolumeLabel + ".bmk";
-            }
-        }
-        return "";
+        DriveInfo drive = DiscDrive();
+        return drive == null ? "" : drive.VolumeLabel + ".bmk";
     }
+
+    /// <summary>The CD/DVD drive with a disc in it (the first such), else null.</summary>
+    private static DriveInfo DiscDrive() => Array.Find(DriveInfo.GetDrives(), drive => drive.DriveType == DriveType.CDRom && drive.IsReady);
 
     /// <summary>
     /// Leaving the emulator lists whose selection music (PlaySelectionMusic) replaced the music: the start's play list
