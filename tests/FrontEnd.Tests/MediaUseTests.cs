@@ -19,14 +19,19 @@ public class MediaUseTests
 		return run;
 	}
 
-	// Multimedia (after MAME, Favorites, Search), Videos (after JukeBox, Karaoke), the video folder (after Browse all);
-	// a folder's caption begins with "[\\] ".
-	private static void OpenVideoFolder(ProgramRun run, int port)
+	// The program started, Multimedia (after MAME, Favorites, Search) opened on its first entry, JukeBox.
+	private static void OpenMultimedia(ProgramRun run, int port)
 	{
 		FeedsRemoteTests.Start(run);
 		foreach (string entry in new[] { "Favorites", "Search", "Multimedia" })
 			FeedsRemoteTests.Press(run, port, "Down", entry);
 		FeedsRemoteTests.Press(run, port, "Return", "JukeBox");
+	}
+
+	// Videos (after JukeBox, Karaoke), the video folder (after Browse all); a folder's caption begins with "[\\] ".
+	private static void OpenVideoFolder(ProgramRun run, int port)
+	{
+		OpenMultimedia(run, port);
 		FeedsRemoteTests.Press(run, port, "Down", "Karaoke");
 		FeedsRemoteTests.Press(run, port, "Down", "Videos");
 		FeedsRemoteTests.Press(run, port, "Return", "[\\] - BROWSE ALL -");
@@ -78,11 +83,8 @@ public class MediaUseTests
 			Directory.CreateDirectory(run.PathOf("BOOKS"));
 			File.WriteAllText(run.PathOf("BOOKS/Guide.pdf"), MediaPagesTests.Pdf());
 			File.WriteAllText(run.PathOf("BOOKS/Manual.pdf"), MediaPagesTests.Pdf());
-			FeedsRemoteTests.Start(run);
-			foreach (string entry in new[] { "Favorites", "Search", "Multimedia" })
-				FeedsRemoteTests.Press(run, port, "Down", entry);
 			// Multimedia's last entry, eBooks; its folder (after Browse all); its second book.
-			FeedsRemoteTests.Press(run, port, "Return", "JukeBox");
+			OpenMultimedia(run, port);
 			FeedsRemoteTests.Press(run, port, "End", "eBooks");
 			FeedsRemoteTests.Press(run, port, "Return", "[\\] - BROWSE ALL -");
 			FeedsRemoteTests.Press(run, port, "Down", "[\\] BOOKS");
