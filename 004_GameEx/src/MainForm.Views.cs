@@ -100,7 +100,8 @@ public partial class MainForm
     /// <summary>The YouTube search (view 2014): the feed of the criteria typed (AppState.rr), as the YouTube page's search (xm).</summary>
     private void xn() => SearchDefault();
 
-    // The album art of view 19 (the jukebox menu's last caption): view 19 is opened from the caption row only.
+    // The album-art thread of view 19 (the jukebox's caption 7, SetList=19): it would download the covers ba queues
+    // (azo) until the scan ends (azp); ba has no source of covers, so nothing is queued and it ends at once.
     private void az()
     {
     }
@@ -127,24 +128,64 @@ public partial class MainForm
     {
     }
 
-    // The radio's menu (view 130), its genres (132) and a genre's stations (133): c() always clears AppState.tx, so the
-    // Radio entry opens the station list (134), and these are reached from the caption row only.
+    /// <summary>The radio's favourite stations (view 130: the radio's caption 3; the Radio entry with AppState.tx, which
+    /// c() clears): the stations of [Radio] whose Enabled_n a station's page set (view 131, Add To Favorites), as the
+    /// station list (rz) makes them, ENTER opening the station's page; with none, the no-stations row.</summary>
     private void hn()
     {
+        rz();
+        int kept = 0;
+        for (int row = 1; row <= AppState.oo; row++)
+            if (GameList.i[row].u > 0 && BoolParser.dgx(AppState.be.a("Radio", "Enabled_" + GameList.i[row].u, "False")))
+                GameList.i[++kept] = GameList.i[row];
+        Array.Clear(GameList.i, kept + 1, StringUtil.bl(GameList.i) - kept);
+        if (kept == 0)
+            GameList.i[++kept].e = Resources.DefaultStrings.NoStationsFound;
+        AppState.oo = kept;
     }
 
+    /// <summary>The radio's genres (view 132, the radio's caption 2; ENTER lists a genre's stations, 133): the sorted
+    /// station genre list FallbackCommands.Categories, each row's e and d a genre. A [Radio] station carries no genre
+    /// (Name_n, Url_n, Enabled_n) and the list's one writer (ParseDataFile) has no caller and names no file, so the
+    /// page shows the no-genres row.</summary>
     private void rx()
     {
+        GameList.a();
+        int index = 0;
+        foreach (string genre in FallbackCommands.Categories ?? new string[0])
+        {
+            GameList.i[++index].e = genre;
+            GameList.i[index].d = genre;
+        }
+        if (index == 0)
+            GameList.i[++index].e = Resources.DefaultStrings.NoGenresFound;
+        AppState.oo = index;
     }
 
+    /// <summary>A genre's stations (view 133, ENTER on a genre): as no [Radio] station carries a genre (rx), no
+    /// station is of the genre given, and the page shows the no-stations row.</summary>
     private void ry(object genre)
     {
+        GameList.a();
+        GameList.i[1].e = Resources.DefaultStrings.NoStationsFound;
+        AppState.oo = 1;
     }
 
-    // The slide show (views 125 and 1205, the pictures pages' first caption; an add-in's image playlist, 4002): reached
-    // from the caption row only, and no add-in is ever loaded.
+    /// <summary>The slide show (views 125 and 1205, the first caption, View Slideshow, of the pictures page 120 and the
+    /// media player's page 121; an add-in's image playlist): the picture viewer over the list's pictures (the .bmp, .gif,
+    /// .jpeg, .jpg and .png files an image playlist keeps, a media server's pictures), from the first (random: any one),
+    /// moving on every [Pictures] SlideDuration seconds until BACK.</summary>
     private void ri(bool random)
     {
+        List<int> pictures = new List<int>();
+        for (int row = 1; row <= AppState.oo && row <= StringUtil.bl(GameList.i); row++)
+            if (StringCompare.a(GameList.i[row].s, "1000", false) != 0 && (GameList.i[row].p == "upnppicture" || Array.IndexOf(new[] { ".bmp", ".gif", ".jpeg", ".jpg", ".png" }, Path.GetExtension(GameList.i[row].d ?? "").ToLowerInvariant()) >= 0))
+                pictures.Add(row);
+        if (pictures.Count > 0)
+        {
+            AppState.oq = pictures[random ? new Random().Next(pictures.Count) : 0];
+            RefreshItems(false, false, "");
+        }
     }
 
     // An emulator's configuration error (view 304, the EmuErr entry): nothing sets an emulator's ErrorText
@@ -153,8 +194,11 @@ public partial class MainForm
     {
     }
 
-    // The jukebox menu's third caption (view 18) and Select Visualization (601): rows of view 17, which is reached
-    // from the caption row only and whose list (od) holds neither.
+    // View 18 (the jukebox menu's "[cp]" row, SetList=18): ENTER on its rows queues them as on the track lists (10,
+    // 14-16), but its caption (cp) has no text in the text table and nothing shows which tracks it holds, so it builds
+    // no list. Select Visualization (601, the "[Select Visualization]" row, SetList=601): ENTER on a row keeps its d as
+    // [Visualize] Current and opens Visualize (600), but the code names no visualisation (the embedded player is asked
+    // for none and nothing reads [Visualize] Current), so it builds no list either. View 17's list (od) holds neither row.
     private void sc()
     {
     }
