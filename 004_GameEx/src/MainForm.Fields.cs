@@ -328,7 +328,7 @@ public partial class MainForm
     private string bdk; // MainForm.5.cs:3745
     /// <summary>What the media-server finder reports to (CreateAsyncFind).</summary>
     private object n => new DeviceFinderCallback(RegisterMediaServer, RefreshView, MarkRefreshPending); // MainForm.11.2.cs:322
-    private ArrayList azo; // MainForm.20.cs:850
+    private ArrayList azo = new ArrayList(); // MainForm.20.cs:850
     private bool azp; // MainForm.20.cs:851
     private bool bho; // MainForm.19.cs:1052
     private string bjb; // MainForm.16.2.cs:229

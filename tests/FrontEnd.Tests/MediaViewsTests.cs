@@ -77,4 +77,18 @@ public class MediaViewsTests
 			run.WaitFor(() => run.Log.Contains("Showing Picture: " + run.PathOf("PICS/b.png")), 20, "the slide show did not move on");
 		}
 	}
+
+	[Fact]
+	public void AlbumArtView19RunsItsScanAndTheListGoesOn()
+	{
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Start(port, ""))
+		{
+			Open(run, port, "SetList=19", "MAME");
+			System.Threading.Thread.Sleep(3000);
+			// The scan's queue (azo) is there to clear: no error ends the view half way, and the start menu is back.
+			Assert.DoesNotContain("Object reference not set", run.Log);
+			Assert.Equal("MAME", ProgramRun.Get(port, "getinfo"));
+		}
+	}
 }
