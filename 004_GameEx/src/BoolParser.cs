@@ -549,8 +549,10 @@ internal partial class BoolParser
 		{
 			if (StringCompare.a(StringUtil.aq(command, 1, 1), "\"", false) == 0 & (StringUtil.ae(2, command, "\"") > 2) & (StringUtil.ae(2, command, "\"") <= StringUtil.ai(command)))
 			{
-				// The quotes only bound the name: Windows' start takes them off, Mono's looks for a file so named.
-				fileName = StringUtil.ba(StringUtil.aq(command, 1, StringUtil.ae(2, command, "\""))).Trim('"');
+				// The quotes only bound the name: Windows' start takes them off, Mono's looks for a file so named. The name
+				// takes this system's separator: Mono runs a program by the name it is given, and by <program>\x.exe it finds
+				// no x.exe.config beside it (its binding redirects unapplied).
+				fileName = StringUtil.ba(StringUtil.aq(command, 1, StringUtil.ae(2, command, "\""))).Trim('"').Replace('\\', Path.DirectorySeparatorChar);
 				if (StringUtil.ae(2, command, "\"") < StringUtil.ai(command))
 				{
 					arguments = StringUtil.ba(StringUtil.ap(command, StringUtil.ae(2, command, "\"") + 1));

@@ -99,7 +99,7 @@ public partial class MainForm
                 using (ShortcutFile link = new ShortcutFile(file))
                 {
                     Array.Resize(ref blk, blk.Length + 1);
-                    blk[blk.Length - 1] = new ShortcutEntry { b = Path.GetFileName(file), e = link.d(), c = link.c() };
+                    blk[blk.Length - 1] = new ShortcutEntry { b = Path.GetFileName(file), e = link.a() == "" ? link.d() : "\"" + link.d() + "\" " + link.a(), c = link.c() };
                 }
             }
             catch (Exception ex)

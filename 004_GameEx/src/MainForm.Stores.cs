@@ -52,10 +52,10 @@ public partial class MainForm
     private string us(string text) => WebUtility.HtmlDecode(text);
 
     /// <summary>The Steam games' media thread (LoadSteamLibrary): snaps, box art and trailers from the store, into
-    /// MEDIA\steam's folders (made where missing: DownloadMedia writes into them).</summary>
+    /// MEDIA\steam's folders (made where missing: DownloadMedia writes into them, the launch a game's configs\&lt;id&gt;.ini).</summary>
     private void up()
     {
-        foreach (string folder in new[] { "snap", "box", "video" })
+        foreach (string folder in new[] { "snap", "box", "video", "configs" })
         {
             fn(AppState.cat + @"\MEDIA\steam\" + folder);
         }

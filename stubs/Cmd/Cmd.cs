@@ -8,7 +8,7 @@ using System.Linq;
 // cmd would: "@echo" prints its text; an empty line, "chcp", "rem", "pause" and a drive letter ("C:", or the first two letters of a
 // Unix path, which the front end writes as the drive) do nothing here, "CD <folder>" changes the
 // folder, any other line is a command line handed to /bin/sh with its Windows separators turned to '/', and cmd waits
-// for it. The exit code is the last command's.
+// for it. The exit code is the last command's. A folder or program is found whatever the case of its names, as on Windows.
 internal static class Cmd
 {
 	private static int Main(string[] args)
@@ -38,6 +38,7 @@ internal static class Cmd
 		if (word == "cd" || word == "cd/d")
 		{
 			string folder = line.Substring(word.Length).Trim().Replace("/d ", "").Trim('"');
+			folder = Found(folder);
 			if (Directory.Exists(folder)) Directory.SetCurrentDirectory(folder);
 			return null;
 		}
@@ -49,6 +50,8 @@ internal static class Cmd
 		string arguments = line.Substring(quoted ? program.Length + 2 : program.Length);
 		if (!program.Contains("/"))
 			program = Directory.GetFiles(".").Select(Path.GetFileName).FirstOrDefault(name => name.Equals(program, StringComparison.OrdinalIgnoreCase)) is string local ? "./" + local : program;
+		else
+			program = Found(program);
 		if (program.EndsWith(".exe", StringComparison.OrdinalIgnoreCase) && File.Exists(program))
 		{
 			string path = Path.GetFullPath(program);
@@ -56,7 +59,7 @@ internal static class Cmd
 			string[] words = arguments.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(word => word.Trim('"')).ToArray();
 			return AppDomain.CreateDomain(Path.GetFileName(path), null, setup).ExecuteAssembly(path, words);
 		}
-		if (program.StartsWith("./"))
+		if (program.Contains("/"))
 			line = "\"" + program + "\"" + arguments;
 		var info = new ProcessStartInfo("/bin/sh", "-c '" + line.Replace("'", "'\\''") + "'") { UseShellExecute = false };
 		using (Process process = Process.Start(info))
@@ -64,5 +67,19 @@ internal static class Cmd
 			process.WaitForExit();
 			return process.ExitCode;
 		}
+	}
+
+	// The path with each name that is not there as written replaced by its folder's entry of that name in another case.
+	private static string Found(string path)
+	{
+		string found = path.StartsWith("/") ? "/" : ".";
+		foreach (string name in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			string next = Path.Combine(found, name);
+			if (!File.Exists(next) && !Directory.Exists(next) && Directory.Exists(found))
+				next = Directory.GetFileSystemEntries(found).FirstOrDefault(entry => Path.GetFileName(entry).Equals(name, StringComparison.OrdinalIgnoreCase)) ?? next;
+			found = next;
+		}
+		return found;
 	}
 }

@@ -15,6 +15,9 @@ public sealed class ProgramRun : IDisposable
 	// Variables of the program's environment (a stand-in's settings), set before Start.
 	public readonly Dictionary<string, string> Variables = new Dictionary<string, string>();
 	private string window;
+	// A store game's launch ends by name every process that appears during its wait (off Windows, any of the machine):
+	// set before Start, the front end runs in a PID namespace of its own, which dies with the run.
+	public bool OwnProcesses;
 
 	public ProgramRun()
 	{
@@ -48,7 +51,7 @@ public sealed class ProgramRun : IDisposable
 	// GameEx.exe started as the README says; returns once its window is up and its main loop has run.
 	public void Start(string arguments = "")
 	{
-		var info = new ProcessStartInfo("mono", "GameEx.exe " + arguments) { WorkingDirectory = Folder, UseShellExecute = false };
+		var info = new ProcessStartInfo(OwnProcesses ? "unshare" : "mono", (OwnProcesses ? "-pf --mount-proc --kill-child mono " : "") + "GameEx.exe " + arguments) { WorkingDirectory = Folder, UseShellExecute = false };
 		info.EnvironmentVariables["MONO_IOMAP"] = "all";
 		info.EnvironmentVariables["MONO_WINFORMS_XIM_STYLE"] = "disabled";
 		foreach (KeyValuePair<string, string> variable in Variables) info.EnvironmentVariables[variable.Key] = variable.Value;

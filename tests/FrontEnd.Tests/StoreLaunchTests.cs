@@ -1,0 +1,94 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+// Store games launched as their user launches them (issue 33), each run in a PID namespace of its own (a store launch's
+// close step ends by name every process that appeared during its wait); ShowLog after a fatal exit; an external
+// application's folder whatever its case.
+public class StoreLaunchTests
+{
+	// ENTER on a Steam game: after the wait the launch records the game in MEDIA\steam\configs\<id>.ini.
+	[Fact]
+	public void SteamLaunchWritesTheGamesConfig()
+	{
+		using (var run = new ProgramRun { OwnProcesses = true })
+		{
+			string served = run.PathOf("served"), steam = run.PathOf("stubs/steam");
+			run.Write(@"served\app\220\index.html", "<html><head><title>Half-Life 2 on Steam</title></head><body><div class=\"apphub_AppName\">Half-Life 2</div></body></html>\n");
+			run.Write(@"served\app\220\someting\index.html", File.ReadAllText(run.PathOf(@"served\app\220\index.html")));
+			int port = ProgramRun.FreePort();
+			using (Process server = Process.Start(new ProcessStartInfo("mono", "OnlineServer.exe \"" + served + "\" " + port) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardOutput = true }))
+			{
+				try
+				{
+					Assert.Equal("listening", server.StandardOutput.ReadLine());
+					run.Variables["HOME"] = run.PathOf("home");
+					run.Write(@"home\.mono\registry\CurrentUser\software\valve\steam\values.xml", "<values>\n<value name=\"SteamPath\" type=\"string\">" + steam + "</value>\n</values>\n");
+					run.Write(@"stubs\steam\steamapps\appmanifest_220.acf", "\"AppState\"\n{\n\t\"appid\"\t\t\"220\"\n\t\"name\"\t\t\"Half-Life 2\"\n\t\"installdir\"\t\t\"HL2\"\n}\n");
+					run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\nShowGameInfoPage=False\n[Online]\nstore.steampowered.com=http://127.0.0.1:" + port + "\n[Emulator_1002]\nEnabled=True\n" +
+						"[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\n");
+					run.Start();
+					run.WaitFor(() => File.Exists(run.PathOf(@"DATA\gameex_[PC] Valve Steam.map")), 30, "the Steam games were not listed");
+					// Emulated Games; Steam Games (after All Games, Highest Rated, Console One); its game.
+					GameListTests.PageKeys(run, "Down", "Return");
+					GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
+					run.Key("Return");
+					run.WaitFor(() => File.Exists(run.PathOf("stubs/steam/steam.log")), 30, "Steam was not asked to launch the game");
+					run.WaitFor(() => File.Exists(run.PathOf(@"MEDIA\steam\configs\220.ini")), 60, "the game's config was not written");
+					Assert.Contains("hasbeenlaunched=true", File.ReadAllText(run.PathOf(@"MEDIA\steam\configs\220.ini")).ToLowerInvariant());
+				}
+				finally
+				{
+					server.Kill();
+				}
+			}
+		}
+	}
+
+	// ENTER on a shortcut of the shortcuts slot (1003) runs its target with the shortcut's arguments.
+	[Fact]
+	public void ShortcutLaunchRunsTheTargetWithItsArguments()
+	{
+		using (var run = new ProgramRun { OwnProcesses = true })
+		{
+			File.WriteAllText(run.PathOf("game.sh"), "#!/bin/sh\necho \"$@\" > \"" + run.PathOf("game-ran.txt") + "\"\n");
+			Process.Start("chmod", "+x \"" + run.PathOf("game.sh") + "\"").WaitForExit();
+			Directory.CreateDirectory(run.PathOf("pc"));
+			ShortcutBuilder shortcut = new ShortcutBuilder(run.PathOf("pc/Quest.lnk"));
+			shortcut.b("Quest");
+			shortcut.a("--level 3");
+			shortcut.d(run.PathOf("game.sh"));
+			shortcut.c(run.Folder);
+			shortcut.djq();
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nShowGameInfoPage=False\n[Emulator_1003]\nTitleText=PC Games\nEnabled=True\nRomPath=" + run.PathOf("pc") + "\nRomFilter=*.lnk\n");
+			run.Start();
+			// Emulated Games; PC Games (after All Games, Highest Rated); its shortcut.
+			GameListTests.Settle(run, null);
+			GameListTests.PageKeys(run, "Down", "Return");
+			GameListTests.PageKeys(run, "Down", "Down", "Return");
+			run.Key("Return");
+			run.WaitFor(() => File.Exists(run.PathOf("game-ran.txt")), 30, "the shortcut's target did not run");
+			Assert.Equal("--level 3", File.ReadAllText(run.PathOf("game-ran.txt")).Trim());
+		}
+	}
+
+	// An external application whose Path_n has capitals runs in that folder (the front end lower-cases the path, and
+	// the batch file's CD finds the folder as Windows does).
+	[Fact]
+	public void ExternalApplicationRunsInItsFolderWhateverTheCase()
+	{
+		using (var run = new ProgramRun())
+		{
+			Directory.CreateDirectory(run.PathOf("Apps/Tool"));
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[ExternalApplications]\nEnabled_1=True\nName_1=Tool\nPath_1=" + run.PathOf("Apps/Tool") + "\nCMD_1=pwd > where.txt\n");
+			run.Start();
+			System.Threading.Thread.Sleep(1500);
+			run.Key("Down", "Down", "Down", "Down", "Return");
+			System.Threading.Thread.Sleep(2500);
+			run.Key("Return");
+			run.WaitFor(() => File.Exists(run.PathOf("where.txt")) || File.Exists(run.PathOf("Apps/Tool/where.txt")), 30, "the application did not run");
+			Assert.True(File.Exists(run.PathOf("Apps/Tool/where.txt")), "the application ran in the program's folder");
+		}
+	}
+}
