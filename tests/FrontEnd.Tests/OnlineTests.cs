@@ -87,6 +87,7 @@ public sealed class OnlineTests : IDisposable
 		// Steam's own files: SteamPath (the client's stand-in's folder) in the registry, a second library in
 		// libraryfolders.vdf, an appmanifest in each.
 		string steam = run.PathOf("stubs/steam"), library = run.PathOf("library");
+		run.OwnProcesses = true;
 		run.Variables["HOME"] = run.PathOf("home");
 		run.Write(@"home\.mono\registry\CurrentUser\software\valve\steam\values.xml", "<values>\n<value name=\"SteamPath\" type=\"string\">" + steam + "</value>\n</values>\n");
 		run.Write(@"stubs\steam\steamapps\libraryfolders.vdf", "\"libraryfolders\"\n{\n\t\"0\"\n\t{\n\t\t\"path\"\t\t\"" + steam + "\"\n\t}\n\t\"1\"\n\t{\n\t\t\"path\"\t\t\"" + library + "\"\n\t}\n}\n");

@@ -73,6 +73,46 @@ public class StoreLaunchTests
 		}
 	}
 
+	// A restart that fails (the theme picker's, with ZiNc's executable gone since the start) ends the front end, which
+	// opens ShowLog on its log.
+	[Fact]
+	public void FatalExitOpensShowLog()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("zinc/zinc.exe", "");
+			run.Write("CONFIG/CustomMenu.ini", "[General]\nEnabled=True\n[ROOT]\nTitle=Main\nITEM_1=4,Themes\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nUsezinc=True\nZiNcPATH=" + run.PathOf("zinc") + "\nZiNcEXE=zinc.exe\n");
+			run.Start();
+			File.Delete(run.PathOf("zinc/zinc.exe"));
+			System.Threading.Thread.Sleep(1500);
+			run.Key("Return");
+			System.Threading.Thread.Sleep(3000);
+			run.Key("Return");
+			try
+			{
+				run.WaitFor(() => Window("GameEx Error") != "", 30, "ShowLog did not open");
+			}
+			finally
+			{
+				// ShowLog outlives the front end: ended here by its id.
+				foreach (Process process in Process.GetProcesses())
+					try { if (File.ReadAllText("/proc/" + process.Id + "/cmdline").Contains("showlog.exe") && File.ReadAllText("/proc/" + process.Id + "/cmdline").Contains(run.Folder)) process.Kill(); }
+					catch (Exception) { }
+			}
+		}
+	}
+
+	private static string Window(string name)
+	{
+		using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --name \"^" + name + "$\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+		{
+			string found = search.StandardOutput.ReadToEnd().Trim();
+			search.WaitForExit();
+			return found;
+		}
+	}
+
 	// An external application whose Path_n has capitals runs in that folder (the front end lower-cases the path, and
 	// the batch file's CD finds the folder as Windows does).
 	[Fact]
