@@ -141,6 +141,9 @@ public partial class MainForm
     /// </summary>
     private void oe(string genre, string artist, string album, string kind)
     {
+        // The Play CD paths leave "-|-CD-|- ()*" on the row the view opens on, and LoadScreen hands that row's album on.
+        if (StringUtil.af(GameList.i[AppState.oq].e ?? "", "-|-CD-|- ()") == 1)
+            genre = GameList.i[AppState.oq].e;
         GameList.a();
         if (StringUtil.af(genre ?? "", "-|-CD-|- ()") == 1)
         {
@@ -280,18 +283,19 @@ public partial class MainForm
     private void rw(object name, object url) => UpdateFavorite(Convert.ToString(name), Convert.ToString(url));
 
     /// <summary>The jukebox's menu (view 17): clear, shuffle and show the queue, play or rip the CD, then the music
-    /// (jm, all of it) and the player's playlists (AppState.iw) to load.</summary>
+    /// (jm, all of it) and the player's playlists (AppState.iw) to load. A row's d is its name, or the CD's mark (RunLoop
+    /// puts the selection back on row 1 when the selected row or row 1 has no d).</summary>
     private void od(string genre, string artist, string album)
     {
         GameList.a();
         int index = 0;
         foreach (string entry in new[] { "[" + AppConfig2.ConfigValues.jn + "]", "[" + AppConfig2.ConfigValues.jo + "]", "[" + AppConfig2.ConfigValues.db + "]", AppConfig2.ConfigValues.PlayCD, AppConfig2.ConfigValues.RipThisCD, AppConfig2.ConfigValues.jm })
-            GameList.i[++index].e = entry;
+            GameList.i[++index].e = GameList.i[index].d = entry;
         GameList.i[4].d = "-|-CD-|-";
         GameList.i[5].d = "-|-CDRIP-|-";
         for (int slot = 1; AppState.iw != null && slot <= StringUtil.bl(AppState.iw) && index < StringUtil.bl(GameList.i); slot++)
             if (StringCompare.a(AppState.iw[slot] ?? "", "", false) != 0)
-                GameList.i[++index].e = AppState.iw[slot];
+                GameList.i[++index].e = GameList.i[index].d = AppState.iw[slot];
         AppState.op = index;
     }
 }
