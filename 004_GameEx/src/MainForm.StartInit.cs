@@ -147,8 +147,11 @@ public partial class MainForm
     /// <summary>The mouse pointer's y on the screen.</summary>
     private int oa() => Cursor.Position.Y;
 
-    /// <summary>RunLoop's pass (after the pads are read and the window's focus and device are checked): nothing is left to it here.</summary>
+    /// <summary>RunLoop's pass (after the pads are read and the window's focus and device are checked): the mouse's left
+    /// button into InputState2.bw (1 while held, or pressed since the last pass), which the caption row's click reads.</summary>
     private void ny()
     {
+        InputState2.bw = mouseHeld || mousePressed ? 1 : 0;
+        mousePressed = false;
     }
 }

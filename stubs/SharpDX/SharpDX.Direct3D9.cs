@@ -169,6 +169,12 @@ namespace SharpDX.Direct3D9
             int height = parameters.BackBufferHeight > 0 ? parameters.BackBufferHeight : Math.Max(size.Height, 1);
             m_backBuffer = new Surface(new Bitmap(width, height, PixelFormat.Format32bppArgb));
             m_renderTarget = m_backBuffer;
+            // A full-screen device takes the screen: its window starts at the screen's origin (the program maps the
+            // mouse pointer's screen position onto the frame so).
+            if (!parameters.Windowed && m_window is Form form)
+            {
+                form.Location = Point.Empty;
+            }
         }
 
         public Surface GetRenderTarget(int index) { return m_renderTarget; }

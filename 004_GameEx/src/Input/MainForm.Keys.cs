@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 
-/// <summary>The window's keys and wheel go to the key decoder; the main loop reads them through qe().</summary>
+/// <summary>The window's keys and wheel go to the key decoder; the main loop reads them through qe(), and the left mouse
+/// button through ny() (InputState2.bw).</summary>
 public partial class MainForm : Form
 {
     /// <summary>Every key pressed in the window, before a focused child control can take it as a dialog key; the idle time
@@ -41,6 +42,24 @@ public partial class MainForm : Form
         KeyDecoder.Wheel(e.Delta);
         base.OnMouseWheel(e);
     }
+
+    /// <summary>The window's left button: held from its press to its release; a press is kept until the pass has read it
+    /// (ny), so a click whose release comes before the next pass still counts.</summary>
+    protected override void OnMouseDown(MouseEventArgs e)
+    {
+        if (e.Button == MouseButtons.Left)
+            mouseHeld = mousePressed = true;
+        base.OnMouseDown(e);
+    }
+
+    protected override void OnMouseUp(MouseEventArgs e)
+    {
+        if (e.Button == MouseButtons.Left)
+            mouseHeld = false;
+        base.OnMouseUp(e);
+    }
+
+    private bool mouseHeld, mousePressed;
 
     /// <summary>The input of this pass: the next command word into InputState2.bf, the held key's into ch.</summary>
     private void qe()

@@ -1,0 +1,114 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+// The caption row's mouse click and the jukebox menu (view 17) as the user reaches them, in a program run (ProgramRun)
+// with the web remote on; the disc is the BASS stand-in's drive (BASS_CD_FOLDER) and its titles come from the CDDB
+// stand-in (stubs/cddb).
+public class CaptionRowTests
+{
+	// The view the remote opens, once its first row is shown.
+	static void Open(ProgramRun run, int port, int view, string firstRow)
+	{
+		ProgramRun.Get(port, "gameexcmd?SetList=" + view);
+		run.WaitFor(() => ProgramRun.Get(port, "getinfo") == firstRow, 20, "view " + view + " did not open: " + ProgramRun.Get(port, "getinfo"));
+		System.Threading.Thread.Sleep(1500);
+	}
+
+	[Fact]
+	public void ClickOnACaptionOfThePageRowShowsItsPage()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = ProgramRun.FreePort();
+			// DisplayImageList gives the start page as pages, their captions in the row at the top.
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nDisplayImageList=1\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
+			FeedsRemoteTests.Start(run);
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "MAME", 20, "the start page did not show");
+			System.Threading.Thread.Sleep(1500);
+			// <Multimedia>, the row's fifth caption; its box reaches down over the page.
+			Process.Start("xdotool", "mousemove 580 300 click 1").WaitForExit();
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Multimedia", 10, "the click did not select the caption's page");
+		}
+	}
+
+	// Two tracks (3 and 4 seconds) in the drive's folder, and their titles under the disc's CDDB id, which the drive
+	// stand-in reckons from the tracks' lengths: 07 (the digit sum of the start seconds 2 and 5), 0007 seconds, 02 tracks.
+	static ProgramRun StartWithDisc(out int port, out Process cddb)
+	{
+		var run = new ProgramRun();
+		for (int track = 1; track <= 2; track++)
+		{
+			var data = new MemoryStream();
+			var writer = new BinaryWriter(data);
+			int length = 16000 * (track + 2);
+			writer.Write(Encoding.ASCII.GetBytes("RIFF"));
+			writer.Write(36 + length);
+			writer.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+			foreach (int value in new[] { 16, 1 | 1 << 16, 8000, 16000, 2 | 16 << 16 }) writer.Write(value);
+			writer.Write(Encoding.ASCII.GetBytes("data"));
+			writer.Write(length);
+			writer.Write(new byte[length]);
+			Directory.CreateDirectory(run.PathOf("cd"));
+			File.WriteAllBytes(run.PathOf("cd/0" + track + ".wav"), data.ToArray());
+		}
+		run.Write("cddb/rock/07000702", "# xmcd\nDISCID=07000702\nDTITLE=Ann Artist / First Album\nTTITLE0=Opening Song\nTTITLE1=Closing Song\n");
+		Directory.CreateDirectory(run.PathOf("music"));
+		int cddbPort = ProgramRun.FreePort();
+		string root = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(root, "FrontEnd.slnx"))) root = Path.GetDirectoryName(root);
+		cddb = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(root, "stubs/cddb/cddb-server.py") + "\" \"" + run.PathOf("cddb") + "\" " + cddbPort) { UseShellExecute = false });
+		port = ProgramRun.FreePort();
+		run.Variables["BASS_CD_FOLDER"] = run.PathOf("cd");
+		run.Variables["BASS_RECORD"] = run.PathOf("bass.txt");
+		run.Variables["CDDB_SERVER"] = "127.0.0.1:" + cddbPort;
+		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMusicPlayList=" + run.PathOf("music") + "\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
+		FeedsRemoteTests.Start(run);
+		return run;
+	}
+
+	[Fact]
+	public void PlayCdOfTheJukeboxMenuListsTheDiscsTitledTracksAndPlaysThem()
+	{
+		ProgramRun run = StartWithDisc(out int port, out Process cddb);
+		using (run)
+		try
+		{
+			Open(run, port, 17, "[Clear Current Playlist]");
+			FeedsRemoteTests.Press(run, port, "Down", "[Shuffle Current Playlist]");
+			FeedsRemoteTests.Press(run, port, "Down", "[View Playlist]");
+			FeedsRemoteTests.Press(run, port, "Down", "Play CD");
+			run.Key("Return");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == " 1 Opening Song", 20, "the disc's tracks are not listed: " + ProgramRun.Get(port, "getinfo"));
+			run.WaitFor(() => File.Exists(run.PathOf("bass.txt")) && File.ReadAllText(run.PathOf("bass.txt")).Contains("play " + run.PathOf("cd/01.wav")), 20, "the disc's first track did not play");
+		}
+		finally
+		{
+			cddb.Kill();
+		}
+	}
+
+	[Fact]
+	public void RipThisCdOfTheJukeboxMenuWritesTheDiscUnderTheMusicFolder()
+	{
+		ProgramRun run = StartWithDisc(out int port, out Process cddb);
+		using (run)
+		try
+		{
+			Open(run, port, 17, "[Clear Current Playlist]");
+			foreach (string row in new[] { "[Shuffle Current Playlist]", "[View Playlist]", "Play CD", "Rip This CD Now" })
+				FeedsRemoteTests.Press(run, port, "Down", row);
+			run.Key("Return");
+			string album = run.PathOf("music/Ann Artist/First Album");
+			run.WaitFor(() => Directory.Exists(album) && Directory.GetFiles(album).Length == 2, 60, "the disc was not ripped");
+			Assert.Equal(new[] { "Closing Song.wma", "Opening Song.wma" }, Directory.GetFiles(album).Select(Path.GetFileName).OrderBy(name => name).ToArray());
+		}
+		finally
+		{
+			cddb.Kill();
+		}
+	}
+}
