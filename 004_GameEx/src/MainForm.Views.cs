@@ -111,7 +111,10 @@ public partial class MainForm
     {
     }
 
-    // Rip DVD (view 1007): opened by a "-RIPDVD-" row, which no page of this code makes (no DVD ripper is named).
+    // Rip DVD (view 1007): LoadScreen hands it the selected row's path (a DVD page's row, view 1005, whose "-RIPDVD-"
+    // option opens it; the remote's SetList=1007 opens it on the row selected). Nothing in the code shows what it does:
+    // no page makes a "-RIPDVD-" row, and no DVD ripper, setting or folder to rip to is named (the text table's
+    // "Rip DVD" is used nowhere), so it does nothing.
     private void bn(object path)
     {
     }
@@ -178,7 +181,10 @@ public partial class MainForm
     {
     }
 
-    // Record (view 45, the video list's first caption or RECORD, which no key gives): reached from the caption row only.
+    // Record (view 45): opened by the command word RECORD on the video list (view 40; no key gives it, the remote's
+    // control=RECORD does) and by the remote's SetList=45. Nothing in the code shows what it records or lists: no
+    // recorder, tuner or TV source is named, no row of view 45 is acted on, and the text table's "Record Video" and "TV"
+    // are used nowhere, so it does nothing.
     private void wu(bool start)
     {
     }
