@@ -19,19 +19,20 @@ public class CaptionRowTests
 	}
 
 	[Fact]
-	public void ClickOnACaptionOfThePageRowShowsItsPage()
+	public void ClickOnACaptionOfTheRowAndEnterOpenItsView()
 	{
 		using (var run = new ProgramRun())
 		{
 			int port = ProgramRun.FreePort();
-			// DisplayImageList gives the start page as pages, their captions in the row at the top.
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nDisplayImageList=1\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nJukeBoxMode=1\nMusicPlayList=" + run.PathOf("music") + "\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
 			FeedsRemoteTests.Start(run);
-			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "MAME", 20, "the start page did not show");
-			System.Threading.Thread.Sleep(1500);
-			// <Multimedia>, the row's fifth caption; its box reaches down over the page.
-			Process.Start("xdotool", "mousemove 580 300 click 1").WaitForExit();
-			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Multimedia", 10, "the click did not select the caption's page");
+			// The jukebox page (empty folder), its row at the top: <Change View> <Back> <Home> <Exit>.
+			Open(run, port, 10, "- NO MEDIA FOUND-");
+			// <Home>: the click selects it and gives the row the focus, ENTER confirms it: the start page.
+			Process.Start("xdotool", "mousemove 340 10 click 1").WaitForExit();
+			System.Threading.Thread.Sleep(1000);
+			run.Key("Return");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "MAME", 10, "the caption's view did not open: " + ProgramRun.Get(port, "getinfo"));
 		}
 	}
 
