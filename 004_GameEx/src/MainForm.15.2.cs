@@ -1793,7 +1793,7 @@ public partial class MainForm : Form
 				AppState.mr = true;
 				Launcher.LaunchInfo emulatorInfo = default(Launcher.LaunchInfo);
 				emulatorInfo.b = EmulatorRegistry.bf[EmulatorRegistry.bl].aj;
-				emulatorInfo.c = GameList.i[AppState.oq].e;
+				emulatorInfo.c = (AppState.te == 1001 ? GameList.q : GameList.i[AppState.oq]).e; // the game page keeps its game in GameList.q (he)
 				emulatorInfo.d = EmulatorRegistry.bf[EmulatorRegistry.bl].ao;
 				emulatorInfo.e = GameList.i[AppState.oq].d;
 				emulatorInfo.f.a = GameList.i[AppState.oq].i;
@@ -2026,7 +2026,7 @@ public partial class MainForm : Form
 		// MAME launch, reached through the OTHERMAME break or when per-item handling matched
 		// nothing. Launcher.cbs is 0 for MAME.
 		launchInfo.b = "MAME";
-		launchInfo.c = GameList.i[AppState.oq].e;
+		launchInfo.c = (AppState.te == 7 || AppState.te == 60 ? GameList.q : GameList.i[AppState.oq]).e; // the game page keeps its game in GameList.q (hd)
 		launchInfo.d = MameOptions.s;
 		launchInfo.e = GameList.i[AppState.oq].d;
 		launchInfo.f.e = itemCommand;

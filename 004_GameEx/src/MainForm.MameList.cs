@@ -77,7 +77,7 @@ public partial class MainForm
 
     /// <summary>
     /// The MAME games of the view into GameList.i: those of the MAME page's entry (AppState.pc: all, originals
-    /// without clones, favourites, CHD, Neo Geo, CPS, horizontal, vertical), of a category (search, view 2), of a
+    /// without clones, favourites, CHD, Neo Geo, CPS, horizontal, vertical, not played, Atari's, lightgun), of a category (search, view 2), of a
     /// players count (subFilter, view 4) or of a manufacturer (filter, view 6); sorted by title. GameList.Games
     /// (the MAME launch's name of the list, RunGame in MainForm.17.cs) is this list.
     /// </summary>
@@ -97,6 +97,11 @@ public partial class MainForm
                 || (kind == "cps" && game.SystemType != 2000 && game.SystemType != 2005)
                 || (kind == "horizontal" && StringCompare.a(game.Orientation, "V", false) == 0)
                 || (kind == "vertical" && StringCompare.a(game.Orientation, "V", false) != 0)
+                || (kind == "notplayed" && DatabaseQuery.dhu(0, game.d) > 0) // data.db3's TimesPlayed
+                || (kind == "atari" && StringUtil.af(StringUtil.aj(game.Manufacturer), "atari") <= 0)
+                || (kind == "gun" && StringUtil.af(StringUtil.aj(game.Controls), "lightgun") <= 0) // -listxml's control types
+                // golden ("Golden ERA of Arcade"): nothing the program holds (machine.ini, data.db3, the list's fields) says
+                // which games are of that era, so the list shows every game.
                 || (search != "" && StringCompare.a(game.p, search, false) != 0)
                 || (subFilter != "" && StringCompare.a(game.t, subFilter, false) != 0)
                 || (filter != "" && StringCompare.a(game.Manufacturer, filter, false) != 0))
@@ -238,6 +243,7 @@ public partial class MainForm
         }
         Add(Resources.DefaultStrings.hf, gameName);
         GameList.q = GameList.i[1];
+        GameList.q.e = game.e; // the page's game, as its readers take it from GameList.q (the launch, the scores' title)
         GameList.Games = GameList.i; // RunGame's list: its play row (1) is the game, for the page's Play and the random game
         Add(DatabaseQuery.a(0, gameName) ? Resources.DefaultStrings.hr : Resources.DefaultStrings.hq, "Fav");
         Add(" ", "");

@@ -112,7 +112,7 @@ internal sealed partial class GameList
         public bool Perfect;
         public string EmulatorTag;
         public int Number;
-        public string CloneOf;
+        public string CloneOf { get => o; set => o = value; } // the parent: o, which the launch and the manuals read
         public string RomOf;
         public bool Cocktail;
         public string ParentName;

@@ -1,0 +1,109 @@
+using System.IO;
+using Xunit;
+
+// The MAME page's entries and its launches as the plug-ins see them, each in a program run (ProgramRun) with MAME's
+// stand-in; the selected row is read through the web remote's getinfo.
+public class MamePageTests
+{
+	// Four games (sorted by title): Alien Arena played, by Taito; Battle Gun a lightgun game; Centipede by Atari; Dig Dug not played.
+	private static int Start(ProgramRun run, string settings)
+	{
+		MameTests.Rom(run, "alien", "description=Alien Arena\nyear=1985\nmanufacturer=Taito\n");
+		MameTests.Rom(run, "bgun", "description=Battle Gun\nyear=1990\nmanufacturer=Sega\ncontrol=lightgun\n");
+		MameTests.Rom(run, "centiped", "description=Centipede\nyear=1980\nmanufacturer=Atari\n");
+		MameTests.Rom(run, "digdug", "description=Dig Dug\nyear=1982\nmanufacturer=Namco\n");
+		MameTests.Rom(run, "superg", "description=Super Galaxians\nyear=1979\nmanufacturer=hack\ncloneof=galaxian\n");
+		FirstUseTests.Rows(run, "INSERT INTO DATA (EmuNumber, RomFile, TimesPlayed) VALUES (0, 'alien', 2), (0, 'bgun', 1), (0, 'centiped', 1), (0, 'superg', 1)");
+		run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+		int port = ProgramRun.FreePort();
+		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS")
+			+ "\n" + settings + "[GameExTender]\nEnabled=True\nport=" + port + "\n");
+		FeedsRemoteTests.Start(run);
+		run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
+		FeedsRemoteTests.Press(run, port, "Return", "All MAME Games");
+		return port;
+	}
+
+	// The MAME page's entry, its list's first game, and back to the page.
+	private static void Entry(ProgramRun run, int port, string entry, string first)
+	{
+		FeedsRemoteTests.Press(run, port, "Down", entry);
+		FeedsRemoteTests.Press(run, port, "Return", first);
+		FeedsRemoteTests.Press(run, port, "Escape", entry);
+	}
+
+	// All MAME Games, and ENTER on its question (Update List?): the list is read from MAME again.
+	private static void AllGames(ProgramRun run, int port)
+	{
+		FeedsRemoteTests.Press(run, port, "Return", "Alien Arena");
+		MameTests.Keys(run, "Return");
+		run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 5"), 20, "the MAME list was not read again");
+		System.Threading.Thread.Sleep(3000);
+	}
+
+	[Fact]
+	public void EntriesListTheGamesTheirCaptionsSay()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = Start(run, "");
+			Entry(run, port, "MAME Not Played", "Dig Dug");
+			Entry(run, port, "Atari Games", "Centipede");
+			Entry(run, port, "Lightgun Games", "Battle Gun");
+		}
+	}
+
+	// 008 announces each launch ("Launching <game>") through the speech stand-in, which hands it to ESPEAK_NG: here a recorder.
+	[Fact]
+	public void LaunchFromAGamesPageTellsThePlugInsTheGame()
+	{
+		using (var run = new ProgramRun())
+		{
+			File.WriteAllText(run.PathOf("speak.sh"), "#!/bin/sh\necho \"$@\" >> \"" + run.PathOf("spoken.txt") + "\"\n");
+			File.WriteAllText(run.PathOf("emu.sh"), "exit 0\n");
+			run.Write("console/Alpha Quest.zip", "");
+			System.Diagnostics.Process.Start("chmod", "+x " + run.PathOf("speak.sh")).WaitForExit();
+			run.Variables["ESPEAK_NG"] = run.PathOf("speak.sh");
+			int port = Start(run, "[PlugIn_1]\nEnabled=True\nname=SpeakGameName.dll\n[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("console")
+				+ "\nRomFilter=*.zip\nCommand=/bin/sh " + run.PathOf("emu.sh") + " [ROM]\n");
+			// All MAME Games, Alien Arena's page, Play This Game.
+			AllGames(run, port);
+			FeedsRemoteTests.Press(run, port, "Return", "Play This Game");
+			System.Threading.Thread.Sleep(3000);
+			run.Key("Return");
+			run.WaitFor(() => File.Exists(run.PathOf("spoken.txt")) && File.ReadAllText(run.PathOf("spoken.txt")).Contains("Launching "), 30, "no launch was announced");
+			Assert.Contains("Launching Alien Arena\n", File.ReadAllText(run.PathOf("spoken.txt")));
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from MAME");
+			// The emulator game page the same way: back to the start menu, Emulated Games, Console One, Alpha Quest's page.
+			FeedsRemoteTests.Press(run, port, "Escape", "MAME");
+			FeedsRemoteTests.Press(run, port, "Down", "Emulated Games");
+			FeedsRemoteTests.Press(run, port, "Return", "All Games");
+			FeedsRemoteTests.Press(run, port, "Down", "Console One");
+			FeedsRemoteTests.Press(run, port, "Return", "Alpha Quest");
+			FeedsRemoteTests.Press(run, port, "Return", "Play This Game");
+			System.Threading.Thread.Sleep(3000);
+			run.Key("Return");
+			run.WaitFor(() => File.ReadAllText(run.PathOf("spoken.txt")).Contains("Launching Alpha"), 30, "the emulator launch was not announced\n" + File.ReadAllText(run.PathOf("spoken.txt")));
+			Assert.DoesNotContain("Launching Play This Game", File.ReadAllText(run.PathOf("spoken.txt")));
+		}
+	}
+
+	// A clone run from its page: 009, with its debug log, is handed the clone's parent.
+	[Fact]
+	public void CloneReachesThePlugInsWithItsParent()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("PlugIns/PlugInUltraStik.ini", "[gameex]\ndebug=true\n");
+			int port = Start(run, "[PlugIn_1]\nEnabled=True\nname=PlugInUltraStik.dll\n");
+			AllGames(run, port);
+			FeedsRemoteTests.Press(run, port, "Down", "Super Galaxians");
+			FeedsRemoteTests.Press(run, port, "Return", "Play This Game");
+			System.Threading.Thread.Sleep(3000);
+			run.Key("Return");
+			string log = run.PathOf("PlugIns/PlugInUltraStik.log");
+			run.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("ROMName:superg"), 30, "the launch did not reach 009");
+			Assert.Contains("EmuName:mame ROMName:superg Parent:galaxian ", File.ReadAllText(log));
+		}
+	}
+}
