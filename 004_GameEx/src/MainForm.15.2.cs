@@ -1793,7 +1793,7 @@ public partial class MainForm : Form
 				AppState.mr = true;
 				Launcher.LaunchInfo emulatorInfo = default(Launcher.LaunchInfo);
 				emulatorInfo.b = EmulatorRegistry.bf[EmulatorRegistry.bl].aj;
-				emulatorInfo.c = (AppState.te == 1001 ? GameList.q : GameList.i[AppState.oq]).e; // the game page keeps its game in GameList.q (he)
+				emulatorInfo.c = GameList.i[AppState.oq].e;
 				emulatorInfo.d = EmulatorRegistry.bf[EmulatorRegistry.bl].ao;
 				emulatorInfo.e = GameList.i[AppState.oq].d;
 				emulatorInfo.f.a = GameList.i[AppState.oq].i;
