@@ -5,7 +5,8 @@ using Xunit;
 // stand-in; the selected row is read through the web remote's getinfo.
 public class MamePageTests
 {
-	// Four games (sorted by title): Alien Arena played, by Taito; Battle Gun a lightgun game; Centipede by Atari; Dig Dug not played.
+	// Five games (sorted by title): Alien Arena played, by Taito; Battle Gun a lightgun game; Centipede by Atari; Dig Dug not
+	// played; Super Galaxians, a clone of galaxian. The MAME page open, its first entry (All MAME Games) selected.
 	private static int Start(ProgramRun run, string settings)
 	{
 		MameTests.Rom(run, "alien", "description=Alien Arena\nyear=1985\nmanufacturer=Taito\n");
