@@ -79,8 +79,7 @@ public partial class MainForm
     /// The MAME games of the view into GameList.i: those of the MAME page's entry (AppState.pc: all, originals
     /// without clones, favourites, CHD, Neo Geo, CPS, horizontal, vertical, not played, Atari's, lightgun), of a
     /// category (search, view 2), of a players count (subFilter, view 4) or of a manufacturer (filter, view 6);
-    /// sorted by title. GameList.Games
-    /// (the MAME launch's name of the list, RunGame in MainForm.17.cs) is this list.
+    /// sorted by title. GameList.Games (the MAME launch's name of the list, RunGame in MainForm.17.cs) is this list.
     /// </summary>
     private void ShowMameGames(string filter, string subFilter, string search)
     {
