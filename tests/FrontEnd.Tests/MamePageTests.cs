@@ -37,7 +37,9 @@ public class MamePageTests
 	private static void AllGames(ProgramRun run, int port)
 	{
 		FeedsRemoteTests.Press(run, port, "Return", "Alien Arena");
-		MameTests.Keys(run, "Return");
+		// ENTER again while the question, fading in, drops it.
+		for (int tries = 0; tries < 5 && !run.Log.Contains("Updating the MAME list"); tries++)
+			MameTests.Keys(run, "Return");
 		run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 5"), 20, "the MAME list was not read again");
 		System.Threading.Thread.Sleep(3000);
 	}
