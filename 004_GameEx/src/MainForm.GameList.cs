@@ -165,11 +165,12 @@ public partial class MainForm
     /// Reads an emulator's list cache (or map file: a line a game, its file, then its title in quotes) into
     /// GameList.i from slot 1, each entry of the emulator (u, ac), its file (p), its name (d, the file without its
     /// extension; r too, the name LaunchGame looks for as an archive and records the play under) and title (e); a search text keeps the titles that hold it. AppState.oo is the count. Returns the
-    /// rows (from 1; [row, 0] the name, [row, 1] the title), as the artwork scan reads them.
+    /// rows (from 1; [row, 0] the name, [row, 1] the title; an empty row ends them), as the artwork scan reads them: its
+    /// read (arg8) leaves GameList.i and AppState.oo, the list on screen, as they are.
     /// </summary>
     private string[,] ho(string mapFile, int emulatorId, string primaryFilter, string secondaryFilter, string searchFilter, string secondaryOverride, int start, bool arg7, bool arg8, bool keepSelection, ref bool refreshed, bool arg11, bool arg12, bool arg13, bool arg14, bool arg15)
     {
-        GameList.a();
+        GameList.GameEntry[] entries = new GameList.GameEntry[GameList.ClearedLength + 1];
         int count = 0;
         if (FileHelper.dhm(mapFile))
         {
@@ -186,24 +187,28 @@ public partial class MainForm
                     continue;
                 }
                 count++;
-                if (count > StringUtil.bl(GameList.i))
+                if (count > StringUtil.bl(entries))
                 {
-                    GameList.i = (GameList.GameEntry[])ArrayHelper.a(GameList.i, new GameList.GameEntry[count + 100 + 1]);
+                    entries = (GameList.GameEntry[])ArrayHelper.a(entries, new GameList.GameEntry[count + 100 + 1]);
                 }
-                GameList.i[count].p = line.Substring(0, quote);
-                GameList.i[count].d = Path.GetFileNameWithoutExtension(GameList.i[count].p);
-                GameList.i[count].r = GameList.i[count].d;
-                GameList.i[count].e = title;
-                GameList.i[count].u = emulatorId;
-                GameList.i[count].ac = emulatorId;
+                entries[count].p = line.Substring(0, quote);
+                entries[count].d = Path.GetFileNameWithoutExtension(entries[count].p);
+                entries[count].r = entries[count].d;
+                entries[count].e = title;
+                entries[count].u = emulatorId;
+                entries[count].ac = emulatorId;
             }
         }
-        AppState.oo = count;
-        string[,] rows = new string[count + 1, 2];
+        if (!arg8)
+        {
+            GameList.i = entries;
+            AppState.oo = count;
+        }
+        string[,] rows = new string[count + 2, 2];
         for (int row = 1; row <= count; row++)
         {
-            rows[row, 0] = GameList.i[row].d;
-            rows[row, 1] = GameList.i[row].e;
+            rows[row, 0] = entries[row].d;
+            rows[row, 1] = entries[row].e;
         }
         refreshed = true;
         return rows;
