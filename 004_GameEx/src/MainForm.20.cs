@@ -1569,7 +1569,8 @@ public partial class MainForm : System.Windows.Forms.Form
 					break;
 				}
 
-				global::AppState.py = 1;
+				// Back from the results the page keeps the focus it was left with (py 2): py 1 gave it to the caption
+				// row, where the loop hands no key to the search (sm) and ENTER confirms a caption.
 				break;
 			}
 

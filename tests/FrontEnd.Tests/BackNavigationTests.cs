@@ -78,6 +78,8 @@ public class BackNavigationTests
 			// BACK: the Search page with LA; LEFT takes the A off, Z is typed, ENTER searches for LZ.
 			Press(run, "Escape", "", "Left", "", "z", "", "Return", "");
 			run.WaitFor(() => File.Exists(run.PathOf("DATA/Search_Games_Cache_LZ _.searchcache")), 30, "the Search page took no key after BACK");
+			// BACK twice: the start menu, its keys moving the selection from Search.
+			Press(run, "Escape", "", "Escape", "", "Down", "Multimedia");
 		}
 	}
 
@@ -94,7 +96,8 @@ public class BackNavigationTests
 			run.WaitFor(() => { Press(run, "Down", ""); return ProgramRun.Get(Port, "getinfo") == "Nintendo"; }, 20, "no Nintendo");
 			Press(run, "Return", "Metroid");
 			Thread.Sleep(2000);
-			Press(run, "Down", "Super Mario Bros", "Return", "", "Escape", "Super Mario Bros", "Down", "Zelda", "Return", "", "Escape", "Zelda");
+			// ENTER opens the game's page, BACK returns to the list on the game: DOWN goes on to the next.
+			Press(run, "Down", "Super Mario Bros", "Return", "Play This Game", "Escape", "", "Down", "Zelda", "Return", "Play This Game", "Escape", "", "Up", "Super Mario Bros");
 		}
 	}
 }
