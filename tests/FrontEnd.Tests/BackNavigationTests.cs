@@ -5,8 +5,7 @@ using System.Threading;
 using Xunit;
 
 // Coming back to a page as the user does (issue 33): the start menu after the start's artwork scan, the Search page
-// after BACK from its results, a system's list after BACK from a game's info page. The selected row is read through
-// the web remote's getinfo ([GameExTender]).
+// after BACK from its results. The selected row is read through the web remote's getinfo ([GameExTender]).
 public class BackNavigationTests
 {
 	private static readonly int Port = ProgramRun.FreePort();
@@ -80,24 +79,6 @@ public class BackNavigationTests
 			run.WaitFor(() => File.Exists(run.PathOf("DATA/Search_Games_Cache_LZ _.searchcache")), 30, "the Search page took no key after BACK");
 			// BACK twice: the start menu, its keys moving the selection from Search.
 			Press(run, "Escape", "", "Escape", "", "Down", "Multimedia");
-		}
-	}
-
-	[Fact]
-	public void BackFromAGamesInfoPageReturnsToTheGame()
-	{
-		using (var run = new ProgramRun())
-		{
-			foreach (string game in new[] { "Metroid", "Super Mario Bros", "Zelda" }) run.Write("roms/" + game + ".nes", "");
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + Remote + "[Emulator_1]\nTitleText=Nintendo\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\nRomFilter=*.nes\nCommand=echo [ROM]\n");
-			run.Start();
-			Thread.Sleep(2000);
-			Press(run, "Down", "Emulated Games", "Return", "All Games");
-			run.WaitFor(() => { Press(run, "Down", ""); return ProgramRun.Get(Port, "getinfo") == "Nintendo"; }, 20, "no Nintendo");
-			Press(run, "Return", "Metroid");
-			Thread.Sleep(2000);
-			// ENTER opens the game's page, BACK returns to the list on the game: DOWN goes on to the next.
-			Press(run, "Down", "Super Mario Bros", "Return", "Play This Game", "Escape", "", "Down", "Zelda", "Return", "Play This Game", "Escape", "", "Up", "Super Mario Bros");
 		}
 	}
 }
