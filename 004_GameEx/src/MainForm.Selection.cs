@@ -214,7 +214,8 @@ public partial class MainForm
     {
     }
 
-    // View 25's "yes" row (RECORDX in an emulator list): its page is cz's ("load a view"), whose rows nothing here shows.
+    // View 25's "yes" row (Create Snaps' question, cz): the making of the snaps (each game launched, its screen kept in
+    // the snap path, ESCAPE held to stop) is not in this code.
     private void Keys7p()
     {
     }

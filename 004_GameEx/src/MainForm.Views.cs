@@ -116,13 +116,16 @@ public partial class MainForm
     {
     }
 
-    // The control panel page (view 50): opened by a game page's "cp" row, which neither game page makes.
+    // The control panel page (view 50; a MAME game page's "cp" row, which neither game page makes, and SetList=50): the
+    // page is RunLoop's picture of the game's controls (bp, each pass of view 50), which the code doesn't hold; the
+    // controls.ini it would read ([General] cppath) gives the code only a game's gamename and P1Controls, so no rows.
     private void bq()
     {
     }
 
-    // Start Screen Saver (view 341, the menu's ScreenSaver entry): the screen saver it starts is not in this code (no
-    // screen, timer or program of it is shown; attract mode is timer e's), so the page returns to the list.
+    // Start Screen Saver (view 341: the start menu's StartScreenSaver row, [General] EnableStartScreenSaver, and SetList=341):
+    // the screen saver it starts is not in this code (no screen, timer or program of it is shown; attract mode is timer
+    // e's), so the page returns to the list.
     private void an(bool start)
     {
     }
@@ -147,11 +150,10 @@ public partial class MainForm
     {
     }
 
-    // An emulator's configuration error (view 304, the EmuErr entry): nothing sets an emulator's ErrorText
-    // (ShowEmulatorError has no caller), so no EmuErr entry is made.
-    private void ox(int emulator)
-    {
-    }
+    /// <summary>An emulator's configuration error (view 304: the start menu's EmuErr row of a system whose ErrorText is
+    /// set, and SetList=304 for the current one): its ErrorText as text rows (build B's BuildDescriptionLines). Nothing
+    /// sets an ErrorText (ShowEmulatorError has no caller), so no EmuErr row is made and the page holds one blank row.</summary>
+    private void ox(int emulator) => BuildDescriptionLines(emulator);
 
     // The jukebox menu's third caption (view 18) and Select Visualization (601): rows of view 17, which is reached
     // from the caption row only and whose list (od) holds neither.
@@ -163,19 +165,90 @@ public partial class MainForm
     {
     }
 
-    // The emulator lists' captions: the view of caption "<>" (229), Create Snaps (25; also RECORDX, which no key
-    // gives) and the genre, year, manufacturer and players lists (221-227, 2221-2227) after their sort (jf): reached
-    // from the caption row only.
+    /// <summary>
+    /// View 229 (an emulator list's caption "&lt;" + bo + "&gt;", bo having no text in the table, and SetList=229): the system's
+    /// own text beside its logo (the art of view 229 is the system's StartPageLogo, its rows text rows), which is the
+    /// Biography of its database (its Configuration or SystemInfo table, kept in DATA\EMU_n.dbcacheini; EmulatorRegistry
+    /// bf[].s, "NONE" with none), wrapped into rows as the game page's description; with none, the no-games row.
+    /// </summary>
     private void ig(int emulator)
     {
+        string biography = EmulatorRegistry.bf[emulator].s ?? "";
+        GameList.a();
+        int row = 0;
+        foreach (string part in HasText(biography) && biography != "NONE" ? StringUtil.ax(biography, "[-LF-]") : new string[0])
+        {
+            WrapTextIntoLines(AppState.td, 10, part + " ", -1);
+            foreach (object line in AppState.ko)
+            {
+                GameList.i[++row].e = line + " ";
+                GameList.i[row].d = "||TEXT||";
+            }
+        }
+        if (row == 0)
+        {
+            GameList.i[++row].e = Resources.DefaultStrings.hs;
+        }
+        AppState.oo = row;
     }
 
+    /// <summary>
+    /// Create Snaps (view 25: an emulator list's caption &lt;Create Snaps&gt;, RECORDX on an emulator's list, SetList=25): the
+    /// text table's CreateSnaps lines for the current system ([EMULATOR] its title, [MINUTES] the shown list's games at
+    /// 20 seconds each) as text rows, then CreateSnaps8's question, the "yes" row ENTER confirms (Keys7p); with no
+    /// existing SnapPath, CannotCreateSnaps1 and 2 instead.
+    /// </summary>
     private void cz()
     {
+        string title = EmulatorRegistry.bf[EmulatorRegistry.bl].aj ?? "";
+        string snapPath = EmulatorRegistry.bf[EmulatorRegistry.bl].aw ?? "";
+        bool canSnap = HasText(snapPath) && FileUtil.t(ref snapPath);
+        string minutes = Math.Ceiling(AppState.oo * 20 / 60d).ToString();
+        string[] parts = canSnap
+            ? new[] { Resources.DefaultStrings.CreateSnaps1.Replace("[EMULATOR]", title), Resources.DefaultStrings.CreateSnaps2, Resources.DefaultStrings.CreateSnaps3, Resources.DefaultStrings.CreateSnaps4.Replace("[MINUTES]", minutes), Resources.DefaultStrings.CreateSnaps7 }
+            : new[] { Resources.DefaultStrings.CannotCreateSnaps1, Resources.DefaultStrings.CannotCreateSnaps2.Replace("[EMULATOR]", title) };
+        GameList.a();
+        int row = 0;
+        foreach (string part in parts)
+        {
+            WrapTextIntoLines(AppState.td, 10, part + " ", -1);
+            foreach (object line in AppState.ko)
+            {
+                GameList.i[++row].e = line + " ";
+                GameList.i[row].d = "||TEXT||";
+            }
+        }
+        if (canSnap)
+        {
+            GameList.i[++row].e = Resources.DefaultStrings.CreateSnaps8;
+            GameList.i[row].d = "yes";
+        }
+        AppState.oo = row;
     }
 
+    /// <summary>
+    /// The emulator lists' genre, publisher, developer, year and players lists (views 221-227 and all systems' 2221-2227)
+    /// after LoadScreen joins each listed system's values (and, for 2225, MAME's years): as MAME's views 1, 3 and 5, one
+    /// row a value (the first row that has it), sorted, so systems sharing a value list it once.
+    /// </summary>
     private void jf()
     {
+        int last = 0;
+        while (last < StringUtil.bl(GameList.i) && HasText(GameList.i[last + 1].e))
+        {
+            last++;
+        }
+        SortedDictionary<string, GameList.GameEntry> values = new SortedDictionary<string, GameList.GameEntry>(StringComparer.OrdinalIgnoreCase);
+        for (int row = 1; row <= last; row++)
+        {
+            if (!values.ContainsKey(GameList.i[row].e))
+            {
+                values.Add(GameList.i[row].e, GameList.i[row]);
+            }
+        }
+        values.Values.CopyTo(GameList.i, 1);
+        Array.Clear(GameList.i, values.Count + 1, last - values.Count);
+        AppState.oo = values.Count;
     }
 
     // Record (view 45, the video list's first caption or RECORD, which no key gives): reached from the caption row only.
