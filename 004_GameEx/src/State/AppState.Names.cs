@@ -20,6 +20,9 @@ internal sealed partial class AppState
     public static string AppPath { get => car; set => car = value; }
     public static string AppFolder { get => car; set => car = value; }
     public static int op { get => oo; set => oo = value; }
+    /// <summary>Build B's name of py, the focus (1 the caption row, 2 the list): HandleSelection's gate (pz 1) is RunLoop's (py 1),
+    /// and ProcessNavigation's confirm gives the list the focus (pz 2), which the grid's keys (HandleNavigationKeys2) need.</summary>
+    public static int pz { get => py; set => py = value; }
     public static ref int dr => ref dq; // ref-returning: build B passes it by ref (HandleHelper.bb(ref AppState.dr))
     public static bool lw { get => lv; set => lv = value; }
     /// <summary>The program's LOG\ folder, with a trailing separator.</summary>

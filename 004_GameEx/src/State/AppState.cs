@@ -107,7 +107,6 @@ internal sealed partial class AppState
     public static int ai;
     public static string re;
     public static double ok;
-    public static int pz;
     public static string qu;
     public static double of;
     public static bool sh;

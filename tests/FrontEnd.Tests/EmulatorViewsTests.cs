@@ -1,0 +1,137 @@
+using System.Collections.Generic;
+using Xunit;
+
+// The emulator lists' own views (issue 34), reached as the web remote reaches them (SetList=N, control=RECORDX): two
+// systems whose games are described by their databases (DATA\emulators\<name>.db3: GameData, and the Biography of
+// Configuration), and the grid view of a list ([General] DisplayImageList).
+public class EmulatorViewsTests
+{
+	private static int Setup(ProgramRun run, string general = "")
+	{
+		var systems = new[]
+		{
+			new { Name = "one", Games = new[] { "Alpha Quest|Shooter|Acme", "Beta Racer|Racing|Zeta", "Delta|Racing|Zeta" }, Biography = "System One is a console.\nIt has two games." },
+			new { Name = "two", Games = new[] { "Gamma Force|Shooter|Acme" }, Biography = "" },
+		};
+		string ini = "[General]\nSkipIntro=True\n" + general + "[GameExTender]\nEnabled=True\nport={0}\n";
+		int slot = 0;
+		foreach (var system in systems)
+		{
+			slot++;
+			System.IO.Directory.CreateDirectory(run.PathOf("DATA/emulators"));
+			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/emulators/" + system.Name + ".db3")))
+			{
+				db.Open();
+				var command = db.CreateCommand();
+				command.CommandText = "CREATE TABLE GameData (Name TEXT, goodname TEXT, category TEXT, developer TEXT, publisher TEXT, NumPlayers TEXT, description TEXT, date TEXT);"
+					+ "CREATE TABLE Configuration (setting TEXT, value TEXT); INSERT INTO Configuration VALUES ('Biography', '" + system.Biography + "');";
+				foreach (string game in system.Games)
+				{
+					string[] fields = game.Split('|');
+					run.Write("roms" + slot + "/" + fields[0] + ".zip", "");
+					command.CommandText += "INSERT INTO GameData VALUES ('" + fields[0] + "', '" + fields[0] + "', '" + fields[1] + "', '', '" + fields[2] + "', '2', '', '1990-01-01');";
+				}
+				command.ExecuteNonQuery();
+			}
+			ini += "[Emulator_" + slot + "]\nTitleText=Console " + (slot == 1 ? "One" : "Two") + "\nEnabled=True\nRomPath=" + run.PathOf("roms" + slot)
+				+ "\nRomFilter=*.zip\nDatabase=" + system.Name + "\nSnapPath=" + run.PathOf("DATA") + "\nCommand=echo [ROM]\n";
+		}
+		int port = ProgramRun.FreePort();
+		run.Write("CONFIG/GameEx.ini", ini.Replace("{0}", port.ToString()));
+		FeedsRemoteTests.Start(run);
+		return port;
+	}
+
+	// The rows a view shows, read with the remote's getinfo as its DOWN moves the selection: the command sent again while
+	// the view's first row is not shown (a list still loading drops it), then the view's fade let pass.
+	private static List<string> Rows(ProgramRun run, int port, string command, string first, int count)
+	{
+		run.WaitFor(() =>
+		{
+			ProgramRun.Get(port, "gameexcmd?" + command);
+			System.Threading.Thread.Sleep(1500);
+			return ProgramRun.Get(port, "getinfo").Trim() == first;
+		}, 30, command + " did not show " + first + ": " + ProgramRun.Get(port, "getinfo"));
+		System.Threading.Thread.Sleep(2000);
+		var rows = new List<string> { ProgramRun.Get(port, "getinfo").Trim() };
+		while (rows.Count < count)
+		{
+			ProgramRun.Get(port, "gameexcmd?control=DOWN");
+			System.Threading.Thread.Sleep(700);
+			rows.Add(ProgramRun.Get(port, "getinfo").Trim());
+		}
+		return rows;
+	}
+
+	// The first system's games (the emulators entry, then the system after All Games and Highest Rated).
+	private static void OpenFirstSystem(ProgramRun run, int port)
+	{
+		FeedsRemoteTests.Press(run, port, "Down", "Emulated Games");
+		FeedsRemoteTests.Press(run, port, "Return", "All Games");
+		FeedsRemoteTests.Press(run, port, "Down", "Highest Rated");
+		FeedsRemoteTests.Press(run, port, "Down", "Console One");
+		FeedsRemoteTests.Press(run, port, "Return", "Alpha Quest");
+	}
+
+	[Fact]
+	public void AllSystemsPublishersListEachValueOnceSorted()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = Setup(run);
+			// Each system's values are read as its list loads: the second system's list, then the first's.
+			FeedsRemoteTests.Press(run, port, "Down", "Emulated Games");
+			FeedsRemoteTests.Press(run, port, "Return", "All Games");
+			FeedsRemoteTests.Press(run, port, "Down", "Highest Rated");
+			FeedsRemoteTests.Press(run, port, "Down", "Console One");
+			FeedsRemoteTests.Press(run, port, "Down", "Console Two");
+			FeedsRemoteTests.Press(run, port, "Return", "Gamma Force");
+			FeedsRemoteTests.Press(run, port, "Escape", "Console Two");
+			FeedsRemoteTests.Press(run, port, "Up", "Console One");
+			FeedsRemoteTests.Press(run, port, "Return", "Alpha Quest");
+			// View 2223: both systems' publishers; Acme, which both have, once.
+			Assert.Equal(new[] { "Acme", "Zeta", "Zeta" }, Rows(run, port, "SetList=2223", "Acme", 3));
+		}
+	}
+
+	[Fact]
+	public void SystemPageShowsItsDatabasesBiographyAndTheErrorPageItsErrorText()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = Setup(run);
+			OpenFirstSystem(run, port);
+			Assert.Equal(new[] { "System One is a console.", "It has two games." }, Rows(run, port, "SetList=229", "System One is a console.", 2));
+			// EmuErr (304): the system's error text, which it hasn't: one blank row in place of the list.
+			Assert.Equal(new[] { "" }, Rows(run, port, "SetList=304", "", 1));
+		}
+	}
+
+	[Fact]
+	public void RecordxOnASystemsListAsksToCreateItsSnaps()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = Setup(run);
+			OpenFirstSystem(run, port);
+			List<string> rows = Rows(run, port, "control=RECORDX", "You are about to create snap shots or videos for", 16);
+			Assert.Equal("every game in the Console One Games List.", rows[1]);
+			Assert.Contains("1 Minutes to complete this process if you use a 20", rows);
+			Assert.Equal("Do you want to proceed?", rows[15]);
+		}
+	}
+
+	[Fact]
+	public void LeftAndRightMoveAlongTheGridsTiles()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = Setup(run, "DisplayImageList=True\n");
+			ProgramRun.Get(port, "gameexcmd?SetList=2220");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Alpha Quest", 20, "the games are not shown");
+			FeedsRemoteTests.Press(run, port, "Right", "Beta Racer");
+			FeedsRemoteTests.Press(run, port, "Right", "Delta");
+			FeedsRemoteTests.Press(run, port, "Left", "Beta Racer");
+		}
+	}
+}
