@@ -150,8 +150,8 @@ public partial class MainForm
     {
     }
 
-    /// <summary>An emulator's configuration error (view 304: the start menu's EmuErr row of a system whose ErrorText is
-    /// set, and SetList=304 for the current one): its ErrorText as text rows (build B's BuildDescriptionLines). Nothing
+    /// <summary>An emulator's configuration error (view 304: the systems list's EmuErr row of a system whose ErrorText
+    /// is set, and SetList=304 for the current one): its ErrorText as text rows (build B's BuildDescriptionLines). Nothing
     /// sets an ErrorText (ShowEmulatorError has no caller), so no EmuErr row is made and the page holds one blank row.</summary>
     private void ox(int emulator) => BuildDescriptionLines(emulator);
 
@@ -227,7 +227,7 @@ public partial class MainForm
     }
 
     /// <summary>
-    /// The emulator lists' genre, publisher, developer, year and players lists (views 221-227 and all systems' 2221-2227)
+    /// The emulator lists' genre (with the players counts), publisher, year and developer lists (views 221-227, all systems' 2221-2227)
     /// after LoadScreen joins each listed system's values (and, for 2225, MAME's years): as MAME's views 1, 3 and 5, one
     /// row a value (the first row that has it), sorted, so systems sharing a value list it once.
     /// </summary>

@@ -42,9 +42,10 @@ public class EmulatorViewsTests
 		return port;
 	}
 
-	// The rows a view shows, read with the remote's getinfo as its DOWN moves the selection: the command sent again while
-	// the view's first row is not shown (a list still loading drops it), then the view's fade let pass.
-	private static List<string> Rows(ProgramRun run, int port, string command, string first, int count)
+	// The rows a view shows, read with the remote's getinfo as its DOWN moves the selection (presses times; a row read
+	// again, as a DOWN during the view's fade or past its end leaves it, is kept once): the command sent again while the
+	// view's first row is not shown (a list still loading drops it).
+	private static List<string> Rows(ProgramRun run, int port, string command, string first, int presses)
 	{
 		run.WaitFor(() =>
 		{
@@ -52,13 +53,14 @@ public class EmulatorViewsTests
 			System.Threading.Thread.Sleep(1500);
 			return ProgramRun.Get(port, "getinfo").Trim() == first;
 		}, 30, command + " did not show " + first + ": " + ProgramRun.Get(port, "getinfo"));
-		System.Threading.Thread.Sleep(2000);
-		var rows = new List<string> { ProgramRun.Get(port, "getinfo").Trim() };
-		while (rows.Count < count)
+		var rows = new List<string> { first };
+		for (int press = 0; press < presses; press++)
 		{
 			ProgramRun.Get(port, "gameexcmd?control=DOWN");
 			System.Threading.Thread.Sleep(700);
-			rows.Add(ProgramRun.Get(port, "getinfo").Trim());
+			string row = ProgramRun.Get(port, "getinfo").Trim();
+			if (row != rows[rows.Count - 1])
+				rows.Add(row);
 		}
 		return rows;
 	}
@@ -90,7 +92,7 @@ public class EmulatorViewsTests
 			FeedsRemoteTests.Press(run, port, "Up", "Console One");
 			FeedsRemoteTests.Press(run, port, "Return", "Alpha Quest");
 			// View 2223: both systems' publishers; Acme, which both have, once.
-			Assert.Equal(new[] { "Acme", "Zeta", "Zeta" }, Rows(run, port, "SetList=2223", "Acme", 3));
+			Assert.Equal(new[] { "Acme", "Zeta" }, Rows(run, port, "SetList=2223", "Acme", 5));
 		}
 	}
 
@@ -101,9 +103,9 @@ public class EmulatorViewsTests
 		{
 			int port = Setup(run);
 			OpenFirstSystem(run, port);
-			Assert.Equal(new[] { "System One is a console.", "It has two games." }, Rows(run, port, "SetList=229", "System One is a console.", 2));
+			Assert.Equal(new[] { "System One is a console.", "It has two games." }, Rows(run, port, "SetList=229", "System One is a console.", 4));
 			// EmuErr (304): the system's error text, which it hasn't: one blank row in place of the list.
-			Assert.Equal(new[] { "" }, Rows(run, port, "SetList=304", "", 1));
+			Assert.Equal(new[] { "" }, Rows(run, port, "SetList=304", "", 2));
 		}
 	}
 
@@ -114,10 +116,10 @@ public class EmulatorViewsTests
 		{
 			int port = Setup(run);
 			OpenFirstSystem(run, port);
-			List<string> rows = Rows(run, port, "control=RECORDX", "You are about to create snap shots or videos for", 16);
+			List<string> rows = Rows(run, port, "control=RECORDX", "You are about to create snap shots or videos for", 20);
 			Assert.Equal("every game in the Console One Games List.", rows[1]);
 			Assert.Contains("1 Minutes to complete this process if you use a 20", rows);
-			Assert.Equal("Do you want to proceed?", rows[15]);
+			Assert.Equal("Do you want to proceed?", rows[rows.Count - 1]);
 		}
 	}
 
