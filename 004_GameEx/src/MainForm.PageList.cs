@@ -5,7 +5,7 @@ public partial class MainForm
     /// Acts on the entry the caller has just put at GameList.i[AppState.oq] (its command p, mr set): the launch
     /// list's start and list change (MainForm.cs, RunLoop) and the page list's sub-list (BuildPageList, ISLIST). It is
     /// HandleSelection forced past its key gate, as qf() is HandleSelection unforced; the caller has just given the
-    /// list the focus (py 2), which HandleSelection reads under build B's name pz, as RunLoop hands it on each pass.
+    /// list the focus (py 2), which HandleSelection reads under build B's name pz.
     /// </summary>
     private void qg(bool forceSelect)
     {
