@@ -114,10 +114,11 @@ public partial class MainForm
     /// <summary>
     /// The installed Uplay games (ImportUplayGames' uplayGames): the launcher's Installs records (HKLM\SOFTWARE\Ubisoft\
     /// Launcher\Installs\&lt;id&gt;, InstallDir), named after their folders and launched through the client's uplay://
-    /// address as the launch starts Steam's and Epic's; false when there are none.
+    /// address as the launch starts Steam's and Epic's (MEDIA\Uplay\configs made, where the launch records a game); false when there are none.
     /// </summary>
     private bool LoadUplayGames()
     {
+        fn(AppState.cat + @"\MEDIA\Uplay\configs");
         var games = new System.Collections.ArrayList();
         foreach (Microsoft.Win32.RegistryKey record in StoreRecords(@"SOFTWARE\Ubisoft\Launcher\Installs"))
         {

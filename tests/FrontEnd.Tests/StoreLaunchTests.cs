@@ -46,6 +46,27 @@ public class StoreLaunchTests
 		}
 	}
 
+	// ENTER on a Uplay game: the launch records the game in MEDIA\Uplay\configs\<its name>.ini.
+	[Fact]
+	public void UplayLaunchWritesTheGamesConfig()
+	{
+		using (var run = new ProgramRun { OwnProcesses = true })
+		{
+			run.Variables["MONO_REGISTRY_PATH"] = run.PathOf("registry");
+			run.Write(@"registry\LocalMachine\software\ubisoft\launcher\installs\635\values.xml", "<values>\n<value name=\"InstallDir\" type=\"string\">" + run.PathOf("Far Cry 3") + "</value>\n</values>\n");
+			run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\nShowGameInfoPage=False\n[Emulator_1004]\nTitleText=Uplay\nEnabled=True\n" +
+				"[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\n");
+			run.Start();
+			run.WaitFor(() => File.Exists(run.PathOf(@"DATA\gameex_[PC] Uplay.map")), 30, "the Uplay games were not listed");
+			// Emulated Games; Uplay (after All Games, Highest Rated, Console One); its game.
+			GameListTests.PageKeys(run, "Down", "Return");
+			GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
+			run.Key("Return");
+			run.WaitFor(() => File.Exists(run.PathOf(@"MEDIA\Uplay\configs\Far Cry 3.ini")), 60, "the game's config was not written");
+			Assert.Contains("hasbeenlaunched=true", File.ReadAllText(run.PathOf(@"MEDIA\Uplay\configs\Far Cry 3.ini")).ToLowerInvariant());
+		}
+	}
+
 	// ENTER on a shortcut of the shortcuts slot (1003) runs its target with the shortcut's arguments.
 	[Fact]
 	public void ShortcutLaunchRunsTheTargetWithItsArguments()
