@@ -29,7 +29,9 @@ public class MediaPagesTests
 	private static void OpenMultimedia(ProgramRun run)
 	{
 		run.Start();
-		Thread.Sleep(5000);
+		// The start page's list is loaded a few seconds after the main loop (later on a busy machine): keys before it are lost.
+		run.WaitFor(() => run.Log.Contains("Attempting to load game list"), 30, "the start list was not loaded");
+		Thread.Sleep(1500);
 		Keys(run, "Down", "Down", "Down", "Return");
 	}
 
