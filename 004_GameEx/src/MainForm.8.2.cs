@@ -1213,7 +1213,7 @@ public partial class MainForm : Form
 			lo();
 
 			dxRun.b = "MAME";
-			dxRun.c = GameList.i[AppState.oq].e;
+			dxRun.c = GameList.q.e; // the game hd keeps (row 1 is its page's play row)
 			dxRun.d = MameOptions.s;
 			dxRun.e = GameList.i[AppState.oq].d;
 			dxRun.f.e = GameList.i[AppState.oq].p;

@@ -77,9 +77,10 @@ public partial class MainForm
 
     /// <summary>
     /// The MAME games of the view into GameList.i: those of the MAME page's entry (AppState.pc: all, originals
-    /// without clones, favourites, CHD, Neo Geo, CPS, horizontal, vertical, not played, Atari's, lightgun), of a
-    /// category (search, view 2), of a players count (subFilter, view 4) or of a manufacturer (filter, view 6);
-    /// sorted by title. GameList.Games (the MAME launch's name of the list, RunGame in MainForm.17.cs) is this list.
+    /// without clones, favourites, CHD, Neo Geo, CPS, horizontal, vertical, not played, Atari's, lightgun, trackball,
+    /// spinner, adult, multiplayer, 4 players, Zinc, Model 2 and 3), of a category (search, view 2), of a players count
+    /// (subFilter, view 4) or of a manufacturer (filter, view 6); sorted by title. GameList.Games (the MAME launch's
+    /// name of the list, RunGame in MainForm.17.cs) is this list.
     /// </summary>
     private void ShowMameGames(string filter, string subFilter, string search)
     {
@@ -100,6 +101,17 @@ public partial class MainForm
                 || (kind == "notplayed" && DatabaseQuery.dhu(0, game.d) > 0) // data.db3's TimesPlayed
                 || (kind == "atari" && StringUtil.af(StringUtil.aj(game.Manufacturer), "atari") <= 0)
                 || (kind == "gun" && StringUtil.af(StringUtil.aj(game.Controls), "lightgun") <= 0) // -listxml's control types
+                || (kind == "trackball" && StringUtil.af(StringUtil.aj(game.Controls), "trackball") <= 0)
+                || (kind == "spinner" && StringUtil.af(StringUtil.aj(game.Controls), "dial") <= 0) // MAME's spinner is a dial
+                || (kind == "adult" && StringUtil.af(StringUtil.aj(game.p), "mature") <= 0) // catver.ini's "* Mature *" categories
+                || (kind == "multi" && Microsoft.VisualBasic.Conversion.Val(game.t ?? "") < 2) // nplayers.ini's "2P alt", "4P sim"...
+                || (kind == "4player" && StringUtil.af(StringUtil.aj(game.t), "4p sim") <= 0)
+                || (kind == "zinc" && game.SystemType != -1) // the list build's marks of the games of Zinc, Model 3, Model 2
+                || (kind == "model3" && game.SystemType != 1990)
+                || (kind == "model2" && game.SystemType != 1991)
+                // vector: the list keeps no display type (BuildGameList reads -listxml's <display> for its rotation,
+                // size and refresh only), and custommamelist (the online and custom lists): nothing writes DATA\Maws.ini or
+                // GameExPlayed.ini, nor fills CoreInfo.bzk; those lists show every game.
                 // golden ("Golden ERA of Arcade"): nothing the program holds (machine.ini, data.db3, the list's fields) says
                 // which games are of that era, so the list shows every game.
                 || (search != "" && StringCompare.a(game.p, search, false) != 0)

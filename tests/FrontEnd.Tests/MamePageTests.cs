@@ -5,20 +5,25 @@ using Xunit;
 // stand-in; the selected row is read through the web remote's getinfo.
 public class MamePageTests
 {
-	// Five games (sorted by title): Alien Arena played, by Taito; Battle Gun a lightgun game; Centipede by Atari; Dig Dug not
-	// played; Super Galaxians, a clone of galaxian. The MAME page open, its first entry (All MAME Games) selected.
+	// Six games (sorted by title): Alien Arena played, by Taito, for one player; Battle Gun a lightgun game, of a mature
+	// category, for one player; Centipede by Atari, a trackball game; Dig Dug not played; Super Galaxians, a clone of galaxian;
+	// Tempest by Atari, a spinner (dial) game for 4 players at once, not played. The MAME page open, its first entry (All MAME
+	// Games) selected.
 	private static int Start(ProgramRun run, string settings)
 	{
 		MameTests.Rom(run, "alien", "description=Alien Arena\nyear=1985\nmanufacturer=Taito\n");
 		MameTests.Rom(run, "bgun", "description=Battle Gun\nyear=1990\nmanufacturer=Sega\ncontrol=lightgun\n");
-		MameTests.Rom(run, "centiped", "description=Centipede\nyear=1980\nmanufacturer=Atari\n");
+		MameTests.Rom(run, "centiped", "description=Centipede\nyear=1980\nmanufacturer=Atari\ncontrol=trackball\n");
 		MameTests.Rom(run, "digdug", "description=Dig Dug\nyear=1982\nmanufacturer=Namco\n");
 		MameTests.Rom(run, "superg", "description=Super Galaxians\nyear=1979\nmanufacturer=hack\ncloneof=galaxian\n");
+		MameTests.Rom(run, "tempest", "description=Tempest\nyear=1981\nmanufacturer=Atari\ncontrol=dial\n");
+		run.Write("DATA/catver.ini", "[Category]\nalien=Shooter\nbgun=Shooter / Gun * Mature *\n");
+		run.Write("DATA/nplayers.ini", "[NPlayers]\nalien=1P\nbgun=1P\ncentiped=2P alt\ndigdug=2P alt\nsuperg=2P alt\ntempest=4P sim\n");
 		FirstUseTests.Rows(run, "INSERT INTO DATA (EmuNumber, RomFile, TimesPlayed) VALUES (0, 'alien', 2), (0, 'bgun', 1), (0, 'centiped', 1), (0, 'superg', 1)");
 		run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
 		int port = ProgramRun.FreePort();
-		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS")
-			+ "\n" + settings + "[GameExTender]\nEnabled=True\nport=" + port + "\n");
+		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\nCATVERLOCATION="
+			+ run.PathOf("DATA/catver.ini") + "\nnplayersLocation=" + run.PathOf("DATA/nplayers.ini") + "\n" + settings + "[GameExTender]\nEnabled=True\nport=" + port + "\n");
 		FeedsRemoteTests.Start(run);
 		run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
 		FeedsRemoteTests.Press(run, port, "Return", "All MAME Games");
@@ -40,7 +45,7 @@ public class MamePageTests
 		// ENTER again while the question, fading in, drops it.
 		for (int tries = 0; tries < 5 && !run.Log.Contains("Updating the MAME list"); tries++)
 			MameTests.Keys(run, "Return");
-		run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 5"), 20, "the MAME list was not read again");
+		run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 6"), 20, "the MAME list was not read again");
 		System.Threading.Thread.Sleep(3000);
 	}
 
@@ -49,10 +54,15 @@ public class MamePageTests
 	{
 		using (var run = new ProgramRun())
 		{
-			int port = Start(run, "");
+			int port = Start(run, "ShowAdult=True\n");
+			Entry(run, port, "MAME Adult Games", "Battle Gun");
+			Entry(run, port, "MAME Multiplayer Games", "Centipede");
+			Entry(run, port, "4 Player Simultaneous", "Tempest");
 			Entry(run, port, "MAME Not Played", "Dig Dug");
 			Entry(run, port, "Atari Games", "Centipede");
 			Entry(run, port, "Lightgun Games", "Battle Gun");
+			Entry(run, port, "Trackball Games", "Centipede");
+			Entry(run, port, "Spinner Games", "Tempest");
 		}
 	}
 
@@ -107,6 +117,29 @@ public class MamePageTests
 			string log = run.PathOf("PlugIns/PlugInUltraStik.log");
 			run.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("ROMName:superg"), 30, "the launch did not reach 009");
 			Assert.Contains("EmuName:mame ROMName:superg Parent:galaxian ", File.ReadAllText(log));
+		}
+	}
+
+	// The start menu's random game, a MAME game: the plug-ins are told its title (008's announcement) and its control types
+	// (009, with its debug log), as the list holds them.
+	[Fact]
+	public void RandomGameReachesThePlugInsAsTheListHoldsIt()
+	{
+		using (var run = new ProgramRun())
+		{
+			File.WriteAllText(run.PathOf("speak.sh"), "#!/bin/sh\necho \"$@\" >> \"" + run.PathOf("spoken.txt") + "\"\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + run.PathOf("speak.sh")).WaitForExit();
+			run.Variables["ESPEAK_NG"] = run.PathOf("speak.sh");
+			run.Write("PlugIns/PlugInUltraStik.ini", "[gameex]\ndebug=true\n");
+			int port = Start(run, "ShowRandomGame=True\n[PlugIn_1]\nEnabled=True\nname=SpeakGameName.dll\n[PlugIn_2]\nEnabled=True\nname=PlugInUltraStik.dll\n");
+			FeedsRemoteTests.Press(run, port, "Escape", "MAME");
+			FeedsRemoteTests.Press(run, port, "Down", "Play Random Game");
+			run.Key("Return");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "no random game was run");
+			string rom = File.ReadAllText(run.PathOf("stubs/mame/mame.log")).Split(' ')[0];
+			string[] game = System.Array.Find(File.ReadAllLines(run.PathOf("DATA/gamelist.txt")), line => line.StartsWith(rom + "\t")).Split('\t');
+			Assert.Contains("Launching " + game[1] + "\n", File.ReadAllText(run.PathOf("spoken.txt")));
+			Assert.Contains("EmuName:mame ROMName:" + rom + " Parent:" + game[4] + " Controls:" + game[7], File.ReadAllText(run.PathOf("PlugIns/PlugInUltraStik.log")));
 		}
 	}
 }

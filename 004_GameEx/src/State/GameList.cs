@@ -107,7 +107,7 @@ internal sealed partial class GameList
         public int Height;
         public int ZincId;
         public double Refresh;
-        public string Controls;
+        public string Controls { get => z; set => z = value; } // the control types: z, which the launch and the map read
         public string Notes;
         public bool Perfect;
         public string EmulatorTag;

@@ -305,9 +305,9 @@ internal sealed partial class Launcher
         string parent = Text(info.Group.ParentName, info.g.c);
         if (layout == typeof(GameInfo130))
             return new GameInfo130 { EmulatorName = Text(info.Emulator, info.b), GameName = Text(info.Title, info.c), ROMPath = Text(info.RomPath, info.d),
-                ROMName = Text(info.RomName, info.e), GameData = data, Players = info.Group.Players ?? "", Control = info.Group.Control ?? "", ParentRom = parent };
+                ROMName = Text(info.RomName, info.e), GameData = data, Players = Text(info.Group.Players, info.g.a), Control = Text(info.Group.Control, info.g.b), ParentRom = parent };
         return new GameInfo140 { EmulatorNumber = cbs, EmulatorName = Text(info.Emulator, info.b), GameName = Text(info.Title, info.c), ROMPath = Text(info.RomPath, info.d),
-            ROMName = Text(info.RomName, info.e), GameData = data, Players = info.Group.Players ?? "", Control = info.Group.Control ?? "", CloneOf = parent, Orientation = "",
+            ROMName = Text(info.RomName, info.e), GameData = data, Players = Text(info.Group.Players, info.g.a), Control = Text(info.Group.Control, info.g.b), CloneOf = parent, Orientation = "",
             RomFilter = "", SnapPath = "", TitlePath = "", CmdLine = "" };
     }
 
