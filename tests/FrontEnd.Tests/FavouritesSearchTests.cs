@@ -134,7 +134,9 @@ public class FavouritesSearchTests
 			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Zelda", 30, "the game was not removed");
 			Assert.Contains("excludedfileswithnames=;Pac Land.nes|-|Pac Land;", File.ReadAllText(run.PathOf("CONFIG/GameEx.ini")));
 			// The next start's scan (no list cache) leaves it out too.
-			Press(run, "Home", "End", "Return", "Return");
+			Steps(run, port, ("Home", "MAME"), ("End", "Exit/Shutdown"), ("Return", "Exit GameEx"));
+			Thread.Sleep(2500); // the page takes its ENTER once it has faded in
+			run.Key("Return");
 			run.WaitFor(() => run.Exited, 30, "the program did not exit");
 			File.Delete(run.PathOf("DATA/EMU_1.map"));
 			run.Start();
@@ -145,13 +147,20 @@ public class FavouritesSearchTests
 
 	private static void OpenNintendo(ProgramRun run, int port)
 	{
-		foreach (var step in new[] { ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Nintendo"), ("Return", "") })
+		Steps(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Nintendo"), ("Return", ""));
+		Thread.Sleep(2000);
+	}
+
+	// Each key pressed again until the selection is the row given (the list's map written, for ""): a key typed while a
+	// page is still being made is lost.
+	private static void Steps(ProgramRun run, int port, params (string, string)[] steps)
+	{
+		foreach (var step in steps)
 			run.WaitFor(() =>
 			{
 				run.Key(step.Item1);
 				for (int wait = 0; wait < 40 && ProgramRun.Get(port, "getinfo") != step.Item2; wait++) Thread.Sleep(100);
 				return step.Item2 == "" ? File.Exists(run.PathOf("DATA/EMU_1.map")) : ProgramRun.Get(port, "getinfo") == step.Item2;
 			}, 40, step.Item1 + " did not lead to " + step.Item2);
-		Thread.Sleep(2000);
 	}
 }
