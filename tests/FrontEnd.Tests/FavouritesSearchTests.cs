@@ -91,14 +91,16 @@ public class FavouritesSearchTests
 	[Fact]
 	public void MostAndLastPlayedListTheGamesByTheirPlaysAndDates()
 	{
-		using (ProgramRun run = Run(true, "ShowMostPlayed=True\n"))
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Run(true, "ShowMostPlayed=True\n[GameExTender]\nEnabled=True\nport=" + port + "\n"))
 		{
-			Press(run, "Down", "Return", "Escape");
+			// Each key until the remote names the row it leads to: a key typed while a page fades in is lost.
+			Steps(run, port, ("Down", "Most Played"), ("Return", "1. Sonic"), ("Escape", "Most Played"));
 			run.WaitFor(() => LastList(run).Contains("1. Sonic"), 30, "no Most Played page");
 			Assert.Contains("2. Zelda", LastList(run));
 			Assert.Contains("3. Pac Land", LastList(run));
 			Assert.DoesNotContain("Streets", LastList(run));
-			Press(run, "Down", "Return", "Escape");
+			Steps(run, port, ("Down", "Last Played"), ("Return", "1. Pac Land"), ("Escape", "Last Played"));
 			run.WaitFor(() => LastList(run).Contains("1. Pac Land"), 30, "no Last Played page");
 			Assert.Contains("2. Sonic", LastList(run));
 			Assert.Contains("4. Streets of Rage\tStreets of Rage.md\t2", LastList(run));
