@@ -53,25 +53,37 @@ public class FavouritesSearchTests
 	[Fact]
 	public void SearchListsEverySystemsGamesKeepsTheSearchAndShowsTheNoGamesRow()
 	{
-		using (ProgramRun run = Run(false))
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Run(false, "[GameExTender]\nEnabled=True\nport=" + port + "\n"))
 		{
 			string cached = run.PathOf("DATA/Search_Games_Cache_ZE _.searchcache");
 			File.WriteAllText(cached, "Cached\tCached Game\tCached.nes\t1\t[EMU]\t1\n");
-			Press(run, "Down", "Down", "Down", "Return", "l", "a", "Return");
+			OpenSearch(run, port);
+			Press(run, "l", "a", "Return");
 			string found = run.PathOf("DATA/Search_Games_Cache_LA _.searchcache");
 			run.WaitFor(() => File.Exists(found), 30, "no games search");
 			Thread.Sleep(500);
 			Assert.Contains("Pac Land\tPac Land.nes\t1\t[EMU]\t1", File.ReadAllText(found));
 			Assert.DoesNotContain("Zelda", File.ReadAllText(found));
 			// HOME and the Search entry again: the page keeps the criteria typed (AppState.rr).
-			Press(run, "Home", "Down", "Down", "Down", "Return", "Left", "Left", "q", "q", "Return");
+			OpenSearch(run, port);
+			Press(run, "Left", "Left", "q", "q", "Return");
 			string none = run.PathOf("DATA/Search_Games_Cache_QQ _.searchcache");
 			run.WaitFor(() => File.Exists(none) && File.ReadAllText(none).Contains("- No Games Found -"), 30, "no empty search");
-			Press(run, "Home", "Down", "Down", "Down", "Return", "Left", "Left", "z", "e", "Return");
+			OpenSearch(run, port);
+			Press(run, "Left", "Left", "z", "e", "Return");
 			Thread.Sleep(3000);
 			Assert.False(run.Exited, run.Log);
 			Assert.Equal("Cached\tCached Game\tCached.nes\t1\t[EMU]\t1\n", File.ReadAllText(cached));
 		}
+	}
+
+	// HOME, DOWN to Search and ENTER, each key until the remote names the row it leads to (the Search page: " "); the
+	// letters once the page has faded in.
+	private static void OpenSearch(ProgramRun run, int port)
+	{
+		Steps(run, port, ("Home", "MAME"), ("Down", "Emulated Games"), ("Down", "Favorites"), ("Down", "Search"), ("Return", " "));
+		Thread.Sleep(2500);
 	}
 
 	[Fact]
