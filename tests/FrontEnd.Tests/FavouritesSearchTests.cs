@@ -89,9 +89,11 @@ public class FavouritesSearchTests
 	[Fact]
 	public void TheFavoritesPageListsEachSystemsFavouritesAndDeleteRemovesOne()
 	{
-		using (ProgramRun run = Run(true))
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Run(true, "[GameExTender]\nEnabled=True\nport=" + port + "\n"))
 		{
-			Press(run, "Down", "Down", "Down", "Return", "Delete", "Return");
+			Steps(run, port, ("Down", "Last Played"), ("Down", "Emulated Games"), ("Down", "Favorites"), ("Return", "Zelda"));
+			Press(run, "Delete", "Return");
 			run.WaitFor(() => Sql(run, "Select Favorite from [DATA] Where RomFile='Zelda.nes'").ToString() == "0", 30, "the favourite was not removed");
 			Press(run, "Escape");
 			run.WaitFor(() => LastList(run).Contains("Sonic.md"), 30, "the Favorites page was not left");
@@ -122,9 +124,10 @@ public class FavouritesSearchTests
 	[Fact]
 	public void StatisticsShowsItsPagesUntilBack()
 	{
-		using (ProgramRun run = Run(true))
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Run(true, "[GameExTender]\nEnabled=True\nport=" + port + "\n"))
 		{
-			Press(run, "Down", "Down", "Down", "Down", "Down", "Down", "Return", "Down", "Return");
+			Steps(run, port, ("Down", "Last Played"), ("Down", "Emulated Games"), ("Down", "Favorites"), ("Down", "Search"), ("Down", "Multimedia"), ("Down", "More Games & Programs"), ("Return", "Themes"), ("Down", "Statistics"), ("Return", "Statistics page 1"));
 			run.WaitFor(() => run.Log.Contains("Showing Statistics page 1"), 30, "no statistics");
 			Press(run, "Right");
 			run.WaitFor(() => run.Log.Contains("Showing Statistics page 2"), 30, "no second page");
