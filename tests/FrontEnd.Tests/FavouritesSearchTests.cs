@@ -54,7 +54,7 @@ public class FavouritesSearchTests
 	public void SearchListsEverySystemsGamesKeepsTheSearchAndShowsTheNoGamesRow()
 	{
 		int port = ProgramRun.FreePort();
-		using (ProgramRun run = Run(false, "[GameExTender]\nEnabled=True\nport=" + port + "\n"))
+		using (ProgramRun run = Run(false, ProgramRun.Remote(port)))
 		{
 			string cached = run.PathOf("DATA/Search_Games_Cache_ZE _.searchcache");
 			File.WriteAllText(cached, "Cached\tCached Game\tCached.nes\t1\t[EMU]\t1\n");
@@ -90,7 +90,7 @@ public class FavouritesSearchTests
 	public void TheFavoritesPageListsEachSystemsFavouritesAndDeleteRemovesOne()
 	{
 		int port = ProgramRun.FreePort();
-		using (ProgramRun run = Run(true, "[GameExTender]\nEnabled=True\nport=" + port + "\n"))
+		using (ProgramRun run = Run(true, ProgramRun.Remote(port)))
 		{
 			Steps(run, port, ("Down", "Last Played"), ("Down", "Emulated Games"), ("Down", "Favorites"), ("Return", "Zelda"));
 			Press(run, "Delete", "Return");
@@ -106,7 +106,7 @@ public class FavouritesSearchTests
 	public void MostAndLastPlayedListTheGamesByTheirPlaysAndDates()
 	{
 		int port = ProgramRun.FreePort();
-		using (ProgramRun run = Run(true, "ShowMostPlayed=True\n[GameExTender]\nEnabled=True\nport=" + port + "\n"))
+		using (ProgramRun run = Run(true, "ShowMostPlayed=True\n" + ProgramRun.Remote(port)))
 		{
 			// Each key until the remote names the row it leads to: a key typed while a page fades in is lost.
 			Steps(run, port, ("Down", "Most Played"), ("Return", "1. Sonic"), ("Escape", "Most Played"));
@@ -125,7 +125,7 @@ public class FavouritesSearchTests
 	public void StatisticsShowsItsPagesUntilBack()
 	{
 		int port = ProgramRun.FreePort();
-		using (ProgramRun run = Run(true, "[GameExTender]\nEnabled=True\nport=" + port + "\n"))
+		using (ProgramRun run = Run(true, ProgramRun.Remote(port)))
 		{
 			Steps(run, port, ("Down", "Last Played"), ("Down", "Emulated Games"), ("Down", "Favorites"), ("Down", "Search"), ("Down", "Multimedia"), ("Down", "More Games & Programs"), ("Return", "Themes"), ("Down", "Statistics"), ("Return", "Statistics page 1"));
 			run.WaitFor(() => run.Log.Contains("Showing Statistics page 1"), 30, "no statistics");
@@ -142,7 +142,7 @@ public class FavouritesSearchTests
 	public void DeleteInAnEmulatorsListKeepsTheGameOutOfTheNextScan()
 	{
 		int port = ProgramRun.FreePort();
-		using (ProgramRun run = Run(false, "[GameExTender]\nEnabled=True\nport=" + port + "\n"))
+		using (ProgramRun run = Run(false, ProgramRun.Remote(port)))
 		{
 			// The systems page, Nintendo (after All Games, Highest Rated), DELETE on its first game, ENTER confirms: the
 			// list comes back without it, its ROM folder scanned again (the setting it wrote changed the list's cache).

@@ -37,8 +37,9 @@ public class MameTests
 			run.Write("stubs/mame/hiscore.dat", "pacman,mspacman:\n00\n\ngalaga,galagao:\n00\n\ndkong:\n00\n");
 			run.Write("stubs/mame/hi/pacman.hi", "1200000|JMP\n50000|AAA\n");
 			run.Write("DATA/catver.ini", "[Category]\npacman=Maze\ngalaga=Shooter\n");
+			int port = ProgramRun.FreePort();
 			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS")
-				+ "\nCATVERLOCATION=" + run.PathOf("DATA/catver.ini") + "\n");
+				+ "\nCATVERLOCATION=" + run.PathOf("DATA/catver.ini") + "\n" + ProgramRun.Remote(port));
 			run.Start();
 			run.WaitFor(() => run.Log.Contains("MAME games loaded: 3"), 30, "the MAME list was not read");
 			Assert.Contains("Detected MAME Version as: 0.250", run.Log);
@@ -46,14 +47,11 @@ public class MameTests
 			Assert.Contains("mspacman\tMs. Pac-Man\t1981\tMidway\tpacman", File.ReadAllText(run.PathOf("DATA/gamelist.txt")));
 			// The scores of MAME's hi\pacman.hi, read through the Hi2Txt stand-in at the start.
 			run.WaitFor(() => File.Exists(run.PathOf("DATA/MAMEHiScores.ini")) && File.ReadAllText(run.PathOf("DATA/MAMEHiScores.ini")).Contains("hi_1=1|1200000|JMP"), 20, "the high scores were not imported");
-			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
-			System.Threading.Thread.Sleep(6000);
 			// MAME, All MAME Games, then ENTER on the question: the list is read from MAME again, the page stays.
-			Keys(run, "Return", "Return", "Return");
-			run.WaitFor(() => run.Log.Contains("Updating the MAME list"), 20, "the update of the MAME list did not run");
-			run.WaitFor(() => run.Log.Split(new[] { "MAME games loaded: 3" }, System.StringSplitOptions.None).Length == 4, 20, "the MAME list was not read again");
+			UpdateTheList(run, port, "Galaga (Namco rev. B)", "MAME games loaded: 3");
+			Assert.Equal(4, run.Log.Split(new[] { "MAME games loaded: 3" }, System.StringSplitOptions.None).Length);
 			// Galaga's page, ENTER on Play This Game: MAME runs through DATA\runitgame.bat and cmd, the front end comes back.
-			Keys(run, "Return", "Return");
+			Play(run, port);
 			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from MAME");
 			Assert.Equal("galaga -rompath " + run.PathOf("ROMS"), File.ReadAllText(run.PathOf("stubs/mame/mame.log")).Trim());
 			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/data.db3")))
@@ -79,8 +77,9 @@ public class MameTests
 			using (var bezel = new System.Drawing.Bitmap(160, 90))
 				bezel.Save(run.PathOf("MEDIA/BEZEL PROJECT/MAME/galaga.png"), System.Drawing.Imaging.ImageFormat.Png);
 			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\nplayseconds 6\n");
-			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\nHelpText=Two coins a game\n");
-			PlayTheOneGame(run);
+			int port = ProgramRun.FreePort();
+			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\nHelpText=Two coins a game\n" + ProgramRun.Remote(port));
+			PlayTheOneGame(run, port, "Galaga");
 			string layout = run.PathOf("stubs/mame/artworkgameex/galaga/default.lay");
 			run.WaitFor(() => File.Exists(layout), 30, "no bezel artwork was prepared");
 			Assert.Contains("<screen index=\"0\"><bounds x=\"46\" y=\"0\" width=\"67\" height=\"90\"/></screen>", File.ReadAllText(layout));
@@ -100,9 +99,10 @@ public class MameTests
 			Rom(run, "lair", "description=Dragon's Lair\nyear=1983\nmanufacturer=Cinematronics\n");
 			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
 			run.Write("CONFIG/mameemumap.ini", "[MAP]\nlair=1000\n");
+			int port = ProgramRun.FreePort();
 			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS")
-				+ "\n[daphne]\nUsedaphne=True\ndaphnePATH=" + run.PathOf("stubs/daphne") + "\ndaphneEXE=daphne.exe\nEnabled_1=True\nRomName_1=lair\nGameName_1=Dragon's Lair\nGameOptions_1=vldp -framefile lair.txt\n");
-			PlayTheOneGame(run);
+				+ "\n" + ProgramRun.Remote(port) + "[daphne]\nUsedaphne=True\ndaphnePATH=" + run.PathOf("stubs/daphne") + "\ndaphneEXE=daphne.exe\nEnabled_1=True\nRomName_1=lair\nGameName_1=Dragon's Lair\nGameOptions_1=vldp -framefile lair.txt\n");
+			PlayTheOneGame(run, port, "Dragon's Lair");
 			run.WaitFor(() => File.Exists(run.PathOf("stubs/daphne/daphne.log")), 30, "Daphne did not run");
 			Assert.Equal("lair vldp -framefile lair.txt", File.ReadAllText(run.PathOf("stubs/daphne/daphne.log")).Trim());
 			Assert.False(File.Exists(run.PathOf("stubs/mame/mame.log")));
@@ -117,16 +117,14 @@ public class MameTests
 		using (var run = new ProgramRun())
 		{
 			Directory.CreateDirectory(run.PathOf("MAME"));
-			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("MAME") + "\n");
+			int port = ProgramRun.FreePort();
+			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("MAME") + "\n" + ProgramRun.Remote(port));
 			// The last game played was a MAME game: the start page's Last Played looks it up in the MAME list not read yet.
 			FirstUseTests.Rows(run, "INSERT INTO DATA (EmuNumber, RomFile, TimesPlayed, LastPlayed) VALUES (0, 'pacman', 1, '2026-12-01 10:00:00')");
 			run.Start();
 			Assert.Contains("Cannot find MAME executable.", run.Log);
-			run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
-			System.Threading.Thread.Sleep(6000);
 			// MAME, All MAME Games ("- No Games Found -"), ENTER on the question to update the list.
-			Keys(run, "Return", "Return", "Return");
-			run.WaitFor(() => run.Log.Contains("Updating the MAME list"), 20, "the question was not answered");
+			UpdateTheList(run, port, "- No Games Found -", "");
 			System.Threading.Thread.Sleep(2000);
 			Assert.False(run.Exited);
 			Assert.DoesNotContain("Consecutive Exceptions", run.Log);
@@ -154,13 +152,31 @@ public class MameTests
 	}
 
 	// From the start: MAME, All MAME Games, the update question (the list read again), the game's page, Play This Game.
-	private static void PlayTheOneGame(ProgramRun run)
+	private static void PlayTheOneGame(ProgramRun run, int port, string game)
 	{
 		run.Start();
-		run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
-		System.Threading.Thread.Sleep(6000);
-		Keys(run, "Return", "Return", "Return");
-		run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 1"), 20, "the MAME list was not read again");
-		Keys(run, "Return", "Return");
+		UpdateTheList(run, port, game, "MAME games loaded: 1");
+		Play(run, port);
+	}
+
+	// From the start menu: MAME and All MAME Games (each key until the web remote names the row it leads to: a key typed
+	// while a page is made is lost), then ENTER on the update question, again while the question, fading in, drops it;
+	// returns once the list has been read again.
+	internal static void UpdateTheList(ProgramRun run, int port, string first, string loaded)
+	{
+		FeedsRemoteTests.Press(run, port, "Return", "All MAME Games");
+		FeedsRemoteTests.Press(run, port, "Return", first);
+		for (int tries = 0; tries < 5 && !run.Log.Contains("Updating the MAME list"); tries++)
+			Keys(run, "Return");
+		run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains(loaded), 20, "the MAME list was not read again");
+	}
+
+	// The selected game's page, and ENTER on Play This Game once the page has faded in.
+	private static void Play(ProgramRun run, int port)
+	{
+		System.Threading.Thread.Sleep(3000);
+		FeedsRemoteTests.Press(run, port, "Return", "Play This Game");
+		System.Threading.Thread.Sleep(3000);
+		run.Key("Return");
 	}
 }

@@ -101,6 +101,9 @@ public sealed class ProgramRun : IDisposable
 		return port;
 	}
 
+	// The settings that start the web remote on a port ([GameExTender]), whose getinfo names the selected row.
+	public static string Remote(int port) => "[GameExTender]\nEnabled=True\nport=" + port + "\n";
+
 	// The answer at 127.0.0.1:port/path (the web remote's getinfo...); "" when the connection closes without one
 	// (getinfo while the list loads).
 	public static string Get(int port, string path)
