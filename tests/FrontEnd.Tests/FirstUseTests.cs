@@ -33,11 +33,15 @@ public class FirstUseTests
 	{
 		using (var run = new ProgramRun())
 		{
-			StartWithMame(run, "");
+			int port = StartWithMame(run, "");
 			// MAME, All MAME Games, ENTER on "Update List?"; Pac-Man's page, its favourite row.
-			MameTests.Keys(run, "Return", "Return", "Return");
-			run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 2"), 20, "the MAME list was not read again");
-			MameTests.Keys(run, "Down", "Return", "Down", "Return");
+			MameTests.UpdateTheList(run, port, "Galaga", "MAME games loaded: 2");
+			System.Threading.Thread.Sleep(3000);
+			FeedsRemoteTests.Press(run, port, "Down", "Pac-Man");
+			FeedsRemoteTests.Press(run, port, "Return", "Play This Game");
+			System.Threading.Thread.Sleep(3000);
+			FeedsRemoteTests.Press(run, port, "Down", "Add To Favorites");
+			MameTests.Keys(run, "Return");
 			run.WaitFor(() => Favourite(run) == "1", 20, "Pac-Man was not added to the favourites");
 			MameTests.Keys(run, "Return");
 			run.WaitFor(() => Favourite(run) == "0", 20, "Pac-Man was not taken off the favourites");
@@ -50,9 +54,12 @@ public class FirstUseTests
 	{
 		using (var run = new ProgramRun())
 		{
-			StartWithMame(run, "INSERT INTO [DATA] (EmuNumber, RomFile, Favorite) VALUES (0, 'pacman', 1)");
+			int port = StartWithMame(run, "INSERT INTO [DATA] (EmuNumber, RomFile, Favorite) VALUES (0, 'pacman', 1)");
 			// Favorites (below MAME), its one game, DELETE then ENTER.
-			MameTests.Keys(run, "Down", "Return", "Delete", "Return");
+			FeedsRemoteTests.Press(run, port, "Down", "Favorites");
+			FeedsRemoteTests.Press(run, port, "Return", "Pac-Man");
+			System.Threading.Thread.Sleep(3000);
+			MameTests.Keys(run, "Delete", "Return");
 			run.WaitFor(() => Favourite(run) == "0", 20, "Pac-Man was not taken off the favourites");
 		}
 	}
@@ -62,10 +69,15 @@ public class FirstUseTests
 	{
 		using (var run = new ProgramRun())
 		{
-			StartWithMame(run, "");
+			int port = StartWithMame(run, "");
 			// MAME, All MAME Games, BACK on "Update List?"; DELETE on Galaga, ENTER on "Remove Game?", then BACK: the list
 			// left is written to DATA\LastList.txt.
-			MameTests.Keys(run, "Return", "Return", "Escape", "Delete", "Return", "Escape");
+			FeedsRemoteTests.Press(run, port, "Return", "All MAME Games");
+			FeedsRemoteTests.Press(run, port, "Return", "Galaga");
+			System.Threading.Thread.Sleep(3000);
+			MameTests.Keys(run, "Escape", "Delete");
+			FeedsRemoteTests.Press(run, port, "Return", "Pac-Man");
+			FeedsRemoteTests.Press(run, port, "Escape", "All MAME Games");
 			string shown = File.ReadAllText(run.PathOf("DATA/LastList.txt"));
 			Assert.Contains("\tPac-Man\t", shown);
 			Assert.DoesNotContain("\tGalaga\t", shown);
@@ -88,16 +100,16 @@ public class FirstUseTests
 	}
 
 	// MAME's stand-in with Galaga and Pac-Man, data.db3 with the rows given, the front end started and settled.
-	private static void StartWithMame(ProgramRun run, string rows)
+	private static int StartWithMame(ProgramRun run, string rows)
 	{
+		int port = ProgramRun.FreePort();
 		MameTests.Rom(run, "galaga", "description=Galaga\nyear=1981\nmanufacturer=Namco\n");
 		MameTests.Rom(run, "pacman", "description=Pac-Man\nyear=1980\nmanufacturer=Namco\n");
 		run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
-		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
+		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n" + ProgramRun.Remote(port));
 		Rows(run, rows);
 		run.Start();
-		run.WaitFor(() => run.Log.Contains("Validating  Gamebase"), 30, "the start menu did not settle");
-		System.Threading.Thread.Sleep(6000);
+		return port;
 	}
 
 	// DATA\data.db3 as the front end keeps it (the built program folder's may be missing or hold another run's rows),
