@@ -30,6 +30,12 @@ public class FeedsRemoteTests
 		}, 30, key + " did not lead to " + shows + ": " + ProgramRun.Get(port, "getinfo"));
 	}
 
+	// Keys each pressed as above, in turn.
+	internal static void Press(ProgramRun run, int port, params (string key, string shows)[] steps)
+	{
+		foreach (var step in steps) Press(run, port, step.key, step.shows);
+	}
+
 	// The stand-in serving the run's folder "feeds"; its record (one line a request) in Requests.
 	private sealed class Feeds : IDisposable
 	{

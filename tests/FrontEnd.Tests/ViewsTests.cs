@@ -14,7 +14,8 @@ public class ViewsTests
 		return run;
 	}
 
-	// Keys with time for the page each one opens (a page change fades the list out and in).
+	// Keys with time for each to be taken (keys that open a page go through the web remote: a page change fades the
+	// list out and in, and a key typed meanwhile is lost).
 	private static void Press(ProgramRun run, params string[] keys)
 	{
 		foreach (string key in keys)
@@ -29,15 +30,17 @@ public class ViewsTests
 	[Fact]
 	public void TheMusicSearchListsTheMatchingTracksAndOnePlaysInThePlayer()
 	{
-		using (ProgramRun run = Start("LoadPlayListAtStartup=True\nMusicPlayList={run}/MUSIC\n[MediaPlayer]\nAudioMode=2\n"))
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Start("LoadPlayListAtStartup=True\nMusicPlayList={run}/MUSIC\n[MediaPlayer]\nAudioMode=2\n" + ProgramRun.Remote(port)))
 		{
 			Directory.CreateDirectory(run.PathOf("MUSIC"));
 			File.WriteAllText(run.PathOf("MUSIC/Alpha Song.mp3"), "");
 			File.WriteAllText(run.PathOf("MUSIC/Beta Tune.mp3"), "");
 			run.Start();
-			Thread.Sleep(3000);
 			// Search; "tune"; the third kind, music; ENTER on the track found plays it on view 600 (Visualize).
-			Press(run, "Down", "Down", "Return", "t", "u", "n", "e", "Down", "Down", "Return");
+			FeedsRemoteTests.Press(run, port, ("Down", "Favorites"), ("Down", "Search"), ("Return", " "));
+			Thread.Sleep(2500);
+			Press(run, "t", "u", "n", "e", "Down", "Down", "Return");
 			string found = run.PathOf("DATA/Search_Jukebox_Cache_TUNE _.searchcache");
 			run.WaitFor(() => File.Exists(found), 30, "no music search");
 			Assert.StartsWith(run.PathOf("MUSIC/Beta Tune.mp3") + "\tBeta Tune", File.ReadAllText(found));
@@ -54,15 +57,17 @@ public class ViewsTests
 	[Fact]
 	public void DvdsOnHardDiskListsTheDvdFoldersAndOnePlaysItsVideoTsFolder()
 	{
-		using (ProgramRun run = Start("VideoPath={run}/VIDEOS\n[dvd]\nEnableDVDDisk=True\n"))
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Start("VideoPath={run}/VIDEOS\n[dvd]\nEnableDVDDisk=True\n" + ProgramRun.Remote(port)))
 		{
 			Directory.CreateDirectory(run.PathOf("VIDEOS/Film One/VIDEO_TS"));
 			Directory.CreateDirectory(run.PathOf("VIDEOS/Not A Dvd"));
 			File.WriteAllText(run.PathOf("VIDEOS/clip.avi"), "");
 			run.Start();
-			Thread.Sleep(3000);
 			// Multimedia: JukeBox, Karaoke, Movies, DVD's on Hard Disk; its one DVD.
-			Press(run, "Down", "Down", "Down", "Return", "Down", "Down", "Down", "Return", "Return");
+			FeedsRemoteTests.Press(run, port, ("Down", "Favorites"), ("Down", "Search"), ("Down", "Multimedia"), ("Return", "JukeBox"), ("Down", "Karaoke"), ("Down", "Movies"), ("Down", "DVD's on Hard Disk"), ("Return", "Film One"));
+			Thread.Sleep(2500);
+			Press(run, "Return");
 			run.WaitFor(() => Played(run).Contains("play"), 30, "nothing played");
 			Assert.StartsWith("URL " + run.PathOf("VIDEOS/Film One/VIDEO_TS") + "\nplay\n", Played(run));
 			Assert.Contains("Playing Video: Film One", run.Log);
@@ -73,14 +78,15 @@ public class ViewsTests
 	[Fact]
 	public void TheLibraryListsTheMediaFoldersAndTheirFiles()
 	{
-		using (ProgramRun run = Start("VideoPath={run}/VIDEOS\n[MediaPlayer]\nEnabled=True\n"))
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Start("VideoPath={run}/VIDEOS\n[MediaPlayer]\nEnabled=True\n" + ProgramRun.Remote(port)))
 		{
 			Directory.CreateDirectory(run.PathOf("VIDEOS"));
 			File.WriteAllText(run.PathOf("VIDEOS/Holiday.jpg"), "");
 			run.Start();
-			Thread.Sleep(3000);
 			// Multimedia: JukeBox, Karaoke, Movies, Library; Browse all, the VIDEOS folder; back, which keeps the list left.
-			Press(run, "Down", "Down", "Down", "Return", "Down", "Down", "Down", "Return", "Down", "Return", "Escape");
+			FeedsRemoteTests.Press(run, port, ("Down", "Favorites"), ("Down", "Search"), ("Down", "Multimedia"), ("Return", "JukeBox"), ("Down", "Karaoke"), ("Down", "Movies"), ("Down", "Library"),
+				("Return", "[\\] - BROWSE ALL -"), ("Down", "[\\] VIDEOS"), ("Return", "Holiday"), ("Escape", "[\\] VIDEOS"));
 			run.WaitFor(() => File.Exists(run.PathOf("DATA/LastList.txt")) && File.ReadAllText(run.PathOf("DATA/LastList.txt")).Contains("Holiday"), 30, "the folder was not listed");
 			Assert.Contains("Holiday.jpg", File.ReadAllText(run.PathOf("DATA/LastList.txt")));
 			Assert.False(run.Exited, run.Log);
