@@ -66,6 +66,27 @@ public class MamePageTests
 		}
 	}
 
+	// Model 3 set up (UseModel3, its folder with Supermodel: here MAME's stand-in, which records its command line): the
+	// list marks its games, the page's Model 3 entry lists them, and one runs in Supermodel from that folder.
+	[Fact]
+	public void Model3GamesAreListedAndRunInSupermodel()
+	{
+		using (var run = new ProgramRun())
+		{
+			MameTests.Rom(run, "scud", "description=Scud Race\nyear=1996\nmanufacturer=Sega\n");
+			Directory.CreateDirectory(run.PathOf("model3"));
+			File.Copy(run.PathOf("stubs/mame/mame.exe"), run.PathOf("model3/supermodel.exe"));
+			int port = Start(run, "UseModel3=True\nshowModel3=True\nmodel3PATH=" + run.PathOf("model3") + "\n");
+			FeedsRemoteTests.Press(run, port, ("Down", "MAME Multiplayer Games"), ("End", "Update List"), ("Up", "Sega Model 3 Games"), ("Return", "Scud Race"), ("Return", "Play This Game"));
+			Assert.DoesNotContain("Alien Arena", File.ReadAllText(run.PathOf("DATA/LastList.txt")));
+			System.Threading.Thread.Sleep(3000);
+			run.Key("Return");
+			run.WaitFor(() => File.Exists(run.PathOf("model3/mame.log")), 30, "Supermodel did not run");
+			Assert.Equal("scud.zip -fullscreen", File.ReadAllText(run.PathOf("model3/mame.log")).Trim());
+			Assert.True(File.Exists(run.PathOf("model3/scud.zip")));
+		}
+	}
+
 	// 008 announces each launch ("Launching <game>") through the speech stand-in, which hands it to ESPEAK_NG: here a recorder.
 	[Fact]
 	public void LaunchFromAGamesPageTellsThePlugInsTheGame()
