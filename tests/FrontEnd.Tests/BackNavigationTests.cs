@@ -72,13 +72,18 @@ public class BackNavigationTests
 			run.Start();
 			run.WaitFor(() => run.Log.Contains("Scan Complete"), 30, "the start did not end");
 			Thread.Sleep(2000);
-			Press(run, "Down", "", "Down", "", "Down", "Search", "Return", "", "l", "", "a", "", "Return", "");
+			Press(run, "Down", "", "Down", "", "Down", "Search", "Return", "");
+			GameListTests.Settle(run, null);
+			Press(run, "l", "", "a", "", "Return", "");
 			run.WaitFor(() => File.Exists(run.PathOf("DATA/Search_Games_Cache_LA _.searchcache")), 30, "no search");
 			// BACK: the Search page with LA; LEFT takes the A off, Z is typed, ENTER searches for LZ.
-			Press(run, "Escape", "", "Left", "", "z", "", "Return", "");
+			Press(run, "Escape", "");
+			GameListTests.Settle(run, null); // the page faded in: a key typed before is lost
+			Press(run, "Left", "", "z", "", "Return", "");
 			run.WaitFor(() => File.Exists(run.PathOf("DATA/Search_Games_Cache_LZ _.searchcache")), 30, "the Search page took no key after BACK");
 			// BACK twice: the start menu, its keys moving the selection from Search.
-			Press(run, "Escape", "", "Escape", "", "Down", "Multimedia");
+			Press(run, "Escape", "", "Escape", "");
+			FeedsRemoteTests.Press(run, Port, "Down", "Multimedia");
 		}
 	}
 }

@@ -78,12 +78,12 @@ public class FavouritesSearchTests
 		}
 	}
 
-	// HOME, DOWN to Search and ENTER, each key until the remote names the row it leads to (the Search page: " "); the
-	// letters once the page has faded in.
+	// HOME, DOWN to Search and ENTER, each key until the remote names the row it leads to (the Search page: " "); returns
+	// once the page has faded in (the screen still), for the letters.
 	private static void OpenSearch(ProgramRun run, int port)
 	{
 		Steps(run, port, ("Home", "MAME"), ("Down", "Emulated Games"), ("Down", "Favorites"), ("Down", "Search"), ("Return", " "));
-		Thread.Sleep(2500);
+		GameListTests.Settle(run, null);
 	}
 
 	[Fact]
@@ -93,6 +93,7 @@ public class FavouritesSearchTests
 		using (ProgramRun run = Run(true, ProgramRun.Remote(port)))
 		{
 			Steps(run, port, ("Down", "Last Played"), ("Down", "Emulated Games"), ("Down", "Favorites"), ("Return", "Zelda"));
+			GameListTests.Settle(run, null);
 			Press(run, "Delete", "Return");
 			run.WaitFor(() => Sql(run, "Select Favorite from [DATA] Where RomFile='Zelda.nes'").ToString() == "0", 30, "the favourite was not removed");
 			Press(run, "Escape");

@@ -39,7 +39,7 @@ public class ViewsTests
 			run.Start();
 			// Search; "tune"; the third kind, music; ENTER on the track found plays it on view 600 (Visualize).
 			FeedsRemoteTests.Press(run, port, ("Down", "Favorites"), ("Down", "Search"), ("Return", " "));
-			Thread.Sleep(2500);
+			GameListTests.Settle(run, null);
 			Press(run, "t", "u", "n", "e", "Down", "Down", "Return");
 			string found = run.PathOf("DATA/Search_Jukebox_Cache_TUNE _.searchcache");
 			run.WaitFor(() => File.Exists(found), 30, "no music search");
@@ -66,7 +66,7 @@ public class ViewsTests
 			run.Start();
 			// Multimedia: JukeBox, Karaoke, Movies, DVD's on Hard Disk; its one DVD.
 			FeedsRemoteTests.Press(run, port, ("Down", "Favorites"), ("Down", "Search"), ("Down", "Multimedia"), ("Return", "JukeBox"), ("Down", "Karaoke"), ("Down", "Movies"), ("Down", "DVD's on Hard Disk"), ("Return", "Film One"));
-			Thread.Sleep(2500);
+			GameListTests.Settle(run, null);
 			Press(run, "Return");
 			run.WaitFor(() => Played(run).Contains("play"), 30, "nothing played");
 			Assert.StartsWith("URL " + run.PathOf("VIDEOS/Film One/VIDEO_TS") + "\nplay\n", Played(run));
