@@ -35,6 +35,7 @@ public class FirstUseTests
 		{
 			int port = StartWithMame(run, "");
 			// MAME, All MAME Games, ENTER on "Update List?"; Pac-Man's page, its favourite row.
+			FeedsRemoteTests.Press(run, port, "Return", "All MAME Games");
 			MameTests.UpdateTheList(run, port, "Galaga", "MAME games loaded: 2");
 			System.Threading.Thread.Sleep(3000);
 			FeedsRemoteTests.Press(run, port, "Down", "Pac-Man");

@@ -41,11 +41,7 @@ public class MamePageTests
 	// All MAME Games, and ENTER on its question (Update List?): the list is read from MAME again.
 	private static void AllGames(ProgramRun run, int port)
 	{
-		FeedsRemoteTests.Press(run, port, "Return", "Alien Arena");
-		// ENTER again while the question, fading in, drops it.
-		for (int tries = 0; tries < 5 && !run.Log.Contains("Updating the MAME list"); tries++)
-			MameTests.Keys(run, "Return");
-		run.WaitFor(() => run.Log.Contains("Updating the MAME list") && run.Log.Substring(run.Log.IndexOf("Updating the MAME list")).Contains("MAME games loaded: 6"), 20, "the MAME list was not read again");
+		MameTests.UpdateTheList(run, port, "Alien Arena", "MAME games loaded: 6");
 		System.Threading.Thread.Sleep(3000);
 	}
 
@@ -77,10 +73,9 @@ public class MamePageTests
 			Directory.CreateDirectory(run.PathOf("model3"));
 			File.Copy(run.PathOf("stubs/mame/mame.exe"), run.PathOf("model3/supermodel.exe"));
 			int port = Start(run, "UseModel3=True\nshowModel3=True\nmodel3PATH=" + run.PathOf("model3") + "\n");
-			FeedsRemoteTests.Press(run, port, ("Down", "MAME Multiplayer Games"), ("End", "Update List"), ("Up", "Sega Model 3 Games"), ("Return", "Scud Race"), ("Return", "Play This Game"));
+			FeedsRemoteTests.Press(run, port, ("Down", "MAME Multiplayer Games"), ("End", "Update List"), ("Up", "Sega Model 3 Games"), ("Return", "Scud Race"));
+			MameTests.Play(run, port);
 			Assert.DoesNotContain("Alien Arena", File.ReadAllText(run.PathOf("DATA/LastList.txt")));
-			System.Threading.Thread.Sleep(3000);
-			run.Key("Return");
 			run.WaitFor(() => File.Exists(run.PathOf("model3/mame.log")), 30, "Supermodel did not run");
 			Assert.Equal("scud.zip -fullscreen", File.ReadAllText(run.PathOf("model3/mame.log")).Trim());
 			Assert.True(File.Exists(run.PathOf("model3/scud.zip")));
@@ -102,9 +97,7 @@ public class MamePageTests
 				+ "\nRomFilter=*.zip\nCommand=/bin/sh " + run.PathOf("emu.sh") + " [ROM]\n");
 			// All MAME Games, Alien Arena's page, Play This Game.
 			AllGames(run, port);
-			FeedsRemoteTests.Press(run, port, "Return", "Play This Game");
-			System.Threading.Thread.Sleep(3000);
-			run.Key("Return");
+			MameTests.Play(run, port);
 			run.WaitFor(() => File.Exists(run.PathOf("spoken.txt")) && File.ReadAllText(run.PathOf("spoken.txt")).Contains("Launching "), 30, "no launch was announced");
 			Assert.Contains("Launching Alien Arena\n", File.ReadAllText(run.PathOf("spoken.txt")));
 			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from MAME");
@@ -114,9 +107,7 @@ public class MamePageTests
 			FeedsRemoteTests.Press(run, port, "Return", "All Games");
 			FeedsRemoteTests.Press(run, port, "Down", "Console One");
 			FeedsRemoteTests.Press(run, port, "Return", "Alpha Quest");
-			FeedsRemoteTests.Press(run, port, "Return", "Play This Game");
-			System.Threading.Thread.Sleep(3000);
-			run.Key("Return");
+			MameTests.Play(run, port);
 			run.WaitFor(() => File.ReadAllText(run.PathOf("spoken.txt")).Contains("Launching Alpha"), 30, "the emulator launch was not announced\n" + File.ReadAllText(run.PathOf("spoken.txt")));
 			Assert.DoesNotContain("Launching Play This Game", File.ReadAllText(run.PathOf("spoken.txt")));
 		}
@@ -132,9 +123,7 @@ public class MamePageTests
 			int port = Start(run, "[PlugIn_1]\nEnabled=True\nname=PlugInUltraStik.dll\n");
 			AllGames(run, port);
 			FeedsRemoteTests.Press(run, port, "Down", "Super Galaxians");
-			FeedsRemoteTests.Press(run, port, "Return", "Play This Game");
-			System.Threading.Thread.Sleep(3000);
-			run.Key("Return");
+			MameTests.Play(run, port);
 			string log = run.PathOf("PlugIns/PlugInUltraStik.log");
 			run.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("ROMName:superg"), 30, "the launch did not reach 009");
 			Assert.Contains("EmuName:mame ROMName:superg Parent:galaxian ", File.ReadAllText(log));

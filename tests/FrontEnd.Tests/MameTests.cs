@@ -48,6 +48,7 @@ public class MameTests
 			// The scores of MAME's hi\pacman.hi, read through the Hi2Txt stand-in at the start.
 			run.WaitFor(() => File.Exists(run.PathOf("DATA/MAMEHiScores.ini")) && File.ReadAllText(run.PathOf("DATA/MAMEHiScores.ini")).Contains("hi_1=1|1200000|JMP"), 20, "the high scores were not imported");
 			// MAME, All MAME Games, then ENTER on the question: the list is read from MAME again, the page stays.
+			FeedsRemoteTests.Press(run, port, "Return", "All MAME Games");
 			UpdateTheList(run, port, "Galaga (Namco rev. B)", "MAME games loaded: 3");
 			Assert.Equal(4, run.Log.Split(new[] { "MAME games loaded: 3" }, System.StringSplitOptions.None).Length);
 			// Galaga's page, ENTER on Play This Game: MAME runs through DATA\runitgame.bat and cmd, the front end comes back.
@@ -124,6 +125,7 @@ public class MameTests
 			run.Start();
 			Assert.Contains("Cannot find MAME executable.", run.Log);
 			// MAME, All MAME Games ("- No Games Found -"), ENTER on the question to update the list.
+			FeedsRemoteTests.Press(run, port, "Return", "All MAME Games");
 			UpdateTheList(run, port, "- No Games Found -", "");
 			System.Threading.Thread.Sleep(2000);
 			Assert.False(run.Exited);
@@ -155,16 +157,16 @@ public class MameTests
 	private static void PlayTheOneGame(ProgramRun run, int port, string game)
 	{
 		run.Start();
+		FeedsRemoteTests.Press(run, port, "Return", "All MAME Games");
 		UpdateTheList(run, port, game, "MAME games loaded: 1");
 		Play(run, port);
 	}
 
-	// From the start menu: MAME and All MAME Games (each key until the web remote names the row it leads to: a key typed
-	// while a page is made is lost), then ENTER on the update question, again while the question, fading in, drops it;
-	// returns once the list has been read again.
+	// From the MAME page's All MAME Games: ENTER (again until the web remote names the list's first row: a key typed while
+	// a page is made is lost), then ENTER on the update question, again while the question, fading in, drops it; returns
+	// once the list has been read again.
 	internal static void UpdateTheList(ProgramRun run, int port, string first, string loaded)
 	{
-		FeedsRemoteTests.Press(run, port, "Return", "All MAME Games");
 		FeedsRemoteTests.Press(run, port, "Return", first);
 		for (int tries = 0; tries < 5 && !run.Log.Contains("Updating the MAME list"); tries++)
 			Keys(run, "Return");
@@ -172,7 +174,7 @@ public class MameTests
 	}
 
 	// The selected game's page, and ENTER on Play This Game once the page has faded in.
-	private static void Play(ProgramRun run, int port)
+	internal static void Play(ProgramRun run, int port)
 	{
 		System.Threading.Thread.Sleep(3000);
 		FeedsRemoteTests.Press(run, port, "Return", "Play This Game");
