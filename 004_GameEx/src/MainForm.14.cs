@@ -407,13 +407,13 @@ public partial class MainForm : Form
                         else if (AppState.sn || StringCompare.a(GameList.i[0].z, "PROCESSEDLIST", false) == 0)
                             captionsChanged = false;
                         // While LaunchFlags.w is still small (the window is still opening), the
-                        // row is parked far off-screen at ats.X = 60000 and asx is set. The new
+                        // row is parked far off-screen at captionRowScroll.X = 60000 and asx is set. The new
                         // captions are adopted on a later frame, once asx is already set.
                         if (captionsChanged)
                         {
                             if (LaunchFlags.w < 0.099 || (AppState.fj & LaunchFlags.w < 0.16) || (AppState.tn && !AppState.tm))
                             {
-                                this.ats.X = 60000;
+                                this.captionRowScroll.X = 60000;
                                 this.asx = true;
                             }
                             else if (this.asx)
@@ -483,10 +483,10 @@ public partial class MainForm : Form
                             LaunchFlags.p.b = 1;
                         if (AppState.sm & AppState.su)
                             this.atr.X = LaunchFlags.u[StringUtil.s("W")].Width * 3;
-                        // The row starts at the anchor atr.X, less the scroll offset ats.X. It is
-                        // clamped so it never starts right of the anchor, even when ats.X is
+                        // The row starts at the anchor atr.X, less the scroll offset captionRowScroll.X. It is
+                        // clamped so it never starts right of the anchor, even when captionRowScroll.X is
                         // negative.
-                        int x = this.atr.X - this.ats.X;
+                        int x = this.atr.X - this.captionRowScroll.X;
                         if (x > this.atr.X)
                             x = this.atr.X;
                         int lastItem = LaunchFlags.p.bzp;
@@ -506,14 +506,14 @@ public partial class MainForm : Form
                                 isSelected = true;
                             if (AppState.nf == 15)
                             {
-                                if (item == 1 && this.ats.X < 6000)
+                                if (item == 1 && this.captionRowScroll.X < 6000)
                                 {
                                     if ((6000 - x) / 48.0 < 1.0)
-                                        ++this.ats.X;
+                                        ++this.captionRowScroll.X;
                                     else
-                                        this.ats.X += Convert.ToInt32((6000 - x) / 48.0);
+                                        this.captionRowScroll.X += Convert.ToInt32((6000 - x) / 48.0);
                                 }
-                                else if (this.ats.X >= 6000)
+                                else if (this.captionRowScroll.X >= 6000)
                                 {
                                     this.asx = true;
                                     this.ben = 0;
@@ -525,14 +525,14 @@ public partial class MainForm : Form
                             {
                                 this.ben = 1;
                                 if (x < -9000)
-                                    this.ats.X += 6000;
+                                    this.captionRowScroll.X += 6000;
                                 // Scrolls left when the selected caption's right edge passes the
                                 // limit, which is the screen width minus three "W" widths. It
                                 // moves one sixth of the overshoot per frame, at least 1 pixel.
                                 // For example, an overshoot of 120 gives a step of 20, then about
                                 // 17, and so on, which eases the row into place.
                                 if ((this.uw(x, this.atr.Y, LaunchFlags.p.f[item], isSelected, true, LaunchFlags.p.h[item], item) - (AppState.fd - LaunchFlags.u[StringUtil.s("W")].Width * 3)) / 6.0 < 1.0)
-                                    ++this.ats.X;
+                                    ++this.captionRowScroll.X;
                                 else
                                 {
                                     // A single step larger than one fifteenth of the screen width
@@ -544,15 +544,15 @@ public partial class MainForm : Form
                                         AppState.ak = true;
                                         this.beq = 0;
                                     }
-                                    this.ats.X += Convert.ToInt32((this.uw(x, this.atr.Y, LaunchFlags.p.f[item], isSelected, true, LaunchFlags.p.h[item], item) - (AppState.fd - LaunchFlags.u[StringUtil.s("W")].Width * 3)) / 6.0);
-                                    this.ber = this.ats.X;
+                                    this.captionRowScroll.X += Convert.ToInt32((this.uw(x, this.atr.Y, LaunchFlags.p.f[item], isSelected, true, LaunchFlags.p.h[item], item) - (AppState.fd - LaunchFlags.u[StringUtil.s("W")].Width * 3)) / 6.0);
+                                    this.ber = this.captionRowScroll.X;
                                 }
                             }
                             else if ((isSelected & !this.asx || this.asx & item == 1 && LaunchFlags.w == 1.0) & x < this.atr.X)
                             {
                                 this.ben = 2;
                                 // This mirrors the overshoot case for a caption that has scrolled
-                                // past the left anchor atr.X. Here ats.X is reduced by one sixth
+                                // past the left anchor atr.X. Here captionRowScroll.X is reduced by one sixth
                                 // of the gap, at least 1, so the row moves back right.
                                 if (Math.Abs(Convert.ToInt32((this.atr.X - x) / 6.0)) > AppState.fd / 15.0)
                                 {
@@ -560,9 +560,9 @@ public partial class MainForm : Form
                                     this.beq = 0;
                                 }
                                 if ((this.atr.X - x) / 6.0 < 1.0)
-                                    --this.ats.X;
+                                    --this.captionRowScroll.X;
                                 else
-                                    this.ats.X -= Convert.ToInt32((this.atr.X - x) / 6.0);
+                                    this.captionRowScroll.X -= Convert.ToInt32((this.atr.X - x) / 6.0);
                             }
                             else if (isSelected & !this.asx & x > this.atr.X & this.uw(x, this.atr.Y, LaunchFlags.p.f[item], isSelected, true, LaunchFlags.p.h[item], item) > AppState.fd - LaunchFlags.u[StringUtil.s("W")].Width * 3)
                             {
@@ -573,13 +573,13 @@ public partial class MainForm : Form
                                     this.beq = 0;
                                 }
                                 if ((this.uw(x, this.atr.Y, LaunchFlags.p.f[item], isSelected, true, LaunchFlags.p.h[item], item) - (AppState.fd - LaunchFlags.u[StringUtil.s("W")].Width * 3)) / 6.0 < 1.0)
-                                    ++this.ats.X;
+                                    ++this.captionRowScroll.X;
                                 else
-                                    this.ats.X += Convert.ToInt32((this.uw(x, this.atr.Y, LaunchFlags.p.f[item], isSelected, true, LaunchFlags.p.h[item], item) - (AppState.fd - LaunchFlags.u[StringUtil.s("W")].Width * 3)) / 6.0);
+                                    this.captionRowScroll.X += Convert.ToInt32((this.uw(x, this.atr.Y, LaunchFlags.p.f[item], isSelected, true, LaunchFlags.p.h[item], item) - (AppState.fd - LaunchFlags.u[StringUtil.s("W")].Width * 3)) / 6.0);
                             }
                             else
                             {
-                                this.ber = this.ats.X;
+                                this.ber = this.captionRowScroll.X;
                                 if (item == 1 && LaunchFlags.w == 1.0 && this.asx)
                                 {
                                     this.asx = false;

@@ -512,7 +512,7 @@ public partial class MainForm : Form
                 AppState.py = 1;
                 // After a rebuild the mode goes back to 1 and the selection to item 1, unless a
                 // matching saved state is restored below.
-                ats.X = 60000;
+                captionRowScroll.X = 60000;
             }
 
             LaunchFlags.aa = LaunchFlags.bzn;

@@ -617,7 +617,7 @@ public partial class MainForm : Form
 
                         if (global::StringCompare.a(global::ScrollState.p.f[global::ScrollState.p.b], "<" + global::AppConfig2.ConfigValues.bs + ">", false) == 0)
                         {
-                            global::AppState.hy = 0;
+                            global::AppState.hx = 0;
                             global::AppState.pc = "";
                             global::AppState.tl = false;
                             global::AppState.te = 8;

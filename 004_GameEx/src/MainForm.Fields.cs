@@ -41,6 +41,7 @@ public partial class MainForm
     private Rectangle ass; // MainForm.3.cs:207
     private int pdfPageIndex; // MainForm.23.cs:40
     private Rectangle ats; // MainForm.25.cs:156
+    private Rectangle captionRowScroll; // MainForm.14.cs:489, the caption row's scroll offset (ats is DrawGlyphRow's glyph)
     private ArrayList pdfPages = new ArrayList(); // MainForm.23.cs:64
     private Rectangle asr; // MainForm.3.cs:891
     private Rectangle att; // MainForm.25.cs:158

@@ -21,7 +21,7 @@ internal sealed partial class ChatState
     public static bool ao { get => InputState2.ao; set => InputState2.ao = value; }
     public static bool @as { get => InputState2.@as; set => InputState2.@as = value; }
     public static bool am { get => InputState2.am; set => InputState2.am = value; }
-    public static bool cr;
+    public static bool cr { get => InputState2.cr; set => InputState2.cr = value; }
     public struct AhItem
     {
         public string c;
