@@ -36,6 +36,34 @@ public class CaptionRowTests
 		}
 	}
 
+	// A caption of the row clicked (x on the 1280-wide screen), then ENTER, until the remote names the row it leads to.
+	static void Click(ProgramRun run, int port, int x, string shows)
+	{
+		GameListTests.Settle(run, null);
+		Process.Start("xdotool", "mousemove " + x + " 10 click 1").WaitForExit();
+		System.Threading.Thread.Sleep(1000);
+		FeedsRemoteTests.Press(run, port, "Return", shows);
+	}
+
+	[Fact]
+	public void BackHomeAndExitOfTheRowOnTheStartMenuAndAGamesList()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = ProgramRun.FreePort();
+			run.Write("roms/Alpha Quest.zip", "");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + ProgramRun.Remote(port) + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=echo [ROM]\n");
+			FeedsRemoteTests.Start(run);
+			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"));
+			Click(run, port, 368, "Emulated Games");
+			FeedsRemoteTests.Press(run, port, "Return", "All Games");
+			// <Home>: the start menu keeps its emulators' entry.
+			Click(run, port, 451, "MAME");
+			FeedsRemoteTests.Press(run, port, "Down", "Emulated Games");
+			Click(run, port, 531, "Exit GameEx");
+		}
+	}
+
 	// Two tracks (3 and 4 seconds) in the drive's folder, and their titles under the disc's CDDB id, which the drive
 	// stand-in reckons from the tracks' lengths: 07 (the digit sum of the start seconds 2 and 5), 0007 seconds, 02 tracks.
 	static ProgramRun StartWithDisc(out int port, out Process cddb)
