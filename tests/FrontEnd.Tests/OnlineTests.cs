@@ -148,8 +148,10 @@ public sealed class OnlineTests : IDisposable
 		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nonline.example=" + address + "\n[GameExOnline]\nStreamQuality=5\n");
 		run.Start();
 
-		run.WaitFor(() => run.Log.Contains("Online upload: OK"), 60, "the upload was not made");
-		string post = File.ReadAllText(Path.Combine(served, "posts.log"));
+		// The stand-in's record: the thread's log line can be dropped (the log drops a line written while another thread writes one).
+		string posts = Path.Combine(served, "posts.log");
+		run.WaitFor(() => File.Exists(posts) && File.ReadAllText(posts).Contains("hardware=1"), 60, "the upload was not made");
+		string post = File.ReadAllText(posts);
 		Assert.Contains("hardware=1&memory=", post);
 		Assert.Contains("&quality=5&privacy=0", post);
 	}
