@@ -164,7 +164,7 @@ public partial class MainForm
     /// <summary>
     /// Reads an emulator's list cache (or map file: a line a game, its file, then its title in quotes) into
     /// GameList.i from slot 1, each entry of the emulator (u, ac), its file (p), its name (d, the file without its
-    /// extension; r too, the name LaunchGame looks for as an archive and records the play under) and title (e); a search text keeps the titles that hold it. AppState.oo is the count. Returns the
+    /// extension; r too, the name LaunchGame looks for as an archive and records the play under) and title (e); a search text keeps the titles that hold it, a value of the value lists the games that have it. AppState.oo is the count. Returns the
     /// rows (from 1; [row, 0] the name, [row, 1] the title; an empty row ends them), as the artwork scan reads them: its
     /// read (arg8) leaves GameList.i and AppState.oo, the list on screen, as they are.
     /// </summary>
@@ -172,6 +172,21 @@ public partial class MainForm
     {
         GameList.GameEntry[] entries = new GameList.GameEntry[GameList.ClearedLength + 1];
         int count = 0;
+        // The value lists' views (222-228, 2222-2228) pass the value chosen: a category or players count, a publisher,
+        // a developer, a year (the search text's argument, in view 226/2226); the games kept are those whose database
+        // data (LoadEmulatorData's, the values the lists read) has it, by the ROM name it keyed them on.
+        string year = AppState.te == 226 || AppState.te == 2226 ? searchFilter : "";
+        System.Collections.Generic.HashSet<string> valueGames = null;
+        if (primaryFilter + secondaryFilter + secondaryOverride + year != "")
+        {
+            valueGames = new System.Collections.Generic.HashSet<string>();
+            foreach (EmulatorRegistry.CachedEntry data in EmulatorRegistry.bf[emulatorId].j ?? new EmulatorRegistry.CachedEntry[0])
+            {
+                if ((primaryFilter == "" || data.e == primaryFilter || data.f == primaryFilter) && (secondaryFilter == "" || data.i == secondaryFilter) && (secondaryOverride == "" || data.h == secondaryOverride) && (year == "" || data.bwb == year))
+                    valueGames.Add(data.a);
+            }
+            searchFilter = year != "" ? "" : searchFilter;
+        }
         if (FileHelper.dhm(mapFile))
         {
             foreach (string line in File.ReadAllLines(StringUtil.@as(mapFile, "\\", FileHelper.caz)))
@@ -182,7 +197,8 @@ public partial class MainForm
                     continue;
                 }
                 string title = line.Substring(quote + 2).TrimEnd('"');
-                if (!string.IsNullOrEmpty(searchFilter) && title.IndexOf(searchFilter, StringComparison.OrdinalIgnoreCase) < 0)
+                if (!string.IsNullOrEmpty(searchFilter) && title.IndexOf(searchFilter, StringComparison.OrdinalIgnoreCase) < 0
+                    || valueGames != null && !valueGames.Contains(StringUtil.@as(BoolParser.d(RomKey(emulatorId == 1004 ? title : Path.GetFileNameWithoutExtension(line.Substring(0, quote)))), StringUtil.v(133), "...")))
                 {
                     continue;
                 }

@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // The PC sources' lists and the art beside a list, as a user opens them from the start menu.
@@ -54,6 +55,47 @@ public class EmulatorListsTests
 
 			GameListTests.OpenFirstSystem(run);
 			run.WaitFor(() => RedLeftOfTheList(), 60, "no snap beside the list");
+		}
+	}
+
+	// A system's value lists (221 categories, 223 publishers, 225 years, from its database's GameData): ENTER on a value
+	// opens the games that have it, and only those (a DOWN past the last leaves it selected).
+	[Fact]
+	public void ValueOfAValueListOpensTheGamesThatHaveIt()
+	{
+		using (var run = new ProgramRun())
+		{
+			Directory.CreateDirectory(run.PathOf("DATA/emulators"));
+			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/emulators/one.db3")))
+			{
+				db.Open();
+				var command = db.CreateCommand();
+				command.CommandText = "CREATE TABLE GameData (Name TEXT, goodname TEXT, category TEXT, developer TEXT, publisher TEXT, NumPlayers TEXT, description TEXT, date TEXT);";
+				foreach (string game in new[] { "Alpha Quest|Shooter|Acme|1990", "Beta Racer|Racing|Zeta|1992", "Delta|Racing|Acme|1992", "Omega|Shooter|Zeta|1995" })
+				{
+					string[] fields = game.Split('|');
+					run.Write("roms/" + fields[0] + ".zip", "");
+					command.CommandText += "INSERT INTO GameData VALUES ('" + fields[0] + "', '" + fields[0] + "', '" + fields[1] + "', '', '" + fields[2] + "', '', '', '" + fields[3] + "-01-01');";
+				}
+				command.ExecuteNonQuery();
+			}
+			int port = ProgramRun.FreePort();
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + ProgramRun.Remote(port) + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath="
+				+ run.PathOf("roms") + "\nRomFilter=*.zip\nDatabase=one\nCommand=echo [ROM]\n");
+			FeedsRemoteTests.Start(run);
+			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
+			foreach (var (view, values, games) in new[] { ("223", new[] { "Acme" }, new[] { "Alpha Quest", "Delta" }),
+				("221", new[] { "Racing", "Shooter" }, new[] { "Alpha Quest", "Omega" }), ("225", new[] { "1990", "1992" }, new[] { "Beta Racer", "Delta" }) })
+			{
+				run.WaitFor(() => { ProgramRun.Get(port, "gameexcmd?SetList=" + view); System.Threading.Thread.Sleep(1500); return ProgramRun.Get(port, "getinfo") == values[0]; }, 30, view + " did not open");
+				foreach (string value in values.Skip(1))
+					FeedsRemoteTests.Press(run, port, "Down", value);
+				FeedsRemoteTests.Press(run, port, ("Return", games[0]), ("Down", games[1]));
+				GameListTests.Settle(run, null);
+				run.Key("Down");
+				System.Threading.Thread.Sleep(1500);
+				Assert.Equal(games[1], ProgramRun.Get(port, "getinfo"));
+			}
 		}
 	}
 
