@@ -109,11 +109,13 @@ public partial class MainForm : Form {
                 // While w is above zero, each call only lowers it by z and reports handled. The
                 // list action below runs on the first call that finds w at or below zero. With z =
                 // 0.1 that is the tenth call in all: 0.89 goes to 0.79 on the first call, and to
-                // about -0.01 on the ninth.
+                // about -0.01 on the ninth. mr, raised for the countdown, is lowered then, or the
+                // next list would confirm its row by itself.
                 if (global::ScrollState.w > 0.0) {
                     global::ScrollState.w = global::ScrollState.w - global::ScrollState.z;
                     handled = true;
                 } else {
+                    global::AppState.mr = false;
                     this.Keys10p(10, true, false, false);
                     int slot;
                     int row;
@@ -355,6 +357,7 @@ public partial class MainForm : Form {
                 global::ScrollState.w = global::ScrollState.w - global::ScrollState.z;
                 handled = true;
             } else {
+                global::AppState.mr = false;
                 this.Keys10p(110, true, false, false);
                 int slot;
                 int row;

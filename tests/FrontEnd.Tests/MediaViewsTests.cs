@@ -41,6 +41,23 @@ public class MediaViewsTests
 		}
 	}
 
+	// ENTER on a row of the jukebox menu (view 17) is done once its action has run: the next list does not confirm its row.
+	[Fact]
+	public void AfterTheJukeboxMenusEnterTheNextListWaitsForItsOwnKey()
+	{
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Start(port, Stations))
+		{
+			Open(run, port, "SetList=17", "[Clear Current Playlist]");
+			FeedsRemoteTests.Press(run, port, ("Down", "[Shuffle Current Playlist]"), ("Down", "[View Playlist]"));
+			run.Key("Return");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") != "[View Playlist]", 20, "[View Playlist] did not open");
+			Open(run, port, "SetList=130", "Two FM");
+			GameListTests.Settle(run, null);
+			Assert.Equal("Two FM", ProgramRun.Get(port, "getinfo"));
+		}
+	}
+
 	[Fact]
 	public void RadioGenresView132HasNoGenreAsNoStationCarriesOne()
 	{
