@@ -235,10 +235,12 @@ public class MediaPagesTests
 		{
 			Directory.CreateDirectory(run.PathOf("VIDEOS/Film/VIDEO_TS"));
 			run.Write("DATA/DVDBOOKMARKS/Film.bmk", "");
-			OpenMultimedia(run);
-			// JukeBox, Karaoke, Movies, DVD's on Hard Disk: the DVD Film, then MENU on it.
-			Keys(run, "Down", "Down", "Down", "Return");
-			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Film", 20, "the DVD is not listed");
+			FeedsRemoteTests.Start(run);
+			foreach (string entry in new[] { "Favorites", "Search", "Multimedia" })
+				FeedsRemoteTests.Press(run, port, "Down", entry);
+			// JukeBox, Karaoke, Movies, DVD's on Hard Disk: the DVD Film, then MENU on it once the page is still.
+			FeedsRemoteTests.Press(run, port, ("Return", "JukeBox"), ("Down", "Karaoke"), ("Down", "Movies"), ("Down", "DVD's on Hard Disk"), ("Return", "Film"));
+			GameListTests.Settle(run, null);
 			ProgramRun.Get(port, "gameexcmd?control=MENU");
 			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Resume DVD", 20, "MENU did not open the resume page");
 		}
