@@ -94,6 +94,9 @@ namespace ThemeEditor.Tests
             return Globals.MyObjects.GetSelectedObject();
         }
 
+        /// <summary>WhenDialog's timers, ended with the session (the tick that sees the dialog closed may not come before).</summary>
+        static readonly System.Collections.Generic.List<Timer> Timers = new System.Collections.Generic.List<Timer>();
+
         /// <summary>
         /// Runs answer on the next dialog that opens over the main window, once it has settled
         /// (a tick after it shows), and again on each tick until that dialog has closed.
@@ -101,6 +104,7 @@ namespace ThemeEditor.Tests
         public static void WhenDialog(Action<Form> answer)
         {
             var timer = new Timer { Interval = 250 };
+            Timers.Add(timer);
             Form seen = null;
             bool answered = false;
             timer.Tick += (s, e) =>
@@ -185,6 +189,8 @@ namespace ThemeEditor.Tests
             if (!Form.IsDisposed)
                 Form.Close();
             Form.Dispose();
+            Timers.ForEach(timer => timer.Dispose());
+            Timers.Clear();
             Application.DoEvents();
             try
             {
