@@ -124,16 +124,35 @@ public class EmulatorViewsTests
 	}
 
 	[Fact]
-	public void LeftAndRightMoveAlongTheGridsTiles()
+	public void GridDrawsItsTilesAndTheKeysMoveAlongThem()
 	{
 		using (var run = new ProgramRun())
 		{
+			System.IO.Directory.CreateDirectory(run.PathOf("DATA"));
+			System.Diagnostics.Process.Start("convert", "-size 64x48 xc:#ff0000 \"" + run.PathOf("DATA/Beta Racer.png") + "\"").WaitForExit();
 			int port = Setup(run, "DisplayImageList=True\n");
 			ProgramRun.Get(port, "gameexcmd?SetList=2220");
 			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Alpha Quest", 20, "the games are not shown");
+			// The tiles are drawn in the list's area: Beta Racer's snap (red, dimmed beside the selection) fills its
+			// cell, the selected Alpha Quest, which has none, shows its name in white below the caption row.
+			run.WaitFor(() =>
+			{
+				System.Diagnostics.Process.Start("import", "-window root \"" + run.PathOf("screen.png") + "\"").WaitForExit();
+				int red = 0, white = 0;
+				using (var screen = new System.Drawing.Bitmap(run.PathOf("screen.png")))
+					for (int y = 60; y < screen.Height; y += 4)
+						for (int x = 0; x < screen.Width; x += 4)
+						{
+							System.Drawing.Color pixel = screen.GetPixel(x, y);
+							red += pixel.R > 100 && pixel.G < 30 && pixel.B < 30 ? 1 : 0;
+							white += pixel.R > 230 && pixel.G > 230 && pixel.B > 230 ? 1 : 0;
+						}
+				return red > 1500 && white > 0;
+			}, 20, "the grid's tiles are not drawn");
+			// Two tiles a row on the list's area: Alpha Quest, Beta Racer above Delta, Gamma Force.
 			FeedsRemoteTests.Press(run, port, "Right", "Beta Racer");
-			FeedsRemoteTests.Press(run, port, "Right", "Delta");
-			FeedsRemoteTests.Press(run, port, "Left", "Beta Racer");
+			FeedsRemoteTests.Press(run, port, "Down", "Gamma Force");
+			FeedsRemoteTests.Press(run, port, "Left", "Delta");
 		}
 	}
 }

@@ -156,13 +156,21 @@ internal sealed class Machine
         }
         Fit();
         Tile[,] tiles = brc;
-        int first = AppState.np;
-        p = new Thread(() => Load(tiles, first));
+        // The art is looked up here, on the list's thread (FileUtil's lookups keep what they find), and loaded by p.
+        string[,] art = new string[rows, columns];
+        for (int row = 0; row < rows; row++)
+        {
+            for (int column = 0; column < columns; column++)
+            {
+                art[row, column] = tiles[row, column] != null && tiles[row, column].i == "" ? ArtOf(AppState.np + row * columns + column) : "NONE";
+            }
+        }
+        p = new Thread(() => Load(tiles, art));
         p.IsBackground = true;
         p.Start();
     }
 
-    void Load(Tile[,] tiles, int first)
+    void Load(Tile[,] tiles, string[,] art)
     {
         for (int row = 0; row < tiles.GetLength(0); row++)
         {
@@ -177,7 +185,7 @@ internal sealed class Machine
                 {
                     continue;
                 }
-                string path = ArtOf(first + row * columns + column);
+                string path = art[row, column];
                 if (path != "NONE")
                 {
                     try
@@ -194,16 +202,22 @@ internal sealed class Machine
         }
     }
 
-    /// <summary>The item's art: the path the list found for it (GameList.i[].aa), "NONE" when there is no
-    /// such file.</summary>
+    /// <summary>The item's art: the path the list found for it (GameList.i[].aa), else its picture as the list looks
+    /// it up (FileUtil.b, images only, BackgroundImages.cu left as it is); "NONE" when there is no such file.</summary>
     static string ArtOf(int index)
     {
         GameList.GameEntry[] items = GameList.i;
-        if (items == null || index >= items.Length || string.IsNullOrEmpty(items[index].aa) || !File.Exists(items[index].aa))
+        if (items == null || index >= items.Length)
         {
             return "NONE";
         }
-        return items[index].aa;
+        string path = items[index].aa;
+        if (string.IsNullOrEmpty(path))
+        {
+            bool none = false;
+            path = FileUtil.b(items[index], ref none, ref none, ref none, ref none, ref none, true, true, AppState.te, false, false, false, false, false);
+        }
+        return string.IsNullOrEmpty(path) || !File.Exists(path) ? "NONE" : path;
     }
 
     /// <summary>Draws the page: each tile's art in its cell (its item's name where it has none), the others

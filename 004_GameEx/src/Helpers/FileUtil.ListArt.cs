@@ -8,7 +8,7 @@ internal sealed partial class FileUtil
     /// The art of a game of an emulator (the entry's emulator u, its name d, then its title e): unless imagesOnly, its
     /// video snap (VideoSnapPath, mp4, avi, flv; preview set); else the picture (png, jpg) of its folder: TitleSnapPath
     /// with useTitle, MarqueeArtPath with useMarquee, else SnapPath, each name found as FileUtil.al finds it ("Doom (USA)"
-    /// finds Doom.png). The path goes to BackgroundImages.cu, which the list draws beside the entries, and is returned;
+    /// finds Doom.png). The path goes (unless skipState) to BackgroundImages.cu, which the list draws beside the entries, and is returned;
     /// "" when there is none (the caller then falls back to the logos).
     /// </summary>
     public static string b(GameList.GameEntry entry, ref bool force, ref bool preview, ref bool keepPreview, ref bool videoOnly, ref bool artFlag, bool imagesOnly, bool skipState, int listType, bool useTitle, bool useWheel, bool useMarquee, bool forceThumbnails, bool useCustomArt)
@@ -34,7 +34,8 @@ internal sealed partial class FileUtil
                 }
             }
         }
-        BackgroundImages.cu = found;
+        if (!skipState)
+            BackgroundImages.cu = found;
         return found;
     }
 }

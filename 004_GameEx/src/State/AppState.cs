@@ -308,7 +308,8 @@ internal sealed partial class AppState
     public static int td;
     /// <summary>The lines of the last text wrapped to the text area (MainForm.24.cs WrapTextIntoLines).</summary>
     public static System.Collections.ArrayList ko = new System.Collections.ArrayList();
-    public static object rz;
+    /// <summary>B name of ry, the list's area, which the grid (Machine) is laid out on.</summary>
+    public static object rz => (RectangleF)ry;
     public static bool eb;
     public static bool CaptureControlPanel;
     public static bool CpWizardEnabled;
