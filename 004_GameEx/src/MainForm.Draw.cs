@@ -160,8 +160,10 @@ public partial class MainForm
     /// <summary>
     /// The caption of slot index (from 1) of the caption row and of the extra pages of the page list: on the add-in
     /// pages (views 4000 to 4002) the add-in's stations (AddinRegistry.h.d, slot index is d[index - 1]; the caption
-    /// picked, AppState.oz, opens d[oz - 1] through view 4002, MainForm.20.cs). "" past the last one and on every other
-    /// view, where the row and the page list take their fixed captions.
+    /// picked, AppState.oz, opens d[oz - 1] through view 4002, MainForm.20.cs). On the views ProcessNavigation opens
+    /// others from by oz (MainForm.5.2.cs), the text table's captions in the order of the views they open, as far as
+    /// the table names them (a system's list: 220, 221, 223, 227, 225, then gn and bo, matched by their text).
+    /// "" past the last one and on every other view, where the row and the page list take their fixed captions.
     /// </summary>
     private string qj(int index)
     {
@@ -169,7 +171,18 @@ public partial class MainForm
         {
             return AddinRegistry.h.d[index - 1].b ?? "";
         }
-        return "";
+        int te = AppState.te;
+        string[] captions = te >= 220 && te <= 229 || te == 1003 || te >= 2220 && te <= 2229 || te == 1004 ? new[] { Resources.DefaultStrings.ByName, Resources.DefaultStrings.ByCategory, Resources.DefaultStrings.ByPublisher, Resources.DefaultStrings.ByDeveloper, Resources.DefaultStrings.ByYear, AppConfig2.ConfigValues.gn, AppConfig2.ConfigValues.bo }
+            : te >= 10 && te <= 18 || te == 601 ? new[] { AppConfig2.ConfigValues.jm, Resources.DefaultStrings.ByAlbum, Resources.DefaultStrings.ByGenre }
+            : te >= 110 && te <= 117 ? new[] { Resources.DefaultStrings.KaraokeAllSongs, Resources.DefaultStrings.ByAlbum, AppState.fl ? Resources.DefaultStrings.KaraokeModeOneClick : Resources.DefaultStrings.KaraokeModeQueue, Resources.DefaultStrings.KaraokePlaylist, Resources.DefaultStrings.KaraokeStartMenu }
+            : te == 20 || te == 21 ? new[] { AppConfig2.ConfigValues.gn }
+            : te == 40 ? (BrowseState.cp ? new[] { Resources.DefaultStrings.VideoQueue, Resources.DefaultStrings.QueueAllRandom } : new[] { Resources.DefaultStrings.gm, Resources.DefaultStrings.VideoQueue, Resources.DefaultStrings.QueueAllRandom })
+            : te == 410 || te == 1005 ? new[] { Resources.DefaultStrings.VideoQueue }
+            : te == 120 || te == 121 ? new[] { Resources.DefaultStrings.ViewSlideShow }
+            : te > 129 && te <= 134 ? new[] { Resources.DefaultStrings.ih, Resources.DefaultStrings.ByGenre, Resources.DefaultStrings.dw }
+            : (te == 504 || te == 2014) && AppState.op > 1 ? new[] { Resources.DefaultStrings.VideoQueue, Resources.DefaultStrings.QueueAllRandom }
+            : new string[0];
+        return index >= 1 && index <= captions.Length ? captions[index - 1] ?? "" : "";
     }
 
     /// <summary>

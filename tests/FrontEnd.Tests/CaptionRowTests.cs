@@ -26,10 +26,10 @@ public class CaptionRowTests
 			int port = ProgramRun.FreePort();
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nJukeBoxMode=1\nMusicPlayList=" + run.PathOf("music") + "\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
 			FeedsRemoteTests.Start(run);
-			// The jukebox page (empty folder), its row at the top: <Change View> <Back> <Home> <Exit>.
+			// The jukebox page (empty folder), its row at the top: <All Music> <By Album> <By Genre> <Change View> <Back>...
 			Open(run, port, 10, "- NO MEDIA FOUND-");
-			// <Home>: the click selects it and gives the row the focus, ENTER confirms it: the start page.
-			Process.Start("xdotool", "mousemove 340 10 click 1").WaitForExit();
+			// <Back>: the click selects it and gives the row the focus, ENTER confirms it: the start page.
+			Process.Start("xdotool", "mousemove 747 10 click 1").WaitForExit();
 			System.Threading.Thread.Sleep(1000);
 			run.Key("Return");
 			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "MAME", 10, "the caption's view did not open: " + ProgramRun.Get(port, "getinfo"));
@@ -138,6 +138,41 @@ public class CaptionRowTests
 		finally
 		{
 			cddb.Kill();
+		}
+	}
+
+	// A system with a database (as EmulatorViewsTests' Setup): its games list's row holds the text table's captions,
+	// By Publisher opening the publishers (223) and Biography (bo) the system's text (229).
+	[Fact]
+	public void CaptionsOfASystemsListOpenItsPublishersAndItsBiography()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = ProgramRun.FreePort();
+			System.IO.Directory.CreateDirectory(run.PathOf("DATA/emulators"));
+			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/emulators/one.db3")))
+			{
+				db.Open();
+				var command = db.CreateCommand();
+				command.CommandText = "CREATE TABLE GameData (Name TEXT, goodname TEXT, category TEXT, developer TEXT, publisher TEXT, NumPlayers TEXT, description TEXT, date TEXT);"
+					+ "CREATE TABLE Configuration (setting TEXT, value TEXT); INSERT INTO Configuration VALUES ('Biography', 'System One is a console.');"
+					+ "INSERT INTO GameData VALUES ('Alpha Quest', 'Alpha Quest', 'Shooter', '', 'Zeta', '2', '', '1990-01-01');"
+					+ "INSERT INTO GameData VALUES ('Beta Racer', 'Beta Racer', 'Racing', '', 'Acme', '2', '', '1991-01-01');";
+				command.ExecuteNonQuery();
+			}
+			run.Write("roms/Alpha Quest.zip", "");
+			run.Write("roms/Beta Racer.zip", "");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + ProgramRun.Remote(port) + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nDatabase=one\nCommand=echo [ROM]\n");
+			FeedsRemoteTests.Start(run);
+			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
+			Click(run, port, 520, "Acme");
+			// Biography (bo) is past the window's right edge: a click on the caption cut there scrolls it in, three times.
+			for (int caption = 0; caption < 3; caption++)
+			{
+				GameListTests.Settle(run, null);
+				Process.Start("xdotool", "mousemove 790 10 click 1").WaitForExit();
+			}
+			Click(run, port, 665, "System One is a console.  ");
 		}
 	}
 }

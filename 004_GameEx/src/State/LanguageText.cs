@@ -540,7 +540,7 @@ internal sealed class AppConfig2
         public static string kk { get => NoNewsFound; set => NoNewsFound = value; }
         public static string jm { get => AllMusic; set => AllMusic = value; }
         public static string gn { get => CreateSnaps; set => CreateSnaps = value; }
-        public static string bo = "";
+        public static string bo { get => Biography; set => Biography = value; }
         public static string LocalDrive = "";
         public static string MissingFile = "";
         public static string LocalDiskLabel = "";
