@@ -2245,8 +2245,9 @@ public partial class MainForm : Form
                 }
 
                 // After a normal pass, oq is clamped to the last index shown, index − 1. During a
-                // fade with sh, oq is left unchanged.
-                if (!(AppState.sh & fadeLevel < 1d))
+                // fade with sh, oq is left unchanged, and so in the page view that draws no rows
+                // (skipList), where oq is the page's entry.
+                if (!(AppState.sh & fadeLevel < 1d) && !skipList)
                 {
                     if (index < AppState.oq)
                     {

@@ -629,19 +629,20 @@ public partial class MainForm : Form
                         }
 
                         // & binds tighter than &&, so both null checks are evaluated first. m[b]
-                        // and n[b] are indexed only when neither array is null and sn is set. An
+                        // and n[b] are indexed only when neither array is null and sm is set (page mode;
+                        // build B wrote sn, and sv for su, A's letters plus one). An
                         // entry whose n[b].z is "DONTPROCESS" skips this block and goes on to the
                         // section branches.
-                        if (global::ScrollState.p.m != null & global::ScrollState.p.n != null && global::AppState.sn && global::ScrollState.p.m[global::ScrollState.p.b] && global::StringCompare.a(global::ScrollState.p.n[global::ScrollState.p.b].z, "DONTPROCESS", false) != 0)
+                        if (global::ScrollState.p.m != null & global::ScrollState.p.n != null && global::AppState.sm && global::ScrollState.p.m[global::ScrollState.p.b] && global::StringCompare.a(global::ScrollState.p.n[global::ScrollState.p.b].z, "DONTPROCESS", false) != 0)
                         {
                             this.ny();
                             // An entry whose d is not "||TEXT||" is opened, and so is any entry
                             // when sv is false. A "||TEXT||" entry with sv set falls through to
                             // the section branches.
-                            if (global::StringCompare.a(global::ScrollState.p.n[global::ScrollState.p.b].d, "||TEXT||", false) != 0 | !global::AppState.sv)
+                            if (global::StringCompare.a(global::ScrollState.p.n[global::ScrollState.p.b].d, "||TEXT||", false) != 0 | !global::AppState.su)
                             {
                                 global::AppState.pz = 2;
-                                if (!global::AppState.sv)
+                                if (!global::AppState.su)
                                 {
                                     // tf comes from k[b] only when sv is false. With sv set, tf
                                     // keeps its current value.
@@ -656,14 +657,14 @@ public partial class MainForm : Form
                                     global::AppState.oq = 1;
                                 }
 
-                                if (global::AppState.sv)
+                                if (global::AppState.su)
                                 {
                                     global::BrowseState.cu = global::ScrollState.p.n[global::ScrollState.p.b].aa;
                                     global::AppState.oq = global::ScrollState.p.b;
                                 }
 
                                 global::GameList.i[global::AppState.oq] = global::ScrollState.p.n[global::ScrollState.p.b];
-                                if (global::AppState.sv)
+                                if (global::AppState.su)
                                 {
                                     global::AppState.pz = 2;
                                 }
@@ -674,7 +675,7 @@ public partial class MainForm : Form
 
                             // The bound is checked before indexing k. If the test fails, tf keeps
                             // its value.
-                            if (global::AppState.sn && global::StringUtil.bl(global::ScrollState.p.k) >= global::ScrollState.p.b)
+                            if (global::AppState.sm && global::StringUtil.bl(global::ScrollState.p.k) >= global::ScrollState.p.b)
                             {
                                 global::AppState.te = global::ScrollState.p.k[global::ScrollState.p.b];
                             }
