@@ -45,15 +45,22 @@ public class CaptionRowTests
 		FeedsRemoteTests.Press(run, port, "Return", shows);
 	}
 
+	// Started with the web remote and one system, Console One, of the game Alpha Quest (and the game's other settings).
+	internal static int StartWithOneSystem(ProgramRun run, string general, string emulator)
+	{
+		int port = ProgramRun.FreePort();
+		run.Write("roms/Alpha Quest.zip", "");
+		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + general + ProgramRun.Remote(port) + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\n" + emulator + "Command=echo [ROM]\n");
+		FeedsRemoteTests.Start(run);
+		return port;
+	}
+
 	[Fact]
 	public void BackHomeAndExitOfTheRowOnTheStartMenuAndAGamesList()
 	{
 		using (var run = new ProgramRun())
 		{
-			int port = ProgramRun.FreePort();
-			run.Write("roms/Alpha Quest.zip", "");
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + ProgramRun.Remote(port) + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=echo [ROM]\n");
-			FeedsRemoteTests.Start(run);
+			int port = StartWithOneSystem(run, "", "");
 			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"));
 			Click(run, port, 368, "Emulated Games");
 			FeedsRemoteTests.Press(run, port, "Return", "All Games");
@@ -148,7 +155,6 @@ public class CaptionRowTests
 	{
 		using (var run = new ProgramRun())
 		{
-			int port = ProgramRun.FreePort();
 			System.IO.Directory.CreateDirectory(run.PathOf("DATA/emulators"));
 			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/emulators/one.db3")))
 			{
@@ -160,10 +166,8 @@ public class CaptionRowTests
 					+ "INSERT INTO GameData VALUES ('Beta Racer', 'Beta Racer', 'Racing', '', 'Acme', '2', '', '1991-01-01');";
 				command.ExecuteNonQuery();
 			}
-			run.Write("roms/Alpha Quest.zip", "");
 			run.Write("roms/Beta Racer.zip", "");
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + ProgramRun.Remote(port) + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nDatabase=one\nCommand=echo [ROM]\n");
-			FeedsRemoteTests.Start(run);
+			int port = StartWithOneSystem(run, "", "Database=one\n");
 			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
 			Click(run, port, 520, "Acme");
 			// Biography (bo) is past the window's right edge: a click on the caption cut there scrolls it in, three times.

@@ -10,10 +10,7 @@ public class ImageListPagesTests
 	{
 		using (var run = new ProgramRun())
 		{
-			int port = ProgramRun.FreePort();
-			run.Write("roms/Alpha Quest.zip", "");
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nDisplayImageList=1\n" + ProgramRun.Remote(port) + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=echo [ROM]\n");
-			FeedsRemoteTests.Start(run);
+			int port = CaptionRowTests.StartWithOneSystem(run, "DisplayImageList=1\n", "");
 			GameListTests.Settle(run, null);
 			// <Emulated Games>, the third page: its caption spans x 320 to 500 of the 800-wide window, its box the page below.
 			Process.Start("xdotool", "mousemove 440 500 click 1").WaitForExit();
