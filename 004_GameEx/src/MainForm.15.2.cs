@@ -402,6 +402,9 @@ public partial class MainForm : Form
 				otherItem = true;
 				break;
 			}
+			// A start-page entry's confirm (mr: the page view's ENTER, ProcessNavigation) ends with its dispatch: the list
+			// it opens waits for its own key; the launches below raise mr again.
+			AppState.mr = false;
 			// CD ripping: ll() and lo() bracket the work, and controls e and d stay disabled for
 			// the rip. They are enabled again only when DisplayInfo.b is above 0.
 			if (StringCompare.a(GameList.i[AppState.oq].d, "-|-CDRIP-|-", false) == 0)

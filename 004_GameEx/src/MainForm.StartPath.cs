@@ -73,8 +73,7 @@ public partial class MainForm
     }
 
     /// <summary>Shows a view: AppState.te becomes view and the change begins (state 16, as HOME begins it): RefreshListView
-    /// fades the list out, records the view left in the back history and loads the new one (the start: iq(8, false, false, false));
-    /// a confirm left pending (mr) is cleared, as HOME clears it.</summary>
+    /// fades the list out, records the view left in the back history and loads the new one (the start: iq(8, false, false, false)).</summary>
     private void iq(int view, bool first, bool second, bool third)
     {
         AppState.te = view;
@@ -82,7 +81,6 @@ public partial class MainForm
         AppState.tk = false;
         AppState.tm = false;
         AppState.tn = false;
-        AppState.mr = false;
     }
 
     /// <summary>The game list of one emulator (the menu's pick, or each emulator checked at start): Constants with no filters.</summary>
