@@ -79,15 +79,12 @@ public class EmulatorListsTests
 				}
 				command.ExecuteNonQuery();
 			}
-			int port = ProgramRun.FreePort();
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n" + ProgramRun.Remote(port) + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath="
-				+ run.PathOf("roms") + "\nRomFilter=*.zip\nDatabase=one\nCommand=echo [ROM]\n");
-			FeedsRemoteTests.Start(run);
+			int port = CaptionRowTests.StartWithOneSystem(run, "", "Database=one\n");
 			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
 			foreach (var (view, values, games) in new[] { ("223", new[] { "Acme" }, new[] { "Alpha Quest", "Delta" }),
 				("221", new[] { "Racing", "Shooter" }, new[] { "Alpha Quest", "Omega" }), ("225", new[] { "1990", "1992" }, new[] { "Beta Racer", "Delta" }) })
 			{
-				run.WaitFor(() => { ProgramRun.Get(port, "gameexcmd?SetList=" + view); System.Threading.Thread.Sleep(1500); return ProgramRun.Get(port, "getinfo") == values[0]; }, 30, view + " did not open");
+				MediaViewsTests.Open(run, port, "SetList=" + view, values[0]);
 				foreach (string value in values.Skip(1))
 					FeedsRemoteTests.Press(run, port, "Down", value);
 				FeedsRemoteTests.Press(run, port, ("Return", games[0]), ("Down", games[1]));

@@ -14,7 +14,7 @@ public class MediaViewsTests
 	}
 
 	// A remote command sent (again every two seconds, as a list still loading drops it) until the list shows the row.
-	static void Open(ProgramRun run, int port, string command, string shows)
+	internal static void Open(ProgramRun run, int port, string command, string shows)
 	{
 		int tries = 0;
 		run.WaitFor(() =>
