@@ -82,6 +82,9 @@ public partial class MainForm : Form
                     global::AppState.tr = true;
                     global::AppState.ts = true;
                     global::AppState.tt = 0.001;
+                    // The confirmed caption hands the focus to the list it opens, as the page branch below does (a
+                    // ||TEXT|| view takes the row's focus back as it is drawn).
+                    global::AppState.pz = 2;
                     global::ViewRefresher.a(ref global::ViewRefresher.l);
                     // The selected label f[b] is compared with the configured bq text wrapped in
                     // angle brackets. The checks at 506, 512 and 533 do the same with br, bp and

@@ -206,7 +206,8 @@ public partial class MainForm
         StringCompare.a(wanted ?? "", "", false) == 0 || StringCompare.a(StringUtil.aj(value ?? ""), StringUtil.aj(wanted), false) == 0;
 
     /// <summary>The jukebox's lists of names (views 11-13, karaoke's 111-113): 0 the albums, 1 the genres, 2 the
-    /// artists of AlbumList.f, each once, sorted. A row's e (and f for a genre) is what the track list takes.</summary>
+    /// artists of AlbumList.f, each once, sorted. A row's e (and f for a genre) is what the track list takes; its d is the
+    /// name too (RunLoop puts the selection back on row 1 when the selected row has no d).</summary>
     private void oc(int kind)
     {
         GameList.a();
@@ -223,7 +224,7 @@ public partial class MainForm
             index += 1;
             if (index > StringUtil.bl(GameList.i))
                 GameList.i = (GameList.GameEntry[])ArrayResizer.a(GameList.i, new GameList.GameEntry[index + GameList.ClearedLength + 1]);
-            GameList.i[index].e = name;
+            GameList.i[index].e = GameList.i[index].d = name;
             if (kind == 1)
                 GameList.i[index].f = name;
             GameList.i[index].p = "juke";

@@ -24,11 +24,18 @@ public class CaptionRowTests
 		using (var run = new ProgramRun())
 		{
 			int port = ProgramRun.FreePort();
+			Directory.CreateDirectory(run.PathOf("music"));
+			MusicTests.WriteTrack(run.PathOf("music/a.wav"), "Alpha Song", "Ann", "First");
+			MusicTests.WriteTrack(run.PathOf("music/b.wav"), "Beta Song", "Bob", "Second");
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nJukeBoxMode=1\nMusicPlayList=" + run.PathOf("music") + "\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
 			FeedsRemoteTests.Start(run);
-			// The jukebox page (empty folder), its row at the top: <All Music> <By Album> <By Genre> <Change View> <Back>...
-			Open(run, port, 10, "- NO MEDIA FOUND-");
+			// The jukebox page, its row at the top: <All Music> <By Album> <By Genre> <Change View> <Back>...
+			Open(run, port, 10, "- [Clear and Queue All] -");
+			// <By Album>: the albums, which have the focus: DOWN moves along them, BACK returns to the jukebox.
+			Click(run, port, 355, "First");
+			FeedsRemoteTests.Press(run, port, ("Down", "Second"), ("Escape", "- [Clear and Queue All] -"));
 			// <Back>: the click selects it and gives the row the focus, ENTER confirms it: the start page.
+			GameListTests.Settle(run, null);
 			Process.Start("xdotool", "mousemove 747 10 click 1").WaitForExit();
 			System.Threading.Thread.Sleep(1000);
 			run.Key("Return");
@@ -170,6 +177,9 @@ public class CaptionRowTests
 			int port = StartWithOneSystem(run, "", "Database=one\n");
 			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
 			Click(run, port, 520, "Acme");
+			// The list opened by the caption has the focus: DOWN moves along it, ENTER opens the value's games, BACK
+			// goes back to the publishers.
+			FeedsRemoteTests.Press(run, port, ("Down", "Zeta"), ("Return", "Alpha Quest"), ("Escape", "Zeta"));
 			// Biography (bo) is past the window's right edge: a click on the caption cut there scrolls it in, three times.
 			for (int caption = 0; caption < 3; caption++)
 			{

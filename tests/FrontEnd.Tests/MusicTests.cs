@@ -12,7 +12,7 @@ using Xunit;
 public class MusicTests
 {
 	// A one-second WAV file (8 kHz mono) with an ID3v1 tag.
-	static void WriteTrack(string path, string title, string artist, string album, int seconds = 1)
+	internal static void WriteTrack(string path, string title, string artist, string album, int seconds = 1)
 	{
 		var data = new MemoryStream();
 		var writer = new BinaryWriter(data);
