@@ -3711,6 +3711,7 @@ public partial class MainForm : System.Windows.Forms.Form
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
 					this.lf();
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
+					this.dl(global::EmulatorRegistry.bl, "", "", "", "", true); // the systems not opened yet loaded, as All Games loads them
 				}
 				else
 				{
@@ -3866,6 +3867,7 @@ public partial class MainForm : System.Windows.Forms.Form
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
 					this.lf();
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
+					this.dl(global::EmulatorRegistry.bl, "", "", "", "", true); // the systems not opened yet loaded, as All Games loads them
 				}
 				else
 				{
@@ -3996,6 +3998,7 @@ public partial class MainForm : System.Windows.Forms.Form
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
 					this.lf();
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
+					this.dl(global::EmulatorRegistry.bl, "", "", "", "", true); // the systems not opened yet loaded, as All Games loads them
 				}
 				else
 				{
@@ -4126,6 +4129,7 @@ public partial class MainForm : System.Windows.Forms.Form
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
 					this.lf();
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
+					this.dl(global::EmulatorRegistry.bl, "", "", "", "", true); // the systems not opened yet loaded, as All Games loads them
 				}
 				else
 				{

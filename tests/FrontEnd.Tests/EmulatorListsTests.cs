@@ -65,20 +65,7 @@ public class EmulatorListsTests
 	{
 		using (var run = new ProgramRun())
 		{
-			Directory.CreateDirectory(run.PathOf("DATA/emulators"));
-			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/emulators/one.db3")))
-			{
-				db.Open();
-				var command = db.CreateCommand();
-				command.CommandText = "CREATE TABLE GameData (Name TEXT, goodname TEXT, category TEXT, developer TEXT, publisher TEXT, NumPlayers TEXT, description TEXT, date TEXT);";
-				foreach (string game in new[] { "Alpha Quest|Shooter|Acme|1990", "Beta Racer|Racing|Zeta|1992", "Delta|Racing|Acme|1992", "Omega|Shooter|Zeta|1995" })
-				{
-					string[] fields = game.Split('|');
-					run.Write("roms/" + fields[0] + ".zip", "");
-					command.CommandText += "INSERT INTO GameData VALUES ('" + fields[0] + "', '" + fields[0] + "', '" + fields[1] + "', '', '" + fields[2] + "', '', '', '" + fields[3] + "-01-01');";
-				}
-				command.ExecuteNonQuery();
-			}
+			WriteDatabase(run, "one", "roms", "Alpha Quest|Shooter|Acme|1990", "Beta Racer|Racing|Zeta|1992", "Delta|Racing|Acme|1992", "Omega|Shooter|Zeta|1995");
 			int port = CaptionRowTests.StartWithOneSystem(run, "", "Database=one\n");
 			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
 			foreach (var (view, values, games) in new[] { ("223", new[] { "Acme" }, new[] { "Alpha Quest", "Delta" }),
@@ -93,6 +80,43 @@ public class EmulatorListsTests
 				System.Threading.Thread.Sleep(1500);
 				Assert.Equal(games[1], ProgramRun.Get(port, "getinfo"));
 			}
+		}
+	}
+
+	// The all-systems genre list (2221) opened first after one system's list: it lists the players counts and genres of
+	// every system with a database, the one not opened yet too.
+	[Fact]
+	public void AllSystemsGenreListHoldsEverySystemsValuesAtItsFirstOpen()
+	{
+		using (var run = new ProgramRun())
+		{
+			WriteDatabase(run, "one", "roms", "Alpha Quest|Shooter|Acme|1990|2");
+			WriteDatabase(run, "two", "roms2", "Gale Force|Racing|Zeta|1992|1");
+			int port = CaptionRowTests.StartWithOneSystem(run, "", "Database=one\nCommand=echo [ROM]\n[Emulator_2]\nTitleText=Console Two\nEnabled=True\nRomPath="
+				+ run.PathOf("roms2") + "\nRomFilter=*.zip\nDatabase=two\n");
+			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
+			MediaViewsTests.Open(run, port, "SetList=2221", "1");
+			FeedsRemoteTests.Press(run, port, ("Down", "2"), ("Down", "Racing"), ("Down", "Shooter"));
+		}
+	}
+
+	// DATA/emulators/<name>.db3, its GameData a row a game ("title|category|publisher|year", then its players count if
+	// any), and the game's file in the folder.
+	private static void WriteDatabase(ProgramRun run, string name, string folder, params string[] games)
+	{
+		Directory.CreateDirectory(run.PathOf("DATA/emulators"));
+		using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/emulators/" + name + ".db3")))
+		{
+			db.Open();
+			var command = db.CreateCommand();
+			command.CommandText = "CREATE TABLE GameData (Name TEXT, goodname TEXT, category TEXT, developer TEXT, publisher TEXT, NumPlayers TEXT, description TEXT, date TEXT);";
+			foreach (string game in games)
+			{
+				string[] fields = (game + "|").Split('|');
+				run.Write(folder + "/" + fields[0] + ".zip", "");
+				command.CommandText += "INSERT INTO GameData VALUES ('" + fields[0] + "', '" + fields[0] + "', '" + fields[1] + "', '', '" + fields[2] + "', '" + fields[4] + "', '', '" + fields[3] + "-01-01');";
+			}
+			command.ExecuteNonQuery();
 		}
 	}
 
