@@ -3711,7 +3711,6 @@ public partial class MainForm : System.Windows.Forms.Form
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
 					this.lf();
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
-					this.dl(global::EmulatorRegistry.bl, "", "", "", "", true); // the systems not opened yet loaded, as All Games loads them
 				}
 				else
 				{
@@ -3867,7 +3866,6 @@ public partial class MainForm : System.Windows.Forms.Form
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
 					this.lf();
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
-					this.dl(global::EmulatorRegistry.bl, "", "", "", "", true); // the systems not opened yet loaded, as All Games loads them
 				}
 				else
 				{
@@ -3998,7 +3996,6 @@ public partial class MainForm : System.Windows.Forms.Form
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
 					this.lf();
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
-					this.dl(global::EmulatorRegistry.bl, "", "", "", "", true); // the systems not opened yet loaded, as All Games loads them
 				}
 				else
 				{
@@ -4129,7 +4126,6 @@ public partial class MainForm : System.Windows.Forms.Form
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
 					this.lf();
 					global::AppState.ji = global::PathConstants.BakSelected.AllGames;
-					this.dl(global::EmulatorRegistry.bl, "", "", "", "", true); // the systems not opened yet loaded, as All Games loads them
 				}
 				else
 				{

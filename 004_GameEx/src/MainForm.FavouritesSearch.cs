@@ -215,11 +215,18 @@ public partial class MainForm
     }
 
     /// <summary>
-    /// Statistics (B's ih, before the list is replaced by the statistics pages) and the genre lists before they load.
-    /// Nothing in the code at hand shows what it does: no state is read after it that nothing else sets.
+    /// The genre, publisher, year and developer lists before they load (views 221-227, all systems' 2221-2227): the
+    /// all-systems lists read the values of every enabled system (EmulatorRegistry.bf[].z, which LoadEmulatorData fills
+    /// as a system's list is made), so the list of each system with a database whose values are not loaded yet is made,
+    /// as view 2000 makes each list. (Statistics in build B calls a method of this name before its pages.)
     /// </summary>
     private void ih(bool value)
     {
+        for (int slot = 1; AppState.te >= 2220 && slot <= StringUtil.bl(EmulatorRegistry.bf) && slot < 800; slot++)
+        {
+            if (EmulatorRegistry.bf[slot].af && EmulatorRegistry.bf[slot].z == null && StringCompare.a(EmulatorRegistry.bf[slot].cy, "", false) != 0)
+                Constants(false, slot, "", "", "", "", false, false, false, false, true, false);
+        }
     }
 
     /// <summary>
