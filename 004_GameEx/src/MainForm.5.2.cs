@@ -636,22 +636,22 @@ public partial class MainForm : Form
                         if (global::ScrollState.p.m != null & global::ScrollState.p.n != null && global::AppState.sm && global::ScrollState.p.m[global::ScrollState.p.b] && global::StringCompare.a(global::ScrollState.p.n[global::ScrollState.p.b].z, "DONTPROCESS", false) != 0)
                         {
                             this.ny();
-                            // An entry whose d is not "||TEXT||" is opened, and so is any entry
-                            // when sv is false. A "||TEXT||" entry with sv set falls through to
-                            // the section branches.
+                            // An entry whose d is not "||TEXT||" is opened, and without su any
+                            // page's list takes the focus. A "||TEXT||" entry with su set falls
+                            // through to the section branches.
                             if (global::StringCompare.a(global::ScrollState.p.n[global::ScrollState.p.b].d, "||TEXT||", false) != 0 | !global::AppState.su)
                             {
                                 global::AppState.pz = 2;
                                 if (!global::AppState.su)
                                 {
-                                    // tf comes from k[b] only when sv is false. With sv set, tf
-                                    // keeps its current value.
-                                    global::AppState.te = global::ScrollState.p.k[global::ScrollState.p.b];
+                                    // Without su the page draws its entry's list (GameList.j[b], te its view l[b]):
+                                    // the confirm gives that list the focus, and its own ENTER opens the row chosen.
+                                    // (The entry confirmed again under k[b] opened that list as pages of its own,
+                                    // each of its lists loaded, and the page's reload puts te back to l[b] first.)
+                                    return;
                                 }
 
-                                // When sv is false, @or is at least 1 before the store at 568, so
-                                // slot 0 of GameList.i is not overwritten. When sv is set, @or
-                                // becomes b, which can be 0.
+                                // With su @or becomes b below, which can be 0.
                                 if (global::AppState.oq == 0)
                                 {
                                     global::AppState.oq = 1;
