@@ -37,7 +37,7 @@ public class CaptionRowTests
 	}
 
 	// A caption of the row clicked (x on the 1280-wide screen), then ENTER, until the remote names the row it leads to.
-	static void Click(ProgramRun run, int port, int x, string shows)
+	internal static void Click(ProgramRun run, int port, int x, string shows)
 	{
 		GameListTests.Settle(run, null);
 		Process.Start("xdotool", "mousemove " + x + " 10 click 1").WaitForExit();

@@ -123,6 +123,26 @@ public class EmulatorViewsTests
 		}
 	}
 
+	// The tiles are drawn in the list's area: Beta Racer's snap (red, dimmed beside the selection) fills its cell, the
+	// selected Alpha Quest, which has none, shows its name in white below the caption row.
+	internal static void TilesDrawn(ProgramRun run)
+	{
+		run.WaitFor(() =>
+		{
+			System.Diagnostics.Process.Start("import", "-window root \"" + run.PathOf("screen.png") + "\"").WaitForExit();
+			int red = 0, white = 0;
+			using (var screen = new System.Drawing.Bitmap(run.PathOf("screen.png")))
+				for (int y = 60; y < screen.Height; y += 4)
+					for (int x = 0; x < screen.Width; x += 4)
+					{
+						System.Drawing.Color pixel = screen.GetPixel(x, y);
+						red += pixel.R > 100 && pixel.G < 30 && pixel.B < 30 ? 1 : 0;
+						white += pixel.R > 230 && pixel.G > 230 && pixel.B > 230 ? 1 : 0;
+					}
+			return red > 1500 && white > 0;
+		}, 20, "the grid's tiles are not drawn");
+	}
+
 	[Fact]
 	public void GridDrawsItsTilesAndTheKeysMoveAlongThem()
 	{
@@ -133,22 +153,7 @@ public class EmulatorViewsTests
 			int port = Setup(run, "DisplayImageList=True\n");
 			ProgramRun.Get(port, "gameexcmd?SetList=2220");
 			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Alpha Quest", 20, "the games are not shown");
-			// The tiles are drawn in the list's area: Beta Racer's snap (red, dimmed beside the selection) fills its
-			// cell, the selected Alpha Quest, which has none, shows its name in white below the caption row.
-			run.WaitFor(() =>
-			{
-				System.Diagnostics.Process.Start("import", "-window root \"" + run.PathOf("screen.png") + "\"").WaitForExit();
-				int red = 0, white = 0;
-				using (var screen = new System.Drawing.Bitmap(run.PathOf("screen.png")))
-					for (int y = 60; y < screen.Height; y += 4)
-						for (int x = 0; x < screen.Width; x += 4)
-						{
-							System.Drawing.Color pixel = screen.GetPixel(x, y);
-							red += pixel.R > 100 && pixel.G < 30 && pixel.B < 30 ? 1 : 0;
-							white += pixel.R > 230 && pixel.G > 230 && pixel.B > 230 ? 1 : 0;
-						}
-				return red > 1500 && white > 0;
-			}, 20, "the grid's tiles are not drawn");
+			TilesDrawn(run);
 			// Two tiles a row on the list's area: Alpha Quest, Beta Racer above Delta, Gamma Force.
 			FeedsRemoteTests.Press(run, port, "Right", "Beta Racer");
 			FeedsRemoteTests.Press(run, port, "Down", "Gamma Force");

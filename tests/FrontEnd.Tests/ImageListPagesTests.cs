@@ -1,8 +1,10 @@
 using System.Diagnostics;
+using System.IO;
 using Xunit;
 
 // The start page's large-image page view ([General] DisplayImageList=1), as its user reaches it: the start menu's entries
-// are pages whose captions run along the row at the top, and a page's box is the page's area below them.
+// are pages whose captions run along the row at the top, and a page's box is the page's area below them. With
+// DisplayImageList=True a page draws its entry's list instead.
 public class ImageListPagesTests
 {
 	[Fact]
@@ -19,6 +21,27 @@ public class ImageListPagesTests
 			// and stays there: the confirm is not carried on to the list's rows.
 			GameListTests.Settle(run, null);
 			Assert.Equal("All Games", ProgramRun.Get(port, "getinfo"));
+		}
+	}
+
+	[Fact]
+	public void OnATruePageEnterFocusesItsListAndASystemOpensAsTheGrid()
+	{
+		using (var run = new ProgramRun())
+		{
+			foreach (string game in new[] { "Beta Racer", "Delta", "Echo" }) run.Write("roms/" + game + ".zip", "");
+			Directory.CreateDirectory(run.PathOf("snaps"));
+			Process.Start("convert", "-size 64x48 xc:#ff0000 \"" + run.PathOf("snaps/Beta Racer.png") + "\"").WaitForExit();
+			int port = CaptionRowTests.StartWithOneSystem(run, "DisplayImageList=True\n", "SnapPath=" + run.PathOf("snaps") + "\n");
+			// [General] DisplayImageList=True: <Emulated Games> clicked shows its page, the systems' list, and ENTER gives
+			// that list the focus; its ENTER on a system opens the system's games as the grid (two tiles a row).
+			CaptionRowTests.Click(run, port, 520, "All Games");
+			FeedsRemoteTests.Press(run, port, ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
+			EmulatorViewsTests.TilesDrawn(run);
+			FeedsRemoteTests.Press(run, port, ("Right", "Beta Racer"), ("Down", "Echo"), ("Left", "Delta"));
+			run.Key("Return");
+			run.WaitFor(() => run.Log.Contains("Running: cmd.exe"), 30, "the game did not start");
+			Assert.Contains("echo Delta", run.Log);
 		}
 	}
 }
