@@ -199,14 +199,15 @@ public partial class MainForm : Form
                     }
 
                     // u == 1000 takes its rating from entry.n. Any other non-zero u parses
-                    // entry.r, and the "0" prefix makes an empty r parse as 0 instead of throwing.
+                    // entry.r, and the "0" prefix makes an empty r parse as 0; an r that is no
+                    // number (the game's category or ROM name, which the lists put there) rates 0.
                     if (GameList.i[i].u == 1000)
                     {
                         rating = entry.n;
                     }
                     else if (GameList.i[i].u != 0)
                     {
-                        rating = int.Parse("0" + entry.r);
+                        int.TryParse("0" + entry.r, out rating);
                     }
 
                     // The prefix is the last 10 characters of a zero-padded number. It sorts by 10

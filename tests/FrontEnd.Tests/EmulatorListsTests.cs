@@ -58,6 +58,18 @@ public class EmulatorListsTests
 		}
 	}
 
+	// Highest Rated (the systems page's second entry): the games rated, none here (a system's game is rated by its entry's
+	// r, which holds its ROM name), so its empty list, and BACK returns.
+	[Fact]
+	public void HighestRatedOpensAndReturns()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = CaptionRowTests.StartWithOneSystem(run, "", "");
+			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Return", "- No Games Found -"), ("Escape", "Highest Rated"));
+		}
+	}
+
 	// A system's value lists (221 categories, 223 publishers, 225 years, from its database's GameData): ENTER on a value
 	// opens the games that have it, and only those (a DOWN past the last leaves it selected).
 	[Fact]
