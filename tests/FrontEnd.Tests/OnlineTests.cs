@@ -112,12 +112,11 @@ public sealed class OnlineTests : IDisposable
 		Assert.Contains("Description=Gordon is back.", File.ReadAllText(run.PathOf(@"DATA\EMU_1002.dbcacheini")));
 		Assert.Equal("snap", File.ReadAllText(run.PathOf(@"MEDIA\steam\snap\220.jpg")));
 		// Emulated Games, Steam Games (after All Games, Highest Rated, Console One), its first game: the client launches it.
-		run.Key("Down", "Return");
-		System.Threading.Thread.Sleep(3000);
-		run.Key("Down", "Down", "Down", "Return");
-		System.Threading.Thread.Sleep(4000);
+		GameListTests.Settle(run, null);
+		GameListTests.PageKeys(run, "Down", "Return");
+		GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
 		run.Key("Return");
-		run.WaitFor(() => File.Exists(run.PathOf("stubs/steam/steam.log")), 30, "Steam was not asked to launch the game");
+		run.WaitFor(() => File.Exists(run.PathOf("stubs/steam/steam.log")) && File.ReadAllText(run.PathOf("stubs/steam/steam.log")) != "", 30, "Steam was not asked to launch the game");
 		Assert.Equal("-applaunch 220", File.ReadAllText(run.PathOf("stubs/steam/steam.log")).Trim());
 	}
 
