@@ -55,7 +55,10 @@ public class LoopTests
 			ProgramRun.Get(port, "gameexcmd?control=restoregame");
 			run.WaitFor(() => Ini(run).Contains("excludedfileswithnames=\r\n"), 20, "restoregame restored nothing");
 			Assert.Contains("excludedfiles=old.zip", Ini(run));
-			// rate---7 rates the selected game as the rating page's row 7 does: the game's page follows.
+			// rate---7 rates the selected game as the rating page's row 7 does: the game's page follows (once the list
+			// restoregame reloads is back: a word sent while it loads is lost).
+			GameListTests.Settle(run, null);
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Alpha Quest", 20, "the list did not come back");
 			ProgramRun.Get(port, "gameexcmd?control=rate---7");
 			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Play This Game", 20, "rate did not open the game's page");
 		}
