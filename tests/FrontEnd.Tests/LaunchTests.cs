@@ -177,9 +177,8 @@ public class LaunchTests
 		{
 			run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\n");
 			run.Start();
-			System.Threading.Thread.Sleep(1500);
-			run.Key("Down", "Down", "Down", "Down", "Down", "Return");
-			System.Threading.Thread.Sleep(2500);
+			GameListTests.Settle(run, null);
+			GameListTests.PageKeys(run, "Down", "Down", "Down", "Down", "Down", "Return");
 			run.Key("Down", "Down", "Return");
 			run.WaitFor(() => run.Log.Contains("Power: Suspend (recorded"), 20, "Stand By was not asked for");
 			run.Key("Down", "Down", "Return");
