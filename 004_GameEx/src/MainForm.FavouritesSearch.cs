@@ -222,7 +222,11 @@ public partial class MainForm
     /// </summary>
     private void ih(bool value)
     {
-        for (int slot = 1; AppState.te >= 2220 && slot <= StringUtil.bl(EmulatorRegistry.bf) && slot < 800; slot++)
+        if (AppState.te < 2220)
+        {
+            return;
+        }
+        for (int slot = 1; slot <= StringUtil.bl(EmulatorRegistry.bf) && slot < 800; slot++)
         {
             if (EmulatorRegistry.bf[slot].af && EmulatorRegistry.bf[slot].z == null && StringCompare.a(EmulatorRegistry.bf[slot].cy, "", false) != 0)
                 Constants(false, slot, "", "", "", "", false, false, false, false, true, false);
