@@ -19,7 +19,8 @@ public partial class MainForm
     /// The video player (the playback view 400, c's file to play, a music video): plays path (else the selected
     /// entry's file; a DVD folder's .dummyvob entry plays its video_ts folder, the Play DVD entry the disc's) in the
     /// embedded player g over the screen and waits on the worker thread while it plays: PLAY and PAUSE play and pause
-    /// it, FORWARD and REWIND scan, STOP or BACK or the media's end stop it, and the view returns to the list. The other
+    /// it, FORWARD and REWIND scan, STOP or BACK or the media's end stop it (CategoryState.h tells the caller whether the
+    /// media ended by itself), and the view returns to the list. The other
     /// arguments (queue, resume position) choose nothing the stand-in player can show.
     /// </summary>
     private void wt(bool arg0, bool arg1, string path, string title, bool arg4, bool arg5, bool arg6, bool arg7, double arg8, double arg9)
@@ -86,6 +87,8 @@ public partial class MainForm
             if (g.playState == WMPLib.WMPPlayState.wmppsMediaEnded || g.playState == WMPLib.WMPPlayState.wmppsStopped)
                 break;
         }
+        // The media's own end lets the play runs (Play All, Play Randomly, Start Karaoke) go on; STOP or BACK ends them.
+        CategoryState.h = created && g.playState == WMPLib.WMPPlayState.wmppsMediaEnded;
         if (created)
         {
             Invoke(new Action(() =>

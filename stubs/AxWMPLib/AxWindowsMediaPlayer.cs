@@ -1,7 +1,9 @@
 // Stand-in for the Windows Media Player ActiveX control (AxWMPLib.AxWindowsMediaPlayer) and its
 // WMPLib settings. The real player is a Windows-only COM component and can't be had here. This is
 // a device stand-in: a plain Control (Mono's AxHost hangs when created) with the members the
-// callers use. It plays nothing; it records the media it was asked to play in URL, the files
+// callers use. It plays nothing: a media plays on the clock and ends (wmppsMediaEnded) at the length
+// its file's header states (a RIFF file's: a WAV's "fmt " and "data" chunks, an AVI's "avih"), a
+// media without one plays until stopped. It records the media it was asked to play in URL, the files
 // added to its library in mediaCollection, and each media and control it gets (URL, play, pause,
 // stop, fastForward, fastReverse) as a line of the file the WMPLIB_RECORD environment variable names.
 using System.ComponentModel;
@@ -27,13 +29,68 @@ namespace AxWMPLib
         public string URL
         {
             get { return url; }
-            set { url = value; playState = value == "" ? WMPLib.WMPPlayState.wmppsStopped : WMPLib.WMPPlayState.wmppsTransitioning; Record("URL " + value); }
+            set { url = value; playState = value == "" ? WMPLib.WMPPlayState.wmppsStopped : WMPLib.WMPPlayState.wmppsTransitioning; length = Length(value); Record("URL " + value); }
+        }
+
+        /// <summary>The length in seconds a RIFF file's header states, read as the BASS stand-in reads a WAV's; -1 for none.</summary>
+        private static double Length(string file)
+        {
+            if (!System.IO.File.Exists(file)) return -1;
+            using (var reader = new System.IO.BinaryReader(System.IO.File.OpenRead(file)))
+            {
+                if (reader.BaseStream.Length < 12 || System.Text.Encoding.ASCII.GetString(reader.ReadBytes(4)) != "RIFF") return -1;
+                reader.ReadBytes(8);
+                double bytesPerSecond = 0;
+                while (reader.BaseStream.Position + 8 <= reader.BaseStream.Length)
+                {
+                    string id = System.Text.Encoding.ASCII.GetString(reader.ReadBytes(4));
+                    long size = reader.ReadUInt32(), next = reader.BaseStream.Position + size + (size & 1);
+                    if (id == "LIST")
+                        next = reader.BaseStream.Position + 4; // a list's chunks follow its type: the walk goes into them
+                    else if (id == "avih")
+                    {
+                        // The main AVI header: microseconds per frame, then after three fields the frame count.
+                        double perFrame = reader.ReadUInt32();
+                        reader.ReadBytes(12);
+                        return perFrame * reader.ReadUInt32() / 1e6;
+                    }
+                    else if (id == "fmt ")
+                    {
+                        reader.ReadBytes(8);
+                        bytesPerSecond = reader.ReadInt32();
+                    }
+                    else if (id == "data")
+                        return bytesPerSecond > 0 ? System.Math.Min(size, reader.BaseStream.Length - reader.BaseStream.Position) / bytesPerSecond : -1;
+                    reader.BaseStream.Position = next;
+                }
+            }
+            return -1;
         }
 
         /// <summary>Play, pause, stop, fast forward and rewind of the media.</summary>
         public WMPLib.IWMPControls Ctlcontrols { get; }
 
-        public WMPLib.WMPPlayState playState { get; internal set; } = WMPLib.WMPPlayState.wmppsUndefined;
+        private WMPLib.WMPPlayState state = WMPLib.WMPPlayState.wmppsUndefined;
+        private double length = -1, played;
+        private System.DateTime since;
+
+        /// <summary>The state; a media with a length ends when it has played that long (pauses and scans don't count).</summary>
+        public WMPLib.WMPPlayState playState
+        {
+            get
+            {
+                if (state == WMPLib.WMPPlayState.wmppsPlaying && length >= 0 && played + (System.DateTime.UtcNow - since).TotalSeconds >= length)
+                    state = WMPLib.WMPPlayState.wmppsMediaEnded;
+                return state;
+            }
+            internal set
+            {
+                // Stop and a new media start again from the beginning.
+                played = value == WMPLib.WMPPlayState.wmppsStopped || value == WMPLib.WMPPlayState.wmppsTransitioning ? 0 : played + (playState == WMPLib.WMPPlayState.wmppsPlaying ? (System.DateTime.UtcNow - since).TotalSeconds : 0);
+                since = System.DateTime.UtcNow;
+                state = value;
+            }
+        }
 
         internal static void Record(string line)
         {

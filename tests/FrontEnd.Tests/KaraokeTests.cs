@@ -1,12 +1,67 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text;
 using System.Threading;
 using Xunit;
 
 // Karaoke as the user runs it (Multimedia, Karaoke): in the one-click mode ([KARAOKE] MODE) ENTER on a song plays it
-// in the player (the player stand-in records what it plays, WMPLIB_RECORD).
+// in the player (the player stand-in records what it plays, WMPLIB_RECORD); in the Queue Songs mode Start Karaoke
+// plays the queue in turn.
 public class KaraokeTests
 {
+	// Queue Songs mode: two songs (AVI files whose header states 1 s: 25 frames of 40 ms) queued with the list's
+	// first row, and the caption <View/Edit Playlist> clicked (the row scrolls on to <Start Karaoke>).
+	static ProgramRun QueueTwoSongs(out int port)
+	{
+		var run = new ProgramRun();
+		port = ProgramRun.FreePort();
+		Directory.CreateDirectory(run.PathOf("KARAOKE"));
+		foreach (string name in new[] { "Ann - First Song", "Bob - Second Song" })
+			using (var avi = new BinaryWriter(File.Create(run.PathOf("KARAOKE/" + name + ".avi"))))
+			{
+				avi.Write(Encoding.ASCII.GetBytes("RIFF"));
+				avi.Write(80);
+				avi.Write(Encoding.ASCII.GetBytes("AVI LIST"));
+				avi.Write(68);
+				avi.Write(Encoding.ASCII.GetBytes("hdrlavih"));
+				avi.Write(56);
+				avi.Write(40000);
+				avi.Write(new byte[12]);
+				avi.Write(25);
+				avi.Write(new byte[36]);
+			}
+		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[KARAOKE]\nPATH=" + run.PathOf("KARAOKE") + "\nMODE=False\n" + ProgramRun.Remote(port));
+		run.Variables["WMPLIB_RECORD"] = run.PathOf("player.txt");
+		FeedsRemoteTests.Start(run);
+		foreach (string entry in new[] { "Favorites", "Search", "Multimedia" })
+			FeedsRemoteTests.Press(run, port, "Down", entry);
+		FeedsRemoteTests.Press(run, port, ("Return", "JukeBox"), ("Down", "Karaoke"), ("Return", "- [Clear and Queue All] -"));
+		GameListTests.Settle(run, null);
+		run.Key("Return");
+		GameListTests.Settle(run, null);
+		System.Diagnostics.Process.Start("xdotool", "mousemove 740 10 click 1").WaitForExit();
+		return run;
+	}
+
+	[Fact]
+	public void StartKaraokePlaysTheQueueInTurn()
+	{
+		int port;
+		using (ProgramRun run = QueueTwoSongs(out port))
+		{
+			GameListTests.Settle(run, null);
+			System.Diagnostics.Process.Start("xdotool", "mousemove 770 10 click 1").WaitForExit();
+			Thread.Sleep(1000);
+			run.Key("Return");
+			string record = run.PathOf("player.txt");
+			// The first song ends by itself after its second; the second follows.
+			run.WaitFor(() => File.Exists(record) && File.ReadAllText(record).Split('\n').Count(line => line == "play") >= 2, 30, "the second song did not follow");
+			Assert.Contains("URL " + run.PathOf("KARAOKE/Ann - First Song.avi"), File.ReadAllText(record));
+			Assert.Contains("URL " + run.PathOf("KARAOKE/Bob - Second Song.avi"), File.ReadAllText(record));
+		}
+	}
+
 	[Fact]
 	public void OneClickModePlaysTheChosenSong()
 	{
