@@ -405,6 +405,7 @@ public partial class MainForm : Form {
                     global::AppState.np = 1;
                     global::AppState.te = 115;
                     global::GameList.i[global::AppState.oq].e = "-|-PLAYLIST-|- ()";
+                    global::GameList.i[global::AppState.oq].f = "-|-PLAYLIST-|- ()";
                 } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].e, "[" + global::AppConfig2.ConfigValues.cx + "]", false) == 0) {
                     this.Keys10p(403, false, false, false);
                 } else if (global::StringCompare.a(global::GameList.i[global::AppState.oq].e, "[" + global::AppConfig2.ConfigValues.kq + "]", false) == 0) {

@@ -6,8 +6,8 @@ using System.Threading;
 using Xunit;
 
 // Karaoke as the user runs it (Multimedia, Karaoke): in the one-click mode ([KARAOKE] MODE) ENTER on a song plays it
-// in the player (the player stand-in records what it plays, WMPLIB_RECORD); in the Queue Songs mode Start Karaoke
-// plays the queue in turn.
+// in the player (the player stand-in records what it plays, WMPLIB_RECORD); in the Queue Songs mode the queue is
+// listed (View/Edit Playlist, [View Playlist]) and played in turn (Start Karaoke).
 public class KaraokeTests
 {
 	// Queue Songs mode: two songs (AVI files whose header states 1 s: 25 frames of 40 ms) queued with the list's
@@ -59,6 +59,20 @@ public class KaraokeTests
 			run.WaitFor(() => File.Exists(record) && File.ReadAllText(record).Split('\n').Count(line => line == "play") >= 2, 30, "the second song did not follow");
 			Assert.Contains("URL " + run.PathOf("KARAOKE/Ann - First Song.avi"), File.ReadAllText(record));
 			Assert.Contains("URL " + run.PathOf("KARAOKE/Bob - Second Song.avi"), File.ReadAllText(record));
+		}
+	}
+
+	[Fact]
+	public void ViewPlaylistListsTheQueuedSongs()
+	{
+		int port;
+		using (ProgramRun run = QueueTwoSongs(out port))
+		{
+			Thread.Sleep(1000);
+			FeedsRemoteTests.Press(run, port, ("Return", "[Clear Current Playlist]"), ("Down", "[Shuffle Current Playlist]"), ("Down", "[View Playlist]"),
+				("Return", "- [Clear and Queue All] -"), ("Down", "- [Add all to Queue] -"));
+			run.Key("Down");
+			run.WaitFor(() => new[] { "First Song - Ann", "Second Song - Bob" }.Contains(ProgramRun.Get(port, "getinfo")), 10, "no song listed: " + ProgramRun.Get(port, "getinfo"));
 		}
 	}
 
