@@ -128,6 +128,45 @@ public class MusicTests
 	}
 
 	[Fact]
+	public void TheMusicPlaysOnAfterAGame()
+	{
+		string music = Path.Combine(Path.GetTempPath(), "gameex-music-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(music);
+		try
+		{
+			string track = Path.Combine(music, "long.wav");
+			WriteTrack(track, "Long Song", "Ann", "First", 60);
+			using (var run = new ProgramRun())
+			{
+				run.Variables["BASS_RECORD"] = run.PathOf("bass.txt");
+				run.Write("roms/Alpha Quest.zip", "");
+				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nShowGameInfoPage=False\nJukeBoxMode=1\nMusicPlayList=" + music +
+					"\n[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath=" + run.PathOf("roms") + "\nRomFilter=*.zip\nCommand=sleep 1\n");
+				run.Start();
+				GameListTests.Settle(run, null);
+				// Multimedia, JukeBox, Clear and Queue All: the track plays.
+				GameListTests.PageKeys(run, "Down", "Down", "Down", "Down", "Return");
+				GameListTests.PageKeys(run, "Return");
+				run.Key("Return");
+				run.WaitFor(() => Record(run).Contains("play " + track), 30, "the track did not play");
+				// Back to the start menu, Emulated Games, Console One, its game: the music stops while it runs, then plays on.
+				GameListTests.PageKeys(run, "Escape");
+				GameListTests.PageKeys(run, "Escape");
+				GameListTests.PageKeys(run, "Up", "Up", "Up", "Return");
+				GameListTests.PageKeys(run, "Down", "Down", "Return");
+				int before = Record(run).Length;
+				run.Key("Return");
+				run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the game did not run");
+				run.WaitFor(() => Record(run).Substring(before).Contains("stop " + track + Environment.NewLine + "play " + track), 30, "the music did not play on");
+			}
+		}
+		finally
+		{
+			Directory.Delete(music, true);
+		}
+	}
+
+	[Fact]
 	public void JukeboxOfAMissingFolderIsEmpty()
 	{
 		using (ProgramRun run = Start("MusicPlayList=/nonexistent/music\n"))

@@ -6,7 +6,9 @@ internal partial class NavigationHistory
     public static int i;
     /// <summary>EnableSound: the menu's sound cues play.</summary>
     public static bool c;
-    public static bool bzt;
+    /// <summary>The music is wanted on (PLAY sets it, PAUSE and STOP clear it): after a launch that stopped it, it plays
+    /// again while this is set. It starts set, as AppState.oj starts at 1 (playing).</summary>
+    public static bool bzt = true;
     /// <summary>The theme's sound cues (stream handles, 0 while not loaded): l Select.wav (an item is chosen),
     /// n Launch.wav (a game starts), p Back (BACK, HOME; the theme has no sound of its own for it: Select.wav),
     /// v Focus.wav (the selection moves). The theme's files are the theme editor's sounds, in its MEDIA folder.</summary>
