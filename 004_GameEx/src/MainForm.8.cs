@@ -734,6 +734,7 @@ public partial class MainForm : Form
                     this.ResumePlayback();
                 }
             }
+            AppState.GameListLoaded = true;
             if (AppState.ExitRequested | AppState.ShutdownPending)
             {
                 return;

@@ -146,6 +146,19 @@ public class LaunchTests
 	}
 
 	[Fact]
+	public void TheGameListIsLoadedOnceNotAtEachLaunch()
+	{
+		using (var run = new ProgramRun())
+		{
+			OpenConsoleOne(run, "ShowGameInfoPage=False\n");
+			run.Key("Return");
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from the game");
+			// Loaded as the program started; the launch, whose animation validates the emulators on each pass, keeps it.
+			Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(run.Log, "Attempting to load game list").Count);
+		}
+	}
+
+	[Fact]
 	public void GamesPagePlaysTheGameAndAddsItToTheFavourites()
 	{
 		using (var run = new ProgramRun())
