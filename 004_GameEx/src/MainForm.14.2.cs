@@ -30,14 +30,14 @@ public partial class MainForm : Form
         switch (systemIndex)
         {
             case 0:
-                AppState.jj = BackupOptions.BakSelected.bak;
+                AppState.ji = PathConstants.BakSelected.bak;
                 lf();
                 status = "";
                 hd(gameName, false, false, false, ref status, false, false);
                 break;
 
             case 1000:
-                AppState.jj = BackupOptions.BakSelected.daphne;
+                AppState.ji = PathConstants.BakSelected.daphne;
                 lf();
                 status = "";
                 hf(gameName, false, false, false, ref status, false, false);
@@ -51,7 +51,7 @@ public partial class MainForm : Form
                 // The emulator index is set before vp() and he() run, so both work on this system.
                 EmulatorRegistry.bl = systemIndex;
                 vp();
-                AppState.jj = BackupOptions.BakSelected.emu;
+                AppState.ji = PathConstants.BakSelected.emu;
                 status = "";
                 he(gameName, "", false, false, false, ref status, false, false);
                 break;
