@@ -46,8 +46,9 @@ public partial class MainForm
 
     /// <summary>
     /// The remote's "rate---N": the selected game rated N (1 to 10) as the rating page's row N rates it (view 29: qa
-    /// with the row's system, game and rating, then the game's page). The system and game are the row's own on a rate
-    /// row, else MAME's (views 0 to 6), Daphne's (9) or the row's emulator with its file.
+    /// with the row's system, game and rating, after which the view goes back, rj). The system and game are the row's
+    /// own on a rate row, else MAME's (views 0 to 6) or Daphne's (9); an emulator's game is rated at once and its page
+    /// opened (view 1001).
     /// </summary>
     private void oz()
     {
@@ -66,8 +67,15 @@ public partial class MainForm
             }
             else if (row.u > 0)
             {
-                row.d = row.p;
-                row.p = row.u.ToString();
+                // An emulator's game: rated as the rating page's row rates it (qa: he builds the game's page in a list of
+                // its own), then its page opened from the list kept, as ENTER on its row opens it (view 1001).
+                GameList.GameEntry[] list = GameList.i;
+                int rows = AppState.oo;
+                qa(row.u.ToString(), row.p, rating);
+                GameList.i = list;
+                AppState.oo = rows;
+                iq(1001, true, false, true);
+                return;
             }
             else
             {

@@ -65,6 +65,24 @@ public class LoopTests
 	}
 
 	[Fact]
+	public void RemoteRateOpensTheGamesPageWhosePlayRunsIt()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = ProgramRun.FreePort();
+			LaunchTests.OpenConsoleOne(run, ProgramRun.Remote(port));
+			FeedsRemoteTests.Press(run, port, "Down", "Beta Run");
+			// rate---8 on a system's game opens its page as ENTER does: its play row runs it through its emulator.
+			ProgramRun.Get(port, "gameexcmd?control=rate---8");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Play This Game", 20, "rate did not open the game's page");
+			GameListTests.Settle(run, null);
+			run.Key("Return");
+			run.WaitFor(() => File.Exists(run.PathOf("emu-ran.txt")), 30, "the page's play ran no game");
+			Assert.Equal(run.PathOf("roms") + "/Beta Run.zip", File.ReadAllText(run.PathOf("emu-ran.txt")).Trim());
+		}
+	}
+
+	[Fact]
 	public void StartPlaysTheThemesIntroSound()
 	{
 		using (var run = new ProgramRun())
