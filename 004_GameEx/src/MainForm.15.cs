@@ -33,6 +33,7 @@ public partial class MainForm : Form
         string savedListPath = AppState.pc;
         bool savedListMode = AppState.mr;
         bool savedHistoryFlag = NavigationHistory.c;
+        bool savedFirstRowFlag = AppState.jg;
         int originalCount = AppState.oo;
         bool rebuilt = false;
         // Index 0 is never filled; loose entries are appended from index 1, so a length of one
@@ -306,6 +307,7 @@ public partial class MainForm : Form
             AppState.oq = savedSelectedIndex;
             AppState.mr = savedListMode;
             NavigationHistory.c = savedHistoryFlag;
+            AppState.jg = savedFirstRowFlag;
             asx = true;
             AppState.jf = false;
             // The arrays are trimmed to the pages actually built, so bl on these arrays gives the

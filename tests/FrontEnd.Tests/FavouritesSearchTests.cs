@@ -104,6 +104,22 @@ public class FavouritesSearchTests
 	}
 
 	[Fact]
+	public void OnTheImageListsFavoritesPageEnterOpensAndPlaysTheSelectedFavourite()
+	{
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Run(true, "DisplayImageList=True\n" + ProgramRun.Remote(port)))
+		{
+			// <Favorites>, cut at the caption row's right edge, clicked shows its page; ENTER gives its list the focus.
+			CaptionRowTests.Click(run, port, 790, "Zelda");
+			FeedsRemoteTests.Press(run, port, ("Down", "Sonic"), ("Return", "Play This Game"));
+			GameListTests.Settle(run, null);
+			// The page is Sonic's: its Play This Game counts a play of Sonic (9 before).
+			run.Key("Return");
+			run.WaitFor(() => Sql(run, "Select TimesPlayed from [DATA] Where RomFile='Sonic.md'").ToString() == "10", 30, "Sonic was not played");
+		}
+	}
+
+	[Fact]
 	public void MostAndLastPlayedListTheGamesByTheirPlaysAndDates()
 	{
 		int port = ProgramRun.FreePort();
