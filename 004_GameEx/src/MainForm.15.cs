@@ -526,26 +526,16 @@ public partial class MainForm : Form
 
             if (!AppState.su)
             {
-                // A saved selection is restored only when the saved page titles match the new
-                // titles one by one, from 1 to bzp. This keeps a stale page index from being
-                // applied to a different menu.
-                if (bfe is not null && (StringUtil.bl(bfe) == LaunchFlags.p.bzp))
+                // A saved selection is restored on the page of the saved page's title, where the new
+                // menu has it (a page added since, as Last Played after a first game, moves it along),
+                // so a stale page index is not applied to another page.
+                if (bfe is not null)
                 {
-                    bool sameMainPages = true;
-                    int compareLast = LaunchFlags.p.bzp;
-                    for (int compareIndex = 1; compareIndex <= compareLast; compareIndex++)
-                    {
-                        if (StringCompare.a(bfe[compareIndex], LaunchFlags.p.f[compareIndex], false) != 0)
-                        {
-                            sameMainPages = false;
-                            break;
-                        }
-                    }
-
-                    if (sameMainPages & rebuilt & !AppState.su)
+                    int savedPage = Array.IndexOf(LaunchFlags.p.f, bfe[bfg], 1, LaunchFlags.p.bzp);
+                    if (savedPage > 0 & rebuilt & !AppState.su)
                     {
                         AppState.py = bfa;
-                        LaunchFlags.p.b = bfg;
+                        LaunchFlags.p.b = savedPage;
                         AppState.oq = bfc;
                         AppState.np = bfd;
                         AppState.jf = false;

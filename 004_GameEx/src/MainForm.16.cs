@@ -2249,6 +2249,8 @@ public partial class MainForm : Form
 
             FileHelper.h("Reinitializing Graphics System");
             kk(true, false);
+            // The grid's tiles, given back before the launch, went with the old renderer: the next pass makes it on the new one.
+            AppState.bx?.d();
             AppState.ji = PathConstants.BakSelected.notselectedCur;
             vo();
             AppState.ji = PathConstants.BakSelected.emu;

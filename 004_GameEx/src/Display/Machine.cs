@@ -202,8 +202,9 @@ internal sealed class Machine
         }
     }
 
-    /// <summary>The item's art: the path the list found for it (GameList.i[].aa), else its picture as the list looks
-    /// it up (FileUtil.b, images only, BackgroundImages.cu left as it is); "NONE" when there is no such file.</summary>
+    /// <summary>The item's art: the path the list found for it (GameList.i[].aa) where it names a file (the list keeps
+    /// it lowercased, which names none where file names keep their case), else its picture as the list looks it up
+    /// (FileUtil.b, images only, BackgroundImages.cu left as it is); "NONE" when there is no such file.</summary>
     static string ArtOf(int index)
     {
         GameList.GameEntry[] items = GameList.i;
@@ -212,7 +213,7 @@ internal sealed class Machine
             return "NONE";
         }
         string path = items[index].aa;
-        if (string.IsNullOrEmpty(path))
+        if (string.IsNullOrEmpty(path) || !File.Exists(path))
         {
             bool none = false;
             path = FileUtil.b(items[index], ref none, ref none, ref none, ref none, ref none, true, true, AppState.te, false, false, false, false, false);
