@@ -142,18 +142,8 @@ public class LaunchTests
 					Assert.Equal(System.DateTime.Today, System.Convert.ToDateTime(reader.GetValue(1)).Date);
 				}
 			}
-		}
-	}
-
-	[Fact]
-	public void TheGameListIsLoadedOnceNotAtEachLaunch()
-	{
-		using (var run = new ProgramRun())
-		{
-			OpenConsoleOne(run, "ShowGameInfoPage=False\n");
-			run.Key("Return");
-			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from the game");
-			// Loaded as the program started; the launch, whose animation validates the emulators on each pass, keeps it.
+			// The game list was loaded as the program started; the launches, whose animation validates the emulators on
+			// each pass, keep it.
 			Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(run.Log, "Attempting to load game list").Count);
 		}
 	}
