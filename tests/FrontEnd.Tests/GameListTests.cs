@@ -30,8 +30,10 @@ public class GameListTests
 				File.ReadAllLines(run.PathOf("DATA/EMU_1.map")));
 
 			// The list moves; BACK returns to the systems page, where the system with no ROM folder opens its list.
-			PageKeys(run, "Down", "End", "Prior", "Escape");
-			run.Key("Down", "Return");
+			PageKeys(run, "Down", "End");
+			PageKeys(run, "Prior", "Escape");
+			PageKeys(run, "Down");
+			run.Key("Return");
 			run.WaitFor(() => run.Log.Contains("Emulator from Cache: 2"), 30, "the second system did not open");
 			Assert.False(run.Exited);
 			Assert.DoesNotContain("Exception", run.Log);

@@ -45,7 +45,7 @@ public class MusicTests
 		run.Variables["BASS_RECORD"] = run.PathOf("bass.txt");
 		run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nJukeBoxMode=1\n" + ini);
 		run.Start();
-		Thread.Sleep(1500);
+		GameListTests.Settle(run, null);
 		return run;
 	}
 
@@ -61,14 +61,13 @@ public class MusicTests
 			WriteTrack(Path.Combine(music, "c.wav"), "Gamma Song", "Ann", "First");
 			using (ProgramRun run = Start("MusicPlayList=" + music + "\n"))
 			{
-				run.Key("Down", "Down", "Down", "Return");
-				Thread.Sleep(2000);
+				GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
 				run.Key("Return");
 				run.WaitFor(() => File.Exists(run.PathOf("DATA/Playlist.txt")) && File.ReadAllLines(run.PathOf("DATA/Playlist.txt")).Length == 3, 30, "no playlist");
 				string tags = File.ReadAllText(run.PathOf("DATA/JukeboxData.dat"));
 				Assert.Contains("-||-Beta Song-||-Bob-||-Second-||-", tags);
 				Assert.True(File.Exists(run.PathOf("DATA/JukeboxFiles.dat")));
-				Thread.Sleep(2000);
+				GameListTests.Settle(run, null);
 				int before = Record(run).Length;
 				run.Key("Return");
 				// "Clear and Queue All": the list's three tracks play one after the other, in the list's order.
@@ -100,21 +99,17 @@ public class MusicTests
 				run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\nJukeBoxMode=1\nMusicPlayList=" + music + "\n[ExternalApplications]\nEnabled_1=True\n" +
 					"Name_1=Tool\nPath_1=" + run.Folder + "\nCMD_1=sh " + run.PathOf("app.sh") + "\n");
 				run.Start();
-				Thread.Sleep(1500);
-				run.Key("Down", "Down", "Down", "Return");
-				Thread.Sleep(2000);
+				GameListTests.Settle(run, null);
+				GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
 				run.Key("Return");
 				run.WaitFor(() => File.Exists(run.PathOf("DATA/Playlist.txt")), 30, "no playlist");
-				Thread.Sleep(2000);
+				GameListTests.Settle(run, null);
 				run.Key("Return");
 				run.WaitFor(() => Record(run).Contains("play " + Path.Combine(music, "long.wav")), 30, "the track did not play");
 				// Back to the start menu (on Multimedia), More Games & Programs, the application.
-				run.Key("Escape");
-				Thread.Sleep(2000);
-				run.Key("Escape");
-				Thread.Sleep(2000);
-				run.Key("Down", "Return");
-				Thread.Sleep(2500);
+				GameListTests.PageKeys(run, "Escape");
+				GameListTests.PageKeys(run, "Escape");
+				GameListTests.PageKeys(run, "Down", "Return");
 				int before = Record(run).Length;
 				run.Key("Return");
 				run.WaitFor(() => File.Exists(run.PathOf("app-ran.txt")), 30, "the application did not run");
@@ -171,8 +166,7 @@ public class MusicTests
 	{
 		using (ProgramRun run = Start("MusicPlayList=/nonexistent/music\n"))
 		{
-			run.Key("Down", "Down", "Down", "Return");
-			Thread.Sleep(2000);
+			GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
 			run.Key("Return");
 			run.WaitFor(() => run.Log.Contains("Turning off Jukebox"), 30, "the load did not end");
 			Thread.Sleep(2000);
@@ -210,12 +204,9 @@ public class MusicTests
 			string url = "http://127.0.0.1:" + port + "/live";
 			using (ProgramRun run = Start("[Radio]\nRadioEnabled=True\nName_1=Test FM\nUrl_1=" + url + "\n"))
 			{
-				run.Key("Down", "Down", "Down", "Return");
-				Thread.Sleep(2000);
-				run.Key("Down", "Down", "Down", "Return");
-				Thread.Sleep(2000);
-				run.Key("Return");
-				Thread.Sleep(2000);
+				GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
+				GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
+				GameListTests.PageKeys(run, "Return");
 				run.Key("Return");
 				run.WaitFor(() => Record(run).Contains("play " + url), 30, "the station did not play");
 			}
