@@ -45,6 +45,64 @@ public class MamePageTests
 		System.Threading.Thread.Sleep(3000);
 	}
 
+	// The page's last entry, Update List, asks first: BACK leaves the list as it was, ENTER reads it from MAME again (a ROM
+	// added since the start is listed); the keys move the pages after either.
+	[Fact]
+	public void UpdateListAsksBeforeTheListIsReadAgain()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = Start(run, "");
+			MameTests.Rom(run, "zaxxon", "description=Zaxxon\nyear=1982\nmanufacturer=Sega\n");
+			AskToUpdate(run, port);
+			run.Key("Escape");
+			FeedsRemoteTests.Press(run, port, "Up", "Golden ERA of Arcade");
+			Assert.DoesNotContain("Updating the MAME list", run.Log);
+			AskToUpdate(run, port);
+			run.Key("Return");
+			run.WaitFor(() => run.Log.Contains("MAME games loaded: 7"), 30, "the MAME list was not read again");
+			Assert.Contains("zaxxon\tZaxxon\t", File.ReadAllText(run.PathOf("DATA/gamelist.txt")));
+			FeedsRemoteTests.Press(run, port, ("Return", "All MAME Games"), ("Return", "Alien Arena"));
+		}
+	}
+
+	// ENTER on Update List: its question shows, and holds a DOWN typed meanwhile.
+	private static void AskToUpdate(ProgramRun run, int port)
+	{
+		FeedsRemoteTests.Press(run, port, "End", "Update List");
+		run.Key("Return");
+		System.Threading.Thread.Sleep(3000);
+		run.Key("Down");
+		System.Threading.Thread.Sleep(1000);
+		Assert.Equal("Update List", ProgramRun.Get(port, "getinfo"));
+	}
+
+	// 009's game-exit handler, when its debug log can no longer be written, queues the error as a message box (command 10):
+	// back from the game, the message shows on the game's page and holds DOWN until BACK closes it.
+	[Fact]
+	public void APlugInsMessageShowsUntilClosed()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("PlugIns/PlugInUltraStik.ini", "[gameex]\ndebug=true\n");
+			int port = Start(run, "[PlugIn_1]\nEnabled=True\nname=PlugInUltraStik.dll\n");
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\nplayseconds 5\n");
+			AllGames(run, port);
+			MameTests.Play(run, port);
+			string log = run.PathOf("PlugIns/PlugInUltraStik.log");
+			run.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("ROMName:alien"), 30, "the launch did not reach 009");
+			File.Delete(log);
+			Directory.CreateDirectory(log);
+			run.WaitFor(() => run.Log.Contains("Returning to GameEx"), 30, "the front end did not come back from MAME");
+			System.Threading.Thread.Sleep(3000);
+			run.Key("Down");
+			System.Threading.Thread.Sleep(1000);
+			Assert.Equal("Play This Game", ProgramRun.Get(port, "getinfo"));
+			run.Key("Escape");
+			FeedsRemoteTests.Press(run, port, "Down", "Add To Favorites");
+		}
+	}
+
 	[Fact]
 	public void EntriesListTheGamesTheirCaptionsSay()
 	{

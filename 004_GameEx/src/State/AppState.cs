@@ -145,7 +145,8 @@ internal sealed partial class AppState
     public static bool lg;
     public static bool jv;
     public static Rectangle oy;
-    public static UpdateInfoInfo UpdateInfo = new UpdateInfoInfo();
+    /// <summary>B name of gt.</summary>
+    public static GtInfo UpdateInfo { get => gt; set => gt = value; }
     public static string tw;
     public static bool aq;
     public static string pv;
@@ -584,18 +585,6 @@ internal sealed partial class AppState
         public object WindowHandle;
         public object RecordId;
     }
-    public class UpdateInfoInfo
-    {
-        public bool a;
-        public double e;
-        public int b;
-        public object c;
-        public bool Pending;
-        public double Version;
-        public int Build;
-        public string Location;
-        public string Description;
-    }
     public class BeInfo
     {
         public string[] brk;
@@ -611,6 +600,12 @@ internal sealed partial class AppState
         public double e;
         public string c;
         public string d;
+        /// <summary>B names of a, e, b, c and d.</summary>
+        public bool Pending { get => a; set => a = value; }
+        public double Version { get => e; set => e = value; }
+        public int Build { get => b; set => b = value; }
+        public string Location { get => c; set => c = value; }
+        public string Description { get => d; set => d = value; }
     }
     public class GyInfo
     {
