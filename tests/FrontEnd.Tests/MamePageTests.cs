@@ -134,7 +134,7 @@ public class MamePageTests
 			FeedsRemoteTests.Press(run, port, ("Down", "MAME Multiplayer Games"), ("End", "Update List"), ("Up", "Sega Model 3 Games"), ("Return", "Scud Race"));
 			MameTests.Play(run, port);
 			Assert.DoesNotContain("Alien Arena", File.ReadAllText(run.PathOf("DATA/LastList.txt")));
-			run.WaitFor(() => File.Exists(run.PathOf("model3/mame.log")), 30, "Supermodel did not run");
+			run.WaitFor(() => File.Exists(run.PathOf("model3/mame.log")) && File.ReadAllText(run.PathOf("model3/mame.log")) != "", 30, "Supermodel did not run");
 			Assert.Equal("scud.zip -fullscreen", File.ReadAllText(run.PathOf("model3/mame.log")).Trim());
 			Assert.True(File.Exists(run.PathOf("model3/scud.zip")));
 		}

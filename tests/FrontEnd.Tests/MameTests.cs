@@ -104,7 +104,7 @@ public class MameTests
 			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS")
 				+ "\n" + ProgramRun.Remote(port) + "[daphne]\nUsedaphne=True\ndaphnePATH=" + run.PathOf("stubs/daphne") + "\ndaphneEXE=daphne.exe\nEnabled_1=True\nRomName_1=lair\nGameName_1=Dragon's Lair\nGameOptions_1=vldp -framefile lair.txt\n");
 			PlayTheOneGame(run, port, "Dragon's Lair");
-			run.WaitFor(() => File.Exists(run.PathOf("stubs/daphne/daphne.log")), 30, "Daphne did not run");
+			run.WaitFor(() => File.Exists(run.PathOf("stubs/daphne/daphne.log")) && File.ReadAllText(run.PathOf("stubs/daphne/daphne.log")) != "", 30, "Daphne did not run");
 			Assert.Equal("lair vldp -framefile lair.txt", File.ReadAllText(run.PathOf("stubs/daphne/daphne.log")).Trim());
 			Assert.False(File.Exists(run.PathOf("stubs/mame/mame.log")));
 			run.WaitFor(() => run.Log.Contains("Plugin: Process Commands"), 30, "the MAME launch did not end");
@@ -147,7 +147,7 @@ public class MameTests
 			System.Threading.Thread.Sleep(6000);
 			// Emulated Games, Laserdisc Games, Dragon's Lair's page, Play This Game.
 			Keys(run, "Down", "Return", "Return", "Return", "Return");
-			run.WaitFor(() => File.Exists(run.PathOf("stubs/daphne/daphne.log")), 30, "Daphne did not run");
+			run.WaitFor(() => File.Exists(run.PathOf("stubs/daphne/daphne.log")) && File.ReadAllText(run.PathOf("stubs/daphne/daphne.log")) != "", 30, "Daphne did not run");
 			Assert.Equal("lair vldp -framefile lair.txt", File.ReadAllText(run.PathOf("stubs/daphne/daphne.log")).Trim());
 			Assert.False(run.Exited);
 		}
