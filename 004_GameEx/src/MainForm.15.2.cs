@@ -17,7 +17,7 @@ public partial class MainForm : Form
 		// is in progress (ms), or while view 2010 is active.
 		if (StringCompare.a(ChatState.bf, "", false) != 0 || AppState.mr || AppState.te == 2010)
 		{
-			// canSelect can only be narrowed while no update is running, tf is not 50 and ng is 5.
+			// canSelect can only be narrowed while no dialog shows, tf is not 50 and ng is 5.
 			if (!AppState.UpdateInfo.a && AppState.te != 50 && AppState.nf == 5)
 			{
 				canSelect = (AppState.pz == 1 && AppState.ea) & !(AppState.sn & AppState.sv);
@@ -1507,8 +1507,8 @@ public partial class MainForm : Form
 			}
 			if (StringCompare.a(itemCommand, "-|-Update-|-", false) == 0)
 			{
-				// Raising UpdateInfo.a also disables the canSelect narrowing at the top while the
-				// update runs.
+				// Raising UpdateInfo.a (the dialog gt) also disables the canSelect narrowing at the
+				// top while the question shows.
 				AppState.UpdateInfo.a = true;
 				AppState.UpdateInfo.e = 0.05;
 				AppState.UpdateInfo.b = 4;

@@ -56,8 +56,8 @@ public partial class MainForm : Form
             {
                 menuOffset = 2220;
             }
-            // The confirm path needs pz == 1 and ng == 5. It is skipped while tf is 30 or
-            // UpdateInfo.a is set.
+            // The confirm path needs pz == 1 and ng == 5. It is skipped while tf is 30 or a
+            // dialog shows (UpdateInfo.a, the dialog gt's a).
             if (global::AppState.te != 30 && !global::AppState.UpdateInfo.a && global::AppState.pz == 1 && global::AppState.nf == 5)
             {
                 if (global::StringCompare.a(global::ChatState.bf, "ENTER", false) == 0)
