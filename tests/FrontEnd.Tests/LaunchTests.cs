@@ -14,22 +14,21 @@ public class LaunchTests
 		using (var run = new ProgramRun())
 		{
 			File.WriteAllText(run.PathOf("app.sh"), "sleep 2\necho \"$@\" > \"" + run.PathOf("app-ran.txt") + "\"\n");
+			int port = ProgramRun.FreePort();
 			run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\n[ExternalApplications]\nEnabled_1=True\nName_1=Tool\n" +
-				"Path_1=" + run.Folder + "\nCMD_1=sh " + run.PathOf("app.sh") + " one two\n");
+				"Path_1=" + run.Folder + "\nCMD_1=sh " + run.PathOf("app.sh") + " one two\n" + ProgramRun.Remote(port));
 			run.Start();
-			System.Threading.Thread.Sleep(1500);
-			run.Key("Down", "Down", "Down", "Down", "Return");
-			System.Threading.Thread.Sleep(2500);
+			GameListTests.Settle(run, null);
+			GameListTests.PageKeys(run, "Down", "Down", "Down", "Down", "Return");
 			run.Key("Return");
-			run.WaitFor(() => File.Exists(run.PathOf("app-ran.txt")), 30, "the application did not run");
+			run.WaitFor(() => File.Exists(run.PathOf("app-ran.txt")) && File.ReadAllText(run.PathOf("app-ran.txt")).Length > 0, 30, "the application did not run");
 			Assert.Equal("one two", File.ReadAllText(run.PathOf("app-ran.txt")).Trim());
 			Assert.Contains("sh " + run.PathOf("app.sh") + " one two", File.ReadAllText(run.PathOf("DATA/runitgame.bat")));
-			// Back in the list: BACK leaves it for the start menu, whose Exit/Shutdown page closes the program.
-			System.Threading.Thread.Sleep(5000);
-			run.Key("Escape");
-			System.Threading.Thread.Sleep(2500);
-			run.Key("Down", "Return");
-			System.Threading.Thread.Sleep(2500);
+			// Back in the list (the return logs nothing, so BACK is pressed until the start menu shows): BACK leaves it
+			// for the start menu, whose Exit/Shutdown page closes the program.
+			FeedsRemoteTests.Press(run, port, "Escape", "More Games & Programs");
+			GameListTests.Settle(run, null);
+			GameListTests.PageKeys(run, "Down", "Return");
 			run.Key("Return");
 			run.WaitFor(() => run.Exited, 30, "the front end did not come back from the application");
 		}
@@ -46,11 +45,9 @@ public class LaunchTests
 		run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\n" + general + "[Emulator_1]\nTitleText=Console One\nEnabled=True\nRomPath="
 			+ run.PathOf("roms") + "\nRomFilter=*.zip\n" + emulator.Replace("emu.sh", run.PathOf("emu.sh")));
 		run.Start();
-		Thread.Sleep(2000);
-		run.Key("Down", "Return");
-		Thread.Sleep(3000);
-		run.Key("Down", "Down", "Return");
-		Thread.Sleep(4000);
+		GameListTests.Settle(run, null);
+		GameListTests.PageKeys(run, "Down", "Return");
+		GameListTests.PageKeys(run, "Down", "Down", "Return");
 	}
 
 	[Fact]
@@ -202,10 +199,9 @@ public class LaunchTests
 			System.Environment.SetEnvironmentVariable("ESPEAK_NG", recorder);
 			run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\n[PlugIn_1]\nEnabled=True\nname=SpeakGameName.dll\n");
 			run.Start();
-			System.Threading.Thread.Sleep(1500);
+			GameListTests.Settle(run, null);
 			Assert.Contains("PlugIn: \"Speak Game Name\" Initialized OK", run.Log);
-			run.Key("Down", "Down", "Down", "Down", "Down", "Return");
-			System.Threading.Thread.Sleep(2500);
+			GameListTests.PageKeys(run, "Down", "Down", "Down", "Down", "Down", "Return");
 			run.Key("Return");
 			run.WaitFor(() => run.Exited, 30, "the program did not close");
 			run.WaitFor(() => File.Exists(run.PathOf("said.txt")) && File.ReadAllText(run.PathOf("said.txt")).Contains("Goodbye"), 10, "no goodbye was said");

@@ -131,7 +131,8 @@ public sealed class OnlineTests : IDisposable
 		run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nyoutube.googleapis.com=" + address + "\nwww.youtube.com=" + address + "\n[Emulator_1004]\nEnabled=True\n");
 		run.Start();
 
-		run.WaitFor(() => File.Exists(run.PathOf(@"DATA\gameex_[PC] Uplay.map")), 30, "the Uplay games were not listed");
+		// The map file is made, then written as it is closed.
+		run.WaitFor(() => File.Exists(run.PathOf(@"DATA\gameex_[PC] Uplay.map")) && File.ReadAllText(run.PathOf(@"DATA\gameex_[PC] Uplay.map")).Length > 0, 30, "the Uplay games were not listed");
 		Assert.EndsWith(" \"Far Cry 3\"", File.ReadAllText(run.PathOf(@"DATA\gameex_[PC] Uplay.map")).Trim());
 		Assert.Contains("exe=start \"\" uplay://launch/635/0", File.ReadAllText(run.PathOf(@"DATA\Uplaydata.ini")));
 	}
