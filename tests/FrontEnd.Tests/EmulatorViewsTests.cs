@@ -116,7 +116,7 @@ public class EmulatorViewsTests
 		{
 			int port = Setup(run);
 			OpenFirstSystem(run, port);
-			List<string> rows = Rows(run, port, "control=RECORDX", "You are about to create snap shots or videos for", 20);
+			List<string> rows = Rows(run, port, "control=RECORDX", "You are about to create snap shots or videos for", 30);
 			Assert.Equal("every game in the Console One Games List.", rows[1]);
 			Assert.Contains("1 Minutes to complete this process if you use a 20", rows);
 			Assert.Equal("Do you want to proceed?", rows[rows.Count - 1]);

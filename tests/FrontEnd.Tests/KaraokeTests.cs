@@ -88,13 +88,11 @@ public class KaraokeTests
 			string record = run.PathOf("player.txt");
 			run.Variables["WMPLIB_RECORD"] = record;
 			run.Start();
-			Thread.Sleep(3000);
+			GameListTests.Settle(run, null);
 			// Multimedia (after MAME, Favorites, Search), its Karaoke (after JukeBox), the first song (after the two
 			// rows that queue the whole list).
-			run.Key("Down", "Down", "Down", "Return");
-			Thread.Sleep(2000);
-			run.Key("Down", "Return");
-			Thread.Sleep(3000);
+			GameListTests.PageKeys(run, "Down", "Down", "Down", "Return");
+			GameListTests.PageKeys(run, "Down", "Return");
 			run.Key("Down", "Down", "Return");
 			run.WaitFor(() => File.Exists(record) && File.ReadAllText(record).Contains("play"), 30, "the song did not play");
 			Assert.StartsWith("URL " + run.PathOf("KARAOKE/Ann - First Song.mp4") + "\nplay\n", File.ReadAllText(record));
