@@ -7,14 +7,15 @@ using Xunit;
 // The media pages under Multimedia on the start menu, run as the user runs them (issue 26).
 public class MediaPagesTests
 {
-	// The keys typed, a page loading after each ENTER.
+	// The keys typed, a page loading after each ENTER (its pictures and players keep the screen changing, so no settle
+	// of the screen is waited for; 1.5 s was too short on a busy machine).
 	internal static void Keys(ProgramRun run, params string[] keys)
 	{
 		foreach (string key in keys)
 		{
 			run.Key(key);
 			if (key == "Return")
-				Thread.Sleep(1500);
+				Thread.Sleep(2500);
 		}
 	}
 
@@ -31,7 +32,7 @@ public class MediaPagesTests
 		run.Start();
 		// The start page's list is loaded a few seconds after the main loop (later on a busy machine): keys before it are lost.
 		run.WaitFor(() => run.Log.Contains("Attempting to load game list"), 30, "the start list was not loaded");
-		Thread.Sleep(1500);
+		GameListTests.Settle(run, null);
 		Keys(run, "Down", "Down", "Down", "Return");
 	}
 
