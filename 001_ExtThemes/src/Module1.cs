@@ -122,6 +122,7 @@ namespace ExtThemes
                 }
             }
 
+            argFileCopy = cnt > 0;
             return argFileCopy;
         }
 
