@@ -57,6 +57,8 @@ public class LogClass
             }
 
             FileSystem.FileOpen(1, LogFile, OpenMode.Append, OpenAccess.Write, OpenShare.Shared, -1);
+            try
+            {
 
             // Blank writes only a line break, without a timestamp or text.
             if (LogType == LogClass.LogType.Blank)
@@ -67,7 +69,11 @@ public class LogClass
             {
                 FileSystem.Print(1, DateAndTime.DateString + "\t" + DateAndTime.TimeString + "\t" + LogType.ToString() + "\t" + output + text + "\r\n");
             }
-            FileSystem.FileClose(1);
+            }
+            finally
+            {
+                FileSystem.FileClose(1);
+            }
         }
     }
 }
