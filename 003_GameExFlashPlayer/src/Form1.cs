@@ -13,6 +13,7 @@ public partial class Form1 : Form {
         }
         catch (Exception ex)
         {
+            throw;
         }
     }
     [STAThread]
