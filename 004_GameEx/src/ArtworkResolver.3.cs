@@ -128,6 +128,7 @@ internal partial class ArtworkResolver
 			{
 				entries.AddRange(directory.GetFiles(pattern));
 			}
+			int fileCount = entries.Count;
 			DirectoryInfo[] matching = directory.GetDirectories(directoryPattern);
 			foreach (DirectoryInfo matchingDirectory in matching)
 			{
@@ -142,7 +143,7 @@ internal partial class ArtworkResolver
 				}
 				entries.AddRange(GetEntriesUnderLimit(subdirectory, directoryPattern, filePatterns, ref totalSize));
 			}
-			FileSystemInfo[] collected = (FileSystemInfo[])entries.ToArray(typeof(FileSystemInfo));
+			FileSystemInfo[] collected = (FileSystemInfo[])entries.GetRange(0, fileCount).ToArray(typeof(FileSystemInfo));
 			foreach (FileSystemInfo entry in collected)
 			{
 				if (entry is FileInfo)
@@ -293,7 +294,6 @@ internal partial class ArtworkResolver
 		// ':', ',' and '-' become '?' so they act as single-character wildcards in the patterns
 		// below.
 		name = ArrayUtil.Replace(name, ":", "?");
-		name = ArrayUtil.Replace(name, ",", "?");
 		name = ArrayUtil.Replace(name, "-", "?");
 		ArrayList candidates = new ArrayList();
 		candidates.Add(name);
@@ -301,7 +301,7 @@ internal partial class ArtworkResolver
 		if (ArrayUtil.InStr(ArrayUtil.LCase(name), "the ") == 1)
 		{
 			candidates.Add(ArrayUtil.MidFrom(name, 5));
-			candidates.Add(name + ", the");
+			candidates.Add(ArrayUtil.MidFrom(name, 5) + ", the");
 		}
 		else if (ArrayUtil.InStr(ArrayUtil.LCase(name), ", the") > 1)
 		{
@@ -311,7 +311,7 @@ internal partial class ArtworkResolver
 		}
 		foreach (string candidate in candidates)
 		{
-			name = candidate;
+			name = ArrayUtil.Replace(candidate, ",", "?");
 			if (ArrayUtil.InStr(name, "(") > 1)
 			{
 				string withoutParen = ArrayUtil.Trim(ArrayUtil.Mid(name, 1, ArrayUtil.InStr(name, "(") - 1));
@@ -368,14 +368,13 @@ internal partial class ArtworkResolver
 			return "";
 		}
 		name = ArrayUtil.Replace(name, ":", "?");
-		name = ArrayUtil.Replace(name, ",", "?");
 		name = ArrayUtil.Replace(name, "-", "?");
 		ArrayList candidates = new ArrayList();
 		candidates.Add(name);
 		if (ArrayUtil.InStr(ArrayUtil.LCase(name), "the ") == 1)
 		{
 			candidates.Add(ArrayUtil.MidFrom(name, 5));
-			candidates.Add(name + ", the");
+			candidates.Add(ArrayUtil.MidFrom(name, 5) + ", the");
 		}
 		else if (ArrayUtil.InStr(ArrayUtil.LCase(name), ", the") > 1)
 		{
@@ -385,7 +384,7 @@ internal partial class ArtworkResolver
 		}
 		foreach (string candidate in candidates)
 		{
-			name = candidate;
+			name = ArrayUtil.Replace(candidate, ",", "?");
 			if (ArrayUtil.InStr(name, "(") > 1)
 			{
 				string withoutParen = ArrayUtil.Trim(ArrayUtil.Mid(name, 1, ArrayUtil.InStr(name, "(") - 1));
@@ -553,7 +552,7 @@ internal partial class ArtworkResolver
 		{
 			// Lower-cased names go into a dictionary for constant-time lookup. The stored value is
 			// never read here.
-			fileMap.Add(key, 6);
+			fileMap[key] = 6;
 		}
 		DirectoryFileMaps.Add(fileMap);
 		DirectoryFileLists.Add(fileNames);
