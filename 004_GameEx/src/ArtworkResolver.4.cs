@@ -149,7 +149,7 @@ using System.Text;
                         int count = ArtworkResolver.HistoryList.Count;
                         foreach (string text2 in tt)
                         {
-                            dictionary.Add(text2, 6);
+                            dictionary[text2] = 6;
                         }
                         ArtworkResolver.HistoryList.Add(dictionary);
                         ArtworkResolver.FavoriteList.Add(tt);
@@ -496,8 +496,8 @@ using System.Text;
                 // Appending a dummy file name and taking its directory makes the given path itself
                 // the directory, so "C:\Art" gives "c:\art". text feeds the reachability check,
                 // and path becomes the cache key.
-                string text = Path.GetDirectoryName(path.ToLower() + "\\test.test");
-                path = System.IO.Path.GetDirectoryName(path.ToLower() + "\\test.test").ToLower();
+                string text = Path.GetDirectoryName(path.ToLower() + Path.DirectorySeparatorChar + "test.test");
+                path = System.IO.Path.GetDirectoryName(path.ToLower() + Path.DirectorySeparatorChar + "test.test").ToLower();
                 int num = System.Array.BinarySearch(ArtworkResolver.ShareFilters, (path + '|'));
 
                 Dictionary<string, int> dictionary;
@@ -521,9 +521,9 @@ using System.Text;
                         {
                             if (LikeOperator.LikeString(fileName, pattern, CompareMethod.Binary))
                             {
-                                // The result joins the lowercased directory and name with "\\", so
-                                // the caller's casing is not kept.
-                                return path + "\\" + fileName;
+                                // The result joins the lowercased directory and name with the
+                                // platform separator, so the caller's casing is not kept.
+                                return path + Path.DirectorySeparatorChar + fileName;
                             }
                         }
                         result = "";
@@ -557,6 +557,7 @@ using System.Text;
                         ArtworkResolver.DirectoryFileMaps.RemoveAt(0);
                         ArtworkResolver.DirectoryFileLists.RemoveAt(0);
                         ArtworkResolver.DirectoryKeys.RemoveAt(0);
+                        System.Array.Copy(ArtworkResolver.CachedListings, 1, ArtworkResolver.CachedListings, 0, ArtworkResolver.CachedListings.Length - 1);
                     }
                     ArtworkResolver.DirectoryFileLists.Add(list);
                     ArtworkResolver.DirectoryKeys.Add(path + "|");
@@ -564,7 +565,7 @@ using System.Text;
                     int count = ArtworkResolver.DirectoryFileMaps.Count;
                     foreach (string text2 in list)
                     {
-                        dictionary.Add(text2, 6);
+                        dictionary[text2] = 6;
                     }
                     ArtworkResolver.DirectoryFileMaps.Add(dictionary);
                     ArtworkResolver.ShareFilters = (string[])ArtworkResolver.DirectoryKeys.ToArray(typeof(string));
@@ -596,7 +597,7 @@ using System.Text;
                         {
                             if (LikeOperator.LikeString(list[k], pattern, CompareMethod.Binary))
                             {
-                                return path + "\\" + list[k];
+                                return path + Path.DirectorySeparatorChar + list[k];
                             }
                         }
                         result = "";
@@ -686,6 +687,7 @@ using System.Text;
                         ArtworkResolver.CredentialList.RemoveAt(0);
                         ArtworkResolver.ConnectionList.RemoveAt(0);
                         ArtworkResolver.FolderList.RemoveAt(0);
+                        System.Array.Copy(ArtworkResolver.SecondaryListings, 1, ArtworkResolver.SecondaryListings, 0, ArtworkResolver.SecondaryListings.Length - 1);
                     }
                     dictionary = new Dictionary<string, int>();
                     int count = ArtworkResolver.CredentialList.Count;
@@ -809,6 +811,7 @@ using System.Text;
                         ArtworkResolver.DirectoryFileLists.RemoveAt(0);
                         ArtworkResolver.DirectoryKeys.RemoveAt(0);
                         ArtworkResolver.DirectoryFileMaps.RemoveAt(0);
+                        System.Array.Copy(ArtworkResolver.CachedListings, 1, ArtworkResolver.CachedListings, 0, ArtworkResolver.CachedListings.Length - 1);
                     }
                     Dictionary<string, int> dictionary = new Dictionary<string, int>();
                     int count = ArtworkResolver.DirectoryFileMaps.Count;
