@@ -231,7 +231,10 @@ internal partial class ArtworkResolver
                 {
                     return;
                 }
-                ScanThread = new Thread(() => DownloadToFile(PlaylistData.ItemBuffer[AppState.GridStep].Language, ArrayUtil.ap(PlaylistData.ItemBuffer[AppState.GridStep].Description, "\\", FileLogHelper.DirectorySeparator), AppState.GridStep));
+                int castStep = AppState.GridStep;
+                string castUrl = PlaylistData.ItemBuffer[castStep].Language;
+                string castFile = ArrayUtil.ap(PlaylistData.ItemBuffer[castStep].Description, "\\", FileLogHelper.DirectorySeparator);
+                ScanThread = new Thread(() => DownloadToFile(castUrl, castFile, castStep));
                 ScanThread.Start();
                 Thread.Sleep(3);
             }
@@ -748,7 +751,7 @@ internal partial class ArtworkResolver
                             result = "";
                             isVideo = false;
                             string themeLogo = AppState.DataPath + ScreenLayout.ThemeMediaPath + "LOGOS\\" + item.Rating;
-                            string defaultLogo = AppState.DataPath + "\\THEMES\\Default - Default\\LOGOS\\" + item.Rating;
+                            string defaultLogo = AppState.DataPath + "\\THEMES\\Default - Default\\MEDIA\\LOGOS\\" + item.Rating;
                             bool logoFound = Found(themeLogo) || Found(themeLogo + mp4Ext, !imagesOnly) || Found(themeLogo + aviExt, !imagesOnly) || Found(themeLogo + mpgExt) || Found(themeLogo + mpegExt) || Found(themeLogo + gifExt) || Found(themeLogo + apngExt) || Found(themeLogo + ".png")
                                 || Found(defaultLogo) || Found(defaultLogo + mp4Ext, !imagesOnly) || Found(defaultLogo + aviExt, !imagesOnly) || Found(defaultLogo + mpgExt) || Found(defaultLogo + mpegExt) || Found(defaultLogo + gifExt) || Found(defaultLogo + apngExt) || Found(defaultLogo + ".png");
                             if (logoFound && IsVideoFile(result))
@@ -1886,7 +1889,7 @@ internal partial class ArtworkResolver
                                         }
                                         else
                                         {
-                                            if (!string.IsNullOrEmpty(result) || !Same(imageFolder, AppState.DataPath + "\\themes\\Default - Default\\media\\WHEELLOGOS") || Same(ArrayUtil.ah(imageFolder), ArrayUtil.ah(defaultLogos)))
+                                            if (!string.IsNullOrEmpty(result) || !Same(ArrayUtil.ah(imageFolder), ArrayUtil.ah(AppState.DataPath + "\\themes\\Default - Default\\media\\WHEELLOGOS")) || Same(ArrayUtil.ah(imageFolder), ArrayUtil.ah(defaultLogos)))
                                             {
                                                 break;
                                             }
