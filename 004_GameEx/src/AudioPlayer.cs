@@ -45,7 +45,18 @@ public sealed class AudioPlayer : MonoBehaviour
    ErrorLog.a();
    return;
   }
-  Uri uri = new Uri(path);
+  Uri uri;
+  try
+  {
+   uri = new Uri(path);
+  }
+  catch (Exception ex)
+  {
+   ErrorLog.a(ex);
+   this.HasFailed = true;
+   ErrorLog.a();
+   return;
+  }
   try
   {
    // If this step throws, text stays null and the switch falls to the default case.
@@ -195,7 +206,12 @@ public sealed class AudioPlayer : MonoBehaviour
   {
    try
    {
+    AudioClip clip = this.audioSource.clip;
     UnityEngine.Object.DestroyImmediate(this.audioSource);
+    if (clip != null)
+    {
+     UnityEngine.Object.Destroy(clip);
+    }
    }
    catch (Exception ex)
    {
