@@ -48,7 +48,7 @@ public partial class MainForm : Form
 					EmulatorRegistry.Emulators[emu].ExcludedPatterns = (string[])ArrayResizer.Resize(EmulatorRegistry.Emulators[emu].ExcludedPatterns, new string[StringUtil.UBound(EmulatorRegistry.Emulators[emu].ExcludedPatterns) + 1 + 1]);
 					// Patterns are lowercased to match the lowercased key they are tested against.
 					// An opening bracket is rewritten, e.g. "a[" becomes "a[[]".
-					EmulatorRegistry.Emulators[emu].ExcludedPatterns[StringUtil.UBound(EmulatorRegistry.Emulators[emu].ExcludedPatterns)] = StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.LCase(pattern), "[", "{LSQ}[{RS}"), "]", "{LQ}]{RS}"), "{LSQ}", "["), "{RS}", "]");
+					EmulatorRegistry.Emulators[emu].ExcludedPatterns[StringUtil.UBound(EmulatorRegistry.Emulators[emu].ExcludedPatterns)] = StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.LCase(pattern), "[", "{LSQ}[{RS}"), "]", "{LSQ}]{RS}"), "{LSQ}", "["), "{RS}", "]");
 				}
 			}
 			// Wrapping the list in ";" at both ends lets the ";key;" lookup below match the first
@@ -286,7 +286,7 @@ public partial class MainForm : Form
 				if (StringUtil.InStr(pattern, "*") > 0 | StringUtil.InStr(pattern, "?") > 0)
 				{
 					EmulatorRegistry.Emulators[emu].ExcludedPatterns = (string[])ArrayResizer.Resize(EmulatorRegistry.Emulators[emu].ExcludedPatterns, new string[StringUtil.UBound(EmulatorRegistry.Emulators[emu].ExcludedPatterns) + 1 + 1]);
-					EmulatorRegistry.Emulators[emu].ExcludedPatterns[StringUtil.UBound(EmulatorRegistry.Emulators[emu].ExcludedPatterns)] = StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.LCase(pattern), "[", "{LSQ}[{RS}"), "]", "{LQ}]{RS}"), "{LSQ}", "["), "{RS}", "]");
+					EmulatorRegistry.Emulators[emu].ExcludedPatterns[StringUtil.UBound(EmulatorRegistry.Emulators[emu].ExcludedPatterns)] = StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.LCase(pattern), "[", "{LSQ}[{RS}"), "]", "{LSQ}]{RS}"), "{LSQ}", "["), "{RS}", "]");
 				}
 			}
 			if (StringUtil.Len(EmulatorRegistry.Emulators[emu].ExcludedNames) > 1)
@@ -432,7 +432,7 @@ public partial class MainForm : Form
 				if (StringUtil.InStr(pattern, "*") > 0 | StringUtil.InStr(pattern, "?") > 0)
 				{
 					EmulatorRegistry.Emulators[emu].ExcludedPatterns = (string[])ArrayResizer.Resize(EmulatorRegistry.Emulators[emu].ExcludedPatterns, new string[StringUtil.UBound(EmulatorRegistry.Emulators[emu].ExcludedPatterns) + 1 + 1]);
-					EmulatorRegistry.Emulators[emu].ExcludedPatterns[StringUtil.UBound(EmulatorRegistry.Emulators[emu].ExcludedPatterns)] = StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.LCase(pattern), "[", "{LSQ}[{RS}"), "]", "{LQ}]{RS}"), "{LSQ}", "["), "{RS}", "]");
+					EmulatorRegistry.Emulators[emu].ExcludedPatterns[StringUtil.UBound(EmulatorRegistry.Emulators[emu].ExcludedPatterns)] = StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.Replace(StringUtil.LCase(pattern), "[", "{LSQ}[{RS}"), "]", "{LSQ}]{RS}"), "{LSQ}", "["), "{RS}", "]");
 				}
 			}
 			if (StringUtil.Len(EmulatorRegistry.Emulators[emu].ExcludedNames) > 1)
