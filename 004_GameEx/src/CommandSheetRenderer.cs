@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 /// <summary>
 /// Holds the parsed script (Sections and commands) and the symbol table, and renders one
-/// CommandEntry at a time. Dispose releases only the symbol images.
+/// CommandEntry at a time. Dispose releases the symbol images and the font.
 /// </summary>
 internal sealed class CommandSheetRenderer : IDisposable
 {
@@ -376,6 +376,11 @@ internal sealed class CommandSheetRenderer : IDisposable
                 using (Graphics.FromImage(bitmap))
                 {
                     this.lineSize = new System.Drawing.Size(0, 0);
+                    System.Drawing.Size nameSize = this.fontSizes.MeasureText(entry.Name);
+                    if (nameSize.Width > this.lineSize.Width)
+                    {
+                        this.lineSize.Width = nameSize.Width;
+                    }
                     int num = entry.Lines.Length - 1;
                     int num2 = 0;
                     while (true)
@@ -438,8 +443,8 @@ internal sealed class CommandSheetRenderer : IDisposable
         checked
         {
             // MeasureCommand must run first, because it sets lineSize, which fixes the bitmap size
-            // and the row step. Entry.Lines must be set. With no lines, lineSize stays 0×0 and the
-            // Bitmap constructor throws.
+            // and the row step. Entry.Lines must be set. With no lines, lineSize.Height stays 0 and
+            // the Bitmap constructor throws.
             this.MeasureCommand(entry);
             Bitmap result;
             string[] array = new string[entry.Lines.Length + 1];
@@ -501,8 +506,11 @@ internal sealed class CommandSheetRenderer : IDisposable
                             // The image is stretched into the measured size of the key's own text.
                             // That is the same box the blanked text will leave empty.
                             // GetSymbolImage gives null when images were not loaded or a file was
-                            // missing, and drawing then throws.
-                            graphics.DrawImage(bitmap2, new System.Drawing.Rectangle(num, num2, size.Width, size.Height), 0, 0, bitmap2.Width, bitmap2.Height, GraphicsUnit.Pixel);
+                            // missing, and no image is drawn then.
+                            if (bitmap2 != null)
+                            {
+                                graphics.DrawImage(bitmap2, new System.Drawing.Rectangle(num, num2, size.Width, size.Height), 0, 0, bitmap2.Width, bitmap2.Height, GraphicsUnit.Pixel);
+                            }
                         }
                         num += size.Width;
                         num12++;
@@ -645,7 +653,10 @@ internal sealed class CommandSheetRenderer : IDisposable
                     {
                         // Reaching the next $info after the matching block returns true at once,
                         // so later blocks are never read or registered.
-                        this.commands[ArrayUtil.bd(this.commands)] = entry;
+                        if (this.commands.Length > 0)
+                        {
+                            this.commands[ArrayUtil.bd(this.commands)] = entry;
+                        }
                         result = true;
                         return result;
                     }
@@ -709,6 +720,7 @@ internal sealed class CommandSheetRenderer : IDisposable
                 else if (text.StartsWith("$cmd"))
                 {
                     num = 3;
+                    entry = null;
                     if (flag)
                     {
                         // commands is resized only while the matching block is being read. When
@@ -883,6 +895,7 @@ internal sealed class CommandSheetRenderer : IDisposable
     public void Dispose()
     {
         this.ReleaseSymbolImages();
+        this.font.Dispose();
     }
 
     /// <summary>
