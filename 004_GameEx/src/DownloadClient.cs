@@ -623,6 +623,7 @@ public class DownloadClient
 				this.fileNames = new string[0];
 				this.fileUrls = new string[0];
 				this.fileEntries = new string[0];
+				this.indexedKey = "";
 				int started = AppState.m.cm();
 				string listText = this.DownloadText("https://api.media-catalog.example/searchbulk.aspx?testnorecords=1&teststruct=1&biggertimeout=1&txt=1&more2=1&GetList=1&system=" + system + "&media=" + media + "&sessionid=" + this.sessionId);
 				// If the first list request took longer than 68000, as measured by
