@@ -47,7 +47,7 @@ internal class FileLogHelper
 	public static object SyncRoot = new object();
 
 	/// <summary>
-	/// Set while WriteLog has a log file open. A call arriving meanwhile is dropped, not queued.
+	/// Set while WriteLog has a log file open. A nested call on the same thread is dropped, not queued.
 	/// </summary>
 	private static bool isWritingLog;
 
@@ -213,14 +213,14 @@ internal class FileLogHelper
 			AppState.PanelSubtitle = message;
 		}
 		// Any failure, including a missing log directory, is swallowed and the message is lost.
+		lock (FileLogHelper.SyncRoot)
 		try
 		{
 			FileLogHelper.LogWriter = FileLogHelper.OpenAppendWriter(AppState.LogDirectory + "LogArtWorkDownload.txt");
 			DateTime dateTimeCurrentTime = DateTime.Now;
-			// Millisecond / 10d gives hundredths. For 487 ms that is 48.7, which Convert.ToInt32
-			// rounds to 49, while WriteLog floors it to 48. From 995 ms up the rounded value is
-			// 100.
-			FileLogHelper.LogWriter.WriteLine(ArrayUtil.aq("0" + dateTimeCurrentTime.Hour.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Minute.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Second.ToString(), 2) + "." + ArrayUtil.aq("0000" + System.Convert.ToInt32(dateTimeCurrentTime.Millisecond / 10d).ToString(), 2) + "  " + dateTimeCurrentTime.ToShortDateString() + ":  " + message);
+			// Millisecond / 10d gives hundredths. For 487 ms that is 48.7, which Math.Floor
+			// turns into 48, as WriteLog does.
+			FileLogHelper.LogWriter.WriteLine(ArrayUtil.aq("0" + dateTimeCurrentTime.Hour.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Minute.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Second.ToString(), 2) + "." + ArrayUtil.aq("0000" + System.Convert.ToInt32(Math.Floor(dateTimeCurrentTime.Millisecond / 10d)).ToString(), 2) + "  " + dateTimeCurrentTime.ToShortDateString() + ":  " + message);
 			FileLogHelper.LogWriter.Close();
 			FileLogHelper.LogWriter.Dispose();
 		}
@@ -231,6 +231,7 @@ internal class FileLogHelper
 
 	public static void WriteLog(string message)
 	{
+		lock (FileLogHelper.SyncRoot)
 		if (!FileLogHelper.isWritingLog)
 		{
 			FileLogHelper.isWritingLog = true;
@@ -623,12 +624,15 @@ internal class FileLogHelper
 			// CacheLock.
 			if (ArtworkResolver.IsPaused)
 			{
-				ArtworkResolver.IsPaused = false;
-				FileLogHelper.directoryLookups.Clear();
-				FileLogHelper.directoryKeyList.Clear();
-				FileLogHelper.directoryKeys = new string[0];
-				FileLogHelper.indexedDirectoryKeys = new string[0];
-				FileLogHelper.directoryIndexMap = new int[0];
+				lock (FileLogHelper.CacheLock)
+				{
+					ArtworkResolver.IsPaused = false;
+					FileLogHelper.directoryLookups.Clear();
+					FileLogHelper.directoryKeyList.Clear();
+					FileLogHelper.directoryKeys = new string[0];
+					FileLogHelper.indexedDirectoryKeys = new string[0];
+					FileLogHelper.directoryIndexMap = new int[0];
+				}
 			}
 			path = ArrayUtil.ap(path, "\\", FileLogHelper.DirectorySeparator);
 			string text2 = path;
@@ -664,7 +668,16 @@ internal class FileLogHelper
 				}
 				// A negative result means this directory has no cached listing yet. This only
 				// holds while directoryKeys stays sorted.
-				int num = Array.BinarySearch<string>(FileLogHelper.directoryKeys, text3 + "|");
+				int num;
+				Dictionary<string, string> dictionary2 = null;
+				lock (FileLogHelper.CacheLock)
+				{
+					num = Array.BinarySearch<string>(FileLogHelper.directoryKeys, text3 + "|");
+					if (num > -1)
+					{
+						dictionary2 = (Dictionary<string, string>)FileLogHelper.directoryLookups[FileLogHelper.directoryIndexMap[num]];
+					}
+				}
 				path = System.IO.Path.GetFileName(path);
 				if (ArrayUtil.ae(path, ".") <= 0 || Operators.CompareString(path, "", false) == 0)
 				{
@@ -672,9 +685,8 @@ internal class FileLogHelper
 				}
 				else if (num > -1)
 				{
-					num = FileLogHelper.directoryIndexMap[num];
 					string text6 = "";
-					((Dictionary<string, string>)FileLogHelper.directoryLookups[num]).TryGetValue(path.ToLower(), out text6);
+					dictionary2.TryGetValue(path.ToLower(), out text6);
 					if (Operators.CompareString(text6, "", false) == 0)
 					{
 						// The directory is listed but no name matches, for example a file created
@@ -845,7 +857,16 @@ internal class FileLogHelper
 					{
 						return false;
 					}
-					int num = Array.BinarySearch<string>(FileLogHelper.directoryKeys, text2 + "|");
+					int num;
+					Dictionary<string, string> dictionary2 = null;
+					lock (FileLogHelper.CacheLock)
+					{
+						num = Array.BinarySearch<string>(FileLogHelper.directoryKeys, text2 + "|");
+						if (num > -1)
+						{
+							dictionary2 = (Dictionary<string, string>)FileLogHelper.directoryLookups[FileLogHelper.directoryIndexMap[num]];
+						}
+					}
 					path = System.IO.Path.GetFileName(path);
 					if (ArrayUtil.ae(path, ".") <= 0 || Operators.CompareString(path, "", false) == 0)
 					{
@@ -853,11 +874,10 @@ internal class FileLogHelper
 					}
 					else if (num > -1)
 					{
-						num = FileLogHelper.directoryIndexMap[num];
 						string text5;
 						// A name missing from a cached listing is checked with File.Exists, since
 						// the file may have been made after the listing was read.
-						if (((Dictionary<string, string>)FileLogHelper.directoryLookups[num]).TryGetValue(path.ToLower(), out text5))
+						if (dictionary2.TryGetValue(path.ToLower(), out text5))
 						{
 							result = true;
 						}
