@@ -29,8 +29,9 @@ internal sealed class FontSizeCache
         System.Drawing.Size empty = System.Drawing.Size.Empty;
         for (int i = text.Length - 1; i >= 0; i--)
         {
-            // Every character must have a code below 256, the size of the table.
-            System.Drawing.Size size = this.sizes[(int)text[i]];
+            // Characters with a code below 256 come from the table; others are measured directly.
+            int code = (int)text[i];
+            System.Drawing.Size size = code < this.sizes.Length ? this.sizes[code] : this.MeasureChar(text[i]);
             empty.Width = empty.Width + size.Width;
             if (size.Height > empty.Height)
             {
@@ -38,5 +39,15 @@ internal sealed class FontSizeCache
             }
         }
         return empty;
+    }
+    private System.Drawing.Size MeasureChar (char c)
+    {
+        using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1, 1))
+        {
+            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                return System.Drawing.Size.Ceiling(graphics.MeasureString(new string(new char[] { c }), this.font));
+            }
+        }
     }
 }
