@@ -185,7 +185,7 @@ internal partial class ArtworkResolver
                         System.Threading.Thread.Sleep(10);
                     }
 
-                    a_DB.AddRange(ListFiles(subFolder, dirPattern, filePatterns, true));
+                    a_DB.AddRange(ListFiles(subFolder, dirPattern, filePatterns, true, throttle));
                 }
             }
 
@@ -430,7 +430,15 @@ internal partial class ArtworkResolver
             try
             {
                 var inFile = File.OpenRead(path);
-                archive = new ArchiveReader(inFile);
+                try
+                {
+                    archive = new ArchiveReader(inFile);
+                }
+                catch (Exception)
+                {
+                    inFile.Dispose();
+                    throw;
+                }
                 // The trailing separator keeps the prefix test exact. Without it, "C:\out" would
                 // also accept "C:\output\x".
                 string destRoot = Path.GetFullPath(string.IsNullOrEmpty(destination) ? "." : destination);
