@@ -149,7 +149,7 @@ public partial class MainForm : Form
 						GameList.i[count].s = "90345";
 						GameList.i[count].z = "ISLIST";
 					}
-					if (StringUtil.bl(GameList.k) > 0 && (StringCompare.a(GameList.k[1].t, "", false) != 0 | (StringCompare.a(GameList.k[2].t, "", false) != 0) | (StringCompare.a(GameList.k[3].t, "", false) != 0) | (StringCompare.a(GameList.k[4].t, "", false) != 0) | (StringCompare.a(GameList.k[5].t, "", false) != 0) | (StringCompare.a(GameList.k[6].t, "", false) != 0) | (StringCompare.a(GameList.k[7].t, "", false) != 0) | (StringCompare.a(GameList.k[8].t, "", false) != 0) | (StringCompare.a(GameList.k[9].t, "", false) != 0) | (StringCompare.a(GameList.k[10].t, "", false) != 0) | (StringCompare.a(GameList.k[11].t, "", false) != 0) | (StringCompare.a(GameList.k[12].t, "", false) != 0) | (StringCompare.a(GameList.k[13].t, "", false) != 0) | (StringCompare.a(GameList.k[14].t, "", false) != 0) | (StringCompare.a(GameList.k[15].t, "", false) != 0)))
+					if (StringUtil.bl(GameList.k) >= 15 && (StringCompare.a(GameList.k[1].t, "", false) != 0 | (StringCompare.a(GameList.k[2].t, "", false) != 0) | (StringCompare.a(GameList.k[3].t, "", false) != 0) | (StringCompare.a(GameList.k[4].t, "", false) != 0) | (StringCompare.a(GameList.k[5].t, "", false) != 0) | (StringCompare.a(GameList.k[6].t, "", false) != 0) | (StringCompare.a(GameList.k[7].t, "", false) != 0) | (StringCompare.a(GameList.k[8].t, "", false) != 0) | (StringCompare.a(GameList.k[9].t, "", false) != 0) | (StringCompare.a(GameList.k[10].t, "", false) != 0) | (StringCompare.a(GameList.k[11].t, "", false) != 0) | (StringCompare.a(GameList.k[12].t, "", false) != 0) | (StringCompare.a(GameList.k[13].t, "", false) != 0) | (StringCompare.a(GameList.k[14].t, "", false) != 0) | (StringCompare.a(GameList.k[15].t, "", false) != 0)))
 					{
 						if (AppState.pi)
 						{
@@ -527,6 +527,7 @@ public partial class MainForm : Form
 					AppState.py = 2;
 				}
 			}
+			AppState.oo = count;
 			return;
 		}
 		// This branch is never taken, since depth is always 0.
