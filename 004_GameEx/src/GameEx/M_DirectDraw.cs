@@ -416,11 +416,10 @@ namespace GameEx
                     }
                     // The fallbacks run in order: the current theme's LOGOS, then the default
                     // theme's, with PNG before GIF in each.
-                    if (string.IsNullOrEmpty(logoPath))
+                    if (string.IsNullOrEmpty(logoPath) && ArrayUtil.UpperBound(parts) >= 3)
                     {
-                        // parts[3] is read outside any inner try. With fewer than four parts this
-                        // throws, and the catch at the end of the block returns false without
-                        // releasing the logo surfaces.
+                        // parts[3] exists only with four or more parts; with three, only the
+                        // company logo is tried.
                         if (ArtworkResolver.HasPathFile(AppState.DataPath + ScreenLayout.ThemeMediaPath + "LOGOS\\" + parts[3] + ".png"))
                         {
                             logoPath = AppState.DataPath + ScreenLayout.ThemeMediaPath + "LOGOS\\" + parts[3] + ".png";
@@ -440,6 +439,8 @@ namespace GameEx
                     }
                     if (string.IsNullOrEmpty(logoPath))
                     {
+                        DisposeSurface(ref SurfsnapWheelLogo);
+                        DisposeSurface(ref SurfsnapSystemLogo);
                         return false;
                     }
                     logoPath = FileLogHelper.ResolveCasePath(logoPath);
@@ -508,7 +509,7 @@ namespace GameEx
                     // Only the background colour is lifted; the border inverse below still uses
                     // the unlifted baseColor. For example, a sample of (10,10,10) gives a
                     // background of (16,16,16) and a border of (245,245,245).
-                    if (baseColor.R < 14 & baseColor.G < 15 & baseColor.B < 15)
+                    if (baseColor.R < 15 & baseColor.G < 15 & baseColor.B < 15)
                     {
                         DynamicThemeColor = Color.FromArgb(16, 16, 16);
                     }
@@ -1024,7 +1025,7 @@ namespace GameEx
                     // else clears MediaFileName and returns false.
                     if (AppState.IsMuted)
                     {
-                        if (Functions.OpenVideo(AppState2.MediaFileName, DWndChanged, true, true) != 1)
+                        if (Functions.OpenVideo(AppState2.MediaFileName, DWndChanged, false, true) != 1)
                         {
                             AppState2.MediaFileName = "";
                             return false;
@@ -1268,7 +1269,7 @@ namespace GameEx
                             {
                                 snapCanvas.SetWidth(AppState.ThresholdWidth);
                                 snapCanvas.SetHeight(AppState.ThresholdHeight);
-                                Surfsnap1bakRotated = false;
+                                Surfsnap1bakRotated = true;
                             }
                         }
                         // Releasing and replacing the pair happens under synclockSurfSnap1, so
@@ -1825,6 +1826,7 @@ namespace GameEx
             ImageAttributes ImgAttributes = new ImageAttributes();
             ImgAttributes.SetColorKey(Color.FromArgb(0), Color.FromArgb(0));
             iGraphics.DrawImage(b, new Rectangle(0, 0, b.Width, b.Height), 0, 0, b.Width, b.Height, GraphicsUnit.Pixel, ImgAttributes);
+            ImgAttributes.Dispose();
             if (!NoDispose)
                 ResourceReleaser.ReleaseBitmap(ref b);
             ResourceReleaser.ReleaseGraphics(ref iGraphics);
