@@ -94,12 +94,14 @@ internal sealed class ImageDownloader : MonoBehaviour
                             return false;
                         }
                         // FileMode.Create overwrites any existing file at savePath.
-                        System.IO.FileStream fileStream = new System.IO.FileStream(savePath, System.IO.FileMode.Create);
-                        byte[] bytes = request.downloadHandler.data;
-                        fileStream.Write(bytes, 0, bytes.Length);
-                        fileStream.Flush();
-                        fileStream.Close();
-                        fileStream.Dispose();
+                        using (System.IO.FileStream fileStream = new System.IO.FileStream(savePath, System.IO.FileMode.Create))
+                        {
+                            byte[] bytes = request.downloadHandler.data;
+                            fileStream.Write(bytes, 0, bytes.Length);
+                            fileStream.Flush();
+                            fileStream.Close();
+                            fileStream.Dispose();
+                        }
 
                         owner.isDownloadDone = true;
                     }
@@ -107,6 +109,7 @@ internal sealed class ImageDownloader : MonoBehaviour
                     {
                         // The request is released on every path out of this step.
                         if (request != null) request.Dispose();
+                        owner.isDownloadDone = true;
                     }
                     return false;
 
