@@ -570,6 +570,7 @@ public sealed class LibVlcVideoPlayer : MonoBehaviour
 					// surface and event subscriptions are kept.
 					if (!reuseUnityPlayer)
 					{
+						ReleaseUnityPlayer();
 						unityVideoPlayer = (VideoPlayer)camera.AddComponent(typeof(VideoPlayer));
 						audioSource = (AudioSource)camera.AddComponent(typeof(AudioSource));
 					}
