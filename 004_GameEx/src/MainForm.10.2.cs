@@ -310,10 +310,10 @@ public partial class MainForm : System.Windows.Forms.Form
                 {
                     foreach (DeviceEntry device in bhj)
                     {
-                        // The prefix must be found at position 1, the start of the path.
+                        // The path must equal the server path or start with it followed by "==-==".
                         // serverIndex is counted in step with the loop so it stays in line with
                         // bhj when the loop breaks.
-                        if (StringUtil.af(path, "C:\\" + device.a.FriendlyName) == 1)
+                        if ((StringCompare.a(path, "C:\\" + device.a.FriendlyName, false) == 0) || (StringUtil.af(path, "C:\\" + device.a.FriendlyName + "==-==") == 1))
                         {
                             serverName = device.a.FriendlyName;
                             string[] idParts = StringUtil.ax(path, "==-==");
@@ -531,7 +531,7 @@ public partial class MainForm : System.Windows.Forms.Form
                                         }
                                     };
                                 }
-                                else if ((";" + extensions + ";").Contains(Path.GetExtension(fileEntry.FullName).ToLower() + ";"))
+                                else if ((Path.GetExtension(fileEntry.FullName) != "") && (";" + extensions + ";").Contains(Path.GetExtension(fileEntry.FullName).ToLower() + ";"))
                                 {
                                     bool writable = true;
                                     // Read-only files are never listed.
@@ -816,7 +816,7 @@ public partial class MainForm : System.Windows.Forms.Form
                                                                 // The disc folder's name is the title, and the
                                                                 // folder above it becomes f.
                                                                 GameList.i[index].e = pathParts[StringUtil.bl(pathParts) - 2];
-                                                                GameList.i[index].f = pathParts[StringUtil.bl(pathParts) - 3];
+                                                                GameList.i[index].f = StringUtil.bl(pathParts) >= 3 ? pathParts[StringUtil.bl(pathParts) - 3] : "";
                                                                 GameList.i[index].r = pathParts[StringUtil.bl(pathParts) - 2];
                                                                 GameList.i[index].m = 300;
                                                                 AppState.op = index;
