@@ -508,7 +508,7 @@ public partial class MainForm : Form
                         }
                         break;
                 }
-                if (StringCompare.a(responseText, "", false) == 0)
+                if (StringCompare.a(responseText, "", false) == 0 && fileStream != null)
                 {
                     try
                     {
@@ -606,14 +606,14 @@ public partial class MainForm : Form
                                 if (FileHelper.dhm(FileUtil.ab() + "\\GameExtender\\" + StringUtil.aj(page) + ".txt"))
                                 {
                                     var cacheInfo = new EmulatorDatabase(FileUtil.ab() + "\\GameExtender\\" + StringUtil.aj(page) + ".txt");
-                                    if (Math.Abs(StringUtil.bp(8, StringUtil.bt(), cacheInfo.dhh(), 1, 1)) >= 2L)
+                                    if (Math.Abs(StringUtil.bp(8, StringUtil.bt(), cacheInfo.dhh(), 1, 1)) < 2L)
                                     {
                                         writeCache = false;
                                     }
                                 }
                                 if (writeCache)
                                 {
-                                    var cacheStream = new FileStream(FileUtil.ab() + "\\GameExtender\\" + StringUtil.aj(page) + ".txt", FileMode.CreateNew, FileAccess.Write);
+                                    var cacheStream = new FileStream(FileUtil.ab() + "\\GameExtender\\" + StringUtil.aj(page) + ".txt", FileMode.Create, FileAccess.Write);
                                     var bytes = Encoding.ASCII.GetBytes(responseText);
                                     cacheStream.Write(bytes, 0, StringUtil.ai(responseText));
                                     cacheStream.Flush();
@@ -859,6 +859,23 @@ public partial class MainForm : Form
         catch (Exception ex2)
         {
             FileHelper.e(ex2.Message + StringUtil.cdt + ex2.StackTrace);
+            try
+            {
+                if (fileStream != null)
+                {
+                    fileStream.Close();
+                }
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
+                ((RequestState)state).a.Close();
+            }
+            catch (Exception)
+            {
+            }
         }
     }
 
