@@ -43,8 +43,8 @@ public partial class MainForm : Form
 		string excluded = "";
 		int lastIndex = -1;
 		string rootList = "";
-		// The drive list is built only once and kept in FileUtil.bs. An exception stops the build
-		// silently, so the list may be partial from then on.
+		// The drive list is built only once and kept in FileUtil.bs. An exception is logged and
+		// the build is tried again on the next call.
 		if (!FileUtil.br)
 		{
 			try
@@ -102,6 +102,12 @@ public partial class MainForm : Form
 			}
 			catch (Exception ex)
 			{
+				Logger.d(ex.Message + StringUtil.cdv + ex.StackTrace);
+				FileUtil.br = false;
+				if (FileUtil.bs == null)
+				{
+					FileUtil.bs = new string[0];
+				}
 			}
 		}
 		foreach (string text6 in FileUtil.bs)
