@@ -461,9 +461,9 @@ public partial class MainForm : Form
 												{
 													if (StringCompare.a(row["date"].ToString(), "", false) != 0)
 													{
-														EmulatorRegistry.bf[emu].j[index].bwb = Convert.ToDateTime(row["date"].ToString()).Year.ToString();
+														EmulatorRegistry.bf[emu].j[index].bwb = YearFromDate(row["date"].ToString());
 														// A year string that starts with "0" is cleared. The
-														// year comes from Convert.ToDateTime, so a missing
+														// year comes from YearFromDate, so a missing
 														// or invalid date is dropped rather than shown as
 														// year 0001.
 														if (StringCompare.a(StringUtil.aq(EmulatorRegistry.bf[emu].j[index].bwb, 1, 1), "0", false) == 0)
@@ -537,7 +537,7 @@ public partial class MainForm : Form
 												{
 													if (StringCompare.a(row["date"].ToString(), "", false) != 0)
 													{
-														EmulatorRegistry.bf[emu].j[index].bwb = Convert.ToDateTime(row["date"].ToString()).Year.ToString();
+														EmulatorRegistry.bf[emu].j[index].bwb = YearFromDate(row["date"].ToString());
 														if (StringCompare.a(StringUtil.aq(EmulatorRegistry.bf[emu].j[index].bwb, 1, 1), "0", false) == 0)
 														{
 															EmulatorRegistry.bf[emu].j[index].bwb = "";
@@ -638,7 +638,7 @@ public partial class MainForm : Form
 													EmulatorRegistry.bf[emu].j[index].g = descriptions[index];
 													if (StringCompare.a(row["date"].ToString(), "", false) != 0)
 													{
-														EmulatorRegistry.bf[emu].j[index].bwb = Convert.ToDateTime(row["date"].ToString()).Year.ToString();
+														EmulatorRegistry.bf[emu].j[index].bwb = YearFromDate(row["date"].ToString());
 													}
 													if (EmulatorRegistry.bf[emu].df & StringCompare.a(EmulatorRegistry.bf[emu].j[index].c, "", false) != 0)
 													{
@@ -724,7 +724,7 @@ public partial class MainForm : Form
 													EmulatorRegistry.bf[emu].j[index].g = descriptions[index];
 													if (StringCompare.a(row["date"].ToString(), "", false) != 0)
 													{
-														EmulatorRegistry.bf[emu].j[index].bwb = Convert.ToDateTime(row["date"].ToString()).Year.ToString();
+														EmulatorRegistry.bf[emu].j[index].bwb = YearFromDate(row["date"].ToString());
 													}
 													if (EmulatorRegistry.bf[emu].df & StringCompare.a(EmulatorRegistry.bf[emu].j[index].c, "", false) != 0)
 													{
@@ -1760,5 +1760,21 @@ public partial class MainForm : Form
 			// bw(emu) runs at the end of every call except the early return when no data is found.
 			bw(emu);
 		}
+	}
+
+	private static string YearFromDate(string text)
+	{
+		DateTime parsed;
+		if (DateTime.TryParse(text, out parsed))
+		{
+			return parsed.Year.ToString();
+		}
+		// A bare year, as the XML lists give it, is the year itself.
+		int year;
+		if (text.Trim().Length == 4 && int.TryParse(text.Trim(), out year))
+		{
+			return text.Trim();
+		}
+		return "";
 	}
 }
