@@ -987,9 +987,9 @@ public partial class MainForm : Form
                     AppState.sm = false;
                 }
 
-                // The page view with su, or a BIGIMAGES list, replaces the row list entirely. Only
-                // the counter below still prints.
-                if (AppState.su || StringCompare.a(GameList.i[0].q, "BIGIMAGES", false) == 0)
+                // While page mode holds, the page view with su, or a BIGIMAGES list, replaces the
+                // row list entirely. Only the counter below still prints.
+                if (AppState.sm & (AppState.su || StringCompare.a(GameList.i[0].q, "BIGIMAGES", false) == 0))
                 {
                     skipList = true;
                 }
@@ -1107,6 +1107,7 @@ public partial class MainForm : Form
                             }
                         }
 
+                        itemIndex = AppState.np;
                         int totalRows = AppState.od;
                         AppState.od = 0;
                         for (int row = 1; row <= halfRows; row++)
