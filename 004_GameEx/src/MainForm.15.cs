@@ -701,11 +701,13 @@ public partial class MainForm : Form
 
                     bfk = AppState.py;
                     bfj = AppState.te;
-                    // The list path, emulator index and display mode are always taken from page 2
-                    // and not from the selected page.
-                    AppState.pc = LaunchFlags.p.g[2];
-                    EmulatorRegistry.bl = LaunchFlags.p.i[2];
-                    AppState.hx = LaunchFlags.p.j[2];
+                    // The list path, emulator index and display mode are taken from the selected
+                    // page. The loose, extra and control pages record no list path, so they keep
+                    // page 2's.
+                    int listPage = LaunchFlags.p.g[LaunchFlags.p.b] is null ? 2 : LaunchFlags.p.b;
+                    AppState.pc = LaunchFlags.p.g[listPage];
+                    EmulatorRegistry.bl = LaunchFlags.p.i[listPage];
+                    AppState.hx = LaunchFlags.p.j[listPage];
                     AppState.mo = -20;
                     BackgroundImages.cu = "";
                     if (!(AppState.bx is null))
