@@ -374,7 +374,6 @@ public partial class MainForm : Form
         // runs through MAME.
         if (CommandLineFlags.AlternateEmulator == 1000)
         {
-            CommandLineFlags.AlternateEmulator = 0;
             // A RENAME entry in mameemumap.ini overrides the file name. Without one, the rom name
             // is used, plus ".zip" when this emulator id appears in the ";"-separated
             // ZipEmulatorIds list.
@@ -385,6 +384,8 @@ public partial class MainForm : Form
                 if (StringUtil.IndexOf(CoreInfo.MameOptions.ZipEmulatorIds, ";" + CommandLineFlags.AlternateEmulator.ToString() + ";") > 0)
                     romFileName += ".zip";
             }
+
+            CommandLineFlags.AlternateEmulator = 0;
 
             var index = 1;
             do
@@ -641,6 +642,8 @@ public partial class MainForm : Form
         var aaeGameName = "";
         var isExternalEmulator = false;
         var batchPath = "";
+        try
+        {
         romFolder = CoreInfo.RomPath;
         lastActivity = StringUtil.Now();
         var recordId = DatabaseQuery.RecordPlay(0, GameList.Games[AppState.SelectedIndex].Name);
@@ -932,7 +935,7 @@ public partial class MainForm : Form
                     lookup = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ZincRoms";
                     if (!FileUtil.FolderExists(ref lookup))
                         StringUtil.CreateFolder(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ZincRoms");
-                    if (FileHelper.Exists(romFolder + "\\" + GameList.Games[AppState.SelectedIndex].Name))
+                    if (FileHelper.Exists(romFolder + "\\" + GameList.Games[AppState.SelectedIndex].Name + ".zip"))
                     {
                         File.Copy(romFolder + "\\" + GameList.Games[AppState.SelectedIndex].Name + ".zip", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ZincRoms\\" + GameList.Games[AppState.SelectedIndex].Name + ".zip", true);
                         romFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ZincRoms";
@@ -1017,7 +1020,11 @@ public partial class MainForm : Form
         if (StringCompare.Compare(MAMEEnd(), "", false) != 0)
             textWriter.WriteLine(MAMEEnd());
         textWriter.Flush();
-        textWriter.Close();
+        }
+        finally
+        {
+            textWriter.Close();
+        }
         FileHelper.WriteErrorLog("Running: " + launchParams);
         HideVP10PlayButton.Enabled = false;
         HideVP10StartButton.Enabled = false;
@@ -1510,7 +1517,7 @@ public partial class MainForm : Form
                                                     continue;
                                                 try
                                                 {
-                                                    if (StringCompare.Compare(process.ProcessName, StringUtil.Replace(StringUtil.ToLower(EmulatorRegistry.Model3Executable), ".exe", ""), false) == 0)
+                                                    if (StringCompare.Compare(StringUtil.ToLower(process.ProcessName), StringUtil.Replace(StringUtil.ToLower(EmulatorRegistry.Model3Executable), ".exe", ""), false) == 0)
                                                     {
                                                         FileHelper.WriteErrorLog("Closing Model3");
                                                         try
@@ -1533,7 +1540,7 @@ public partial class MainForm : Form
                                                         Delay(250);
                                                     }
 
-                                                    if (StringCompare.Compare(process.ProcessName, StringUtil.Replace(StringUtil.ToLower(EmulatorRegistry.AaeExecutable), ".exe", ""), false) == 0)
+                                                    if (StringCompare.Compare(StringUtil.ToLower(process.ProcessName), StringUtil.Replace(StringUtil.ToLower(EmulatorRegistry.AaeExecutable), ".exe", ""), false) == 0)
                                                     {
                                                         FileHelper.WriteErrorLog("Closing AAE");
                                                         try
@@ -1560,7 +1567,7 @@ public partial class MainForm : Form
                                                     // pauses in between. Any "m2loader" processes are
                                                     // then killed too. Each step has its own catch, so
                                                     // one failure does not stop the next.
-                                                    if (StringCompare.Compare(process.ProcessName, StringUtil.Replace(StringUtil.ToLower(EmulatorRegistry.Model2Executable), ".exe", ""), false) == 0)
+                                                    if (StringCompare.Compare(StringUtil.ToLower(process.ProcessName), StringUtil.Replace(StringUtil.ToLower(EmulatorRegistry.Model2Executable), ".exe", ""), false) == 0)
                                                     {
                                                         FileHelper.WriteErrorLog("Closing Model2");
                                                         try
@@ -1776,7 +1783,7 @@ public partial class MainForm : Form
 
                 // With an alternate emulator the alternate monitor is stopped and CloseGame is
                 // skipped. Both branches reset the id to 0 and restore the priority.
-                if (CommandLineFlags.AlternateEmulator > 0)
+                if (CommandLineFlags.AlternateEmulator != 0)
                 {
                     CommandLineFlags.AlternateEmulator = 0;
                     if (AppState.AlternateMonitor != null)
