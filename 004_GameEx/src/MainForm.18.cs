@@ -241,6 +241,7 @@ public partial class MainForm : System.Windows.Forms.Form
 			{
 				PopulateMediaList(entries[1].d,ref  entries);
                 bcj = "";
+                return;
 			}
 		}
 		else
