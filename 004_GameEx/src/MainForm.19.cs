@@ -746,6 +746,10 @@ public partial class MainForm : Form
 				// recurses directly into browse-all instead of showing a list with one entry.
 				if (index == 2 & bhj.Count <= 0)
 				{
+					if (connection != null)
+					{
+						connection.Close();
+					}
 					BuildMediaList(GameList.i[1].d);
 					return;
 				}
@@ -954,6 +958,10 @@ public partial class MainForm : Form
 									// the closing steps below are skipped.
 									if (!AppState.a())
 									{
+										if (connection != null)
+										{
+											connection.Close();
+										}
 										return;
 									}
 								}
