@@ -38,7 +38,10 @@ public partial class MainForm : Form
             while (true)
             {
                 if (global::AppState.IsClosing)
+                {
+                    webClient.Dispose();
                     return;
+                }
                 // Until the queue is marked done, an entry is taken only when another entry exists
                 // after it. For example, with num at 3, Count must reach 5. Once downloadQueueDone
                 // is set, the remaining entries are drained down to the last one.
@@ -157,7 +160,10 @@ public partial class MainForm : Form
             while (true)
             {
                 if (global::AppState.IsClosing)
+                {
+                    webClient.Dispose();
                     return;
+                }
                 // As in RunDownloadQueue, while the queue is open an entry is taken only once one
                 // more exists after it.
                 if (basicDownloadQueue.Count < (num + 2) && !basicDownloadQueueDone)
