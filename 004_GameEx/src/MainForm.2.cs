@@ -304,13 +304,13 @@ public partial class MainForm : Form
         string executableName = "";
         if (StringUtil.af(commandLine, ".exe") > 0)
         {
-            // The name is everything before the first ".exe", with quotes and slashes removed
-            // rather than split on, so a quoted path collapses into one string; it is compared
-            // only case-insensitively against process names below.
+            // The name is everything before the first ".exe", with quotes removed and any folder
+            // path up to the last slash dropped; it is compared only case-insensitively against
+            // process names below.
             executableName = StringUtil.aq(commandLine, 1, StringUtil.af(commandLine, ".exe") - 1);
             executableName = StringUtil.@as(executableName, "\"", "");
-            executableName = StringUtil.@as(executableName, "/", "");
-            executableName = StringUtil.@as(executableName, "\\", "");
+            executableName = StringUtil.@as(executableName, "/", "\\");
+            executableName = StringUtil.ap(executableName, StringUtil.ac(executableName, "\\") + 1);
             executableName = TrimLeading(executableName);
         }
         else if (StringUtil.af(StringUtil.ba(commandLine), " ") > 0)
@@ -332,6 +332,7 @@ public partial class MainForm : Form
             {
                 executableName = StringUtil.aj(avy.d());
             }
+            executableName = Path.GetFileNameWithoutExtension(executableName);
             avy.Dispose();
         }
 
