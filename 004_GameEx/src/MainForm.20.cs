@@ -54,9 +54,9 @@ public partial class MainForm : System.Windows.Forms.Form
 		int screenId = global::AppState.te;
 		string themeName;
 		System.Net.WebRequest request;
-		System.Net.WebResponse response;
+		System.Net.WebResponse response = null;
 		Stream responseStream;
-		BinaryReader reader;
+		BinaryReader reader = null;
 		Stream output = null;
 		int progressTicks;
 		string totalSizeText;
@@ -111,7 +111,7 @@ public partial class MainForm : System.Windows.Forms.Form
 						totalSizeText = global::StringUtil.aq(totalSizeText, 1, global::StringUtil.ai(totalSizeText) - 2);
 					}
 
-					while (receivedBytes + 1L < totalBytes)
+					while (totalBytes <= 0L || receivedBytes + 1L < totalBytes)
 					{
 						if (global::AppState.lv | !global::AppState.a())
 						{
@@ -124,6 +124,11 @@ public partial class MainForm : System.Windows.Forms.Form
 						}
 
 						buffer = reader.ReadBytes(65536);
+						if (buffer.Length == 0)
+						{
+							break;
+						}
+
 						receivedBytes += 65536L;
 						output.Write(buffer, 0, global::StringUtil.bl(buffer) + 1);
 						global::AppState.qr = global::Resources.DefaultStrings.v;
@@ -266,6 +271,23 @@ public partial class MainForm : System.Windows.Forms.Form
 
 					global::FileHelper.h(downloadError.Message);
 					global::FileHelper.h(downloadError.StackTrace);
+				}
+				finally
+				{
+					if (output != null)
+					{
+						output.Dispose();
+					}
+
+					if (reader != null)
+					{
+						reader.Close();
+					}
+
+					if (response != null)
+					{
+						response.Close();
+					}
 				}
 
 				this.lo();
@@ -650,8 +672,10 @@ public partial class MainForm : System.Windows.Forms.Form
 										this.xl(itemPath);
 									}
 								}
-								catch (Exception)
+								catch (Exception audioError)
 								{
+									global::FileHelper.h(audioError.Message);
+									global::FileHelper.h(audioError.StackTrace);
 								}
 
 								break;
