@@ -142,7 +142,7 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 					}
 					// Some cases are four letters without a dot ("mpeg", "divx", "flac") because
 					// only the last four characters are compared. ".jpeg" has five characters, so
-					// the ".jpeg" case can never match here.
+					// it is matched by the "jpeg" case.
 					string extension = global::StringUtil.aj(global::StringUtil.au(global::GameList.i[global::AppState.oq].d, 4));
 					switch (extension) {
 						case ".3gp":
@@ -261,7 +261,7 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 						case ".png":
 						case ".gif":
 						case ".jpg":
-						case ".jpeg":
+						case "jpeg":
 						case ".bmp":
 							this.re();
 							break;
@@ -446,6 +446,7 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 						this.qy(itemPath);
 					}
 					catch (global::System.Exception) {
+						global::AppState.mr = false;
 					}
 
 					// qy may clear mr when the document cannot be shown, or the catch may swallow
@@ -668,6 +669,7 @@ public partial class MainForm : global::System.Windows.Forms.Form {
 							this.qy(itemPath);
 						}
 						catch (global::System.Exception) {
+							global::AppState.mr = false;
 						}
 
 						if (global::AppState.mr == false) {
