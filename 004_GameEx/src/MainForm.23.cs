@@ -819,6 +819,7 @@ public partial class MainForm : Form
                         }
                         else if (emuNumber == 1003 | emuNumber == 1004 || emuNumber == 1005)
                         {
+                            flag = true;
                             if (emuNumber == 1005 & !this.IsServiceAvailable())
                             {
                                 flag = false;
