@@ -56,7 +56,7 @@ public partial class MainForm : System.Windows.Forms.Form
                     else if (BackupOptions.CustomLayoutEnabled == true & AppState.LayoutLocked == false & extended < 6)
                     {
                         extended += 1;
-                        BackupOptions.CustomLayout.TitleArea.Width = glyphTarget.X + glyphTarget.Width;
+                        BackupOptions.CustomLayout.TitleArea.Width = glyphTarget.X + glyphTarget.Width - BackupOptions.CustomLayout.TitleArea.X;
                         rightEdge = BackupOptions.CustomLayout.TitleArea.X + BackupOptions.CustomLayout.TitleArea.Width;
 #pragma warning disable CS0618 // Type or member is obsolete
                         DisplayConfig.BackBuffer.Blt(glyphTarget, DisplayConfig.LargeFontSurface, glyphSource, DisplayConfig.BltFlags);
@@ -260,7 +260,7 @@ public partial class MainForm : System.Windows.Forms.Form
                             measuredWidth = this.DrawClippedTextOpaque(x, y, text, AppState.ScreenWidth - x, Convert.ToSingle(scrollOffset), true, false);
                             if (scrollOffset > measuredWidth + 30)
                             {
-                                scrollOffset = 1 - AppState.ScreenWidth - x;
+                                scrollOffset = 1 - (AppState.ScreenWidth - x);
                             }
                             // The second call draws onto the front scroll sprite. Because the
                             // measure pass above never draws, the shadow sprite is not drawn here.
@@ -647,7 +647,7 @@ public partial class MainForm : System.Windows.Forms.Form
                                 result = 0;
                                 return result;
                             }
-                            result = drawnWidth - ScrollState.Glyphs[StringUtil.Asc(StringUtil.Mid(text, charIndex, 1))].Width;
+                            result = drawnWidth;
                             return result;
                         }
                         drawnWidth = drawnWidth + ScrollState.Glyphs[StringUtil.Asc(StringUtil.Mid(text, charIndex, 1))].Width;
