@@ -147,7 +147,7 @@ public partial class MainForm : Form
 				{
 					shift = 255.0 / alpha;
 				}
-				bcq.a(text, Convert.ToInt32(x + shift), y, rightEdge, Color.FromArgb(alpha, 255, 255), 1f);
+				bcq.a(text, Convert.ToInt32(x + shift), y, rightEdge, Color.FromArgb(alpha, 255, 255, 255), 1f);
 				bmi = bmk;
 				bmh = opacity;
 			}
@@ -410,7 +410,7 @@ public partial class MainForm : Form
 			int length = StringUtil.ai(text);
 			for (int i = 1; i <= length; i++)
 			{
-				if (avc[StringUtil.s(StringUtil.aq(text, i, 1))].Width < 1 || avc[StringUtil.s(StringUtil.aq(text, i, 1))].Height < 1)
+				if (StringUtil.s(StringUtil.aq(text, i, 1)) > StringUtil.bl(avc) || avc[StringUtil.s(StringUtil.aq(text, i, 1))].Width < 1 || avc[StringUtil.s(StringUtil.aq(text, i, 1))].Height < 1)
 				{
 					ats = avc[StringUtil.s("-")];
 					att.X = x + offset;
@@ -590,7 +590,10 @@ public partial class MainForm : Form
 			{
 				text = StringUtil.aq(text, 1, StringUtil.ai(text) - 2);
 			}
-			bcq.a(text, Convert.ToInt32(x), y, false, Color.FromArgb(190, 190, 255), 1f);
+			if (!measureOnly)
+			{
+				bcq.a(text, Convert.ToInt32(x), y, false, Color.FromArgb(190, 190, 255), 1f);
+			}
 			return 1;
 		}
 		if (AppState.gw == 0 | AppState.te == 400)
