@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
@@ -56,7 +57,7 @@ public partial class MainForm : Form
                 int count = 1;
                 int playlistIndex = 1;
                 int lastIndex;
-                string seenIds;
+                HashSet<string> seenIds;
                 // The starting size of 2 gives slots 0 and 1. Each source grows the arrays as it
                 // adds tracks.
                 Playlist.f = new Playlist.PlaylistEntry[count + 1];
@@ -716,7 +717,7 @@ public partial class MainForm : Form
                 lastIndex = count - 1;
                 if (lastIndex < 0)
                     lastIndex = 0;
-                seenIds = "";
+                seenIds = new HashSet<string>();
                 // UPnP servers are searched only when no local track was found and cs.a is set.
                 if (!found & cs.a)
                 {
@@ -772,12 +773,11 @@ public partial class MainForm : Form
                                                 // "music" or "audio" and it is not a container.
                                                 if ((StringUtil.af(StringUtil.aj(item.g()), "music") > 0 | StringUtil.af(StringUtil.aj(item.g()), "audio") > 0) & !(item is MediaContainer))
                                                 {
-                                                    // De-duplication is a substring search in one
-                                                    // concatenated id string. An id that is contained in
-                                                    // an earlier one also counts as seen.
-                                                    if (StringUtil.af(seenIds, ((MediaItem)item).a()) > 0)
+                                                    // De-duplication is an exact match against the set
+                                                    // of ids already taken.
+                                                    if (seenIds.Contains(((MediaItem)item).a()))
                                                         continue;
-                                                    seenIds += ((MediaItem)item).a();
+                                                    seenIds.Add(((MediaItem)item).a());
                                                     if (item is MediaItem media)
                                                     {
                                                         found = true;
@@ -812,9 +812,9 @@ public partial class MainForm : Form
                                                                 // Because && binds tighter than |, an "audio" match
                                                                 // skips the seen-id test. Such an item is added
                                                                 // again if it appears twice.
-                                                                if (StringUtil.af(StringUtil.aj(child.g()), "music") > 0 | StringUtil.af(StringUtil.aj(child.g()), "audio") > 0 && StringUtil.af(seenIds, ((MediaItem)child).a()) <= 0)
+                                                                if (StringUtil.af(StringUtil.aj(child.g()), "music") > 0 | StringUtil.af(StringUtil.aj(child.g()), "audio") > 0 && !seenIds.Contains(((MediaItem)child).a()))
                                                                 {
-                                                                    seenIds += ((MediaItem)child).a();
+                                                                    seenIds.Add(((MediaItem)child).a());
                                                                     try
                                                                     {
                                                                         if (child is MediaItem childMedia)
@@ -850,9 +850,9 @@ public partial class MainForm : Form
                                                                     {
                                                                         if (!(grandChild is MediaContainer))
                                                                         {
-                                                                            if (StringUtil.af(StringUtil.aj(grandChild.g()), "music") > 0 | StringUtil.af(StringUtil.aj(grandChild.g()), "audio") > 0 && StringUtil.af(seenIds, ((MediaItem)grandChild).a()) <= 0)
+                                                                            if (StringUtil.af(StringUtil.aj(grandChild.g()), "music") > 0 | StringUtil.af(StringUtil.aj(grandChild.g()), "audio") > 0 && !seenIds.Contains(((MediaItem)grandChild).a()))
                                                                             {
-                                                                                seenIds += ((MediaItem)grandChild).a();
+                                                                                seenIds.Add(((MediaItem)grandChild).a());
                                                                                 try
                                                                                 {
                                                                                     if (grandChild is MediaItem grandChildMedia)
@@ -886,9 +886,9 @@ public partial class MainForm : Form
                                                                             {
                                                                                 foreach (MediaObject deepItem in deepItems)
                                                                                 {
-                                                                                    if (!(deepItem is MediaContainer) && StringUtil.af(StringUtil.aj(deepItem.g()), "music") > 0 | StringUtil.af(StringUtil.aj(deepItem.g()), "audio") > 0 && StringUtil.af(seenIds, ((MediaItem)deepItem).a()) <= 0)
+                                                                                    if (!(deepItem is MediaContainer) && StringUtil.af(StringUtil.aj(deepItem.g()), "music") > 0 | StringUtil.af(StringUtil.aj(deepItem.g()), "audio") > 0 && !seenIds.Contains(((MediaItem)deepItem).a()))
                                                                                     {
-                                                                                        seenIds += ((MediaItem)deepItem).a();
+                                                                                        seenIds.Add(((MediaItem)deepItem).a());
                                                                                         try
                                                                                         {
                                                                                             if (deepItem is MediaItem deepMedia)
