@@ -29,6 +29,7 @@ public partial class MainForm : Form
 		}
 		catch (Exception)
 		{
+			bbn = true;
 		}
 		if (bbn)
 		{
