@@ -1644,6 +1644,8 @@ public partial class MainForm : Form
                                     nint videoHandle = InputState . z ( AppState . gn ) ;
                                     VideoLibrary . a ( BackgroundImages . cu , videoHandle , AppState . mv , false ) ;
                                     InputState . ad ( AppState . gn , videoHandle ) ;
+                                    if ( AudioHelper . hi ( NavigationHistory . h ) != 0 )
+                                        AudioHelper . bb ( ref NavigationHistory . h ) ;
                                     if ( AppState . mv )
                                     {
                                         try
