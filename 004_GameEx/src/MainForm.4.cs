@@ -232,6 +232,12 @@ public partial class MainForm : System.Windows.Forms.Form
         }
 
         FileHelper.Log("Reading ListInfo.xml - DONE");
+        if (listReader == null)
+        {
+            mameProcess.WaitForExit();
+        }
+
+        mameProcess.Dispose();
         if (listReader != null)
         {
             try
@@ -288,9 +294,9 @@ public partial class MainForm : System.Windows.Forms.Form
             int zincIndex = 1;
             if (zincList.Exists())
             {
+                StreamReader zincReader = null;
                 try
                 {
-                    StreamReader zincReader = null;
                     try
                     {
                         zincReader = FileHelper.OpenReader(CoreInfo.MameFolder + "\\zinclist.dat");
@@ -341,6 +347,13 @@ public partial class MainForm : System.Windows.Forms.Form
                     FileHelper.Log("Turning off Zinc support");
                     EmulatorRegistry.ZincEnabled = false;
                 }
+                finally
+                {
+                    if (zincReader != null)
+                    {
+                        zincReader.Close();
+                    }
+                }
             }
             else
             {
@@ -372,7 +385,7 @@ public partial class MainForm : System.Windows.Forms.Form
             if (!isEntry)
             {
                 lineIndex++;
-                if (lineIndex != StringUtil.UBound(listInfoLines))
+                if (lineIndex < StringUtil.UBound(listInfoLines))
                 {
                     continue;
                 }
@@ -383,7 +396,7 @@ public partial class MainForm : System.Windows.Forms.Form
             // Undoes the previous entry when it lacked ROMs, devices or coin inputs, or was marked
             // skipped. This only happens when it had a display, since entries without a display
             // are dropped further down.
-            if ((!hasRoms || !hasDevices || !hasCoins || skipEntry) && count > 1)
+            if ((!hasRoms || !hasDevices || !hasCoins || skipEntry) && count > 0)
             {
                 if (hasDisplay)
                 {
@@ -848,19 +861,20 @@ public partial class MainForm : System.Windows.Forms.Form
                     add = ReadXmlAttribute(control, "control type", tab);
                     if (StringCompare.Compare(StringUtil.LCase(add), "joy", false) == 0 || StringCompare.Compare(StringUtil.LCase(add), "doublejoy", false) == 0)
                     {
-                        // Checks whether the digit appears anywhere after the first character of
-                        // the line. More than one of 8way, 4way and 2way can be appended.
-                        if (StringUtil.InStr(control, "8") > 1)
+                        // Checks whether the digit appears in the ways attribute. More than one
+                        // of 8way, 4way and 2way can be appended.
+                        string controlWays = StringUtil.InStr(StringUtil.LCase(control), "ways=") > 0 ? ReadXmlAttribute(control, "ways", tab) : "";
+                        if (StringUtil.InStr(controlWays, "8") > 0)
                         {
                             add += "8way";
                         }
 
-                        if (StringUtil.InStr(control, "4") > 1)
+                        if (StringUtil.InStr(controlWays, "4") > 0)
                         {
                             add += "4way";
                         }
 
-                        if (StringUtil.InStr(control, "2") > 1)
+                        if (StringUtil.InStr(controlWays, "2") > 0)
                         {
                             add += "2way";
                         }
@@ -969,7 +983,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
         // The final entry is checked here, since no header follows it. Only its name and
         // description are cleared, and the count is not reduced.
-        if ((!hasRoms | skipEntry) & count > 1)
+        if ((!hasRoms | skipEntry) & hasDisplay & count > 1)
         {
             GameList.Games[count].Name = "";
             GameList.Games[count].Description = "";
