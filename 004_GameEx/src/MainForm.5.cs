@@ -1412,10 +1412,6 @@ public partial class MainForm : Form
                                     CoreInfo.ad = StringUtil.aj(CoreInfo.ad);
                                     AppState.be.b("General", "ExcludedMAMERoms", CoreInfo.ad);
                                     AppState.be.dft();
-                                    if (AppState.oq == AppState.oo)
-                                    {
-                                        AppState.oq = AppState.oq - 1;
-                                    }
                                     GameList.h = AppState.te;
                                     // te = 69 marks a list reload. The old view is kept in
                                     // GameList.h and restored when the 69 marker is handled below.
@@ -1424,6 +1420,10 @@ public partial class MainForm : Form
                                     AppState.tm = false;
                                     EmulatorRegistry.a("Removing Game", GameList.i[AppState.oq].d, GameList.i[AppState.oq].p, 0, false);
                                     EmulatorRegistry.a("Ready");
+                                    if (AppState.oq == AppState.oo)
+                                    {
+                                        AppState.oq = AppState.oq - 1;
+                                    }
                                     AppState.tk = false;
                                     AppState.nf = 16;
                                     this.ld(Resources.DefaultStrings.at);
@@ -2967,9 +2967,9 @@ public partial class MainForm : Form
                                     // up above 0.5 and down below it. Outside that band it is 1.
                                     bool midFade;
                                     if (!(LaunchFlags.w < 0.7))
-                                        midFade = LaunchFlags.w > 0.3;
+                                        midFade = false;
                                     else
-                                        midFade = true;
+                                        midFade = LaunchFlags.w > 0.3;
                                     if (midFade & LaunchFlags.w < 1d)
                                     {
                                         if (LaunchFlags.w >= 0.5)
@@ -3795,11 +3795,11 @@ public partial class MainForm : Form
                                 {
                                     elapsed = Convert.ToInt32(1000d / AppState.cg);
                                 }
-                                // The two period terms cancel, so the wait equals elapsed minus 1
+                                // The wait is the remaining part of the period minus 1
                                 // millisecond. For example, with cg = 60 and elapsed = 10,
-                                // waitTime = 16.67 - (16.67 - 10) - 1 = 9. Waits below 1
+                                // waitTime = 16.67 - 10 - 1 = 5.67. Waits below 1
                                 // millisecond are skipped.
-                                double waitTime = 1000d / AppState.cg - (1000d / AppState.cg - elapsed);
+                                double waitTime = 1000d / AppState.cg - elapsed;
                                 waitTime = waitTime - 1d;
                                 if (Convert.ToInt32(waitTime / divisor) >= 1)
                                 {
