@@ -701,6 +701,7 @@ public partial class MainForm : Form
                             if (isIcon)
                             {
                                 AppState.IconCacheDirty = true;
+                                iconsDownloaded = true;
                             }
                         }
                         else if (!CachedFileExists(notFound + parent + ".ntf") & !CachedFileExists(folder + "\\" + parent + extension) & !(checkParentAlt && CachedFileExists(folder + "\\" + parent + altExtension)))
@@ -1100,7 +1101,7 @@ public partial class MainForm : Form
         if (found < 0)
         {
             string name = StringUtil.Trim(emulator.Name);
-            if (StringUtil.InStr(StringUtil.ToLower(name), "mame") > 1)
+            if (StringUtil.InStr(StringUtil.ToLower(name), "mame") > 0)
             {
                 found = MatchPartial(platforms, "mame");
             }
