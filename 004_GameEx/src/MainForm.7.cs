@@ -1170,7 +1170,7 @@ public partial class MainForm : Form
                         // directly after the kept count.
                         if (EmulatorRegistry.bf[emulatorId].p)
                         {
-                            previousCount = AppState.ha - 1;
+                            previousCount = AppState.ha - 1 - (mostPlayedLength - mostPlayedCount);
                             m = 1;
                             while (m <= previousCount)
                             {
@@ -1187,10 +1187,20 @@ public partial class MainForm : Form
 
                         if (!duplicate)
                         {
-                            GameList.i[AppState.ha] = mostPlayed[AppState.ha];
+                            GameList.i[AppState.ha - (mostPlayedLength - mostPlayedCount)] = mostPlayed[AppState.ha];
                         }
 
                         AppState.ha++;
+                    }
+
+                    for (m = mostPlayedLength + 2; m <= AppState.oo + mostPlayedLength + 1; m++)
+                    {
+                        GameList.i[m - (mostPlayedLength - mostPlayedCount)] = GameList.i[m];
+                    }
+
+                    for (m = AppState.oo + mostPlayedCount + 2; m <= AppState.oo + mostPlayedLength + 1; m++)
+                    {
+                        GameList.i[m] = blankEntry;
                     }
 
                     // The separator row has a single-space title and the ||TEXT|| name, which
