@@ -148,11 +148,14 @@ public partial class MainForm : Form
 		}
 
 		// For some games we need to strip the Year - some vector games do this
-		tmpMap = objcc.a("MAPDRIVER", StringUtil.aq(romdrive, 1, StringUtil.ai(romdrive) - 2), "");
-		if (dq(tmpMap))
+		if (StringUtil.ai(romdrive) > 2)
 		{
-			MapINGUID = dp(objcc.a("MAPDRIVER", StringUtil.aq(romdrive, 1, StringUtil.ai(romdrive) - 2), ""));
-			return MapINGUID;
+			tmpMap = objcc.a("MAPDRIVER", StringUtil.aq(romdrive, 1, StringUtil.ai(romdrive) - 2), "");
+			if (dq(tmpMap))
+			{
+				MapINGUID = dp(objcc.a("MAPDRIVER", StringUtil.aq(romdrive, 1, StringUtil.ai(romdrive) - 2), ""));
+				return MapINGUID;
+			}
 		}
 
 		string findmygame = "";
@@ -280,14 +283,14 @@ public partial class MainForm : Form
 		// the range or flag checks falls through to the driver lookup.
 		int tmpMap = objcc.a("MAPROMS", Window.d, -1);
 
+		if (tmpMap == 1000 & EmulatorRegistry.ai & StringCompare.a(EmulatorRegistry.ak, "", false) != 0)
+		{
+			tMap = 1000;
+			return tMap;
+		}
+
 		if (tmpMap > 0 & tmpMap <= StringUtil.bl(EmulatorRegistry.bf))
 		{
-			if (tmpMap == 1000 & EmulatorRegistry.ai & StringCompare.a(EmulatorRegistry.ak, "", false) != 0)
-			{
-				tMap = 1000;
-				return tMap;
-			}
-
 			if (EmulatorRegistry.bf[tmpMap].af || EmulatorRegistry.bf[tmpMap].dd)
 			{
 				tMap = tmpMap;
