@@ -391,7 +391,7 @@ partial class MainForm : Form
             writer = Logger.a(AppState.cat + "\\MCE\\" + baseName + ".mcl");
             writer.WriteLine("<application");
 
-            writer.WriteLine("Name = \"" + title + "\"");
+            writer.WriteLine("Name = \"" + System.Security.SecurityElement.Escape(title) + "\"");
             // The descriptor refers to the launcher shortcut and thumbnail by paths relative to
             // the MCE folder. The link below therefore sets MCE as its working directory.
             writer.WriteLine("RUN = \".\\" + baseName + ".exe.lnk\"");
@@ -400,8 +400,8 @@ partial class MainForm : Form
                 writer.WriteLine("startimage = \"" + ".\\THUMBS\\" + baseName + ".png" + "\"");
                 writer.WriteLine("thumbnailimage = \"" + ".\\THUMBS\\" + baseName + ".png" + "\"");
             }
-            writer.WriteLine("description = \"" + title + "\"");
-            writer.WriteLine("companyname=\"\"" + "\"" + " />");
+            writer.WriteLine("description = \"" + System.Security.SecurityElement.Escape(title) + "\"");
+            writer.WriteLine("companyname=\"\"" + " />");
             writer.WriteLine("<capabilitiesrequired ");
 
             writer.WriteLine("directx = \"true\"");
