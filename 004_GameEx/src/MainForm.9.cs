@@ -168,6 +168,7 @@ public partial class MainForm : Form
             }
             catch (Exception)
             {
+                EmulatorRegistry.bvy = true;
             }
         }
         else if (StringCompare.a(EmulatorRegistry.bvw, "pdf", false) == 0)
@@ -253,7 +254,7 @@ public partial class MainForm : Form
                     {
                         while (!FileHelper.dhm(FileUtil.ab() + "gxonlinesegmented\\gxtmp" + page + ".png"))
                         {
-                            if (AppState.lv || AppState.n || EmulatorRegistry.bvy || Math.Abs(StringUtil.bp(DateInterval.Hour, startTime, StringUtil.bt(), FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1)) > 5L)
+                            if (AppState.lv || AppState.n || EmulatorRegistry.bvy || Math.Abs(StringUtil.bp(DateInterval.Hour, startTime, StringUtil.bt(), FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1)) > 5L || (renderer.HasExited && !FileHelper.dhm(FileUtil.ab() + "gxonlinesegmented\\gxtmp" + page + ".png")))
                             {
                                 try
                                 {
@@ -327,6 +328,7 @@ public partial class MainForm : Form
                 }
                 catch (Exception)
                 {
+                    EmulatorRegistry.bvy = true;
                 }
                 try
                 {
@@ -417,6 +419,7 @@ public partial class MainForm : Form
             }
             if (StringUtil.af(StringUtil.aj(EmulatorRegistry.bvv), "http") > 0)
             {
+                System.Net.WebResponse webResponse = null;
                 try
                 {
                     System.Net.WebRequest webRequest = System.Net.WebRequest.Create(EmulatorRegistry.bvv);
@@ -424,7 +427,7 @@ public partial class MainForm : Form
                     {
                         ((System.Net.HttpWebRequest)webRequest).UserAgent = "GameEx";
                     }
-                    System.Net.WebResponse webResponse = webRequest.GetResponse();
+                    webResponse = webRequest.GetResponse();
                     if (webResponse is System.Net.HttpWebResponse)
                     {
                         _ = ((System.Net.HttpWebResponse)webResponse).LastModified;
@@ -480,6 +483,13 @@ public partial class MainForm : Form
                 }
                 catch (Exception)
                 {
+                }
+                finally
+                {
+                    if (webResponse != null)
+                    {
+                        webResponse.Close();
+                    }
                 }
             }
             if (StringUtil.af(EmulatorRegistry.bvv, "\"") > 0)
