@@ -128,7 +128,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		AppConfig2.ConfigValues.EpicList = mylang.Get("TEXT", "EpicList", "Epic");
 		AppConfig2.ConfigValues.EpicStart = mylang.Get("TEXT", "EpicStart", "Epic Games");
 		AppConfig2.ConfigValues.ArcadePCList = mylang.Get("TEXT", "ArcadePCList", "ArcadePC");
-		AppConfig2.ConfigValues.ArcadePCStart = mylang.Get("TEXT", "ArcadePCStart ", "ArcadePC Games");
+		AppConfig2.ConfigValues.ArcadePCStart = mylang.Get("TEXT", "ArcadePCStart", "ArcadePC Games");
 		AppConfig2.ConfigValues.Banner = mylang.Get("TEXT", "Banner", "Banner");
 		AppConfig2.ConfigValues.Seeking = mylang.Get("TEXT", "Seeking", "Seeking");
 		AppConfig2.ConfigValues.Download = mylang.Get("TEXT", "Download", "Download");
