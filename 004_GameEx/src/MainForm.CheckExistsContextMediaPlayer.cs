@@ -46,6 +46,12 @@ public partial class MainForm : global::System.Windows.Forms.Form
 		catch (Exception ex)
 		{
 			global::Logger.h("Error creating windows media player control.");
+			if (null != this.g)
+			{
+				this.Controls.Remove(this.g);
+				this.g.Dispose();
+				this.g = null;
+			}
 			return false;
 		}
 		return true;
