@@ -5,7 +5,8 @@ public partial class MainForm : global::System.Windows.Forms.Form
 	/// <summary>
 	/// Rips every track of the first drive found with a disc to a WMA file under artist and album
 	/// folders, tagging each file from the disc database. Returns false when no drive has a disc,
-	/// every database mirror fails, or the output folder cannot be made.
+	/// every database mirror fails, the database finds no match, or the output folder cannot be
+	/// made.
 	/// </summary>
 	private bool RipDisc()
 	{
@@ -126,6 +127,11 @@ public partial class MainForm : global::System.Windows.Forms.Form
 					}
 				}
 			}
+		}
+		// Only "200", "210" and "211" go on. Any other status stops the rip.
+		if (0 != global::StringCompare.a(text2, "210", false) && 0 != global::StringCompare.a(text2, "211", false) && 0 != global::StringCompare.a(text2, "200", false))
+		{
+			return false;
 		}
 		// On "210" or "211" the last entry in the collection replaces the single result, since the
 		// loop overwrites the variable on every step.
@@ -285,8 +291,13 @@ public partial class MainForm : global::System.Windows.Forms.Form
 			// long as the read handle reports the same state.
 			while (global::HandleHelper.hi(global::AppState.dr) == global::HandleHelper.ProcessKind.b)
 			{
-				array13 = (byte[])global::ArrayResizer.a(array13, new byte[global::HandleHelper.ie(global::AppState.dr, ref array13[0], 200000) - 1 + 1]);
-				global::HandleHelper.cv(num2, ref array13[0], global::StringUtil.bl(array13) + 1);
+				array13 = new byte[200000];
+				int readCount = global::HandleHelper.ie(global::AppState.dr, ref array13[0], 200000);
+				if (readCount > 0)
+				{
+					array13 = (byte[])global::ArrayResizer.a(array13, new byte[readCount - 1 + 1]);
+					global::HandleHelper.cv(num2, ref array13[0], global::StringUtil.bl(array13) + 1);
+				}
 				// When the check fails, the file and read handles are closed inside the loop.
 				if (!global::AppState.a())
 				{
