@@ -213,7 +213,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 								}
 								text2 = global::StringUtil.aj(text5);
 								// The count passes 40 only at the 41st added id, which ends the
-								// inner loop. The outer key loop still goes on.
+								// inner loop and then the outer key loop.
 								if (40 < num)
 								{
 									break;
@@ -223,7 +223,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
 					}
 					num2++;
 				}
-				while (50 >= num2);
+				while (50 >= num2 && 40 >= num);
 			}
 			catch (Exception ex)
 			{
@@ -313,6 +313,10 @@ public partial class MainForm : global::System.Windows.Forms.Form
 						_ = arrayList.Add(global::StringUtil.ap(global::GameList.i[num12].d, num13));
 					}
 					text2 = global::StringUtil.aj(global::GameList.i[num12].d);
+					if (40 < num)
+					{
+						break;
+					}
 				}
 				num12++;
 			}
