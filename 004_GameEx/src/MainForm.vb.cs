@@ -1350,27 +1350,27 @@ public partial class MainForm : Form
 	}
 
 	/// <summary>
-	/// Sends a release for every flag still set in ChatState.u. e and f use VolumeInfo.q codes when
-	/// bsk.h is set, as ApplyControllerInput does. ChatState.u is left as it is. Always returns
-	/// false.
+	/// Sends a release for every flag still set in ChatState.u. The directions are released only
+	/// when bsk.h is off and their code is set, as ApplyControllerInput presses them; e and f use
+	/// VolumeInfo.q codes when bsk.h is set. ChatState.u is left as it is. Always returns false.
 	/// </summary>
 	private bool ReleaseHeldInputs()
 	{
 		try
 		{
-			if (global::ChatState.u.a)
+			if (global::ChatState.u.a && !global::InputConfig.bsk.h && global::InputConfig.bsk.f.a > 0)
 			{
 				global::KeySender.a(1, (byte)global::InputConfig.bsk.f.a, true);
 			}
-			if (global::ChatState.u.c)
+			if (global::ChatState.u.c && !global::InputConfig.bsk.h && global::InputConfig.bsk.f.bsn > 0)
 			{
 				global::KeySender.a(1, (byte)global::InputConfig.bsk.f.bsn, true);
 			}
-			if (global::ChatState.u.b)
+			if (global::ChatState.u.b && !global::InputConfig.bsk.h && global::InputConfig.bsk.f.b > 0)
 			{
 				global::KeySender.a(1, (byte)global::InputConfig.bsk.f.b, true);
 			}
-			if (global::ChatState.u.bso)
+			if (global::ChatState.u.bso && !global::InputConfig.bsk.h && global::InputConfig.bsk.f.d > 0)
 			{
 				global::KeySender.a(1, (byte)global::InputConfig.bsk.f.d, true);
 			}
