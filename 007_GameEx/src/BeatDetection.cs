@@ -102,6 +102,12 @@ public class BeatDetection : IDisposable
             ApplicationBuffer = null;
         }
 
+        if (this.NotificationEvent != null)
+        {
+            this.NotificationEvent.Close();
+            this.NotificationEvent = null;
+        }
+
         if (ApplicationDevice != null)
         {
             ApplicationDevice.Dispose();
@@ -366,8 +372,8 @@ public class BeatDetection : IDisposable
 
     private System.Drawing.Color RotateHue(float hue)
     {
-        // Hues outside (0, 360) become 0, which is red.
-        if ((hue >= 360) || (hue <= 0))
+        // Hues outside (0, 360), and NaN from a silent first buffer (0 / 0), become 0, which is red.
+        if ((hue >= 360) || (hue <= 0) || float.IsNaN(hue))
         {
             hue = 0;
         }
