@@ -103,8 +103,8 @@ namespace GameEx
 
 			//-----Random Sample
             
-            Global.RandomSample.Enabled  = ini.ReadBooleanDefault( "RandomSample", "Enabled", Global.RandomSpeech.Enabled );
-            Global.RandomSample.Secs  	 = ini.ReadIntegerDefault( "RandomSample", "Secs", Global.RandomSpeech.Secs );
+            Global.RandomSample.Enabled  = ini.ReadBooleanDefault( "RandomSample", "Enabled", Global.RandomSample.Enabled );
+            Global.RandomSample.Secs  	 = ini.ReadIntegerDefault( "RandomSample", "Secs", Global.RandomSample.Secs );
             Global.RandomSample.FromString( ini.ReadStringDefault( "RandomSample", "Items", "Come and Play.wav,Do You Want.wav" ) );
 
 			//-----Random LCD
