@@ -127,6 +127,11 @@ namespace GameEx
             {
                 // A failure here leaves m_joyCount at however many devices opened and may leave
                 // the timer unstarted; polling then only covers those devices.
+                if (m_joyDevice != null && m_joyCount < MAX_JOYSTICKS && m_joyDevice[m_joyCount] != null)
+                {
+                    m_joyDevice[m_joyCount].Dispose();
+                    m_joyDevice[m_joyCount] = null;
+                }
                 LogFile.WriteEntry("DirectInput", "DirectInput", ex.Message, ex.StackTrace);
             }
         }
@@ -172,8 +177,25 @@ namespace GameEx
                 {
                     if (m_joyDevice[joyIndex] != null)
                     {
-                        m_joyDevice[joyIndex].Poll();
-                        JoystickState joyState = m_joyDevice[joyIndex].CurrentJoystickState;
+                        JoystickState joyState;
+                        try
+                        {
+                            m_joyDevice[joyIndex].Poll();
+                            joyState = m_joyDevice[joyIndex].CurrentJoystickState;
+                        }
+                        catch (System.Exception)
+                        {
+                            // The device was unplugged or lost acquisition; try to get it back
+                            // and carry on with the other controllers, retrying on the next tick.
+                            try
+                            {
+                                m_joyDevice[joyIndex].Acquire();
+                            }
+                            catch (System.Exception)
+                            {
+                            }
+                            continue;
+                        }
 
                         // Releases are tested before presses: an axis back inside the dead zone
                         // clears any latched direction and reports it as released.
@@ -269,8 +291,9 @@ namespace GameEx
                     }
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                LogFile.WriteEntry("DirectInput", "PollJoystick", ex.Message, ex.StackTrace);
             }
         }
 
