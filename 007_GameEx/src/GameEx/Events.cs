@@ -488,11 +488,19 @@ namespace GameEx
 					if (EventQueue.Count == 0)
 						return;
 
+					// Ignore a completion for an event that is not part of the node now playing
+					QueueNode queueNode = (QueueNode)EventQueue.Peek();
+					bool InHeadNode = false;
+					foreach (EventNode EventNode in queueNode.EventArray)
+						if (object.ReferenceEquals(EventNode, Event))
+							InHeadNode = true;
+					if (!InHeadNode)
+						return;
+
 					// Mark the event as complete
 					Event.Complete = true;
 
 					// Find out if all the events in the queuenode are complete
-					QueueNode queueNode = (QueueNode)EventQueue.Peek();
 					int CompleteEventCount = 0;
 					foreach (EventNode EventNode in queueNode.EventArray)
 						if (EventNode.Complete)
