@@ -139,7 +139,7 @@ namespace GameEx
                           DemoDevice = 0;
 
                           // Start At First LED
-                          DemoLight = 1;
+                          DemoLight = 0;
                       }
 
                       // Alter Intensity
