@@ -33,9 +33,8 @@ namespace GameEx
                     {
                         string key = lArray[0].Trim();
                         string value = lArray[1].Trim();
-                        // A duplicate key throws here. The catch below logs it, and the remaining
-                        // lines are not read.
-                        MameIniHash.Add(key, value);
+                        // A duplicate key replaces the earlier value.
+                        MameIniHash[key] = value;
                     }
                 }
                }
