@@ -617,6 +617,8 @@ namespace GameEx
 				// Failures while loading a game's profile are logged and the list keeps whatever
 				// was filled before the error.
 				LogFile.WriteEntry("lstGameName_SelectedIndexChanged", "Config.ProfileEditor", ex.Message, ex.StackTrace);
+				this.lvwProfileEditor.ItemChecked -= new ItemCheckedEventHandler(this.lvwProfileEditor_ItemChecked);
+				this.lvwProfileEditor.ItemChecked += new ItemCheckedEventHandler(this.lvwProfileEditor_ItemChecked);
 			}
 		}
 
