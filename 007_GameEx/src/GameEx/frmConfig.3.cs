@@ -236,7 +236,7 @@ namespace GameEx
 						chkLCDEnabled.Checked = Global.CrystalFontz632.Enabled;
 						break;
 					case "PJRC":
-						cboLCDSize.SelectedIndex = 1;
+						cboLCDSize.SelectedIndex = (int) Global.PJRC.LCDSize;
 						cboLCDFont.Enabled = true;
 						cboScrollSpeed.Enabled = true;
 						grpBetaBrite.Enabled = false;
