@@ -365,6 +365,7 @@ namespace GameEx
                     if(Global.InputMaps.InputMap[idx].Single > 16)
                     {
                         Global.InputMaps.InputMap[idx].Single = 16;
+                        lvwLEDInputMap.Items[idx].SubItems[4].Text = Global.InputMaps.InputMap[idx].Single.ToString();
                     }
                     break;
             }
