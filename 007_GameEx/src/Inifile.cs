@@ -58,6 +58,7 @@ public class IniFile : IDisposable
     string m_fileName;
     bool m_fileChanged;
     Dictionary<string, IniSectionNode> m_sectionHash;
+    string[] m_trailingText;
 
     public Dictionary<string, IniSectionNode> SectionHash
     {
@@ -143,6 +144,8 @@ public class IniFile : IDisposable
                 prependTextLines.Add(fileLine);
             }
         }
+
+        m_trailingText = prependTextLines.ToArray();
     }
 
     public void WriteBoolean(string Section, string Key, bool Value)
@@ -226,6 +229,9 @@ public class IniFile : IDisposable
                 textLines.Add(String.Format("{0}={1}", item1.Value.Key, item1.Value.Value));
             }
         }
+
+        if (m_trailingText != null)
+            textLines.AddRange(m_trailingText);
 
         // Replaces the entire file.
         File.WriteAllLines(m_fileName, textLines.ToArray());
