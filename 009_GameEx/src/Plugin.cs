@@ -273,8 +273,7 @@ namespace GameEx
         /// <summary>
         /// The map string selects the programming route by suffix. A name ending ".ugc" goes to
         /// LoadConfigFile, a name ending ".um" is loaded as a map file on every stick, and anything
-        /// else is passed as a named map to every stick. A ".ugc" name also falls into the final
-        /// else branch, so LoadMap is called with it as well.
+        /// else is passed as a named map to every stick.
         /// </summary>
         private bool ProgramUltraStiks(string map)
         {
@@ -297,7 +296,7 @@ namespace GameEx
                         UltraStik.LoadConfigFile(UltraStikMapsPath, map);
                     }
 
-                    if (map.EndsWith(".um"))
+                    else if (map.EndsWith(".um"))
                     {
                         // Every attached stick gets the same map. Devices are indexed from 0 to
                         // NumDevices - 1.
@@ -378,9 +377,8 @@ namespace GameEx
                         //i.e. just "JOY8WAY" for example
                         if (Controls.Contains(";"))
                         {
-                            // Example: "JOY8WAY;JOY8WAY" becomes "JOY8WAY". The substring is not
-                            // lowercased, so it matches the lowercase mamemaps keys only if MAME
-                            // already reports it in lowercase.
+                            // Example: "JOY8WAY;JOY8WAY" becomes "JOY8WAY". The substring is
+                            // lowercased at the mamemaps lookup below to match its keys.
                             Controls = Controls.Substring(0, Controls.IndexOf(';'));
                         }
 
@@ -390,7 +388,7 @@ namespace GameEx
                             // If the control type is unknown, the emulator default wins. Otherwise
                             // the mamemaps "default" is used, which GetSettings always seeds as
                             // "joy8way" unless the file overrides it.
-                            if (!mamemaps.TryGetValue(Controls, out result))
+                            if (!mamemaps.TryGetValue(Controls.ToLower(), out result))
                             {
                                 if (!string.IsNullOrEmpty(defaultValue))
                                 {
