@@ -708,7 +708,7 @@ namespace SetupWizard
                     constantForce.AsConditionSet();
 
                     EffectParameters effectParams = new EffectParameters();
-                    effectParams.SetAxes(new int[1], new int[axis.Length]);
+                    effectParams.SetAxes(axis, new int[axis.Length]);
                     effectParams.Duration = duration;
                     // 10000 plays at full gain. TriggerButton -1 means no trigger button, so the
                     // effect only starts through Start. SamplePeriod 0 leaves the device's default
