@@ -47,6 +47,10 @@ namespace SetupWizard
                 string sectionName = string.Format("Name_{0}", index + 1);
                 DataManager.IniFile.KeyList keys = null;
                 MyGlobals.IniFile.TryGetKeyList(sectionName, ref keys);
+                if (keys == null)
+                {
+                    continue;
+                }
                 for (int i = 0; i < keys.Count; i++)
                 {
                     MyGlobals.IniFile.TryDeleteKey(sectionName, keys[i]);
