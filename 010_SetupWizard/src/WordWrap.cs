@@ -22,9 +22,9 @@ namespace SetupWizard
 
       while (sText.Length > 0)
       {
-        // Text exactly iMaxLength long also goes through the cutting path rather than being taken
-        // whole.
-        if (sText.Length >= iMaxLength)
+        // Text exactly iMaxLength long is taken whole; only longer text goes through the cutting
+        // path.
+        if (sText.Length > iMaxLength)
         {
           sPart = sText.Substring(0, iMaxLength);
 
@@ -39,7 +39,7 @@ namespace SetupWizard
           else
           // Break found, cut at the last white space
           {
-            if (!sPart.EndsWith(" "))
+            if (!sPart.EndsWith(" ") && sPart.LastIndexOf(" ") != -1)
             {
               // The cut keeps the trailing space on the piece, so the next piece starts at the
               // following word, e.g. "ab cd" with a limit of 4 gives "ab " and then "cd".
