@@ -275,7 +275,7 @@ namespace ShowLog
 						Registry.CurrentUser.CreateSubKey(SubKey);
 						break;
 					case RootKey.HKEY_LOCAL_MACHINE:
-						Registry.CurrentUser.CreateSubKey(SubKey);
+						Registry.LocalMachine.CreateSubKey(SubKey);
 						break;
 					case RootKey.HKEY_USERS:
 						Registry.Users.CreateSubKey(SubKey);
@@ -339,13 +339,18 @@ namespace ShowLog
 							break;
 					}
 				}
+
+				if (objRootKey == null && CreateIfNotExist && CreateKey(ForceCurrentUser ? RootKey.HKEY_CURRENT_USER : Key, SubKey))
+				{
+					return SetValue(Key, SubKey, Item, Value, false);
+				}
 			}
 
 			catch (Exception)
 			{
 				// This branch is reached only when opening throws. A missing key returns null
-				// without throwing, so that case skips the create path and ends in the final
-				// false.
+				// without throwing; it is created above when CreateIfNotExist is set, and
+				// otherwise ends in the final false.
 				if (Key == RootKey.HKEY_LOCAL_MACHINE)
 				{
 					try
