@@ -178,7 +178,8 @@ namespace ThemeEditor
 		/// </summary>
 		public ThemeObject(string objCategory, string objIniName, string objName, float objLayer, int xpos, int ypos, ThemeObjectIniType it, bool lk)
 		{
-			Graphics g = Graphics.FromImage(new Bitmap(16, 16));
+			Bitmap bmptemp = new Bitmap(16, 16);
+			Graphics g = Graphics.FromImage(bmptemp);
 			Category = objCategory;
 			ObjectType = ThemeObjectType.TextAutosize;
 			this.IniName = objIniName;
@@ -189,6 +190,7 @@ namespace ThemeEditor
 			Width = (int)System.Math.Round(g.MeasureString(Name, TextFont).Width);
 			Height = (int)System.Math.Round(g.MeasureString(Name, TextFont).Height);
 			g.Dispose();
+			bmptemp.Dispose();
 			IniType = it;
 			Lock = lk;
 		}
@@ -333,6 +335,7 @@ namespace ThemeEditor
 			{
 				if ((ObjectType == ThemeObjectType.Image) | (ObjectType == ThemeObjectType.ImagePlaceholder))
 				{
+					Bitmap bmpnew = new Bitmap(f);
 					if (BMPImage != null)
 					{
 						BMPImage.Dispose();
@@ -341,7 +344,7 @@ namespace ThemeEditor
 					{
 						BMPOriginal.Dispose();
 					}
-					BMPImage = new Bitmap(f);
+					BMPImage = bmpnew;
 					BMPOriginal = new Bitmap(BMPImage);
 					this.BMPImage = BMPImage;
 					this.BMPOriginal = BMPOriginal;
@@ -469,6 +472,7 @@ namespace ThemeEditor
 				{
 					Bitmap bmptemp = new Bitmap(BMPImage.Width, BMPImage.Height);
 					Image.GetThumbnailImageAbort cb = ThumbnailCallback;
+					bmptemp.Dispose();
 					bmptemp = (Bitmap)BMPOriginal.GetThumbnailImage(BMPImage.Width, BMPImage.Height, cb, new IntPtr(0));
 					if ((Hue != 0) | (Saturation != 1) | (Brightness != 1))
 					{
@@ -483,7 +487,8 @@ namespace ThemeEditor
 				else
 				{
 					Bitmap bmptemp = new Bitmap(BMPImage.Width, BMPImage.Height);
-					bmptemp = BMPOriginal;
+					bmptemp.Dispose();
+					bmptemp = new Bitmap(BMPOriginal);
 					if ((Hue != 0) | (Saturation != 1) | (Brightness != 1))
 					{
 						ColorMatrix cm = new ColorMatrix();
@@ -507,6 +512,7 @@ namespace ThemeEditor
 			if (BMPImage != null & ObjectType == ThemeObjectType.Image)
 			{
 				BMPImage.Dispose();
+				BMPOriginal.Dispose();
 				BMPImage = new Bitmap(bmp);
 				BMPOriginal = new Bitmap(BMPImage);
 				Width = BMPImage.Width;
@@ -542,6 +548,7 @@ namespace ThemeEditor
 					imgatt.SetColorMatrix(cm);
 				}
 				g.DrawImage(BMPImage, rect, 0, 0, BMPImage.Width, BMPImage.Height, GraphicsUnit.Pixel, imgatt);
+				imgatt.Dispose();
 			}
 			else if (ObjectType == ThemeObjectType.ImagePlaceholder)
 			{
@@ -549,15 +556,18 @@ namespace ThemeEditor
 				g.DrawRectangle(pen, X, Y, Width, Height);
 				g.DrawLine(pen, X, Y, checked(X + Width), checked(Y + Height));
 				g.DrawLine(pen, checked(X + Width), Y, X, checked(Y + Height));
+				pen.Dispose();
 			}
 			else
 			{
 				HatchBrush hb = new HatchBrush(HatchStyle.Percent50, Color.Black, Color.Transparent);
 				g.FillRectangle(hb, X, Y, Width, Height);
+				hb.Dispose();
 				Pen pen = new Pen(Color.LightGray);
 				float[] f = { 4, 4 };
 				pen.DashPattern = f;
 				g.DrawRectangle(pen, X, Y, Width, Height);
+				pen.Dispose();
 			}
 			if (t)
 			{
@@ -571,6 +581,7 @@ namespace ThemeEditor
 			float[] f = { 4, 4 };
 			pen.DashPattern = f;
 			g.DrawRectangle(pen, X, Y, Width, Height);
+			pen.Dispose();
 		}
 
 		/// <summary>
@@ -588,6 +599,7 @@ namespace ThemeEditor
 			g.FillRectangle(sb, X, checked((int)(short)(Y + Height - 4)), 4, 4);
 			g.FillRectangle(sb, checked((int)(short)(X + (short)System.Math.Round(Width / 2.0) - 2)), checked((int)(short)(Y + Height - 4)), 4, 4);
 			g.FillRectangle(sb, checked((int)(short)(X + Width - 4)), checked((int)(short)(Y + Height - 4)), 4, 4);
+			sb.Dispose();
 		}
 
 		public void ShowName(Graphics g)
@@ -595,7 +607,10 @@ namespace ThemeEditor
 			StringFormat sf = new StringFormat();
 			sf.FormatFlags = StringFormatFlags.NoWrap;
 			RectangleF rect = new RectangleF(X, Y, checked(Width + 1), checked(Height + 1));
-			g.DrawString(Name, TextFont, new SolidBrush(TextColor), rect, sf);
+			SolidBrush sb = new SolidBrush(TextColor);
+			g.DrawString(Name, TextFont, sb, rect, sf);
+			sb.Dispose();
+			sf.Dispose();
 		}
 		#endregion
 
@@ -706,12 +721,13 @@ namespace ThemeEditor
 				BMPImage.Dispose();
 				// The thumbnail is copied into a new Bitmap to give a normal bitmap; for example
 				// 64x48 scaled to w=32.4, h=24.6 gives 32x25.
-				BMPImage = new Bitmap(
-					(Bitmap)BMPOriginal.GetThumbnailImage(
-						(int)System.Math.Round(w),
-						(int)System.Math.Round(h),
-						myCallback,
-						IntPtr.Zero));
+				Bitmap bmpthumb = (Bitmap)BMPOriginal.GetThumbnailImage(
+					(int)System.Math.Round(w),
+					(int)System.Math.Round(h),
+					myCallback,
+					IntPtr.Zero);
+				BMPImage = new Bitmap(bmpthumb);
+				bmpthumb.Dispose();
 				Width = (int)BMPImage.Width;
 				Height = (int)BMPImage.Height;
 				bImageChanged = true;
