@@ -250,7 +250,7 @@ namespace ThemeEditor
 		}
 		
 		
-        // get the size of the largest object in the array, for determining preview height
+        // get the furthest right and bottom extent of the objects in the array, for determining preview height
         public void GetMaxObjectSize(ref int width, ref int height)
 		{
 			int maxWidth = 0;
@@ -261,11 +261,11 @@ namespace ThemeEditor
 				{
 					if (themeObject.X + themeObject.Width > maxWidth)
 					{
-						maxWidth = themeObject.Width;
+						maxWidth = themeObject.X + themeObject.Width;
 					}
 					if (themeObject.Y + themeObject.Height > maxHeight)
 					{
-						maxHeight = themeObject.Height;
+						maxHeight = themeObject.Y + themeObject.Height;
 					}
 				}
 			}
