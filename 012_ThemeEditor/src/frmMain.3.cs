@@ -75,13 +75,17 @@ namespace ThemeEditor
                 Theme.StaticStartPageList = ini.ReadBoolean("General", "StaticStartPageList", Theme.StaticStartPageList);
                 Theme.WeatherConditionIcon = ini.ReadBoolean("Weather", "WeatherConditionIcon", Theme.WeatherConditionIcon);
                 Theme.DontZoomStartPageLogos = ini.ReadBoolean("General", "DontZoomStartPageLogos", Theme.DontZoomStartPageLogos);
-                // Only the literal "SNAP" (case and surrounding spaces ignored) is handled here. A
-                // True or False value leaves BackgroundImage at its default, and BackgroundSnap is
-                // never cleared by this method.
+                // The literal "SNAP" (case and surrounding spaces ignored) sets both flags. Any
+                // other value is read as a boolean for BackgroundImage and clears BackgroundSnap.
                 if (ini.ReadString("General", "DisplayBackgroundImage", "True").ToUpper().Trim() == "SNAP")
                 {
                     Theme.BackgroundImage = true;
                     Theme.BackgroundSnap = true;
+                }
+                else
+                {
+                    Theme.BackgroundImage = ini.ReadBoolean("General", "DisplayBackgroundImage", Theme.BackgroundImage);
+                    Theme.BackgroundSnap = false;
                 }
                 Theme.AnimateBackground = ini.ReadBoolean("General", "AniBak", Theme.AnimateBackground);
                 Theme.AlphaBlendVideos = ini.ReadBoolean("General", "AlphaBlendVideos", Theme.AlphaBlendVideos);
@@ -711,11 +715,19 @@ namespace ThemeEditor
                 {
                     // The template is rendered at full theme resolution. The file format is
                     // decided by the library's default save, not by the chosen extension.
-                    var bitmap = new Bitmap(Theme.Width, Theme.Height);
-                    var graphics = Graphics.FromImage(bitmap);
-                    RenderTemplateObjects(ref graphics);
-                    bitmap.Save(dlgSave.FileName);
-                    graphics.Dispose();
+                    using (var bitmap = new Bitmap(Theme.Width, Theme.Height))
+                    {
+                        var graphics = Graphics.FromImage(bitmap);
+                        try
+                        {
+                            RenderTemplateObjects(ref graphics);
+                            bitmap.Save(dlgSave.FileName);
+                        }
+                        finally
+                        {
+                            graphics.Dispose();
+                        }
+                    }
                 }
             }
         }
