@@ -338,14 +338,15 @@ namespace ThemeEditor
 
 		private void txtWidth_TextChanged(System.Object sender, System.EventArgs e)
 		{
-			// bNoEvent blocks these handlers while the form fills the boxes itself. An empty box
-			// is skipped because Conversions.ToInteger cannot parse an empty string.
-			if (Globals.MyObjects.IsValidSelection() & !bNoEvent && txtWidth.Text != "")
+			// bNoEvent blocks these handlers while the form fills the boxes itself. A box that is
+			// empty or does not hold a valid integer is skipped.
+			int iWidth;
+			if (Globals.MyObjects.IsValidSelection() & !bNoEvent && int.TryParse(txtWidth.Text, out iWidth))
 			{
 				// Scale runs before Width is assigned, so it still sees the old size. Transparency
 				// and resolution are then reapplied to the scaled image.
-				Globals.MyObjects.GetSelectedObject().Scale(Conversions.ToInteger(txtWidth.Text), Globals.MyObjects.GetSelectedObject().Height);
-				Globals.MyObjects.GetSelectedObject().Width = Conversions.ToInteger(txtWidth.Text);
+				Globals.MyObjects.GetSelectedObject().Scale(iWidth, Globals.MyObjects.GetSelectedObject().Height);
+				Globals.MyObjects.GetSelectedObject().Width = iWidth;
 				Globals.MyObjects.GetSelectedObject().SetTransparency();
 				Globals.MyObjects.GetSelectedObject().RestoreResolution();
 				Globals.bSaveOnExit = true;
@@ -355,10 +356,11 @@ namespace ThemeEditor
 
 		private void txtHeight_TextChanged(System.Object sender, System.EventArgs e)
 		{
-			if (Globals.MyObjects.IsValidSelection() & !bNoEvent && txtHeight.Text != "")
+			int iHeight;
+			if (Globals.MyObjects.IsValidSelection() & !bNoEvent && int.TryParse(txtHeight.Text, out iHeight))
 			{
-				Globals.MyObjects.GetSelectedObject().Scale(Globals.MyObjects.GetSelectedObject().Width, Conversions.ToInteger(txtHeight.Text));
-				Globals.MyObjects.GetSelectedObject().Height = Conversions.ToInteger(txtHeight.Text);
+				Globals.MyObjects.GetSelectedObject().Scale(Globals.MyObjects.GetSelectedObject().Width, iHeight);
+				Globals.MyObjects.GetSelectedObject().Height = iHeight;
 				Globals.MyObjects.GetSelectedObject().SetTransparency();
 				Globals.MyObjects.GetSelectedObject().RestoreResolution();
 				Globals.bSaveOnExit = true;
@@ -372,9 +374,10 @@ namespace ThemeEditor
 			{
 				// Clearing the box leaves X unchanged but still marks the theme as changed and
 				// redraws.
-				if (txtLeft.Text != "")
+				int iLeft;
+				if (int.TryParse(txtLeft.Text, out iLeft))
 				{
-					Globals.MyObjects.GetSelectedObject().X = Conversions.ToInteger(txtLeft.Text);
+					Globals.MyObjects.GetSelectedObject().X = iLeft;
 				}
 				Globals.bSaveOnExit = true;
 				DrawObjects();
@@ -385,9 +388,10 @@ namespace ThemeEditor
 		{
 			if (Globals.MyObjects.IsValidSelection() & !bNoEvent)
 			{
-				if (txtTop.Text != "")
+				int iTop;
+				if (int.TryParse(txtTop.Text, out iTop))
 				{
-					Globals.MyObjects.GetSelectedObject().Y = Conversions.ToInteger(txtTop.Text);
+					Globals.MyObjects.GetSelectedObject().Y = iTop;
 				}
 				Globals.bSaveOnExit = true;
 				DrawObjects();
@@ -406,6 +410,7 @@ namespace ThemeEditor
 			{
 				frmScroller frm = new frmScroller();
 				frm.ShowDialog(this);
+				frm.Dispose();
 			}
 		}
 
