@@ -299,6 +299,7 @@ namespace ThemeEditor
 			}
 			if (form.ShowDialog(this) == DialogResult.OK) 
 			{
+				form.Dispose();
 				form = null;
 				// Objects are redrawn only after the dialog is accepted; a cancel leaves the
 				// current display untouched and returns false.
@@ -307,6 +308,7 @@ namespace ThemeEditor
 			} 
 			else 
 			{
+				form.Dispose();
 				functionReturnValue = false;
 			}
 			return functionReturnValue;
