@@ -46,10 +46,10 @@ namespace ThemeEditor
 		{
 			var iniFile = new IniFile(themeFile);
 			// When the key is missing, the default font size is first scaled from an 800-wide base
-			// to newWidth and then passed through the old/new ratio as well. For example, with a
+			// to oldWidth and then passed through the old/new ratio as well. For example, with a
 			// stored size of 12 and 800 to 1024, the result is round(12 / 800 * 1024) = 15.
-			iniFile.WriteInteger("General", "TitleFontSize", GetRatioInteger(iniFile.ReadInteger("General", "TitleFontSize", (int) Math.Round(Globals.DefaultTitleFontSize / 800f * newWidth)), oldWidth, newWidth));
-			iniFile.WriteInteger("General", "MainFontSize", GetRatioInteger(iniFile.ReadInteger("General", "MainFontSize", (int) Math.Round((Globals.DefaultMainFontSize / 800f) * newWidth)), oldWidth, newWidth));
+			iniFile.WriteInteger("General", "TitleFontSize", GetRatioInteger(iniFile.ReadInteger("General", "TitleFontSize", (int) Math.Round(Globals.DefaultTitleFontSize / 800f * oldWidth)), oldWidth, newWidth));
+			iniFile.WriteInteger("General", "MainFontSize", GetRatioInteger(iniFile.ReadInteger("General", "MainFontSize", (int) Math.Round((Globals.DefaultMainFontSize / 800f) * oldWidth)), oldWidth, newWidth));
 			iniFile.WriteRectangle("Layout", "Title", GetRatioRect(iniFile.ReadRectangle("Layout", "Title", Rectangle.Empty), oldWidth, oldHeight, newWidth, newHeight));
 			iniFile.WriteRectangle("Layout", "Date", GetRatioRect(iniFile.ReadRectangle("Layout", "Date", Rectangle.Empty), oldWidth, oldHeight, newWidth, newHeight));
 			iniFile.WriteRectangle("Layout", "Time", GetRatioRect(iniFile.ReadRectangle("Layout", "Time", Rectangle.Empty), oldWidth, oldHeight, newWidth, newHeight));
