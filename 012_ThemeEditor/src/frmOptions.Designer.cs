@@ -1230,7 +1230,8 @@ namespace ThemeEditor
 				{
 					this.txtGridSize.Text = "0";
 				}
-				flag2 = (Conversions.ToInteger(this.txtGridSize.Text) < 8);
+				int gridSize;
+				flag2 = (!int.TryParse(this.txtGridSize.Text, out gridSize) || gridSize < 8);
 				if (flag2)
 				{
 					this.txtGridSize.Text = "8";
