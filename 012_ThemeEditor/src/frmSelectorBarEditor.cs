@@ -86,6 +86,9 @@ namespace ThemeEditor
 
 			ColorMatrix cm = new ColorMatrix();
 			Rectangle rect1 = new Rectangle( 0, 0, 310, 50 );
+			SolidBrush blackBrush = new SolidBrush( Color.Black );
+			Pen outlinePen = new Pen( btnOutlineColor.BackColor, border );
+			System.Drawing.Drawing2D.LinearGradientBrush bgBrush = new System.Drawing.Drawing2D.LinearGradientBrush( rect1, btnBGColor1.BackColor, btnBGColor2.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Vertical );
 
 			ColourProcessing.HueRotateMatrix( ref cm, trbHue.Value );
 			// The saturation slider's 0..200 maps to 0.0..2.0, and the default of 100 gives 1.0.
@@ -93,15 +96,25 @@ namespace ThemeEditor
 
 			// The two halves overlap at x 154..156 and mirror outer→inner→outer, which puts the
 			// inner colour at the centre of the 310 px bar.
-			gSelected.FillRectangle( new System.Drawing.Drawing2D.LinearGradientBrush( new Rectangle( 0, 0, 156, 50 ), btnOutterColor.BackColor, btnInnerColor.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Horizontal ), new Rectangle( 0, 0, 156, 50 ) );
-			gSelected.FillRectangle( new System.Drawing.Drawing2D.LinearGradientBrush( new Rectangle( 154, 0, 157, 50 ), btnInnerColor.BackColor, btnOutterColor.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Horizontal ), new Rectangle( 154, 0, 157, 50 ) );
+			System.Drawing.Drawing2D.LinearGradientBrush leftBrush = new System.Drawing.Drawing2D.LinearGradientBrush( new Rectangle( 0, 0, 156, 50 ), btnOutterColor.BackColor, btnInnerColor.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Horizontal );
+			System.Drawing.Drawing2D.LinearGradientBrush rightBrush = new System.Drawing.Drawing2D.LinearGradientBrush( new Rectangle( 154, 0, 157, 50 ), btnInnerColor.BackColor, btnOutterColor.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Horizontal );
+			gSelected.FillRectangle( leftBrush, new Rectangle( 0, 0, 156, 50 ) );
+			gSelected.FillRectangle( rightBrush, new Rectangle( 154, 0, 157, 50 ) );
+			leftBrush.Dispose();
+			rightBrush.Dispose();
 
-			gBackground.FillRectangle( new SolidBrush( Color.Black ), rect1 );
-			DrawRoundRect( gBackground, new Pen( btnOutlineColor.BackColor, border ), new System.Drawing.Drawing2D.LinearGradientBrush( rect1, btnBGColor1.BackColor, btnBGColor2.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Vertical ), 0, 0, 310, 50, 16, true );
+			gBackground.FillRectangle( blackBrush, rect1 );
+			DrawRoundRect( gBackground, outlinePen, bgBrush, 0, 0, 310, 50, 16, true );
 			
-			gForeground.FillRectangle( new SolidBrush( Color.Black ), rect1 );
-			gForeground.FillRectangle( new System.Drawing.Drawing2D.LinearGradientBrush( rect1, btnFGColor1.BackColor, btnFGColor2.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Vertical ), rect1 );
-			DrawRoundRect( gForeground, new Pen( btnOutlineColor.BackColor, border ), new System.Drawing.Drawing2D.LinearGradientBrush( rect1, btnBGColor1.BackColor, btnBGColor2.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Vertical ), 0, 0, 310, 50, 16, false );
+			System.Drawing.Drawing2D.LinearGradientBrush fgBrush = new System.Drawing.Drawing2D.LinearGradientBrush( rect1, btnFGColor1.BackColor, btnFGColor2.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Vertical );
+			gForeground.FillRectangle( blackBrush, rect1 );
+			gForeground.FillRectangle( fgBrush, rect1 );
+			DrawRoundRect( gForeground, outlinePen, bgBrush, 0, 0, 310, 50, 16, false );
+			fgBrush.Dispose();
+
+			gSelected.Dispose();
+			gBackground.Dispose();
+			gForeground.Dispose();
 
 			// Hue and saturation are applied after all drawing, so they affect the gradients, the
 			// outline and the black fill alike.
@@ -109,6 +122,7 @@ namespace ThemeEditor
 			ColourProcessing.DrawImageWithMatrix( SelectorBackgroundBMP, cm );
 			ColourProcessing.DrawImageWithMatrix( SelectorForegroundBMP, cm );
 
+			foreach( Bitmap oldFrame in SelectorBMP ) oldFrame.Dispose();
 			SelectorBMP.Clear();
 
 			for( i = 0; i <= 14; i++ )
@@ -116,14 +130,17 @@ namespace ThemeEditor
 				SelectorBMP.Add( new Bitmap( 310, 50 ) );
 
 				Graphics g = Graphics.FromImage( (Bitmap)SelectorBMP[i] );
+				System.Drawing.Drawing2D.LinearGradientBrush frameBrush = new System.Drawing.Drawing2D.LinearGradientBrush( new Rectangle( 0, ( 14 - i ) * 2 + 16, 310, 50 ), Color.FromArgb( tbMix.Value , btnFGColor1.BackColor ), Color.FromArgb( tbMix.Value, btnFGColor2.BackColor ), System.Drawing.Drawing2D.LinearGradientMode.Vertical );
 
-				g.FillRectangle( new SolidBrush( Color.Black ) , rect1 );
-				DrawRoundRect( g, new Pen( btnOutlineColor.BackColor, border ), new System.Drawing.Drawing2D.LinearGradientBrush( rect1, btnBGColor1.BackColor, btnBGColor2.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Vertical ), 0, 0, 310, 50, 16, true );
+				g.FillRectangle( blackBrush , rect1 );
+				DrawRoundRect( g, outlinePen, bgBrush, 0, 0, 310, 50, 16, true );
 				// The foreground band's top edge is (14 - i) * 2 + 16, so frame 0 starts at y = 44
 				// and frame 14 at y = 16. The band rises 2 px per frame, and the part below the 50
 				// px bitmap is clipped.
-				g.FillRectangle( new System.Drawing.Drawing2D.LinearGradientBrush( new Rectangle( 0, ( 14 - i ) * 2 + 16, 310, 50 ), Color.FromArgb( tbMix.Value , btnFGColor1.BackColor ), Color.FromArgb( tbMix.Value, btnFGColor2.BackColor ), System.Drawing.Drawing2D.LinearGradientMode.Vertical ), new Rectangle( 0, ( 14 - i ) * 2 + 16, 310, 50 ) );
-				DrawRoundRect( g, new Pen( btnOutlineColor.BackColor, border ), new System.Drawing.Drawing2D.LinearGradientBrush( rect1, btnBGColor1.BackColor, btnBGColor2.BackColor, System.Drawing.Drawing2D.LinearGradientMode.Vertical ), 0, 0, 310, 50, 16, false );
+				g.FillRectangle( frameBrush, new Rectangle( 0, ( 14 - i ) * 2 + 16, 310, 50 ) );
+				DrawRoundRect( g, outlinePen, bgBrush, 0, 0, 310, 50, 16, false );
+				g.Dispose();
+				frameBrush.Dispose();
 
 				ColourProcessing.DrawImageWithMatrix( (Bitmap)SelectorBMP[i], cm );
 			}
@@ -131,6 +148,10 @@ namespace ThemeEditor
 			pbSelected.Refresh();
 			pbBackground.Refresh();
 			pbForeground.Refresh();
+
+			blackBrush.Dispose();
+			outlinePen.Dispose();
+			bgBrush.Dispose();
 
 			tmrSelectorBar.Enabled = true;
 		}
