@@ -544,6 +544,7 @@ internal partial class ArtworkResolver
 			DirectoryFileLists.RemoveAt(0);
 			DirectoryKeys.RemoveAt(0);
 			DirectoryFileMaps.RemoveAt(0);
+			Array.Copy(CachedListings, 1, CachedListings, 0, CachedListings.Length - 1);
 			CachedIndex = -1;
 			BasePath = "";
 		}
@@ -719,13 +720,14 @@ internal partial class ArtworkResolver
 			CredentialList.RemoveAt(0);
 			ConnectionList.RemoveAt(0);
 			FolderList.RemoveAt(0);
+			Array.Copy(SecondaryListings, 1, SecondaryListings, 0, SecondaryListings.Length - 1);
 			CurrentServerName = "";
 			CachedIndex = -1;
 		}
 		Dictionary<string, int> fileMap = new Dictionary<string, int>();
 		foreach (string key in fileNames)
 		{
-			fileMap.Add(key, 6);
+			fileMap[key] = 6;
 		}
 		CredentialList.Add(fileMap);
 		ConnectionList.Add(fileNames);

@@ -297,7 +297,7 @@ using System.Text;
                         int count = ArtworkResolver.HiddenList.Count;
                         foreach (string text2 in tt)
                         {
-                            dictionary.Add(text2, 6);
+                            dictionary[text2] = 6;
                         }
                         ArtworkResolver.HiddenList.Add(dictionary);
                         ArtworkResolver.FileList.Add(tt);
@@ -632,8 +632,8 @@ using System.Text;
                     ArtworkResolver.SecondaryKeyIndexes = new int[0];
                     ArtworkResolver.HasNewServers = false;
                 }
-                string text = Path.GetDirectoryName(path.ToLower() + "\\test.test");
-                path = System.IO.Path.GetDirectoryName(path.ToLower() + "\\test.test").ToLower();
+                string text = Path.GetDirectoryName(path.ToLower() + Path.DirectorySeparatorChar + "test.test");
+                path = System.IO.Path.GetDirectoryName(path.ToLower() + Path.DirectorySeparatorChar + "test.test").ToLower();
                 int num = System.Array.BinarySearch(ArtworkResolver.SecondaryKeys, (path + '|'));
 
                 Dictionary<string, int> dictionary;
@@ -653,7 +653,7 @@ using System.Text;
                         {
                             if (LikeOperator.LikeString(fileName, pattern, CompareMethod.Binary))
                             {
-                                return path + "\\" + fileName;
+                                return path + Path.DirectorySeparatorChar + fileName;
                             }
                         }
                         result = "";
@@ -693,7 +693,7 @@ using System.Text;
                     int count = ArtworkResolver.CredentialList.Count;
                     foreach (string text2 in list)
                     {
-                        dictionary.Add(text2, 6);
+                        dictionary[text2] = 6;
                     }
                     ArtworkResolver.CredentialList.Add(dictionary);
                     ArtworkResolver.ConnectionList.Add(list);
@@ -727,7 +727,7 @@ using System.Text;
                         {
                             if (LikeOperator.LikeString(list[k], pattern, CompareMethod.Binary))
                             {
-                                return path + "\\" + list[k];
+                                return path + Path.DirectorySeparatorChar + list[k];
                             }
                         }
                         result = "";
@@ -763,8 +763,8 @@ using System.Text;
                     ArtworkResolver.ExtensionCodes = new int[0];
                     ArtworkResolver.IsCancelled = false;
                 }
-                string text = Path.GetDirectoryName(path.ToLower() + "\\test.test");
-                path = System.IO.Path.GetDirectoryName(path.ToLower() + "\\test.test").ToLower();
+                string text = Path.GetDirectoryName(path.ToLower() + Path.DirectorySeparatorChar + "test.test");
+                path = System.IO.Path.GetDirectoryName(path.ToLower() + Path.DirectorySeparatorChar + "test.test").ToLower();
                 int num = System.Array.BinarySearch(ArtworkResolver.ShareFilters, (path + '|'));
                 // The title goes through the same helper chain as each listed name. Then "the ",
                 // ", the", spaces and "*" are removed, so only the remaining characters are
@@ -780,7 +780,7 @@ using System.Text;
                         // The comparison is ordinal, and the first match in sorted order wins.
                         if (System.String.CompareOrdinal(Converter.NormalizeName(AppState.StripDiskSuffix(AppState.ReplaceSeparatorsKeepParen(fileName, ""))).Replace("the ", "").Replace(", the", "").Replace(" ", ""), name) == 0)
                         {
-                            return path + "\\" + fileName;
+                            return path + Path.DirectorySeparatorChar + fileName;
                         }
                     }
                     result = "";
@@ -817,7 +817,7 @@ using System.Text;
                     int count = ArtworkResolver.DirectoryFileMaps.Count;
                     foreach (string text2 in list)
                     {
-                        dictionary.Add(text2, 6);
+                        dictionary[text2] = 6;
                     }
                     ArtworkResolver.DirectoryFileMaps.Add(dictionary);
                     ArtworkResolver.DirectoryFileLists.Add(list);
@@ -844,7 +844,7 @@ using System.Text;
                     {
                         if (System.String.CompareOrdinal(Converter.NormalizeName(AppState.StripDiskSuffix(AppState.ReplaceSeparatorsKeepParen(list[k], ""))).Replace("the ", "").Replace(", the", "").Replace(" ", ""), name) == 0)
                         {
-                            return path + "\\" + list[k];
+                            return path + Path.DirectorySeparatorChar + list[k];
                         }
                     }
                     result = "";
