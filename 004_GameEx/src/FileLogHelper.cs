@@ -311,7 +311,7 @@ internal class FileLogHelper
 				streamWriter = FileLogHelper.CreateTextWriter(AppState.LogDirectory + "GameExOnlineLog.txt");
 			}
 			DateTime dateTimeCurrentTime = ArrayUtil.bj();
-			streamWriter.WriteLine(ArrayUtil.aq("0" + dateTimeCurrentTime.Hour.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Minute.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Second.ToString(), 2) + "." + ArrayUtil.aq("0000" + System.Convert.ToInt32(dateTimeCurrentTime.Millisecond / 10d).ToString(), 2) + "  " + dateTimeCurrentTime.ToShortDateString() + ":  " + message);
+			streamWriter.WriteLine(ArrayUtil.aq("0" + dateTimeCurrentTime.Hour.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Minute.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Second.ToString(), 2) + "." + ArrayUtil.aq("0000" + System.Convert.ToInt32(Math.Floor(dateTimeCurrentTime.Millisecond / 10d)).ToString(), 2) + "  " + dateTimeCurrentTime.ToShortDateString() + ":  " + message);
 			streamWriter.Close();
 			streamWriter.Dispose();
 		}
@@ -336,7 +336,7 @@ internal class FileLogHelper
 				streamWriter = FileLogHelper.CreateTextWriter(AppState.LogDirectory + "Extenderlog.txt");
 			}
 			DateTime dateTimeCurrentTime = ArrayUtil.bj();
-			streamWriter.WriteLine(ArrayUtil.aq("0" + dateTimeCurrentTime.Hour.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Minute.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Second.ToString(), 2) + "." + ArrayUtil.aq("0000" + System.Convert.ToInt32(dateTimeCurrentTime.Millisecond / 10d).ToString(), 2) + "  " + dateTimeCurrentTime.ToShortDateString() + ":  " + message);
+			streamWriter.WriteLine(ArrayUtil.aq("0" + dateTimeCurrentTime.Hour.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Minute.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Second.ToString(), 2) + "." + ArrayUtil.aq("0000" + System.Convert.ToInt32(Math.Floor(dateTimeCurrentTime.Millisecond / 10d)).ToString(), 2) + "  " + dateTimeCurrentTime.ToShortDateString() + ":  " + message);
 			streamWriter.Flush();
 			streamWriter.Close();
 			streamWriter.Dispose();
@@ -396,7 +396,7 @@ internal class FileLogHelper
 					streamWriter = FileLogHelper.CreateTextWriter(AppState.LogDirectory + "FTPlog.txt");
 				}
 				DateTime dateTimeCurrentTime = ArrayUtil.bj();
-				streamWriter.WriteLine(ArrayUtil.aq("0" + dateTimeCurrentTime.Hour.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Minute.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Second.ToString(), 2) + "." + ArrayUtil.aq("0000" + System.Convert.ToInt32(dateTimeCurrentTime.Millisecond / 10d).ToString(), 2) + "  " + dateTimeCurrentTime.ToShortDateString() + ":  " + message);
+				streamWriter.WriteLine(ArrayUtil.aq("0" + dateTimeCurrentTime.Hour.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Minute.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Second.ToString(), 2) + "." + ArrayUtil.aq("0000" + System.Convert.ToInt32(Math.Floor(dateTimeCurrentTime.Millisecond / 10d)).ToString(), 2) + "  " + dateTimeCurrentTime.ToShortDateString() + ":  " + message);
 				streamWriter.Flush();
 				streamWriter.Close();
 				streamWriter.Dispose();
@@ -428,7 +428,7 @@ internal class FileLogHelper
 				streamWriter = FileLogHelper.CreateTextWriter(AppState.LogDirectory + "ExtenderlogGameExOnline.txt");
 			}
 			DateTime dateTimeCurrentTime = ArrayUtil.bj();
-			streamWriter.WriteLine(ArrayUtil.aq("0" + dateTimeCurrentTime.Hour.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Minute.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Second.ToString(), 2) + "." + ArrayUtil.aq("0000" + System.Convert.ToInt32(dateTimeCurrentTime.Millisecond / 10d).ToString(), 2) + "  " + dateTimeCurrentTime.ToShortDateString() + ":  " + message);
+			streamWriter.WriteLine(ArrayUtil.aq("0" + dateTimeCurrentTime.Hour.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Minute.ToString(), 2) + ":" + ArrayUtil.aq("0" + dateTimeCurrentTime.Second.ToString(), 2) + "." + ArrayUtil.aq("0000" + System.Convert.ToInt32(Math.Floor(dateTimeCurrentTime.Millisecond / 10d)).ToString(), 2) + "  " + dateTimeCurrentTime.ToShortDateString() + ":  " + message);
 			streamWriter.Close();
 			streamWriter.Dispose();
 		}
