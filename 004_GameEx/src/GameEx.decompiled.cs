@@ -136,11 +136,11 @@ public partial class MainForm : Form
 						GameList.i[count].s = "90345";
 						GameList.i[count].z = "ISLIST";
 					}
-					// The multi-player list requires more than 3 entries in GameList.k and at
-					// least one non-empty t among k[1] to k[15]. With | (not ||) every comparison
-					// is evaluated, so k must really reach index 15 or this throws. The same rule
-					// applies to the 2- and 4-player test that follows.
-					if (BoolParser.dgx(ConfigReader.a("ShowMulti", "True")) && !InputState2.ar && StringUtil.bl(GameList.k) > 3 && (StringCompare.a(GameList.k[1].t, "", false) != 0 | (StringCompare.a(GameList.k[2].t, "", false) != 0) | (StringCompare.a(GameList.k[3].t, "", false) != 0) | (StringCompare.a(GameList.k[4].t, "", false) != 0) | (StringCompare.a(GameList.k[5].t, "", false) != 0) | (StringCompare.a(GameList.k[6].t, "", false) != 0) | (StringCompare.a(GameList.k[7].t, "", false) != 0) | (StringCompare.a(GameList.k[8].t, "", false) != 0) | (StringCompare.a(GameList.k[9].t, "", false) != 0) | (StringCompare.a(GameList.k[10].t, "", false) != 0) | (StringCompare.a(GameList.k[11].t, "", false) != 0) | (StringCompare.a(GameList.k[12].t, "", false) != 0) | (StringCompare.a(GameList.k[13].t, "", false) != 0) | (StringCompare.a(GameList.k[14].t, "", false) != 0) | (StringCompare.a(GameList.k[15].t, "", false) != 0)))
+					// The multi-player list requires GameList.k to reach index 15 and at least one
+					// non-empty t among k[1] to k[15]. With | (not ||) every comparison is
+					// evaluated, so the length is checked first. The same rule applies to the 2-
+					// and 4-player test that follows.
+					if (BoolParser.dgx(ConfigReader.a("ShowMulti", "True")) && !InputState2.ar && StringUtil.bl(GameList.k) >= 15 && (StringCompare.a(GameList.k[1].t, "", false) != 0 | (StringCompare.a(GameList.k[2].t, "", false) != 0) | (StringCompare.a(GameList.k[3].t, "", false) != 0) | (StringCompare.a(GameList.k[4].t, "", false) != 0) | (StringCompare.a(GameList.k[5].t, "", false) != 0) | (StringCompare.a(GameList.k[6].t, "", false) != 0) | (StringCompare.a(GameList.k[7].t, "", false) != 0) | (StringCompare.a(GameList.k[8].t, "", false) != 0) | (StringCompare.a(GameList.k[9].t, "", false) != 0) | (StringCompare.a(GameList.k[10].t, "", false) != 0) | (StringCompare.a(GameList.k[11].t, "", false) != 0) | (StringCompare.a(GameList.k[12].t, "", false) != 0) | (StringCompare.a(GameList.k[13].t, "", false) != 0) | (StringCompare.a(GameList.k[14].t, "", false) != 0) | (StringCompare.a(GameList.k[15].t, "", false) != 0)))
 					{
 						count++;
 						GameList.i[count].e = Resources.DefaultStrings.ev;
