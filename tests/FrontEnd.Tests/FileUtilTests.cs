@@ -56,6 +56,45 @@ public class FileUtilTests : System.IDisposable
 		Assert.True(FileUtil.ap(quake));
 	}
 
+	// On a case-sensitive disk an artwork folder can hold "Doom.png" and "doom.png"; the artwork check still
+	// answers.
+	[Fact]
+	public void ArtworkNamesDifferingOnlyInCaseAreFound()
+	{
+		Touch("Doom.png");
+		Touch("doom.png");
+
+		Assert.True(FileUtil.ap(Path.Combine(folder, "Doom.png")));
+		Assert.False(FileUtil.ap(Path.Combine(folder, "Quake.png")));
+	}
+
+	// Artwork lookups remember the listings of the last 551 folders; once older folders are dropped, every
+	// remembered folder still answers from its own listing.
+	[Fact]
+	public void ArtworkIsFoundAfterOlderFolderListingsAreDropped()
+	{
+		for (int i = 0; i < 560; i++)
+		{
+			Touch(Path.Combine("emu" + i, "game" + i + " v1.2.mp4"));
+			Assert.EndsWith("game" + i + " v1.2.mp4", FileUtil.al(Path.Combine(folder, "emu" + i), "game" + i + " v1.0", "mp4"));
+		}
+		Assert.EndsWith("game300 v1.2.mp4", FileUtil.al(Path.Combine(folder, "emu300"), "game300 v1.0", "mp4"));
+	}
+
+	// The size MainForm measures for a folder (FileUtil.aj(path, "*.*", "*.*", ref size)) counts each file once,
+	// also in subfolders.
+	[Fact]
+	public void FolderSizeCountsEachNestedFileOnce()
+	{
+		Touch("a.txt");
+		Touch(Path.Combine("sub", "b.txt"));
+		Touch(Path.Combine("sub", "deeper", "c.txt"));
+
+		long size = 0L;
+		FileUtil.aj(folder, "*.*", "*.*", ref size);
+		Assert.Equal(3L, size);
+	}
+
 	// The local video list (MainForm's FileUtil.ba(folder, "*.*", "*.avi;*.mpg;*.mp4", true, false)): the
 	// patterns at every level, subfolders after the folder's own files.
 	[Fact]
