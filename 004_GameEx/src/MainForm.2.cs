@@ -316,8 +316,8 @@ public partial class MainForm : Form
         else if (StringUtil.af(StringUtil.ba(commandLine), " ") > 0)
         {
             executableName = StringUtil.aq(StringUtil.ba(commandLine), 1, StringUtil.af(StringUtil.ba(commandLine), " ") - 1);
-            executableName = StringUtil.@as(executableName, "/", "");
-            executableName = StringUtil.@as(executableName, "\\", "");
+            executableName = StringUtil.@as(executableName, "/", "\\");
+            executableName = StringUtil.ap(executableName, StringUtil.ac(executableName, "\\") + 1);
             executableName = TrimLeading(executableName);
         }
         // For a shortcut the target file name after the last separator replaces whatever was
