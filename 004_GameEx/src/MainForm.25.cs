@@ -622,12 +622,11 @@ public partial class MainForm : Form
 						{
 							DisplayConfig.bv.av();
 						}
-						// When text is cut off at glyph i, i ≥ 2, the glyph before i is subtracted
-						// from the advance. The returned width is therefore smaller than the width
-						// actually drawn.
+						// When text is cut off at glyph i, i ≥ 2, the returned width is that of the
+						// glyphs before i, the width actually drawn.
 						if (i >= 2)
 						{
-							return offset - ScrollState.v[StringUtil.s(StringUtil.aq(text, i, 1))].Width;
+							return offset;
 						}
 						return 0;
 					}
@@ -669,7 +668,7 @@ public partial class MainForm : Form
 							// length / spacing pixels. For example, 20 characters with spacing 10
 							// add 2 pixels per glyph. spacing 0 takes the integer branch, so the
 							// division never sees zero there.
-							return Convert.ToInt32(exactOffset - (ScrollState.v[StringUtil.s(StringUtil.aq(text, i, 1))].Width + (double)StringUtil.ai(text) / (double)spacing));
+							return Convert.ToInt32(exactOffset);
 						}
 						return 0;
 					}
@@ -713,7 +712,7 @@ public partial class MainForm : Form
 					}
 					if (i >= 2)
 					{
-						return offset - Convert.ToInt32(ScrollState.v[StringUtil.s(StringUtil.aq(text, i, 1))].Width / ScrollState.x);
+						return offset;
 					}
 					return 0;
 				}
