@@ -699,7 +699,7 @@ public partial class MainForm : System.Windows.Forms.Form
                                 result = 0;
                                 return result;
                             }
-                            result = Convert.ToInt32(spacedWidth - ScrollState.Glyphs[StringUtil.Asc(StringUtil.Mid(text, charIndex, 1))].Width + (double)extraSpacing / (double)StringUtil.Len(text));
+                            result = Convert.ToInt32(spacedWidth);
                             return result;
                         }
                         spacedWidth = spacedWidth + ScrollState.Glyphs[StringUtil.Asc(StringUtil.Mid(text, charIndex, 1))].Width + (double)extraSpacing / (double)StringUtil.Len(text);
