@@ -138,6 +138,20 @@ public class FavouritesSearchTests
 		}
 	}
 
+	// A game of the shortcuts slot (1003) played last is listed first on Last Played, with the other systems' games.
+	[Fact]
+	public void LastPlayedListsAGameOfTheShortcutsSlot()
+	{
+		int port = ProgramRun.FreePort();
+		using (ProgramRun run = Run(true, ProgramRun.Remote(port) + "[Emulator_1003]\nTitleText=PC Games\nEnabled=True\nRomFilter=*.lnk\n"))
+		{
+			Sql(run, "INSERT INTO [DATA] VALUES (1003,'Doom.lnk',0,2,5,'2026-12-15 12:00:00',NULL,NULL)");
+			Steps(run, port, ("Down", "Last Played"), ("Return", "1. Doom"), ("Escape", "Last Played"));
+			run.WaitFor(() => LastList(run).Contains("1. Doom\tDoom.lnk\t1003"), 30, "no Last Played page");
+			Assert.Contains("2. Pac Land", LastList(run));
+		}
+	}
+
 	[Fact]
 	public void StatisticsShowsItsPagesUntilBack()
 	{
