@@ -983,7 +983,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
         // The final entry is checked here, since no header follows it. Only its name and
         // description are cleared, and the count is not reduced.
-        if ((!hasRoms | skipEntry) & hasDisplay & count > 1)
+        if ((!hasRoms | skipEntry) & hasDisplay & count > 0)
         {
             GameList.Games[count].Name = "";
             GameList.Games[count].Description = "";
