@@ -338,13 +338,14 @@ public partial class MainForm : Form
 		{
 			tmpMap = objcc.a("MAPDRIVER", StringUtil.aq(romdrive, 1, StringUtil.ai(romdrive) - 2), -1);
 
+			if (tmpMap == 1000 & EmulatorRegistry.ai & StringCompare.a(EmulatorRegistry.ak, "", false) != 0)
+			{
+				tMap = 1000;
+				return tMap;
+			}
+
 			if (tmpMap > 0 & tmpMap <= StringUtil.bl(EmulatorRegistry.bf))
 			{
-				if (tmpMap == 1000 & EmulatorRegistry.ai & StringCompare.a(EmulatorRegistry.ak, "", false) != 0)
-				{
-					tMap = 1000;
-					return tMap;
-				}
 				if (EmulatorRegistry.bf[tmpMap].af || EmulatorRegistry.bf[tmpMap].dd)
 				{
 					tMap = tmpMap;
