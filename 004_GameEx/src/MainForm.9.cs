@@ -404,6 +404,7 @@ public partial class MainForm : Form
             }
             catch (Exception)
             {
+                EmulatorRegistry.bvy = true;
             }
         }
         else
