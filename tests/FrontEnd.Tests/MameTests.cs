@@ -112,6 +112,22 @@ public class MameTests
 		}
 	}
 
+	// A MAME whose rompath holds no ROM yet: its -listxml lists no machine, and the list read is empty.
+	[Fact]
+	public void MameWithoutRomsGivesAnEmptyList()
+	{
+		using (var run = new ProgramRun())
+		{
+			Directory.CreateDirectory(run.PathOf("ROMS"));
+			run.Write("stubs/mame/mame.ini", "rompath " + run.PathOf("ROMS") + "\n");
+			run.Write("CONFIG/GameEx.ini", "[General]\nMAMEPATH=" + run.PathOf("stubs/mame") + "\nMAMEEXE=mame.exe\nROMPATH=" + run.PathOf("ROMS") + "\n");
+			run.Start();
+			run.WaitFor(() => run.Log.Contains("MAME games loaded: 0"), 30, "the MAME list was not read");
+			Assert.Equal("", File.ReadAllText(run.PathOf("DATA/gamelist.txt")));
+			Assert.False(run.Exited);
+		}
+	}
+
 	[Fact]
 	public void MamePathWithoutMameLeavesTheMamePageWithoutGames()
 	{
