@@ -285,4 +285,52 @@ public class LcdLedPluginTests : IDisposable
         Assert.Contains("[CrystalFontz632]" + Environment.NewLine + "Enabled=True", File.ReadAllText(Path.Combine(dir, "LcdLedPlugin.ini")));
         Assert.Contains("PulseSpeed=7", File.ReadAllText(Path.Combine(dir, "LcdLedPlugin.ini")));
     }
+
+    /// <summary>Opens Configure, runs the step on its window, then leaves it by Exit (which writes the inis back).</summary>
+    private void Configure(Action<Func<string, object>> step)
+    {
+        var errors = new List<string>();
+        var timer = new System.Windows.Forms.Timer { Interval = 300 };
+        timer.Tick += (sender, e) =>
+        {
+            var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.GetType().Name == "frmConfig");
+            if (form == null) return;
+            timer.Stop();
+            try
+            {
+                Func<string, object> field = name => form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                step(field);
+                ((System.Windows.Forms.Button)field("butExit")).PerformClick();
+            }
+            catch (Exception ex)
+            {
+                errors.Add(ex.ToString());
+                form.Close();
+            }
+        };
+        timer.Start();
+        host.Call("Configure");
+        timer.Dispose();
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void Showing_the_PJRC_display_in_Configure_keeps_its_saved_size()
+    {
+        string ini = Path.Combine(host.PlugInsDir, "LcdLedPlugin.ini");
+        File.AppendAllText(ini, "[PJRC]\nLCDSize=2\n");
+        Configure(field => ((System.Windows.Forms.ComboBox)field("cboLCDDevice")).Text = "PJRC");
+        string text = File.ReadAllText(ini);
+        string pjrc = text.Substring(text.IndexOf("[PJRC]"));
+        Assert.Contains("LCDSize=2", pjrc.Substring(0, pjrc.IndexOf('[', 1) > 0 ? pjrc.IndexOf('[', 1) : pjrc.Length));
+    }
+
+    [Fact]
+    public void Exit_from_Configure_keeps_the_comment_lines_at_the_end_of_the_settings_file()
+    {
+        string ini = Path.Combine(host.PlugInsDir, "LcdLedPlugin.ini");
+        File.AppendAllText(ini, "\n# Items are shown in turn\n");
+        Configure(field => { });
+        Assert.Contains("# Items are shown in turn", File.ReadAllText(ini));
+    }
 }
