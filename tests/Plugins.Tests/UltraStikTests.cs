@@ -12,10 +12,10 @@ public class UltraStikTests
 
     private static Dictionary<int, string> Sticks => PluginHost.StandIn<Dictionary<int, string>>("UltraStik", "UltraStik", "LoadedMaps");
 
-    private static PluginHost Start()
+    private static PluginHost Start(string ini = Ini)
     {
         var host = new PluginHost();
-        File.WriteAllText(Path.Combine(host.PlugInsDir, "PlugInUltraStik.ini"), Ini);
+        File.WriteAllText(Path.Combine(host.PlugInsDir, "PlugInUltraStik.ini"), ini);
         Environment.SetEnvironmentVariable("ULTRASTIK_DEVICES", "2");
         host.Load("PlugInUltraStik.dll");
         Sticks.Clear();
@@ -62,6 +62,28 @@ public class UltraStikTests
             AssertSticks("joy4way");
             host.Call("Event_GameRun", host.Game("ZiNc", "Tekken 3", "tekken3"));
             AssertSticks("analog");
+            host.Call("Dispose");
+        }
+    }
+
+    [Fact]
+    public void MapsTheSticksByAGameConfigurationFile()
+    {
+        using (var host = Start(Ini.Replace("bosco=rotated\n", "bosco=rotated\ngalaga=galaga.ugc\n")))
+        {
+            host.Call("Event_GameRun", host.Game("MAME", "Galaga", "galaga"));
+            AssertSticks(Path.Combine(host.PlugInsDir, "UltraStikMaps", "galaga.ugc"));
+            host.Call("Dispose");
+        }
+    }
+
+    [Fact]
+    public void MapsTheSticksByAControlTypeMameGivesInUpperCase()
+    {
+        using (var host = Start())
+        {
+            host.Call("Event_GameRun", host.Game("MAME", "Joust", "joust", control: "JOY2WAY;JOY2WAY"));
+            AssertSticks("myjoy2way");
             host.Call("Dispose");
         }
     }
