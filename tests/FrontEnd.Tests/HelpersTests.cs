@@ -72,6 +72,23 @@ public class RegistryNamesTests
 			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(subKey, false);
 		}
 	}
+
+	[Fact]
+	public void AValueSetWithCreateIfNotExistCreatesItsMissingKey()
+	{
+		// As the 1203 list's count is stored (MainForm.7.cs), under a key that does not exist yet
+		ShowLog.CRegistry registry = new ShowLog.CRegistry();
+		string subKey = "Software\\GameExTests\\" + System.Guid.NewGuid().ToString("N");
+		try
+		{
+			registry.a(RegistryHives.RegistryHive.CurrentUser, subKey, "Count", "7", true);
+			Assert.Equal("7", registry.a(RegistryHives.RegistryHive.a, subKey, "Count", ""));
+		}
+		finally
+		{
+			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(subKey, false);
+		}
+	}
 }
 
 // A launch through a Windows shortcut writes the shortcut's folder, target and arguments into its batch file
