@@ -1237,10 +1237,11 @@ namespace ThemeEditor
 					this.txtGridSize.Text = "8";
 				}
 				Theme.Name = this.txtThemeName.Text;
-				Theme.Width = Conversions.ToInteger(this.txtWidth.Text);
-				Theme.Height = Conversions.ToInteger(this.txtHeight.Text);
-				Theme.ResX = Conversions.ToInteger(this.txtResX.Text);
-				Theme.ResY = Conversions.ToInteger(this.txtResY.Text);
+				int value;
+				Theme.Width = int.TryParse(this.txtWidth.Text, out value) ? value : Theme.Width;
+				Theme.Height = int.TryParse(this.txtHeight.Text, out value) ? value : Theme.Height;
+				Theme.ResX = int.TryParse(this.txtResX.Text, out value) ? value : Theme.ResX;
+				Theme.ResY = int.TryParse(this.txtResY.Text, out value) ? value : Theme.ResY;
 
 				Theme.MainFont = new Font(this.txtMainFontName.Text, Convert.StrToInt(this.txtMainFontSize.Text, 0), Convert.StrToFontStyle(this.txtMainFontStyle.Text));
 				Theme.TitleFont = new Font(this.txtTitleFontName.Text, Convert.StrToInt(this.txtTitleFontSize.Text, 0), Convert.StrToFontStyle(this.txtTitleFontStyle.Text));
