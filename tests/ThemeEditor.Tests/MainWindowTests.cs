@@ -82,6 +82,30 @@ namespace ThemeEditor.Tests
         }
 
         [Fact]
+        public void NewThemeScalesMissingFontSizesFromTheSourceWidth()
+        {
+            using (var session = new Session())
+            {
+                session.Open();
+                Folders.Themes = session.Root;
+                Session.WhenDialog(dialog =>
+                {
+                    Session.Find<TextBox>(dialog, "txtThemeName").Text = "Big";
+                    Session.Find<RadioButton>(dialog, "rdoCustomSize").Checked = true;
+                    Session.Find<TextBox>(dialog, "txtWidth").Text = "640";
+                    Session.Find<TextBox>(dialog, "txtHeight").Text = "480";
+                    Session.Click(dialog, "OK", "Ok");
+                });
+                session.Form.mnuNew.PerformClick();
+                // The 320 wide source has no font sizes: its 36 and 14 at 800 wide read as 14 and 6,
+                // and twice the width doubles them.
+                var copy = new IniFile(Path.Combine(session.Root, "Big", "Theme.ini"));
+                Assert.Equal(28, copy.ReadInteger("General", "TitleFontSize", 0));
+                Assert.Equal(12, copy.ReadInteger("General", "MainFontSize", 0));
+            }
+        }
+
+        [Fact]
         public void NewThemeConvertsAVersion1ThemeWithTheToolbarImages()
         {
             using (var session = new Session())
@@ -123,6 +147,19 @@ namespace ThemeEditor.Tests
                 using (var saved = new Bitmap(Path.Combine(session.Root, "Small", "MEDIA", "Dialog.png")))
                     Assert.Equal(new Size(20, 40), saved.Size);
                 Assert.False(Globals.bSaveOnExit);
+            }
+        }
+
+        [Fact]
+        public void SaveKeepsTheBackgroundImageTurnedOff()
+        {
+            using (var session = new Session())
+            {
+                new IniFile(session.ThemeIni).WriteString("General", "DisplayBackgroundImage", "False");
+                session.Open();
+                Assert.False(Theme.BackgroundImage);
+                session.Form.mnuSave.PerformClick();
+                Assert.Equal("False", new IniFile(session.ThemeIni).ReadString("General", "DisplayBackgroundImage", ""));
             }
         }
 
@@ -239,6 +276,20 @@ namespace ThemeEditor.Tests
         }
 
         [Fact]
+        public void CopyLeavesTheColouredImageUntouched()
+        {
+            using (var session = new Session())
+            {
+                session.Open();
+                ThemeObject bar = session.Select("TaskBar", "Top Bar Left");
+                bar.SetBrightness(0);
+                session.Form.mnuCopy.PerformClick();
+                // The copy is darkened; the image the object keeps is not.
+                Assert.Equal(Color.Red.ToArgb(), bar.BMPOriginal.GetPixel(5, 5).ToArgb());
+            }
+        }
+
+        [Fact]
         public void PasteOnAnEmptyClipboardDoesNothing()
         {
             using (var session = new Session())
@@ -349,6 +400,22 @@ namespace ThemeEditor.Tests
                 Session.Png(Path.Combine(session.Root, "Small", "MEDIA", "Dialog.png"), 50, 10);
                 session.Form.btnReload.PerformClick();
                 Assert.Equal(50, Globals.MyObjects.GetSelectedObject().Width);
+            }
+        }
+
+        [Fact]
+        public void ChangeToAFileThatIsNoImageKeepsTheImage()
+        {
+            using (var session = new Session())
+            {
+                session.Open();
+                string other = Path.Combine(session.Root, "Other.png");
+                File.WriteAllText(other, "not an image");
+                session.Select("Dialog", "Dialog");
+                Session.WhenFileDialog(other);
+                session.Form.btnChange.PerformClick();
+                Assert.Equal(new Size(40, 20), Globals.MyObjects.GetSelectedObject().BMPImage.Size);
+                Assert.Equal(new Size(40, 20), Globals.MyObjects.GetSelectedObject().BMPOriginal.Size);
             }
         }
 
