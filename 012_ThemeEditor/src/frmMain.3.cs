@@ -479,6 +479,7 @@ namespace ThemeEditor
         {
             var about = new frmAbout();
             about.ShowDialog(this);
+            about.Dispose();
         }
 
 
@@ -650,6 +651,7 @@ namespace ThemeEditor
         {
             var welcome = new frmWelcome();
             welcome.ShowDialog(this);
+            welcome.Dispose();
         }
 
 
@@ -660,6 +662,7 @@ namespace ThemeEditor
             {
                 var audio = new frmAudio();
                 audio.ShowDialog(this);
+                audio.Dispose();
             }
         }
 
@@ -671,6 +674,7 @@ namespace ThemeEditor
             {
                 var video = new frmVideo();
                 video.ShowDialog(this);
+                video.Dispose();
             }
         }
 
@@ -682,6 +686,7 @@ namespace ThemeEditor
             {
                 var selectorBarEditor = new frmSelectorBarEditor();
                 selectorBarEditor.ShowDialog(this);
+                selectorBarEditor.Dispose();
             }
         }
 
@@ -691,6 +696,7 @@ namespace ThemeEditor
         {
             var options = new frmOptions();
             options.ShowDialog(this);
+            options.Dispose();
             // The options dialog may replace the fonts or colour, so they are re-applied to every
             // object before the redraw.
             Globals.MyObjects.SetMainFont(Theme.MainFont);
