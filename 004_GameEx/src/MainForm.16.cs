@@ -1052,8 +1052,8 @@ public partial class MainForm : Form
         else if (StringUtil.af(StringUtil.ba(command), " ") > 0)
         {
             processName = StringUtil.aq(StringUtil.ba(command), 1, StringUtil.af(StringUtil.ba(command), " ") - 1);
-            processName = StringUtil.@as(processName, "/", "");
-            processName = StringUtil.@as(processName, @"\", "");
+            processName = StringUtil.@as(processName, "/", @"\");
+            processName = StringUtil.ap(processName, StringUtil.ac(processName, @"\") + 1);
             processName = TrimLeadingSpacesAndDots(processName);
         }
 
