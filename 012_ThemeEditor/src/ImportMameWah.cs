@@ -40,6 +40,7 @@ namespace ThemeEditor
 			bImport = false;
 			frmImportMameWah frm = new frmImportMameWah();
 			frm.ShowDialog(Globals.MainForm);
+			frm.Dispose();
 			if (!bImport)
 			{
 				return;
