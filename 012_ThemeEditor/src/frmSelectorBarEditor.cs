@@ -217,8 +217,8 @@ namespace ThemeEditor
 
 			tmrSelectorBar.Enabled=false;
 			
-			// Only the list references are dropped here. The frame bitmaps and SelectedBMP have
-			// just been given to the theme objects, so they are not disposed.
+			// The theme objects took copies of the frames (ChangeImageBitmap), so the frames are disposed.
+			foreach( Bitmap oldFrame in SelectorBMP ) oldFrame.Dispose();
 			SelectorBMP.Clear();
 			// After this, GenerateSelector must not run again, because it draws into these
 			// bitmaps.
@@ -234,6 +234,7 @@ namespace ThemeEditor
 		{
 			tmrSelectorBar.Enabled=false;
 			
+			foreach( Bitmap oldFrame in SelectorBMP ) oldFrame.Dispose();
 			SelectorBMP.Clear();
 			SelectorBackgroundBMP.Dispose();
 			SelectorForegroundBMP.Dispose();
