@@ -256,9 +256,9 @@ using UPNPLib;
                         {
                             foreach (DeviceEntry thisRequest in deviceList)
                             {
-                                // InStr is 1-based here, so a value of 1 means the input starts
-                                // with the device's "C:\" prefix.
-                                if (StringUtil.InStr(inputStr, @"C:\" + thisRequest.Device.FriendlyName) == 1)
+                                // The input must equal the device's "C:\" path or start with it
+                                // followed by "==-==" (InStr is 1-based).
+                                if (StringCompare.Compare(inputStr, @"C:\" + thisRequest.Device.FriendlyName, false) == 0 || StringUtil.InStr(inputStr, @"C:\" + thisRequest.Device.FriendlyName + "==-==") == 1)
                                 {
                                     deviceName = thisRequest.Device.FriendlyName;
                                     // A server container location has the form "C:\" + device name
