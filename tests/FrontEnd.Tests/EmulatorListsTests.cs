@@ -95,6 +95,28 @@ public class EmulatorListsTests
 		}
 	}
 
+	// A database date that is a bare year is that game's year: the system's year list (225) holds it beside the full
+	// dates' years, and its value opens the game.
+	[Fact]
+	public void BareYearDateIsTheGamesYear()
+	{
+		using (var run = new ProgramRun())
+		{
+			WriteDatabase(run, "one", "roms", "Alpha Quest|Shooter|Acme|1990", "Omega|Racing|Zeta|1995");
+			using (var db = new System.Data.SQLite4.SQLiteConnection("Data Source=" + run.PathOf("DATA/emulators/one.db3")))
+			{
+				db.Open();
+				var command = db.CreateCommand();
+				command.CommandText = "UPDATE GameData SET date = '1985' WHERE Name = 'Omega';";
+				command.ExecuteNonQuery();
+			}
+			int port = CaptionRowTests.StartWithOneSystem(run, "", "Database=one\n");
+			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
+			MediaViewsTests.Open(run, port, "SetList=225", "1985");
+			FeedsRemoteTests.Press(run, port, ("Down", "1990"), ("Up", "1985"), ("Return", "Omega"));
+		}
+	}
+
 	// The all-systems genre list (2221) opened first after one system's list: it lists the players counts and genres of
 	// every system with a database, the one not opened yet too.
 	[Fact]

@@ -84,6 +84,24 @@ public class FeedsRemoteTests
 		}
 	}
 
+	// A request whose answer is empty (a folder listing asked without its folder) still gets its HTTP answer.
+	[Fact]
+	public void WebRemoteAnswersAnEmptyListing()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = ProgramRun.FreePort();
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
+			Start(run);
+			using (var socket = new TcpClient("127.0.0.1", port))
+			{
+				byte[] request = Encoding.ASCII.GetBytes("GET /getdirlisting?dir= HTTP/1.1\r\nHost: x\r\n\r\n");
+				socket.GetStream().Write(request, 0, request.Length);
+				Assert.StartsWith("HTTP/1.1 200 OK", new StreamReader(socket.GetStream()).ReadToEnd());
+			}
+		}
+	}
+
 	[Fact]
 	public void RemotePlaysTheSelectedGameOfAnEmulatorsListAndExitsIt()
 	{
