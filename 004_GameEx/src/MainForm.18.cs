@@ -524,7 +524,7 @@ public partial class MainForm : System.Windows.Forms.Form
 							lastEntry = nextEntry;
 							nextEntry++;
 						}
-						else if ((StringUtil.af(StringUtil.aj(";" + CategoryState.cap + ";*.mp1;*.mp2;*.mp3;*.ogg;*.wma;*.wav;*.m4a;*.flac;*.png;*.gif;*.jpg;*.jpeg;*.bmp;*.pdf;*.kar;*.cdg;*.cbr;*.cbz;*.cbt;*.txt;"), StringUtil.aj(System.IO.Path.GetExtension(file.FullName)) + ";") > 0))
+						else if (System.IO.Path.GetExtension(file.FullName) != "" && (StringUtil.af(StringUtil.aj(";" + CategoryState.cap + ";*.mp1;*.mp2;*.mp3;*.ogg;*.wma;*.wav;*.m4a;*.flac;*.png;*.gif;*.jpg;*.jpeg;*.bmp;*.pdf;*.kar;*.cdg;*.cbr;*.cbz;*.cbt;*.txt;"), StringUtil.aj(System.IO.Path.GetExtension(file.FullName)) + ";") > 0))
 						{
 							bool include = true;
 							// Files marked read-only are left out.

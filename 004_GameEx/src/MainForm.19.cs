@@ -772,7 +772,7 @@ public partial class MainForm : Form
 							while (serverEnumerator.MoveNext())
 							{
 								server = (UpnpDeviceEntry)serverEnumerator.Current;
-								if (StringUtil.af(location, "C:\\" + ((global::UPNPLib.IUPnPDevice)server.a).FriendlyName) == 1)
+								if (StringCompare.a(location, "C:\\" + ((global::UPNPLib.IUPnPDevice)server.a).FriendlyName, false) == 0 || StringUtil.af(location, "C:\\" + ((global::UPNPLib.IUPnPDevice)server.a).FriendlyName + "==-==") == 1)
 								{
 									serverName = ((global::UPNPLib.IUPnPDevice)server.a).FriendlyName;
 									// Container ids follow "==-==". When the location has no id,
@@ -1043,7 +1043,7 @@ public partial class MainForm : Form
 									}
 								}
 							}
-							else if (StringUtil.af(StringUtil.aj(";" + CategoryState.b + ";"), StringUtil.aj(Path.GetExtension(entry.FullName)) + ";") > 0)
+							else if (Path.GetExtension(entry.FullName) != "" && StringUtil.af(StringUtil.aj(";" + CategoryState.b + ";"), StringUtil.aj(Path.GetExtension(entry.FullName)) + ";") > 0)
 							{
 								filePath = entry.FullName;
 								fileTitle = Path.GetFileNameWithoutExtension(entry.FullName);
