@@ -1162,7 +1162,7 @@ public class DownloadClient
 
 	/// <summary>
 	/// Looks the game up and saves the found media to targetPath (the four-field "name|||path|||media|||system"
-	/// entries of MainForm.2.3.cs's download queues).
+	/// entries of MainForm.DownloadQueue.cs's download queues).
 	/// </summary>
 	public void Download(string gameName, string media, string system, string targetPath)
 	{

@@ -47,7 +47,7 @@ public partial class MainForm
     /// details from (EmulatorRegistry.x: BuildDaphneMenu's description, category, rating, players of the rom).</summary>
     private void bv(int emulator) => EmulatorRegistry.x = EmulatorRegistry.bf[emulator].j;
 
-    /// <summary>Daphne's line in DATA\runitgame.bat (RunGame, MainForm.7.2.cs): as the emulators' launch does, the
+    /// <summary>Daphne's line in DATA\runitgame.bat (RunGame, MainForm.RunGameBatch.cs): as the emulators' launch does, the
     /// command line handed to the plug-ins' Event_CommandLine, which may give another.</summary>
     private object rt(string commandLine, object romName, bool alternateEmulator) => Launcher.a(commandLine, alternateEmulator);
 

@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
 
-// MainForm methods that RunLoop's drawing reaches each pass (MainForm.5.cs) and the caption row of UpdateLayout
-// (MainForm.14.cs), written from their callers; the text goes through the painters of MainForm.25.cs.
+// MainForm methods that RunLoop's drawing reaches each pass (MainForm.RunLoop.cs) and the caption row of UpdateLayout
+// (MainForm.HighlightLayout.cs), written from their callers; the text goes through the painters of MainForm.BitmapText.cs.
 public partial class MainForm
 {
     /// <summary>
@@ -67,7 +67,7 @@ public partial class MainForm
     /// or a band at the bottom of the screen as high as the title glyphs), drawn each pass of the menu levels. An empty
     /// text draws the scroller text of the theme (AppState.ScrollingText: the emulator's MEDIA\&lt;emulator&gt;_scroller.txt,
     /// which sk loads and sk("") clears); with none, nothing is drawn. As the marquee of the earlier text drawing
-    /// (MainForm.24.cs DrawScrollingText) it holds still for 100 passes, then scrolls, the text followed by nine spaces
+    /// (MainForm.LegacyTextDraw.cs DrawScrollingText) it holds still for 100 passes, then scrolls, the text followed by nine spaces
     /// and by itself, until one copy has passed, and starts again; text the glyphs can't show is drawn still, cut to
     /// 80 characters.
     /// </summary>
@@ -160,8 +160,8 @@ public partial class MainForm
     /// <summary>
     /// The caption of slot index (from 1) of the caption row and of the extra pages of the page list: on the add-in
     /// pages (views 4000 to 4002) the add-in's stations (AddinRegistry.h.d, slot index is d[index - 1]; the caption
-    /// picked, AppState.oz, opens d[oz - 1] through view 4002, MainForm.20.cs). On the views ProcessNavigation opens
-    /// others from by oz (MainForm.5.2.cs), the text table's captions in the order of the views they open, as far as
+    /// picked, AppState.oz, opens d[oz - 1] through view 4002, MainForm.LoadScreen.cs). On the views ProcessNavigation opens
+    /// others from by oz (MainForm.ProcessNavigation.cs), the text table's captions in the order of the views they open, as far as
     /// the table names them (a system's list: 220, 221, 223, 227, 225, then gn and bo, matched by their text).
     /// "" past the last one and on every other view, where the row and the page list take their fixed captions.
     /// </summary>

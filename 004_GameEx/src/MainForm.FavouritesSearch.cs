@@ -398,7 +398,7 @@ public partial class MainForm
         return default(GameList.GameEntry);
     }
 
-    // The Last Played page's list (LoadGameList, MainForm.23.cs, view 801) under its readable names: the loading state
+    // The Last Played page's list (LoadGameList, MainForm.PdfPages.cs, view 801) under its readable names: the loading state
     // (ll/lo), the selection from the top, and where an emulator's game is looked for when its emulator checks its files
     // ([Emulator_N] CheckFileExists): its ROM folder, a folder of the game's name in it, then anywhere below it.
     private void ShowLoading(bool show) => ll();
@@ -440,6 +440,6 @@ public partial class MainForm
     private bool IsAlternateSourceAvailable() => false;
 
     /// <summary>The rating page (view 29, opened from a game page's "||Rate||" row): A's qa is SelectSystemAndRate
-    /// (MainForm.14.2.cs): the game's system, its page, and a rating from 1 to 10 posted to the online service.</summary>
+    /// (MainForm.ProcessSelectedItem.cs): the game's system, its page, and a rating from 1 to 10 posted to the online service.</summary>
     private void qa(string system, string gameName, int rating) => SelectSystemAndRate(system, gameName, rating);
 }

@@ -1,6 +1,6 @@
 using System.Net;
 
-// News and video feeds (views 500, 501, 503, 504): build A's names of the feed readers MainForm.18.2.cs and
+// News and video feeds (views 500, 501, 503, 504): build A's names of the feed readers MainForm.GridNavigationKeys.cs and
 // MainForm.SetMusicPlayList.cs hold, and the web fetch and search text they call.
 public partial class MainForm
 {

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 
-// The game list of one emulator (issue 21): what Constants (MainForm.7.cs) calls while it scans the ROM folder, writes
+// The game list of one emulator (issue 21): what Constants (MainForm.EmulatorGameList.cs) calls while it scans the ROM folder, writes
 // the list cache DATA\EMU_n.map (a line a game: the file, then its title in quotes) and reads it back.
 public partial class MainForm
 {
@@ -50,7 +50,7 @@ public partial class MainForm
 
     /// <summary>
     /// The list in the order of its ROM names (d, as RomKey gives them), before the list cache is written and before
-    /// each pass of LoadEmulatorData (MainForm.12.cs) that finds a database row's games by name (jd, iv, iw).
+    /// each pass of LoadEmulatorData (MainForm.LoadEmulatorData.cs) that finds a database row's games by name (jd, iv, iw).
     /// </summary>
     private void hw()
     {
@@ -241,12 +241,12 @@ public partial class MainForm
 
     /// <summary>
     /// A view loaded on BACK (BackgroundImages.bc; pw when it is opened anew): the selection and top row it was left
-    /// with, from its entry of the back history (build B's twin beside RestoreListSelection, MainForm.13.2.cs).
+    /// with, from its entry of the back history (build B's twin beside RestoreListSelection, MainForm.SelectCommands.cs).
     /// </summary>
     private void px() => SyncSelectionFromTrack();
 
     /// <summary>
-    /// The media display's loader thread (MainForm.3.cs starts it when the entry's art, BackgroundImages.cu, is not
+    /// The media display's loader thread (MainForm.UpdateMediaDisplay.cs starts it when the entry's art, BackgroundImages.cu, is not
     /// the one shown, AppState.dn): the picture is loaded into the art page of the set the list draws (AppState.qc 1:
     /// ej, else eg; DisplayConfig's locks guard them against the drawing), the old one released, its size fitted to the
     /// art box (the theme's art rectangle, else the display's base art size) as AppState.mh/mi, the size the media

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 // MainForm methods of the launches (an emulator's game, an external application), the return from them and the
-// power entries, written from their callers: build A's LaunchGame(bool) (MainForm.16.cs) and build B's
+// power entries, written from their callers: build A's LaunchGame(bool) (MainForm.LaunchGame.cs) and build B's
 // LaunchGame(bool, int) (MainForm.Designer.cs) call the same helpers, B's letters being A's plus one (B's vl is A's vk,
 // B's pe is A's pd, B's mt is A's ms, B's tc is A's tb).
 public partial class MainForm

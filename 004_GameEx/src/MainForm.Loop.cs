@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-// MainForm methods that each RunLoop pass (MainForm.5.cs) reaches, written from their callers (the start path's loop).
+// MainForm methods that each RunLoop pass (MainForm.RunLoop.cs) reaches, written from their callers (the start path's loop).
 public partial class MainForm
 {
     // The short message ld shows over the frame (favourite added or removed, playing, paused, muted) and when it was set.
@@ -29,7 +29,7 @@ public partial class MainForm
 
     /// <summary>
     /// The caption row (UpdateLayout): RunLoop draws it each pass of the menu levels 5, 10, 15 and 16, and
-    /// UpdateMediaDisplay (MainForm.3.cs) runs it measuring only. Launch-list mode advances only its highlight frame
+    /// UpdateMediaDisplay (MainForm.UpdateMediaDisplay.cs) runs it measuring only. Launch-list mode advances only its highlight frame
     /// counter AppState.ok, which UpdateLayout otherwise advances itself.
     /// </summary>
     private void kc(bool measureOnly)
@@ -64,7 +64,7 @@ public partial class MainForm
     }
 
     /// <summary>
-    /// The controls drawn with the list (the eBook viewer's DrawControls, MainForm.23.cs, drawn after the list overlay),
+    /// The controls drawn with the list (the eBook viewer's DrawControls, MainForm.PdfPages.cs, drawn after the list overlay),
     /// each pass of a list view when not in arcade mode or DisplayTitle is on; what they are is not known from the callers.
     /// </summary>
     private void kj(bool arg0, bool arg1, bool arg2, int arg3, int arg4)
@@ -114,7 +114,7 @@ public partial class MainForm
     /// <summary>
     /// A short message over the frame: a text (favourite added or removed, game removed, play, pause, mute, unmute)
     /// is shown from now; ld("") each pass of RunLoop draws the one shown, centred at the bottom of the screen, for
-    /// 2 seconds. The eBook viewer's ShowMessage (MainForm.23.cs) is the same: ShowMessage("") each frame, and the
+    /// 2 seconds. The eBook viewer's ShowMessage (MainForm.PdfPages.cs) is the same: ShowMessage("") each frame, and the
     /// audio on and off texts.
     /// </summary>
     private void ld(string message)
@@ -139,7 +139,7 @@ public partial class MainForm
     }
 
     /// <summary>
-    /// Ends the frame (the eBook viewer's EndFrame, MainForm.23.cs, at the same place: after ShowMessage, before Present):
+    /// Ends the frame (the eBook viewer's EndFrame, MainForm.PdfPages.cs, at the same place: after ShowMessage, before Present):
     /// the scene ka began is ended; kv then shows it unless the pass skips showing it.
     /// </summary>
     private void lx(bool arg0)

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 
-// The MAME launch's bezels, help and window handling (issue 23), called by RunGame (MainForm.17.cs). MAME's and AAE's
+// The MAME launch's bezels, help and window handling (issue 23), called by RunGame (MainForm.RunMameGame.cs). MAME's and AAE's
 // windows are found and hooked through Windows' window calls: off Windows no such window is found, and these methods
 // answer as the code does when it isn't.
 public partial class MainForm
@@ -134,7 +134,7 @@ public partial class MainForm
     }
 
     /// <summary>A MAME game that mameemumap.ini hands to Daphne (1000): RunGame copied the Daphne entry into the game's row
-    /// (Name, Description, Notes its options, FileName its number); Daphne's RunGame (MainForm.7.2.cs) reads them as d, e, i, p.</summary>
+    /// (Name, Description, Notes its options, FileName its number); Daphne's RunGame (MainForm.RunGameBatch.cs) reads them as d, e, i, p.</summary>
     private void LaunchDaphneGame()
     {
         GameList.GameEntry game = GameList.Games[AppState.oq];

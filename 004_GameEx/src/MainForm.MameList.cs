@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-// The MAME list (issue 23): MAME's machines read from its -listxml (BuildGameList, MainForm.4.cs) into GameList.k,
+// The MAME list (issue 23): MAME's machines read from its -listxml (BuildGameList, MainForm.MameListXml.cs) into GameList.k,
 // kept in DATA\gamelist.txt until the list is updated, with catver.ini's categories and nplayers.ini's players; the
 // MAME views show them filtered (AppState.pc, the MAME page's entries) in GameList.i.
 public partial class MainForm
@@ -80,7 +80,7 @@ public partial class MainForm
     /// without clones, favourites, CHD, Neo Geo, CPS, horizontal, vertical, not played, Atari's, lightgun, trackball,
     /// spinner, adult, multiplayer, 4 players, Zinc, Model 2 and 3), of a category (search, view 2), of a players count
     /// (subFilter, view 4) or of a manufacturer (filter, view 6); sorted by title. GameList.Games (the MAME launch's
-    /// name of the list, RunGame in MainForm.17.cs) is this list.
+    /// name of the list, RunGame in MainForm.RunMameGame.cs) is this list.
     /// </summary>
     private void ShowMameGames(string filter, string subFilter, string search)
     {

@@ -1,6 +1,6 @@
 using System;
 
-// MCE export (view 2000, -|-MCEEXPORT-|-): what RebuildAppList (MainForm.9.2.cs) reads.
+// MCE export (view 2000, -|-MCEEXPORT-|-): what RebuildAppList (MainForm.RebuildAppList.cs) reads.
 public partial class MainForm
 {
     /// <summary>

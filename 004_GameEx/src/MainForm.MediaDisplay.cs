@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Linq;
 
 // Issue 26: the media display (UpdateMediaDisplay's showcase and page, the loading box's caption) and the media list's
-// steps build B names (MainForm.11.2.cs, MainForm.18.cs), written from their callers and their build A twins.
+// steps build B names (MainForm.MediaBrowserList.cs, MainForm.MediaBrowserListRepeat.cs), written from their callers and their build A twins.
 public partial class MainForm
 {
     /// <summary>The media-server search without the loading animation (build A's po(false) is the one with it).</summary>

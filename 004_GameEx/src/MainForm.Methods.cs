@@ -117,15 +117,15 @@ public partial class MainForm
     private System.Drawing.Imaging.ImageCodecInfo gx(string mimeType) =>
         System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders().FirstOrDefault(codec => codec.MimeType == mimeType);
 
-    // MainForm.8.cs loads the lists in the order case 2000 of MainForm.20.cs does: hi, then hh.
+    // MainForm.ValidateEmulators.cs loads the lists in the order case 2000 of MainForm.LoadScreen.cs does: hi, then hh.
     private void LoadGameList(string arg0, string arg1, string arg2, bool arg3, bool arg4) => hi(arg0, arg1, arg2, arg3, arg4);
     private void LoadMameList(string arg0, string arg1, string arg2, bool arg3, bool arg4) => hh(arg0, arg1, arg2, arg3, arg4);
-    // The artwork scan (MainForm.6.cs) reads an emulator's list under its readable name: ho, which returns the rows
+    // The artwork scan (MainForm.ArtworkScan.cs) reads an emulator's list under its readable name: ho, which returns the rows
     // (from 1; [row, 0] the name, [row, 1] the alternate name).
     private string[,] LoadGameList(string arg0, int arg1, string arg2, string arg3, string arg4, string arg5, int arg6, bool arg7, bool arg8, bool arg9, ref bool arg10, bool arg11, bool arg12, bool arg13, bool arg14, bool arg15) =>
         ho(arg0, arg1, arg2, arg3, arg4, arg5, arg6, arg7, arg8, arg9, ref arg10, arg11, arg12, arg13, arg14, arg15);
 
-    /// <summary>Saves the download service's file url as target; false when it fails (the artwork scan, MainForm.6.cs).</summary>
+    /// <summary>Saves the download service's file url as target; false when it fails (the artwork scan, MainForm.ArtworkScan.cs).</summary>
     private bool DownloadMedia(string platform, string mediaType, string url, string target)
     {
         try

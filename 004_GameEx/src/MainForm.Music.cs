@@ -119,7 +119,7 @@ public partial class MainForm
         AppState.iq.g = entry.c;
     }
 
-    /// <summary>B's names of ll and lo around the jukebox menu's list load and CD rip (as 15.2.cs brackets them):
+    /// <summary>B's names of ll and lo around the jukebox menu's list load and CD rip (as MainForm.HandleSelection.cs brackets them):
     /// the loading state on, then off.</summary>
     private void CreateInnerPlayList() => ll();
 

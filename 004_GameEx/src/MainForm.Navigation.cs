@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-/// <summary>The caption row's names in build B (ProcessNavigation, MainForm.5.2.cs): B's letters are A's plus one.</summary>
+/// <summary>The caption row's names in build B (ProcessNavigation, MainForm.ProcessNavigation.cs): B's letters are A's plus one.</summary>
 public partial class MainForm : Form
 {
     /// <summary>B's qj: the caption of slot index of the caption row (the add-in pages' stations, "" elsewhere).</summary>

@@ -6,7 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
-// The phone / web remote ([GameExTender] Enabled): the listener thread gm and what HandleRequest (MainForm.10.cs) calls.
+// The phone / web remote ([GameExTender] Enabled): the listener thread gm and what HandleRequest (MainForm.WebRequest.cs) calls.
 public partial class MainForm
 {
     /// <summary>

@@ -1,7 +1,7 @@
 using System;
 
 // Methods MainForm.Pending.cs labelled "the main loop (RunLoop)", "the main loop (thread)" and "the start (c)" (issue 29),
-// written from their callers in RunLoop (MainForm.5.cs) and c() (MainForm.cs).
+// written from their callers in RunLoop (MainForm.RunLoop.cs) and c() (MainForm.cs).
 public partial class MainForm
 {
     /// <summary>

@@ -1,22 +1,22 @@
 // MainForm methods of the selection and the list loads on the start menu (HandleSelection, HandleNavigationKeys,
 // RunLoop), written from their callers. The handlers are named by their place in the obfuscator's sequence: A's
-// pw/px are RestoreListSelection/SyncSelectionFromTrack (MainForm.20.cs: "if (!BackgroundImages.bc) pw(); else
-// px();"), A's qa(string, string, int) is SelectSystemAndRate (MainForm.20.cs:977), A's qe the key poll and A's qf
+// pw/px are RestoreListSelection/SyncSelectionFromTrack (MainForm.LoadScreen.cs: "if (!BackgroundImages.bc) pw(); else
+// px();"), A's qa(string, string, int) is SelectSystemAndRate (MainForm.LoadScreen.cs:977), A's qe the key poll and A's qf
 // HandleSelection; build B's names are A's plus one (B's qr is CommitSelectionState).
 public partial class MainForm
 {
     /// <summary>
-    /// HandleSelection's first handler (B's pz, A's py): ProcessPendingCommand (MainForm.13.2.cs), which comes after
+    /// HandleSelection's first handler (B's pz, A's py): ProcessPendingCommand (MainForm.SelectCommands.cs), which comes after
     /// RestoreListSelection (B's px) and SyncSelectionFromTrack (B's py) in the same file.
     /// </summary>
     private bool pz() => ProcessPendingCommand();
 
-    /// <summary>HandleSelection's second handler (B's qa, A's pz): ProcessSecondaryCommand (MainForm.13.2.cs).</summary>
+    /// <summary>HandleSelection's second handler (B's qa, A's pz): ProcessSecondaryCommand (MainForm.SelectCommands.cs).</summary>
     private bool qa() => ProcessSecondaryCommand();
 
     /// <summary>
     /// HandleSelection's last handler (B's qd, A's qc): the selection by view of build A, HandleSelectedItem
-    /// (MainForm.21.cs), which follows ProcessSelectedItem (B's qc) in the sequence and takes the views the other
+    /// (MainForm.HandleSelectedItem.cs), which follows ProcessSelectedItem (B's qc) in the sequence and takes the views the other
     /// three leave (121, 2012, 2013, 2020, 1001 to 1004 and the MAME lists' non-MAME rows).
     /// </summary>
     private bool qd() => HandleSelectedItem();
@@ -28,7 +28,7 @@ public partial class MainForm
     /// Drops the command word waiting for the main loop (InputState2.bf, B's ChatState.bf) and the held key's word: RunLoop
     /// while the loading screen shows, the confirmation dialog for each key it has used, LaunchGame before it waits
     /// for the game. True when a command was waiting. Build B's callers that test the result (MainForm.Designer.cs,
-    /// MainForm.7.2.cs: "if (AppState.bu > 0 &amp;&amp; nx()) lastActivity = now") mean A's nw (B's letters are A's plus
+    /// MainForm.RunGameBatch.cs: "if (AppState.bu > 0 &amp;&amp; nx()) lastActivity = now") mean A's nw (B's letters are A's plus
     /// one; B's ny is this method): for them a command pending counts as activity.
     /// </summary>
     private bool nx()
@@ -75,7 +75,7 @@ public partial class MainForm
 
     /// <summary>
     /// Loads the MAME games into GameList.k (LoadGameList, 5 arguments): c() before it creates videos, the rating
-    /// service before it walks GameList.k (MainForm.14.2.cs), view 2000 before the lists are rebuilt. With no MAME the
+    /// service before it walks GameList.k (MainForm.ProcessSelectedItem.cs), view 2000 before the lists are rebuilt. With no MAME the
     /// list is empty: rows 1 to 15 blank (slot 0 unused), which every caller reads as no MAME games (GameList.k[1].e
     /// empty); BuildMenu's multi-player tests read rows 1 to 15 whenever k has more than one row.
     /// </summary>
@@ -93,7 +93,7 @@ public partial class MainForm
     /// <summary>
     /// Puts the MAME games into the shown list GameList.i (LoadMameList): the MAME views (LoadScreen case 0), the
     /// first-match launch, the video creation. With no MAME games the list takes the program's "no games" row, as
-    /// an emulator's list does (Constants, MainForm.7.cs): the NoGamesFound text in row 1, no rom. The count (oo) is left
+    /// an emulator's list does (Constants, MainForm.EmulatorGameList.cs): the NoGamesFound text in row 1, no rom. The count (oo) is left
     /// to the view: ValidateEmulators calls this behind the start page and puts GameList.i back after, not the count.
     /// </summary>
     private void hh(string filter, string subFilter, string search, bool rebuild, bool keepSelection)

@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 
 // Methods MainForm.Pending.cs labelled "act on selection" (issue 29), written from their callers in HandleSelection
-// (MainForm.15.2.cs), HandleSelectedItem (MainForm.21.cs), LoadScreen (MainForm.20.cs) and RunLoop.
+// (MainForm.HandleSelection.cs), HandleSelectedItem (MainForm.HandleSelectedItem.cs), LoadScreen (MainForm.LoadScreen.cs) and RunLoop.
 public partial class MainForm
 {
     /// <summary>B's name of vo (the rating's system chosen, SelectSystemAndRate): the emulator's background.</summary>

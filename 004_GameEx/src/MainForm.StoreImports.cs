@@ -8,8 +8,8 @@ public partial class MainForm
 // Written for issue 28 (the store imports and the upload), labelled "load and validate emulators" and "the game list of one emulator".
 public partial class MainForm
 {
-    // ValidateEmulators' readable names stand for the one-list loader's um/ul/uh/uj/uk (MainForm.7.cs, same slots, same
-    // order); the launch (MainForm.16.cs) runs 1002 as Steam, 1003 as the shortcuts, 1004 as Uplay, 1006 as Epic.
+    // ValidateEmulators' readable names stand for the one-list loader's um/ul/uh/uj/uk (MainForm.EmulatorGameList.cs, same slots, same
+    // order); the launch (MainForm.LaunchGame.cs) runs 1002 as Steam, 1003 as the shortcuts, 1004 as Uplay, 1006 as Epic.
     /// <summary>Slot 1002, Steam in the launch: set up as the launch sets it (ResetSteamEmulator: caption, art folders,
     /// client's folder), then LoadSteamLibrary.</summary>
     private void LoadPcGames(int emulatorIndex)

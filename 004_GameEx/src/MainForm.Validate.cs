@@ -3,7 +3,7 @@ using System.Collections;
 using System.Threading;
 using System.Windows.Forms;
 
-// The emulator validation's own steps (ValidateEmulators, MainForm.8.cs) and the download service thread it starts.
+// The emulator validation's own steps (ValidateEmulators, MainForm.ValidateEmulators.cs) and the download service thread it starts.
 public partial class MainForm : Form
 {
     /// <summary>

@@ -2,11 +2,11 @@ using System;
 using System.Collections;
 using System.Drawing;
 
-// WrapTextIntoLines, moved from MainForm.24.cs (the DirectDraw-era version of the text drawing, out of the build):
+// WrapTextIntoLines, moved from MainForm.LegacyTextDraw.cs (the DirectDraw-era version of the text drawing, out of the build):
 // 8.2's description lines and 18.2's news feed wrap their text with it.
 public partial class MainForm
 {
-    // The system-font painter for text the theme's glyph images can't show (MainForm.25.cs measures with it too).
+    // The system-font painter for text the theme's glyph images can't show (MainForm.BitmapText.cs measures with it too).
     private static TextPainter OverlayTextPainter => FontFactory.h;
 
     /// <summary>

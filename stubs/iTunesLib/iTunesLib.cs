@@ -1,5 +1,5 @@
 // Stand-in for the music player's COM interop library (iTunesLib), which can't be had here. Only the members the
-// front-end's jukebox calls (MainForm.27.cs). The player is not installed on this machine: creating its
+// front-end's jukebox calls (MainForm.JukeboxPlaylist.cs). The player is not installed on this machine: creating its
 // application object fails with "class not registered", as the COM library does where the player is missing.
 using System.Collections;
 using System.Runtime.InteropServices;

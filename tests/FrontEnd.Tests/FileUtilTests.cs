@@ -3,7 +3,7 @@ using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
-// FileUtil as MainForm and BoolParser call it: its body is ArtworkResolver (ArtworkResolver.2/.3/.4.cs,
+// FileUtil as MainForm and BoolParser call it: its body is ArtworkResolver (ArtworkResolver.NetworkShares/.PathSearch/.FileLookup.cs,
 // Form1.vb.modules.cs, Module1.vb.cs).
 public class FileUtilTests : System.IDisposable
 {

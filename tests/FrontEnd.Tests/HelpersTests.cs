@@ -92,7 +92,7 @@ public class RegistryNamesTests
 }
 
 // A launch through a Windows shortcut writes the shortcut's folder, target and arguments into its batch file
-// (MainForm.2.cs:220, MainForm.16.cs:835): ShortcutFile reads them from the .lnk itself.
+// (MainForm.CreateSnap.cs:220, MainForm.LaunchGame.cs:835): ShortcutFile reads them from the .lnk itself.
 public class ShortcutFileTests
 {
 	[Fact]

@@ -12,7 +12,7 @@ public class MediaTests
         return Encoding.ASCII.GetBytes(id).Concat(size).Concat(new byte[] { 0, 0, encoding }).Concat(text).ToArray();
     }
 
-    // The music scan (MainForm.20.2 ReadTrackTags, MainForm.27) fills title, artist and track with these formats:
+    // The music scan (MainForm.MusicLibrary.cs ReadTrackTags, MainForm.JukeboxPlaylist.cs) fills title, artist and track with these formats:
     // ID3v2 frames first, ID3v1 for what they lack, the file name when there is no title.
     [Fact]
     public void TagReaderReadsTheScansFormatsFromId3Tags()
@@ -47,7 +47,7 @@ public class MediaTests
         }
     }
 
-    // A Media Center entry's launcher shortcut (MainForm.9.2) is written so that a launch reads it back.
+    // A Media Center entry's launcher shortcut (MainForm.RebuildAppList.cs) is written so that a launch reads it back.
     [Fact]
     public void ShortcutBuilderWritesALinkShortcutFileReads()
     {

@@ -4,7 +4,7 @@ using System.Drawing.Text;
 using System.IO;
 
 /// <summary>
-/// The bitmap fonts the text painters of MainForm.25.cs draw from: every character code 32..255 (StringUtil.s, the
+/// The bitmap fonts the text painters of MainForm.BitmapText.cs draw from: every character code 32..255 (StringUtil.s, the
 /// character's code) drawn white in one font into a sheet, its rectangle on the sheet kept in the glyph table at that
 /// code. Built with the renderer (MainForm.js): the general font (ControlSettings.w) for the list and plain text
 /// (ScrollState.v on DisplayConfig.bv, ScrollState.u on bp), the title font (ControlSettings.k) for the glyph rows

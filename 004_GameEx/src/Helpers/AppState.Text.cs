@@ -5,8 +5,8 @@ using System.Text.RegularExpressions;
 /// AppState's text helpers that MainForm calls, moved here from data.cs (the other version's AppState, not
 /// built; its SwapKeyForward, SwapKeyBackward, CleanTitle and KeepAlphanumeric): a/b code the hi-score text
 /// into one DATA\MAMEHiScores.ini value and back (MainForm.vb.cs), c cleans a title for the rating keys
-/// and the "&amp;name=" posts (MainForm.7.cs, MainForm.14.2.cs), b(name, "") reduces emulator 1004's game
-/// names to letters and digits before they are matched (MainForm.12.cs).
+/// and the "&amp;name=" posts (MainForm.EmulatorGameList.cs, MainForm.ProcessSelectedItem.cs), b(name, "") reduces emulator 1004's game
+/// names to letters and digits before they are matched (MainForm.LoadEmulatorData.cs).
 /// </summary>
 internal sealed partial class AppState
 {

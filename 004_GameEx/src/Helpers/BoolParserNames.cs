@@ -12,7 +12,7 @@ internal partial class BoolParser
 	/// <summary>Windows 7 or later: launch batch files switch to code page 65001 (set at start).</summary>
 	public static bool caj;
 	public static bool q;
-	/// <summary>B name (MainForm.28.cs:16, the overlay fade waits while it is set); its A twin is not found and nothing sets it.</summary>
+	/// <summary>B name (MainForm.UpdateOverlay.cs:16, the overlay fade waits while it is set); its A twin is not found and nothing sets it.</summary>
 	public static bool o;
 	public static bool OverlayActive { get => caf; set => caf = value; }
 	public static bool AbortCheckEnabled;
@@ -33,9 +33,9 @@ internal partial class BoolParser
 	public static bool IsUnixHost() => h();
 	public static bool HiScoresDisabled() => h();
 	public static bool j() => IsRemoteSession();
-	/// <summary>MainForm.cs skips the DirectInput pads and MainForm.23.2.cs the wide-text scan when it holds.</summary>
+	/// <summary>MainForm.cs skips the DirectInput pads and MainForm.DownloadMedia.cs the wide-text scan when it holds.</summary>
 	public static bool b() => IsDisabled();
-	/// <summary>MainForm.9.2.cs's Media Center link path (both branches build the same one).</summary>
+	/// <summary>MainForm.RebuildAppList.cs's Media Center link path (both branches build the same one).</summary>
 	public static bool d() => IsUnsupported();
 	public static void dha() => ConfigureItemTable();
 	public static int ToInt(bool value) => BoolToInt(value);
@@ -67,6 +67,6 @@ internal sealed class ConfigParser : BoolParser
 	public static bool ToBool(string value) => ParseBooleanText(value);
 	public static bool SecondSystemDirStatic(string value) => ParseBooleanText(value);
 	public static string Replace(string text, string search, string replacement) => ReplaceAllOccurrences(text, search, replacement);
-	/// <summary>Banner.Uplay.cs's name of c: the Uplay key, as MainForm.22.2.cs makes it from the same title.</summary>
+	/// <summary>Banner.Uplay.cs's name of c: the Uplay key, as MainForm.StoreLibrary.cs makes it from the same title.</summary>
 	public static string CleanTitle(string text) => StripPathSymbols(text);
 }

@@ -4,7 +4,7 @@ using System.Net;
 using System.Xml;
 
 /// <summary>
-/// Build B's feed reader (ed, MainForm.18.2.cs: the news page and the video feeds): reads an RSS feed into a DataSet
+/// Build B's feed reader (ed, MainForm.GridNavigationKeys.cs: the news page and the video feeds): reads an RSS feed into a DataSet
 /// with the tables channel, items and image and lower-case column names, as the pages read them. a() hands back the
 /// feed's XML, which AppState.hc keeps so that a later a(hc[i], true) reads the feed again without fetching it.
 /// </summary>

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 
 /// <summary>
-/// ArtworkResolver (the file and path helpers: ArtworkResolver.2/.3/.4.cs, Form1.vb.modules.cs, Module1.vb.cs)
+/// ArtworkResolver (the file and path helpers: ArtworkResolver.NetworkShares/.PathSearch/.FileLookup.cs, Form1.vb.modules.cs, Module1.vb.cs)
 /// under the name and letters MainForm and BoolParser call it by. The letters follow the body's order
 /// (n, o the share lists ... ab the temp folder, ac, ad ... al-ay the artwork lookups, az-bf Form1's).
 /// </summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Taps a key (press, then release) by its key code through KeySender: MainForm.16.cs's RestoreEmulatorDisplay
+/// Taps a key (press, then release) by its key code through KeySender: MainForm.LaunchGame.cs's RestoreEmulatorDisplay
 /// taps the emulator's three keys d, e, f (i.g, i.h, i.i say which) again after the game, and build B's
 /// MainForm.vb.cs (SendKeyStates, as DataBank.dji) taps each key ChatState.ak flags. A tap, because the pressed
 /// state the callers undo (a lock key toggled, or a key left held) ends released either way. Off Windows
@@ -7,7 +7,7 @@
 /// </summary>
 internal class da
 {
-	/// <summary>The one tapper MainForm.16.cs calls.</summary>
+	/// <summary>The one tapper MainForm.LaunchGame.cs calls.</summary>
 	public static readonly da b = new da();
 
 	public void djf(short key)

@@ -40,7 +40,7 @@ internal sealed class SystemInfo
 
 /// <summary>
 /// d(): the number of screens. With one screen the emulator or snap recorder has covered the front-end's own, so
-/// MainForm.2.cs, 7.2.cs and 16.cs mark the background as not drawn (AppState.jm) when d() is 1.
+/// MainForm.CreateSnap.cs, MainForm.RunGameBatch.cs and MainForm.LaunchGame.cs mark the background as not drawn (AppState.jm) when d() is 1.
 /// </summary>
 internal static class SystemInfo2
 {

@@ -1,7 +1,7 @@
 namespace GameEx
 {
     /// <summary>
-    /// What an add-in's list item is (MainForm.20.cs): List is the add-in's own list; the item's type is kept
+    /// What an add-in's list item is (MainForm.LoadScreen.cs): List is the add-in's own list; the item's type is kept
     /// as its number in the page's entry and cast back.
     /// </summary>
     internal enum AddInListItemType

@@ -24,7 +24,7 @@ internal sealed partial class AddinRegistry
         public string b;
     }
 
-    // The add-in calls of the add-in pages (MainForm.20.cs, views 4000-4002). No add-in is ever loaded (004 holds no
+    // The add-in calls of the add-in pages (MainForm.LoadScreen.cs, views 4000-4002). No add-in is ever loaded (004 holds no
     // add-in loader, ago stays empty), so the add-in at an index is never there and each call answers "nothing":
     // not opened, no items, no stream, no files.
 

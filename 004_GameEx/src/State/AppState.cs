@@ -248,7 +248,7 @@ internal sealed partial class AppState
     public static int ny;
     public static string io;
     /// <summary>The readable name of cas, the media download folder: the default art folders of MAME (c()) and of each
-    /// emulator (MainForm.8.cs's EnsureDefaultFolder) are made under it.</summary>
+    /// emulator (MainForm.ValidateEmulators.cs's EnsureDefaultFolder) are made under it.</summary>
     public static ref string MediaPath => ref cas;
     public static bool IsClosing;
     public static string MameManualFolder;
@@ -307,7 +307,7 @@ internal sealed partial class AppState
     public static bool bt;
     public static int hi;
     public static int td;
-    /// <summary>The lines of the last text wrapped to the text area (MainForm.24.cs WrapTextIntoLines).</summary>
+    /// <summary>The lines of the last text wrapped to the text area (MainForm.LegacyTextDraw.cs WrapTextIntoLines).</summary>
     public static System.Collections.ArrayList ko = new System.Collections.ArrayList();
     /// <summary>B name of ry, the list's area, which the grid (Machine) is laid out on.</summary>
     public static object rz => (RectangleF)ry;
@@ -332,7 +332,7 @@ internal sealed partial class AppState
     public static bool Closing;
     public static bool OverlayVisible;
     public static bool tr;
-    public static int[] fu = new int[5]; // the column order 1..4 (MainForm.26.cs)
+    public static int[] fu = new int[5]; // the column order 1..4 (MainForm.ThemeLayout.cs)
     public static bool t;
     public static bool jh;
     public static bool ss;
@@ -375,7 +375,7 @@ internal sealed partial class AppState
     public static string ListMode { get => qt; set => qt = value; }
     public static double ch;
     public static bool ca;
-    /// <summary>The news feeds' XML by feed index 1-100, for reading them again without fetching (MainForm.18.2.cs).</summary>
+    /// <summary>The news feeds' XML by feed index 1-100, for reading them again without fetching (MainForm.GridNavigationKeys.cs).</summary>
     public static string[] hc = new string[101];
     public static LrItem[] lr = new LrItem[1006]; // per emulator, as EmulatorRegistry.bf
     public static bool EmulationPaused { get => mr; set => mr = value; } // readable name of mr (RunGame, issue 23)

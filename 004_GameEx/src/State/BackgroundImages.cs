@@ -136,7 +136,7 @@ internal sealed partial class BackgroundImages
         public string bsr { get => bsq; set => bsq = value; }
     }
     /// <summary>The hall of fame (DATA\HallOfFame.xml): a score for each game, by rom name; the highest-rated
-    /// view (MainForm.7.cs) loads it once and turns a score into a 1..10 rating.</summary>
+    /// view (MainForm.EmulatorGameList.cs) loads it once and turns a score into a 1..10 rating.</summary>
     public class CiInfo
     {
         public Dictionary<string, ScoreRecord> boo = new Dictionary<string, ScoreRecord>(StringComparer.OrdinalIgnoreCase);

@@ -9,8 +9,8 @@ internal sealed partial class BackupOptions
     // The readable files' names of h (the theme's custom layout is on) and bzx.y (its text area).
     public static bool CustomLayoutEnabled { get => h; set => h = value; }
     public static BakSelectedInfo BakSelected = new BakSelectedInfo();
-    public static IniFile e; // the general theme ini (MainForm.16.2.cs:182)
-    public static string g; // its path (MainForm.16.2.cs:184)
+    public static IniFile e; // the general theme ini (MainForm.RefreshListView.cs:182)
+    public static string g; // its path (MainForm.RefreshListView.cs:184)
     public class BakSelectedInfo
     {
         public object notselected;

@@ -16,7 +16,7 @@ internal partial class CategoryState
     public static bool DownloadsDisabled;
     /// <summary>
     /// Copies the playing video's current frame into a page at the page's size: the composite view's video page
-    /// AssetCache.dy (MainForm.3.cs), as the plain view copies it with VideoLibrary.a.
+    /// AssetCache.dy (MainForm.UpdateMediaDisplay.cs), as the plain view copies it with VideoLibrary.a.
     /// </summary>
     public static class n
     {

@@ -8,7 +8,7 @@ internal sealed partial class ControlSettings
     public static bool v;
     public static Rectangle e;
     public static bool p;
-    /// <summary>The painter of the carousel list's captions (MainForm.13.cs).</summary>
+    /// <summary>The painter of the carousel list's captions (MainForm.ListOverlay.cs).</summary>
     public static TextPainter i = FontFactory.h;
     public static string w;
     public static string k;

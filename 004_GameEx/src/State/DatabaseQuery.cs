@@ -16,14 +16,14 @@ internal partial class DatabaseQuery : Database
     public static string dhw(int emuNumber, string romFile) => GetLastPlayedText(emuNumber, romFile);
     public static void a(int emuNumber, string romFile, bool favorite) => SetFavorite(emuNumber, romFile, favorite);
     public static void a(int emuNumber, string romFile, bool incrementPlays, bool updateLastPlayed) => RecordPlay(emuNumber, romFile, incrementPlays, updateLastPlayed);
-    /// <summary>MainForm.17's names at a MAME launch: the times played before this one (dhu), then the play
-    /// recorded (a(emu, rom, true, true)), as MainForm.16's launch does.</summary>
+    /// <summary>MainForm.RunMameGame.cs's names at a MAME launch: the times played before this one (dhu), then the play
+    /// recorded (a(emu, rom, true, true)), as MainForm.LaunchGame.cs's launch does.</summary>
     public static int RecordPlay(int emuNumber, string romFile) => GetTimesPlayed(emuNumber, romFile);
     public static void LoadGameDetails(int emuNumber, string romFile, bool incrementPlays, bool updateLastPlayed) => RecordPlay(emuNumber, romFile, incrementPlays, updateLastPlayed);
     /// <summary>The most recently played game (the "Last" menu entry reads its row 0).</summary>
     public static DataTable d() => GetRecentlyPlayedAcrossEmus();
 
-    /// <summary>A query on an emulator's own .db3 (MainForm.12's connection string, in this system's separators).</summary>
+    /// <summary>A query on an emulator's own .db3 (MainForm.LoadEmulatorData.cs's connection string, in this system's separators).</summary>
     public static DataTable a(string connectionString, string sql) => QuerySqlite(ConnectionStrings.ForMono(connectionString), sql);
 
     public static DataTable a(ref SQLiteConnection connection, string sql)

@@ -4,7 +4,7 @@ using inireader;
 /// The emulator slots from CONFIG\GameEx.ini's [Emulator_N] sections (N from 1 to 799, and the fixed sources'
 /// 1000-1006 that the file has; slot 0 is MAME). The keys are the ones the code names for these sections: TitleText
 /// (the emulator's name, as the theme editor and the favourites reader also take it), Enabled, the
-/// artwork paths (MainForm.7.cs's list of keys that leave the list cache valid), RomPath and Database
+/// artwork paths (MainForm.EmulatorGameList.cs's list of keys that leave the list cache valid), RomPath and Database
 /// (the setup wizard's profile keys), StartPageName and StartPageLogo (the start page's caption, TitleText when
 /// empty, and logo), RomFilter, RemoveBrackets (the titles' bracketed tags cut, as the LCD plug-in reads it), Command (the command line, as the setup wizard writes it and the start reads it),
 /// WorkingPath, MapFile, ExcludedFiles and ExcludedFilesWithNames (LoadSteamLibrary); GamesIn7Zips (da: the games are

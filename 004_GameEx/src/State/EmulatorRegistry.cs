@@ -24,7 +24,7 @@ internal sealed partial class EmulatorRegistry
     public static string ab;
     public static bool ai;
     public static string ae;
-    /// <summary>The list cache of the emulator being listed (MainForm.7 makes it, MainForm.11 reads it): one entry a game.</summary>
+    /// <summary>The list cache of the emulator being listed (MainForm.EmulatorGameList.cs makes it, MainForm.LaserdiscMenu.cs reads it): one entry a game.</summary>
     public static CachedEntry[] x;
     public static string ad;
     public static int bi;
@@ -131,7 +131,7 @@ internal sealed partial class EmulatorRegistry
     }
     /// <summary>
     /// One emulator slot. A field that build A names by a letter and the readable files by a name is the readable
-    /// field, its letter a property over it (as MainForm.16.cs's ResetSteamEmulator fills a slot: af Enabled,
+    /// field, its letter a property over it (as MainForm.LaunchGame.cs's ResetSteamEmulator fills a slot: af Enabled,
     /// ai the start page's caption, aj the title, ao RomPath, aw SnapPath, ax VideoSnapPath, cy Database; bx the
     /// map file, cg the error text).
     /// </summary>

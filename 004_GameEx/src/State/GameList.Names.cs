@@ -1,6 +1,6 @@
 /// <summary>
 /// Starting a new list. The menu builders fill GameList.i from index 1 without resizing it (BuildMenu,
-/// MainForm.11.cs), the list loaders grow it themselves with ArrayHelper.a, so a cleared list has room.
+/// MainForm.LaserdiscMenu.cs), the list loaders grow it themselves with ArrayHelper.a, so a cleared list has room.
 /// </summary>
 internal sealed partial class GameList
 {

@@ -2,8 +2,8 @@ internal sealed partial class GameList
 {
     public static GameEntry[] i = new GameEntry[ClearedLength + 1]; // the start reads i[1] before any list loads
     public static TItem[] t = new TItem[10051]; // per view number (AppState.te), up to 10050 (BoolParser.ConfigureItemTable)
-    /// <summary>The MAME games: BuildGameList (MainForm.4.cs) fills them, the MAME views point them at the list shown
-    /// (RunGame, MainForm.17.cs, reads the selected one), the artwork scan copies them; empty rows before MAME's list is read.</summary>
+    /// <summary>The MAME games: BuildGameList (MainForm.MameListXml.cs) fills them, the MAME views point them at the list shown
+    /// (RunGame, MainForm.RunMameGame.cs, reads the selected one), the artwork scan copies them; empty rows before MAME's list is read.</summary>
     public static GameEntry[] Games = new GameEntry[ClearedLength + 1];
     public static GameEntry[] Items { get => i; set => i = value; }
     /// <summary>The selected entry of the current list (GameList.q = GameList.i[AppState.oq]).</summary>
@@ -23,7 +23,7 @@ internal sealed partial class GameList
     public static int h;
     public static GameEntry u;
     public static GameEntry[] MameGames;
-    /// <summary>The queue of pending uploads, of GameList.QueueItem (MainForm.14.2.cs).</summary>
+    /// <summary>The queue of pending uploads, of GameList.QueueItem (MainForm.ProcessSelectedItem.cs).</summary>
     public static System.Collections.ArrayList e = new System.Collections.ArrayList();
     public static string[] SourceFiles;
     public static string[] s;
@@ -35,7 +35,7 @@ internal sealed partial class GameList
     public struct GameEntry
     {
         public string d;
-        /// <summary>A flag of GameList.k's rows (MainForm.5.cs and 14.2.cs clear it).</summary>
+        /// <summary>A flag of GameList.k's rows (MainForm.RunLoop.cs and MainForm.ProcessSelectedItem.cs clear it).</summary>
         public bool v;
         public string e;
         public int u;

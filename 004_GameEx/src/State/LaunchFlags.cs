@@ -19,7 +19,7 @@ internal sealed partial class LaunchFlags
     public static bool ab;
     public static bool UpdateMode;
     public static bool ArtworkScanMode;
-    /// <summary>The list's fade step per pass (w rises by it to 1, and falls by it on a selection, MainForm.21.cs); nothing
+    /// <summary>The list's fade step per pass (w rises by it to 1, and falls by it on a selection, MainForm.HandleSelectedItem.cs); nothing
     /// sets it, so it starts at the step the fixed fades use (0.06 a pass, LaunchGame).</summary>
     public static double z = 0.06;
     public static double bzn;

@@ -16,7 +16,7 @@ internal sealed partial class Launcher
     public static double[] PluginVersions = new double[0];
     /// <summary>The emulator number of the launch (0 MAME, 1000 Daphne, else EmulatorRegistry.bl).</summary>
     public static int cbs;
-    /// <summary>A flag MainForm.5.cs sets (build B names cbs cbt).</summary>
+    /// <summary>A flag MainForm.RunLoop.cs sets (build B names cbs cbt).</summary>
     public static bool cbt;
     public static int cbr;
     /// <summary>The game of the last Event_GameRun, which Event_CommandLine hands on.</summary>
@@ -220,12 +220,12 @@ internal sealed partial class Launcher
 
     public static string ResolvePath(string command, bool alternateEmulator) => a(command, alternateEmulator);
 
-    /// <summary>A "plugin" media path (MainForm.9.cs): handed to the plug-ins as a command line, whose answer is the
+    /// <summary>A "plugin" media path (MainForm.UploadMedia.cs): handed to the plug-ins as a command line, whose answer is the
     /// path to fetch.</summary>
     public static string dih(string path) => a(path, false);
 
     /// <summary>Event_MenuChange on every plug-in with the view now shown (AppState.te): at the start's first list
-    /// (MainForm.5.cs) and after each list is built (build B's d, MainForm.16.2.cs).</summary>
+    /// (MainForm.RunLoop.cs) and after each list is built (build B's d, MainForm.RefreshListView.cs).</summary>
     public static void c()
     {
         foreach (object plugin in Plugins)

@@ -38,7 +38,7 @@ internal class Playlist
 	public static string i;
 	/// <summary>The music folder last scanned (LastMusicPath).</summary>
 	public static string j;
-	/// <summary>Read by the queue step (MainForm.13.2); nothing in these files sets it.</summary>
+	/// <summary>Read by the queue step (MainForm.SelectCommands.cs); nothing in these files sets it.</summary>
 	public static bool o;
 	/// <summary>Shuffle the list after a load.</summary>
 	public static bool r;

@@ -1,6 +1,6 @@
 using System.Net.Sockets;
 
-/// <summary>One web remote request handed to MainForm.HandleRequest (MainForm.10.cs).</summary>
+/// <summary>One web remote request handed to MainForm.HandleRequest (MainForm.WebRequest.cs).</summary>
 internal sealed class RequestState
 {
     public Socket a;

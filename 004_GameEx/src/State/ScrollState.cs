@@ -3,7 +3,7 @@ internal sealed partial class ScrollState
     /// <summary>B name of LaunchFlags.w, the list's fade level (1 when shown): both builds fade it out from 0.89/0.91 by
     /// 0.06 a pass before a launch, and B's HandleNavigationKeys moves the selection only at 1.</summary>
     public static double w { get => LaunchFlags.w; set => LaunchFlags.w = value; }
-    /// <summary>B name of LaunchFlags.p, the row of captions/pages the code builds (qg, MainForm.15.cs).</summary>
+    /// <summary>B name of LaunchFlags.p, the row of captions/pages the code builds (qg, MainForm.BuildPageList.cs).</summary>
     public static LaunchFlags.PInfo p { get => LaunchFlags.p; set => LaunchFlags.p = value; }
     public static System.Drawing.Rectangle[] v = new System.Drawing.Rectangle[256]; // per character code
     public static System.Drawing.Rectangle[] u = new System.Drawing.Rectangle[256]; // per character code

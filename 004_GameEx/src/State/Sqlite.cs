@@ -3,7 +3,7 @@ using System.Data.Common;
 using System.IO;
 using System.Text.RegularExpressions;
 
-// MainForm.11.cs says `using System.Data.SQLite;` and uses none of its types: the namespace is there for it.
+// MainForm.LaserdiscMenu.cs says `using System.Data.SQLite;` and uses none of its types: the namespace is there for it.
 namespace System.Data.SQLite
 {
 }
