@@ -1,4 +1,4 @@
-// The Daphne list (issue 23): the laserdisc games of CONFIG\GameEx.ini [daphne] (Enabled_N, GameName_N, RomName_N,
+// The Daphne list: the laserdisc games of CONFIG\GameEx.ini [daphne] (Enabled_N, GameName_N, RomName_N,
 // GameOptions_N for N 1 to 100, as RunGame and the last-played list read them).
 public partial class MainForm
 {

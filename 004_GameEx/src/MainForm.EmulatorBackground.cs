@@ -1,4 +1,4 @@
-// Methods labelled for another issue that the game list of one emulator reaches (issue 21).
+// Methods labelled for another job that the game list of one emulator reaches.
 public partial class MainForm
 {
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 
-// The game list of one emulator and the emulators' load and validation (issue 21): the fixed sources' loaders that
+// The game list of one emulator and the emulators' load and validation: the fixed sources' loaders that
 // ValidateEmulators runs at start and Constants runs when a source is opened that was not loaded yet (its br clear),
 // and the helpers of the list loader.
 public partial class MainForm

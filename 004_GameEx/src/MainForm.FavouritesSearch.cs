@@ -5,7 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-// Favourites, most and last played, rating, statistics, search and removing a game (issue 24): the Favorites page (view
+// Favourites, most and last played, rating, statistics, search and removing a game: the Favorites page (view
 // 0), Most and Last Played (800, 801), the statistics pages, the search page (view 2010, its results 2011 and the cached
 // searches DATA\Search_*_Cache_*), written from their callers.
 public partial class MainForm

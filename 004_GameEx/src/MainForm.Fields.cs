@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using UPNPLib;
 using Timer = System.Windows.Forms.Timer;
 
-// MainForm's fields (issue 14): declared nowhere in the first commit; each with the type its uses need.
+// MainForm's fields: declared nowhere in the first commit; each with the type its uses need.
 public partial class MainForm
 {
     // The controls p() (InitializeComponent) creates: the render surface, the timers, the overlay player controls.

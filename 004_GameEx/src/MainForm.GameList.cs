@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 
-// The game list of one emulator (issue 21): what Constants (MainForm.EmulatorGameList.cs) calls while it scans the ROM folder, writes
+// The game list of one emulator: what Constants (MainForm.EmulatorGameList.cs) calls while it scans the ROM folder, writes
 // the list cache DATA\EMU_n.map (a line a game: the file, then its title in quotes) and reads it back.
 public partial class MainForm
 {

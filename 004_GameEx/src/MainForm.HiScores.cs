@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 
-// MAME high scores (issue 23): the games hiscore.dat knows, and a game's scores read from MAME's hi\<game>.hi through
+// MAME high scores: the games hiscore.dat knows, and a game's scores read from MAME's hi\<game>.hi through
 // Hi2Txt (LoadHighScoreText, MainForm.vb.cs) into DATA\MAMEHiScores.ini.
 public partial class MainForm
 {

@@ -1,4 +1,4 @@
-// The jukebox's method (issue 25) that no file holds, written from its caller.
+// The jukebox's method that no file holds, written from its caller.
 public partial class MainForm
 {
     /// <summary>The jukebox's scan of a media server (MainForm.JukeboxPlaylist.cs): the children of its ContentDirectory's

@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
 
-// Methods labelled for the Daphne launch, the video creation and the game list (MainForm.Pending.cs) that the launch of an external
-// application and of an emulator's game reach (issue 22), written from their callers. B's letters are A's plus one.
+// Methods of the Daphne launch, the video creation and the game list that the launch of an external
+// application and of an emulator's game reach, written from their callers. B's letters are A's plus one.
 public partial class MainForm
 {
     /// <summary>Before an application starts (false, true, false, false) and after it returns (all false), in try/catch.

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 
-// The MAME launch's bezels, help and window handling (issue 23), called by RunGame (MainForm.RunMameGame.cs). MAME's and AAE's
+// The MAME launch's bezels, help and window handling, called by RunGame (MainForm.RunMameGame.cs). MAME's and AAE's
 // windows are found and hooked through Windows' window calls: off Windows no such window is found, and these methods
 // answer as the code does when it isn't.
 public partial class MainForm

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 
-// The MAME launch (issue 23): the helpers RunGame (MainForm.RunMameGame.cs) calls on its way from the selected game to MAME's
+// The MAME launch: the helpers RunGame (MainForm.RunMameGame.cs) calls on its way from the selected game to MAME's
 // command line in DATA\runitgame.bat, the wait for MAME and the return to the list. The bezels, the help, the hand-over
 // to Daphne and MAME's and AAE's windows are in MainForm.MameGame.cs.
 public partial class MainForm

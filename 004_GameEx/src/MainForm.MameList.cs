@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-// The MAME list (issue 23): MAME's machines read from its -listxml (BuildGameList, MainForm.MameListXml.cs) into GameList.k,
+// The MAME list: MAME's machines read from its -listxml (BuildGameList, MainForm.MameListXml.cs) into GameList.k,
 // kept in DATA\gamelist.txt until the list is updated, with catver.ini's categories and nplayers.ini's players; the
 // MAME views show them filtered (AppState.pc, the MAME page's entries) in GameList.i.
 public partial class MainForm

@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
-// Issue 26: the video, picture, eBook and media-server pages (BuildMediaList, BrowsePath, LoadBrowseList and their
+// The video, picture, eBook and media-server pages (BuildMediaList, BrowsePath, LoadBrowseList and their
 // views), written from their callers and readable twins.
 public partial class MainForm
 {

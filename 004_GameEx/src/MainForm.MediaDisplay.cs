@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 
-// Issue 26: the media display (UpdateMediaDisplay's showcase and page, the loading box's caption) and the media list's
+// The media display (UpdateMediaDisplay's showcase and page, the loading box's caption) and the media list's
 // steps build B names (MainForm.MediaBrowserList.cs, MainForm.MediaBrowserListRepeat.cs), written from their callers and their build A twins.
 public partial class MainForm
 {

@@ -5,7 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
 
-// MainForm methods called and written nowhere (issue 14), written from their callers and their readable twins.
+// MainForm methods called and written nowhere, written from their callers and their readable twins.
 // A name of build B, or a readable name, calls the A-build method it stands for.
 public partial class MainForm
 {

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 
-// The jukebox's methods that no file holds (issue 25), written from their callers and the state they touch.
+// The jukebox's methods that no file holds, written from their callers and the state they touch.
 public partial class MainForm
 {
     /// <summary>The music loader thread (MainForm.c, "Loading music on thread"): the jukebox load the start makes

@@ -1,8 +1,8 @@
-// Methods the music jobs (issue 25) reach that MainForm.Pending.cs labelled for other jobs: oo ("launch a game via an
+// Methods of other jobs that the music jobs reach: oo ("launch a game via an
 // emulator") and PlayMusic ("launch a MAME game") play a station after a game as they do from the radio page, sb
 // ("launch an external app") is the radio's loader thread, its one caller, fj ("the start (c)") tells the start
 // whether [General] MusicPlayList is there, and li ("launch a Daphne game") shows the CD rip's progress.
-// Issue 21's navigation reaches qq ("act on selection", the grid's keys) and the launch list's panels kl and kg ("the
+// The navigation reaches qq ("act on selection", the grid's keys) and the launch list's panels kl and kg ("the
 // main loop").
 public partial class MainForm
 {

@@ -1,4 +1,4 @@
-// The page list and the back history's methods (issue 21) that no file holds, written from their callers.
+// The page list and the back history's methods that no file holds, written from their callers.
 public partial class MainForm
 {
     /// <summary>

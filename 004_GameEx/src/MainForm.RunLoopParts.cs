@@ -1,6 +1,6 @@
 using System;
 
-// Methods MainForm.Pending.cs labelled "the main loop (RunLoop)", "the main loop (thread)" and "the start (c)" (issue 29),
+// Methods of the main loop (RunLoop and its thread) and the start (c),
 // written from their callers in RunLoop (MainForm.RunLoop.cs) and c() (MainForm.cs).
 public partial class MainForm
 {

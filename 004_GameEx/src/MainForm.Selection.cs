@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.IO;
 
-// Methods MainForm.Pending.cs labelled "act on selection" (issue 29), written from their callers in HandleSelection
+// Methods that act on the selection, written from their callers in HandleSelection
 // (MainForm.HandleSelection.cs), HandleSelectedItem (MainForm.HandleSelectedItem.cs), LoadScreen (MainForm.LoadScreen.cs) and RunLoop.
 public partial class MainForm
 {

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
-// Snaps (issue 23): what CreateSnap (MainForm.CreateSnap.cs) and LaunchGame (MainForm.LaunchGame.cs) call. Nothing in the code starts
+// Snaps: what CreateSnap (MainForm.CreateSnap.cs) and LaunchGame (MainForm.LaunchGame.cs) call. Nothing in the code starts
 // CreateSnap or sets the video-creation mode (CategoryState.e), so only LaunchGame's disc mounting is reached.
 public partial class MainForm
 {

@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;
 
-// The start (issue 14): the first commit has no Main, constructor, InitializeComponent or timer handler.
+// The start: the first commit has no Main, constructor, InitializeComponent or timer handler.
 internal static class Program
 {
     [STAThread]

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-// MainForm methods the start (c), the start page and RunLoop's pass reach (issue 14), written from their callers.
+// MainForm methods the start (c), the start page and RunLoop's pass reach, written from their callers.
 public partial class MainForm
 {
     /// <summary>

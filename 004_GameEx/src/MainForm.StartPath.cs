@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-// MainForm methods of the start path (c, RunLoop, the start page), written from their callers (issue 14).
+// MainForm methods of the start path (c, RunLoop, the start page), written from their callers.
 public partial class MainForm
 {
     /// <summary>c() ("Getting Original Screen Size"): the desktop's size, to which the resolution falls back (AppState.md, me).</summary>

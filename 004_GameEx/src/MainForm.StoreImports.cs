@@ -1,11 +1,11 @@
-// Written for issue 28 (the theme picker's list and download), labelled for other jobs in MainForm.Pending.cs.
+// The theme picker's list and download.
 public partial class MainForm
 {
     /// <summary>Loads view at once, in this pass (the theme download, view 8788; labelled "the main loop").</summary>
     private void pt(ref int view) => LoadScreen(ref view);
 }
 
-// Written for issue 28 (the store imports and the upload), labelled "load and validate emulators" and "the game list of one emulator".
+// The store imports and the upload, labelled "load and validate emulators" and "the game list of one emulator".
 public partial class MainForm
 {
     // ValidateEmulators' readable names stand for the one-list loader's um/ul/uh/uj/uk (MainForm.EmulatorGameList.cs, same slots, same
@@ -37,7 +37,7 @@ public partial class MainForm
     }
 }
 
-// Written for issue 28 (the MCE export), labelled "the main loop"; RebuildAppList is rl's only caller.
+// The MCE export, labelled "the main loop"; RebuildAppList is rl's only caller.
 public partial class MainForm
 {
     /// <summary>RebuildAppList, after the favourites: the shown list (GameList.i, AppState.op) reloaded with the MAME games.</summary>

@@ -1,6 +1,6 @@
 using System.Drawing;
 
-// MainForm's theme images (issue 14): the background of the selection, the foreground, the reload with a new renderer.
+// MainForm's theme images: the background of the selection, the foreground, the reload with a new renderer.
 public partial class MainForm
 {
     /// <summary>

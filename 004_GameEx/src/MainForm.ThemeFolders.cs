@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 
-// Methods labelled for other jobs in MainForm.Pending.cs ("themes", "launch a Daphne game") that the configuration
-// reload reaches through the theme picker (issue 29), written from their callers.
+// Methods of other jobs (the themes, the Daphne launch) that the configuration
+// reload reaches through the theme picker, written from their callers.
 public partial class MainForm
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using System;
 
-// Methods labelled for another job that the MAME list reaches (issue 23): copies for the lead to join.
+// Methods labelled for another job that the MAME list reaches.
 public partial class MainForm
 {
     /// <summary>A value as a date (ValidateEmulators: the write time of DATA\gamelist.txt).</summary>

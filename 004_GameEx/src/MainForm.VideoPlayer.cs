@@ -1,4 +1,4 @@
-// Issue 26's copies of methods labelled for other jobs that the video pages reach (the lead joins the copies).
+// Methods of other jobs that the video pages reach.
 using System;
 using System.Windows.Forms;
 public partial class MainForm

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-// The pages LoadScreen loads (issue 29, "load a view"), the album-art thread of view 19 and the list's icons that
+// The pages LoadScreen loads ("load a view"), the album-art thread of view 19 and the list's icons that
 // DrawOverlay loads, written from their callers. Several views are opened from the caption row (ProcessNavigation's
 // AppState.oz, a click on a caption), the web remote's SetList=N or a command word; where the code shows nothing of
 // what one holds or does, its loader says so and does nothing.

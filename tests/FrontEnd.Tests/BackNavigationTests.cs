@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
-// Coming back to a page as the user does (issue 33): the start menu after the start's artwork scan, the Search page
+// Coming back to a page as the user does: the start menu after the start's artwork scan, the Search page
 // after BACK from its results. The selected row is read through the web remote's getinfo ([GameExTender]).
 public class BackNavigationTests
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
-// The emulator lists' own views (issue 34), reached as the web remote reaches them (SetList=N, control=RECORDX): two
+// The emulator lists' own views, reached as the web remote reaches them (SetList=N, control=RECORDX): two
 // systems whose games are described by their databases (DATA\emulators\<name>.db3: GameData, and the Biography of
 // Configuration), and the grid view of a list ([General] DisplayImageList).
 public class EmulatorViewsTests

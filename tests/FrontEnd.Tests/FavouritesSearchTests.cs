@@ -2,7 +2,7 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
-// Favourites, most and last played, statistics and search (issue 24), each as its user runs it: the program with two
+// Favourites, most and last played, statistics and search, each as its user runs it: the program with two
 // emulators set up, the plays laid into DATA\data.db3 as the front end writes them, keys from the start menu. The
 // list a page showed is read back from DATA\LastList.txt, which the front end writes as it leaves a page.
 public class FavouritesSearchTests

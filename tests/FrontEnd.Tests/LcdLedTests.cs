@@ -2,7 +2,7 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
-// 007 (LcdLedPlugin) in the front end (issue 19): it reads its favourites from the front end's DATA\data.db3 as it
+// 007 (LcdLedPlugin) in the front end: it reads its favourites from the front end's DATA\data.db3 as it
 // starts (its OleDb read of DATA\data.mdb had ended GameEx.exe about a second after the start).
 public class LcdLedTests
 {

@@ -4,7 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using Xunit;
 
-// The main loop's remote words, the start's intro sound and what a selection opens (issue 29), each in a program run
+// The main loop's remote words, the start's intro sound and what a selection opens, each in a program run
 // (ProgramRun) as its user has it; the list's selection is read through the web remote's getinfo.
 public class LoopTests
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading;
 using Xunit;
 
-// The media pages under Multimedia on the start menu, run as the user runs them (issue 26).
+// The media pages under Multimedia on the start menu, run as the user runs them.
 public class MediaPagesTests
 {
 	// The keys typed, a page loading after each ENTER (its pictures and players keep the screen changing, so no settle

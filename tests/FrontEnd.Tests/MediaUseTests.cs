@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// Media jobs found broken by use (issue 26), each run from the start menu as the README's user runs it; each key is
+// Media jobs found broken by use, each run from the start menu as the README's user runs it; each key is
 // waited for on the list through the web remote's getinfo (FeedsRemoteTests.Press), the player stand-in records
 // what it plays (WMPLIB_RECORD).
 public class MediaUseTests

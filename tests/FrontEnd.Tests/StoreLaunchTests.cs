@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using Xunit;
 
-// Store games launched as their user launches them (issue 33), each run in a PID namespace of its own (a store launch's
+// Store games launched as their user launches them, each run in a PID namespace of its own (a store launch's
 // close step ends by name every process that appeared during its wait); ShowLog after a fatal exit; an external
 // application's folder whatever its case.
 public class StoreLaunchTests

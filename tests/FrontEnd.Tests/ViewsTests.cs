@@ -2,7 +2,7 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
-// The pages LoadScreen loads through MainForm.Views.cs (issue 29), run as the user runs them from the start menu, the
+// The pages LoadScreen loads through MainForm.Views.cs, run as the user runs them from the start menu, the
 // media player stand-in recording what it is asked to play (WMPLIB_RECORD).
 public class ViewsTests
 {

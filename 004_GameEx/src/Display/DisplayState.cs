@@ -1,4 +1,4 @@
-/// <summary>The window's hold over the desktop (issue 14): the settings c() reads for the display.</summary>
+/// <summary>The window's hold over the desktop: the settings c() reads for the display.</summary>
 internal sealed partial class DisplayState
 {
     // c: HideShowTaskBar, the taskbar is hidden while the window has the focus; d: HIDEDESKTOP, RunLoop keeps the

@@ -1,5 +1,5 @@
 /// <summary>
-/// MainForm's artwork lookup of a list entry (MainForm.UpdateMediaDisplay.cs, in try/catch; issue 21). Its twin, the left-out port's
+/// MainForm's artwork lookup of a list entry (MainForm.UpdateMediaDisplay.cs, in try/catch). Its twin, the left-out port's
 /// ArtworkResolver.ResolveArtworkPath, works on the port's playlist items and state.
 /// </summary>
 internal sealed partial class FileUtil

@@ -161,7 +161,7 @@ internal sealed partial class AppState
     public static int qn;
     public static string qr;
     public static int hw;
-    public static int DisplayMode { get => te; set => te = value; } // readable name of te (RunGame, issue 23)
+    public static int DisplayMode { get => te; set => te = value; } // readable name of te (RunGame)
     public static int nu;
     public static string rc;
     public static int gc;
@@ -378,7 +378,7 @@ internal sealed partial class AppState
     /// <summary>The news feeds' XML by feed index 1-100, for reading them again without fetching (MainForm.GridNavigationKeys.cs).</summary>
     public static string[] hc = new string[101];
     public static LrItem[] lr = new LrItem[1006]; // per emulator, as EmulatorRegistry.bf
-    public static bool EmulationPaused { get => mr; set => mr = value; } // readable name of mr (RunGame, issue 23)
+    public static bool EmulationPaused { get => mr; set => mr = value; } // readable name of mr (RunGame)
     public static object LastGame;
     public static string GameId;
     public static string GameCaption;

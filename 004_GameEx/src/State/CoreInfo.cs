@@ -4,17 +4,17 @@ internal sealed partial class CoreInfo
     public static string o;
     public static string s;
     public static string ad;
-    public static string RomPath { get => s; set => s = value; } // readable name of s (issue 23)
+    public static string RomPath { get => s; set => s = value; } // readable name of s
     public static double x;
     public static BzkItem[] bzk;
-    public static string MamePath { get => o; set => o = value; } // readable name of o (issue 23)
+    public static string MamePath { get => o; set => o = value; } // readable name of o
     public static string[] e;
     public static string DaphnePath;
     public static bool w;
     public static string q;
     public static string r;
     public static string aa;
-    public static string MameFolder { get => o; set => o = value; } // readable name of o (issue 23)
+    public static string MameFolder { get => o; set => o = value; } // readable name of o
     public static bool k;
     public static string ab;
     public static double y;
@@ -24,7 +24,7 @@ internal sealed partial class CoreInfo
     public static bool j;
     public static string t;
     public static string u;
-    public static string MameExe { get => p; set => p = value; } // readable name of p (issue 23)
+    public static string MameExe { get => p; set => p = value; } // readable name of p
     public static MameOptionsInfo MameOptions = new MameOptionsInfo();
     public static string DaphneExecutable;
     public static bool f;
@@ -34,7 +34,7 @@ internal sealed partial class CoreInfo
     public static bool z;
     public static int n;
     public static string ae;
-    public static string MameExecutable { get => p; set => p = value; } // readable name of p (issue 23)
+    public static string MameExecutable { get => p; set => p = value; } // readable name of p
     public static string OtherMameExecutable;
     public static string OtherMamePath;
     public static string DefaultCommandLine;

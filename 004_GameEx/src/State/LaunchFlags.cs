@@ -15,7 +15,7 @@ internal sealed partial class LaunchFlags
     public static bool k;
     public static bool c;
     public static double y;
-    public static double FadeLevel { get => w; set => w = value; } // readable name of w (RunGame, issue 23)
+    public static double FadeLevel { get => w; set => w = value; } // readable name of w (RunGame)
     public static bool ab;
     public static bool UpdateMode;
     public static bool ArtworkScanMode;

@@ -1,7 +1,7 @@
 internal sealed partial class MameOptions
 {
     public static BzkInfo bzk = new BzkInfo();
-    public static string o { get => CoreInfo.o; set => CoreInfo.o = value; } // build B's name of the MAME path (issue 23)
+    public static string o { get => CoreInfo.o; set => CoreInfo.o = value; } // build B's name of the MAME path
     public static string s;
     public class BzkInfo
     {
