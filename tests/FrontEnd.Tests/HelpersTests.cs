@@ -76,7 +76,7 @@ public class RegistryNamesTests
 	[Fact]
 	public void AValueSetWithCreateIfNotExistCreatesItsMissingKey()
 	{
-		// As the 1203 list's count is stored (MainForm.7.cs), under a key that does not exist yet
+		// As the 1203 list's count is stored (MainForm.EmulatorGameList.cs), under a key that does not exist yet
 		ShowLog.CRegistry registry = new ShowLog.CRegistry();
 		string subKey = "Software\\GameExTests\\" + System.Guid.NewGuid().ToString("N");
 		try
