@@ -99,8 +99,6 @@ internal sealed class ImageDownloader : MonoBehaviour
                             byte[] bytes = request.downloadHandler.data;
                             fileStream.Write(bytes, 0, bytes.Length);
                             fileStream.Flush();
-                            fileStream.Close();
-                            fileStream.Dispose();
                         }
 
                         owner.isDownloadDone = true;
