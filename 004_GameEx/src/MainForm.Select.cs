@@ -77,7 +77,7 @@ public partial class MainForm
     /// Loads the MAME games into GameList.k (LoadGameList, 5 arguments): c() before it creates videos, the rating
     /// service before it walks GameList.k (MainForm.ProcessSelectedItem.cs), view 2000 before the lists are rebuilt. With no MAME the
     /// list is empty: rows 1 to 15 blank (slot 0 unused), which every caller reads as no MAME games (GameList.k[1].e
-    /// empty); BuildMenu's multi-player tests read rows 1 to 15 whenever k has more than one row.
+    /// empty); BuildMenu's multi-player tests read rows 1 to 15 when k has at least 16 rows.
     /// </summary>
     private void hi(string filter, string subFilter, string search, bool rebuild, bool keepSelection)
     {
