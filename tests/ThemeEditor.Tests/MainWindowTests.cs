@@ -78,30 +78,10 @@ namespace ThemeEditor.Tests
                 Assert.Equal(640, new IniFile(copy).ReadInteger("general", "XRESOLUTION", 0));
                 Assert.True(File.Exists(Path.Combine(session.Root, "Big", "MEDIA", "Dialog.png")));
                 Assert.Equal(new Size(640, 480), Globals.MainBitmap.Size);
-            }
-        }
-
-        [Fact]
-        public void NewThemeScalesMissingFontSizesFromTheSourceWidth()
-        {
-            using (var session = new Session())
-            {
-                session.Open();
-                Folders.Themes = session.Root;
-                Session.WhenDialog(dialog =>
-                {
-                    Session.Find<TextBox>(dialog, "txtThemeName").Text = "Big";
-                    Session.Find<RadioButton>(dialog, "rdoCustomSize").Checked = true;
-                    Session.Find<TextBox>(dialog, "txtWidth").Text = "640";
-                    Session.Find<TextBox>(dialog, "txtHeight").Text = "480";
-                    Session.Click(dialog, "OK", "Ok");
-                });
-                session.Form.mnuNew.PerformClick();
                 // The 320 wide source has no font sizes: its 36 and 14 at 800 wide read as 14 and 6,
                 // and twice the width doubles them.
-                var copy = new IniFile(Path.Combine(session.Root, "Big", "Theme.ini"));
-                Assert.Equal(28, copy.ReadInteger("General", "TitleFontSize", 0));
-                Assert.Equal(12, copy.ReadInteger("General", "MainFontSize", 0));
+                Assert.Equal(28, new IniFile(copy).ReadInteger("General", "TitleFontSize", 0));
+                Assert.Equal(12, new IniFile(copy).ReadInteger("General", "MainFontSize", 0));
             }
         }
 
