@@ -60,6 +60,17 @@ public class FeedsRemoteTests
 		}
 	}
 
+	/// <summary>The remote's whole answer to a GET of the path as sent.</summary>
+	private static string Raw(int port, string path)
+	{
+		using (var socket = new TcpClient("127.0.0.1", port))
+		{
+			byte[] request = Encoding.ASCII.GetBytes("GET " + path + " HTTP/1.1\r\nHost: x\r\n\r\n");
+			socket.GetStream().Write(request, 0, request.Length);
+			return new StreamReader(socket.GetStream()).ReadToEnd();
+		}
+	}
+
 	[Fact]
 	public void WebRemoteAnswersItsPagesRefusesPathsOutsideItsRootAndMovesTheList()
 	{
@@ -70,35 +81,14 @@ public class FeedsRemoteTests
 			Start(run);
 			Assert.Contains("builtin-gxcontrol2", ProgramRun.Get(port, ""));
 			// The path as sent (an HTTP client would drop the dots): HandleRequest's IsUnderWebRoot refuses it.
-			using (var socket = new TcpClient("127.0.0.1", port))
-			{
-				byte[] request = Encoding.ASCII.GetBytes("GET /../CONFIG/GameEx.ini HTTP/1.1\r\nHost: x\r\n\r\n");
-				socket.GetStream().Write(request, 0, request.Length);
-				string answer = new StreamReader(socket.GetStream()).ReadToEnd();
-				Assert.StartsWith("HTTP/1.1 404 Not Found", answer);
-				Assert.DoesNotContain("GameExTender", answer);
-			}
+			string answer = Raw(port, "/../CONFIG/GameEx.ini");
+			Assert.StartsWith("HTTP/1.1 404 Not Found", answer);
+			Assert.DoesNotContain("GameExTender", answer);
+			// A folder listing asked without its folder has an empty answer, and still gets its HTTP answer.
+			Assert.StartsWith("HTTP/1.1 200 OK", Raw(port, "/getdirlisting?dir="));
 			Assert.Equal("MAME", ProgramRun.Get(port, "getinfo"));
 			ProgramRun.Get(port, "gameexcmd?control=DOWN");
 			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "Favorites", 10, "the remote's DOWN did not move the list");
-		}
-	}
-
-	// A request whose answer is empty (a folder listing asked without its folder) still gets its HTTP answer.
-	[Fact]
-	public void WebRemoteAnswersAnEmptyListing()
-	{
-		using (var run = new ProgramRun())
-		{
-			int port = ProgramRun.FreePort();
-			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=true\n[GameExTender]\nEnabled=True\nport=" + port + "\n");
-			Start(run);
-			using (var socket = new TcpClient("127.0.0.1", port))
-			{
-				byte[] request = Encoding.ASCII.GetBytes("GET /getdirlisting?dir= HTTP/1.1\r\nHost: x\r\n\r\n");
-				socket.GetStream().Write(request, 0, request.Length);
-				Assert.StartsWith("HTTP/1.1 200 OK", new StreamReader(socket.GetStream()).ReadToEnd());
-			}
 		}
 	}
 
