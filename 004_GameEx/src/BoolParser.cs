@@ -417,7 +417,7 @@ internal partial class BoolParser
 		FiltersChecked = true;
 		try
 		{
-			if (!(FileHelper.b(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + "\\ffdshow") | FileHelper.b(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + "\\lav filters") | FileHelper.b(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\ffdshow") | FileHelper.b(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\lav filters")) && CheckProcessStateOnce())
+			if ((FileHelper.b(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + "\\ffdshow") | FileHelper.b(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + "\\lav filters") | FileHelper.b(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\ffdshow") | FileHelper.b(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\lav filters")) || CheckProcessStateOnce())
 			{
 				FiltersInstalled = true;
 				return true;
