@@ -955,6 +955,10 @@ internal partial class BoolParser
 				streams = (string[])ArrayHelper.a(streams, new string[StringUtil.bl(streams) + 1 + 1]);
 				streams[StringUtil.bl(streams)] = StringUtil.au("0000000000000000000000000000000000000000000000000000" + streamFile.Length, 20) + "||" + streamFile.FullName;
 			}
+			if (StringUtil.bl(streams) < 0)
+			{
+				return path;
+			}
 			Array.Sort(streams);
 			return StringUtil.ax(streams[StringUtil.bl(streams)], "||")[1];
 		}
