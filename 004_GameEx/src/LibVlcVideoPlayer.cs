@@ -455,11 +455,8 @@ public sealed class LibVlcVideoPlayer : MonoBehaviour
 		surface = null;
 		frameProbe = 0;
 		stallTolerance = 0;
-		// NativeBackendAllowed is static, so this affects every later instance too.
-		if (Application.platform == RuntimePlatform.WindowsPlayer & !forceNative)
-		{
-			NativeBackendAllowed = false;
-		}
+		// NativeBackendAllowed is static: each instance sets it for its own LoadMedia.
+		NativeBackendAllowed = !(Application.platform == RuntimePlatform.WindowsPlayer & !forceNative);
 		LoadMedia(filename, loop, audio, view, graphics);
 	}
 
