@@ -3067,7 +3067,8 @@ public partial class MainForm : System.Windows.Forms.Form
 
 				try
 				{
-					client.DownloadString("https://online.example/utility.aspx?u=" + global::StringUtil.x(userName) + "&p=" + global::StringUtil.x(password));
+					client.Headers["Content-Type"] = "application/x-www-form-urlencoded";
+					client.UploadString("https://online.example/utility.aspx", "u=" + global::StringUtil.x(userName) + "&p=" + global::StringUtil.x(password));
 				}
 				catch (Exception)
 				{
