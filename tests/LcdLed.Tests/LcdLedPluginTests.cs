@@ -220,6 +220,8 @@ public class LcdLedPluginTests : IDisposable
     [Fact]
     public void Configure_loads_the_tabs_captures_a_key_relights_live_and_Exit_writes_the_inis_back()
     {
+        // The animation editor's file as an earlier save left it, with P1_BUTTON2 still enabled
+        File.WriteAllText(Path.Combine(host.PlugInsDir, "AnimEditor.ini"), "[PACDrive-Device1]\nPort05=Player 1 Button 2,S,KEYCODE_LALT\n");
         var errors = new List<string>();
         var timer = new System.Windows.Forms.Timer { Interval = 300 };
         timer.Tick += (sender, e) =>
@@ -279,6 +281,7 @@ public class LcdLedPluginTests : IDisposable
         Assert.Contains("P1_BUTTON2=False,PACDrive,1,Single,5,1,1,1,KEYCODE_LALT", File.ReadAllText(Path.Combine(dir, "LEDInputMap.ini")));
         Assert.Contains("P1_START=True,LEDWiz,1,Single,1,1,1,1,KEYCODE_1|KEYCODE_A", File.ReadAllText(Path.Combine(dir, "LEDInputMap.ini")));
         Assert.Contains("Port02=Player 1 Button 1,R,KEYCODE_LCONTROL", File.ReadAllText(Path.Combine(dir, "AnimEditor.ini")));
+        Assert.DoesNotContain("Player 1 Button 2", File.ReadAllText(Path.Combine(dir, "AnimEditor.ini")));
         Assert.Contains("Game Select=True,<All>,Now: <GameName>, <Year>", File.ReadAllText(Path.Combine(dir, "GameExEvents.ini")));
         Assert.Contains("P1_START=Go,True,49,49,49,49,False", File.ReadAllText(Path.Combine(dir, "Profiles", "GameEx.ini")));
         Assert.Contains("Exit=False,<All>,Shutting Down", File.ReadAllText(Path.Combine(dir, "GameExEvents.ini")));

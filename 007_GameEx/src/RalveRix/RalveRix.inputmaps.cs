@@ -129,6 +129,12 @@ namespace GameEx
     private void WriteAnimEditorInputMaps()
     {
       IniFile ini = new IniFile(Settings.Files.AnimEditor);
+      // The ports of the last save go first, so a control since disabled or moved to another
+      // device or port leaves no entry behind.
+      foreach (string section in ini.EnumerateSections())
+        foreach (string key in ini.EnumerateSectionKeys(section))
+          if (key.StartsWith("Port"))
+            ini.DeleteKey(section, key);
       for (int i = 0; i < InputMap.Count; i++)
       {
         // animation editor has some oddball stuff that doesn't match the normal flow
