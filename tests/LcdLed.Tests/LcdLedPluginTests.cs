@@ -177,12 +177,28 @@ public class LcdLedPluginTests : IDisposable
         Assert.True(host.Initialize());
         host.Call("Event_GameSelect", host.Game("MAME", "Pac-Man", "pacman"));
         WaitFor(() => Lights("LEDWiz")[0][1]);
-        host.Call("Event_MenuChange", 50);
-        WaitFor(() => Shown("Button1:Fire"));
-        Assert.Contains("Fire", Spoken());
-        host.Call("Event_GameExControl", 5);
-        Thread.Sleep(1500);
+        // A voice that takes a second to speak a label and then notes that it spoke to the end
+        string voice = Path.Combine(host.PlugInsDir, "voice.sh"), ended = Path.Combine(host.PlugInsDir, "voice.ended");
+        File.WriteAllText(voice, "#!/bin/sh\nsleep 1\necho \"$*\" >> '" + ended + "'\n");
+        System.Diagnostics.Process.Start("chmod", "+x \"" + voice + "\"").WaitForExit();
+        var program = Type.GetType("SpeechLib.SpVoiceClass, Interop.SpeechLib").GetField("Program");
+        object espeak = program.GetValue(null);
+        program.SetValue(null, voice);
+        try
+        {
+            host.Call("Event_MenuChange", 50);
+            WaitFor(() => Shown("Button1:Fire"));
+            Assert.Contains("Fire", Spoken());
+            host.Call("Event_GameExControl", 5);
+            Thread.Sleep(1500);
+        }
+        finally
+        {
+            program.SetValue(null, espeak);
+        }
         Assert.False(Shown("Button2:Turbo"));
+        // Back cut the label's speech short
+        Assert.False(File.Exists(ended) && File.ReadAllText(ended).Contains("Fire"));
 
         host.Call("Event_MenuChange", 50);
         WaitFor(() => Shown("Button2:Turbo"));

@@ -100,6 +100,10 @@ namespace GameEx
             {
                 if (m_speechThread.IsAlive)
                     m_speechThread.Abort();
+                // The abort lands only once the native wait returns: purging the voice ends the
+                // speech, and with it the wait.
+                if (m_speech != null)
+                    m_speech.Speak(string.Empty, SpeechVoiceSpeakFlags.SVSFlagsAsync | SpeechVoiceSpeakFlags.SVSFPurgeBeforeSpeak);
                 m_speechThread = null;
             }
         }
