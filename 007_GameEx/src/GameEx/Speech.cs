@@ -49,8 +49,8 @@ namespace GameEx
             catch
             {
                 m_speech = null;
-                // Enabled can still be set back to true, but Speak would then fail on the null
-                // voice and return false.
+                // Enabled can still be set back to true; Speak then starts a thread that fails on
+                // the null voice, logs it and reports the event complete.
                 m_enabled = false;
             }
         }
