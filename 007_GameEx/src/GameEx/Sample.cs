@@ -75,6 +75,9 @@ namespace GameEx
             {
                 if (m_sampleThread.IsAlive)
                     m_sampleThread.Abort();
+                // Where PlaySync waits in native code the abort lands only when the clip ends:
+                // stopping the player ends it now.
+                m_player.Stop();
                 m_sampleThread = null;
             }
         }
