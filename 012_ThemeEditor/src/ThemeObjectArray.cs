@@ -155,8 +155,8 @@ namespace ThemeEditor
 		
 		
         /// <summary>
-        /// The loop runs from the end down to 0 and overwrites the selection on every hit, so the
-        /// lowest-index hit under the cursor wins. When nothing is hit, SelectedObject and
+        /// The loop runs from the end down to 0 and stops at the first hit, so the highest-index
+        /// hit under the cursor (the one drawn on top) wins. When nothing is hit, SelectedObject and
         /// Globals.CurrentTool keep their previous values.
         /// </summary>
         public void DoSelectionByClick(string category, float layer, float x, float y)
@@ -177,6 +177,7 @@ namespace ThemeEditor
 							//set the mouse tool which controls which cursor gets show
 							Globals.CurrentTool = mouseTools;
 							this.SelectedObject = i;
+							return;
 						}
 					}
 				}

@@ -233,6 +233,15 @@ namespace ThemeEditor.Tests
                 Assert.Equal(new Rectangle(100, 60, 130, 100), new Rectangle(list.X, list.Y, list.Width, list.Height));
                 Assert.Equal("130", session.Form.txtWidth.Text);
                 Assert.True(Globals.bSaveOnExit);
+                // Dragged over the List, the Image is drawn on top of it (later in the list), so a press there picks the Image.
+                at = new Point(image.X + image.Width / 2, image.Y + image.Height / 2);
+                session.Mouse("Down", MouseButtons.Left, at.X, at.Y);
+                session.Mouse("Move", MouseButtons.Left, 165, 110);
+                session.Mouse("Up", MouseButtons.Left, 165, 110);
+                session.Select("Layout", "List");
+                session.Mouse("Down", MouseButtons.Left, 165, 110);
+                session.Mouse("Up", MouseButtons.Left, 165, 110);
+                Assert.Equal("Image", session.Form.txtName.Text);
             }
         }
 
