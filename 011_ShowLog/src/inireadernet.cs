@@ -53,8 +53,9 @@ namespace inireader
 		}
 		
 		/// <summary>
-		/// With DontStoreInMemory set, nothing is held between calls: each ReadInteger, ReadLong,
-		/// ReadBoolean or ReadString reloads the file and then calls Dispose.
+		/// With DontStoreInMemory set, nothing is held between reads: each ReadInteger, ReadLong,
+		/// ReadBoolean or ReadString reloads the file and then calls Dispose. A Write loads the file
+		/// and holds it, with the change, for Flush.
 		/// </summary>
 		public inireadernet(string file, bool DontStoreInMemory)
 		{
@@ -596,7 +597,8 @@ namespace inireader
 		
 		/// <summary>
 		/// Tries an in-place update first; if that fails, appends a new section header and key at
-		/// the end of the file, then rebuilds INI2 and both section lists from scratch.
+		/// the end of the file, then rebuilds INI2 and both section lists from scratch. In low-memory
+		/// mode the file is loaded first, unless writes not yet flushed are held.
 		/// </summary>
 		public bool Write(string section, string key, string value)
 		{
@@ -604,6 +606,11 @@ namespace inireader
 			while(this.Locked == true)
 			{
 				Thread.Sleep(5);
+			}
+			
+			if(LowMemory & !Modified)
+			{
+				Reload();
 			}
 			
 			key = key.Trim().ToLower();

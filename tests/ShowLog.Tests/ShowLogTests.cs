@@ -118,6 +118,23 @@ namespace ShowLog.Tests
             Assert.False(offered);
         }
 
+        // The shared ini class without the file held in memory: a write loads the file first, so Flush keeps its other lines.
+        [Fact]
+        public void ALowMemoryIniWriteKeepsTheRestOfTheFile()
+        {
+            string file = Path.Combine(SP, "CONFIG", "GameEx.ini");
+            File.WriteAllText(file, "[Internal]\r\nWindowed=False\r\n[General]\r\nLanguage=English\r\n");
+            var ini = new inireader.inireadernet(file, true);
+            Assert.True(ini.Write("General", "Theme", "Blue"));
+            Assert.True(ini.Write("Sound", "Volume", 5));
+            ini.Flush();
+            var again = new inireader.inireadernet(file);
+            Assert.Equal("False", again.ReadString("Internal", "Windowed", ""));
+            Assert.Equal("English", again.ReadString("General", "Language", ""));
+            Assert.Equal("Blue", again.ReadString("General", "Theme", ""));
+            Assert.Equal(5, again.ReadInteger("Sound", "Volume", 0));
+        }
+
         // The last case has the key only in the next section, which [Internal] must not answer with.
         [Theory]
         [InlineData("[Internal]\r\nErrorReportingEnabled=On\r\n", true)]
