@@ -55,7 +55,7 @@ namespace inireader
 		/// <summary>
 		/// With DontStoreInMemory set, nothing is held between reads: each ReadInteger, ReadLong,
 		/// ReadBoolean or ReadString reloads the file and then calls Dispose. A Write loads the file
-		/// and holds it, with the change, for Flush.
+		/// and holds it, with the change, for Flush; reads until then answer from what is held.
 		/// </summary>
 		public inireadernet(string file, bool DontStoreInMemory)
 		{
@@ -118,7 +118,7 @@ namespace inireader
 		//****************************************************
 		public int ReadInteger(string section, string key, int defVal)
 		{
-			if(LowMemory)
+			if(LowMemory & !Modified)
 			{
 				Reload();
 				int o;
@@ -190,7 +190,7 @@ namespace inireader
 		{
 			int seek = -1;
 			int i;
-			if(LowMemory)
+			if(LowMemory & !Modified)
 			{
 				Reload();
 				// UBound of an empty array is -1, so this covers a missing or not yet loaded file.
@@ -510,7 +510,7 @@ namespace inireader
 		#region " ReadLong"
 		public long ReadLong(string section, string key, long defVal)
 		{
-			if(LowMemory)
+			if(LowMemory & !Modified)
 			{
 				Reload();
 				long S;
@@ -548,7 +548,7 @@ namespace inireader
 		public bool ReadBoolean(string section, string key, bool defVal)
 		{
 			//returns false on failure
-			if(LowMemory)
+			if(LowMemory & !Modified)
 			{
 				Reload();
 				bool S;

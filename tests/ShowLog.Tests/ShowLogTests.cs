@@ -126,6 +126,7 @@ namespace ShowLog.Tests
             File.WriteAllText(file, "[Internal]\r\nWindowed=False\r\n[General]\r\nLanguage=English\r\n");
             var ini = new inireader.inireadernet(file, true);
             Assert.True(ini.Write("General", "Theme", "Blue"));
+            Assert.Equal("Blue", ini.ReadString("General", "Theme", ""));
             Assert.True(ini.Write("Sound", "Volume", 5));
             ini.Flush();
             var again = new inireader.inireadernet(file);
