@@ -155,7 +155,9 @@ public partial class MainForm : Form
 					else
 					{
 						databaseFile = AppState.car + "\\DATA\\emulators\\" + EmulatorRegistry.bf[emu].cy + ".mdb";
-						if (FileUtil.bc(ref databaseFile))
+						// An Access file is read through OLE DB, which only Windows has (Mono has
+						// none); elsewhere it is taken as no database.
+						if (Environment.OSVersion.Platform == PlatformID.Win32NT && FileUtil.bc(ref databaseFile))
 						{
 							isAccess = true;
 						}
@@ -191,11 +193,14 @@ public partial class MainForm : Form
 					DataTable configTable = null;
 					try
 					{
-						// Only SQLite is queried. For Access, configTable stays null, the Rows
-						// access throws, and the empty catch swallows it.
+						// A missing Configuration table throws, and the empty catch swallows it.
 						if (isSqlite)
 						{
 							configTable = DatabaseQuery.a(connectionString, query);
+						}
+						else
+						{
+							configTable = Database.QueryOleDb(connectionString, query);
 						}
 						if (configTable.Rows.Count > 0)
 						{
@@ -216,6 +221,10 @@ public partial class MainForm : Form
 							if (isSqlite)
 							{
 								systemInfoTable = DatabaseQuery.a(connectionString, query);
+							}
+							else
+							{
+								systemInfoTable = Database.QueryOleDb(connectionString, query);
 							}
 							if (systemInfoTable.Rows.Count > 0)
 							{
@@ -274,6 +283,10 @@ public partial class MainForm : Form
 						if (isSqlite)
 						{
 							gameTable = DatabaseQuery.a(connectionString, query);
+						}
+						else
+						{
+							gameTable = Database.QueryOleDb(connectionString, query);
 						}
 						// The optional clone columns are detected up front, so rows from older
 						// schemas without them do not throw.

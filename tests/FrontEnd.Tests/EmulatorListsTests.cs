@@ -117,6 +117,21 @@ public class EmulatorListsTests
 		}
 	}
 
+	// A system whose database is only an Access file (DATA/emulators/<name>.mdb, which Mono has no reader for) lists its
+	// games as one without a database: its load ends in no error, and its no-data mark spares the next start the load.
+	[Fact]
+	public void AccessOnlyDatabaseLoadsAsNoDatabase()
+	{
+		using (var run = new ProgramRun())
+		{
+			run.Write("DATA/emulators/one.mdb", "Standard Jet DB");
+			int port = CaptionRowTests.StartWithOneSystem(run, "", "Database=one\n");
+			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
+			Assert.DoesNotContain("LoadEmulatorData", run.Log);
+			Assert.True(File.Exists(run.PathOf("DATA/EMU_1.dbcachenodata")), "no no-data mark was written: " + run.Log);
+		}
+	}
+
 	// The all-systems genre list (2221) opened first after one system's list: it lists the players counts and genres of
 	// every system with a database, the one not opened yet too.
 	[Fact]
