@@ -369,7 +369,6 @@ public partial class MainForm : System.Windows.Forms.Form {
             // The title is set to this display name so the map file name is based on it. It is set
             // back to "Steam" once the lists are built.
             EmulatorRegistry.bf[emulatorIndex].cz = "[PC] Valve Steam";
-            System.IO.StreamWriter mapWriter = Logger.a(AppState.cat + "\\DATA\\gameex_" + System.IO.Path.GetFileNameWithoutExtension(EmulatorRegistry.bf[emulatorIndex].cz) + ".map");
             EmulatorRegistry.bf[emulatorIndex].bx = AppState.cat + "\\DATA\\gameex_" + System.IO.Path.GetFileNameWithoutExtension(EmulatorRegistry.bf[emulatorIndex].cz) + ".map";
             EmulatorRegistry.bf[emulatorIndex].v = true;
             ArrayList genres = new ArrayList();
@@ -381,9 +380,10 @@ public partial class MainForm : System.Windows.Forms.Form {
             var publishers = new ArrayList();
             var uniquePublishers = new ArrayList();
             // The list, cache and map are only rebuilt when no .dbcur file exists for this
-            // emulator. The map file is still opened and truncated above either way.
+            // emulator; otherwise the map file is left as it is.
             if (!Logger.dho(FileUtil.ab() + "EMU_" + emulatorIndex + ".dbcur"))
             {
+                System.IO.StreamWriter mapWriter = Logger.a(AppState.cat + "\\DATA\\gameex_" + System.IO.Path.GetFileNameWithoutExtension(EmulatorRegistry.bf[emulatorIndex].cz) + ".map");
                 // Slot 0 is left unused: items are filled from index 1. The array is trimmed to
                 // itemIndex + 1 once the loop ends.
                 EmulatorRegistry.bf[emulatorIndex].j = new EmulatorRegistry.CachedEntry[gameCount + 1];

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 // Store games launched as their user launches them, each run in a PID namespace of its own (a store launch's
@@ -43,6 +44,27 @@ public class StoreLaunchTests
 					server.Kill();
 				}
 			}
+		}
+	}
+
+	// A .dbcur file of Steam's slot in the temp folder keeps its list as it is: its map file is left as it was.
+	[Fact]
+	public void SteamListKeptByItsDbcurLeavesTheMapFile()
+	{
+		using (var run = new ProgramRun())
+		{
+			string map = run.PathOf(@"DATA\gameex_[PC] Valve Steam.map");
+			run.Variables["HOME"] = run.PathOf("home");
+			run.Variables["TMPDIR"] = run.PathOf("tmp");
+			run.Write(@"tmp\EMU_1002.dbcur", "");
+			run.Write(@"DATA\gameex_[PC] Valve Steam.map", "220 \"Half-Life 2\"\n");
+			run.Write(@"home\.mono\registry\CurrentUser\software\valve\steam\values.xml", "<values>\n<value name=\"SteamPath\" type=\"string\">" + run.PathOf("stubs/steam") + "</value>\n</values>\n");
+			run.Write(@"stubs\steam\steamapps\appmanifest_220.acf", "\"AppState\"\n{\n\t\"appid\"\t\t\"220\"\n\t\"name\"\t\t\"Half-Life 2\"\n\t\"installdir\"\t\t\"HL2\"\n}\n");
+			run.Write(@"CONFIG\GameEx.ini", "[General]\nSkipIntro=true\n[Online]\nstore.steampowered.com=http://127.0.0.1:" + ProgramRun.FreePort() + "\n[Emulator_1002]\nEnabled=True\n");
+			run.Start();
+			// The Steam list is read once the main loop runs (its map written within a few seconds when there is no .dbcur).
+			Thread.Sleep(10000);
+			Assert.Equal("220 \"Half-Life 2\"\r\n", File.ReadAllText(map));
 		}
 	}
 
