@@ -214,7 +214,7 @@ public partial class MainForm : Form
 			ed();
 			try
 			{
-				vr(IniReader.a("ExternalApplications", "WaitBeforeKeys_" + ObjectConverter.dnq(GameList.i[AppState.oq].u), 1000));
+				vr(IniReader.a("ExternalApplications", "WaitBeforeKeys_" + StringUtil.@as(ObjectConverter.dnq(GameList.i[AppState.oq].u), " ", ""), 1000));
 				ed();
 				SendKeys.SendWait(IniReader.a("ExternalApplications", "sendkeys_" + StringUtil.@as(ObjectConverter.dnq(GameList.i[AppState.oq].u), " ", ""), ""));
 				ed();

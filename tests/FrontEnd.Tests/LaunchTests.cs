@@ -15,18 +15,21 @@ public class LaunchTests
 		{
 			File.WriteAllText(run.PathOf("app.sh"), "sleep 2\necho \"$@\" > \"" + run.PathOf("app-ran.txt") + "\"\n");
 			int port = ProgramRun.FreePort();
+			// Its keys are sent after its own wait (10 s), which the front end waits out before it watches the application.
 			run.Write("CONFIG\\GameEx.ini", "[General]\nSkipIntro=True\n[ExternalApplications]\nEnabled_1=True\nName_1=Tool\n" +
-				"Path_1=" + run.Folder + "\nCMD_1=sh " + run.PathOf("app.sh") + " one two\n" + ProgramRun.Remote(port));
+				"Path_1=" + run.Folder + "\nCMD_1=sh " + run.PathOf("app.sh") + " one two\nsendkeys_1={SCROLLLOCK}\nWaitBeforeKeys_1=10000\n" + ProgramRun.Remote(port));
 			run.Start();
 			GameListTests.Settle(run, null);
 			GameListTests.PageKeys(run, "Down", "Down", "Down", "Down", "Return");
 			run.Key("Return");
 			run.WaitFor(() => File.Exists(run.PathOf("app-ran.txt")) && File.ReadAllText(run.PathOf("app-ran.txt")).Length > 0, 30, "the application did not run");
 			Assert.Equal("one two", File.ReadAllText(run.PathOf("app-ran.txt")).Trim());
+			var ran = Stopwatch.StartNew();
 			Assert.Contains("sh " + run.PathOf("app.sh") + " one two", File.ReadAllText(run.PathOf("DATA/runitgame.bat")));
 			// Back in the list (the return logs nothing, so BACK is pressed until the start menu shows): BACK leaves it
 			// for the start menu, whose Exit/Shutdown page closes the program.
 			FeedsRemoteTests.Press(run, port, "Escape", "More Games & Programs");
+			Assert.True(ran.ElapsedMilliseconds > 6000, "back " + ran.ElapsedMilliseconds + " ms after the application ran: the wait before its keys was not its own");
 			GameListTests.Settle(run, null);
 			GameListTests.PageKeys(run, "Down", "Return");
 			run.Key("Return");
