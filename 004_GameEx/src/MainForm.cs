@@ -1860,7 +1860,7 @@ public partial class MainForm : global::System.Windows.Forms.Form
                         return AbortStartup();
                     }
                     FileHelper.h("Model 2 EXE file is: " + EmulatorRegistry.aw);
-                    global::EmulatorDatabase model2Exe = new global::EmulatorDatabase(EmulatorRegistry.av + @"\emulator.exe");
+                    global::EmulatorDatabase model2Exe = new global::EmulatorDatabase(EmulatorRegistry.av + @"\" + EmulatorRegistry.aw);
                     commandLineSupportDate = new DateTime(2007, 5, 27);
                     // Does it support the command line
                     if (DateTime.Compare(model2Exe.dhh(), commandLineSupportDate) > 0)
