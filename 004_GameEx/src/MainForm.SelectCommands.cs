@@ -539,7 +539,7 @@ public partial class MainForm : Form {
             this.Keys10p(115, true, false, true);
             handled = true;
         } else if (global::AppState.te == 113) {
-            this.Keys10p(113, true, false, true);
+            this.Keys10p(116, true, false, true);
             handled = true;
         } else if (global::AppState.te == 601) {
             // The chosen visualisation is saved before screen 600 opens.

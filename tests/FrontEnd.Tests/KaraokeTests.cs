@@ -76,6 +76,28 @@ public class KaraokeTests
 		}
 	}
 
+	// The artists' view (113): ENTER on an artist opens the artist's songs (116), as the jukebox's 13 opens 16.
+	[Fact]
+	public void ArtistsViewOpensTheChosenArtistsSongs()
+	{
+		using (var run = new ProgramRun())
+		{
+			int port = ProgramRun.FreePort();
+			Directory.CreateDirectory(run.PathOf("KARAOKE"));
+			File.WriteAllText(run.PathOf("KARAOKE/Ann - First Song.mp4"), "");
+			File.WriteAllText(run.PathOf("KARAOKE/Bob - Second Song.mp4"), "");
+			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[KARAOKE]\nPATH=" + run.PathOf("KARAOKE") + "\nMODE=False\n" + ProgramRun.Remote(port));
+			FeedsRemoteTests.Start(run);
+			foreach (string entry in new[] { "Favorites", "Search", "Multimedia" })
+				FeedsRemoteTests.Press(run, port, "Down", entry);
+			FeedsRemoteTests.Press(run, port, ("Return", "JukeBox"), ("Down", "Karaoke"), ("Return", "- [Clear and Queue All] -"));
+			MediaViewsTests.Open(run, port, "SetList=113", "Ann");
+			FeedsRemoteTests.Press(run, port, ("Down", "Bob"), ("Return", "- [Clear and Queue All] -"), ("Down", "- [Add all to Queue] -"));
+			run.Key("Down");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo").Contains("Second Song"), 10, "Bob's song is not listed: " + ProgramRun.Get(port, "getinfo"));
+		}
+	}
+
 	[Fact]
 	public void OneClickModePlaysTheChosenSong()
 	{
