@@ -453,9 +453,9 @@ public partial class MainForm : Form {
                             global::Playlist.n = 0;
                             global::CollectionState.b = 1;
                             int lastRow = global::StringUtil.bl(global::GameList.i);
-                            // The rip copy on this screen starts at row 2, one row earlier than on
-                            // screen 17.
-                            row = 2;
+                            // As on screen 17, the copy starts at row 3: rows 1 and 2 queue the
+                            // entire list.
+                            row = 3;
                             while (row <= lastRow) {
                                 if (global::StringCompare.a(global::GameList.i[row].d, "", false) == 0) {
                                     break;
