@@ -183,9 +183,7 @@ public class FavouritesSearchTests
 			Assert.Contains("excludedfileswithnames=;Pac Land.nes|-|Pac Land;", File.ReadAllText(run.PathOf("CONFIG/GameEx.ini")));
 			// The next start's scan (no list cache) leaves it out too.
 			Steps(run, port, ("Home", "MAME"), ("End", "Exit/Shutdown"), ("Return", "Exit GameEx"));
-			Thread.Sleep(2500); // the page takes its ENTER once it has faded in
-			run.Key("Return");
-			run.WaitFor(() => run.Exited, 30, "the program did not exit");
+			run.ExitWithReturn("the program did not exit");
 			File.Delete(run.PathOf("DATA/EMU_1.map"));
 			run.Start();
 			OpenNintendo(run, port);

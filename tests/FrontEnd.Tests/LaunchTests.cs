@@ -26,14 +26,15 @@ public class LaunchTests
 			Assert.Equal("one two", File.ReadAllText(run.PathOf("app-ran.txt")).Trim());
 			var ran = Stopwatch.StartNew();
 			Assert.Contains("sh " + run.PathOf("app.sh") + " one two", File.ReadAllText(run.PathOf("DATA/runitgame.bat")));
-			// Back in the list (the return logs nothing, so BACK is pressed until the start menu shows): BACK leaves it
-			// for the start menu, whose Exit/Shutdown page closes the program.
-			FeedsRemoteTests.Press(run, port, "Escape", "More Games & Programs");
+			// Back in the list (the return logs nothing): BACK, typed once while the application runs, waits among the
+			// window's keys until the list reads them again, and leaves it for the start menu, whose Exit/Shutdown page
+			// closes the program. (A key typed again and again would be read that many times once back.)
+			run.Key("Escape");
+			run.WaitFor(() => ProgramRun.Get(port, "getinfo") == "More Games & Programs", 30, "the front end did not come back from the application");
 			Assert.True(ran.ElapsedMilliseconds > 6000, "back " + ran.ElapsedMilliseconds + " ms after the application ran: the wait before its keys was not its own");
-			GameListTests.Settle(run, null);
-			GameListTests.PageKeys(run, "Down", "Return");
-			run.Key("Return");
-			run.WaitFor(() => run.Exited, 30, "the front end did not come back from the application");
+			FeedsRemoteTests.Press(run, port, "Down", "Exit/Shutdown");
+			GameListTests.PageKeys(run, "Return");
+			run.ExitWithReturn("the program did not close");
 		}
 	}
 
