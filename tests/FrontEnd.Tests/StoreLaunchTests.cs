@@ -166,9 +166,8 @@ public class StoreLaunchTests
 			Directory.CreateDirectory(run.PathOf("Apps/Tool"));
 			run.Write("CONFIG/GameEx.ini", "[General]\nSkipIntro=True\n[ExternalApplications]\nEnabled_1=True\nName_1=Tool\nPath_1=" + run.PathOf("Apps/Tool") + "\nCMD_1=pwd > where.txt\n");
 			run.Start();
-			System.Threading.Thread.Sleep(1500);
-			run.Key("Down", "Down", "Down", "Down", "Return");
-			System.Threading.Thread.Sleep(2500);
+			GameListTests.Settle(run, null);
+			GameListTests.PageKeys(run, "Down", "Down", "Down", "Down", "Return");
 			run.Key("Return");
 			run.WaitFor(() => File.Exists(run.PathOf("where.txt")) || File.Exists(run.PathOf("Apps/Tool/where.txt")), 30, "the application did not run");
 			Assert.True(File.Exists(run.PathOf("Apps/Tool/where.txt")), "the application ran in the program's folder");
