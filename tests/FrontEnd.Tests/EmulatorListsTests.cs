@@ -127,8 +127,9 @@ public class EmulatorListsTests
 			run.Write("DATA/emulators/one.mdb", "Standard Jet DB");
 			int port = CaptionRowTests.StartWithOneSystem(run, "", "Database=one\n");
 			FeedsRemoteTests.Press(run, port, ("Down", "Emulated Games"), ("Return", "All Games"), ("Down", "Highest Rated"), ("Down", "Console One"), ("Return", "Alpha Quest"));
+			// The remote shows the list's first game while its data is still being loaded, which ends with the mark.
+			run.WaitFor(() => File.Exists(run.PathOf("DATA/EMU_1.dbcachenodata")), 30, "no no-data mark was written");
 			Assert.DoesNotContain("LoadEmulatorData", run.Log);
-			Assert.True(File.Exists(run.PathOf("DATA/EMU_1.dbcachenodata")), "no no-data mark was written: " + run.Log);
 		}
 	}
 
