@@ -61,8 +61,7 @@ public class GameListTests
 		PageKeys(run, "Escape");
 		PageKeys(run, "Escape");
 		PageKeys(run, "End", "Return");
-		run.Key("Return");
-		run.WaitFor(() => run.Exited, 30, "the program did not exit");
+		run.ExitWithReturn("the program did not exit");
 	}
 
 	internal static void OpenFirstSystem(ProgramRun run)

@@ -206,8 +206,7 @@ public class LaunchTests
 			GameListTests.Settle(run, null);
 			Assert.Contains("PlugIn: \"Speak Game Name\" Initialized OK", run.Log);
 			GameListTests.PageKeys(run, "Down", "Down", "Down", "Down", "Down", "Return");
-			run.Key("Return");
-			run.WaitFor(() => run.Exited, 30, "the program did not close");
+			run.ExitWithReturn("the program did not close");
 			run.WaitFor(() => File.Exists(run.PathOf("said.txt")) && File.ReadAllText(run.PathOf("said.txt")).Contains("Goodbye"), 10, "no goodbye was said");
 		}
 	}

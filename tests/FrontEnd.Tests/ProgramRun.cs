@@ -72,7 +72,7 @@ public sealed class ProgramRun : IDisposable
 
 	// ENTER on the exit page's selected Exit GameEx until the program has closed: the page takes it only once it has
 	// faded in, and a key typed before then is lost.
-	public void ExitWithReturn(string what) => WaitFor(() => { if (!Exited) Key("Return"); Thread.Sleep(2500); return Exited; }, 40, what);
+	public void ExitWithReturn(string what) => WaitFor(() => { if (!Exited) Key("Return"); Thread.Sleep(2500); return Exited; }, 30, what);
 
 	// Keys typed into the program's window (xdotool's names: Down, Return, Escape, a ...).
 	public void Key(params string[] keys)
